@@ -1,0 +1,48 @@
+using DevExpress.Drawing;
+using DevExpress.XtraPrinting.BarCode;
+using DevExpress.XtraReports.UI;
+using System.Data;
+using System.Drawing;
+
+namespace time.track
+{
+    public partial class EmployeesScaleXtraReport : DevExpress.XtraReports.UI.XtraReport
+    {
+        
+           
+        private void xrTableCellDayValue_BeforePrint(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+
+
+            // Assumes the handler is only attached to table cells; any other sender throws on the
+            // cast.
+            PaintCells((XRTableCell)sender);
+
+
+        }
+
+     
+        private void xrTableCellName_BeforePrint(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            // Rows whose first column reads "0" get grey, black-text number and name cells to set
+            // them apart from employee rows. Nothing here resets the colours for other rows.
+            if (((DataRowView)GetCurrentRow()).Row[0].ToString() == "0")
+            {
+                xrTableCellNumber.BackColor = Color.LightGray;
+                xrTableCellNumber.ForeColor = Color.Black;
+                xrTableCellName.BackColor = Color.LightGray;
+                xrTableCellName.ForeColor = Color.Black;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // Components are released only on explicit disposal, not from a finalizer.
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using DevExpress.XtraReports.UI;
+using time.track;
+using time.track.resources.Resources.Localization;
+using time.track.logic;
+using time.track.utils;
+using DevExpress.Web;
+using System.Transactions;
+using DevExpress.XtraReports.Web;
+using IsolationLevel = System.Data.IsolationLevel;
+using System.Data;
+using System.Collections;
+using Reporting;
+
+public partial class EmployeeDayResumeLate : BasePageExtended
+{
+
+    /// <summary>
+    /// Loads the late-arrivals summary page; access is checked before anything else so an
+    /// unauthorised user gets no labels, audit entry or data.
+    /// </summary>
+    private void Page_Load(object sender, EventArgs e)
+    {
+        if (!ValidateUserAccess(Oids.idFunctionstimetrackPortalReportsLateResume))
+            return;
+
+        loadLanguageResources();
+
+        // Only the first GET sets the date editors from the stored filters; on postbacks and
+        // callbacks the user's input is kept.
+        if (!IsCallback && !IsPostBack)
+        {
+            AddViewPageAudit("ReportSummaryDelay", "");
+            ASPxDateEdit1.Date = TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters;
+            ASPxDateEdit2.Date = TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters;
+            InitData();
+        }
+
+
+    }
+
+    private void loadLanguageResources()
+    {
+        UpdateBreadcrumbText(Resx.Reports, Resx.ReportSummaryDelay);
+        SetActiveMenuItems("ParentReports", "ReportSummaryDelay");
+
+        PageHeaderLabel.Text = Resx.ReportSummaryDelay;
+        ASPxLabel1.Text = Resx.Employees + ":";
+        ASPxLabel3.Text = Resx.StartDate + ":";
+        ASPxLabel2.Text = Resx.EndDate + ":";
+        ASPxCheckBoxShowJustification.Text = Resx.JustifyAbsences;
+        ASPxButtonReport.Text = Resx.SeeReport;
+    }
+
+    /// <summary>
+    /// Unlike the other two pages, the result tables are not created here, so before the first
+    /// query they are whatever the base class holds; GenerateReport tests for null.
+    /// </summary>
+    private void InitData()
+    {
+        if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+        {
+            SelectionTree.TreeDeps.Enabled = false;
+            SelectionTree.TreeDeps.Visible = false;
+            SelectionTree.DdNodes.Visible = false;
+            ASPxLabel1.Visible = false;
+        }
+    }
+
+    /// <summary>
+    /// Saves the chosen dates as the user's filters, builds the employee id list and runs the
+    /// shared query. On any exception the error is logged and the tables keep their earlier
+    /// contents.
+    /// </summary>
+    private void GenerateData()
+    {
+        try
+        {
+            TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters = ASPxDateEdit1.Date;
+            TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters = ASPxDateEdit2.Date;
+
+            ArrayList arrEmployees = new ArrayList();
+
+            if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+            {
+                arrEmployees.Add(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
+            }
+            else
+            {
+                List<Guid> listIdsEmployees = SelectionTree.GetSelectedEmployees();
+
+                // With no employee selected the method returns early and GenerateReport still runs
+                // afterwards.
+                if (listIdsEmployees.Count == 0)
+                {
+                    ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    return;
+                }
+
+                foreach (Guid idEmployee in listIdsEmployees)
+                {
+                    arrEmployees.Add(idEmployee.ToString());
+                }
+            }
+
+            System.Data.DataTable dtHorFlexModes = new System.Data.DataTable();
+            System.Data.DataTable dtShiftsResult = new System.Data.DataTable();
+            System.Data.DataTable dtCodes = new System.Data.DataTable();
+            System.Data.DataTable dtLeaves = new System.Data.DataTable();
+            System.Data.DataTable dtResult = new System.Data.DataTable();
+            System.Data.DataTable dtInputOutPunch = new System.Data.DataTable();
+            System.Data.DataTable dtAbsPunch = new System.Data.DataTable();
+            System.Data.DataTable dtCodesPunch = new System.Data.DataTable();
+            System.Data.DataTable dtBalances = new System.Data.DataTable();
+            System.Data.DataTable dtDepartments = new System.Data.DataTable();
+            System.Data.DataTable dtErrors = new System.Data.DataTable();
+
+
+            logicReportGeneral.ConsultData(TimeTrackLogic.Logic, arrEmployees, ASPxDateEdit1.Date, ASPxDateEdit2.Date,
+                TimeTrackLogic.Logic.Parameters.ParametersDto.ShowAbsencesColor, ASPxCheckBoxShowJustification.Checked, false, false, false, ASPxCheckBoxShowMovementsDetailsInObservations.Checked,
+                ref dtResult, ref dtCodes, ref dtLeaves, ref dtHorFlexModes, ref dtShiftsResult, ref dtInputOutPunch, ref dtAbsPunch, ref dtCodesPunch,
+                ref dtBalances, ref dtDepartments, ref dtErrors, false, false, false, false, false, false, false, false);
+
+            // Only dtHorFlexModes and dtBalances are used for this report.
+            resultResumeDelays = dtHorFlexModes;
+            selectedEmployeesResumeDelays = dtBalances;
+
+            if (TimeTrackLogic.Logic.Parameters.ParametersDto.PortalUseDemo)
+            {
+                ShowAlertBox(Resx.PortalInDemoModeTheDataPresentedMayNotComplyWithTheFiltersApplied, "Info");
+            }
+        }
+        catch (Exception ex)
+        {
+            Shared.Log.Error("", ex);
+        }
+
+    }
+
+
+    #region CREATE REPORT
+
+
+    private void GenerateReport()
+    {
+        // A null table, before any successful query, is treated like an empty result.
+        if (resultResumeDelays == null || resultResumeDelays.Rows.Count == 0)
+        {
+            ASPxWebDocumentViewer1.Visible = false;
+            ShowAlertBox(Resx.ThereArentDataToGenerateTheReport, "Info");
+            return;
+        }
+
+        EmplDayResumeMovsXtraReport report = new EmplDayResumeMovsXtraReport(TimeTrackLogic.Logic);
+        report.addData(selectedEmployeesResumeDelays, resultResumeDelays, ASPxDateEdit1.Date, ASPxDateEdit2.Date, Resx.ReportSummaryDelay, TimeTrackLogic.BrandConfig);
+
+        ASPxWebDocumentViewer1.Visible = true;
+        CachedReportSourceWeb source = new CachedReportSourceWeb(report);
+        ASPxWebDocumentViewer1.OpenReport(source);
+    }
+
+
+    #endregion
+
+    /// <summary>
+    /// The end date is inclusive and must not be earlier than the start date; equal dates, a single
+    /// day, are accepted.
+    /// </summary>
+    protected void ButtonGenerateReport_Click(object sender, EventArgs e)
+    {
+        if (ASPxDateEdit1.Date > ASPxDateEdit2.Date)
+        {
+            ShowAlertBox(Resx.TheStartDateMayNotExceedTheEndDate, "Error");
+            return;
+        }
+
+        GenerateData();
+
+        GenerateReport();
+    }
+}
