@@ -1,0 +1,51 @@
+#!/bin/bash
+# Starts the portal on http://127.0.0.1:8080/: the database stand-in, fastcgi-mono-server4 on
+# 127.0.0.1:9000 with the web root 003_time/src, and nginx in front of it.
+# "./start.sh stop" stops what it started.
+set -e
+cd "$(dirname "$0")"
+root=$(pwd)
+run=$root/run
+mkdir -p "$run"
+stop() {
+  [ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
+  [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true
+  rm -f "$run/nginx.pid" "$run/fastcgi.pid"
+  [ ! -f stubs/SqlServer/start-db.sh ] || bash stubs/SqlServer/start-db.sh stop || true
+}
+if [ "$1" = stop ]; then stop; exit 0; fi
+stop
+[ -f 003_time/src/bin/time.track.portal.dll ] || dotnet build time.track.sln
+[ ! -f stubs/SqlServer/start-db.sh ] || bash stubs/SqlServer/start-db.sh
+export MONO_IOMAP=all
+nohup fastcgi-mono-server4 --socket=tcp:127.0.0.1:9000 --applications=/:"$root/003_time/src" \
+  > "$run/fastcgi.log" 2>&1 &
+echo $! > "$run/fastcgi.pid"
+mkdir -p "$run/nginx-temp"
+cat > "$run/nginx.conf" <<CONF
+worker_processes 1;
+pid $run/nginx.pid;
+error_log $run/nginx-error.log;
+events { worker_connections 64; }
+http {
+  access_log $run/nginx-access.log;
+  client_body_temp_path $run/nginx-temp;
+  fastcgi_temp_path $run/nginx-temp;
+  client_max_body_size 50m;
+  server {
+    listen 127.0.0.1:8080;
+    location / {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_param PATH_INFO "";
+      fastcgi_pass 127.0.0.1:9000;
+    }
+  }
+}
+CONF
+nginx -c "$run/nginx.conf"
+for i in $(seq 1 30); do
+  (exec 3<>/dev/tcp/127.0.0.1/9000) 2>/dev/null && break
+  sleep 1
+done
+echo "portal: http://127.0.0.1:8080/"
