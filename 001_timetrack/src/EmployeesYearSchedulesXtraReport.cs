@@ -8,7 +8,7 @@ using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.ReportViewModel;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 namespace time.track
 

@@ -6,7 +6,7 @@ using DevExpress.Web;
 using DevExpress.Web.Data;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.utils.ViewModels;
 
 public partial class AiScheduleList : BasePageExtended

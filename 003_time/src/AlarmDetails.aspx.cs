@@ -2,7 +2,6 @@ using DevExpress.Web;
 using System;
 using System.Web.UI;
 using time.track.logic.Dtos;
-using time.track.utils.Shared;
 
 using time.track.resources.Resources.Localization;
 

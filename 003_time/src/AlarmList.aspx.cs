@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 public partial class AlarmList : BasePageExtended
 {

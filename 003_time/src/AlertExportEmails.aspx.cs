@@ -10,7 +10,6 @@ using time.track.utils.ViewModels;
 using time.track.logic;
 using time.track.logic.ViewModels;
 using time.track.logic;
-using time.track.utils.Shared;
 using time.track.logic;
 using time.track.framework;
 

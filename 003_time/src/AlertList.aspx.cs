@@ -10,7 +10,6 @@ using time.track.logic.ViewModels;
 using time.track.portal.Pages.Scales;
 using time.track.logic.Dtos;
 using time.track.logic.Dtos;
-using time.track.utils.Shared;
 using time.track.logic;
 using time.track.portal.App_Code;
 using time.track.framework;

@@ -3,7 +3,7 @@ using DevExpress.Web;
 using System;
 using System.Data;
 using time.track.logic;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.resources.Resources;
 using System.Collections.Generic;
 using time.track.logic.Dtos;

@@ -7,7 +7,7 @@ using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
 using time.track.utils.Enums;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 /// <summary>
 /// Page AssignGroupToEmployeesVisitors

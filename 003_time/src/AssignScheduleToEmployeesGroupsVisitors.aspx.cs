@@ -7,7 +7,6 @@ using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
 using time.track.utils.Enums;
-using time.track.utils.Shared;
 
 /// <summary>
 /// Page AssignScheduleToEmployeesGroupsVisitors

@@ -25,7 +25,7 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.Enums;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.utils.ViewModels;
 
 public class BasePageExtended : BasePage

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using TimeTrackLogic;
 
 public partial class BreakTypeList : BasePageExtended

@@ -5,7 +5,6 @@ using DevExpress.Web;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources;
-using time.track.utils.Shared;
 using System.Web.UI;
 
 public partial class Schedules_ChangeWorkPlane : BasePageExtended

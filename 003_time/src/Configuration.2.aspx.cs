@@ -5,7 +5,6 @@ using TimeTrackLogic;
 using TimeTrackLogic.Logic;
 using DevExpress.Web;
 using time.track.logic.Dtos;
-using time.track.resources.Common;
 using time.track.utils;
 using static time.track.utils.Shared;
 using System.IO;

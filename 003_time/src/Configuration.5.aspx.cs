@@ -4,7 +4,7 @@ using time.track.logic.Dtos;
 using System.Collections.Generic;
 using System.Linq;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using TimeTrackLogic;
 
 public partial class Configuration : BasePageExtended

@@ -9,7 +9,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.portal;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 public partial class AuxiliaryTables_Contingents : BasePageExtended
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Web.UI;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.logic;
 
 public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended

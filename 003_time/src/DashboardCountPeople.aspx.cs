@@ -10,7 +10,7 @@ using time.track.framework;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.utils.Utils;
 
 /// <summary>

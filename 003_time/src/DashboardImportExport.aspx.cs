@@ -2,7 +2,6 @@ using DevExpress.Web;
 using System;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
 
 
 /// <summary>

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using DevExpress.Web;
 
 using time.track.logic.Dtos;
-using time.track.utils.Shared;
 using time.track.logic;
 
 using time.track.resources.Resources.Localization;

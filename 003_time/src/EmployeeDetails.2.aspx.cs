@@ -4,7 +4,6 @@ using time.track.utils.Enums;
 using time.track.resources.Resources;
 using DevExpress.XtraPrinting;
 using time.track.logic;
-using time.track.utils.Shared;
 using time.track.logic.Dtos;
 using System.Web;
 using System.Web.Services;

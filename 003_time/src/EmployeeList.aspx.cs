@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using DevExpress.Web;
 using time.track.logic.Dtos;
 using System.Drawing.Imaging;
-using time.track.utils.Shared.Cache;
 using time.track.resources.Resources.Localization;
 using time.track.logic;
 using System.Linq.Expressions;

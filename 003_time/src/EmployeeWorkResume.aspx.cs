@@ -7,7 +7,6 @@ using time.track.resources.Resources.Localization;
 using time.track.logic;
 using System.Web.UI.WebControls;
 using time.track.utils;
-using time.track.resources.Logger;
 
 public partial class EmployeeWorkResume : BasePageExtended
 {

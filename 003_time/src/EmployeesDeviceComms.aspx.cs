@@ -6,7 +6,7 @@ using System.Web.UI;
 using time.track.logic;
 using time.track.utils;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.utils.Api.PayLoadModel;
 using time.track.utils.Api;
 using time.track.utils.DevicesXml;

@@ -5,7 +5,7 @@ using System.IO;
 using System.Web.UI;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 
 public partial class ExportMovementsCsv : BasePageExtended

@@ -1,7 +1,7 @@
 using System;
 using time.track.resources.Resources.Localization;
 using System.Globalization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.logic.Dtos;
 using System.Text.RegularExpressions;
 using System.Web.UI;

@@ -8,7 +8,7 @@ using time.track.logic;
 using System.Data.Sql;
 using DevExpress.Web.Data;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 // Aliases
 

@@ -10,7 +10,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.logic.Model;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 public partial class WorkFlow_FormNewAbsences : BasePageExtended
 {

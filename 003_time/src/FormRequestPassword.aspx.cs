@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using DevExpress.Web;
 using time.track.framework;
 using time.track.logic;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.logic.Dtos;
 using time.track.resources;
 using DataLayer;

@@ -10,7 +10,7 @@ using time.track.resources.Resources.Localization;
 using System.Data;
 using time.track.logic;
 using time.track.utils;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using DataLayer;
 using time.track.logic.Dtos;
 using time.track.utils.ViewModels;

@@ -10,7 +10,7 @@ using System.Web.UI.WebControls;
 using time.track.framework.WebApps;
 using time.track.resources.Resources;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 
 public partial class MinimalExportMovements : BasePageExtended

@@ -4,7 +4,7 @@ using System.Linq;
 using DevExpress.Web;
 
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.logic.Dtos;
 using static TimeTrackLogic.Logic;
 

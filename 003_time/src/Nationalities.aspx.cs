@@ -4,7 +4,7 @@ using DevExpress.Web;
 
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 using time.track.logic;
 using static TimeTrackLogic.Logic;

@@ -6,7 +6,7 @@ using TimeTrackLogic.Logic;
 using time.track.resources.Resources.Localization;
 using time.track.logic;
 using time.track.utils;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.logic.Dtos;
 
 public partial class NewDetails : BasePageExtended

@@ -8,7 +8,7 @@ using time.track.logic;
 using System.Collections.Generic;
 using time.track.logic.Dtos;
 using System.Linq;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.utils;
 
 public partial class NewList : BasePageExtended

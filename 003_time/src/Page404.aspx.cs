@@ -1,6 +1,6 @@
 using System;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 /// <summary>
 /// Not-found page; its public properties are read by the markup to fill the title, message and

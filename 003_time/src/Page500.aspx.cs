@@ -1,6 +1,6 @@
 using System;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 /// <summary>
 /// Error page; it is built to render even when the session or resources are unavailable.

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using time.track.utils;
 using TimeTrackLogic.Logic;
 using TimeTrackLogic.Logic.Parameters;
 

@@ -12,7 +12,6 @@ using log4net;
 using time.track.utils;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.utils.Shared;
 
 public partial class PanelApprovalList : BasePageExtended
 {

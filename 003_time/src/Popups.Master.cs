@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using time.track.resources.Resources.Localization;
 using TimeLogic;
-using time.track.utils.Shared;
+using time.track.utils;
 
 public partial class Popups : System.Web.UI.MasterPage
 {

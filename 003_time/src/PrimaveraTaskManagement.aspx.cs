@@ -3,7 +3,7 @@ using TimeLogic;
 using System;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using time.track.utils;
 
 public partial class PrimaveraTaskManagement : BasePageExtended
 {

@@ -8,7 +8,6 @@ using time.track;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
 
 public partial class ReportAccessEmployeeDetails : BasePageExtended
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 /// <summary>
 /// Builds the employee change history report for a date range and shows it in the web document

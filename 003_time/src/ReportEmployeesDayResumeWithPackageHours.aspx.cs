@@ -3,7 +3,7 @@ using DevExpress.XtraReports.UI;
 using time.track.Classes;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using System;
 using System.Collections;
 using System.Collections.Generic;

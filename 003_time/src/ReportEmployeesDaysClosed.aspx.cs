@@ -9,7 +9,6 @@ using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.Reports.ControllerReports;
 using time.track.utils.ReportViewModel;
-using time.track.utils.Shared;
 
 public partial class ReportEmployeesDaysClosed : BasePageExtended
 {

@@ -18,7 +18,6 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.portal;
 using time.track.utils.ReportViewModel;
-using time.track.utils.Shared;
 using time.track.portal.Controls.GlobalControls;
 
 public partial class ReportVacacions : BasePageExtended

@@ -11,7 +11,6 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using time.track.utils.Shared;
 using System.Data;
 using System.Web.UI.HtmlControls;
 

@@ -7,7 +7,6 @@ using DevExpress.Web.Data;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
 
 public partial class ScheduleSequenceList : BasePageExtended
 {

@@ -9,7 +9,7 @@ using System.Data;
 using System.Collections.Generic;
 using time.track.utils.Resource;
 using time.track.utils;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.utils.Translation;
 using time.track.logic.Dtos;
 using time.track.portal.Controls.GlobalControls;

@@ -6,8 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic.Resources.Localization;
 using time.track.resources.Resources.Localization;
-using time.track.resources.Resources.Styles;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 public partial class TaskManagement_SectorsDetails : BasePageExtended
 {

@@ -7,7 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using static time.track.logic.EmployeeDetails;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.logic;
 
 public partial class TaskManagement_SectorsMovements : BasePageExtended

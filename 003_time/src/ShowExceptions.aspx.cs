@@ -6,7 +6,6 @@ using time.track.framework;
 using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.logic;
-using time.track.utils.Shared;
 
 public partial class Schedules_ShowExceptions : BasePageExtended
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using time.track.logic;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.resources.Resources.Localization;
 using DevExpress.Web.Data;
 using time.track.logic.Dtos;

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.utils.Dtos.Helpers;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 public partial class TypeExtraHourDetails : BasePageExtended
 {

@@ -25,14 +25,13 @@ using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.Enums;
 using time.track.utils.Models;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using ParametersUtils = time.track.utils.ParametersUtils;
 
 namespace time.track.logic
 {
     public partial class Core
     {
-        private readonly Logic _logic;
 
         public ResultDto<MovementDto> CheckMovementToAdd(Guid idEmployees, MovementSource movementSource,  DateTime? date = null, Guid? movimentType = null, Guid? device = null, string photo = "", bool ignored = false, bool manuallyClassified = false, string justification = "", Guid? idUser = null, string workCode = "0", int aprovmentLevel = 1, Guid? idUserJust = null, string justificationObs = "", int insertType = 0, double latitude = 0.0, double longitude =0.0, int automaticInOut = 0, bool approved = true, string infoString = "",Guid? idDoor = null, Guid? idMovimentsDirection = null, int doorID = -1, bool isTimeMoviment = true, bool isAccessMoviment = false, bool approvedBySuperior = true, int eventType = -1, string descriptionA="", string descriptionB="", string descriptionC="", string descriptionD="", string descriptionE="", bool ignoreToBreakTime = false, string streetName = "", bool sentToEticadata = false, Guid? idZones=null, bool driveMovement = false, bool exported = false, Guid? idTaskManagement = null, Guid? idEmployeeWhoMadeRequest = null, bool automaticApproval = false, bool overrideApproved = false, string portalUrl = "")
         {

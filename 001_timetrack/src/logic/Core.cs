@@ -6,7 +6,7 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils.Enums;
 using time.track.utils.Model;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 namespace time.track.logic
 {

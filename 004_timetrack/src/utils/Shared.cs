@@ -1,4 +1,6 @@
+using System.Globalization;
 using log4net;
+using time.track.resources.Resources.Localization;
 
 namespace time.track.utils
 {
@@ -38,6 +40,13 @@ namespace time.track.utils
                 }
                 return serviceLog;
             }
+        }
+
+        // Reads a resource in the language "PT", "EN", "FR" or "ES"; a missing culture falls back to the neutral one.
+        public static string Rm_GetString(string key, string language)
+        {
+            var culture = language == "PT" ? "pt-PT" : language.ToLowerInvariant();
+            return Resx.ResourceManager.GetString(key, CultureInfo.GetCultureInfo(culture));
         }
     }
 }

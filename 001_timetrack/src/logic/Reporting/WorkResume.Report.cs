@@ -13,7 +13,7 @@ namespace time.track.logic.Reporting
     /// HourPackageResumeDto for one employee and one day. It also carries the Number, Name and
     /// DepartmentName used for display and ordering.
     /// </summary>
-    public class WorkResumeReport : ReportBase
+    public partial class WorkResumeReport : ReportBase
     {
         /// <summary>
         /// Returns one row per employee and day. In demo mode the arguments are not read and a

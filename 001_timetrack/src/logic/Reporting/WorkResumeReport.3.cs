@@ -10,7 +10,7 @@ using time.track.utils;
 using time.track.utils.ReportViewModel;
 
 namespace time.track.logic.Reporting {
-    public class WorkResumeReport : ReportBase {
+    public partial class WorkResumeReport : ReportBase {
 
         /// <summary>
         /// Busca os dados necessários para montar o relatório horas extras

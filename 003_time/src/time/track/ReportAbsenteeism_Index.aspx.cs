@@ -13,7 +13,6 @@ using DevExpress.XtraReports.Web;
 using Reporting;
 using DevExpress.XtraReports.Parameters;
 using System.Web.UI.WebControls;
-using time.track.utils.Shared;
 
 namespace time.track
 {

@@ -13,7 +13,7 @@ using DevExpress.XtraReports.Web;
 using Reporting;
 using DevExpress.XtraReports.Parameters;
 using System.Web.UI.WebControls;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using System.Collections.Generic;
 
 namespace time.track

@@ -9,7 +9,6 @@ using time.track.logic;
 using time.track.logic.Extensions;
 using time.track.resources.Resources;
 using time.track.utils;
-using time.track.utils.Shared;
 
 namespace time.track
 {

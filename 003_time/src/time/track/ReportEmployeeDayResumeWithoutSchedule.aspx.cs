@@ -11,7 +11,6 @@ using time.track.Extensions;
 using time.track.logic;
 using time.track.resources.Resources;
 using time.track.utils;
-using time.track.utils.Shared;
 
 namespace time.track
 {

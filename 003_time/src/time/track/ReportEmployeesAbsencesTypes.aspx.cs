@@ -10,7 +10,6 @@ using time.track.logic;
 using time.track.resources.Resources;
 using time.track.utils;
 using time.track.utils.ReportViewModel;
-using time.track.utils.Shared;
 
 namespace time.track
 {

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 namespace time.track.portal
 {

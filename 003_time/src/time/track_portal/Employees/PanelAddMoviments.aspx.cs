@@ -9,7 +9,7 @@ using time.track.logic.Dtos;
 using time.track.utils;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using Resx = time.track.resources.Resources.Localization.Resx;
 
 #endregion

@@ -1,7 +1,7 @@
 using DevExpress.Web;
 using System;
 using time.track.logic.Dtos;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using System.Linq;
 using resource = time.track.resources.Resources;
 

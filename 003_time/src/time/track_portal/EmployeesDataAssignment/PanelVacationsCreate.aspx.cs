@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using DevExpress.Web;
 using time.track.resources.Resources.Localization;
 using time.track.logic;
-using time.track.utils.Shared;
 using time.track.logic.Dtos;
 
 namespace time.track_portal.EmployeesDataAssignment

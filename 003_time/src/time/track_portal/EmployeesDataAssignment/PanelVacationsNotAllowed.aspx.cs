@@ -5,7 +5,6 @@ using DevExpress.Web;
 using time.track.resources.Resources.Localization;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.utils.Shared;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

@@ -12,7 +12,7 @@ using time.track.logic.Dtos;
 using time.track.framework;
 using System.Web.UI;
 using time.track.logic;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using System.Web.UI.WebControls;
 
 namespace time.track_portal.ImportExport

@@ -5,7 +5,6 @@ using System.Web;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
 
 namespace time.track_portal.ImportExport
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Web;
 using DevExpress.Web;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 
 namespace time.track_portal.ImportExport
 {

@@ -13,7 +13,6 @@ using time.track.resources.Resources.Localization;
 using Newtonsoft.Json.Linq;
 using System.Linq;
 using ExcelDataReader;
-using time.track.resources.Utils;
 using static time.track.utils.Shared;
 using static time.track.logic.Shared;
 

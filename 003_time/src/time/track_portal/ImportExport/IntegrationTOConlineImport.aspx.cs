@@ -8,7 +8,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
-using time.track.utils.Shared;
 using time.track_portal.Controls;
 using time.track.logic.Portugal;
 using Common = time.track.utils.Shared;

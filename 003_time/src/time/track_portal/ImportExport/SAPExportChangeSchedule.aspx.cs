@@ -6,7 +6,6 @@ using System.Web.UI;
 
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.utils.Shared;
 
 using System.IO;
 

@@ -1,6 +1,6 @@
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using System;
 using System.Data;
 using System.IO;

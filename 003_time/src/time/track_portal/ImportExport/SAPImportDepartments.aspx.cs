@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
 using time.track.logic.Interfaces;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using DataLayer.Sql;
 using time.track.resources.Resources.Localization;
 using resources = time.track.resources;

@@ -6,7 +6,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.utils;
-using Log = time.track.utils.Shared.Log;
+using static time.track.utils.Shared;
 
 namespace time.track_portal.ImportExport
 {

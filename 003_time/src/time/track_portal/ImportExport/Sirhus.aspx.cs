@@ -8,7 +8,6 @@ using DevExpress.Web;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
 
 namespace time.track_portal.ImportExport
 {

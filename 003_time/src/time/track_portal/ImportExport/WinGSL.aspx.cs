@@ -9,7 +9,6 @@ using DevExpress.Web;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
 
 namespace time.track_portal.ImportExport
 {

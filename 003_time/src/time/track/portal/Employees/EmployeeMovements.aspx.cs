@@ -11,7 +11,6 @@ using System.Linq;
 using System.Web.Services;
 using System.Drawing;
 using time.track.logic.Dtos;
-using time.track.utils.Shared;
 using time.track.portal.pages;
 using time.track.logic;
 using time.track.resources.Resources.Localization;

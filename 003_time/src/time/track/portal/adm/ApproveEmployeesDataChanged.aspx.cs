@@ -9,7 +9,7 @@ using DevExpress.Web;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils.Shared;
+using static time.track.utils.Shared;
 using time.track.utils.ViewModels;
 
 namespace time.track.portal.adm
