@@ -1,5 +1,4 @@
 using DevExpress.Drawing;
-using DevExpress.XtraPrinting.BarCode;
 using DevExpress.XtraReports.UI;
 using System.Data;
 using System.Drawing;

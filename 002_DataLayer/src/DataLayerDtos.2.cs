@@ -2,6 +2,7 @@ using DataLayer.Repositories;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using time.track.logic;
 using time.track.logic.Dtos;
 
 namespace DataLayer

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.utils;
 using time.track.utils.ViewModels;
 
 namespace DataLayer {

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Xml.Serialization;
 
-using time.track.utils;
 using time.track.logic;
 using Dtos = time.track.logic.Dtos;
 

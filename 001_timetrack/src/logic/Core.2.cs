@@ -7,26 +7,13 @@ using System.Net.Http;
 using System.Security.AccessControl;
 using System.Threading.Tasks;
 using DevExpress.XtraReports.UI;
-using ICSharpCode.SharpZipLib.Zip;
-using Microsoft.ApplicationBlocks.Data;
-using ModelLayer;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using pteidlib_dotnet;
 using time.track.logic.Dtos;
-using time.track.logic.Integrations.Eticadata;
-using time.track.logic.Logics;
-using time.track.logic.ModifiedDataModel;
-using time.track.logic.Reports.Dtos;
-using time.track.logic.Reports.WorkAttendance;
-using time.track.logic.tablesAux;
-using time.track.logic.Validations;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.Enums;
-using time.track.utils.Models;
 using static time.track.utils.Shared;
-using ParametersUtils = time.track.utils.ParametersUtils;
 
 namespace time.track.logic
 {

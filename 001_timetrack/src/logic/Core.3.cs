@@ -165,7 +165,7 @@ namespace time.track.logic
             Guid idEmployeeMakesRequest,
             Guid idEmployeeForWichIsRequest,
             bool approved,
-            bool isToApprove,
+            bool isToApprove = true,
             Guid? idReason = null)
         {
             try

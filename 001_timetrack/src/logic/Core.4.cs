@@ -1,22 +1,11 @@
 using System;
 using System.Collections.Generic;
-using static time.track.logic.Defines;
 using time.track.logic.Dtos;
 using DataLayer;
 using time.track.utils;
 using System.Linq;
-using time.track.resources.Localization;
-using static time.track.logic.Mobile;
-using time.track.utils.Dtos;
 using Newtonsoft.Json;
-using static time.track.logic.JSON;
-using time.track.utils.EMails;
-using static time.track.utils.Resx;
-using Microsoft.ApplicationBlocks.Data;
-using time.track.logic.Helpers.EmployeeVacations;
-using static time.track.logic.SignalR;
 using DevExpress.XtraReports.UI;
-using time.track.utils.Report;
 
 namespace time.track.logic
 {
@@ -35,7 +24,7 @@ namespace time.track.logic
             // Approval is recorded under the logged-in employee as approver, before tracking
             // requests and the yearly resume are refreshed.
             AddOrUpdateApprovals("vacations", idVacations, this._logic.EmployeeDetails.Employee.IdEmployees, idEmployee, approved);
-            CheckTrackingRequests(idVacations, "vacations", idEmployee, approved, confirmingObservations: false, _logic.EmployeeDetails.Employee.IdEmployees);
+            CheckTrackingRequests(idVacations, "vacations", idEmployee, approved, false, _logic.EmployeeDetails.Employee.IdEmployees);
 
             // The yearly resume is rebuilt for the year of the processed day after the approval is
             // stored, so it reflects this decision.

@@ -1,4 +1,3 @@
-using DataLayer.DataLayerModels;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -89,7 +89,7 @@ namespace time.track.logic
         /// <param name="movementDto"></param>
         /// <param name="employeeDto"></param>
         /// <returns></returns>
-        public string GetZoneName(MovementDto movementDto, EmployeeDto employeeDto)
+        public string GetZoneName(MovementDto movementDto, EmployeeDto employeeDto = null)
         {
             // Returns an empty string when no zones are loaded or no zone can be resolved.
             string zoneName = string.Empty;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using time.track.logic.Dtos;
-using time.track.resources.Resources;
+using Localization = time.track.resources.Resources.Localization;
 
 namespace time.track.logic.Reporting
 {

@@ -2,7 +2,6 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using time.track.data;
 using time.track.logic.Dtos;
 using time.track.utils;
 using time.track.utils.ReportViewModel;

@@ -405,7 +405,7 @@ namespace time.track.logic.Reporting {
 							// This sums every resume row dated in the current day's month, not
 							// only up to this day, so each day of a month shows the same month
 							// total. Rows flagged Manual add TotalManual instead of Total.
-							var hourPackageResumeDtoAux = listHourPackageResume.Where(h => h.Day.Month == currentDate.Month && h.Day.Year == currentDate.Year).ToList();
+							var hourPackageResumeDtoAux = listHourPackageResume.Where(h => h.Date.Month == currentDate.Month && h.Date.Year == currentDate.Year).ToList();
 							if (hourPackageResumeDtoAux != null && hourPackageResumeDtoAux.Count > 0) {
 								int hourPackageTotal = 0;
 								foreach (var hourPackageResume in hourPackageResumeDtoAux) {
@@ -735,7 +735,7 @@ namespace time.track.logic.Reporting {
 								// absence covers the day when it starts on or before it and ends
 								// on or after it. Colours come from the first match, and the
 								// description lists all matches.
-								var absencesDay = absences.Where(a => a.Absence.Date.Date <= currentDate.Date && a.Absence.StartTime.Add(a.Absence.EndDate - a.Absence.StartTime).Date >= currentDate.Date).ToList();
+								var absencesDay = absences.Where(a => a.Absence.StartDate.Date <= currentDate.Date && a.Absence.StartDate.Add(a.Absence.EndDate - a.Absence.StartDate).Date >= currentDate.Date).ToList();
 								if (absencesDay != null && absencesDay.Count > 0) {
 									var absenceDay = absencesDay.First();
 									hasAbsenceReason = true;
@@ -756,7 +756,7 @@ namespace time.track.logic.Reporting {
 								}
 
 								// Vacations with the Custom interval type never mark a day here.
-								hasVacationDay = vacations.Where(a => a.Date.Date <= currentDate.Date && a.Date.Date.Add(a.EndDate - a.Date).Date >= currentDate.Date && a.IntervalType != (int)Constants.intervalTypes.Custom).ToList().Count > 0;
+								hasVacationDay = vacations.Where(a => a.StartDate.Date <= currentDate.Date && a.StartDate.Date.Add(a.EndDate - a.StartDate).Date >= currentDate.Date && a.IntervalType != (int)Constants.intervalTypes.Custom).ToList().Count > 0;
 								if (hasVacationDay) {
 									absencesDescription = absencesDescription.Trim() == "" ? time.track.resources.Resources.Localization.Resx.Vacations : (absencesDescription + " | " + time.track.resources.Resources.Localization.Resx.Vacations);
 								}

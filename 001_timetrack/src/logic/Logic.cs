@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataLayer;
+using DataLayer.Sql;
+using time.track.logic.Dtos;
+using time.track.logic.Reporting;
+using time.track.utils;
+
+namespace time.track.logic
+{
+    /// <summary>
+    /// Entry point of the logic layer for one client: database access, parameters, logged user details and core rules.
+    /// </summary>
+    public class Logic
+    {
+        public string ClientId { get; }
+        public bool UseCloud { get; }
+        public string PicturesPath { get; set; }
+        public string ServerPath { get; }
+        public string AppVersion { get; }
+        public DataLayerDtos Database { get; }
+        public DbMethods DbMethods { get; }
+        public Core Core { get; }
+        public Parameters Parameters { get; private set; }
+        public EmployeeDetailsDto EmployeeDetails { get; set; }
+        public AuxiliarTablesDto AuxiliarTables { get; set; } = new AuxiliarTablesDto();
+        public ReportsManager ReportsManager { get; }
+        public Dictionary<string, bool> Modules { get; private set; } = new Dictionary<string, bool>();
+
+        public Logic(string clientId, string picturesPath, string connectionString, bool useCloud, string serverPath, string language, string appVersion, bool checkDatabase = true)
+        {
+            ClientId = clientId;
+            PicturesPath = picturesPath;
+            UseCloud = useCloud;
+            ServerPath = serverPath;
+            AppVersion = appVersion;
+            Database = new DataLayerDtos(useCloud, clientId, connectionString);
+            DbMethods = new DbMethods(Database.ConnectionString);
+            Core = new Core(this);
+            Parameters = new Parameters(this);
+            ReportsManager = new ReportsManager(this);
+            if (checkDatabase && string.IsNullOrEmpty(Database.ConnectionString))
+                Shared.Log.Warn((useCloud ? clientId + " " : "") + "No database connection string");
+        }
+
+        /// <summary>Reads the parameters from the database.</summary>
+        public void LoadParameters(string picturesPath)
+        {
+            PicturesPath = picturesPath;
+            Parameters.Load();
+        }
+
+        /// <summary>Loads the logged user's employee, role, functions and (optionally) the lists he may see.</summary>
+        public void LoadDetails(bool loadLists, Dictionary<string, bool> modules)
+        {
+            Modules = modules ?? new Dictionary<string, bool>();
+            var details = EmployeeDetails ?? new EmployeeDetailsDto();
+            if (details.User == null)
+                return;
+            details.User = Database.GetUserDto(details.User.IdUsers) ?? details.User;
+            details.IdEmployee = details.User.IdEmployees;
+            var employeeDetails = Database.GetEmployeeDetailsDto(details.IdEmployee);
+            details.Employee = employeeDetails?.Employee;
+            details.Department = employeeDetails?.Department;
+            details.Role = Database.GetRoleByUserDto(details.User.IdUsers) ?? new RoleDto();
+            details.HomeUrl = "~/Common/DashboardStack.aspx";
+            Functions = Database.GetFunctionListDto(details.Role.IdRoles);
+            EmployeeDetails = details;
+
+            if (!loadLists)
+                return;
+            AuxiliarTables.Employees = Database.GetAllEmployeeDto();
+            AuxiliarTables.Departments = Database.GetAllDepartmentDto();
+            AuxiliarTables.CostCenters = Database.GetAllCostCenterDto();
+            bool isAdmin = details.Role.IdRoles == Oids.idRolesAdmin;
+            details.EmployeeList = Database.GetEmployeeListDtoByUser(details.User.IdUsers, isAdmin, details.Role.OnlyIsDataBool, details.IdEmployee);
+            details.DepartmentList = Database.GetDepartmentListDtoByUser(details.User.IdUsers, isAdmin);
+            details.CostCenterList = Database.GetCostCenterListDtoByUser(details.User.IdUsers, isAdmin);
+            (details.TreeDepartmentsList, details.TreeDepartmentsEmployeesList) = Utils.GetDepartmentsEmployeesTree(this);
+            (details.TreeCostCenterList, details.TreeCostCenterTasksList) = Utils.GetCostCenterTask(this);
+            details.TreeEmployeesSelectedList = details.TreeEmployeesSelectedList ?? new List<TreeDto>();
+        }
+
+        /// <summary>Functions of the logged user's role.</summary>
+        public List<FunctionDto> Functions { get; private set; } = new List<FunctionDto>();
+
+        public bool FunctionExists(Guid idFunctions)
+        {
+            return Functions.Any(x => x.IdFunctions == idFunctions);
+        }
+
+        public bool FunctionExists(string idFunctions)
+        {
+            return Guid.TryParse(idFunctions, out Guid id) && FunctionExists(id);
+        }
+
+        public void LogExceptions(string message, Exception ex, string methodName)
+        {
+            Shared.Log.Error((UseCloud ? ClientId + " " : "") + methodName + " " + message, ex);
+        }
+    }
+}

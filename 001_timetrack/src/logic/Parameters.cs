@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using time.track.logic.Dtos;
+
+namespace time.track.logic
+{
+    /// <summary>
+    /// The client's parameters (table Parameters: one row per setting, name and value as text), the licence info and the auxiliary tables.
+    /// </summary>
+    public class Parameters
+    {
+        private readonly Logic _logic;
+
+        public Parameters(Logic logic)
+        {
+            _logic = logic;
+        }
+
+        public ParameterSettings ParametersDto { get; private set; } = new ParameterSettings();
+        public Version TimeTrackPermitions { get; set; }
+        public int Language => ParametersDto.Language;
+
+        internal class ParameterRow
+        {
+            public string Name { get; set; }
+            public string Value { get; set; }
+        }
+
+        /// <summary>Reads every parameter row into a new ParameterSettings, and the company logo.</summary>
+        public void Load()
+        {
+            var settings = new ParameterSettings();
+            Apply(settings, _logic.Database.GenericRepository.QueryCustom<ParameterRow>("SELECT name AS Name, value AS Value FROM Parameters"));
+
+            var logo = _logic.Database.GetEmployeePictureDtoByEmployee(Oids.DefaultCompanyPhoto);
+            if (logo?.ImageBytes != null && logo.ImageBytes.Length > 0)
+                settings.CompanyLogoImage = Utils.Bytes2Bitmap(logo.ImageBytes);
+            ParametersDto = settings;
+        }
+
+        /// <summary>Sets the settings' properties from the (name, value) rows that name them.</summary>
+        internal static void Apply(object settings, IEnumerable<ParameterRow> rows)
+        {
+            foreach (var row in rows.Where(r => r.Value != null))
+            {
+                var property = settings.GetType().GetProperties().FirstOrDefault(p => string.Equals(p.Name, row.Name, StringComparison.OrdinalIgnoreCase));
+                if (property != null && property.CanWrite && property.PropertyType != typeof(Image))
+                    property.SetValue(settings, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(row.Value));
+            }
+        }
+
+        /// <summary>Writes the parameters that differ between the current and the edited settings.</summary>
+        public void SaveParameters(ParameterSettings current, ParameterSettings edited)
+        {
+            foreach (var property in typeof(ParameterSettings).GetProperties().Where(p => p.Name != nameof(ParameterSettings.CompanyLogoImage)))
+            {
+                string value = TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(property.GetValue(edited));
+                if (current != null && value == TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(property.GetValue(current)))
+                    continue;
+                var parameter = new { Name = property.Name, Value = value };
+                if (_logic.Database.GenericRepository.Execute("UPDATE Parameters SET value = @Value WHERE name = @Name", parameter) == 0)
+                    _logic.Database.GenericRepository.Execute("INSERT INTO Parameters (name, value) VALUES (@Name, @Value)", parameter);
+            }
+        }
+
+        /// <summary>Culture name of a Language parameter value.</summary>
+        public string GetStringLanguage(int language)
+        {
+            switch (language)
+            {
+                case 1: return "en-GB";
+                case 2: return "fr-FR";
+                case 3: return "es-ES";
+                default: return "pt-PT";
+            }
+        }
+
+        /// <summary>Loads the auxiliary tables the logic and the pages read from the database.</summary>
+        public void LoadAuxiliarParameters()
+        {
+            var tables = _logic.AuxiliarTables;
+            var repository = _logic.Database.GenericRepository;
+            tables.Employees = _logic.Database.GetAllEmployeeDto();
+            tables.Departments = _logic.Database.GetAllDepartmentDto();
+            tables.CostCenters = _logic.Database.GetAllCostCenterDto();
+            tables.Countries = repository.GetAll<CountryDto>().ToList();
+            tables.Zones = repository.GetAll<ZoneDto>().ToList();
+            tables.Schedules = repository.GetAll<ScheduleDto>().ToList();
+            tables.Reasons = repository.GetAll<ReasonDto>().ToList();
+            tables.Roles = repository.GetAll<RoleDto>().ToList();
+            tables.TypeExtraHours = repository.GetAll<TypeExtraHourDto>().ToList();
+            tables.TaskManagements = repository.GetAll<TaskManagementDto>().ToList();
+            tables.CareerFunctions = repository.GetAll<CareerFunctionDto>().ToList();
+        }
+    }
+}

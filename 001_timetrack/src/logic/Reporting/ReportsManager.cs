@@ -1,0 +1,15 @@
+namespace time.track.logic.Reporting
+{
+    /// <summary>The report builders of one logic instance.</summary>
+    public class ReportsManager
+    {
+        public ReportsManager(Logic logic)
+        {
+            Schedule = new ScheduleReport(logic);
+            WorkResume = new WorkResumeReport(logic);
+        }
+
+        public ScheduleReport Schedule { get; }
+        public WorkResumeReport WorkResume { get; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using time.track.Attributes;
+
+namespace time.track.logic.Dtos
+{
+    [TableName("AcademicDegree")]
+    public class AcademicDegreeDto
+    {
+        [Key]
+        public Guid IdAcademicDegree { get; set; }
+        public string Description { get; set; }
+        public string Name { get; set; }
+        public DateTime? CreatedAt { get; set; } = DateTime.Now;
+        public DateTime? UpdatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace time.track.logic.Dtos
+{
+    public class AccountDto
+    {
+        public string ConnectionString { get; set; }
+    }
+}

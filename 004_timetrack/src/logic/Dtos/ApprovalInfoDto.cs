@@ -1,0 +1,8 @@
+namespace time.track.logic.Dtos
+{
+    public class ApprovalInfoDto
+    {
+        public string ApprovedByNames { get; set; }
+        public bool HasApproved { get; set; }
+    }
+}

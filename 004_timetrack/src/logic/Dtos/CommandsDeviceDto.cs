@@ -1,0 +1,18 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using time.track.Attributes;
+
+namespace time.track.logic.Dtos
+{
+    [TableName("CommandsDevices")]
+    public class CommandsDeviceDto
+    {
+        [Key]
+        public Guid IdCommandsDevices { get; set; }
+        public Guid IdDevices { get; set; }
+        public bool Done { get; set; }
+        public DateTime? CreatedAt { get; set; } = DateTime.Now;
+        public DateTime? UpdatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+    }
+}

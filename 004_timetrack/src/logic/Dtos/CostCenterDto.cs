@@ -1,0 +1,20 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using time.track.Attributes;
+
+namespace time.track.logic.Dtos
+{
+    [TableName("CostCenter")]
+    public class CostCenterDto
+    {
+        [Key]
+        public Guid IdCostCenter { get; set; }
+        public string Code { get; set; }
+        public string Description { get; set; }
+        public Guid? IdParent { get; set; }
+        public string Name { get; set; }
+        public DateTime? CreatedAt { get; set; } = DateTime.Now;
+        public DateTime? UpdatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace time.track.logic.Dtos
+{
+    public class DeviceTypeModelDto
+    {
+        public bool DeviceType { get; set; }
+        public Guid IdDevicesTypeBrand { get; set; }
+        public Guid IdDevicesTypeModel { get; set; }
+        public string ImageUrl { get; set; }
+    }
+}

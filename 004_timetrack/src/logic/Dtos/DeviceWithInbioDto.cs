@@ -1,0 +1,7 @@
+namespace time.track.logic.Dtos
+{
+    public class DeviceWithInbioDto
+    {
+        public string Id { get; set; }
+    }
+}

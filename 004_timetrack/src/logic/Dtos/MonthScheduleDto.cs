@@ -1,0 +1,18 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using time.track.Attributes;
+
+namespace time.track.logic.Dtos
+{
+    [TableName("MonthSchedules")]
+    public class MonthScheduleDto
+    {
+        [Key]
+        public Guid IdMonthSchedules { get; set; }
+        public int Month { get; set; }
+        public int Year { get; set; }
+        public DateTime? CreatedAt { get; set; } = DateTime.Now;
+        public DateTime? UpdatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace time.track.logic.Dtos
+{
+    public class NewTypeDto
+    {
+        public Guid IdNewsType { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using time.track.Attributes;
+
+namespace time.track.logic.Dtos
+{
+    [TableName("OperationalRequirements")]
+    public class OperationalRequirementDto
+    {
+        [Key]
+        public Guid IdOperationalRequirements { get; set; }
+        public string Name { get; set; }
+        public DateTime? CreatedAt { get; set; } = DateTime.Now;
+        public DateTime? UpdatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using time.track.Attributes;
+
+namespace time.track.logic.Dtos
+{
+    [TableName("TaskManagement")]
+    public class TaskManagementDto
+    {
+        [Key]
+        public Guid IdTaskManagement { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+        public DateTime? CreatedAt { get; set; } = DateTime.Now;
+        public DateTime? UpdatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+    }
+}

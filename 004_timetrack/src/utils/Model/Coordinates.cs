@@ -1,0 +1,7 @@
+namespace time.track.utils.Model
+{
+    public class Coordinates
+    {
+        public string coordinates { get; set; }
+    }
+}

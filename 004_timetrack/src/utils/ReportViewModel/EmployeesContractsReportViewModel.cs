@@ -1,0 +1,6 @@
+namespace time.track.utils.ReportViewModel
+{
+    public class EmployeesContractsReportViewModel
+    {
+    }
+}

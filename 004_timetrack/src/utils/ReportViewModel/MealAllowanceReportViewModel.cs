@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace time.track.utils.ReportViewModel
+{
+    public class MealAllowanceReportViewModel
+    {
+        public List<object> Rows { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace time.track.utils.ReportViewModel
+{
+    public class ScheduleByMonthReportDaysViewModel
+    {
+        public string BackgroundColor { get; set; }
+        public int Day { get; set; }
+        public DayOfWeek DayOfWeek { get; set; }
+        public string ForegroundColor { get; set; }
+        public string Value { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace time.track.utils.ReportViewModel
+{
+    public class TaskManagementReportViewModel
+    {
+        public int Rows { get; set; }
+    }
+}
