@@ -10,15 +10,25 @@ mkdir -p "$run"
 stop() {
   [ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
   [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true
-  rm -f "$run/nginx.pid" "$run/fastcgi.pid"
+  [ -f "$run/licence.pid" ] && kill "$(cat "$run/licence.pid")" 2>/dev/null || true
+  rm -f "$run/nginx.pid" "$run/fastcgi.pid" "$run/licence.pid"
   [ ! -f stubs/SqlServer/start-db.sh ] || bash stubs/SqlServer/start-db.sh stop || true
 }
 if [ "$1" = stop ]; then stop; exit 0; fi
 stop
 [ -f 003_time/src/bin/time.track.portal.dll ] || dotnet build time.track.sln
-[ ! -f stubs/SqlServer/start-db.sh ] || bash stubs/SqlServer/start-db.sh
+[ -d 003_time/src/node_modules/sweetalert2 ] || (cd 003_time/src && npm ci --silent)
+bash stubs/SqlServer/start-db.sh
+nohup python3 stubs/LicenceServer/licence_server.py 8091 > "$run/licence.log" 2>&1 &
+echo $! > "$run/licence.pid"
+# The database setting, written as FormDatabase writes it (Globals.Encode).
+web=$root/003_time/src
+if [ ! -f "$web/AppDatabase.txt" ]; then
+  echo "print(time.track.logic.Globals.Encode(\"False|Data Source=127.0.0.1,5433;Initial Catalog=timetrack;User ID=postgres;Password=|False|$web|PT\", \"$web\"));" \
+    | csharp -r:"$web/bin/time.track.logic.dll" > "$web/AppDatabase.txt"
+fi
 export MONO_IOMAP=all
-nohup fastcgi-mono-server4 --socket=tcp:127.0.0.1:9000 --applications=/:"$root/003_time/src" \
+nohup fastcgi-mono-server4 --socket=tcp:127.0.0.1:9000 --applications=/:"$web" \
   > "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 mkdir -p "$run/nginx-temp"

@@ -7,6 +7,7 @@ using System.Collections;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
 using time.track.utils.ReportViewModel;
+using Resources = time.track.resources.Resources;
 
 namespace time.track
 {

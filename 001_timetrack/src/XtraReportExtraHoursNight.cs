@@ -5,6 +5,7 @@ using System.ComponentModel;
 using DevExpress.XtraReports.UI;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 
 namespace time.track {
     public partial class XtraReportExtraHoursNight : DevExpress.XtraReports.UI.XtraReport {

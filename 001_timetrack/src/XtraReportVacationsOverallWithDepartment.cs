@@ -7,6 +7,7 @@ using time.track.utils.ReportViewModel;
 using DevExpress.XtraReports.UI;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 
 namespace time.track
 {

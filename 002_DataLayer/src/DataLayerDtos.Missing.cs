@@ -229,8 +229,8 @@ namespace DataLayer
         public List<ExtraHourDto> GetExtraHoursListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate) =>
             GenericRepository.QueryCustom<ExtraHourDto>($@"
                 SELECT * FROM {Table<ExtraHourDto>()}
-                WHERE deletedAt IS NULL AND IdEmployee IN @Ids AND Date BETWEEN @Start AND @End
-                ORDER BY IdEmployee, Date", new { Ids = idEmployeesList, Start = startDate, End = endDate }).ToList();
+                WHERE deletedAt IS NULL AND IdEmployee IN @Ids AND StartDate BETWEEN @Start AND @End
+                ORDER BY IdEmployee, StartDate", new { Ids = idEmployeesList, Start = startDate, End = endDate }).ToList();
 
         /// <summary>Absences joined with their reason; approvedFilter 1 = approved, 2 = not approved, else all.</summary>
         public List<AbsenceWithReasonDto> GetAbsencesWithReasonListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate,
@@ -375,6 +375,18 @@ namespace DataLayer
                 new { Ids = idEmployeesList, Start = startDate, End = endDate, StartMonth = startDate.Year * 100 + startDate.Month, EndMonth = endDate.Year * 100 + endDate.Month },
                 "Split1,Split2").ToList();
         }
+
+        #endregion
+
+        #region Home page
+
+        public List<NewDto> GetAllNewDto() => GenericRepository.GetAll<NewDto>().ToList();
+        public MailBoxDto GetMailBoxDto(Guid id) => GenericRepository.Get<MailBoxDto>(id);
+        public bool UpdateMailBoxDto(MailBoxDto dto) => GenericRepository.Update(dto);
+        public EmployeeWarningDto GetEmployeeWarningDto(Guid id) => GenericRepository.Get<EmployeeWarningDto>(id);
+        public bool UpdateEmployeeWarningDto(EmployeeWarningDto dto) => GenericRepository.Update(dto);
+        public WarningDocumentEmployeeDto GetWarningDocumentEmployeeDto(Guid id) => GenericRepository.Get<WarningDocumentEmployeeDto>(id);
+        public bool UpdateWarningDocumentEmployeeDto(WarningDocumentEmployeeDto dto) => GenericRepository.Update(dto);
 
         #endregion
     }

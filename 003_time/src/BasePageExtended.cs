@@ -27,6 +27,7 @@ using time.track.utils;
 using time.track.utils.Enums;
 using static time.track.utils.Shared;
 using time.track.utils.ViewModels;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public class BasePageExtended : BasePage
 {

@@ -13,7 +13,7 @@ public partial class Public : System.Web.UI.MasterPage
 {
     #region Controls
 
-    protected global::SeoMeta SeoMeta;
+    protected global::DashBoard_TimeTrack.PageComponents.SeoMeta SeoMeta;
     protected global::System.Web.UI.WebControls.Literal LiteralBrandAccess;
     protected global::System.Web.UI.WebControls.Literal LiteralBrandNexus;
     protected global::System.Web.UI.WebControls.Literal LiteralBrandCasulo;

@@ -210,5 +210,14 @@ namespace time.track.logic
                 VALUES (@Id, @IdType, @PT, @EN, @FR, @ES, @IdUser, @Source, GETDATE())",
                 new { Id = Guid.NewGuid(), IdType = idType, PT = descriptionPT, EN = descriptionEN, FR = descriptionFR, ES = descriptionES, IdUser = idUser, Source = source });
         }
+
+        /// <summary>Colour of a scale cell marked "H- " (holiday) or "F- " (vacation): back colour when background, else text colour; black otherwise.</summary>
+        public System.Drawing.Color GetColorForCell(string cellText, bool background)
+        {
+            var p = _logic.Parameters.ParametersDto;
+            string html = cellText.StartsWith("H- ") ? (background ? p.HolidaysBackColor : p.HolidaysTextColor)
+                : cellText.StartsWith("F- ") ? (background ? p.VacationsBackColor : p.VacationsTextColor) : null;
+            return html == null ? System.Drawing.Color.Black : System.Drawing.ColorTranslator.FromHtml(html);
+        }
     }
 }

@@ -16,6 +16,23 @@ namespace time.track.logic
         public bool AutomaticRecalcData { get; set; }
         public bool PortalUseDemo { get; set; }
         public bool PortalHideExtraHours { get; set; }
+        public bool PortalShowWidgetAlerts { get; set; } = true;
+        public bool PortalShowWidgetNews { get; set; } = true;
+        public bool PortalShowWidgetMoviments { get; set; } = true;
+        public bool PortalShowWidgetOccupation { get; set; } = true;
+        public bool PortalShowWidgetContingents { get; set; } = true;
+        public bool PortalShowWidgetDevices { get; set; } = true;
+        public bool PortalShowWidgetMail { get; set; } = true;
+        public bool PortalShowWidgetAudit { get; set; } = true;
+        public bool PortalShowWidgetComms { get; set; } = true;
+        public bool PortalShowWidgetOccupationDevice { get; set; } = true;
+        public bool PortalShowWidgetExceptions { get; set; } = true;
+        public bool PortalShowWidgetOccupationZones { get; set; } = true;
+        public bool PortalShowWidgetMonthResume { get; set; } = true;
+        public bool PortalShowWidgetVacations { get; set; } = true;
+        public bool PortalShowWidgetWeekSchedule { get; set; } = true;
+        public bool PortalShowWidgetPerformance { get; set; } = true;
+        public bool PortalShowWidgetBirthdays { get; set; } = true;
         public bool AllDaysInReports { get; set; }
         public bool ShowExpectedHoursInAllReportDays { get; set; }
         public bool ShowAbsencesColor { get; set; }

@@ -94,6 +94,7 @@ namespace time.track.logic
             tables.TypeExtraHours = repository.GetAll<TypeExtraHourDto>().ToList();
             tables.TaskManagements = repository.GetAll<TaskManagementDto>().ToList();
             tables.CareerFunctions = repository.GetAll<CareerFunctionDto>().ToList();
+            tables.NewTypes = repository.GetAll<NewTypeDto>().ToList();
         }
     }
 }

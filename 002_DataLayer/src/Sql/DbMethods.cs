@@ -77,9 +77,9 @@ namespace DataLayer.Sql
                 SET DATEFORMAT ymd;
                 SELECT eh.*
                 FROM {Table<ExtraHourDto>()} eh
-                WHERE eh.deletedAt IS NULL AND eh.IdEmployee = @IdEmployee AND eh.Date BETWEEN @Start AND @End
+                WHERE eh.deletedAt IS NULL AND eh.IdEmployee = @IdEmployee AND eh.StartDate BETWEEN @Start AND @End
                   {(string.IsNullOrEmpty(idTypeExtraHours) ? "" : "AND eh.IdTypeExtraHours = @IdTypeExtraHours")}
-                ORDER BY eh.Date";
+                ORDER BY eh.StartDate";
 
             return repository.QueryDataTable(query, new {
                 IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate,

@@ -14,6 +14,7 @@ namespace TimeLogic
         public bool AccessBrand { get; set; } = false;
         public bool NexusBrand { get; set; } = false;
         public bool SeltelinBrand { get; set; } = false;
+        public bool CasuloBrand { get; set; } = false;
 
         // content access path's and uris
         public string PortalUrl { get; set; }

@@ -1,9 +1,17 @@
 using System;
+using System.ComponentModel.DataAnnotations;
+using time.track.Attributes;
 
 namespace time.track.logic.Dtos
 {
+    [TableName("NewsType")]
     public class NewTypeDto
     {
+        [Key]
         public Guid IdNewsType { get; set; }
+        public string Name { get; set; }
+        public DateTime? CreatedAt { get; set; } = DateTime.Now;
+        public DateTime? UpdatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
     }
 }

@@ -4,8 +4,8 @@ namespace time.track.utils.ReportViewModel
 {
     public class VacationByGroupReportResult
     {
-        public int Rows { get; set; }
-        public bool SelectedMonths { get; set; }
+        public List<VacationByGroupReportViewModel> Rows { get; set; }
+        public List<SelectedMonthViewModel> SelectedMonths { get; set; }
         public List<VacationByGroupTotalsRowViewModel> Totals { get; set; }
     }
 }

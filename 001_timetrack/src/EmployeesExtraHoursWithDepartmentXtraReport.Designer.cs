@@ -1,0 +1,48 @@
+using DevExpress.Drawing;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
+using static time.track.ReportDesign;
+
+namespace time.track
+{
+    partial class EmployeesExtraHoursWithDepartmentXtraReport
+    {
+        #region Designer generated code
+
+        private void InitializeComponent()
+        {
+            Create(this);
+            TopMargin.HeightF = BottomMargin.HeightF = 10F;
+            // ReportHeader: logo, title and period
+            Header(ReportHeader, xrPictureBox1, xrLabel_report, xrLabelReportTitle, xrPictureBox3);
+            ReportHeader.Controls.AddRange(new XRControl[] { Put(xrLabelMonth, 0F, 80F, 80F, 20F), Put(xrLabel12, 80F, 80F, 20F, 20F, "-"), Put(xrLabelYear, 100F, 80F, 80F, 20F) });
+            ReportHeader.HeightF = 105F;
+            // GroupHeader1: the department, then the day header of its employees
+            GroupHeader1.Controls.AddRange(new XRControl[] { Put(xrLabel7, 0F, 5F, 130F, 20F, "Departamento:"), Put(xrLabel9, 130F, 5F, 500F, 20F, "[Department]") });
+            xrLabel7.Font = xrLabel9.Font = new DXFont("Arial", 9.75F, DXFontStyle.Bold);
+            // day of month and day of week over the day columns, total on the right
+            Row(xrTableRow6, xrTableCell72, xrTableCell205, Cells(this, "xrTableCellDay", 1, 31), xrTableCell199);
+            Row(xrTableRow7, xrTableCell74, xrTableCell75, Cells(this, "xrTableCellDayWeek", 1, 31), xrTableCell76);
+            GroupHeader1.Controls.Add(Table(xrTableFixed, 30F, 7F, xrTableRow6, xrTableRow7));
+            xrTableFixed.Font = new DXFont("Arial", 7F, DXFontStyle.Bold);
+            xrTableCell74.Text = "Nº";
+            GroupHeader1.HeightF = 80F;
+            // Detail: one employee per row
+            Row(xrTableRow2, xrTableCellNumber, xrTableCellName, Cells(this, "xrTableCellDayValue", 1, 31), xrTableCellTotalJustAbsences);
+            Detail.Controls.Add(Table(xrTable1, 0F, 7F, xrTableRow2));
+            Detail.HeightF = 25F;
+            xrTableCellNumber.Text = "[Number]";
+            xrTableCellName.Text = "[Name]";
+            xrTableCellName.TextAlignment = TextAlignment.MiddleLeft;
+            xrTableCellTotalJustAbsences.Text = "[TotalExtraHours]";
+            Fix(45F, xrTableCell72, xrTableCell74, xrTableCellNumber);
+            Fix(170F, xrTableCell205, xrTableCell75, xrTableCellName);
+            Fix(60F, xrTableCell199, xrTableCell76, xrTableCellTotalJustAbsences);
+            Footer(PageFooter, xrLine3, xrLabel_DateHour, xrPageInfo1, xrLine1, xrLabel1, xrLabelUsername, xrPageInfo);
+            Bands.AddRange(new Band[] { TopMargin, ReportHeader, GroupHeader1, Detail, PageFooter, BottomMargin });
+            DataSourceRowChanged += EmployeesExtraHoursWithDepartmentXtraReport_DataSourceRowChanged;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,51 @@
+using DevExpress.Drawing;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
+using static time.track.ReportDesign;
+
+namespace time.track
+{
+    partial class EmployeesWorkHoursXtraReportVh
+    {
+        #region Designer generated code
+
+        private void InitializeComponent()
+        {
+            Create(this);
+            TopMargin.HeightF = BottomMargin.HeightF = 10F;
+            // ReportHeader: logo, title, period
+            Header(ReportHeader, xrPictureBox1, xrLabel_report, xrLabelReportTitle, xrPictureBox3);
+            ReportHeader.Controls.AddRange(new XRControl[] {
+                Put(xrLabelMonth, 0F, 80F, 80F, 20F), Put(xrLabel12, 80F, 80F, 20F, 20F, "-"), Put(xrLabelYear, 100F, 80F, 80F, 20F) });
+            ReportHeader.HeightF = 105F;
+            // PageHeader:
+            // day of month and day of week over the day columns, totals on the right
+            Row(xrTableRow6, xrTableCell72, xrTableCell205, Cells(this, "xrTableCellDay", 1, 31), xrTableCell199);
+            Row(xrTableRow7, xrTableCell74, xrTableCell75, Cells(this, "xrTableCellDayWeek", 1, 31), xrTableCell201, xrTableCell203, xrTableCell76);
+            PageHeader.Controls.Add(Table(xrTableFixed, 0F, 7F, xrTableRow6, xrTableRow7));
+            xrTableFixed.Font = new DXFont("Arial", 7F, DXFontStyle.Bold);
+            xrTableCell74.Text = "Nº";
+            xrTableCell76.Text = "Extra";
+            PageHeader.HeightF = 50F;
+            // Detail: one employee per row
+            Row(xrTableRow2, xrTableCellNumber, xrTableCellName, Cells(this, "xrTableCellDayValue", 1, 31), xrTableCellTotalVacancies, xrTableCellTotalInjustAbsences, xrTableCellTotalJustAbsences);
+            Detail.Controls.Add(Table(xrTable1, 0F, 7F, xrTableRow2));
+            Detail.HeightF = 25F;
+            xrTableCellNumber.Text = "[Number]";
+            xrTableCellName.Text = "[Name]";
+            xrTableCellName.TextAlignment = TextAlignment.MiddleLeft;
+            xrTableCellTotalVacancies.Text = "[MinWorkHours]";
+            xrTableCellTotalInjustAbsences.Text = "[TotalWorkHours]";
+            xrTableCellTotalJustAbsences.Text = "[TotalExtraHours]";
+            Fix(45F, xrTableCell72, xrTableCell74, xrTableCellNumber);
+            Fix(170F, xrTableCell205, xrTableCell75, xrTableCellName);
+            Fix(55F, xrTableCell201, xrTableCell203, xrTableCell76, xrTableCellTotalVacancies, xrTableCellTotalInjustAbsences, xrTableCellTotalJustAbsences);
+            Fix(165F, xrTableCell199);
+            Footer(PageFooter, xrLine3, xrLabel_DateHour, xrPageInfo1, xrLine1, xrLabel4, xrLabelUsername, xrPageInfo);
+            Bands.AddRange(new Band[] { TopMargin, ReportHeader, PageHeader, Detail, PageFooter, BottomMargin });
+            DataSourceRowChanged += EmployeesWorkHoursXtraReportVh_DataSourceRowChanged;
+        }
+
+        #endregion
+    }
+}

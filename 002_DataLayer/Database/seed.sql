@@ -1,0 +1,267 @@
+-- Rows the code names by id (time.track.logic.Oids), the admin role holding every function and the
+-- administrator user (login admin, password admin, stored as SharedUtils.GetMd5Hash stores it).
+-- Loaded by stubs/SqlServer/start-db.sh through the SQL Server stand-in after schema.sql.
+
+INSERT INTO AcademicDegree (IdAcademicDegree, Name, CreatedAt) VALUES ('368c5612-f63a-4bb1-bd30-bf156334ccb5', 'AcademicDegree', GETDATE()); -- idAcademicDegree
+GO
+INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('2651fc27-3a15-446d-8b5f-9d1e14e61e2d', 'BreakType', GETDATE()); -- idBreakType
+INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('2511dd2f-3612-46a0-ad08-b485528a0b4c', 'Dinner', GETDATE()); -- idBreakTypeDinner
+INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('81941ab1-68f3-4100-95f7-8a92541ba7d0', 'Lunch', GETDATE()); -- idBreakTypeLunch
+INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('161d8cb8-463c-4a24-9d2d-f956b099e012', 'Snack', GETDATE()); -- idBreakTypeSnack
+GO
+INSERT INTO City (IdCity, Name, CreatedAt) VALUES ('34e64f4f-07a3-4723-a660-27a1eef32f0d', 'City', GETDATE()); -- idCity
+GO
+INSERT INTO CostCenter (IdCostCenter, Name, CreatedAt) VALUES ('623e6c22-5f51-469d-851e-818b95d5bf32', 'CostCenter', GETDATE()); -- idCostCenter
+GO
+INSERT INTO Country (IdCountry, Name, CreatedAt) VALUES ('45eebe60-f844-40e1-92d5-c1cc1527b450', 'Country', GETDATE()); -- idCountry
+GO
+INSERT INTO Department (IdDepartment, Name, CreatedAt) VALUES ('623e6c22-5f51-469d-851e-818b95d5bf33', 'Department', GETDATE()); -- idDepartment
+GO
+INSERT INTO Devices (IdDevices, Name, CreatedAt) VALUES ('1b427d1e-48e0-43b4-b960-30020af78eaa', 'Devices', GETDATE()); -- idDevices
+GO
+INSERT INTO Employees (IdEmployees, Name, CreatedAt, IdDepartment, Enable, TypeOfApproval) VALUES ('eb4c28d1-77e4-4cb6-948e-37f10eecbe9a', 'Administrator', GETDATE(), '623e6c22-5f51-469d-851e-818b95d5bf33', 1, 0); -- idEmployee
+GO
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3064a532-05ad-4e63-a7f9-23264ba40192', 'Portal Access Access Control Access Zone', GETDATE()); -- idFunctionsPortalAccessAccessControlAccessZone
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('f7f6998e-01fb-46f8-acf1-8026164d0993', 'Portal Access Access Control Assign Groups', GETDATE()); -- idFunctionsPortalAccessAccessControlAssignGroups
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('5ed74fbc-aaaa-423d-859d-c06c6e5d43a8', 'Portal Access Access Control Assign Schedules', GETDATE()); -- idFunctionsPortalAccessAccessControlAssignSchedules
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('ecb8eede-bdd2-4c38-bed6-e0eae1de4db1', 'Portal Access Access Control Daily Schedule', GETDATE()); -- idFunctionsPortalAccessAccessControlDailySchedule
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('8b32714f-3b89-4c42-9050-b57aadad79e3', 'Portal Access Access Control Schedules', GETDATE()); -- idFunctionsPortalAccessAccessControlSchedules
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('183c234b-034d-483f-8e25-910084ac3484', 'Portal Access Authentication Path', GETDATE()); -- idFunctionsPortalAccessAuthenticationPath
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('f6babab9-179a-4223-92ea-be6d65c357b0', 'Portal Access Count People Dashboard', GETDATE()); -- idFunctionsPortalAccessCountPeopleDashboard
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('a604fea4-3fe9-464d-9411-8f2fbfceb467', 'Portal Access Count People Report Access Zones Capacity', GETDATE()); -- idFunctionsPortalAccessCountPeopleReportAccessZonesCapacity
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('d2159443-79a8-4531-a88b-316264555437', 'Portal Access Count People Report Count People', GETDATE()); -- idFunctionsPortalAccessCountPeopleReportCountPeople
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('d5001792-29e3-4b2d-99fc-3f656dcf5181', 'Portal Access Count People Report Count People By Access Zone', GETDATE()); -- idFunctionsPortalAccessCountPeopleReportCountPeopleByAccessZone
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('f6bc1101-56d1-42b2-bf43-455bbaa0101f', 'Portal Access Reports Devicess Access', GETDATE()); -- idFunctionsPortalAccessReportsDevicessAccess
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('acd08ec7-10ac-4d63-ab3a-3a5ce900b22f', 'Portal Access Reports Employees Details', GETDATE()); -- idFunctionsPortalAccessReportsEmployeesDetails
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('bf11c984-d664-4a3d-a0f1-8b3e23f696c8', 'Portal Access Reports Employeess Access', GETDATE()); -- idFunctionsPortalAccessReportsEmployeessAccess
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b17b14f8-2a62-4915-aa30-76fe7a9e3f1d', 'Portal Access Reports Movements', GETDATE()); -- idFunctionsPortalAccessReportsMovements
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('79bfc83a-4dc3-46ed-8dfd-06c971509148', 'Portal Access Sport Access Zone', GETDATE()); -- idFunctionsPortalAccessSportAccessZone
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6cd7ed7d-d715-4b1b-beeb-0df49152ef5b', 'Portal Access Sport Assign Groups', GETDATE()); -- idFunctionsPortalAccessSportAssignGroups
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('9a0459bc-9626-4c72-807d-b705bc961fa4', 'Portal Access Sport Assign Schedule', GETDATE()); -- idFunctionsPortalAccessSportAssignSchedule
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('4bd4530c-a365-4518-a467-c196ea71979d', 'Portal Access Sport Class', GETDATE()); -- idFunctionsPortalAccessSportClass
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('00987ff4-2c3a-45ea-b016-1ca4dc301197', 'Portal Access Sport Clients', GETDATE()); -- idFunctionsPortalAccessSportClients
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3b0927f0-0215-45c9-a7c1-e0ff6d35b9e3', 'Portal Access Sport Clients Create', GETDATE()); -- idFunctionsPortalAccessSportClientsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('f6e6ea73-e8da-4d2c-b13f-a35a441c527a', 'Portal Access Sport Clients Update', GETDATE()); -- idFunctionsPortalAccessSportClientsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('61e859a4-9ad0-476c-9b38-3a022a6061c3', 'Portal Access Sport Daily Schedule', GETDATE()); -- idFunctionsPortalAccessSportDailySchedule
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dd98e37a-75aa-4745-a762-54b8cfe2e15e', 'Portal Access Sport Return Card', GETDATE()); -- idFunctionsPortalAccessSportReturnCard
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3c9e6f76-5b5c-44b5-8f05-c554081ed57f', 'Portal Access Sport Show Schedules', GETDATE()); -- idFunctionsPortalAccessSportShowSchedules
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('0c994637-7381-4a0c-9eb3-dc2995626d37', 'Portal Access Sport Team Class', GETDATE()); -- idFunctionsPortalAccessSportTeamClass
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('51dc7e22-563b-4aa8-be9b-b6be2a330e5d', 'Portal Access Visitor Access Zone', GETDATE()); -- idFunctionsPortalAccessVisitorAccessZone
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('be5c51d3-52a9-4999-8947-de7b94a3fed4', 'Portal Access Visitors', GETDATE()); -- idFunctionsPortalAccessVisitors
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('954eb4d5-7d5e-4331-b8d9-7edc99576fc3', 'Portal Access Visitors Assign Groups', GETDATE()); -- idFunctionsPortalAccessVisitorsAssignGroups
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('c1140dce-4af0-4120-b794-8f9bb60a0c72', 'Portal Access Visitors Assign Schedules', GETDATE()); -- idFunctionsPortalAccessVisitorsAssignSchedules
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('f167baf5-e715-4bc2-92c3-694eda714ab6', 'Portal Access Visitors Daily Schedule', GETDATE()); -- idFunctionsPortalAccessVisitorsDailySchedule
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('a1ec0b85-17ac-4d26-ba7f-16b2d9e3de0a', 'Portal Access Visitors Edit', GETDATE()); -- idFunctionsPortalAccessVisitorsEdit
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('5ca7f083-7512-4b49-9ee7-5894862f8d08', 'Portal Access Visitors New', GETDATE()); -- idFunctionsPortalAccessVisitorsNew
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('8806c8d4-ce33-409c-af8a-b0423f40b68c', 'Portal Access Visitors Return Card', GETDATE()); -- idFunctionsPortalAccessVisitorsReturnCard
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e43bc65d-4805-45ab-9e15-7bebb3899441', 'Portal Access Visitors Schedules', GETDATE()); -- idFunctionsPortalAccessVisitorsSchedules
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('064d0bfc-302a-4756-9a90-0f2c6953a782', 'timetrack Portal Absences Create', GETDATE()); -- idFunctionstimetrackPortalAbsencesCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('45c1be22-6bc6-40af-9f7b-9e1ae402a950', 'timetrack Portal Absences Update', GETDATE()); -- idFunctionstimetrackPortalAbsencesUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e678b15d-e6a5-419f-9a73-3ab70efdfbdc', 'timetrack Portal Ai Schedule List', GETDATE()); -- idFunctionstimetrackPortalAiScheduleList
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('0aef434f-daab-4000-8f8e-776561970034', 'timetrack Portal Apply Sequential Scales', GETDATE()); -- idFunctionstimetrackPortalApplySequentialScales
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3c0cdc69-0a61-4281-9791-86b037f5756e', 'timetrack Portal Approve Absences', GETDATE()); -- idFunctionstimetrackPortalApproveAbsences
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dfa56c14-7944-4b99-bad3-8ebfc0d8f6d5', 'timetrack Portal Approve Drive Hour', GETDATE()); -- idFunctionstimetrackPortalApproveDriveHour
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('095834b5-bfcd-45ad-818b-07a6254df74d', 'timetrack Portal Approve Moviments', GETDATE()); -- idFunctionstimetrackPortalApproveMoviments
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('4db7e0f5-1d8a-49c2-a2a2-b97ee1432d58', 'timetrack Portal Approve Older Vacations', GETDATE()); -- idFunctionstimetrackPortalApproveOlderVacations
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('fa52f87d-3785-471e-98c8-b45681c77a8a', 'timetrack Portal Approve Personal Info', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfo
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e0a54ac2-2724-4c9a-8ae3-30ce75b42f43', 'timetrack Portal Approve Personal Info Administrator', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfoAdministrator
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6ed1555a-481d-41e7-aee1-a5eea3c4b175', 'timetrack Portal Approve Vacations Admin', GETDATE()); -- idFunctionstimetrackPortalApproveVacationsAdmin
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('20eaac80-edac-4686-a174-75f7178d4731', 'timetrack Portal Change Work Plan', GETDATE()); -- idFunctionstimetrackPortalChangeWorkPlan
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('cf292edb-87f7-45db-89b5-548080802a61', 'timetrack Portal Configurations Alerts Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAlertsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('ec9eaea7-48cd-4af1-845c-cfa5f1fd9f57', 'timetrack Portal Configurations Alerts Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAlertsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6861cb8a-df74-4be7-9789-069e81c5843f', 'timetrack Portal Configurations Alerts Read', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAlertsRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('0523b2b9-35a8-497d-9ee2-be70fd3fbd65', 'timetrack Portal Configurations Alerts Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAlertsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('86fd1035-732f-42e5-b494-bb8b2cc9d1d5', 'timetrack Portal Configurations Auxiliary Tables Aptitude Exams', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExams
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('fc98c9c4-daf7-4bb7-b816-66a20b1cb689', 'timetrack Portal Configurations Auxiliary Tables Aptitude Exams Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExamsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('277440a4-2070-432e-b097-00247e926c9a', 'timetrack Portal Configurations Auxiliary Tables Aptitude Exams Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExamsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('5aa65979-8107-42cc-8987-eee55dac8cdb', 'timetrack Portal Configurations Auxiliary Tables Aptitude Exams Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExamsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('ddc23092-50d8-41b7-9279-99a5d45e7064', 'timetrack Portal Configurations Auxiliary Tables Cities', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCities
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('c4c68045-8d47-4aff-947c-380591993394', 'timetrack Portal Configurations Auxiliary Tables Cities Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCitiesCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3074e7ea-1c8d-42aa-9036-3a2bc67916a5', 'timetrack Portal Configurations Auxiliary Tables Cities Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCitiesDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e2dfa9a5-222f-4986-aead-d8bd69b39a31', 'timetrack Portal Configurations Auxiliary Tables Cities Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCitiesUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('06647123-6774-48ae-9e97-43aae388c2f7', 'timetrack Portal Configurations Auxiliary Tables Contingents', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContingents
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('5db35632-d72a-48a7-9954-41343c570ef2', 'timetrack Portal Configurations Auxiliary Tables Contingents Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContingentsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('57f5038e-b818-42d9-b480-1222e9641783', 'timetrack Portal Configurations Auxiliary Tables Contingents Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContingentsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e179c3c2-9438-47a2-be62-818e16654384', 'timetrack Portal Configurations Auxiliary Tables Contingents Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContingentsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('7e21379d-d3c4-4c5f-b560-3b42c612365e', 'timetrack Portal Configurations Auxiliary Tables Contracts', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContracts
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e7ff8a9f-e734-42a7-893c-85b3198af232', 'timetrack Portal Configurations Auxiliary Tables Contracts Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContractsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('922b38d4-a7b8-42e2-9592-1b5c3bd184de', 'timetrack Portal Configurations Auxiliary Tables Contracts Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContractsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('46010da6-aa98-465a-9d83-62fa8a83da25', 'timetrack Portal Configurations Auxiliary Tables Contracts Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContractsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('d245ac22-ea5d-47f5-b06e-a9861ae3fd14', 'timetrack Portal Configurations Auxiliary Tables Cost Center', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenter
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3bb68ee0-b7e6-463a-944f-836e3de1a162', 'timetrack Portal Configurations Auxiliary Tables Cost Center Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('c9925c0e-c241-486e-92a1-9b746de0fd8b', 'timetrack Portal Configurations Auxiliary Tables Cost Center Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('9468806a-a4b3-4495-a2f1-bb9beba020c1', 'timetrack Portal Configurations Auxiliary Tables Cost Center Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('923d61a2-e4fb-49d1-8ead-b5b85a21f104', 'timetrack Portal Configurations Auxiliary Tables Countries', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCountries
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('5f2dd9e4-cddc-4710-804a-f401cbfaee83', 'timetrack Portal Configurations Auxiliary Tables Countries Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCountriesCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('50624ea4-4737-4809-8ed3-02ae76f41dad', 'timetrack Portal Configurations Auxiliary Tables Countries Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCountriesDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('24dae82d-99da-45de-801b-bd882796679f', 'timetrack Portal Configurations Auxiliary Tables Countries Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCountriesUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('64c8307d-5112-4c98-b0d9-a4f41e7b9fb1', 'timetrack Portal Configurations Auxiliary Tables Documents Type List', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesDocumentsTypeList
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('4cc23de2-d2ac-48d4-927b-38a4fc5623f9', 'timetrack Portal Configurations Auxiliary Tables Material Request Options List', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesMaterialRequestOptionsList
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('130ad792-c8f6-413d-a18c-8854ddec6f63', 'timetrack Portal Configurations Auxiliary Tables Nationalities', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesNationalities
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e83f730e-a32f-4306-b966-bbb0c5c5fd7f', 'timetrack Portal Configurations Auxiliary Tables Nationalities Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesNationalitiesCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b14e66d4-c850-485e-9c66-cd9f9701b9ff', 'timetrack Portal Configurations Auxiliary Tables Nationalities Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesNationalitiesDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3fe388ac-ca3a-4795-a059-31f9d9294b10', 'timetrack Portal Configurations Auxiliary Tables Nationalities Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesNationalitiesUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('40ef8948-572a-4151-be7e-4a47ac36f404', 'timetrack Portal Configurations Auxiliary Tables Operational Requirements', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesOperationalRequirements
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('99b02ec3-dc71-4d48-be36-f7e9cfeb90f6', 'timetrack Portal Configurations Auxiliary Tables Operational Requirements Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesOperationalRequirementsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('9ac062d7-97a3-4ff8-bc48-dd02da208994', 'timetrack Portal Configurations Auxiliary Tables Operational Requirements Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesOperationalRequirementsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('df04bfe0-3803-45a1-b7d1-5c05b7855ef4', 'timetrack Portal Configurations Auxiliary Tables Operational Requirements Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesOperationalRequirementsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('947ac2f7-f62b-4d88-ab5c-00fef78c9820', 'timetrack Portal Configurations Auxiliary Tables Professional Category', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesProfessionalCategory
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('ab7dd08d-2289-42e2-be70-8a26e0b9915f', 'timetrack Portal Configurations Auxiliary Tables Professional Category Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesProfessionalCategoryCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('70465a0e-71b1-406f-b1c9-32e2c750135a', 'timetrack Portal Configurations Auxiliary Tables Professional Category Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesProfessionalCategoryDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('9e46c048-0dea-4b96-bdb0-4f9980f5bbbf', 'timetrack Portal Configurations Auxiliary Tables Professional Category Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesProfessionalCategoryUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('93e21a67-9f87-488a-a85c-392a4695373d', 'timetrack Portal Configurations Auxiliary Tables Qualifications', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesQualifications
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('317493e6-f732-401a-b946-3c8377b4aa1d', 'timetrack Portal Configurations Auxiliary Tables Qualifications Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesQualificationsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('90af3b3e-2bd8-4480-97c5-96af3b6ee430', 'timetrack Portal Configurations Auxiliary Tables Qualifications Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesQualificationsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('0cbc624e-2e78-43b3-adee-09c903080463', 'timetrack Portal Configurations Auxiliary Tables Qualifications Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesQualificationsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('66ebcac4-1f9e-4ddc-8199-a08337cf2752', 'timetrack Portal Configurations Auxiliary Tables Skills', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesSkills
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('9fcdb9e6-5f90-4f98-a3f0-17a6c5fac85e', 'timetrack Portal Configurations Auxiliary Tables Skills Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesSkillsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('9714d44b-e6d5-4198-81d7-0d7860a7e736', 'timetrack Portal Configurations Auxiliary Tables Skills Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesSkillsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b6988fb9-2bad-42a3-a016-01fad09aa0fd', 'timetrack Portal Configurations Auxiliary Tables Skills Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAuxiliaryTablesSkillsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('8a3dc6a5-cfb5-4029-8892-119bba0e6e0e', 'timetrack Portal Configurations Break Type Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsBreakTypeCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('27e4858f-eae8-4fb2-8927-bbd8b410dd80', 'timetrack Portal Configurations Break Type Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsBreakTypeDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('2522c609-94a4-4138-9297-22ea0389c2fc', 'timetrack Portal Configurations Break Type Read', GETDATE()); -- idFunctionstimetrackPortalConfigurationsBreakTypeRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dc92de9f-7fd4-438a-8577-e136578963d6', 'timetrack Portal Configurations Break Type Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsBreakTypeUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('08534bd6-25a1-4725-9c2f-6a0f93321a38', 'timetrack Portal Configurations Buzzer Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsBuzzerCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('439d722b-bfc1-4ab8-a694-d3ffff2527aa', 'timetrack Portal Configurations Buzzer Delete', GETDATE()); -- idFunctionstimetrackPortalConfigurationsBuzzerDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b1cbe8a2-553b-44e7-a62e-0835296b300e', 'timetrack Portal Configurations Buzzer Read', GETDATE()); -- idFunctionstimetrackPortalConfigurationsBuzzerRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('2d55c048-fc00-42e0-980d-7215208aa258', 'timetrack Portal Configurations Buzzer Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsBuzzerUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('88c793c3-6eab-4228-8000-279c17753d1c', 'timetrack Portal Configurations Departments Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsDepartmentsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('c078f3ed-7711-4051-89aa-322e46819340', 'timetrack Portal Configurations Departments Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsDepartmentsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b3710a48-a165-4a7f-af88-13f5274f6ae8', 'timetrack Portal Configurations Devices Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsDevicesCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('bbcb5bfe-5d46-47c1-bc3d-2fbfd662c85f', 'timetrack Portal Configurations Devices Read', GETDATE()); -- idFunctionstimetrackPortalConfigurationsDevicesRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3a4706a4-e734-41e2-9ccd-1a1357265a13', 'timetrack Portal Configurations Devices Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsDevicesUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('9edb2fb4-be17-41e2-8277-556826b5f098', 'timetrack Portal Configurations Parameters', GETDATE()); -- idFunctionstimetrackPortalConfigurationsParameters
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('020d6ed0-905a-4b75-9d0c-b3f1330f696b', 'timetrack Portal Configurations Reason List New', GETDATE()); -- idFunctionstimetrackPortalConfigurationsReasonListNew
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('8ae0bc47-30c1-4c5f-9d2d-8ec554e2d150', 'timetrack Portal Configurations Reason List Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsReasonListUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('20660114-3cb8-41e5-b3bd-05031d4885ae', 'timetrack Portal Configurations Service Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsServiceCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e1328bc1-4831-4bfb-ac43-7c4f7b21320d', 'timetrack Portal Configurations Service Update', GETDATE()); -- idFunctionstimetrackPortalConfigurationsServiceUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('343ebb42-9d65-42b7-8685-a5f6d6ca9b92', 'timetrack Portal Consult Sequential Scales', GETDATE()); -- idFunctionstimetrackPortalConsultSequentialScales
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('bd302d3c-9e2b-40ea-ae95-181ea9357620', 'timetrack Portal Contact List', GETDATE()); -- idFunctionstimetrackPortalContactList
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('fd9bfd4a-f433-4d55-9ce7-e9d1cd9dd70c', 'timetrack Portal Devices Sync', GETDATE()); -- idFunctionstimetrackPortalDevicesSync
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('d8353bc5-6d5c-4f23-b419-ce3aa702cc4e', 'timetrack Portal Employees Data Assignment', GETDATE()); -- idFunctionstimetrackPortalEmployeesDataAssignment
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('61b9b30a-8b5e-4764-ae82-08ee649294ba', 'timetrack Portal Employees Proof Of Life Dashboard', GETDATE()); -- idFunctionstimetrackPortalEmployeesProofOfLifeDashboard
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e23cc2f9-208a-4ad2-9064-df17bbd79ccb', 'timetrack Portal Employees Proof Of Life Report', GETDATE()); -- idFunctionstimetrackPortalEmployeesProofOfLifeReport
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('11eca4f3-2360-4c25-b2b3-a821441e0368', 'timetrack Portal Employees Proof Of Life Report Employees', GETDATE()); -- idFunctionstimetrackPortalEmployeesProofOfLifeReportEmployees
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('45a2513f-94b4-45ec-afba-0b61952d92e8', 'timetrack Portal Employees Proof Of Life Report Statistics', GETDATE()); -- idFunctionstimetrackPortalEmployeesProofOfLifeReportStatistics
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('5c7eed6b-fd1b-457d-baf7-4ea6456ce0e0', 'timetrack Portal Employees Read', GETDATE()); -- idFunctionstimetrackPortalEmployeesRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('bad314d6-d03c-40f9-be90-8d0febf0d665', 'timetrack Portal Employees Treatment', GETDATE()); -- idFunctionstimetrackPortalEmployeesTreatment
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('da7efc5c-dbb9-4a99-93fd-efe518c9493d', 'timetrack Portal Employees Update', GETDATE()); -- idFunctionstimetrackPortalEmployeesUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('aaca9c1a-6630-4a14-8b44-19c883291a73', 'timetrack Portal Exceptions', GETDATE()); -- idFunctionstimetrackPortalExceptions
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('8060b79b-5780-445e-97b8-e3f7b8cc6235', 'timetrack Portal Expenses Report Employee', GETDATE()); -- idFunctionstimetrackPortalExpensesReportEmployee
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('a3c2e40e-5e0a-4bf9-b913-1423c3dc041f', 'timetrack Portal Import Export', GETDATE()); -- idFunctionstimetrackPortalImportExport
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('567ab6eb-0ae8-4477-b2e1-ed361473c7ff', 'timetrack Portal Material Requisition', GETDATE()); -- idFunctionstimetrackPortalMaterialRequisition
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6c0fb385-ca71-4d60-9060-2336fc85b236', 'timetrack Portal Material Requisition Approve', GETDATE()); -- idFunctionstimetrackPortalMaterialRequisitionApprove
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dbf74ccf-ad1d-4edb-a8f4-823dc09f201c', 'timetrack Portal Material Requisition Create', GETDATE()); -- idFunctionstimetrackPortalMaterialRequisitionCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dece2915-1c9b-45f3-bb21-bc83a3d4c2d1', 'timetrack Portal Material Requisition Update', GETDATE()); -- idFunctionstimetrackPortalMaterialRequisitionUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('31bd9865-1bde-4557-b9f3-64a75bebd540', 'timetrack Portal Month Resume', GETDATE()); -- idFunctionstimetrackPortalMonthResume
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b606f424-44cb-4d63-8219-a6fff805c708', 'timetrack Portal Moviments Delete', GETDATE()); -- idFunctionstimetrackPortalMovimentsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('1dd4099f-d945-472a-824e-d2443dcfcfee', 'timetrack Portal Moviments Update', GETDATE()); -- idFunctionstimetrackPortalMovimentsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('fc30188f-881f-4cb7-9563-fb4f7f71b51f', 'timetrack Portal Moviments Update Add Moviment', GETDATE()); -- idFunctionstimetrackPortalMovimentsUpdateAddMoviment
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('1a471583-b675-4ffc-ba61-964d78311ef2', 'timetrack Portal Moviments Update Delete Moviment', GETDATE()); -- idFunctionstimetrackPortalMovimentsUpdateDeleteMoviment
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('2da914d2-1e3e-48d1-8741-2767087bbe9a', 'timetrack Portal Moviments Update Edit Moviment', GETDATE()); -- idFunctionstimetrackPortalMovimentsUpdateEditMoviment
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('d25c1827-d50d-4f49-8aeb-593df874207d', 'timetrack Portal Moviments Update Edit Moviment Change Parameters', GETDATE()); -- idFunctionstimetrackPortalMovimentsUpdateEditMovimentChangeParameters
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6e2c590d-e8a9-437b-804e-995972e373e7', 'timetrack Portal Moviments Update Invalidate', GETDATE()); -- idFunctionstimetrackPortalMovimentsUpdateInvalidate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('9a8ba684-3540-4fa5-9332-960249f1384f', 'timetrack Portal Moviments Update Validate', GETDATE()); -- idFunctionstimetrackPortalMovimentsUpdateValidate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('ec7f534e-8f04-4ac2-b726-1454c060efda', 'timetrack Portal News Create', GETDATE()); -- idFunctionstimetrackPortalNewsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('1491d6ad-a318-424c-acc8-fa6ef21b6ac1', 'timetrack Portal News Delete', GETDATE()); -- idFunctionstimetrackPortalNewsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('99ddf3f9-24c8-4601-9a26-00df3901aff3', 'timetrack Portal News Read', GETDATE()); -- idFunctionstimetrackPortalNewsRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('2abb25bd-c984-4bd6-a467-752eaf1e33a9', 'timetrack Portal News Update', GETDATE()); -- idFunctionstimetrackPortalNewsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('c15a63cf-d97a-449f-8a47-b2569a85ec7d', 'timetrack Portal Package Hours Approve', GETDATE()); -- idFunctionstimetrackPortalPackageHoursApprove
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6ded5b71-3a2e-4104-851c-9ad778d8f400', 'timetrack Portal Package Hours Available', GETDATE()); -- idFunctionstimetrackPortalPackageHoursAvailable
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('031d5fbe-1137-49ad-9b00-90aee617b141', 'timetrack Portal Package Hours Report', GETDATE()); -- idFunctionstimetrackPortalPackageHoursReport
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('332facef-b81c-44cc-84cc-6b8049d0231d', 'timetrack Portal Package Hours Resume', GETDATE()); -- idFunctionstimetrackPortalPackageHoursResume
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('a80199e7-33d6-4ce0-ab9d-e8d54f2f5242', 'timetrack Portal Package Hours To Justification By Employee', GETDATE()); -- idFunctionstimetrackPortalPackageHoursToJustificationByEmployee
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('d5542939-e30a-4f67-8240-c347fd013add', 'timetrack Portal Report Employee Accumulated Package Hours', GETDATE()); -- idFunctionstimetrackPortalReportEmployeeAccumulatedPackageHours
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('9a965263-ada0-485b-8774-6cfb1f408050', 'timetrack Portal Report Employees Night Work', GETDATE()); -- idFunctionstimetrackPortalReportEmployeesNightWork
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6c286b67-d6cb-462c-bf6e-029e69c435de', 'timetrack Portal Report Monthly Time Sheet', GETDATE()); -- idFunctionstimetrackPortalReportMonthlyTimeSheet
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('48c6d82d-d927-4147-bd49-080a26631d4c', 'timetrack Portal Report Schedules Month With Totals', GETDATE()); -- idFunctionstimetrackPortalReportSchedulesMonthWithTotals
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('5db00abb-fdf3-4c5b-bff2-6dd052efadde', 'timetrack Portal Report Time Sheet', GETDATE()); -- idFunctionstimetrackPortalReportTimeSheet
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('8b3cb04c-4de4-4ffc-b020-3167065bc747', 'timetrack Portal Reports Absences', GETDATE()); -- idFunctionstimetrackPortalReportsAbsences
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('c1cf60ed-0903-4010-b700-baeaae56908c', 'timetrack Portal Reports Absences Exceptions', GETDATE()); -- idFunctionstimetrackPortalReportsAbsencesExceptions
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('0f6aef99-823f-4763-807a-ccabdc347599', 'timetrack Portal Reports Accumulated Per Week', GETDATE()); -- idFunctionstimetrackPortalReportsAccumulatedPerWeek
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('0da1eca5-fffb-4755-b24a-f5768edfdf65', 'timetrack Portal Reports Audit', GETDATE()); -- idFunctionstimetrackPortalReportsAudit
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('ea2d214c-647e-40e5-bc24-1ecfa35fa206', 'timetrack Portal Reports Balance', GETDATE()); -- idFunctionstimetrackPortalReportsBalance
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dcc1acc1-6bfe-45fe-b565-8941f6bd75a1', 'timetrack Portal Reports Day Resume', GETDATE()); -- idFunctionstimetrackPortalReportsDayResume
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('f9784e8d-e9cc-4bc6-a208-839b16ad87cf', 'timetrack Portal Reports Day Resume Week', GETDATE()); -- idFunctionstimetrackPortalReportsDayResumeWeek
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b1506061-bf41-4cd1-9009-c9b49555a501', 'timetrack Portal Reports Employees', GETDATE()); -- idFunctionstimetrackPortalReportsEmployees
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('947b7435-ae55-4367-bc52-c849773578d3', 'timetrack Portal Reports Employees Details', GETDATE()); -- idFunctionstimetrackPortalReportsEmployeesDetails
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('4ec45837-ffdb-4276-8bbc-76139d16a95a', 'timetrack Portal Reports Employees Resume', GETDATE()); -- idFunctionstimetrackPortalReportsEmployeesResume
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3ebbd81a-7b0e-4d51-be3f-8e93592efc18', 'timetrack Portal Reports Extra Hours', GETDATE()); -- idFunctionstimetrackPortalReportsExtraHours
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('ca1e632a-23e6-4890-aa36-493b870b2ff4', 'timetrack Portal Reports Late Resume', GETDATE()); -- idFunctionstimetrackPortalReportsLateResume
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6462cdd0-128f-4cbe-bcfa-0dfed3a21f53', 'timetrack Portal Reports Month Resume', GETDATE()); -- idFunctionstimetrackPortalReportsMonthResume
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b708b5c2-fb3d-43ce-bdb7-041e5e7211bd', 'timetrack Portal Reports Month Scale', GETDATE()); -- idFunctionstimetrackPortalReportsMonthScale
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('c1c2e0d7-9155-417c-8691-31f576e2e6d7', 'timetrack Portal Reports Moviments', GETDATE()); -- idFunctionstimetrackPortalReportsMoviments
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('583c992a-c52a-44d2-85c6-4903b5a4697c', 'timetrack Portal Reports Vacations', GETDATE()); -- idFunctionstimetrackPortalReportsVacations
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e4f0dd33-eb23-4b34-a9a5-3a8e625f52e0', 'timetrack Portal Reports Vacations Overall', GETDATE()); -- idFunctionstimetrackPortalReportsVacationsOverall
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('12a51542-870d-42db-9605-d25451182d16', 'timetrack Portal Reports Week Scale', GETDATE()); -- idFunctionstimetrackPortalReportsWeekScale
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('266e0dd2-9aa0-4262-a0b2-29fb3c2e6840', 'timetrack Portal Reports Work Days', GETDATE()); -- idFunctionstimetrackPortalReportsWorkDays
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('8d6d4d3b-61c9-472d-b29d-a21d85c46a90', 'timetrack Portal Reports Work Hours', GETDATE()); -- idFunctionstimetrackPortalReportsWorkHours
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('67fa167c-2cc6-4b29-acde-fe382cdf3207', 'timetrack Portal Reports Year Scale', GETDATE()); -- idFunctionstimetrackPortalReportsYearScale
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6e03cccd-2de2-45f5-a8cf-988b87614f59', 'timetrack Portal Scales Create', GETDATE()); -- idFunctionstimetrackPortalScalesCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('54127d7b-af43-4b5b-8299-78dc2a8bc5e7', 'timetrack Portal Scales Read', GETDATE()); -- idFunctionstimetrackPortalScalesRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('bb15b226-3fd3-4703-b30c-49a1b914156d', 'timetrack Portal Scales Update', GETDATE()); -- idFunctionstimetrackPortalScalesUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('ab95ddcc-457e-41e6-8420-c864e2bfcb86', 'timetrack Portal Schedules Changes Employees', GETDATE()); -- idFunctionstimetrackPortalSchedulesChangesEmployees
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('7567f6cb-b956-41b3-b582-ce1e339a7a58', 'timetrack Portal Schedules Changes List', GETDATE()); -- idFunctionstimetrackPortalSchedulesChangesList
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('955726d6-c446-483e-ac2c-aa7df847c1f2', 'timetrack Portal Schedules Changes Requests', GETDATE()); -- idFunctionstimetrackPortalSchedulesChangesRequests
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('5d655ba1-2396-467b-b23a-0703fb15f0a3', 'timetrack Portal Schedules Create', GETDATE()); -- idFunctionstimetrackPortalSchedulesCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('2c5912ad-4399-45f1-a458-c45cf332c938', 'timetrack Portal Schedules Delete', GETDATE()); -- idFunctionstimetrackPortalSchedulesDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('98cbab7d-1dd2-49d8-8af7-30469ea5c46a', 'timetrack Portal Schedules Employees', GETDATE()); -- idFunctionstimetrackPortalSchedulesEmployees
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('489f82ac-d919-4730-adbc-c087924db3af', 'timetrack Portal Schedules Read', GETDATE()); -- idFunctionstimetrackPortalSchedulesRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('2791991a-e08c-4a1b-923d-69de24d4dee1', 'timetrack Portal Schedules Update', GETDATE()); -- idFunctionstimetrackPortalSchedulesUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('8a212b14-3221-41d8-9234-3eb120c51226', 'timetrack Portal Sequential Scales', GETDATE()); -- idFunctionstimetrackPortalSequentialScales
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('99841aa9-8476-412c-be40-a23e168e06ba', 'timetrack Portal Service Scales', GETDATE()); -- idFunctionstimetrackPortalServiceScales
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b4308d43-5a60-4162-86df-d0be0a6fdf52', 'timetrack Portal Statistics', GETDATE()); -- idFunctionstimetrackPortalStatistics
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('1b08f107-35f6-4171-b773-ec67bfde1402', 'timetrack Portal Task Management Report Task Management Day Sheet', GETDATE()); -- idFunctionstimetrackPortalTaskManagementReportTaskManagementDaySheet
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('d6f3d8fc-5d39-4a1f-a08d-005a8775370d', 'timetrack Portal Task Management Report Task Management Task Sheet', GETDATE()); -- idFunctionstimetrackPortalTaskManagementReportTaskManagementTaskSheet
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('f2513859-5215-4dfe-b413-1dd783d39bed', 'timetrack Portal Task Management Sectors Add Movements', GETDATE()); -- idFunctionstimetrackPortalTaskManagementSectorsAddMovements
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('b5f8d8f7-8a0f-4ecf-b79a-b67d7495f8f8', 'timetrack Portal Task Management Task Management Sectors Validation Edit', GETDATE()); -- idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationEdit
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('bcf435f4-7b46-41b4-a12f-fbe608da3d8c', 'timetrack Portal Task Management Task Management Sectors Validation Edit Delete', GETDATE()); -- idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationEditDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('734bbfb5-5fa5-42f9-97d6-6736b9e7afe1', 'timetrack Portal Task Management Task Management Sectors Validation Edit Edit', GETDATE()); -- idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationEditEdit
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('1e43e940-553b-48b6-a131-8bfa944efebd', 'timetrack Portal Task Management Task Management Sectors Validation Edit Options', GETDATE()); -- idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationEditOptions
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('2639dd82-61e2-488e-8896-7afe97a9bd96', 'timetrack Portal Task Management Units', GETDATE()); -- idFunctionstimetrackPortalTaskManagementUnits
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3f41b751-fa6e-48fa-b701-f4cd9e809c22', 'timetrack Portal Vacations Approve Group', GETDATE()); -- idFunctionstimetrackPortalVacationsApproveGroup
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('5501e6b2-be52-40ab-8d5f-64bbba227b05', 'timetrack Portal Warnings Create', GETDATE()); -- idFunctionstimetrackPortalWarningsCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dc2f1ba5-5393-4fa6-b346-cf9e9705362c', 'timetrack Portal Warnings Delete', GETDATE()); -- idFunctionstimetrackPortalWarningsDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('d570982d-5043-4b36-a97f-896855478e27', 'timetrack Portal Warnings Read', GETDATE()); -- idFunctionstimetrackPortalWarningsRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('60680fa8-32eb-4ecd-a646-49713ed88980', 'timetrack Portal Warnings Update', GETDATE()); -- idFunctionstimetrackPortalWarningsUpdate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('baec98b1-dd0d-442f-b678-6e5a319c1310', 'timetrack Portal Zones Create', GETDATE()); -- idFunctionstimetrackPortalZonesCreate
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('27821954-ba03-4879-a8c4-928178b5db6f', 'timetrack Portal Zones Delete', GETDATE()); -- idFunctionstimetrackPortalZonesDelete
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('1c2b9ecf-c4d1-49b2-866b-59b62b959940', 'timetrack Portal Zones Read', GETDATE()); -- idFunctionstimetrackPortalZonesRead
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('f15f3f1c-8fc2-471e-b9a2-a0ad25dd1c12', 'timetrack Portal Zones Update', GETDATE()); -- idFunctionstimetrackPortalZonesUpdate
+GO
+INSERT INTO Nationalities (IdNationality, Name, CreatedAt) VALUES ('56a231af-85fe-4511-aca6-8a823a0ee22a', 'Nationalities', GETDATE()); -- idNationality
+GO
+INSERT INTO Profile (IdProfile, Name, CreatedAt) VALUES ('88ef540a-3a00-4187-9cd8-89bd5877e692', 'Profile', GETDATE()); -- idProfile
+GO
+INSERT INTO Reasons (IdReasons, Name, CreatedAt) VALUES ('bc83f6b3-33e8-4d7a-bddd-ded67be240db', 'Fault', GETDATE()); -- idReasonsFault
+INSERT INTO Reasons (IdReasons, Name, CreatedAt) VALUES ('cb9f12b9-80f7-4485-9f44-e73f4f463160', 'Late', GETDATE()); -- idReasonsLate
+GO
+INSERT INTO Roles (IdRoles, Name, CreatedAt) VALUES ('7051c0df-5bc8-4001-8225-552d0541e5b9', 'Admin', GETDATE()); -- idRolesAdmin
+GO
+INSERT INTO Schedules (IdSchedules, Name, CreatedAt) VALUES ('0c4ee874-5dfc-4f9d-8b8f-be71e65fb8af', 'Schedules', GETDATE()); -- idSchedules
+GO
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('6e853da3-73e4-452a-8d43-2ef217364c4c', 'After Limit', GETDATE()); -- idTypeExtraHoursAfterLimit
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('442d4253-95ea-4fe2-8c07-35fc416f9d9a', 'Day', GETDATE()); -- idTypeExtraHoursDay
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('9f53dbb8-8734-4f59-b067-f929a150f661', 'Default', GETDATE()); -- idTypeExtraHoursDefault
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('ed946061-2299-44e3-8da8-5df40f706f7e', 'First Extra Hour', GETDATE()); -- idTypeExtraHoursFirstExtraHour
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('58cad78b-54cc-411d-98ab-34db387ae80e', 'First Extra Hour Night', GETDATE()); -- idTypeExtraHoursFirstExtraHourNight
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('559b59b2-a3e3-4460-955f-38abd9318845', 'Holidays', GETDATE()); -- idTypeExtraHoursHolidays
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('1a004f85-2411-49f1-ae3d-d45aa8a1e701', 'Night', GETDATE()); -- idTypeExtraHoursNight
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('b11dcf7a-8550-486a-bcd0-582c5fe11f3b', 'Nocturnal', GETDATE()); -- idTypeExtraHoursNocturnal
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('0165dff6-96a9-4850-a9e3-11695d775242', 'On Day Off', GETDATE()); -- idTypeExtraHoursOnDayOff
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('b3a26811-146d-4a11-b878-e1eb0078d8e4', 'On Day Off Night', GETDATE()); -- idTypeExtraHoursOnDayOffNight
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('f0f2fb1c-3014-4e0d-a09d-699250b1c187', 'Saturdays', GETDATE()); -- idTypeExtraHoursSaturdays
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('0089a955-b0f6-481f-b4dd-2cf956328822', 'Second Extra Hour', GETDATE()); -- idTypeExtraHoursSecondExtraHour
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('6e867b02-b6bb-493e-9a08-bcee40b3e761', 'Second Extra Hour Night', GETDATE()); -- idTypeExtraHoursSecondExtraHourNight
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('ee5eaabd-c0b4-42e4-a279-e9aee69272c3', 'Sundays', GETDATE()); -- idTypeExtraHoursSundays
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('4ad3f719-ad30-4e2c-b10a-d135b10a4bb2', 'Third Extra Hour', GETDATE()); -- idTypeExtraHoursThirdExtraHour
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('9b2c33e1-7a9c-43c6-99b6-8e9eabc09875', 'Until Limit', GETDATE()); -- idTypeExtraHoursUntilLimit
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('5969af1b-4b16-4690-9272-22d167b55e23', 'Work On Holidays', GETDATE()); -- idTypeExtraHoursWorkOnHolidays
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('aba3121a-1173-45e7-b077-6ced39239053', 'Work On Saturdays', GETDATE()); -- idTypeExtraHoursWorkOnSaturdays
+INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('3d70fd5d-18c6-4209-87ef-632633375822', 'Work On Sundays', GETDATE()); -- idTypeExtraHoursWorkOnSundays
+GO
+INSERT INTO Users (IdUsers, CreatedAt, Username, Password, IdEmployees) VALUES ('4a4ba34f-3395-4544-843c-db227dd9c1fb', GETDATE(), 'admin', '21232f297a57a5a743894a0e4a801fc3', 'eb4c28d1-77e4-4cb6-948e-37f10eecbe9a'); -- idUsers
+GO
+INSERT INTO FunctionsRoles (IdFunctionsRoles, IdFunctions, IdRoles, CreatedAt) SELECT NEWID(), IdFunctions, '7051c0df-5bc8-4001-8225-552d0541e5b9', GETDATE() FROM Functions;
+INSERT INTO UsersRoles (IdUsersRoles, idUsers, idRoles, CreatedAt) SELECT NEWID(), '4a4ba34f-3395-4544-843c-db227dd9c1fb', '7051c0df-5bc8-4001-8225-552d0541e5b9', GETDATE();
+GO

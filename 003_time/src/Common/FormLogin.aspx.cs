@@ -1,0 +1,47 @@
+using System;
+using System.Web.Security;
+using System.Web.UI.WebControls;
+using time.track.logic.Dtos;
+using time.track.resources.Resources.Localization;
+
+/// <summary>
+/// The login page (FormsAuthentication's loginUrl): loads the logic for the client named in the query string,
+/// checks the user by login and password, loads the user's details and sends the user to the home page.
+/// </summary>
+public partial class Common_FormLogin : BasePageExtended
+{
+    protected TextBox TextBoxLogin;
+    protected TextBox TextBoxPassword;
+    protected Button ButtonLogin;
+
+    private string ClientId => Request.QueryString["client"] ?? string.Empty;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+            LoadTimeTrack(true, ClientId);
+        ButtonLogin.Text = Resx.Login;
+    }
+
+    protected void ButtonLogin_Click(object sender, EventArgs e)
+    {
+        if (TimeTrackLogic?.Logic == null && !LoadTimeTrack(true, ClientId))
+            return;
+        if (TextBoxLogin.Text == string.Empty)
+        {
+            ShowAlertBox(Resx.EnterUser, "warning");
+            return;
+        }
+        UserDto user = Database.GetUserDto(null, TextBoxLogin.Text, TextBoxPassword.Text);
+        if (user == null)
+        {
+            Log.Info("Login refused: " + TextBoxLogin.Text);
+            ShowAlertBox(Resx.NoUserFoundWithDataEntered, "warning");
+            return;
+        }
+        TimeTrackLogic.Logic.EmployeeDetails = new EmployeeDetailsDto { User = user };
+        TimeTrackLogic.LoadParameters(true);
+        FormsAuthentication.SetAuthCookie(user.Username, false);
+        Response.Redirect(TimeTrackLogic.Logic.EmployeeDetails.HomeUrl, false);
+    }
+}

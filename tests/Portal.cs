@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using time.track.logic;
+using Xunit;
+
+namespace time.track.tests
+{
+    [CollectionDefinition("portal")]
+    public class PortalCollection : ICollectionFixture<Portal> { }
+
+    /// <summary>Starts the program as the README does (database, licence server, site) once for all tests, and stops it.</summary>
+    public class Portal : IDisposable
+    {
+        public const string Url = "http://127.0.0.1:8080/";
+        public const string ConnectionString = "Data Source=127.0.0.1,5433;Initial Catalog=timetrack;User ID=postgres;Password=";
+        public static readonly string Root = FindRoot();
+
+        public Portal()
+        {
+            Run("./start.sh");
+            using (var client = new HttpClient())
+                for (int i = 0; i < 120; i++)
+                {
+                    try
+                    {
+                        if (client.GetAsync(Url + "Common/FormLogin.aspx").Result.IsSuccessStatusCode) return;
+                    }
+                    catch (AggregateException) { }
+                    System.Threading.Thread.Sleep(1000);
+                }
+            throw new Exception("The portal did not start");
+        }
+
+        public void Dispose() => Run("./start.sh stop");
+
+        /// <summary>The logic over the database as TimeTrack makes it, with its parameters and tables loaded.</summary>
+        public static Logic NewLogic()
+        {
+            var logic = new Logic("", Path.GetTempPath(), ConnectionString, false, Path.Combine(Root, "003_time", "src"), "PT", "1.0");
+            logic.LoadParameters(Path.GetTempPath());
+            logic.Parameters.LoadAuxiliarParameters();
+            return logic;
+        }
+
+        private static void Run(string command)
+        {
+            var process = Process.Start(new ProcessStartInfo("bash", "-c \"" + command + "\"") { WorkingDirectory = Root, UseShellExecute = false });
+            process.WaitForExit();
+            if (process.ExitCode != 0) throw new Exception(command + " failed");
+        }
+
+        private static string FindRoot()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "time.track.sln"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+    }
+
+    /// <summary>A browser's session: the cookies, and the last page's hidden fields posted back with its form.</summary>
+    public class WebSession : IDisposable
+    {
+        private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Portal.Url) };
+        public string Html { get; private set; }
+        public Uri Address { get; private set; }
+
+        public WebSession Get(string path) => Read(client.GetAsync(path).Result);
+
+        /// <summary>Posts the current page's form: its hidden fields and the inputs whose names end as given.</summary>
+        public WebSession Post(params (string name, string value)[] inputs)
+        {
+            var fields = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            var names = Regex.Matches(Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            foreach (var (name, value) in inputs)
+                fields[names.First(n => n.EndsWith(name))] = value;
+            return Read(client.PostAsync(Address, new FormUrlEncodedContent(fields)).Result);
+        }
+
+        public string PostJson(string path, string json) =>
+            client.PostAsync(path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+
+        public WebSession LogIn(string login, string password) =>
+            Get("Common/FormLogin.aspx").Post(("TextBoxLogin", login), ("TextBoxPassword", password), ("ButtonLogin", "Login"));
+
+        private WebSession Read(HttpResponseMessage response)
+        {
+            Html = response.Content.ReadAsStringAsync().Result;
+            Address = response.RequestMessage.RequestUri;
+            return this;
+        }
+
+        public void Dispose() => client.Dispose();
+    }
+}
