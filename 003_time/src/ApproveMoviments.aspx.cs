@@ -1,4 +1,3 @@
-using DevExpress.Data.Linq.Helpers;
 using DevExpress.Web;
 using System;
 using System.Collections.Generic;

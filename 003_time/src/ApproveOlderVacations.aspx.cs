@@ -1,5 +1,4 @@
 using DevExpress.Web;
-using DevExpress.XtraPrinting.Native;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using DataLayer;
 using DevExpress.Web;
 using DevExpress.Web.Data;
-using DevExpress.Web.Internal;
 using RestSharp;
 using System;
 using System.Data.SqlClient;

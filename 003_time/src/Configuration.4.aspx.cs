@@ -1,4 +1,3 @@
-using DevExpress.Utils.Controls;
 using DevExpress.Web;
 using System;
 using System.Collections.Generic;

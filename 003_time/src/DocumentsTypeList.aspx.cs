@@ -3,7 +3,6 @@ using System.Linq;
 using DevExpress.Web;
 using DevExpress.Web.Data;
 using System.Collections.Generic;
-using DevExpress.Web.Internal;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.logic;

@@ -16,8 +16,6 @@ using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.ViewModels;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.Native;
-using DevExpress.XtraExport;
 using time.track.utils.Enums;
 
 public partial class EmployeesTreatment : BasePageExtended

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using time.track.logic;
 using time.track.resources;
 using DevExpress.Web;
-using DevExpress.Web.Internal;
 using System.Drawing;
 
 public partial class Telework_ListPicturesTelework : BasePageExtended

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using DevExpress.Web.Export;
 using time.track.resources.Resources.Localization;
 using DevExpress.XtraPrinting;
 using log4net;

@@ -13,7 +13,6 @@ using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.FileManager;
-using static DevExpress.Web.ASPxHttpHandlerModule;
 using static Reporting.logNicReport;
 
 public partial class ReportSGACustomExcel : BasePageExtended

@@ -5,6 +5,7 @@ using time.track.framework;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using ReportViewModel = time.track.utils.ReportViewModel;
 
 public partial class ReportTaskManagement : BasePageExtended
 {

@@ -1,12 +1,10 @@
 using DevExpress.Web;
-using DevExpress.XtraReports.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Web.UI.WebControls;
 using DevExpress.XtraReports.Web;
 using System.Data.SqlClient;
-using DevExpress.Utils.Extensions;
 using DevExpress.XtraReports.UI;
 using time.track.resources.Resources.Localization;
 using time.track.utils;

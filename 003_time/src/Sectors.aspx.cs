@@ -5,8 +5,6 @@ using time.track.logic;
 using time.track.utils;
 using DevExpress.Web;
 using System.Web;
-using DevExpress.XtraPrinting.Export.Pdf;
-using DevExpress.XtraReports.Native;
 
 
 public partial class TaskManagement_Sectors : BasePageExtended

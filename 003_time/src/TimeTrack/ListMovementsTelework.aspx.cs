@@ -1,4 +1,3 @@
-using DevExpress.Utils.Design;
 
 using TimeTrack.Models.Shared.Constants;
 

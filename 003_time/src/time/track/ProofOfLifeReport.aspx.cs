@@ -1,5 +1,4 @@
 using System;
-using DevExpress.Web.ASPxTreeList.Internal;
 using System.Web.UI;
 using DevExpress.XtraReports.Web;
 using time.track.logic;

@@ -13,7 +13,6 @@ using time.track.resources.Resources;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;
 using Reporting;
-using DevExpress.XtraReports.Parameters;
 
 
 namespace time.track

@@ -13,6 +13,7 @@ using time.track.logic.Brand.Class;
 using time.track.resources.Resources.Localization;
 using time.track.logic.Dtos;
 using time.track.utils;
+using ReportViewModel = time.track.utils.ReportViewModel;
 
 namespace time.track
 {

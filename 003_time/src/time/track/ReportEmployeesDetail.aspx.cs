@@ -11,6 +11,7 @@ using time.track.logic.Managers;
 using time.track.resources.Resources.Localization;
 using time.track.logic.Dtos;
 using time.track.utils;
+using ReportViewModel = time.track.utils.ReportViewModel;
 
 namespace time.track
 {

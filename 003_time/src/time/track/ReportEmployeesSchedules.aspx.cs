@@ -5,6 +5,7 @@ using DevExpress.XtraReports.Web;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using ReportViewModel = time.track.utils.ReportViewModel;
 
 namespace time.track
 {

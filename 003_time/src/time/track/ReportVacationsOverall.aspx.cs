@@ -9,6 +9,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using ReportViewModel = time.track.utils.ReportViewModel;
 
 namespace time.track
 {

@@ -11,7 +11,6 @@ using time.track.resources.Resources;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;
 using Reporting;
-using DevExpress.XtraReports.Parameters;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using ClosedXML.Excel;
-using DevExpress.Data.Mask;
 using DevExpress.Web;
 using log4net;
 using System;

@@ -15,7 +15,6 @@ using time.track.portal.pages;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using System.Drawing.Drawing2D;
-using DevExpress.Data.Helpers;
 using StringBuilder = System.Text.StringBuilder;
 using time.track.logic.SecurityLogic;
 using Color = System.Drawing.Color;

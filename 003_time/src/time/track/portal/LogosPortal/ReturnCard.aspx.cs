@@ -1,5 +1,4 @@
 using DevExpress.Web;
-using DevExpress.Web.Templates;
 using System.Collections.Generic;
 using System.IO;
 using System;
