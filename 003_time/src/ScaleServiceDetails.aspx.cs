@@ -1,5 +1,6 @@
 using DevExpress.Data;
 using DevExpress.Web;
+using DevExpress.Web.Data;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;

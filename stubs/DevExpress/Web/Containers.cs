@@ -112,6 +112,7 @@ namespace DevExpress.Web
         public ITemplate DropDownWindowTemplate { get; set; }
         public override string Text { get => VS("Text", ""); set => ViewState["Text"] = value; }
         public override object Value { get => Text; set => Text = Convert.ToString(value); }
+        public bool ClientEnabled { get => VS("CE", true); set => ViewState["CE"] = value; }
 
         protected override void CreateChildControls()
         {
@@ -141,7 +142,7 @@ namespace DevExpress.Web
             w.AddAttribute(HtmlTextWriterAttribute.Type, "text");
             w.AddAttribute(HtmlTextWriterAttribute.Value, Text);
             w.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
-            if (!IsEnabled) w.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
+            if (!IsEnabled || !ClientEnabled) w.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
             if (!Width.IsEmpty) w.AddStyleAttribute(HtmlTextWriterStyle.Width, Width.ToString());
             w.RenderBeginTag(HtmlTextWriterTag.Input);
             w.RenderEndTag();

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Web;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.portal.UserControls;
 using time.track.utils;
 using Resources = time.track.resources.Resources;
 

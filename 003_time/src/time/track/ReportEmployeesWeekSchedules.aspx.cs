@@ -8,7 +8,6 @@ using time.track.logic;
 using DevExpress.XtraReports.UI;
 using time.track.utils;
 using time.track.logic.Dtos;
-using time.track.portal.UserControls;
 using time.track.rest;
 using DevExpress.Web;
 using Resources = time.track.resources.Resources;

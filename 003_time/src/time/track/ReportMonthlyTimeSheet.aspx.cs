@@ -5,7 +5,6 @@ using System.Collections;
 using System.Data;
 using System.Web;
 using time.track.logic;
-using time.track.portal.UserControls;
 using time.track.utils;
 using Resources = time.track.resources.Resources;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using DevExpress.Web;
 using time.track.resources.Resources;
 using time.track.resources.Resources.Localization;
-using time.track_portal.UserControls;
 using time.track.framework.General;
 using time.track.logic.Dtos;
 using time.track.utils;

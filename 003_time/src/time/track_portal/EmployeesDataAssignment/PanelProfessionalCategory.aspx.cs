@@ -4,7 +4,6 @@ using time.track.resources.Resources;
 using time.track.framework.General;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track_portal.UserControls;
 using time.track.utils;
 
 namespace time.track_portal.EmployeesDataAssignment

@@ -31,7 +31,7 @@ namespace time.track_portal.ImportExport {
         /// <summary>
         /// SelectionTree control.
         /// </summary>
-        protected global::time.track_portal.SelectionTree SelectionTree;
+        protected global::SelectionTree SelectionTree;
         
         /// <summary>
         /// ASPxLabel5 control.
