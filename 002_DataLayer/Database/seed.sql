@@ -238,7 +238,7 @@ INSERT INTO Reasons (IdReasons, Name, CreatedAt) VALUES ('cb9f12b9-80f7-4485-9f4
 GO
 INSERT INTO Roles (IdRoles, Name, CreatedAt) VALUES ('7051c0df-5bc8-4001-8225-552d0541e5b9', 'Admin', GETDATE()); -- idRolesAdmin
 GO
-INSERT INTO Schedules (IdSchedules, Name, CreatedAt) VALUES ('0c4ee874-5dfc-4f9d-8b8f-be71e65fb8af', 'Schedules', GETDATE()); -- idSchedules
+INSERT INTO Schedules (IdSchedules, Name, CreatedAt) VALUES ('0c4ee874-5dfc-4f9d-8b8f-be71e65fb8af', 'No schedule', GETDATE()); -- idSchedules
 GO
 INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('6e853da3-73e4-452a-8d43-2ef217364c4c', 'After Limit', GETDATE()); -- idTypeExtraHoursAfterLimit
 INSERT INTO TypeExtraHours (IdTypeExtraHours, Description, CreatedAt) VALUES ('442d4253-95ea-4fe2-8c07-35fc416f9d9a', 'Day', GETDATE()); -- idTypeExtraHoursDay

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using DevExpress.Web;
-using Microsoft.AspNet.SignalR;
 using time.track.utils;
 
 public partial class ReportTaskManagementTaskSheet : BasePageExtended

@@ -4,11 +4,8 @@ using DevExpress.Web;
 using time.track.logic;
 using time.track.logic.Dtos;
 using TimeTrackLogic;
-using AuxiliarTables = time.track.logic.AuxiliarTables;
 using Core = time.track.logic.Core;
 using Database = TimeTrackLogic.Database;
-using OfflineAuxiliarCore = time.track.logic.OfflineAuxiliarCore;
-using OfflineCore = time.track.logic.OfflineCore;
 using SharedUtils = time.track.logic.SharedUtils;
 using TimeTrackLogic = 
         time.track.logic.TimeTrackLogic;
