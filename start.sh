@@ -1,8 +1,12 @@
 #!/bin/bash
 # Starts the portal on http://127.0.0.1:8080/: the database stand-in, fastcgi-mono-server4 on
 # 127.0.0.1:9000 with the web root 003_time/src, and nginx in front of it.
-# "./start.sh stop" stops what it started.
+# "./start.sh stop" stops what it started. PORTAL_PORT, FASTCGI_PORT and PGPORT move it to other ports
+# (one instance a checkout).
 set -e
+PORTAL_PORT=${PORTAL_PORT:-8080}
+FASTCGI_PORT=${FASTCGI_PORT:-9000}
+export PGPORT=${PGPORT:-5433}
 cd "$(dirname "$0")"
 root=$(pwd)
 run=$root/run
@@ -24,11 +28,11 @@ echo $! > "$run/licence.pid"
 # The database setting, written as FormDatabase writes it (Globals.Encode).
 web=$root/003_time/src
 if [ ! -f "$web/AppDatabase.txt" ]; then
-  echo "print(time.track.logic.Globals.Encode(\"False|Data Source=127.0.0.1,5433;Initial Catalog=timetrack;User ID=postgres;Password=|False|$web|PT\", \"$web\"));" \
+  echo "print(time.track.logic.Globals.Encode(\"False|Data Source=127.0.0.1,$PGPORT;Initial Catalog=timetrack;User ID=postgres;Password=|False|$web|PT\", \"$web\"));" \
     | csharp -r:"$web/bin/time.track.logic.dll" > "$web/AppDatabase.txt"
 fi
 export MONO_IOMAP=all
-nohup fastcgi-mono-server4 --socket=tcp:127.0.0.1:9000 --applications=/:"$web" \
+nohup fastcgi-mono-server4 --socket=tcp:127.0.0.1:$FASTCGI_PORT --applications=/:"$web" \
   > "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 mkdir -p "$run/nginx-temp"
@@ -43,19 +47,19 @@ http {
   fastcgi_temp_path $run/nginx-temp;
   client_max_body_size 50m;
   server {
-    listen 127.0.0.1:8080;
+    listen 127.0.0.1:$PORTAL_PORT;
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
-      fastcgi_pass 127.0.0.1:9000;
+      fastcgi_pass 127.0.0.1:$FASTCGI_PORT;
     }
   }
 }
 CONF
 nginx -c "$run/nginx.conf"
 for i in $(seq 1 30); do
-  (exec 3<>/dev/tcp/127.0.0.1/9000) 2>/dev/null && break
+  (exec 3<>/dev/tcp/127.0.0.1/$FASTCGI_PORT) 2>/dev/null && break
   sleep 1
 done
-echo "portal: http://127.0.0.1:8080/"
+echo "portal: http://127.0.0.1:$PORTAL_PORT/"

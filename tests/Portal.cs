@@ -17,8 +17,8 @@ namespace time.track.tests
     /// <summary>Starts the program as the README does (database, licence server, site) once for all tests, and stops it.</summary>
     public class Portal : IDisposable
     {
-        public const string Url = "http://127.0.0.1:8080/";
-        public const string ConnectionString = "Data Source=127.0.0.1,5433;Initial Catalog=timetrack;User ID=postgres;Password=";
+        public static readonly string Url = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("PORTAL_PORT") ?? "8080") + "/";
+        public static readonly string ConnectionString = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("PGPORT") ?? "5433") + ";Initial Catalog=timetrack;User ID=postgres;Password=";
         public static readonly string Root = FindRoot();
 
         public Portal()
