@@ -5,7 +5,7 @@ namespace time.track.logic
     /// <summary>
     /// System parameters; each property is one row (name, value) of the Parameters table.
     /// </summary>
-    public class ParameterSettings
+    public partial class ParameterSettings
     {
         public int Language { get; set; }
         public string GmtTime { get; set; } = "GMT Standard Time";

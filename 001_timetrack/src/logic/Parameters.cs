@@ -10,7 +10,7 @@ namespace time.track.logic
     /// <summary>
     /// The client's parameters (table Parameters: one row per setting, name and value as text), the licence info and the auxiliary tables.
     /// </summary>
-    public class Parameters
+    public partial class Parameters
     {
         private readonly Logic _logic;
 

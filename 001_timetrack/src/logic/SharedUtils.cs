@@ -13,7 +13,7 @@ namespace time.track.logic
     /// Conversions and checks shared by the logic, the data layer and the pages.
     /// Durations are stored as GetMinimunDate() plus the time span.
     /// </summary>
-    public static class SharedUtils
+    public static partial class SharedUtils
     {
         public static DateTime GetMinimunDate() => new DateTime(1900, 1, 1);
 

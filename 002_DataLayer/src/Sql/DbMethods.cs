@@ -10,7 +10,7 @@ namespace DataLayer.Sql
     /// <summary>
     /// Queries whose rows the reports and pages read as DataTables by column name.
     /// </summary>
-    public class DbMethods
+    public partial class DbMethods
     {
         private readonly GenericRepository repository;
 

@@ -1,7 +1,7 @@
 namespace time.track.logic.Reporting
 {
     /// <summary>The report builders of one logic instance.</summary>
-    public class ReportsManager
+    public partial class ReportsManager
     {
         public ReportsManager(Logic logic)
         {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace time.track.logic.Dtos
 {
-    public class AuxiliarTablesDto
+    public partial class AuxiliarTablesDto
     {
         public List<AcademicDegreeDto> AcademicDegrees { get; set; }
         public List<GenericDto> AlertsEmailTemplates { get; set; }

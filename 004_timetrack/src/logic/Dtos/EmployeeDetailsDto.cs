@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace time.track.logic.Dtos
 {
-    public class EmployeeDetailsDto
+    public partial class EmployeeDetailsDto
     {
         public List<GenericDto> ColorsList { get; set; }
         public List<CostCenterDto> CostCenterList { get; set; }
