@@ -570,6 +570,26 @@ CREATE TABLE EmployeesBioPhoto (
 );
 GO
 
+CREATE TABLE EmployeesAutomaticInOut (
+    IdEmployeesAutomaticInOut uniqueidentifier NOT NULL PRIMARY KEY,
+    IdEmployee uniqueidentifier,
+    AccordingToSchedule int,
+    MovimentType uniqueidentifier,
+    Time nvarchar(max),
+    BeginDate datetime,
+    EndDate datetime,
+    DaysToRepeat nvarchar(max),
+    LastRun datetime,
+    OnlyAddIfHaveMovements bit,
+    RandomTime datetime,
+    AddBreakMovements bit,
+    AddEntryExitMovements bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE EmployeesCareerFunctions (
     IdEmployeesCareerFunctions uniqueidentifier NOT NULL PRIMARY KEY,
     EndDate datetime,

@@ -8,10 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
 using DevExpress.XtraReports.UI;
-using time.track.framework.Resources;
 using time.track.logic;
-using time.track.logic.Langs.Portal;
-using time.track.logic.RestApi;
 using time.track.resources.Resources.Localization;
 
 #endregion

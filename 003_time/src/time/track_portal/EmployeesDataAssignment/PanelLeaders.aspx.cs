@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Web.UI;
 using time.track.logic.Dtos;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

@@ -4,6 +4,7 @@ using time.track.logic.Dtos;
 using static time.track.utils.Shared;
 using System.Linq;
 using resource = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

@@ -3,9 +3,9 @@ using System.Linq;
 using DevExpress.Web;
 using time.track.resources.Resources;
 using time.track.resources.Resources.Localization;
-using time.track.framework.General;
 using time.track.logic.Dtos;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

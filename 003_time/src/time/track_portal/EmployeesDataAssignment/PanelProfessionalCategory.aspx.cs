@@ -1,10 +1,10 @@
 using System;
 using DevExpress.Web;
 using time.track.resources.Resources;
-using time.track.framework.General;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using DevExpress.Web;
 using time.track.resources.Resources;
-using time.track.framework.General;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;

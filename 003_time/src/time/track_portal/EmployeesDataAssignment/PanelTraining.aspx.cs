@@ -1,7 +1,5 @@
 using time.track.logic;
 using time.track.logic.Dtos;
-using TimeTrackLogic;
-using Database = TimeTrackLogic.Database;
 using SharedUtils = time.track.logic.SharedUtils;
 
 using System;

@@ -1,12 +1,7 @@
 using time.track.logic;
 using time.track.logic.Dtos;
-using TimeTrackLogic;
 using Core = time.track.logic.Core;
-using Database = TimeTrackLogic.Database;
 using SharedUtils = time.track.logic.SharedUtils;
-using TimeTrackLogic = 
-        time.track.logic.TimeTrackLogic;
-using time.track.logic.BusinessObjects;
 using System;
 
 namespace time.track_portal.EmployeesDataAssignment

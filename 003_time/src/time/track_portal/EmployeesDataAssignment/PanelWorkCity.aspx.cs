@@ -3,13 +3,8 @@ using System.Linq;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.logic.Dtos;
-using TimeTrackLogic;
 using Core = time.track.logic.Core;
-using Database = TimeTrackLogic.Database;
 using SharedUtils = time.track.logic.SharedUtils;
-using TimeTrackLogic = 
-        time.track.logic.TimeTrackLogic;
-using time.track.logic.BusinessObjects;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

@@ -1,0 +1,13 @@
+using System;
+
+namespace time.track.logic
+{
+    public partial class ParameterSettings
+    {
+        public DateTime ExtraHourNightShift { get; set; }
+        public DateTime ExtraHourNightShiftEnd { get; set; }
+        public bool RequiredApprovalMovementsOutsideSchedule { get; set; }
+        public bool RejectedMovementsOutsideScheduleCreateMovementOnSchedule { get; set; }
+        public bool NeedToBeInZoneForMovimentsBeAccepted { get; set; }
+    }
+}
