@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 
 public partial class Common_DashTemperature : BasePageExtended
 {

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track.portal.code;
 using DevExpress.DashboardWeb;
 using DevExpress.DataAccess.ConnectionParameters;
 using DevExpress.DataAccess.Web;
 using System.Data.SqlClient;
 using time.track.utils;
-using time.track.logic.Logic;
 using System.IO;
 
 public partial class DashboardBI : BasePageExtended

@@ -11,7 +11,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources;
 using static time.track.utils.Shared;
-using time.track.utils.Utils;
+using Resources = time.track.resources.Resources;
 
 /// <summary>
 /// Occupancy dashboard for the selected access zones, built from today's per-device entry and exit

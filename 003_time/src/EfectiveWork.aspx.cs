@@ -10,7 +10,7 @@ using time.track;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using time.track.utils.UiHelpers;
+using Resources = time.track.resources.Resources;
 
 /// <summary>
 /// Report page for actual hours worked; builds the data on each button press and shows one of four

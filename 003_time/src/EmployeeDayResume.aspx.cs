@@ -10,7 +10,8 @@ using time.track;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using time.track.utils.UiHelpers;
+using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 /// <summary>
 /// Daily summary page in four variants chosen by query-string flags; night hours takes priority

@@ -8,6 +8,7 @@ using time.track.logic;
 using time.track.resources;
 using DevExpress.Web;
 using System.Drawing;
+using Resources = time.track.resources.Resources;
 
 public partial class Telework_ListPicturesTelework : BasePageExtended
 {

@@ -7,6 +7,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class ReportAccessEmployeeMovements : BasePageExtended {
     /// <summary>

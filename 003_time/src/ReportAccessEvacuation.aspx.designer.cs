@@ -5,8 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.Profile;
 using time.track.logic;
-using time.track.logic.General;
-using time.track.logic.Model;
 using time.track.logic.Dtos;
 using time.track.utils;
 using time.track.resources.Resources.Localization;

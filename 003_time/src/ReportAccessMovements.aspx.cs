@@ -7,6 +7,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class ReportAccessMovements : BasePageExtended {
     protected void Page_Load(object sender, EventArgs e) {

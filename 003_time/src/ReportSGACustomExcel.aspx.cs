@@ -12,8 +12,7 @@ using time.track.framework;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using time.track.utils.FileManager;
-using static Reporting.logNicReport;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class ReportSGACustomExcel : BasePageExtended
 {

@@ -7,7 +7,6 @@ using System;
 using System.Data;
 using System.Web;
 using time.track.resources.Resources.Localization;
-using static Reporting.logNicReport;
 
 public partial class ReportSystemAudit : BasePageExtended
 {

@@ -49,6 +49,9 @@ public partial class Site : MasterPage
     private static readonly MenuItem[] Items =
     {
         new MenuItem { Parent = "Home", Id = "Home", Text = () => Resx.Home, Url = "~/Common/DashboardStack.aspx" },
+        new MenuItem { Parent = "ParentReports", Id = "ReportWorkingDays", Text = () => Resx.ReportWorkingDays, Url = "~/ReportWorkingDays.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsWorkDays },
+        new MenuItem { Parent = "ParentReports", Id = "ReportWorkingHours", Text = () => Resx.ReportWorkingHours, Url = "~/time/track/ReportW_WorkingHours_Webform.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsWorkHours },
+        new MenuItem { Parent = "DashboardBI", Id = "DashboardBI", Text = () => Resx.Dashboard, Url = "~/DashboardBI.aspx" },
     };
 
     protected string MenuHtml()

@@ -2,6 +2,7 @@ using System;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 
 public partial class TemperatureReport : BasePageExtended
 {

@@ -7,9 +7,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.logic.Managers;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track
 {

@@ -10,7 +10,7 @@ using DevExpress.Web;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using DevExpress.XtraReports.Web;
-using time.track.logic.Managers;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track
 {

@@ -6,8 +6,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using time.track.BusinessObject;
-using time.track.Extensions;
 using time.track.logic;
 using time.track.resources.Resources;
 using time.track.utils;

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using DevExpress.Web;
 using DevExpress.XtraReports.Web;
-using TimeTrackLogic;
-using time.track.logic.Brand.Class;
-using time.track.logic.Controllers;
-using time.track.logic.Language;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.logic.Dtos;
 using time.track.utils;
 using ReportViewModel = time.track.utils.ReportViewModel;
+using Resources = time.track.resources.Resources;
 
 namespace time.track
 {

@@ -8,9 +8,9 @@ using time.track.logic;
 using DevExpress.XtraReports.UI;
 using time.track.utils;
 using time.track.logic.Dtos;
-using time.track.rest;
 using DevExpress.Web;
 using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track
 {

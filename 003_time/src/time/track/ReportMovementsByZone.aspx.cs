@@ -6,11 +6,8 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Web;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using TimeTrackLogic.Common;
-using TimeTrackLogic.Logic;
 using time.track.logic;
 using DevExpress.XtraReports.UI;
-using time.track.portal.Controls;
 
 namespace time.track
 {
