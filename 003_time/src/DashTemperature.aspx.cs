@@ -22,7 +22,7 @@ public partial class Common_DashTemperature : BasePageExtended
     protected void Page_Load(object sender, EventArgs e)
     {
         bool? accessTemperatureModule = TimeTrackLogic?.fLicence?.ModuleTemperature;
-        if (!ValidateUserAccess(requiredModule: accessTemperatureModule))
+        if (!ValidateUserAccess(module: accessTemperatureModule))
             return;
 
         loadLanguageResources();

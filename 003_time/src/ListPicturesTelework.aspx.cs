@@ -23,7 +23,7 @@ public partial class Telework_ListPicturesTelework : BasePageExtended
         // Null-conditional access yields null when the logic or licence object is absent;
         // ValidateUserAccess receives that null as-is.
         bool? teleworkAccessModule = TimeTrackLogic?.fLicence?.ModuleTelework;
-        if (!ValidateUserAccess(requiredModule: teleworkAccessModule))
+        if (!ValidateUserAccess(module: teleworkAccessModule))
             return;
 
         // Runs on every request, postbacks included, so labels and grid resources are re-applied

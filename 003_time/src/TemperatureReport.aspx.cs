@@ -9,7 +9,7 @@ public partial class TemperatureReport : BasePageExtended
     private void Page_Load(object sender, EventArgs e)
     {
         bool? accessTemperatureModule = TimeTrackLogic?.fLicence?.ModuleTemperature;
-        if (!ValidateUserAccess(requiredModule: accessTemperatureModule))
+        if (!ValidateUserAccess(module: accessTemperatureModule))
             return;
 
         loadLanguageResources();
