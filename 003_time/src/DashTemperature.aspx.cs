@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 
 public partial class Common_DashTemperature : BasePageExtended
 {
@@ -21,7 +22,7 @@ public partial class Common_DashTemperature : BasePageExtended
     protected void Page_Load(object sender, EventArgs e)
     {
         bool? accessTemperatureModule = TimeTrackLogic?.fLicence?.ModuleTemperature;
-        if (!ValidateUserAccess(requiredModule: accessTemperatureModule))
+        if (!ValidateUserAccess(module: accessTemperatureModule))
             return;
 
         loadLanguageResources();

@@ -2,13 +2,14 @@ using System;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 
 public partial class TemperatureReport : BasePageExtended
 {
     private void Page_Load(object sender, EventArgs e)
     {
         bool? accessTemperatureModule = TimeTrackLogic?.fLicence?.ModuleTemperature;
-        if (!ValidateUserAccess(requiredModule: accessTemperatureModule))
+        if (!ValidateUserAccess(module: accessTemperatureModule))
             return;
 
         loadLanguageResources();
