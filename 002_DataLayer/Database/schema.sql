@@ -1668,6 +1668,7 @@ CREATE TABLE Users (
     Password nvarchar(max),
     Username nvarchar(max),
     AutomaticApproval bit,
+    AdminApprovalBool bit,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime,

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using time.track.resources.Resources;
+using Shared = time.track.utils.Shared;
+using Localization = time.track.resources.Resources.Localization;
 using time.track.logic.Dtos;
 using DevExpress.Web;
 using time.track.logic;

@@ -1,5 +1,6 @@
 using System;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 
 public partial class EmployeeDetails : BasePageExtended {
     #region MétodosAuxiliares

@@ -7,6 +7,7 @@ using time.track.resources.Resources.Localization;
 using time.track.logic;
 using System.Web.UI.WebControls;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class EmployeeWorkResume : BasePageExtended
 {

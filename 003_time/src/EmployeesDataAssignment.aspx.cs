@@ -4,9 +4,9 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
-using time.track.portal.code;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
+using Localization = time.track.resources.Resources.Localization;
 using time.track.utils.Enums;
 using time.track.logic;
 

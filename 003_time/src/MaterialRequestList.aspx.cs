@@ -5,7 +5,6 @@ using DevExpress.Web;
 using Newtonsoft.Json.Linq;
 using System.Web.UI;
 using DevExpress.Web.Data;
-using TimeTrackLogic.Logic;
 using time.track.resources.Resources.Localization;
 using System.Data;
 using time.track.logic;

@@ -2,12 +2,12 @@ using System;
 using System.Web;
 using System.Web.UI;
 using DevExpress.Web;
-using TimeTrackLogic.Logic;
 using time.track.resources.Resources.Localization;
 using time.track.logic;
 using time.track.utils;
 using static time.track.utils.Shared;
 using time.track.logic.Dtos;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class NewDetails : BasePageExtended
 {

@@ -2,7 +2,6 @@ using System;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
 using DevExpress.Web.Data;
-using TimeTrackLogic.Logic;
 using time.track.resources.Resources.Localization;
 using time.track.logic;
 using System.Collections.Generic;

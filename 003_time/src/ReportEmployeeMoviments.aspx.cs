@@ -13,6 +13,7 @@ using Shared = time.track.utils.Shared;
 using System.Collections.Generic;
 using time.track.logic;
 using time.track.utils.ReportViewModel;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class ReportEmployeeMoviments : BasePageExtended
 {

@@ -3,11 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using TimeTrackLogic.Logic;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using time.track.utils.Reports.ControllerReports;
 using time.track.utils.ReportViewModel;
 
 public partial class ReportEmployeesCustomExport : BasePageExtended

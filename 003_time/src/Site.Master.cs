@@ -49,6 +49,11 @@ public partial class Site : MasterPage
     private static readonly MenuItem[] Items =
     {
         new MenuItem { Parent = "Home", Id = "Home", Text = () => Resx.Home, Url = "~/Common/DashboardStack.aspx" },
+        new MenuItem { Parent = "ParentEmployees", Id = "Employees", Text = () => Resx.Employees, Url = "~/EmployeeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesRead },
+        new MenuItem { Parent = "ParentEmployees", Id = "Contacts", Text = () => Resx.Contacts, Url = "~/ContactsList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalContactList },
+        new MenuItem { Parent = "ParentEmployees", Id = "AccessMovements", Text = () => Resx.Movements, Url = "~/AccessMovements.aspx" },
+        new MenuItem { Parent = "ParentEmployees", Id = "ProofOfLifeDashboard", Text = () => Resx.ProofOfLife, Url = "~/Common/ProofOfLifeDashboard.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesProofOfLifeDashboard },
+        new MenuItem { Parent = "ParentMessages", Id = "News", Text = () => Resx.News, Url = "~/News/NewList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalNewsRead },
     };
 
     protected string MenuHtml()

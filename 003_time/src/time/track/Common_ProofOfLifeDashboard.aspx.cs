@@ -2,6 +2,7 @@ using System;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 using System.Web;
 using System.Web.UI;
 using System.Web.Services;

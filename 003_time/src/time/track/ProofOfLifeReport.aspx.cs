@@ -3,6 +3,7 @@ using System.Web.UI;
 using DevExpress.XtraReports.Web;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 
 namespace time.track
 {

@@ -3,9 +3,9 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;
 using System;
 using System.Collections.Generic;
-using time.track.BusinessObject;
 using time.track.logic;
 using time.track.resources.Resources;
+using Localization = time.track.resources.Resources.Localization;
 using time.track.utils.ReportViewModel;
 
 namespace time.track

@@ -15,6 +15,7 @@ namespace time.track.logic.Dtos
         public string Password { get; set; }
         public string Username { get; set; }
         public bool AutomaticApproval { get; set; }
+        public bool AdminApprovalBool { get; set; }
         public DateTime? CreatedAt { get; set; } = DateTime.Now;
         public DateTime? UpdatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using time.track.logic.Dtos;
+
+namespace DataLayer
+{
+    public partial class DataLayerDtos
+    {
+        #region News
+
+        public NewDto GetNewDto(Guid idNews) => GenericRepository.Get<NewDto>(idNews);
+        public bool AddNewDto(NewDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateNewDto(NewDto dto) => GenericRepository.Update(dto);
+        public bool DeleteNewDto(Guid idNews) => GenericRepository.Delete<NewDto>(idNews);
+
+        #endregion
+
+        #region Employees
+
+        public bool UpdateEmployeeDto(EmployeeDto dto) => GenericRepository.Update(dto);
+        public bool DeleteEmployeeDto(Guid idEmployees) => GenericRepository.Delete<EmployeeDto>(idEmployees);
+
+        public List<EmployeeDataChangedDto> GetEmployeeDataChangedListDto() => GenericRepository.GetAll<EmployeeDataChangedDto>().ToList();
+        public bool UpdateEmployeeDataChangedDto(EmployeeDataChangedDto dto) => GenericRepository.Update(dto);
+        public bool DeleteEmployeeDataChangedDto(Guid idEmployeesDataChanged) => GenericRepository.Delete<EmployeeDataChangedDto>(idEmployeesDataChanged);
+
+        #endregion
+
+        #region Material requests
+
+        public MaterialRequestDto GetMaterialRequestDto(Guid idMaterialRequest) => GenericRepository.Get<MaterialRequestDto>(idMaterialRequest);
+        public bool AddMaterialRequestDto(MaterialRequestDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateMaterialRequestDto(MaterialRequestDto dto) => GenericRepository.Update(dto);
+        public bool AddMaterialRequestFileDto(MaterialRequestFileDto dto) => GenericRepository.Insert(dto);
+        public bool AddMaterialRequestMessageDto(MaterialRequestMessageDto dto) => GenericRepository.Insert(dto);
+
+        /// <summary>The employees' requests created in the range; status -1 is every status.</summary>
+        public List<MaterialRequestDto> GetMaterialRequestListDtoByEmployees(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate, int status)
+        {
+            if (idEmployeesList == null || !idEmployeesList.Any())
+                return new List<MaterialRequestDto>();
+            string query = $@"SELECT * FROM {Table<MaterialRequestDto>()} WHERE DeletedAt IS NULL AND IdEmployees IN @Ids
+                AND CreatedAt >= @StartDate AND CreatedAt <= @EndDate AND (@Status = -1 OR Status = @Status) ORDER BY CreatedAt DESC";
+            return GenericRepository.QueryCustom<MaterialRequestDto>(query, new { Ids = idEmployeesList, StartDate = startDate, EndDate = endDate, Status = status }).ToList();
+        }
+
+        public List<MaterialRequestFileDto> GetMaterialRequestFileListDtoByMaterialRequest(Guid idMaterialRequest) =>
+            GenericRepository.QueryCustom<MaterialRequestFileDto>($"SELECT * FROM {Table<MaterialRequestFileDto>()} WHERE DeletedAt IS NULL AND IdMaterialRequest = @Id", new { Id = idMaterialRequest }).ToList();
+
+        public List<MaterialRequestMessageDto> GetMaterialRequestMessageListDtoByMaterialRequest(Guid idMaterialRequest) =>
+            GenericRepository.QueryCustom<MaterialRequestMessageDto>($"SELECT * FROM {Table<MaterialRequestMessageDto>()} WHERE DeletedAt IS NULL AND IdMaterialRequest = @Id ORDER BY CreatedAt", new { Id = idMaterialRequest }).ToList();
+
+        #endregion
+
+        #region Warnings
+
+        public WarningDto GetWarningDto(Guid idWarnings) => GenericRepository.Get<WarningDto>(idWarnings);
+        public List<WarningDto> GetAllWarningDto() => GenericRepository.GetAll<WarningDto>().ToList();
+        public bool AddWarningDto(WarningDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateWarningDto(WarningDto dto) => GenericRepository.Update(dto);
+        public bool DeleteWarningDto(Guid idWarnings) => GenericRepository.Delete<WarningDto>(idWarnings);
+
+        /// <summary>The warnings the employee created or was sent.</summary>
+        public List<WarningDto> GetWarningListDtoByEmployee(Guid idEmployees) =>
+            GenericRepository.QueryCustom<WarningDto>($@"SELECT * FROM {Table<WarningDto>()} WHERE DeletedAt IS NULL AND (IdEmployees = @Id
+                OR IdWarnings IN (SELECT IdWarnings FROM {Table<EmployeeWarningDto>()} WHERE DeletedAt IS NULL AND IdEmployees = @Id))", new { Id = idEmployees }).ToList();
+
+        public List<EmployeeWarningDto> GetEmployeeWarningListDtoByWarning(Guid idWarnings) =>
+            GenericRepository.QueryCustom<EmployeeWarningDto>($"SELECT * FROM {Table<EmployeeWarningDto>()} WHERE DeletedAt IS NULL AND IdWarnings = @Id", new { Id = idWarnings }).ToList();
+        public bool AddEmployeeWarningDto(EmployeeWarningDto dto) => GenericRepository.Insert(dto);
+        public bool DeleteEmployeeWarningDto(Guid idEmployeeWarnings) => GenericRepository.Delete<EmployeeWarningDto>(idEmployeeWarnings);
+
+        public List<WarningDocumentDto> GetWarningDocumentListDtoByWarning(Guid idWarnings) =>
+            GenericRepository.QueryCustom<WarningDocumentDto>($"SELECT * FROM {Table<WarningDocumentDto>()} WHERE DeletedAt IS NULL AND IdWarnings = @Id", new { Id = idWarnings }).ToList();
+        public bool AddWarningDocumentDto(WarningDocumentDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateWarningDocumentDto(WarningDocumentDto dto) => GenericRepository.Update(dto);
+        public bool DeleteWarningDocumentDto(Guid idWarningsDocuments) => GenericRepository.Delete<WarningDocumentDto>(idWarningsDocuments);
+
+        public List<WarningDocumentEmployeeDto> GetWarningDocumentEmployeeListDtoByWarningDocument(Guid idWarningsDocuments) =>
+            GenericRepository.QueryCustom<WarningDocumentEmployeeDto>($"SELECT * FROM {Table<WarningDocumentEmployeeDto>()} WHERE DeletedAt IS NULL AND IdWarningsDocuments = @Id", new { Id = idWarningsDocuments }).ToList();
+        public bool AddWarningDocumentEmployeeDto(WarningDocumentEmployeeDto dto) => GenericRepository.Insert(dto);
+        public bool DeleteWarningDocumentEmployeeDto(Guid id) => GenericRepository.Delete<WarningDocumentEmployeeDto>(id);
+
+        #endregion
+    }
+}
