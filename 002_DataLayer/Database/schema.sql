@@ -1688,6 +1688,7 @@ CREATE TABLE Users (
     Password nvarchar(max),
     Username nvarchar(max),
     AutomaticApproval bit,
+    AdminApprovalBool bit,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime,

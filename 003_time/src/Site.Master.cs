@@ -52,6 +52,11 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentReports", Id = "ReportWorkingDays", Text = () => Resx.ReportWorkingDays, Url = "~/ReportWorkingDays.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsWorkDays },
         new MenuItem { Parent = "ParentReports", Id = "ReportWorkingHours", Text = () => Resx.ReportWorkingHours, Url = "~/time/track/ReportW_WorkingHours_Webform.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsWorkHours },
         new MenuItem { Parent = "DashboardBI", Id = "DashboardBI", Text = () => Resx.Dashboard, Url = "~/DashboardBI.aspx" },
+        new MenuItem { Parent = "ParentEmployees", Id = "Employees", Text = () => Resx.Employees, Url = "~/EmployeeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesRead },
+        new MenuItem { Parent = "ParentEmployees", Id = "Contacts", Text = () => Resx.Contacts, Url = "~/ContactsList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalContactList },
+        new MenuItem { Parent = "ParentEmployees", Id = "AccessMovements", Text = () => Resx.Movements, Url = "~/AccessMovements.aspx" },
+        new MenuItem { Parent = "ParentEmployees", Id = "ProofOfLifeDashboard", Text = () => Resx.ProofOfLife, Url = "~/Common/ProofOfLifeDashboard.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesProofOfLifeDashboard },
+        new MenuItem { Parent = "ParentMessages", Id = "News", Text = () => Resx.News, Url = "~/News/NewList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalNewsRead },
     };
 
     protected string MenuHtml()
