@@ -186,6 +186,14 @@ CREATE TABLE Alerts (
 );
 GO
 
+CREATE TABLE AlertsSMS (
+    IdAlertsSMS uniqueidentifier NOT NULL PRIMARY KEY,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE AlertsToSend (
     idAlertsToSend uniqueidentifier NOT NULL PRIMARY KEY,
     idAlertType uniqueidentifier,
@@ -933,6 +941,14 @@ GO
 CREATE TABLE MailBox (
     IdMailBox uniqueidentifier NOT NULL PRIMARY KEY,
     Readed int,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE ManualSms (
+    IdManualSms uniqueidentifier NOT NULL PRIMARY KEY,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.portal;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 

@@ -7,10 +7,6 @@ using time.track.logic;
 using time.track.utils;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
-using time.track.utils.Api.PayLoadModel;
-using time.track.utils.Api;
-using time.track.utils.DevicesXml;
-using time.track.logic.Api.LogicTimeIntervals;
 using DevExpress.Web;
 
 public partial class EmployeesDeviceComms : BasePageExtended

@@ -9,6 +9,7 @@ using System.Web.UI;
 // Aliases
 
 using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class FormChangePassword : BasePageExtended
 {

@@ -6,7 +6,6 @@ using DevExpress.Web;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 using time.track.logic.Dtos;
-using static TimeTrackLogic.Logic;
 
 public partial class AuxiliaryTables_MovimentsReasons : BasePageExtended
 {

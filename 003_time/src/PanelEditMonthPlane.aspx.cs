@@ -3,6 +3,7 @@ using System.Linq;
 using System.Web.UI;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 using static time.track.utils.Shared;
 
 public partial class PanelEditMonthPlane : BasePageExtended

@@ -7,7 +7,6 @@ using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 
 using time.track.logic;
-using static TimeTrackLogic.Logic;
 
 public partial class AuxiliaryTables_ProfessionalCategory : BasePageExtended
 {

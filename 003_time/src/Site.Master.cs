@@ -49,6 +49,15 @@ public partial class Site : MasterPage
     private static readonly MenuItem[] Items =
     {
         new MenuItem { Parent = "Home", Id = "Home", Text = () => Resx.Home, Url = "~/Common/DashboardStack.aspx" },
+        new MenuItem { Parent = "ParentAuxiliaryTables", Id = "Contingents", Text = () => Resx.Contingents, Url = "~/AuxiliaryTables/Contingents.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContingents },
+        new MenuItem { Parent = "ParentAuxiliaryTables", Id = "Contracts", Text = () => Resx.Contracts, Url = "~/AuxiliaryTables/Contracts.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesContracts },
+        new MenuItem { Parent = "ParentAuxiliaryTables", Id = "CostCenter", Text = () => Resx.CostCenter, Url = "~/AuxiliaryTables/CostCenterList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenter },
+        new MenuItem { Parent = "ParentAuxiliaryTables", Id = "Countries", Text = () => Resx.Countries, Url = "~/AuxiliaryTables/Countries.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCountries },
+        new MenuItem { Parent = "ParentAuxiliaryTables", Id = "TypeOfDocuments", Text = () => Resx.TypeOfDocuments, Url = "~/AuxiliaryTables/DocumentsTypeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesDocumentsTypeList },
+        new MenuItem { Parent = "ParentAuxiliaryTables", Id = "MaterialRequestOptions", Text = () => Resx.MaterialRequest, Url = "~/AuxiliaryTables/MaterialRequestOptionsList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesMaterialRequestOptionsList },
+        new MenuItem { Parent = "ParentAuxiliaryTables", Id = "Qualifications", Text = () => Resx.Qualifications, Url = "~/AuxiliaryTables/Qualifications.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesQualifications },
+        new MenuItem { Parent = "ParentAuxiliaryTables", Id = "Competencies", Text = () => Resx.Competencies, Url = "~/AuxiliaryTables/Skills.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesSkills },
+        new MenuItem { Parent = "ParentDevices", Id = "AuthenticationPath", Text = () => Resx.AuthenticationProcess, Url = "~/Devices/AuthenticationPathList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessAuthenticationPath },
     };
 
     protected string MenuHtml()

@@ -95,6 +95,19 @@ namespace time.track.logic
             tables.TaskManagements = repository.GetAll<TaskManagementDto>().ToList();
             tables.CareerFunctions = repository.GetAll<CareerFunctionDto>().ToList();
             tables.NewTypes = repository.GetAll<NewTypeDto>().ToList();
+            tables.AcademicDegrees = repository.GetAll<AcademicDegreeDto>().ToList();
+            tables.AptitudeExams = repository.GetAll<AptitudeExamDto>().ToList();
+            tables.Cities = repository.GetAll<CityDto>().ToList();
+            tables.Contingents = repository.GetAll<ContingentDto>().ToList();
+            tables.Contracts = repository.GetAll<ContractDto>().ToList();
+            tables.DocumentTypes = repository.GetAll<DocumentTypeDto>().ToList();
+            tables.MaterialRequestOptions = repository.GetAll<MaterialRequestOptionDto>().ToList();
+            tables.MovimentReasons = repository.GetAll<MovimentReasonDto>().ToList();
+            tables.Nationalities = repository.GetAll<NationalityDto>().ToList();
+            tables.OperationalRequirements = repository.GetAll<OperationalRequirementDto>().ToList();
+            tables.Skills = repository.GetAll<SkillDto>().ToList();
+            tables.Devices = repository.GetAll<DeviceDto>().ToList();
+            tables.Profiles = repository.GetAll<ProfileDto>().ToList();
         }
     }
 }

@@ -3,10 +3,7 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;
 using System;
 using System.Data;
-using time.track.BusinessObject;
-using time.track.Extensions;
 using time.track.logic;
-using time.track.logic.Extensions;
 using time.track.resources.Resources;
 using time.track.utils;
 

@@ -9,6 +9,7 @@ namespace time.track.logic.Dtos
     {
         [Key]
         public Guid IdAuthenticationPaths { get; set; }
+        public Guid IdAuthenticationPath => IdAuthenticationPaths;
         public DateTime? CreatedAt { get; set; } = DateTime.Now;
         public DateTime? UpdatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }

@@ -9,6 +9,7 @@ namespace time.track.logic.Dtos
     {
         [Key]
         public Guid IdMaterialRequestOptions { get; set; }
+        public Guid Id => IdMaterialRequestOptions;
         public bool Enable { get; set; }
         public string Name { get; set; }
         public DateTime? CreatedAt { get; set; } = DateTime.Now;

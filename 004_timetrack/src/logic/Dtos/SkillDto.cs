@@ -9,6 +9,7 @@ namespace time.track.logic.Dtos
     {
         [Key]
         public Guid IdSkills { get; set; }
+        public Guid IdSkill => IdSkills;
         public string Name { get; set; }
         public DateTime? CreatedAt { get; set; } = DateTime.Now;
         public DateTime? UpdatedAt { get; set; }

@@ -1,0 +1,16 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using time.track.Attributes;
+
+namespace time.track.logic.Dtos
+{
+    [TableName("ManualSms")]
+    public class ManualSmsDto
+    {
+        [Key]
+        public Guid IdManualSms { get; set; }
+        public DateTime? CreatedAt { get; set; } = DateTime.Now;
+        public DateTime? UpdatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+    }
+}

@@ -1,0 +1,66 @@
+using Xunit;
+
+namespace time.track.tests
+{
+    [Collection("portal")]
+    public class Pages7Tests
+    {
+        private const string Grid = "ctl00$MainContent$ASPxGridView1";
+
+        /// <summary>Opens an auxiliary table, adds a row through the grid's new row and reads it back.</summary>
+        private static void AddsARow(string url, string name)
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get(url);
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("ASPxGridView1$ed1", name));
+                Assert.Contains(name, browser.Get(url).Html);
+            }
+        }
+
+        [Fact] public void ContractsAddsARow() => AddsARow("AuxiliaryTables/Contracts.aspx", "Contract P7");
+        [Fact] public void CountriesAddsARow() => AddsARow("AuxiliaryTables/Countries.aspx", "Country P7");
+        [Fact] public void SkillsAddsARow() => AddsARow("AuxiliaryTables/Skills.aspx", "Skill P7");
+        [Fact] public void QualificationsAddsARow() => AddsARow("AuxiliaryTables/Qualifications.aspx", "Degree P7");
+        [Fact] public void DocumentsTypeListAddsARow() => AddsARow("AuxiliaryTables/DocumentsTypeList.aspx", "Document P7");
+        [Fact] public void MaterialRequestOptionsListAddsARow() => AddsARow("AuxiliaryTables/MaterialRequestOptionsList.aspx", "Option P7");
+
+        [Fact]
+        public void ContingentsAddsARow()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AuxiliaryTables/Contingents.aspx");
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "CT7"), ("$ed2", "Contingent P7"), ("$ed4", "0"), ("$ed5", "1"), ("$ed6", "1"), ("$ed7", "5"));
+                Assert.Contains("Contingent P7", browser.Get("AuxiliaryTables/Contingents.aspx").Html);
+            }
+        }
+
+        [Fact]
+        public void CostCenterDetailsSavesACostCenter()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AuxiliaryTables/CostCenterDetails.aspx");
+                browser.Post(("ASPxTextBoxName", "Cost center P7"), ("ASPxTextBoxCode", "CC7"), ("ButtonSave", "Save"));
+                Assert.Contains("Cost center P7", browser.Get("AuxiliaryTables/CostCenterList.aspx").Html);
+            }
+        }
+
+        [Fact]
+        public void FormChangePasswordIsRefusedWithoutLicence()
+        {
+            using (var browser = new WebSession())
+                Assert.Contains("Não tem permissões para utilizar o Portal!", browser.Get("Common/FormChangePassword.aspx?id=" + System.Guid.NewGuid()).Html);
+        }
+
+        [Fact]
+        public void AboutShowsTheLicenceFigures()
+        {
+            using (var browser = new WebSession())
+                Assert.Contains("ASPxLabelSMSSent\">0<", browser.LogIn("admin", "admin").Get("Common/About.aspx").Html);
+        }
+    }
+}
