@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
-using time.track.framework.WebApps;
 using time.track.logic.Dtos;
 using time.track.resources.Resources;
 using time.track.resources.Resources.Localization;

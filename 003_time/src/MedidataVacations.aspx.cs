@@ -1,17 +1,16 @@
 using DevExpress.Web;
 using ExcelDataReader;
-using RestSharp;
 using System;
 using System.Data;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track.framework.WebApps;
 using time.track.resources.Resources;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 
 
+using Resources = time.track.resources.Resources;
 public partial class MedidataVacations : BasePageExtended
 {
     protected UpdatePanel UpdatePanel1;

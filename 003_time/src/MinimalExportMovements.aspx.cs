@@ -1,18 +1,17 @@
 using DevExpress.Web;
 using ExcelDataReader;
-using RestSharp;
 using System;
 using System.Collections;
 using System.Data;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track.framework.WebApps;
 using time.track.resources.Resources;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 
 
+using Resources = time.track.resources.Resources;
 public partial class MinimalExportMovements : BasePageExtended
 {
     protected UpdatePanel UpdatePanel1;

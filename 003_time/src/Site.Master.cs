@@ -49,6 +49,11 @@ public partial class Site : MasterPage
     private static readonly MenuItem[] Items =
     {
         new MenuItem { Parent = "Home", Id = "Home", Text = () => Resx.Home, Url = "~/Common/DashboardStack.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "ParentImportExport", Text = () => Resx.ImportExport, Url = "~/DashboardImportExport.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalImportExport },
+        new MenuItem { Parent = "ParentImportExport", Id = "ExportMovementsCsv", Text = () => Resx.Movements, Url = "~/ExportMovementsCsv.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "MinimalExportMovements", Text = () => Resx.Minimal, Url = "~/MinimalExportMovements.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "Artsoft", Text = () => Resx.Artsoft, Url = "~/time/track_portal/ImportExport/Artsoft.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "Artsoft2", Text = () => Resx.Artsoft2, Url = "~/time/track_portal/ImportExport/Artsoft2.aspx" },
     };
 
     protected string MenuHtml()

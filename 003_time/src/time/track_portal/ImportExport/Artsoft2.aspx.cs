@@ -9,6 +9,8 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 
+using Resources = time.track.resources.Resources;
+using Shared = time.track.utils.Shared;
 namespace time.track_portal.ImportExport
 {
     public partial class Artsoft2 : BasePageExtended

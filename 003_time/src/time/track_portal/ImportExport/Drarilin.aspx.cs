@@ -6,6 +6,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources;
 
+using Shared = time.track.utils.Shared;
 namespace time.track_portal.ImportExport
 {
     public partial class Drarilin : BasePageExtended
@@ -14,7 +15,7 @@ namespace time.track_portal.ImportExport
         {
             // On cloud installs the module check is always true. Otherwise access depends on the
             // licence's exportation flag, which counts as false when missing.
-            if (!ValidateUserAccess(moduleActive: !(TimeTrackLogic?.IsCloud() ?? false) ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
+            if (!ValidateUserAccess(module: !(TimeTrackLogic?.IsCloud() ?? false) ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
                 return;
 
             loadLanguageResources();

@@ -16,7 +16,7 @@ namespace time.track_portal.ImportExport
         {
             // Access needs a cloud deployment or a licence with the export module; a missing logic
             // object or licence counts as not allowed.
-            if (!ValidateUserAccess(isLicenseAllowed: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
+            if (!ValidateUserAccess(module: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
                 return;
 
             loadLanguageResources();

@@ -23,7 +23,7 @@ namespace time.track_portal.ImportExport
         protected void Page_Load(object sender, EventArgs e)
         {
             // Same access rule as the export page: cloud deployment or the export licence module.
-            if (!ValidateUserAccess(isLicenseAllowed: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
+            if (!ValidateUserAccess(module: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
                 return;
 
             loadLanguageResources();

@@ -21,7 +21,7 @@ namespace time.track_portal.ImportExport
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!ValidateUserAccess(isLicenseAllowed: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
+            if (!ValidateUserAccess(module: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
                 return;
 
             loadLanguageResources();

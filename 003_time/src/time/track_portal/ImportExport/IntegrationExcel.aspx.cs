@@ -14,7 +14,6 @@ using Newtonsoft.Json.Linq;
 using System.Linq;
 using ExcelDataReader;
 using static time.track.utils.Shared;
-using static time.track.logic.Shared;
 
 namespace time.track_portal.ImportExport
 {

@@ -8,8 +8,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
-using time.track_portal.Controls;
-using time.track.logic.Portugal;
 using Common = time.track.utils.Shared;
 using logic = time.track.logic;
 using Resources = time.track.resources.Resources;

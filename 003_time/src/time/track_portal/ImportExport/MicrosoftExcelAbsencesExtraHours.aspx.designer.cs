@@ -1,4 +1,3 @@
-using time.track.presentation.web.backoffice.employee;
 
 namespace time.track_portal.ImportExport
 {

@@ -6,6 +6,7 @@ using System.Web.UI;
 using time.track.logic;
 using time.track.logic.Dtos;
 
+using Shared = time.track.utils.Shared;
 namespace time.track_portal.ImportExport
 {
     using Resources = time.track.resources.Resources;

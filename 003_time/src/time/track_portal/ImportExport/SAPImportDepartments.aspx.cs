@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
-using time.track.logic.Interfaces;
 using static time.track.utils.Shared;
 using DataLayer.Sql;
 using time.track.resources.Resources.Localization;

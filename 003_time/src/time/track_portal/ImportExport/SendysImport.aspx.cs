@@ -8,7 +8,6 @@ using DevExpress.Web;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
-using TimeTrackLogic;
 using static time.track.logic.Utils;
 
 namespace time.track_portal.ImportExport

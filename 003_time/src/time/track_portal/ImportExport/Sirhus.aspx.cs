@@ -9,6 +9,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 
+using Shared = time.track.utils.Shared;
 namespace time.track_portal.ImportExport
 {
     public partial class Sirhus : BasePageExtended

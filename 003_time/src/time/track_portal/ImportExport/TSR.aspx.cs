@@ -6,7 +6,7 @@ using DevExpress.Web;
 using time.track.logic;
 using time.track.utils;
 using static time.track.utils.Shared;
-using Shared = time.track.logic.Shared;
+using Shared = time.track.utils.Shared;
 using Localization = time.track.resources.Resources.Localization.Resx;
 
 namespace time.track_portal.ImportExport

@@ -11,7 +11,7 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using Utils = time.track.logic.Utils;
-using Shared = time.track.logic.Shared;
+using Shared = time.track.utils.Shared;
 namespace time.track_portal.ImportExport
 {
     public class TSRImport : BasePageExtended

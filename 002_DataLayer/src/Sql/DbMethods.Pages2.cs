@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace DataLayer.Sql
+{
+    public partial class DbMethods
+    {
+        // Ids given as "'id1','id2'" (as SelectionTree.GetSelectedIdEmployeesList makes them).
+        private static List<Guid> IdList(string idEmployees) =>
+            (idEmployees ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList();
+
+        /// <summary>Movements of the listed employees in the range, with number, rhEmployeeNumber, name and the device code.</summary>
+        public DataTable GetEmployeesMovimentsFromInterval(string idEmployees, DateTime startDate, DateTime endDate)
+        {
+            return repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT m.*, e.number, e.rhEmployeeNumber, e.name AS emplName, dv.code
+                FROM Moviments m
+                INNER JOIN Employees e ON e.idEmployees = m.idEmployee
+                LEFT JOIN Devices dv ON dv.idDevices = m.device
+                WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee IN @Ids
+                  AND m.date BETWEEN @Start AND @End
+                ORDER BY e.number, m.date", new { Ids = IdList(idEmployees), Start = startDate, End = endDate });
+        }
+
+        /// <summary>The employee's own parameters (name, value).</summary>
+        public DataTable GetEmployeesParameters(string idEmployee)
+        {
+            return repository.QueryDataTable(@"
+                SELECT * FROM EmployeesParameters WHERE deletedAt IS NULL AND idEmployee = @IdEmployee",
+                new { IdEmployee = Guid.Parse(idEmployee) });
+        }
+
+        /// <summary>
+        /// The employee's absences that overlap the range (only approved ones when approved), with
+        /// employee number, rhEmployeeNumber, emplName, the reason's code (codeReason), name and abbreviation,
+        /// and numberDays (calendar days from start to end).
+        /// </summary>
+        public DataTable GetEmployeeDatePeriodAbsencesAll(string idEmployee, DateTime startDate, DateTime endDate, bool approved)
+        {
+            DataTable table = repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT a.*, e.number, e.rhEmployeeNumber, e.name AS emplName, r.code AS codeReason, r.name AS reasonName, r.abbreviation
+                FROM Absences a
+                INNER JOIN Employees e ON e.idEmployees = a.idEmployees
+                LEFT JOIN Reasons r ON r.idReasons = a.reason
+                WHERE a.deletedAt IS NULL AND a.idEmployees = @IdEmployee
+                  AND a.startDate <= @End AND a.endDate >= @Start" + (approved ? " AND a.approved = 1" : "") + @"
+                ORDER BY a.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
+            table.Columns.Add("numberDays", typeof(int));
+            foreach (DataRow row in table.Rows)
+                row["numberDays"] = row["startDate"] is DateTime start && row["endDate"] is DateTime end ? (end.Date - start.Date).Days + 1 : 0;
+            return table;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="time.track_portal.ImportExport.Artsoft2" MasterPageFile="~/Site.Master" %>
+<%@ Register Src="~/UserControls/SelectionTree.ascx" TagPrefix="uc" TagName="SelectionTree" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+        <ContentTemplate>
+            <h1><dx:ASPxImage ID="PageHeaderImage" runat="server" /><dx:ASPxLabel ID="PageHeaderLabel" runat="server" /></h1>
+            <dx:ASPxLabel ID="ASPxLabel2" runat="server" /><uc:SelectionTree ID="SelectionTree" runat="server" />
+            <dx:ASPxLabel ID="ASPxLabel5" runat="server" /><dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
+            <dx:ASPxLabel ID="ASPxLabel1" runat="server" /><dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
+            <dx:ASPxLabel ID="ASPxLabel3" runat="server" /><dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server" SelectedIndex="0"><Items><dx:ListEditItem Value="0" /><dx:ListEditItem Value="1" /><dx:ListEditItem Value="2" /></Items></dx:ASPxRadioButtonList>
+            <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
+            <dx:ASPxButton ID="ButtonCreate" runat="server" OnClick="ButtonCreate_Click" />
+            <dx:ASPxGridView ID="ASPxGridView1" runat="server">
+                <Columns>
+                    <dx:GridViewDataTextColumn FieldName="NrEmpr" />
+                    <dx:GridViewDataTextColumn FieldName="DataEf" />
+                    <dx:GridViewDataTextColumn FieldName="DataVal" />
+                    <dx:GridViewDataTextColumn FieldName="Evento" />
+                    <dx:GridViewDataTextColumn FieldName="EventID" />
+                    <dx:GridViewDataTextColumn FieldName="HrMinIni" />
+                    <dx:GridViewDataTextColumn FieldName="HrMinFim" />
+                    <dx:GridViewDataTextColumn FieldName="TipoUnid" />
+                    <dx:GridViewDataTextColumn FieldName="NrUni" />
+                    <dx:GridViewDataTextColumn FieldName="NrUniDec" />
+                    <dx:GridViewDataTextColumn FieldName="Valor" />
+                    <dx:GridViewDataTextColumn FieldName="CategDesc" />
+                    <dx:GridViewDataTextColumn FieldName="EventDesc" />
+                    <dx:GridViewDataTextColumn FieldName="NrUnidFmt" />
+                </Columns>
+            </dx:ASPxGridView>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</asp:Content>
