@@ -24,6 +24,8 @@ namespace time.track.tests
         [InlineData("MinimalExportMovements.aspx")]
         [InlineData("time/track_portal/ImportExport/Artsoft.aspx")]
         [InlineData("time/track_portal/ImportExport/Artsoft2.aspx")]
+        [InlineData("time/track_portal/ImportExport/CezanneHR.aspx")]
+        [InlineData("time/track_portal/ImportExport/MicrosoftExcelAbsencesExtraHours.aspx")]
         public void ExportPageRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession())

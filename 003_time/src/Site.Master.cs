@@ -54,6 +54,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentImportExport", Id = "MinimalExportMovements", Text = () => Resx.Minimal, Url = "~/MinimalExportMovements.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "Artsoft", Text = () => Resx.Artsoft, Url = "~/time/track_portal/ImportExport/Artsoft.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "Artsoft2", Text = () => Resx.Artsoft2, Url = "~/time/track_portal/ImportExport/Artsoft2.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "CezanneHR", Text = () => Resx.CezanneHR, Url = "~/time/track_portal/ImportExport/CezanneHR.aspx" },
     };
 
     protected string MenuHtml()

@@ -54,5 +54,18 @@ namespace DataLayer.Sql
                 row["numberDays"] = row["startDate"] is DateTime start && row["endDate"] is DateTime end ? (end.Date - start.Date).Days + 1 : 0;
             return table;
         }
+
+        /// <summary>Movements of the listed employees ("'id1','id2'") in the range, with the employee number and name.</summary>
+        public DataTable GetEmployeeAllMovimentsByListIdEmployeesAndInterval(string idEmployees, DateTime startDate, DateTime endDate)
+        {
+            return repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT m.*, e.number, e.name
+                FROM Moviments m
+                INNER JOIN Employees e ON e.idEmployees = m.idEmployee
+                WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee IN @Ids
+                  AND m.date BETWEEN @Start AND @End
+                ORDER BY e.number, m.date", new { Ids = IdList(idEmployees), Start = startDate, End = endDate });
+        }
     }
 }
