@@ -66,6 +66,12 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentAuxiliaryTables", Id = "Qualifications", Text = () => Resx.Qualifications, Url = "~/AuxiliaryTables/Qualifications.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesQualifications },
         new MenuItem { Parent = "ParentAuxiliaryTables", Id = "Competencies", Text = () => Resx.Competencies, Url = "~/AuxiliaryTables/Skills.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesSkills },
         new MenuItem { Parent = "ParentDevices", Id = "AuthenticationPath", Text = () => Resx.AuthenticationProcess, Url = "~/Devices/AuthenticationPathList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessAuthenticationPath },
+        new MenuItem { Parent = "ParentImportExport", Id = "ParentImportExport", Text = () => Resx.ImportExport, Url = "~/DashboardImportExport.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalImportExport },
+        new MenuItem { Parent = "ParentImportExport", Id = "ExportMovementsCsv", Text = () => Resx.Movements, Url = "~/ExportMovementsCsv.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "MinimalExportMovements", Text = () => Resx.Minimal, Url = "~/MinimalExportMovements.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "Artsoft", Text = () => Resx.Artsoft, Url = "~/time/track_portal/ImportExport/Artsoft.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "Artsoft2", Text = () => Resx.Artsoft2, Url = "~/time/track_portal/ImportExport/Artsoft2.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "CezanneHR", Text = () => Resx.CezanneHR, Url = "~/time/track_portal/ImportExport/CezanneHR.aspx" },
     };
 
     protected string MenuHtml()
