@@ -5,6 +5,7 @@ using System.Linq;
 using DevExpress.XtraReports.UI;
 using time.track.logic;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 using time.track.utils.ReportViewModel;
 using time.track.resources.Resources.Localization;
 

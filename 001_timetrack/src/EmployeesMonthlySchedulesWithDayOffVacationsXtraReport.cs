@@ -5,6 +5,7 @@ using System.Linq;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 using ReportViewModel = time.track.utils.ReportViewModel;
 using System.Drawing;
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 using time.track.utils.ReportViewModel;
 using DevExpress.XtraReports.UI;
 using time.track.logic;

@@ -362,7 +362,10 @@ CREATE TABLE CommandsDevices (
     Done bit,
     CreatedAt datetime,
     UpdatedAt datetime,
-    DeletedAt datetime
+    DeletedAt datetime,
+    IdCommands uniqueidentifier,
+    Description nvarchar(max),
+    Parameters nvarchar(max)
 );
 GO
 

@@ -7,6 +7,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.utils;
 using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 
 public partial class AccessScheduleConsult : BasePageExtended

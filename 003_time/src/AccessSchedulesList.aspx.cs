@@ -8,6 +8,8 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.utils;
 using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
+using Shared = time.track.utils.Shared;
 
 
 public partial class AccessSchedulesList : BasePageExtended

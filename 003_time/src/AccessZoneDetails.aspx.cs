@@ -6,7 +6,6 @@ using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.SharedUtils;
-using static time.track.logic.TimeTrackLogic;
 
 /// <summary>
 /// Details page for one access zone; without an "id" query value it creates a zone, otherwise it

@@ -8,7 +8,6 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.SharedUtils;
 using static time.track.utils.Shared;
-using static time.track.logic.TimeTrackLogic;
 
 /// <summary>
 /// Zone list with inline edit and delete. The loaded zones are cached in session so callbacks can

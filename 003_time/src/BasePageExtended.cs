@@ -28,6 +28,7 @@ using time.track.utils.Enums;
 using static time.track.utils.Shared;
 using time.track.utils.ViewModels;
 using SharedUtils = time.track.logic.SharedUtils;
+using Shared = time.track.utils.Shared;
 
 public class BasePageExtended : BasePage
 {

@@ -1,6 +1,5 @@
 using DevExpress.Web.ASPxTreeList;
 using DevExpress.XtraReports.Web.WebDocumentViewer;
-using OfficeOpenXml;
 using time.track.logic;
 using System;
 using System.Collections;

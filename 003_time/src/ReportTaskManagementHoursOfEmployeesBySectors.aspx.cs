@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using static time.track.utils.Shared;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class ReportTaskManagementHoursOfEmployeesBySectors : BasePageExtended
 {

@@ -2,6 +2,7 @@ using System;
 using DevExpress.Web;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class ReportTaskManagementMachineHoursBySector : BasePageExtended
 {

@@ -6,6 +6,7 @@ using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.ReportViewModel;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class ReportTaskManagementMovements : BasePageExtended
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track.logic.Resources.Localization;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using static time.track.logic.EmployeeDetails;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 using time.track.logic;

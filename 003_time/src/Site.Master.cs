@@ -49,6 +49,9 @@ public partial class Site : MasterPage
     private static readonly MenuItem[] Items =
     {
         new MenuItem { Parent = "Home", Id = "Home", Text = () => Resx.Home, Url = "~/Common/DashboardStack.aspx" },
+        new MenuItem { Parent = "ParentSport", Id = "SportClassList", Text = () => Resx.Classes, Url = "~/AccessControl/SportClassList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessSportClass },
+        new MenuItem { Parent = "ParentSport", Id = "SportTeamClassList", Text = () => Resx.TeamClasses, Url = "~/AccessControl/SportTeamClassList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessSportTeamClass },
+        new MenuItem { Parent = "ParentVisitors", Id = "VisitorsDeviceSync", Text = () => Resx.SendToTerminals, Url = "~/AccessControl/VisitorsDeviceSync.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalDevicesSync },
     };
 
     protected string MenuHtml()

@@ -4,6 +4,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class SportClassDetails : BasePageExtended
 {

@@ -6,12 +6,12 @@ using DevExpress.Web.Data;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track.framework.UserManager;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using static time.track.utils.Shared;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class SportClassList : BasePageExtended
 {

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Data;
 using time.track.logic;
 using time.track.resources;
-using TimeTrackLogic.Logic;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 
 /// <summary>
 /// This page sends the selected tasks and their sub-tasks to the chosen time-clock devices as work

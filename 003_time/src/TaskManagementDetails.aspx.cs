@@ -13,6 +13,7 @@ using DevExpress.Web;
 using System.Drawing.Imaging;
 using System.Drawing;
 using System.Security.Cryptography;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class TaskManagement_TaskManagementDetails : BasePageExtended
 {

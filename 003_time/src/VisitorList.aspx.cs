@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.utils.Tools;
 
 public partial class VisitorList : BasePageExtended
 {

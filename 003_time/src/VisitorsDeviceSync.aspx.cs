@@ -8,7 +8,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.utils.Tools;
 
 public partial class VisitorsDeviceSync : BasePageExtended
 {

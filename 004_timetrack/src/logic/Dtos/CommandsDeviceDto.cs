@@ -14,5 +14,8 @@ namespace time.track.logic.Dtos
         public DateTime? CreatedAt { get; set; } = DateTime.Now;
         public DateTime? UpdatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public Guid IdCommands { get; set; }
+        public string Description { get; set; }
+        public string Parameters { get; set; }
     }
 }

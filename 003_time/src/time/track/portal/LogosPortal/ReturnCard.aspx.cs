@@ -6,15 +6,14 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.resources.Resources.Localization;
 using time.track.logic.Dtos;
-using SecuritySystem;
 using time.track.logic;
 using time.track.utils;
 using FileInfo = System.IO.FileInfo;
 using DevExpress.Web.Data;
-using System.Data.Entity;
 using System.Security.Cryptography.X509Certificates;
 using System.Data.SqlTypes;
 using static time.track.logic.Dtos.VisitorGroupAccessDto;
+using Shared = time.track.utils.Shared;
 
 namespace time.track.portal.LogosPortal
 {

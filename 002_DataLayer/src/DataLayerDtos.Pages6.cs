@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using time.track.logic.Dtos;
+
+namespace DataLayer
+{
+    public partial class DataLayerDtos
+    {
+        // With onlyEnabled the disabled rows are left out.
+        private List<T> GetAllByName<T>(bool onlyEnabled) =>
+            GenericRepository.QueryCustom<T>($"SELECT * FROM {Table<T>()} WHERE deletedAt IS NULL{(onlyEnabled ? " AND Enable = 1" : "")} ORDER BY Name").ToList();
+
+        #region Sport
+
+        public List<SportClassDto> GetAllSportClassDto(bool onlyEnabled) => GetAllByName<SportClassDto>(onlyEnabled);
+        public SportClassDto GetSportClassDto(Guid idSportClasses) => GenericRepository.Get<SportClassDto>(idSportClasses);
+        public bool AddSportClassDto(SportClassDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateSportClassDto(SportClassDto dto) => GenericRepository.Update(dto);
+        public bool DeleteSportClassDto(Guid idSportClasses) => GenericRepository.Delete<SportClassDto>(idSportClasses);
+
+        public List<SportTeamClassDto> GetAllSportTeamClassDto(bool onlyEnabled) => GetAllByName<SportTeamClassDto>(onlyEnabled);
+        public SportTeamClassDto GetSportTeamClassDto(Guid idSportTeamClasses) => GenericRepository.Get<SportTeamClassDto>(idSportTeamClasses);
+        public bool AddSportTeamClassDto(SportTeamClassDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateSportTeamClassDto(SportTeamClassDto dto) => GenericRepository.Update(dto);
+        public bool DeleteSportTeamClassDto(Guid idSportTeamClasses) => GenericRepository.Delete<SportTeamClassDto>(idSportTeamClasses);
+
+        public List<SportTeamClassSportClassDto> GetSportTeamClassSportClassListDtoBySportTeamClass(Guid idSportTeamClasses) =>
+            GenericRepository.QueryCustom<SportTeamClassSportClassDto>($"SELECT * FROM {Table<SportTeamClassSportClassDto>()} WHERE deletedAt IS NULL AND IdSportTeamClasses = @IdSportTeamClasses", new { IdSportTeamClasses = idSportTeamClasses }).ToList();
+        public bool AddSportTeamClassSportClassDto(SportTeamClassSportClassDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateSportTeamClassSportClassDto(SportTeamClassSportClassDto dto) => GenericRepository.Update(dto);
+        public bool DeleteSportTeamClassSportClassDto(Guid idSportTeamClassesSportClasses) => GenericRepository.Delete<SportTeamClassSportClassDto>(idSportTeamClassesSportClasses);
+
+        public List<AccessZoneDto> GetAllAccessZoneDto(bool onlyEnabled) => GetAllByName<AccessZoneDto>(onlyEnabled);
+
+        #endregion
+
+        #region Visitors and device commands
+
+        // With onlyActive the inactive visitors are left out.
+        public List<VisitorDto> GetAllVisitorDto(bool onlyActive) =>
+            GenericRepository.QueryCustom<VisitorDto>($"SELECT * FROM {Table<VisitorDto>()} WHERE deletedAt IS NULL{(onlyActive ? " AND Active = 1" : "")} ORDER BY Number").ToList();
+        public VisitorDto GetVisitorDto(Guid idVisitors) => GenericRepository.Get<VisitorDto>(idVisitors);
+        public bool UpdateVisitorDto(VisitorDto dto) => GenericRepository.Update(dto);
+
+        public bool AddCommandsDeviceDto(CommandsDeviceDto dto) => GenericRepository.Insert(dto);
+
+        #endregion
+    }
+}
