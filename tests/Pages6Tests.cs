@@ -11,6 +11,8 @@ namespace time.track.tests
         [InlineData("AccessControl/SportClassDetails.aspx")]
         [InlineData("AccessControl/SportTeamClassList.aspx")]
         [InlineData("AccessControl/SportTeamClassDetails.aspx")]
+        [InlineData("TaskManagement/MachinesList.aspx")]
+        [InlineData("TaskManagement/MachinesDetails.aspx")]
         public void LicensedModulePageRefusesWithoutTheModule(string url)
         {
             using (var browser = new WebSession())

@@ -933,6 +933,24 @@ CREATE TABLE HoursPackageResume (
 );
 GO
 
+CREATE TABLE Machines (
+    IdMachines uniqueidentifier NOT NULL PRIMARY KEY,
+    Code nvarchar(max),
+    Name nvarchar(max),
+    NameDevice nvarchar(max),
+    Price decimal(18,4),
+    Active int,
+    Card nvarchar(max),
+    SerialNumber nvarchar(max),
+    IconName nvarchar(max),
+    IconBytes varbinary(max),
+    CanWorkWithoutEmployee bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE MailBox (
     IdMailBox uniqueidentifier NOT NULL PRIMARY KEY,
     Readed int,

@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 public partial class TaskManagement_MachinesDetails : BasePageExtended
 {
     public string idMachines = "-1";

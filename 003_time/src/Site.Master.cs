@@ -52,6 +52,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentSport", Id = "SportClassList", Text = () => Resx.Classes, Url = "~/AccessControl/SportClassList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessSportClass },
         new MenuItem { Parent = "ParentSport", Id = "SportTeamClassList", Text = () => Resx.TeamClasses, Url = "~/AccessControl/SportTeamClassList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessSportTeamClass },
         new MenuItem { Parent = "ParentVisitors", Id = "VisitorsDeviceSync", Text = () => Resx.SendToTerminals, Url = "~/AccessControl/VisitorsDeviceSync.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalDevicesSync },
+        new MenuItem { Parent = "ParentTaskManagement", Id = "Machines", Text = () => Resx.Machines, Url = "~/TaskManagement/MachinesList.aspx" },
     };
 
     protected string MenuHtml()
