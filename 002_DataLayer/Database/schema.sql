@@ -370,7 +370,10 @@ CREATE TABLE CommandsDevices (
     Done bit,
     CreatedAt datetime,
     UpdatedAt datetime,
-    DeletedAt datetime
+    DeletedAt datetime,
+    IdCommands uniqueidentifier,
+    Description nvarchar(max),
+    Parameters nvarchar(max)
 );
 GO
 
@@ -952,6 +955,24 @@ CREATE TABLE HoursPackageResume (
     TotalManual int,
     Year int,
     NotesByEmployee nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE Machines (
+    IdMachines uniqueidentifier NOT NULL PRIMARY KEY,
+    Code nvarchar(max),
+    Name nvarchar(max),
+    NameDevice nvarchar(max),
+    Price decimal(18,4),
+    Active int,
+    Card nvarchar(max),
+    SerialNumber nvarchar(max),
+    IconName nvarchar(max),
+    IconBytes varbinary(max),
+    CanWorkWithoutEmployee bit,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime
