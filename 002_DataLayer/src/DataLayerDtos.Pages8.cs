@@ -9,7 +9,6 @@ namespace DataLayer
     {
         #region Employees data assignment
 
-        public bool UpdateEmployeeDto(EmployeeDto dto) => GenericRepository.Update(dto);
         public bool AddEmployeeSkillDto(EmployeeSkillDto dto) => GenericRepository.Insert(dto);
         public bool AddEmployeeProofOfLifeDto(EmployeeProofOfLifeDto dto) => GenericRepository.Insert(dto);
         public bool UpdateEmployeeProofOfLifeDto(EmployeeProofOfLifeDto dto) => GenericRepository.Update(dto);

@@ -7,12 +7,6 @@ namespace time.track.logic
         public static bool GetBool(object value, bool defaultValue) =>
             value != null && bool.TryParse(value.ToString(), out bool result) ? result : defaultValue;
 
-        public static int GetInt(object value, int defaultValue) =>
-            value != null && int.TryParse(value.ToString(), out int result) ? result : defaultValue;
-
-        public static Guid GetGuid(object value) =>
-            value != null && Guid.TryParse(value.ToString(), out Guid result) ? result : Guid.Empty;
-
         // An empty value gives defaultValue; isForDb makes the empty default the database's minimum date.
         public static DateTime GetDateTime(object value, bool isForDb) => GetDateTime(value, isForDb ? GetMinimunDate() : DateTime.MinValue, isForDb);
 
