@@ -5,6 +5,7 @@ using DevExpress.Web.Data;
 using System.Collections.Generic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 using time.track.logic;
 using time.track.logic.Dtos;
 

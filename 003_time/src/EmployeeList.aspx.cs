@@ -13,6 +13,7 @@ using time.track.logic;
 using System.Linq.Expressions;
 using time.track.utils.Enums;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 
 public partial class EmployeeList : BasePageExtended
 {
