@@ -1,5 +1,4 @@
 using DevExpress.Web;
-using time.track.Classes;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
@@ -14,7 +13,7 @@ using System.Web.UI;
 /// lets the user justify, reject or annotate them. The loaded list lives in session so postbacks
 /// and callbacks can rebind and look up rows without querying again.
 /// </summary>
-public class PackageHoursToJustificationByEmployee : BasePageExtended
+public partial class PackageHoursToJustificationByEmployee : BasePageExtended
 {
     protected UpdatePanel UpdatePanel1;
     protected ASPxImage PageHeaderImage;

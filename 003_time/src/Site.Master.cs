@@ -49,6 +49,12 @@ public partial class Site : MasterPage
     private static readonly MenuItem[] Items =
     {
         new MenuItem { Parent = "Home", Id = "Home", Text = () => Resx.Home, Url = "~/Common/DashboardStack.aspx" },
+        new MenuItem { Parent = "ParentTime", Id = "PackageHours", Text = () => Resx.PackageHours, Url = "~/time/track/portal/PackageHoursResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursResume },
+        new MenuItem { Parent = "ParentTime", Id = "ApprovePackageHours", Text = () => Resx.ApprovePackageHours, Url = "~/time/track/portal/PackageHoursApprove.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursApprove },
+        new MenuItem { Parent = "ParentTime", Id = "PackageHoursTotal", Text = () => Resx.PackageHoursTotal, Url = "~/time/track/portal/PackageHoursAvailable.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursAvailable },
+        new MenuItem { Parent = "ParentTime", Id = "PackageHoursToJustify", Text = () => Resx.PackageHoursToJustify, Url = "~/PackageHoursToJustificationByEmployee.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursToJustificationByEmployee },
+        new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveVacationsAdministrator", Text = () => Resx.ApproveVacationsAdministrator, Url = "~/ApproveVacationsAdmin.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveVacationsAdmin },
+        new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveOlderVacations", Text = () => Resx.ApproveOlderVacations, Url = "~/ApproveOlderVacations.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveOlderVacations },
     };
 
     protected string MenuHtml()

@@ -32,5 +32,11 @@ namespace time.track.utils.ViewModels
         public int Number { get; set; }
 
         public string DepartmentName { get; set; } = string.Empty;
+
+        public string NotesByEmployee
+        {
+            get { return HourPackageResume.NotesByEmployee; }
+            set { HourPackageResume.NotesByEmployee = value; }
+        }
     }
 }

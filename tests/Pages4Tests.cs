@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using time.track.logic;
+using time.track.logic.Dtos;
+using Xunit;
+
+namespace time.track.tests
+{
+    [Collection("portal")]
+    public class Pages4Tests
+    {
+        static Guid NewEmployee(Logic logic)
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Test " + Guid.NewGuid(), Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(employee);
+            return employee.IdEmployees;
+        }
+
+        static WebSession Consult(string url, Guid employee)
+        {
+            var browser = new WebSession();
+            browser.LogIn("admin", "admin").Get(url).Post(("TreeDeps$sel", employee.ToString()), ("ASPxButton2", "Consult"));
+            return browser;
+        }
+
+        [Fact]
+        public void ApproveOlderVacationsListsAndApprovesTheOlderDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var resume = new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee, Year = DateTime.Now.Year, Older = 4.5f, Code = "P4" };
+            logic.Database.AddVacationResumeDto(resume);
+            using (var browser = Consult("ApproveOlderVacations.aspx", employee))
+            {
+                Assert.Contains(resume.IdVacationsResume.ToString(), browser.Html);
+                browser.Post(("TreeDeps$sel", employee.ToString()), ("ASPxGridView1$sel", resume.IdVacationsResume.ToString()), ("ASPxButtonApproveSelected", "Approve selected"));
+                Assert.DoesNotContain("value=\"" + resume.IdVacationsResume, browser.Html);
+            }
+            Assert.True(logic.Database.GetVacationResumeDtoByEmployeeAndYear(employee, DateTime.Now.Year).OlderApproved);
+        }
+
+        [Fact]
+        public void ApproveVacationsAdminApprovesAPendingVacation()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var day = new DateTime(2026, 8, 3);
+            var vacation = new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Observations = "p4 pending" };
+            logic.Database.GenericRepository.Insert(vacation);
+            using (var browser = Consult("ApproveVacationsAdmin.aspx", employee))
+            {
+                Assert.Contains("p4 pending", browser.Html);
+                browser.Post(("ASPxButtonApprove", "OK"));
+            }
+            Assert.Contains(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee }), v => v.IdVacations == vacation.IdVacations);
+        }
+
+        [Theory]
+        [InlineData("PackageHoursToJustificationByEmployee.aspx")]
+        [InlineData("time/track/portal/PackageHoursAvailable.aspx")]
+        [InlineData("time/track/portal/PackageHoursApprove.aspx")]
+        [InlineData("time/track/portal/PackageHoursResume.aspx")]
+        public void PackageHoursPagesNeedTheirModule(string url)
+        {
+            using (var browser = new WebSession())
+                Assert.Contains("Module not purchased", browser.LogIn("admin", "admin").Get(url).Html);
+        }
+    }
+}
