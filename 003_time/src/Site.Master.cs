@@ -76,6 +76,12 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentSport", Id = "SportTeamClassList", Text = () => Resx.TeamClasses, Url = "~/AccessControl/SportTeamClassList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessSportTeamClass },
         new MenuItem { Parent = "ParentVisitors", Id = "VisitorsDeviceSync", Text = () => Resx.SendToTerminals, Url = "~/AccessControl/VisitorsDeviceSync.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalDevicesSync },
         new MenuItem { Parent = "ParentTaskManagement", Id = "Machines", Text = () => Resx.Machines, Url = "~/TaskManagement/MachinesList.aspx" },
+        new MenuItem { Parent = "ParentTime", Id = "PackageHours", Text = () => Resx.PackageHours, Url = "~/time/track/portal/PackageHoursResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursResume },
+        new MenuItem { Parent = "ParentTime", Id = "ApprovePackageHours", Text = () => Resx.ApprovePackageHours, Url = "~/time/track/portal/PackageHoursApprove.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursApprove },
+        new MenuItem { Parent = "ParentTime", Id = "PackageHoursTotal", Text = () => Resx.PackageHoursTotal, Url = "~/time/track/portal/PackageHoursAvailable.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursAvailable },
+        new MenuItem { Parent = "ParentTime", Id = "PackageHoursToJustify", Text = () => Resx.PackageHoursToJustify, Url = "~/PackageHoursToJustificationByEmployee.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursToJustificationByEmployee },
+        new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveVacationsAdministrator", Text = () => Resx.ApproveVacationsAdministrator, Url = "~/ApproveVacationsAdmin.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveVacationsAdmin },
+        new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveOlderVacations", Text = () => Resx.ApproveOlderVacations, Url = "~/ApproveOlderVacations.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveOlderVacations },
     };
 
     protected string MenuHtml()
