@@ -4,9 +4,6 @@ namespace time.track.logic
 {
     public static partial class SharedUtils
     {
-        public static bool GetBool(object value, bool defaultValue) =>
-            value != null && bool.TryParse(value.ToString(), out bool result) ? result : defaultValue;
-
         // An empty value gives defaultValue; isForDb makes the empty default the database's minimum date.
         public static DateTime GetDateTime(object value, bool isForDb) => GetDateTime(value, isForDb ? GetMinimunDate() : DateTime.MinValue, isForDb);
 

@@ -4,20 +4,13 @@ using time.track.logic.Dtos;
 
 namespace time.track.utils.ViewModels
 {
-    /// <summary>Wraps DTOs in the view models that hold them (the view model's property of the DTO's type).</summary>
-    public static partial class ViewModelFactory
-    {
-        public static List<TViewModel> CreateMany<TDto, TViewModel>(List<TDto> dtos) where TViewModel : new()
-        {
-            var property = typeof(TViewModel).GetProperties().First(p => p.PropertyType == typeof(TDto) && p.CanWrite);
-            return (dtos ?? new List<TDto>()).Select(dto =>
     /// <summary>Wraps DTO rows in their view models (the view model's property of the DTO's type holds the row).</summary>
-    public static class ViewModelFactory
+    public static partial class ViewModelFactory
     {
         public static List<TViewModel> CreateMany<TDto, TViewModel>(IEnumerable<TDto> dtos) where TViewModel : new()
         {
-            var property = typeof(TViewModel).GetProperties().First(p => p.PropertyType == typeof(TDto));
-            return dtos.Select(dto =>
+            var property = typeof(TViewModel).GetProperties().First(p => p.PropertyType == typeof(TDto) && p.CanWrite);
+            return (dtos ?? Enumerable.Empty<TDto>()).Select(dto =>
             {
                 var viewModel = new TViewModel();
                 property.SetValue(viewModel, dto);
@@ -25,9 +18,8 @@ namespace time.track.utils.ViewModels
             }).ToList();
         }
 
-        public static List<MovementsViewModel> CreateMany(List<MovementDto> dtos) => CreateMany<MovementDto, MovementsViewModel>(dtos);
-        public static List<ApproveEmployeesDataChangedViewModel> CreateMany(List<EmployeeDataChangedDto> dtos) => CreateMany<EmployeeDataChangedDto, ApproveEmployeesDataChangedViewModel>(dtos);
         public static List<MovementsViewModel> CreateMany(IEnumerable<MovementDto> dtos) => CreateMany<MovementDto, MovementsViewModel>(dtos);
+        public static List<ApproveEmployeesDataChangedViewModel> CreateMany(IEnumerable<EmployeeDataChangedDto> dtos) => CreateMany<EmployeeDataChangedDto, ApproveEmployeesDataChangedViewModel>(dtos);
         public static List<AbsencesViewModel> CreateMany(IEnumerable<AbsenceWithReasonDto> dtos) => CreateMany<AbsenceWithReasonDto, AbsencesViewModel>(dtos);
         public static List<VacationViewModel> CreateMany(IEnumerable<VacationDto> dtos) => CreateMany<VacationDto, VacationViewModel>(dtos);
         public static List<VacationResumeViewModel> CreateMany(IEnumerable<VacationResumeDto> dtos) => CreateMany<VacationResumeDto, VacationResumeViewModel>(dtos);
