@@ -1,5 +1,6 @@
 using DevExpress.Web;
 using System;
+using SharedUtils = time.track.logic.SharedUtils;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

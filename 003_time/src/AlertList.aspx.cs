@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track.portal.App_Code.Structs;
 using time.track.resources.Resources.Localization;
-using time.track.portal.Code;
-using time.track.logic.ViewModels;
-using time.track.portal.Pages.Scales;
 using time.track.logic.Dtos;
 using time.track.logic.Dtos;
 using time.track.logic;
-using time.track.portal.App_Code;
 using time.track.framework;
 using time.track.utils.Enums;
 

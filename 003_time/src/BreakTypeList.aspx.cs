@@ -7,7 +7,6 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
-using TimeTrackLogic;
 
 public partial class BreakTypeList : BasePageExtended
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Web.UI;
-using TimeTrackLogic;
-using TimeTrackLogic.Logic;
 using DevExpress.Web;
 using time.track.logic.Dtos;
 using time.track.utils;
@@ -17,12 +15,10 @@ using System.Data.OleDb;
 using System.Data;
 using System.Linq.Expressions;
 using time.track.framework;
-using TimeTrackLogic.Logic.Parameters;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
-using TimeTrackLogic.Classes;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.WebControls;
 

@@ -1,15 +1,12 @@
 using DataLayer;
 using DevExpress.Web;
 using DevExpress.Web.Data;
-using RestSharp;
 using System;
 using System.Data.SqlClient;
 using System.Net.Mail;
 using System.Web;
 using time.track.logic;
-using time.track.logic.classes;
 using time.track.utils;
-using time.track.utils.classes;
 using Resources = time.track.resources.Resources;
 
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
-using TimeTrackLogic;
 
 public partial class Configuration : BasePageExtended
 {

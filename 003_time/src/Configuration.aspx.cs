@@ -6,33 +6,20 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.framework;
 using time.track.logic.Dtos;
-using time.track.logic.Logic;
 using time.track.resources;
 
 using time.track.resources.Resources.Localization;
-using static time.track.logic.Logic.TimeTrackLogic;
 
 
 using DevExpress.Web;
-using QRCoder;
-using time.track.logic.Filter;
 using time.track.utils;
 
 
-using time.track.logic.Reports.Models.LimitReport;
-using OfficeOpenXml.FormulaParsing.Excel.Functions.Math;
 
-using OfficeOpenXml;
-using OfficeOpenXml.DataValidation.Formulas.Contracts;
 using System.Drawing;
-using time.track.logic.Queries;
 using DevExpress.XtraReports.UI;
 
 using static time.track.utils.Shared;
-using RestSharp;
-using monitor.Classes;
-using time.track.logic.Classes;
-using time.track.utils.Dtos;
 
 
 public partial class Configuration : BasePageExtended {

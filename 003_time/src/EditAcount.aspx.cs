@@ -1,4 +1,5 @@
 using System;
+using SharedUtils = time.track.logic.SharedUtils;
 using System.Text.RegularExpressions;
 using System.Web.UI;
 using DevExpress.Web;

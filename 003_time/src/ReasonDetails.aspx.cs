@@ -7,7 +7,7 @@ using DevExpress.Web;
 using time.track.logic.Dtos;
 using time.track.resources.Resources;
 using Resx = time.track.resources.Resources.Localization.Resx;
-using static SharedUtils;
+using static time.track.logic.SharedUtils;
 
 /// <summary>
 /// Admin page for creating or editing one absence reason. The record id comes from the "idReasons"

@@ -7,13 +7,9 @@ using time.track.resources.Resources.Localization;
 using time.track.utils.ViewModels;
 using System.Data;
 using System.Collections.Generic;
-using time.track.utils.Resource;
 using time.track.utils;
 using static time.track.utils.Shared;
-using time.track.utils.Translation;
 using time.track.logic.Dtos;
-using time.track.portal.Controls.GlobalControls;
-using TimeTrackLogic.Dtos;
 
 public partial class SchedulesChangesList : BasePageExtended
 {

@@ -3,13 +3,10 @@ using System.Data;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
 using DevExpress.XtraReports.UI;
-using TimeTrackLogic.Logic;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
-using time.track.utils.DTOelements;
 using time.track.logic.Dtos;
 using time.track.logic;
-using time.track.portal.Controls.GlobalControls;
 using time.track.utils;
 
 public partial class SchedulesChangesRequestsList : BasePageExtended

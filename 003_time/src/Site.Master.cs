@@ -49,6 +49,9 @@ public partial class Site : MasterPage
     private static readonly MenuItem[] Items =
     {
         new MenuItem { Parent = "Home", Id = "Home", Text = () => Resx.Home, Url = "~/Common/DashboardStack.aspx" },
+        new MenuItem { Parent = "ParentSchedules", Id = "DailyPlans", Text = () => Resx.DailyPlans, Url = "~/Schedules/ScheduleList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesRead },
+        new MenuItem { Parent = "ParentSchedules", Id = "ScheduleSequenceList", Text = () => Resx.SequentialScales, Url = "~/SequentialScales/ScheduleSequenceList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConsultSequentialScales },
+        new MenuItem { Parent = "ParentSettings", Id = "ChangePassword", Text = () => Resx.ChangePassword, Url = "~/Common/EditAcount.aspx" },
     };
 
     protected string MenuHtml()

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.utils.Dtos.Helpers;
 using static time.track.utils.Shared;
 
 public partial class TypeExtraHourDetails : BasePageExtended

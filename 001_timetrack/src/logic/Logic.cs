@@ -77,6 +77,7 @@ namespace time.track.logic
             details.EmployeeList = Database.GetEmployeeListDtoByUser(details.User.IdUsers, isAdmin, details.Role.OnlyIsDataBool, details.IdEmployee);
             details.DepartmentList = Database.GetDepartmentListDtoByUser(details.User.IdUsers, isAdmin);
             details.CostCenterList = Database.GetCostCenterListDtoByUser(details.User.IdUsers, isAdmin);
+            details.ScheduleList = Database.GetScheduleListDtos(details.DepartmentList.Select(x => x.IdDepartment).ToList());
             (details.TreeDepartmentsList, details.TreeDepartmentsEmployeesList) = Utils.GetDepartmentsEmployeesTree(this);
             (details.TreeCostCenterList, details.TreeCostCenterTasksList) = Utils.GetCostCenterTask(this);
             details.TreeEmployeesSelectedList = details.TreeEmployeesSelectedList ?? new List<TreeDto>();

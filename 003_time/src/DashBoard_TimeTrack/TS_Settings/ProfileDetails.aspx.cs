@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic.Dtos;
-using time.track.logic.Logic;
 using time.track.resources.Resources;
 using time.track.utils;
 

@@ -8,12 +8,9 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Web;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.portal.Controls;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.ReportViewModel;
-using TimeTrackLogic.Common;
-using TimeTrackLogic.Logic;
 
 namespace time.track
 {

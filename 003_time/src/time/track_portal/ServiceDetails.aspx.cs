@@ -1,10 +1,11 @@
 using System;
+using SharedUtils = time.track.logic.SharedUtils;
 using System.Linq;
 using time.track.logic.Dtos;
 
 namespace time.track_portal
 {
-    public partial class ServiceDetails : time.track_portal.BasePageExtended
+    public partial class ServiceDetails : BasePageExtended
     {
         protected void Page_Load(object sender, EventArgs e)
         {
