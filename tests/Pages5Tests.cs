@@ -66,5 +66,19 @@ namespace time.track.tests
                 Assert.Contains(Portal.NewLogic().Database.GetAllAlarmDto(), a => a.Name == "Bell P5");
             }
         }
+        [Fact]
+        public void AlarmListDeletesABuzzer()
+        {
+            string name = "Bell " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Portal.NewLogic().Database.AddAlarmDto(new AlarmDto { Name = name, TimeDateTime = DateTime.Now, Date = DateTime.Today });
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/AlarmList.aspx");
+                string row = Regex.Match(browser.Html, "DELETE\\|(\\d+)&#39;(?:(?!</tr>).)*?" + name, RegexOptions.Singleline).Groups[1].Value;
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
+                Assert.Contains("Alarm successfully deleted", browser.Html);
+                Assert.DoesNotContain(name, browser.Html);
+            }
+        }
     }
 }

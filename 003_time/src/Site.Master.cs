@@ -51,6 +51,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "Home", Id = "Home", Text = () => Resx.Home, Url = "~/Common/DashboardStack.aspx" },
         new MenuItem { Parent = "ParentSchedules", Id = "DailyPlans", Text = () => Resx.DailyPlans, Url = "~/Schedules/ScheduleList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesRead },
         new MenuItem { Parent = "ParentSchedules", Id = "ScheduleSequenceList", Text = () => Resx.SequentialScales, Url = "~/SequentialScales/ScheduleSequenceList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConsultSequentialScales },
+        new MenuItem { Parent = "ParentSettings", Id = "Buzzer", Text = () => Resx.Buzzer, Url = "~/Configurations/AlarmList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsBuzzerRead },
         new MenuItem { Parent = "ParentSettings", Id = "ChangePassword", Text = () => Resx.ChangePassword, Url = "~/Common/EditAcount.aspx" },
     };
 
