@@ -50,7 +50,8 @@ namespace time.track.tests
         [Theory]
         [InlineData("SequentialScales/ScheduleSequenceList.aspx")]
         [InlineData("SequentialScales/ScheduleSequenceDetails.aspx")]
-        public void SequentialScalesNeedTheirModule(string page)
+        [InlineData("Configurations/ServiceDetails.aspx")]
+        public void ModulePagesRefuseWithoutTheirModule(string page)
         {
             using (var browser = Admin())
                 Assert.Contains("Module not purchased", browser.Get(page).Html);

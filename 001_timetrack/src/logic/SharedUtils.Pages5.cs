@@ -1,10 +1,25 @@
 using System;
+using System.Linq;
+using time.track.logic.Dtos;
 
 namespace time.track.logic
 {
     public static partial class SharedUtils
     {
         public static T DeepClone<T>(T source) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(Newtonsoft.Json.JsonConvert.SerializeObject(source));
+
+        /// <summary>The service's first run from now: its date and time, moved to the next repeat weekday (1 = Sunday) when it repeats.</summary>
+        public static DateTime GetNextRunDate(CloudServiceDto service)
+        {
+            DateTime run = (service.Date.Date > DateTime.Today ? service.Date.Date : DateTime.Today).Add(service.TimeDateTime.TimeOfDay);
+            if (service.Repeat == 0)
+                return service.Date.Date.Add(service.TimeDateTime.TimeOfDay);
+            var days = (service.DaysToRepeat ?? "").Split(';').Where(d => int.TryParse(d, out _)).Select(int.Parse).ToList();
+            for (int i = 0; i < 8; i++, run = run.AddDays(1))
+                if (run >= DateTime.Now && (days.Count == 0 || days.Contains((int)run.DayOfWeek + 1)))
+                    return run;
+            return run;
+        }
 
         public static DateTime GetMinimunDateEndDay() => GetMinimunDate().GetEndDay();
 
