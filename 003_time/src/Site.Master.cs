@@ -82,6 +82,10 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentTime", Id = "PackageHoursToJustify", Text = () => Resx.PackageHoursToJustify, Url = "~/PackageHoursToJustificationByEmployee.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursToJustificationByEmployee },
         new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveVacationsAdministrator", Text = () => Resx.ApproveVacationsAdministrator, Url = "~/ApproveVacationsAdmin.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveVacationsAdmin },
         new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveOlderVacations", Text = () => Resx.ApproveOlderVacations, Url = "~/ApproveOlderVacations.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveOlderVacations },
+        new MenuItem { Parent = "ParentSchedules", Id = "DailyPlans", Text = () => Resx.DailyPlans, Url = "~/Schedules/ScheduleList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesRead },
+        new MenuItem { Parent = "ParentSchedules", Id = "ScheduleSequenceList", Text = () => Resx.SequentialScales, Url = "~/SequentialScales/ScheduleSequenceList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConsultSequentialScales },
+        new MenuItem { Parent = "ParentSettings", Id = "Buzzer", Text = () => Resx.Buzzer, Url = "~/Configurations/AlarmList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsBuzzerRead },
+        new MenuItem { Parent = "ParentSettings", Id = "ChangePassword", Text = () => Resx.ChangePassword, Url = "~/Common/EditAcount.aspx" },
     };
 
     protected string MenuHtml()
