@@ -84,7 +84,6 @@ namespace DataLayer
 
         #region Users' passwords
 
-        public bool UpdateUserDto(UserDto dto) => GenericRepository.Update(dto);
         public bool AddUserPasswordRequestChangeDto(UserPasswordRequestChangeDto dto) => GenericRepository.Insert(dto);
         public bool UpdateUserPasswordRequestChangeDto(UserPasswordRequestChangeDto dto) => GenericRepository.Update(dto);
         public UserPasswordRequestChangeDto GetUserPasswordRequestChangeDto(Guid id) => GenericRepository.Get<UserPasswordRequestChangeDto>(id);

@@ -6,8 +6,6 @@ namespace time.track.logic
 {
     public static partial class SharedUtils
     {
-        public static T DeepClone<T>(T source) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(Newtonsoft.Json.JsonConvert.SerializeObject(source));
-
         /// <summary>The service's first run from now: its date and time, moved to the next repeat weekday (1 = Sunday) when it repeats.</summary>
         public static DateTime GetNextRunDate(CloudServiceDto service)
         {
@@ -28,12 +26,6 @@ namespace time.track.logic
             : value is bool b ? b
             : bool.TryParse(value.ToString(), out bool parsed) ? parsed
             : int.TryParse(value.ToString(), out int number) ? number != 0 : defaultValue;
-
-        public static int GetInt(this object value, int defaultValue = 0) =>
-            value != null && int.TryParse(value.ToString(), out int result) ? result : defaultValue;
-
-        public static Guid GetGuid(this object value, Guid defaultValue = default) =>
-            value != null && Guid.TryParse(value.ToString(), out Guid result) ? result : defaultValue;
 
         /// <summary>With isForDb the time of day is put on GetMinimunDate(), as durations and hours are stored.</summary>
         public static DateTime GetDateTime(object value, bool isForDb, DateTime? defaultValue = null)

@@ -6,10 +6,10 @@ namespace time.track.logic
 {
     public static partial class SharedUtils
     {
-        public static Guid GetGuid(object value, Guid? defaultValue = null) =>
+        public static Guid GetGuid(this object value, Guid? defaultValue = null) =>
             value != null && Guid.TryParse(value.ToString(), out Guid result) ? result : defaultValue ?? Guid.Empty;
 
-        public static int GetInt(object value, int defaultValue = 0) =>
+        public static int GetInt(this object value, int defaultValue = 0) =>
             value != null && int.TryParse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out int result) ? result : (int)GetDouble(value, defaultValue);
 
         public static float GetFloat(object value, float defaultValue = 0) => (float)GetDouble(value, defaultValue);
