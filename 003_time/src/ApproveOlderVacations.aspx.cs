@@ -8,6 +8,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 using time.track.utils.ViewModels;
 using SharedUtils = time.track.logic.SharedUtils;
 

@@ -7,6 +7,7 @@ using System.Web.UI.HtmlControls;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 
 public partial class ScheduleList : BasePageExtended
 {
