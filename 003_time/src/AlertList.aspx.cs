@@ -64,7 +64,7 @@ public partial class AlertList : BasePageExtended
     {
         UpdateBreadcrumbText(Resx.Settings, Resx.Alerts);
         SetActiveMenuItems("ParentSettings", "Alerts");
-        ConfigureGridResources(ASPxGridView1, updateFunctionId: Oids.idFunctionstimetrackPortalConfigurationsAlertsUpdate, idFunctionToDelete: Oids.idFunctionstimetrackPortalConfigurationsAlertsDelete);
+        ConfigureGridResources(ASPxGridView1, editOid: Oids.idFunctionstimetrackPortalConfigurationsAlertsUpdate, deleteOid: Oids.idFunctionstimetrackPortalConfigurationsAlertsDelete);
         PageHeaderLabel.Text = Resx.Alerts;
         ButtonNew.Text = Resx.New;
     }

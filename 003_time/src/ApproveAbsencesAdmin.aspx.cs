@@ -20,8 +20,8 @@ public partial class ApproveAbsencesAdmin : BasePageExtended
     /// </summary>
     public List<AbsencesViewModel> ApproveAbsencesAdminList
     {
-        get => GetSessionValue<List<AbsencesViewModel>>();
-        set => SetSessionValue(value);
+        get => GetSessionValue<List<AbsencesViewModel>>("ApproveAbsencesAdminList");
+        set => SetSessionValue("ApproveAbsencesAdminList", value);
     }
 
     private void Page_Load(object sender, EventArgs e)

@@ -54,8 +54,8 @@ public partial class AuxiliaryTables_AptitudeExams : BasePageExtended
 
         PageHeaderLabel.Text = Resx.AptitudeExams;
 
-        ConfigureGridResources(ASPxGridView1, updateFunctionId: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExamsUpdate, idFunctionToDelete: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExamsDelete,
-            insertFunctionId: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExamsCreate);
+        ConfigureGridResources(ASPxGridView1, editOid: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExamsUpdate, deleteOid: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExamsDelete,
+            addOid: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesAptitudeExamsCreate);
     }
 
     private void BindGridView()

@@ -30,7 +30,7 @@ using time.track.utils.ViewModels;
 using SharedUtils = time.track.logic.SharedUtils;
 using Shared = time.track.utils.Shared;
 
-public class BasePageExtended : BasePage
+public partial class BasePageExtended : BasePage
 {
     #region ===== SESSION HELPER =====
 
@@ -2133,7 +2133,7 @@ public class BasePageExtended : BasePage
     /// Reloads the chosen lists from the database, then always rebuilds both department trees.
     /// Those trees are rebuilt even when neither flag is set.
     /// </summary>
-    public void RefreshEmployeesDepartmentsData(bool loadEmployees, bool loadDepartments)
+    public void RefreshEmployeesDepartmentsData(bool loadEmployees = true, bool loadDepartments = true)
     {
         if (loadEmployees)
         {
@@ -2391,7 +2391,7 @@ public class BasePageExtended : BasePage
     /// setup page), when a cloud account is not found, or when the account is expired or lacks the
     /// brand's module. On false, TimeTrackLogic has already been replaced in the session.
     /// </summary>
-    public bool LoadTimeTrack(bool checkLicence, string clientId)
+    public bool LoadTimeTrack(bool checkLicence = true, string clientId = "")
     {
         Log.Debug("initialize APP");
         var dir = Server.MapPath("~");

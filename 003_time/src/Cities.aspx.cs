@@ -50,8 +50,8 @@ public partial class AuxiliaryTables_Cities : BasePageExtended
 
         PageHeaderLabel.Text = Resx.Cities;
 
-        ConfigureGridResources(ASPxGridView1, updateFunctionId: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCitiesUpdate, idFunctionToDelete: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCitiesDelete,
-            insertFunctionId: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCitiesCreate);
+        ConfigureGridResources(ASPxGridView1, editOid: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCitiesUpdate, deleteOid: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCitiesDelete,
+            addOid: Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCitiesCreate);
     }
 
     private void BindGridView()

@@ -55,7 +55,7 @@ public partial class EmployeesDataAssignment : BasePageExtended
 
     private void Page_Load(object sender, EventArgs e)
     {
-        if (!ValidateUserAccess(idFunctions: Oids.idFunctionstimetrackPortalEmployeesDataAssignment))
+        if (!ValidateUserAccess(requiredOid: Oids.idFunctionstimetrackPortalEmployeesDataAssignment))
         {
             return;
         }

@@ -14,7 +14,7 @@ public partial class ReportTaskManagementDayResume : BasePageExtended
     {
         // Access is checked before anything else; when it fails the method returns and nothing
         // below runs, including the language resources.
-        if (!ValidateUserAccess(moduleEnabled: TimeTrackLogic?.fLicence?.ModuleTaskManagement))
+        if (!ValidateUserAccess(module: TimeTrackLogic?.fLicence?.ModuleTaskManagement))
             return;
 
         loadLanguageResources();

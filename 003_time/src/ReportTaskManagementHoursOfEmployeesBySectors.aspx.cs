@@ -7,7 +7,7 @@ public partial class ReportTaskManagementHoursOfEmployeesBySectors : BasePageExt
 {
     private void Page_Load(object sender, System.EventArgs e)
     {
-        if (!ValidateUserAccess(moduleEnabled: TimeTrackLogic?.fLicence?.ModuleTaskManagement))
+        if (!ValidateUserAccess(module: TimeTrackLogic?.fLicence?.ModuleTaskManagement))
             return;
 
         loadLanguageResources();

@@ -19,8 +19,8 @@ public partial class ReportWarningsDocumentsEmployees : BasePageExtended
     /// </summary>
     public List<WarningDocumentEmployeeReportViewModel> WarningDocumentEmployeeReportViewModelList
     {
-        get => GetSessionValue<List<WarningDocumentEmployeeReportViewModel>>();
-        set => SetSessionValue(value);
+        get => GetSessionValue<List<WarningDocumentEmployeeReportViewModel>>("WarningDocumentEmployeeReportViewModelList");
+        set => SetSessionValue("WarningDocumentEmployeeReportViewModelList", value);
     }
 
     private void Page_Load(object sender, EventArgs e)

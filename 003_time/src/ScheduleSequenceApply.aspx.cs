@@ -126,14 +126,14 @@ public partial class ScheduleSequenceApply : BasePageExtended
 
         if (startDate > endDate)
         {
-            ShowAlertBox(time.track.resources.Resources.Localization.Resx.TheBeginDateHasToBeHigherThanTheEndDate, icon: "Error");
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.TheBeginDateHasToBeHigherThanTheEndDate, alertType: "Error");
             return;
         }
 
         //A escala mensal não foi seleccionada
         if (ASPxComboBoxScale.SelectedItem == null)
         {
-            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouMustSelectAMonthlyScale, icon: "Error");
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouMustSelectAMonthlyScale, alertType: "Error");
             return;
         }
 
@@ -143,7 +143,7 @@ public partial class ScheduleSequenceApply : BasePageExtended
         //InitialScale
         if (idProfile == Oids.idProfile)
         {
-            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouMustSelectAMonthlyScale, icon: "Error");
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouMustSelectAMonthlyScale, alertType: "Error");
             return;
         }
 
@@ -153,7 +153,7 @@ public partial class ScheduleSequenceApply : BasePageExtended
         //Nenhum dia da semana foi selecionado
         if (days.Count == 0)
         {
-            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneDayAWeekWhereThePlanWillBeApplied, icon: "Error");
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneDayAWeekWhereThePlanWillBeApplied, alertType: "Error");
             return;
         }
         ArrayList dates = new ArrayList();
@@ -235,7 +235,7 @@ public partial class ScheduleSequenceApply : BasePageExtended
 
         if (dates.Count == 0)
         {
-            ShowAlertBox(time.track.resources.Resources.Localization.Resx.ImpossibleToApplySequenceTheNumberOfAccordingDayOptionsIs0, icon: "Error");
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.ImpossibleToApplySequenceTheNumberOfAccordingDayOptionsIs0, alertType: "Error");
             return;
         }
 
@@ -246,7 +246,7 @@ public partial class ScheduleSequenceApply : BasePageExtended
         // refused.
         if(ASPxCheckBoxSequence.Checked == false && ScheduleSequenceApplyList.Count - scheduleSequenceNumber < dates.Count)
         {
-            ShowAlertBox(time.track.resources.Resources.Localization.Resx.TheNumberOfDaysToImplementTheSequenceIsLessThanTheNumberOfDaysAvailableInTheSequencePleaseSelectTheOptionCyclicSequence, icon: "Error");
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.TheNumberOfDaysToImplementTheSequenceIsLessThanTheNumberOfDaysAvailableInTheSequencePleaseSelectTheOptionCyclicSequence, alertType: "Error");
             return;
         }
 
@@ -331,7 +331,7 @@ public partial class ScheduleSequenceApply : BasePageExtended
             }
         }
 
-        ShowAlertBox($"{time.track.resources.Resources.Localization.Resx.WereUpdated} {inserted} {time.track.resources.Resources.Localization.Resx.MonthlyDaysScaleSet}", icon: "Success");
+        ShowAlertBox($"{time.track.resources.Resources.Localization.Resx.WereUpdated} {inserted} {time.track.resources.Resources.Localization.Resx.MonthlyDaysScaleSet}", alertType: "Success");
     }
 
     protected void ASPxButtonClear_Click(object sender, EventArgs e)

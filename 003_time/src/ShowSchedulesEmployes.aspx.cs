@@ -74,7 +74,7 @@ public partial class ShowSchedulesEmployes : BasePageExtended
         // today.
         if (ASPxComboBoxSchedules.SelectedItem == null)
         {
-            ShowAlertBox(time.track.resources.Resources.Localization.Resx.ChooseTime, icon: "w");
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.ChooseTime, alertType: "w");
             return;
         }
 

@@ -25,7 +25,7 @@ public partial class TaskManagement_TaskManagementDetails : BasePageExtended
         {
             // The page stops here for users without access to the task module, before any
             // query-string parsing or binding.
-            if (!ValidateUserAccess(moduleCode: TimeTrackLogic?.fLicence?.ModuleTaskManagement)) return;
+            if (!ValidateUserAccess(module: TimeTrackLogic?.fLicence?.ModuleTaskManagement)) return;
 
             try
             {

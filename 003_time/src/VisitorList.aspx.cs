@@ -82,14 +82,14 @@ public partial class VisitorList : BasePageExtended
             PageHeaderLabel.Text = time.track.resources.Resources.Localization.Resx.Visitors;
             UpdateBreadcrumbText(time.track.resources.Resources.Localization.Resx.Visitors, PageHeaderLabel.Text);
             SetActiveMenuItems("ParentVisitors", "VisitorList");
-            ConfigureGridResources(ASPxGridView1, idFunctionAccessEdit: Oids.idFunctionsPortalAccessVisitorsEdit);
+            ConfigureGridResources(ASPxGridView1, editOid: Oids.idFunctionsPortalAccessVisitorsEdit);
         }
         else if (option == "2")
         {
             PageHeaderLabel.Text = time.track.resources.Resources.Localization.Resx.Clients;
             UpdateBreadcrumbText(time.track.resources.Resources.Localization.Resx.Sport, PageHeaderLabel.Text);
             SetActiveMenuItems("ParentSport", "ClientList");
-            ConfigureGridResources(ASPxGridView1, idFunctionAccessEdit: Oids.idFunctionsPortalAccessSportClientsUpdate);
+            ConfigureGridResources(ASPxGridView1, editOid: Oids.idFunctionsPortalAccessSportClientsUpdate);
         }
         ASPxButtonNew.Text = time.track.resources.Resources.Localization.Resx.New;
         ASPxCheckBoxDisable.Text = time.track.resources.Resources.Localization.Resx.ShowInactiveUsers;

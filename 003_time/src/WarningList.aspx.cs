@@ -17,8 +17,8 @@ public partial class WarningList : BasePageExtended
     /// </summary>
     public List<WarningDto> WarningDtoList
     {
-        get => GetSessionValue<List<WarningDto>>();
-        set => SetSessionValue(value);
+        get => GetSessionValue<List<WarningDto>>("WarningDtoList");
+        set => SetSessionValue("WarningDtoList", value);
     }
 
     protected void Page_Load(object sender, EventArgs e)

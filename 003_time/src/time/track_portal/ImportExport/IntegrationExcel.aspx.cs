@@ -27,7 +27,7 @@ namespace time.track_portal.ImportExport
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!ValidateUserAccess(moduleExportation: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
                 return;
 
             loadLanguageResources();

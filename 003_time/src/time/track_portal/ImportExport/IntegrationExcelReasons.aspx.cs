@@ -20,11 +20,11 @@ namespace time.track_portal.ImportExport
         {
             get
             {
-                return GetSessionValue<string>();
+                return GetSessionValue<string>("IntegrationExcelReasonsFileName");
             }
             set
             {
-                SetSessionValue(value);
+                SetSessionValue("IntegrationExcelReasonsFileName", value);
             }
         }
 

@@ -19,11 +19,11 @@ namespace time.track_portal.ImportExport
         {
             get
             {
-                return GetSessionValue<string>();
+                return GetSessionValue<string>("IntegrationMovementsExcelFileName");
             }
             set
             {            
-                SetSessionValue(value);
+                SetSessionValue("IntegrationMovementsExcelFileName", value);
             }
         }
 
