@@ -1,3 +1,7 @@
+using System;
+using System.Text.RegularExpressions;
+using time.track.logic;
+using time.track.logic.Dtos;
 using Xunit;
 
 namespace time.track.tests
@@ -54,6 +58,48 @@ namespace time.track.tests
         {
             using (var browser = new WebSession())
                 Assert.Contains("Não tem permissões para utilizar o Portal!", browser.Get("Common/FormChangePassword.aspx?id=" + System.Guid.NewGuid()).Html);
+        }
+
+        [Fact] public void AptitudeExamsAddsARow() => AddsARow("AuxiliaryTables/AptitudeExams.aspx", "Exam P7");
+        [Fact] public void CitiesAddsARow() => AddsARow("AuxiliaryTables/Cities.aspx", "City P7");
+        [Fact] public void MovimentsReasonsAddsARow() => AddsARow("AuxiliaryTables/MovimentsReasons.aspx", "Reason P7");
+        [Fact] public void NationalitiesAddsARow() => AddsARow("AuxiliaryTables/Nationalities.aspx", "Nationality P7");
+        [Fact] public void OperationalRequirementsAddsARow() => AddsARow("AuxiliaryTables/OperationalRequirements.aspx", "Requirement P7");
+        [Fact] public void ProfessionalCategoryAddsARow() => AddsARow("AuxiliaryTables/ProfessionalCategory.aspx", "Category P7");
+
+        [Fact]
+        public void PanelAddMonthScaleAddsAPlan()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Schedules/PanelAddMonthScale.aspx");
+                browser.Post(("ASPxTextBox1", "Plan P7"), ("ASPxTextBox3", "P7"), ("ButtonSave", "Save"));
+                Assert.Contains("Monthly plan successfully added", browser.Html);
+            }
+        }
+
+        /// <summary>Sends an employee to a device, then finds and deletes the queued command on the comms page.</summary>
+        [Fact]
+        public void EmployeesDeviceSyncQueuesACommandThatCommsListsAndDeletes()
+        {
+            var logic = Portal.NewLogic();
+            var device = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "Device " + Guid.NewGuid().ToString("N"), Enable = true };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Employee P7", Number = 7007, Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(device);
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Devices/EmployeesDeviceSync.aspx");
+                var index = Regex.Match(browser.Html, "value=\"(\\d+)\" /> " + device.Name).Groups[1].Value;
+                browser.Post(("ASPxDropDownEdit1$listBox", index), ("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("Button1", "Sync"));
+                Assert.Contains("Process finished", browser.Html);
+
+                browser.Get("Devices/EmployeesDeviceComms.aspx").Post(("ASPxDropDownEdit1$listBox", index), ("ButtonImport", "Consult"));
+                Assert.Contains("7007|", browser.Html);
+                var command = Regex.Match(browser.Html, "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", command), ("ASPxButtonDeleteSelected", "Delete"));
+                Assert.DoesNotContain("7007|", browser.Html);
+            }
         }
 
         [Fact]

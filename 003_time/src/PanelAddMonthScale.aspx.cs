@@ -2,6 +2,7 @@ using System;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 using time.track.resources.Resources.Localization;
 using time.track.logic.Dtos;
 using System.Linq;
