@@ -102,6 +102,14 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>The licence stand-in refuses, so the blocked-licence check sends the visitor away before the form.</summary>
+        [Fact]
+        public void FormRequestPasswordIsRefusedWithoutLicence()
+        {
+            using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri(Portal.Url) })
+                Assert.StartsWith("http://www.google.com", client.GetAsync("Common/FormRequestPassword.aspx").Result.Headers.Location.ToString());
+        }
+
         [Fact]
         public void AboutShowsTheLicenceFigures()
         {

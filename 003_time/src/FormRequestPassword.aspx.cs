@@ -9,6 +9,7 @@ using time.track.logic;
 using static time.track.utils.Shared;
 using time.track.logic.Dtos;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 using DataLayer;
 
 /// <summary>
