@@ -1,3 +1,6 @@
+using System;
+using time.track.logic;
+using time.track.logic.Dtos;
 using Xunit;
 
 namespace time.track.tests
@@ -38,6 +41,49 @@ namespace time.track.tests
         {
             using (var browser = Open("DashboardBI.aspx"))
                 Assert.Contains("href=\"/DashboardBI.aspx\"", browser.Html);
+        }
+        [Fact]
+        public void DashboardCountPeopleAddsAManualCount()
+        {
+            var logic = Portal.NewLogic();
+            var zone = Guid.NewGuid();
+            var device = Guid.NewGuid();
+            string name = "P3 " + zone.ToString("N").Substring(0, 6);
+            logic.Database.GenericRepository.Execute("INSERT INTO AccessZones (IdAccessZones, Name, Enable, MaxCapacity) VALUES (@zone, @name, 1, 10); INSERT INTO Devices (IdDevices, Name, Enable) VALUES (@device, @name, 1); INSERT INTO AccessZonesDevices (IdAccessZonesDevices, IdAccessZones, IdDevices) VALUES (@link, @zone, @device)", new { zone, device, name, link = Guid.NewGuid() });
+            using (var browser = Open("DashboardCountPeople.aspx"))
+            {
+                string zoneIndex = System.Text.RegularExpressions.Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                string deviceIndex = System.Text.RegularExpressions.Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + name).Groups[1].Value;
+                browser.Post(("listBox", zoneIndex), ("ASPxComboBoxDevice", deviceIndex), ("ASPxSpinEditnumberEntries", "7"), ("ASPxSpinEditnumberExits", "2"), ("ASPxButtonManualValues", "Add"));
+                Assert.Contains("Successfully added", browser.Html);
+                Assert.Contains(">000005<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportSystemAuditListsTheConsult()
+        {
+            using (var browser = Open("ReportSystemAudit.aspx"))
+            {
+                browser.Post(("ASPxDateEdit1", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("Consult report Report system audit", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportTimesheetShowsTheEmployeesDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Timesheet P3", Number = 4243, RhEmployeeNumber = "4243", Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(2026, 3, 2);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1) });
+            using (var browser = Open("ReportTimesheet.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("Timesheet P3", browser.Html);
+                Assert.Contains("02-03-2026", browser.Html);
+            }
         }
     }
 }
