@@ -26,6 +26,10 @@ namespace time.track.tests
         [InlineData("time/track_portal/ImportExport/Artsoft2.aspx")]
         [InlineData("time/track_portal/ImportExport/CezanneHR.aspx")]
         [InlineData("time/track_portal/ImportExport/MicrosoftExcelAbsencesExtraHours.aspx")]
+        [InlineData("GesAutarquia.aspx")]
+        [InlineData("MedidataVacations.aspx")]
+        [InlineData("PrimaveraTaskManagement.aspx")]
+        [InlineData("time/track_portal/ImportExport/GerhupAbsences.aspx")]
         public void ExportPageRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession())

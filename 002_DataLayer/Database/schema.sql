@@ -549,6 +549,7 @@ CREATE TABLE Employees (
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime,
+    NumberProfessionalSituation nvarchar(max),
     deviceNumber nvarchar(max)
 );
 GO

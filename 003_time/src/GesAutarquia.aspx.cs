@@ -8,6 +8,8 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources;
 using time.track.resources.Resources.Localization;
 using time.track.utils.ViewModels;
+using SharedUtils = time.track.logic.SharedUtils;
+using Resources = time.track.resources.Resources;
 
 public partial class GesAutarquia : BasePageExtended
 {

@@ -128,7 +128,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
         try
         {
 
-            DataLayer.DataLayer db = TimeTrackLogic.Logic.DbMethods;
+            var db = TimeTrackLogic.Logic.DbMethods;
 
             // The end bound is one second before midnight after the end date, so the whole end day
             // is included; for example 2024-03-10 becomes 2024-03-10 23:59:59.

@@ -67,5 +67,58 @@ namespace DataLayer.Sql
                   AND m.date BETWEEN @Start AND @End
                 ORDER BY e.number, m.date", new { Ids = IdList(idEmployees), Start = startDate, End = endDate });
         }
+
+        /// <summary>The employee's vacations that overlap the range, with numberDays.</summary>
+        public DataTable getEmployeeVacationsByPeriod(string idEmployee, DateTime startDate, DateTime endDate)
+        {
+            return repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT v.* FROM Vacations v
+                WHERE v.deletedAt IS NULL AND v.idEmployees = @IdEmployee AND v.startDate <= @End AND v.endDate >= @Start
+                ORDER BY v.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
+        }
+
+        /// <summary>Vacations of the listed employees ("'id1','id2'") that overlap the range, with name and numberProfessionalSituation.</summary>
+        public DataTable getEmployeeVacationsByPeriodAndListEmployees(string idEmployees, DateTime startDate, DateTime endDate)
+        {
+            return repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT v.*, e.number, e.name, e.numberProfessionalSituation
+                FROM Vacations v
+                INNER JOIN Employees e ON e.idEmployees = v.idEmployees
+                WHERE v.deletedAt IS NULL AND v.idEmployees IN @Ids AND v.startDate <= @End AND v.endDate >= @Start
+                ORDER BY e.number, v.startDate", new { Ids = IdList(idEmployees), Start = startDate, End = endDate });
+        }
+
+        /// <summary>
+        /// Absences of the listed employees ("'id1','id2'") that overlap the range (only approved ones when approved),
+        /// with emplName, numberProfessionalSituation, the reason's code (codeReason) and countAsPresence.
+        /// </summary>
+        public DataTable GetEmployeesAbsencesByList(string idEmployees, DateTime startDate, DateTime endDate, bool approved)
+        {
+            return repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT a.*, e.number, e.name AS emplName, e.numberProfessionalSituation, r.code AS codeReason, ISNULL(r.countAsPresence, 0) AS countAsPresence
+                FROM Absences a
+                INNER JOIN Employees e ON e.idEmployees = a.idEmployees
+                LEFT JOIN Reasons r ON r.idReasons = a.reason
+                WHERE a.deletedAt IS NULL AND a.idEmployees IN @Ids
+                  AND a.startDate <= @End AND a.endDate >= @Start" + (approved ? " AND a.approved = 1" : "") + @"
+                ORDER BY e.number, a.startDate", new { Ids = IdList(idEmployees), Start = startDate, End = endDate });
+        }
+
+        /// <summary>The employee's movements with a work code in the range, with rhEmployeeNumber.</summary>
+        public DataTable GetLastEmployeeMovimentsWorkCodeFrominterval(string idEmployee, DateTime startDate, DateTime endDate)
+        {
+            return repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT m.*, e.rhEmployeeNumber
+                FROM Moviments m
+                INNER JOIN Employees e ON e.idEmployees = m.idEmployee
+                WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee = @IdEmployee
+                  AND m.date BETWEEN @Start AND @End
+                  AND m.workcode IS NOT NULL AND m.workcode <> '' AND m.workcode <> '0'
+                ORDER BY m.date", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
+        }
     }
 }
