@@ -30,6 +30,7 @@ namespace time.track.tests
         [InlineData("MedidataVacations.aspx")]
         [InlineData("PrimaveraTaskManagement.aspx")]
         [InlineData("time/track_portal/ImportExport/GerhupAbsences.aspx")]
+        [InlineData("time/track_portal/ImportExport/Meta4.aspx")]
         public void ExportPageRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession())
@@ -39,6 +40,27 @@ namespace time.track.tests
                 Assert.Contains("title: 'Module not purchased'", browser.Html);
                 Assert.DoesNotContain("No data to display", browser.Html.Substring(browser.Html.IndexOf("Module not purchased")));
             }
+        }
+
+        // The vacation and absence readers the payroll exports (Medidata, Meta4, Gerhup) are built on.
+        [Fact]
+        public void ExportReadersFindTheEmployeesVacationsAndAbsences()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new time.track.logic.Dtos.EmployeeDto { Name = "Vac " + System.Guid.NewGuid(), Enable = true };
+            logic.Database.GenericRepository.Insert(employee);
+            string id = employee.IdEmployees.ToString(), list = "'" + id + "'";
+            var day = new System.DateTime(2026, 4, 6);
+            logic.Database.GenericRepository.Execute("INSERT INTO Vacations (IdVacations, IdEmployees, StartDate, EndDate, NumberDays) VALUES (@Id, @Emp, @Day, @Day, 1)",
+                new { Id = System.Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
+            logic.Database.GenericRepository.Execute("INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes) VALUES (@Id, @Emp, @Day, @Day, 1, 8, 0)",
+                new { Id = System.Guid.NewGuid(), Emp = employee.IdEmployees, Day = day.AddDays(1) });
+            var db = logic.DbMethods;
+            Assert.Equal(1.0, System.Convert.ToDouble(db.getEmployeeVacationsByPeriod(id, day, day.AddDays(1)).Rows[0]["numberDays"]));
+            Assert.Equal(employee.Name, db.getEmployeeVacationsByPeriodAndListEmployees(list, day, day.AddDays(1)).Rows[0]["name"]);
+            Assert.Equal(employee.Name, db.GetEmployeeDatePeriodVacations(id, day, day.AddDays(1)).Rows[0]["emplName"]);
+            Assert.Single(db.GetEmployeesAbsencesByList(list, day, day.AddDays(2), true).Rows);
+            Assert.Empty(db.getEmployeeVacationsByPeriod(id, day.AddDays(3), day.AddDays(5)).Rows);
         }
     }
 }

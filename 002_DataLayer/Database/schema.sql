@@ -1789,6 +1789,7 @@ CREATE TABLE Vacations (
     StartDate datetime,
     IntervalType int,
     TypeVacation uniqueidentifier,
+    Old bit,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime

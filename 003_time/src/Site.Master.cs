@@ -76,6 +76,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentImportExport", Id = "MEDIDATA", Text = () => Resx.MEDIDATA, Url = "~/MedidataVacations.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "PrimaveraTaskManagement", Text = () => Resx.Movements, Url = "~/PrimaveraTaskManagement.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "GerhupAbsences", Text = () => Resx.GerhupAbsences, Url = "~/time/track_portal/ImportExport/GerhupAbsences.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "META4", Text = () => Resx.META4, Url = "~/time/track_portal/ImportExport/Meta4.aspx" },
         new MenuItem { Parent = "ParentSport", Id = "SportClassList", Text = () => Resx.Classes, Url = "~/AccessControl/SportClassList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessSportClass },
         new MenuItem { Parent = "ParentSport", Id = "SportTeamClassList", Text = () => Resx.TeamClasses, Url = "~/AccessControl/SportTeamClassList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessSportTeamClass },
         new MenuItem { Parent = "ParentVisitors", Id = "VisitorsDeviceSync", Text = () => Resx.SendToTerminals, Url = "~/AccessControl/VisitorsDeviceSync.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalDevicesSync },
