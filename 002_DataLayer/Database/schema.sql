@@ -549,6 +549,7 @@ CREATE TABLE Employees (
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime,
+    NumberProfessionalSituation nvarchar(max),
     deviceNumber nvarchar(max)
 );
 GO
@@ -1788,6 +1789,7 @@ CREATE TABLE Vacations (
     StartDate datetime,
     IntervalType int,
     TypeVacation uniqueidentifier,
+    Old bit,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime
