@@ -65,5 +65,21 @@ namespace time.track.tests
             using (var browser = new WebSession())
                 Assert.Contains("Module not purchased", browser.LogIn("admin", "admin").Get(url).Html);
         }
+
+        [Fact]
+        public void MailBoxMarksAMessageRead()
+        {
+            var logic = Portal.NewLogic();
+            var message = new MailBoxDto { IdMailBox = Guid.NewGuid(), IdEmployees = new Guid("eb4c28d1-77e4-4cb6-948e-37f10eecbe9a") };
+            logic.Database.GenericRepository.Insert(message);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/MailBox.aspx");
+                var button = System.Text.RegularExpressions.Regex.Match(browser.Html, "name=\"([^\"]*ButtonReaded)\"").Groups[1].Value;
+                Assert.NotEmpty(button);
+                browser.Post(("__EVENTTARGET", button));
+            }
+            Assert.Equal(1, logic.Database.GetMailBoxDto(message.IdMailBox).Readed);
+        }
     }
 }

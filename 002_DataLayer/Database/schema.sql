@@ -982,6 +982,7 @@ GO
 CREATE TABLE MailBox (
     IdMailBox uniqueidentifier NOT NULL PRIMARY KEY,
     Readed int,
+    IdEmployees uniqueidentifier,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime

@@ -32,5 +32,10 @@ namespace DataLayer
         public List<HourPackageResumeDto> GetHourPackageResumeListDtoToJustificationByEmployee(List<Guid> idEmployees) =>
             GenericRepository.QueryCustom<HourPackageResumeDto>("SELECT * FROM HoursPackageResume WHERE deletedAt IS NULL AND idEmployee IN @Ids AND JustificationByEmployee = 0 AND Locked = 0 ORDER BY Date",
                 new { Ids = idEmployees }).ToList();
+
+        /// <summary>The employee's messages, the read ones too when asked.</summary>
+        public List<MailBoxDto> GetMailBoxListDtoByEmployee(Guid idEmployee, bool showReaded) =>
+            GenericRepository.QueryCustom<MailBoxDto>("SELECT * FROM MailBox WHERE deletedAt IS NULL AND IdEmployees = @IdEmployee" +
+                (showReaded ? "" : " AND (Readed IS NULL OR Readed <> 1)") + " ORDER BY CreatedAt DESC", new { IdEmployee = idEmployee }).ToList();
     }
 }

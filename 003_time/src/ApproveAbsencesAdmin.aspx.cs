@@ -9,7 +9,6 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using time.track.utils.Dtos;
 using time.track.utils.ViewModels;
 
 public partial class ApproveAbsencesAdmin : BasePageExtended

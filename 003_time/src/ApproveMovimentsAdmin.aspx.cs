@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using time.track.resources.Resources.Localization;
 using DevExpress.Web;
 using log4net;
-using time.track.components;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.utils;

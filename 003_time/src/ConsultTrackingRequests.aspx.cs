@@ -1,5 +1,4 @@
 using System;
-using Error_Handler;
 using time.track.logic;
 using time.track.resources.Resources;
 using DevExpress.Web;

@@ -3,7 +3,6 @@ using time.track;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using time.track.utils.UiHelpers;
 
 /// <summary>
 /// Report page for monthly accumulated hour packages; the two dates are widened to whole months

@@ -10,8 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Windows.Forms;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.logic.Services;
-using time.track.logic.TimeTrackLogic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.ViewModels;

@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.logic.Model;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 

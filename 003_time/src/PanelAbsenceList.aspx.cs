@@ -9,8 +9,6 @@ using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using TimeTrackLogic.Logic;
-using TimeTrackLogic.Logic.Parameters;
 
 public class PanelAbsenceList : BasePageExtended
 {

@@ -1,6 +1,5 @@
 using DevExpress.Web;
 using DevExpress.XtraReports.UI;
-using time.track.Classes;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;

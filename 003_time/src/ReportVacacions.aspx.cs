@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using DevExpress.XtraReports.UI;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
-using TimeTrackLogic.Logic;
 using System.Web;
 using time.track.resources;
 using time.track;
@@ -16,7 +15,6 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.portal;
 using time.track.utils.ReportViewModel;
-using time.track.portal.Controls.GlobalControls;
 
 public partial class ReportVacacions : BasePageExtended
 {

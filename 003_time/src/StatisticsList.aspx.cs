@@ -5,7 +5,6 @@ using System.Web.UI;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.framework;
-using time.track.utils.Utils;
 using time.track.resources;
 using time.track.utils.ViewModels;
 using time.track.logic.Dtos;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Error_Handler;
 using time.track.logic;
 using time.track.resources.Resources;
 using System.Data;
@@ -8,7 +7,6 @@ using time.track.logic.Properties;
 using DevExpress.Web;
 using time.track.resources.Resources.Localization;
 
-using time.track.logic.Api;
 using time.track.logic.Dtos;
 using time.track.utils.ViewModels;
 using System.Collections.Generic;

@@ -1,12 +1,9 @@
 using System;
 using DevExpress.Web;
 using DevExpress.Web.ASPxTreeList;
-using TimeTrackLogic;
-using TimeTrackLogic.Logic.Dtos;
 using time.track.logic.Dtos;
 using DevExpress.Web.Data;
 using time.track.utils.ReportViewModel;
-using time.track.portal.accesscontrol;
 using time.track.resources.Resources;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;

@@ -5,7 +5,6 @@ using DevExpress.XtraReports.Web;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using time.track.BusinessObject;
 using time.track.logic;
 using time.track.resources.Resources;
 using time.track.utils;

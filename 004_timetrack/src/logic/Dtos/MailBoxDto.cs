@@ -13,5 +13,6 @@ namespace time.track.logic.Dtos
         public DateTime? CreatedAt { get; set; } = DateTime.Now;
         public DateTime? UpdatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public Guid IdEmployees { get; set; }
     }
 }

@@ -7,6 +7,8 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.utils;
+using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track.portal
 {

@@ -1,4 +1,3 @@
-using time.track.portal.pages;
 
 namespace time.track.portal.Employees
 {
