@@ -81,5 +81,21 @@ namespace time.track.tests
             }
             Assert.Equal(1, logic.Database.GetMailBoxDto(message.IdMailBox).Readed);
         }
+
+        [Fact]
+        public void ReportEmployeesAbsencesShowsTheAbsenceDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Code = "P4", Abbreviation = "P4R", Description = "p4", JustifiedAbsences = true };
+            logic.Database.GenericRepository.Insert(reason);
+            logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee, Reason = reason.IdReasons, StartDate = new DateTime(2026, 3, 3), EndDate = new DateTime(2026, 3, 4), DateOfProccess = new DateTime(2026, 3, 3), Approved = true, ApprovedBySuperior = true });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeesAbsences.aspx")
+                    .Post(("TreeDeps$sel", employee.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-20"), ("ASPxButtonReport", "See"));
+                Assert.Contains("P4R", browser.Html);
+            }
+        }
     }
 }

@@ -7,9 +7,11 @@ namespace time.track.logic.Reporting
         {
             Schedule = new ScheduleReport(logic);
             WorkResume = new WorkResumeReport(logic);
+            Absence = new AbsenceReport(logic);
         }
 
         public ScheduleReport Schedule { get; }
         public WorkResumeReport WorkResume { get; }
+        public AbsenceReport Absence { get; }
     }
 }
