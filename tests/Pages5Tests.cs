@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
+using time.track.logic;
 using time.track.logic.Dtos;
 using Xunit;
 
@@ -79,6 +81,78 @@ namespace time.track.tests
                 browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
                 Assert.Contains("Alarm successfully deleted", browser.Html);
                 Assert.DoesNotContain(name, browser.Html);
+            }
+        }
+        const string Grid = "ctl00$MainContent$ASPxGridView1";
+
+        [Fact]
+        public void ReasonDetailsCreatesAReason()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/ReasonDetails.aspx").Post(("ASPxTextBoxName", "Reason P5"), ("ASPxTextBoxabbreviation", "RP5"), ("ButtonSave", "Save"));
+                Assert.Contains("Reason created successfully", browser.Html);
+                Assert.Contains(Portal.NewLogic().Database.GenericRepository.GetAll<ReasonDto>(), r => r.Name == "Reason P5");
+            }
+        }
+
+        [Theory]
+        [InlineData("Configurations/BreakTypeList.aspx", "Lunch P5", "00:30")]
+        [InlineData("Zones/ZoneList.aspx", "Zone P5", "08:00")]
+        public void GridListAddsARow(string url, string name, string time)
+        {
+            using (var browser = Admin())
+            {
+                browser.Get(url).Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("ASPxGridView1$ed1", name), ("ASPxGridView1$ed3", time));
+                Assert.Contains(name, browser.Get(url).Html);
+            }
+        }
+
+        [Fact]
+        public void ScheduleDetailsAddsADailyPlan()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/ScheduleDetails.aspx").Post(("ASPxTextBoxName", "Plan P5 new"), ("ASPxTextBoxAbrev", "PN"), ("ASPxTimeEditEntryHour", "08:00"), ("ASPxTimeEditExitHour", "17:00"), ("ButtonSave", "Save"));
+                Assert.Contains("Daily plan successfully added", browser.Html);
+                Assert.Contains(Portal.NewLogic().Database.GetAllScheduleDto(), s => s.Name == "Plan P5 new");
+            }
+        }
+
+        [Fact]
+        public void AiScheduleListRefusesWithoutItsModule()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("Schedules/AiScheduleList.aspx").Html);
+        }
+
+        [Fact]
+        public void ShowSchedulesEmployesOffersTheEnabledPlans()
+        {
+            var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan P5 shown", Abbreviation = "PS", Enabled = true };
+            Portal.NewLogic().Database.AddScheduleDto(plan);
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/ShowSchedulesEmployes.aspx");
+                Assert.Contains("Plan P5 shown", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void SchedulesChangesListShowsAChange()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Emp P5 change", Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(employee);
+            Guid plan = logic.Database.GetAllScheduleDto()[0].IdSchedules, change = Guid.NewGuid();
+            logic.Database.GenericRepository.Execute("INSERT INTO SchedulesChanges (IdSchedulesChange, Date, IdEmployee, Status, idScheduleBefore, idScheduleAfter) VALUES (@change, @date, @employee, 0, @plan, @plan)",
+                new { change, date = DateTime.Today.AddHours(12), employee = employee.IdEmployees, plan });
+            using (var browser = Admin())
+            {
+                string day = DateTime.Today.ToString("yyyy-MM-dd");
+                browser.Get("Schedules/SchedulesChangesList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", day), ("ASPxDateEditEndDate", day), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains("Emp P5 change", browser.Html);
             }
         }
     }

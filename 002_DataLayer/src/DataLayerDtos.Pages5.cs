@@ -10,6 +10,9 @@ namespace DataLayer
         public bool AddAiScheduleDto(AiScheduleDto dto) => GenericRepository.Insert(dto);
         public bool UpdateAiScheduleDto(AiScheduleDto dto) => GenericRepository.Update(dto);
         public bool DeleteAiScheduleDto(Guid id) => GenericRepository.Delete<AiScheduleDto>(id);
+        public List<AiScheduleDto> GetAiSchedulesByEmployee(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<AiScheduleDto>($"SELECT * FROM {Table<AiScheduleDto>()} WHERE deletedAt IS NULL AND IdEmployee IN @Ids AND Date BETWEEN @Start AND @End ORDER BY Date",
+                new { Ids = idEmployeesList, Start = startDate, End = endDate }).ToList();
         public bool AddAlarmDto(AlarmDto dto) => GenericRepository.Insert(dto);
         public bool UpdateAlarmDto(AlarmDto dto) => GenericRepository.Update(dto);
         public bool DeleteAlarmDto(Guid id) => GenericRepository.Delete<AlarmDto>(id);
@@ -20,6 +23,9 @@ namespace DataLayer
         public bool DeleteAlertDto(Guid id) => GenericRepository.Delete<AlertDto>(id);
         public AlertDto GetAlertDto(Guid id) => GenericRepository.Get<AlertDto>(id);
         public List<AlertDto> GetAllAlertDto() => GenericRepository.GetAll<AlertDto>().ToList();
+        public bool AddBreakTypeDto(BreakTypeDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateBreakTypeDto(BreakTypeDto dto) => GenericRepository.Update(dto);
+        public bool DeleteBreakTypeDto(Guid id) => GenericRepository.Delete<BreakTypeDto>(id);
         public bool AddBreakDto(BreakDto dto) => GenericRepository.Insert(dto);
         public bool UpdateBreakDto(BreakDto dto) => GenericRepository.Update(dto);
         public bool DeleteBreakDto(Guid id) => GenericRepository.Delete<BreakDto>(id);

@@ -7,6 +7,7 @@ using DevExpress.Web.Data;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
+using static time.track.logic.SharedUtils;
 using time.track.utils.ViewModels;
 
 public partial class AiScheduleList : BasePageExtended

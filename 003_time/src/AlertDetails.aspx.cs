@@ -1,4 +1,5 @@
 using DevExpress.Web;
+using Shared = time.track.utils.Shared;
 using System;
 using SharedUtils = time.track.logic.SharedUtils;
 using System.Collections.Generic;

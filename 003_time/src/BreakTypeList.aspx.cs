@@ -161,13 +161,13 @@ public partial class BreakTypeList : BasePageExtended
 
     protected void ASPxGridView1_RowValidating(object sender, DevExpress.Web.Data.ASPxDataValidationEventArgs e)
     {
-        ValidateRequiredFields(sender: (ASPxGridView)sender,
+        ValidateRequiredFields(grid: (ASPxGridView)sender,
                        e: e,
                        fieldNames: new[] {
                           "Name",
                           "DefaultDuration"
                        },
-                    message: "Campo obrigatório");
+                    requiredMessage: "Campo obrigatório");
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Resources = time.track.resources.Resources;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Web;

@@ -1,4 +1,7 @@
 using DevExpress.Data;
+using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
+using Shared = time.track.utils.Shared;
 using DevExpress.Web;
 using DevExpress.Web.Data;
 using System;

@@ -1,4 +1,5 @@
 using DevExpress.Web;
+using SharedUtils = time.track.logic.SharedUtils;
 using System;
 using System.Collections;
 using System.Collections.Generic;

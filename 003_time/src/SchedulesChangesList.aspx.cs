@@ -1,4 +1,5 @@
 using DevExpress.Web;
+using Resources = time.track.resources.Resources;
 using System;
 using System.Web.UI.WebControls;
 using time.track.logic;

@@ -1,4 +1,5 @@
 using System;
+using Resources = time.track.resources.Resources;
 using System.Data;
 using System.Web.UI.WebControls;
 using DevExpress.Web;

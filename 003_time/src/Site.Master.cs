@@ -85,6 +85,11 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentSchedules", Id = "DailyPlans", Text = () => Resx.DailyPlans, Url = "~/Schedules/ScheduleList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesRead },
         new MenuItem { Parent = "ParentSchedules", Id = "ScheduleSequenceList", Text = () => Resx.SequentialScales, Url = "~/SequentialScales/ScheduleSequenceList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConsultSequentialScales },
         new MenuItem { Parent = "ParentSettings", Id = "Buzzer", Text = () => Resx.Buzzer, Url = "~/Configurations/AlarmList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsBuzzerRead },
+        new MenuItem { Parent = "ParentSettings", Id = "Zones", Text = () => Resx.Zones, Url = "~/Zones/ZoneList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalZonesRead },
+        new MenuItem { Parent = "ParentSchedules", Id = "ConsultPlanDaily", Text = () => Resx.ConsultPlanDaily, Url = "~/Schedules/ShowSchedulesEmployes.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesEmployees },
+        new MenuItem { Parent = "ParentSchedules", Id = "AiScheduleList", Text = () => Resx.AutomaticScales, Url = "~/Schedules/AiScheduleList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalAiScheduleList },
+        new MenuItem { Parent = "ParentSettings", Id = "BreakTypes", Text = () => Resx.BreakTypes, Url = "~/Configurations/BreakTypeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsBreakTypeRead },
+        new MenuItem { Parent = "ParentSchedules", Id = "SchedulesChanges", Text = () => Resx.ExchangeConsultation, Url = "~/Schedules/SchedulesChangesList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesChangesList },
         new MenuItem { Parent = "ParentSettings", Id = "ChangePassword", Text = () => Resx.ChangePassword, Url = "~/Common/EditAcount.aspx" },
     };
 

@@ -1,5 +1,6 @@
 using System;
 using SharedUtils = time.track.logic.SharedUtils;
+using Shared = time.track.utils.Shared;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -86,8 +87,8 @@ public partial class ZoneList : BasePageExtended
         // GridView Controls               
         ConfigureGridResources(
             ASPxGridView1,
-            updateFunctionOid: Oids.idFunctionstimetrackPortalZonesUpdate,
-            deleteFunctionOid: Oids.idFunctionstimetrackPortalZonesDelete
+            editOid: Oids.idFunctionstimetrackPortalZonesUpdate,
+            deleteOid: Oids.idFunctionstimetrackPortalZonesDelete
         );
 
     }

@@ -93,6 +93,7 @@ namespace time.track.logic
             details.DeviceEnabledList = details.DeviceList.Where(x => x.Enable).ToList();
             details.DeviceEnabledWithoutSystemList = details.DeviceEnabledList.Where(x => x.IdDevices != Oids.idDevices).ToList();
             details.ReasonList = AuxiliarTables.Reasons ?? Database.GenericRepository.GetAll<ReasonDto>().ToList();
+            details.ColorsList = typeof(System.Drawing.Color).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Select((p, i) => new GenericDto { Name = p.Name, Number = i }).ToList();
         }
 
         /// <summary>Functions of the logged user's role.</summary>

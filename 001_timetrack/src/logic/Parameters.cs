@@ -108,6 +108,7 @@ namespace time.track.logic
             tables.Skills = repository.GetAll<SkillDto>().ToList();
             tables.Devices = repository.GetAll<DeviceDto>().ToList();
             tables.Profiles = repository.GetAll<ProfileDto>().ToList();
+            tables.BreakTypes = repository.GetAll<BreakTypeDto>().ToList();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using SharedUtils = time.track.logic.SharedUtils;
 using System.Collections.Generic;
 using DevExpress.Web;
 using DevExpress.XtraReports.Web;

@@ -1,4 +1,6 @@
 using System;
+using SharedUtils = time.track.logic.SharedUtils;
+using Shared = time.track.utils.Shared;
 using System.Collections.Generic;
 using System.Data;
 using System.Web.UI;

@@ -2,7 +2,7 @@ using System;
 
 namespace time.track.utils.ViewModels
 {
-    public class EmployeViewModel
+    public class EmployeViewModel : IHasEmployeeDisplayInfo
     {
         public Guid IdEmployee { get; set; }
         public int Number { get; set; }
