@@ -33,6 +33,23 @@ namespace DataLayer
 
         public List<AccessZoneDto> GetAllAccessZoneDto(bool onlyEnabled) => GetAllByName<AccessZoneDto>(onlyEnabled);
 
+        public List<AccessScheduleDto> GetAllAccessScheduleDto(bool onlyEnabled) => GetAllByName<AccessScheduleDto>(onlyEnabled);
+        public bool AddAccessScheduleDto(AccessScheduleDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateAccessScheduleDto(AccessScheduleDto dto) => GenericRepository.Update(dto);
+        public bool DeleteAccessScheduleDto(Guid idAccessSchedules) => GenericRepository.Delete<AccessScheduleDto>(idAccessSchedules);
+
+        // The access schedules are the time zones the zones and groups name (IdTimeZones).
+        public List<AccessScheduleDto> GetAllTimeZoneDto(bool onlyEnabled) => GetAllAccessScheduleDto(onlyEnabled);
+
+        public AccessZoneDto GetAccessZoneDto(Guid idAccessZones) => GenericRepository.Get<AccessZoneDto>(idAccessZones);
+        public bool AddAccessZoneDto(AccessZoneDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateAccessZoneDto(AccessZoneDto dto) => GenericRepository.Update(dto);
+        public bool DeleteAccessZoneDto(Guid idAccessZones) => GenericRepository.Delete<AccessZoneDto>(idAccessZones);
+
+        public List<AccessZoneDeviceDto> GetAccessZoneDeviceListDtoByAccessZone(Guid idAccessZones) =>
+            GenericRepository.QueryCustom<AccessZoneDeviceDto>($"SELECT * FROM {Table<AccessZoneDeviceDto>()} WHERE deletedAt IS NULL AND IdAccessZones = @IdAccessZones", new { IdAccessZones = idAccessZones }).ToList();
+        public bool AddAccessZoneDeviceDto(AccessZoneDeviceDto dto) => GenericRepository.Insert(dto);
+
         #endregion
 
         #region Visitors and device commands

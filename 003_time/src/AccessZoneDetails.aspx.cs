@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.resources;
+using Resources = time.track.resources.Resources;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.SharedUtils;
 

@@ -1,0 +1,22 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="AccessSchedulesList" MasterPageFile="~/Site.Master" %>
+<%@ Register Src="~/UserControls/GenericExport.ascx" TagPrefix="uc" TagName="GenericExport" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+        <ContentTemplate>
+            <h1><dx:ASPxImage ID="PageHeaderImage" runat="server" /> <dx:ASPxLabel ID="PageHeaderLabel" runat="server" /></h1>
+            <dx:ASPxButton ID="ASPxButtonDelete" runat="server" Text="Delete" OnClick="ASPxButtonDelete_Click" />
+            <uc:GenericExport ID="btnExport" runat="server" />
+            <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdAccessSchedules" OnRowInserting="ASPxGridView1_RowInserting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowValidating="ASPxGridView1_RowValidating">
+            <Columns>
+                <dx:GridViewCommandColumn ShowSelectCheckbox="true" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" />
+                <dx:GridViewDataTextColumn FieldName="Code" />
+                <dx:GridViewDataTextColumn FieldName="Name" />
+                <dx:GridViewDataTextColumn FieldName="Description" />
+                <dx:GridViewDataTimeEditColumn FieldName="Start" />
+                <dx:GridViewDataTimeEditColumn FieldName="Stop" />
+                <dx:GridViewDataCheckColumn FieldName="Enable" />
+            </Columns>
+            </dx:ASPxGridView>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</asp:Content>
