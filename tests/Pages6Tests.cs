@@ -1,3 +1,4 @@
+using time.track.logic.Dtos;
 using Xunit;
 
 namespace time.track.tests
@@ -13,6 +14,8 @@ namespace time.track.tests
         [InlineData("AccessControl/SportTeamClassDetails.aspx")]
         [InlineData("TaskManagement/MachinesList.aspx")]
         [InlineData("TaskManagement/MachinesDetails.aspx")]
+        [InlineData("TaskManagement/Sectors.aspx")]
+        [InlineData("time/track/portal/LogosPortal/ReturnCard.aspx")]
         public void LicensedModulePageRefusesWithoutTheModule(string url)
         {
             using (var browser = new WebSession())
@@ -60,6 +63,24 @@ namespace time.track.tests
                 browser.Get("AccessControl/AccessZoneList.aspx");
                 Assert.Contains("Zone P6", browser.Html);
             }
+        }
+
+        [Fact]
+        public void ReturnCardOfAccessControlReturnsTheVisitorsCard()
+        {
+            var database = Portal.NewLogic().Database;
+            var requisition = new VisitorCardRequisitionDto { CardNumber = "CARD-P6" };
+            database.GenericRepository.Insert(requisition);
+            database.GenericRepository.Insert(new VisitorDto { Name = "Visitor P6", Number = 6606, Active = true, IdVisitorCardRequisition = requisition.IdVisitorCardRequisition });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/LogosPortal/ReturnCard.aspx?option=3");
+                browser.Post(("ASPxTextBoxCardNumber", "CARD-P6"), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains("6606", browser.Html);
+                browser.Post(("ASPxButtonReturn", "Return"));
+                Assert.Contains("Return completed successfully", browser.Html);
+            }
+            Assert.NotNull(database.GetVisitorCardRequisitionDto(requisition.IdVisitorCardRequisition).ReturnDate);
         }
     }
 }

@@ -1486,6 +1486,19 @@ CREATE TABLE ScheduleSequence (
 );
 GO
 
+CREATE TABLE Sectors (
+    IdSectors uniqueidentifier NOT NULL PRIMARY KEY,
+    Code nvarchar(max),
+    Name nvarchar(max),
+    Number int,
+    Active bit,
+    LastSector bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE Skills (
     IdSkills uniqueidentifier NOT NULL PRIMARY KEY,
     Name nvarchar(max),
@@ -1830,6 +1843,16 @@ CREATE TABLE Visitors (
     IdVisitorCardRequisition uniqueidentifier,
     Name nvarchar(max),
     Number int,
+    ReturnDate datetime,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE VisitorCardRequisitions (
+    IdVisitorCardRequisition uniqueidentifier NOT NULL PRIMARY KEY,
+    CardNumber nvarchar(max),
     ReturnDate datetime,
     CreatedAt datetime,
     UpdatedAt datetime,

@@ -62,6 +62,16 @@ namespace DataLayer
 
         public bool AddCommandsDeviceDto(CommandsDeviceDto dto) => GenericRepository.Insert(dto);
 
+        // The visitors holding this card whose requisition is not returned yet.
+        public List<ReturnCardDto> GetVisitorUnreturnedCard(string cardNumber) =>
+            GenericRepository.QueryCustom<ReturnCardDto>($@"SELECT v.IdVisitors AS IdVisitor, r.IdVisitorCardRequisition, v.Number FROM {Table<VisitorDto>()} v
+                JOIN {Table<VisitorCardRequisitionDto>()} r ON r.IdVisitorCardRequisition = v.IdVisitorCardRequisition
+                WHERE v.DeletedAt IS NULL AND r.DeletedAt IS NULL AND r.ReturnDate IS NULL AND r.CardNumber = @CardNumber", new { CardNumber = cardNumber }).ToList();
+        public VisitorCardRequisitionDto GetVisitorCardRequisitionDto(Guid idVisitorCardRequisition) => GenericRepository.Get<VisitorCardRequisitionDto>(idVisitorCardRequisition);
+        public bool UpdateVisitorCardRequisitionDto(VisitorCardRequisitionDto dto) => GenericRepository.Update(dto);
+        public List<VisitorInDeviceDto> GetVisitorInDeviceListDtoByVisitor(Guid idVisitors) =>
+            GenericRepository.QueryCustom<VisitorInDeviceDto>($"SELECT * FROM {Table<VisitorInDeviceDto>()} WHERE deletedAt IS NULL AND IdVisitors = @IdVisitors", new { IdVisitors = idVisitors }).ToList();
+
         #endregion
     }
 }

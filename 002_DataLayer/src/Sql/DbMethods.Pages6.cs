@@ -32,5 +32,21 @@ namespace DataLayer.Sql
         }
 
         #endregion
+
+        #region Sectors
+
+        /// <summary>The sectors by number; only the one with idSectors when it is an id, only those with this number when it is not -1.</summary>
+        public DataTable GetSectors(string idSectors, int number)
+        {
+            Guid.TryParse(idSectors, out Guid id);
+            return repository.QueryDataTable("SELECT * FROM Sectors WHERE deletedAt IS NULL AND (@id = @empty OR idSectors = @id) AND (@number = -1 OR number = @number) ORDER BY number",
+                new { id, empty = Guid.Empty, number });
+        }
+
+        /// <summary>Sets the sector's active flag; the rows changed, or -1 for an id that is not one.</summary>
+        public int UpdateSectorsActiveState(string idSectors, bool active) =>
+            Guid.TryParse(idSectors, out Guid id) ? repository.Execute("UPDATE Sectors SET active = @active, updatedAt = @now WHERE idSectors = @id", new { active, now = DateTime.Now, id }) : -1;
+
+        #endregion
     }
 }

@@ -39,8 +39,8 @@ namespace time.track.portal.LogosPortal
             var idFunctionality = option == "1" ? Oids.idFunctionsPortalAccessVisitorsReturnCard : option == "2" ? Oids.idFunctionsPortalAccessSportReturnCard : Oids.idFunctionsPortalAccessAccessControlSchedules;
             // The license check is null-tolerant: a missing licence or module flag counts as not
             // licensed for options 1 and 2.
-            var isValid = option == "1" ? TimeTrackLogic?.fLicence?.ModuleVisitors.GetValueOrDefault() == true 
-                        : option == "2" ? TimeTrackLogic?.fLicence?.ModuleSport.GetValueOrDefault() == true : true;
+            var isValid = option == "1" ? TimeTrackLogic?.fLicence?.ModuleVisitors == true 
+                        : option == "2" ? TimeTrackLogic?.fLicence?.ModuleSport == true : true;
             if (!ValidateUserAccess(idFunctionality, isValid))
             {
                 return;

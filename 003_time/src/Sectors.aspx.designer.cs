@@ -1,0 +1,7 @@
+public partial class TaskManagement_Sectors
+{
+    protected global::DevExpress.Web.ASPxImage PageHeaderImage;
+    protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+    protected global::DevExpress.Web.ASPxButton ButtonNew;
+    protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+}
