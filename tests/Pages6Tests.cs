@@ -1,3 +1,4 @@
+using System.Linq;
 using time.track.logic.Dtos;
 using Xunit;
 
@@ -15,6 +16,7 @@ namespace time.track.tests
         [InlineData("TaskManagement/MachinesList.aspx")]
         [InlineData("TaskManagement/MachinesDetails.aspx")]
         [InlineData("TaskManagement/Sectors.aspx")]
+        [InlineData("AccessControl/VisitorList.aspx")]
         [InlineData("time/track/portal/LogosPortal/ReturnCard.aspx")]
         public void LicensedModulePageRefusesWithoutTheModule(string url)
         {
@@ -81,6 +83,21 @@ namespace time.track.tests
                 Assert.Contains("Return completed successfully", browser.Html);
             }
             Assert.NotNull(database.GetVisitorCardRequisitionDto(requisition.IdVisitorCardRequisition).ReturnDate);
+        }
+
+        [Fact]
+        public void VisitorListOfAccessControlDeactivatesAVisitor()
+        {
+            var database = Portal.NewLogic().Database;
+            database.GenericRepository.Insert(new VisitorDto { Name = "Visitor list P6", Number = 6607, Active = true });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("VisitorList.aspx?option=3");
+                int row = browser.Html.Split(new[] { "<tr" }, System.StringSplitOptions.None).Skip(2).ToList().FindIndex(r => r.Contains("Visitor list P6"));
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "CUSTOM|processOnServerCustomButtonDisable|" + row));
+                Assert.Contains("Visitor deactivated", browser.Html);
+                Assert.DoesNotContain("Visitor list P6", browser.Html);
+            }
         }
     }
 }

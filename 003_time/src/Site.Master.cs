@@ -77,6 +77,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentVisitors", Id = "VisitorsDeviceSync", Text = () => Resx.SendToTerminals, Url = "~/AccessControl/VisitorsDeviceSync.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalDevicesSync },
         new MenuItem { Parent = "ParentAccessControl", Id = "DailySchedule", Text = () => Resx.DailySchedule, Url = "~/AccessControl/AccessSchedulesList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessAccessControlDailySchedule },
         new MenuItem { Parent = "ParentAccessControl", Id = "AccessZone", Text = () => Resx.AccessZone, Url = "~/AccessControl/AccessZoneList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessAccessControlAccessZone },
+        new MenuItem { Parent = "ParentVisitors", Id = "VisitorList", Text = () => Resx.Visitors, Url = "~/AccessControl/VisitorList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessVisitors },
         new MenuItem { Parent = "ParentVisitors", Id = "VisitorsReturnCard", Text = () => Resx.ReturnCard, Url = "~/time/track/portal/LogosPortal/ReturnCard.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessVisitorsReturnCard },
         new MenuItem { Parent = "ParentTaskManagement", Id = "Machines", Text = () => Resx.Machines, Url = "~/TaskManagement/MachinesList.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "Sectors", Text = () => Resx.Sectors, Url = "~/TaskManagement/Sectors.aspx" },
