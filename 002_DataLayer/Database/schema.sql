@@ -1488,6 +1488,19 @@ CREATE TABLE ScheduleSequence (
 );
 GO
 
+CREATE TABLE Sectors (
+    IdSectors uniqueidentifier NOT NULL PRIMARY KEY,
+    Code nvarchar(max),
+    Name nvarchar(max),
+    Number int,
+    Active bit,
+    LastSector bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE Skills (
     IdSkills uniqueidentifier NOT NULL PRIMARY KEY,
     Name nvarchar(max),
@@ -1833,6 +1846,16 @@ CREATE TABLE Visitors (
     IdVisitorCardRequisition uniqueidentifier,
     Name nvarchar(max),
     Number int,
+    ReturnDate datetime,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE VisitorCardRequisitions (
+    IdVisitorCardRequisition uniqueidentifier NOT NULL PRIMARY KEY,
+    CardNumber nvarchar(max),
     ReturnDate datetime,
     CreatedAt datetime,
     UpdatedAt datetime,

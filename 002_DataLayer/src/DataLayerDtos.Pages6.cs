@@ -33,6 +33,23 @@ namespace DataLayer
 
         public List<AccessZoneDto> GetAllAccessZoneDto(bool onlyEnabled) => GetAllByName<AccessZoneDto>(onlyEnabled);
 
+        public List<AccessScheduleDto> GetAllAccessScheduleDto(bool onlyEnabled) => GetAllByName<AccessScheduleDto>(onlyEnabled);
+        public bool AddAccessScheduleDto(AccessScheduleDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateAccessScheduleDto(AccessScheduleDto dto) => GenericRepository.Update(dto);
+        public bool DeleteAccessScheduleDto(Guid idAccessSchedules) => GenericRepository.Delete<AccessScheduleDto>(idAccessSchedules);
+
+        // The access schedules are the time zones the zones and groups name (IdTimeZones).
+        public List<AccessScheduleDto> GetAllTimeZoneDto(bool onlyEnabled) => GetAllAccessScheduleDto(onlyEnabled);
+
+        public AccessZoneDto GetAccessZoneDto(Guid idAccessZones) => GenericRepository.Get<AccessZoneDto>(idAccessZones);
+        public bool AddAccessZoneDto(AccessZoneDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateAccessZoneDto(AccessZoneDto dto) => GenericRepository.Update(dto);
+        public bool DeleteAccessZoneDto(Guid idAccessZones) => GenericRepository.Delete<AccessZoneDto>(idAccessZones);
+
+        public List<AccessZoneDeviceDto> GetAccessZoneDeviceListDtoByAccessZone(Guid idAccessZones) =>
+            GenericRepository.QueryCustom<AccessZoneDeviceDto>($"SELECT * FROM {Table<AccessZoneDeviceDto>()} WHERE deletedAt IS NULL AND IdAccessZones = @IdAccessZones", new { IdAccessZones = idAccessZones }).ToList();
+        public bool AddAccessZoneDeviceDto(AccessZoneDeviceDto dto) => GenericRepository.Insert(dto);
+
         #endregion
 
         #region Visitors and device commands
@@ -44,6 +61,16 @@ namespace DataLayer
         public bool UpdateVisitorDto(VisitorDto dto) => GenericRepository.Update(dto);
 
         public bool AddCommandsDeviceDto(CommandsDeviceDto dto) => GenericRepository.Insert(dto);
+
+        // The visitors holding this card whose requisition is not returned yet.
+        public List<ReturnCardDto> GetVisitorUnreturnedCard(string cardNumber) =>
+            GenericRepository.QueryCustom<ReturnCardDto>($@"SELECT v.IdVisitors AS IdVisitor, r.IdVisitorCardRequisition, v.Number FROM {Table<VisitorDto>()} v
+                JOIN {Table<VisitorCardRequisitionDto>()} r ON r.IdVisitorCardRequisition = v.IdVisitorCardRequisition
+                WHERE v.DeletedAt IS NULL AND r.DeletedAt IS NULL AND r.ReturnDate IS NULL AND r.CardNumber = @CardNumber", new { CardNumber = cardNumber }).ToList();
+        public VisitorCardRequisitionDto GetVisitorCardRequisitionDto(Guid idVisitorCardRequisition) => GenericRepository.Get<VisitorCardRequisitionDto>(idVisitorCardRequisition);
+        public bool UpdateVisitorCardRequisitionDto(VisitorCardRequisitionDto dto) => GenericRepository.Update(dto);
+        public List<VisitorInDeviceDto> GetVisitorInDeviceListDtoByVisitor(Guid idVisitors) =>
+            GenericRepository.QueryCustom<VisitorInDeviceDto>($"SELECT * FROM {Table<VisitorInDeviceDto>()} WHERE deletedAt IS NULL AND IdVisitors = @IdVisitors", new { IdVisitors = idVisitors }).ToList();
 
         #endregion
     }
