@@ -1,3 +1,7 @@
+using System;
+using System.Linq;
+using time.track.logic;
+using time.track.logic.Dtos;
 using Xunit;
 
 namespace time.track.tests
@@ -37,6 +41,36 @@ namespace time.track.tests
                 Assert.Contains("ButtonSave", browser.Html);
                 Assert.DoesNotContain("Exception", browser.Html);
             }
+        }
+
+        // Payroll exports need the exportation module, which the licence server never grants.
+        [Theory]
+        [InlineData("SageForAccountants")]
+        [InlineData("SendysExport")]
+        [InlineData("Sicasal")]
+        [InlineData("Sirhus")]
+        [InlineData("TSR")]
+        [InlineData("WinGSL")]
+        public void PayrollExportRefusesWithoutTheModule(string page)
+        {
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+                Assert.Contains("title: 'Module not purchased'", browser.Get("time/track_portal/ImportExport/" + page + ".aspx").Html);
+        }
+
+        [Fact]
+        public void AddMovementToSelectedEmployees()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Test " + Guid.NewGuid(), Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(employee);
+            logic.Core.SaveEmployeeParametersDto(new EmployeeParameterSettings { AllowMobileMovement = true }, employee);
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                browser.Get("time/track_portal/Employees/PanelAddMovimentsMultipleEmployees.aspx");
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit", "2026-02-03"), ("ASPxTimeEdit", "09:15"), ("ASPxTextBoxJustification", "P8"), ("ButtonSave", "Save"));
+                Assert.DoesNotContain("Exception", browser.Html);
+            }
+            Assert.Contains(logic.Database.GetAllMovementDto(), m => m.IdEmployee == employee.IdEmployees && m.Justification == "P8");
         }
     }
 }

@@ -7,6 +7,8 @@ namespace DataLayer
 {
     public partial class DataLayerDtos
     {
+        public List<MovementDto> GetAllMovementDto() => GenericRepository.GetAll<MovementDto>().ToList();
+
         #region Employees data assignment
 
         public bool AddEmployeeSkillDto(EmployeeSkillDto dto) => GenericRepository.Insert(dto);

@@ -9,5 +9,7 @@ namespace time.track.logic
         public bool RequiredApprovalMovementsOutsideSchedule { get; set; }
         public bool RejectedMovementsOutsideScheduleCreateMovementOnSchedule { get; set; }
         public bool NeedToBeInZoneForMovimentsBeAccepted { get; set; }
+        public string VacationsCode { get; set; }
+        public bool RequiredObservationOnMobile { get; set; }
     }
 }

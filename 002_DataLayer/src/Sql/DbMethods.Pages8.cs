@@ -18,5 +18,39 @@ namespace DataLayer.Sql
             var list = ids.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList();
             return repository.QueryDataTable($"SELECT Id, Name FROM DocumentsType WHERE deletedAt IS NULL{(ids == "" ? "" : " AND Id IN @Ids")} ORDER BY Name", new { Ids = list });
         }
+    
+        /// <summary>
+        /// GetWorkResume keeping only the rows that match each set filter: faults, exceptions, extra hours,
+        /// approved extra hours, late time, absences.
+        /// </summary>
+        public DataTable GetWorkResume(DateTime startDate, DateTime endDate, string idEmployee, string idEmployees, bool onlyFaults, bool onlyExceptions,
+            bool onlyExtraHours, bool onlyExtraHoursApproved, bool onlyLateTime, bool onlyAbsences)
+        {
+            DataTable table = GetWorkResume(startDate, endDate, idEmployee, idEmployees);
+            foreach (DataRow row in table.Select().Where(r => (onlyFaults && !(r["Fault"] is true)) || (onlyExceptions && !(r["HasExceptions"] is int e && e == 1))
+                || (onlyExtraHours && !(r["extraHours"] is DateTime x && x.TimeOfDay.Ticks > 0)) || (onlyExtraHoursApproved && !(r["ExtraHoursAproved"] is true))
+                || (onlyLateTime && !(r["lateTime"] is DateTime l && l.TimeOfDay.Ticks > 0)) || (onlyAbsences && string.IsNullOrEmpty(r["AbsenceDescription"] as string))))
+                table.Rows.Remove(row);
+            return table;
+        }
+
+        /// <summary>The employee's movements (not ignored) in the range, with the employee number and name.</summary>
+        public DataTable GetEmployeeAllMovimentsFrominterval(string idEmployee, DateTime startDate, DateTime endDate) =>
+            GetEmployeeAllMovimentsByListIdEmployeesAndInterval(idEmployee, startDate, endDate);
+
+        /// <summary>The employee's approved vacations that overlap the range, with number, rhEmployeeNumber and emplName.</summary>
+        public DataTable GetEmployeeDatePeriodVacations(string idEmployee, DateTime startDate, DateTime endDate) =>
+            repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT v.*, e.number, e.rhEmployeeNumber, e.name AS emplName
+                FROM Vacations v
+                INNER JOIN Employees e ON e.idEmployees = v.idEmployees
+                WHERE v.deletedAt IS NULL AND v.approved = 1 AND v.idEmployees = @IdEmployee
+                  AND v.startDate <= @End AND v.endDate >= @Start
+                ORDER BY v.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
+
+        /// <summary>The vacations exported to Primavera/Sage: the employee's approved vacations in the range.</summary>
+        public DataTable getEmployeeVacationsByPeriodToPrimavera(string idEmployee, DateTime startDate, DateTime endDate) =>
+            GetEmployeeDatePeriodVacations(idEmployee, startDate, endDate);
     }
 }

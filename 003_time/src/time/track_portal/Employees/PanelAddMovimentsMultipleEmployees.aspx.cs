@@ -11,6 +11,8 @@ using time.track.resources;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;
 using Resx = time.track.resources.Resources.Localization.Resx;
+using SharedUtils = time.track.logic.SharedUtils;
+using Enums = time.track.utils.Enums;
 
 #endregion
 

@@ -161,7 +161,7 @@ namespace time.track_portal.ImportExport
 
             try
             {
-                DataLayer.DataLayer dataLayer = TimeTrackLogic.Logic.DbMethods;
+                DataLayer.Sql.DbMethods dataLayer = TimeTrackLogic.Logic.DbMethods;
                 DataTable dt = dataLayer.GetEmployeeDatePeriodAbsencesAll(idEmployee, ASPxDateEdit1.Date.Date,
                     ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1), true);
                 if (dt != null && dt.Rows.Count > 0)

@@ -8,6 +8,7 @@ using System.Web.UI;
 using DevExpress.Web;
 using System.Linq;
 using time.track.resources.Resources.Localization;
+using Resources = time.track.resources.Resources;
 using time.track.logic.Dtos;
 
 namespace time.track_portal.ImportExport

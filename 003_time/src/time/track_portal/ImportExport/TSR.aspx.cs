@@ -7,6 +7,7 @@ using time.track.logic;
 using time.track.utils;
 using static time.track.utils.Shared;
 using Shared = time.track.utils.Shared;
+using SharedUtils = time.track.logic.SharedUtils;
 using Localization = time.track.resources.Resources.Localization.Resx;
 
 namespace time.track_portal.ImportExport

@@ -1,0 +1,10 @@
+using System.Data;
+
+public partial class BasePageExtended
+{
+    public DataTable finalResult
+    {
+        get => GetSessionValue<DataTable>("finalResult");
+        set => SetSessionValue("finalResult", value);
+    }
+}

@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="time.track_portal.Employees.PanelAddMovimentsMultipleEmployees" MasterPageFile="~/Popups.Master" %>
+<%@ Register Src="~/UserControls/SelectionTree.ascx" TagPrefix="uc" TagName="SelectionTree" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+        <ContentTemplate>
+            <div id="employeeTree" runat="server"><dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" /><uc:SelectionTree ID="SelectionTree" runat="server" /></div>
+            <dx:ASPxLabel ID="ASPxLabelDateText" runat="server" /><dx:ASPxDateEdit ID="ASPxDateEdit" runat="server" /><br />
+            <dx:ASPxLabel ID="ASPxLabelTime" runat="server" /><dx:ASPxTimeEdit ID="ASPxTimeEdit" runat="server" /><br />
+            <dx:ASPxLabel ID="ASPxLabelType" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" TextField="Name" ValueField="Number" /><br />
+            <dx:ASPxLabel ID="ASPxLabelWorkCode" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxWorkCode" runat="server" TextField="Name" ValueField="Code" /><br />
+            <dx:ASPxLabel ID="ASPxLabelMovimentsReasons" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxMovimentsReasons" runat="server" TextField="Name" ValueField="IdMovimentsReasons" AutoPostBack="true" OnValueChanged="ASPxComboBoxMovimentsReasons_ValueChanged" /><br />
+            <dx:ASPxLabel ID="ASPxLabelJustification" runat="server" /><dx:ASPxTextBox ID="ASPxTextBoxJustification" runat="server" /><br />
+            <dx:ASPxCheckBox ID="ASPxCheckBoxApproved" runat="server" /><br />
+            <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</asp:Content>
