@@ -122,18 +122,18 @@ namespace DataLayer.Sql
         }
 
         /// <summary>
-        /// The employee's vacation days in the range, in the column order Meta4 joins them by:
-        /// idEmployees, idVacations, startDate, endDate, observations, number, emplName, depName, count, old.
+        /// The employee's approved vacation days in the range, in the column order Meta4 joins them by:
+        /// idEmployees, idVacations, startDate, endDate, observations, number, rhEmployeeNumber, emplName, depName, count, old.
         /// </summary>
         public DataTable GetEmployeeDatePeriodVacations(string idEmployee, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT v.idEmployees, v.idVacations, v.startDate, v.endDate, v.observations, e.number, e.name AS emplName, d.name AS depName, 0 AS count, CASE WHEN v.old = 1 THEN 1 ELSE 0 END AS old
+                SELECT v.idEmployees, v.idVacations, v.startDate, v.endDate, v.observations, e.number, e.rhEmployeeNumber, e.name AS emplName, d.name AS depName, 0 AS count, CASE WHEN v.old = 1 THEN 1 ELSE 0 END AS old
                 FROM Vacations v
                 INNER JOIN Employees e ON e.idEmployees = v.idEmployees
                 LEFT JOIN Department d ON d.idDepartment = e.idDepartment
-                WHERE v.deletedAt IS NULL AND v.idEmployees = @IdEmployee AND v.startDate <= @End AND v.endDate >= @Start
+                WHERE v.deletedAt IS NULL AND v.approved = 1 AND v.idEmployees = @IdEmployee AND v.startDate <= @End AND v.endDate >= @Start
                 ORDER BY v.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
         }
     }

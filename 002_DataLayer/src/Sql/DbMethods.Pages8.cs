@@ -38,17 +38,6 @@ namespace DataLayer.Sql
         public DataTable GetEmployeeAllMovimentsFrominterval(string idEmployee, DateTime startDate, DateTime endDate) =>
             GetEmployeeAllMovimentsByListIdEmployeesAndInterval(idEmployee, startDate, endDate);
 
-        /// <summary>The employee's approved vacations that overlap the range, with number, rhEmployeeNumber and emplName.</summary>
-        public DataTable GetEmployeeDatePeriodVacations(string idEmployee, DateTime startDate, DateTime endDate) =>
-            repository.QueryDataTable(@"
-                SET DATEFORMAT ymd;
-                SELECT v.*, e.number, e.rhEmployeeNumber, e.name AS emplName
-                FROM Vacations v
-                INNER JOIN Employees e ON e.idEmployees = v.idEmployees
-                WHERE v.deletedAt IS NULL AND v.approved = 1 AND v.idEmployees = @IdEmployee
-                  AND v.startDate <= @End AND v.endDate >= @Start
-                ORDER BY v.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
-
         /// <summary>The vacations exported to Primavera/Sage: the employee's approved vacations in the range.</summary>
         public DataTable getEmployeeVacationsByPeriodToPrimavera(string idEmployee, DateTime startDate, DateTime endDate) =>
             GetEmployeeDatePeriodVacations(idEmployee, startDate, endDate);
