@@ -46,13 +46,15 @@ http {
   client_body_temp_path $run/nginx-temp;
   fastcgi_temp_path $run/nginx-temp;
   client_max_body_size 50m;
+  upstream portal { server 127.0.0.1:$FASTCGI_PORT; keepalive 8; }
   server {
     listen 127.0.0.1:$PORTAL_PORT;
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
-      fastcgi_pass 127.0.0.1:$FASTCGI_PORT;
+      fastcgi_keep_conn on;
+      fastcgi_pass portal;
     }
   }
 }

@@ -87,7 +87,7 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
-            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Code = "P4", Abbreviation = "P4R", Description = "p4", JustifiedAbsences = true };
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason P4", Code = "P4", Abbreviation = "P4R", Description = "p4", JustifiedAbsences = true };
             logic.Database.GenericRepository.Insert(reason);
             logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee, Reason = reason.IdReasons, StartDate = new DateTime(2026, 3, 3), EndDate = new DateTime(2026, 3, 4), DateOfProccess = new DateTime(2026, 3, 3), Approved = true, ApprovedBySuperior = true });
             using (var browser = new WebSession())

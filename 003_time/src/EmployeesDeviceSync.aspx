@@ -20,6 +20,7 @@
             <dx:ASPxButton ID="Button1" runat="server" OnClick="ButtonSync_Click" />
             <uc:GenericExport ID="btnExport" runat="server" />
             <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="idEmployees" OnRowUpdating="ASPxGridView1_RowUpdating">
+            <SettingsPager Mode="ShowAllRecords" />
             <Columns>
                 <dx:GridViewCommandColumn ShowSelectCheckbox="true" ShowEditButton="true" />
                 <dx:GridViewDataTextColumn FieldName="number" ReadOnly="true" />

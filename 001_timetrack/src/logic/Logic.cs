@@ -86,13 +86,13 @@ namespace time.track.logic
             details.EmployeeDisabledList = details.EmployeeList.Where(e => !e.Employee.Enable).ToList();
             details.ScheduleEnabledList = details.ScheduleList.Where(x => x.Enabled).ToList();
             details.ScheduleEnabledWithoutSystemList = details.ScheduleEnabledList.Where(x => x.IdSchedules != Oids.idSchedules).ToList();
-            details.ProfileList = AuxiliarTables.Profiles ?? Database.GenericRepository.GetAll<ProfileDto>().ToList();
+            details.ProfileList = (AuxiliarTables.Profiles ?? Database.GenericRepository.GetAll<ProfileDto>()).ToList();
             details.ProfileEnabledList = details.ProfileList.Where(x => x.Enabled).ToList();
             details.ProfileEnabledWithoutSystemList = details.ProfileEnabledList.Where(x => x.IdProfile != Oids.idProfile).ToList();
-            details.DeviceList = AuxiliarTables.Devices ?? Database.GenericRepository.GetAll<DeviceDto>().ToList();
+            details.DeviceList = (AuxiliarTables.Devices ?? Database.GenericRepository.GetAll<DeviceDto>()).ToList();
             details.DeviceEnabledList = details.DeviceList.Where(x => x.Enable).ToList();
             details.DeviceEnabledWithoutSystemList = details.DeviceEnabledList.Where(x => x.IdDevices != Oids.idDevices).ToList();
-            details.ReasonList = AuxiliarTables.Reasons ?? Database.GenericRepository.GetAll<ReasonDto>().ToList();
+            details.ReasonList = (AuxiliarTables.Reasons ?? Database.GenericRepository.GetAll<ReasonDto>()).ToList();
             details.ColorsList = typeof(System.Drawing.Color).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Select((p, i) => new GenericDto { Name = p.Name, Number = i }).ToList();
         }
 

@@ -122,7 +122,7 @@ namespace DataLayer.Sql
         }
 
         /// <summary>
-        /// The employee's approved vacation days in the range, in the column order Meta4 joins them by:
+        /// The employee's vacation days in the range, in the column order Meta4 joins them by:
         /// idEmployees, idVacations, startDate, endDate, observations, number, rhEmployeeNumber, emplName, depName, count, old.
         /// </summary>
         public DataTable GetEmployeeDatePeriodVacations(string idEmployee, DateTime startDate, DateTime endDate)
@@ -133,7 +133,7 @@ namespace DataLayer.Sql
                 FROM Vacations v
                 INNER JOIN Employees e ON e.idEmployees = v.idEmployees
                 LEFT JOIN Department d ON d.idDepartment = e.idDepartment
-                WHERE v.deletedAt IS NULL AND v.approved = 1 AND v.idEmployees = @IdEmployee AND v.startDate <= @End AND v.endDate >= @Start
+                WHERE v.deletedAt IS NULL AND v.idEmployees = @IdEmployee AND v.startDate <= @End AND v.endDate >= @Start
                 ORDER BY v.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
         }
     }
