@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using time.track.logic;
 using time.track.logic.Dtos;
 using Xunit;
 
@@ -59,6 +62,122 @@ namespace time.track.tests
                 browser.LogIn("admin", "admin").Get("Common/ProofOfLifeDashboard.aspx");
                 Assert.Contains("Module not purchased", browser.Html);
             }
+        }
+
+        static EmployeeDto NewEmployee(Logic logic, int typeOfApproval = 0)
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = typeOfApproval == 0, IdDepartment = Oids.idDepartment, TypeOfApproval = typeOfApproval };
+            logic.Database.GenericRepository.Insert(employee);
+            return employee;
+        }
+
+        // The grid row (from 0) showing text, and the name of a template button in it.
+        static int Row(string html, string grid, string text)
+        {
+            string table = html.Substring(html.IndexOf("id=\"ctl00_MainContent_" + grid + "\""));
+            return Regex.Matches(table.Substring(0, table.IndexOf(text)), "<tr>").Count - 2;
+        }
+
+        static string Button(string html, string grid, string text, string button) =>
+            Regex.Match(html, "name=\"([^\"]+\\$r" + Row(html, grid, text) + "c\\d+\\$" + button + ")\"").Groups[1].Value;
+
+        [Fact]
+        public void MaterialRequestIsCreatedListedAndApproved()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string description = "boots " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("MaterialRequestDetails.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxQuantity", "2"), ("ASPxMemoDescription", description), ("ButtonSave", "Save"));
+                Assert.Contains("Order created successfully", browser.Html);
+                browser.Get("MaterialRequestList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2000-01-01"), ("ASPxDateEdit2", "2100-01-01"), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains(employee.Name, browser.Html);
+                browser.Post(("__EVENTTARGET", Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonAprovar")));
+            }
+            var request = logic.Database.GetMaterialRequestListDtoByEmployees(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).Single();
+            Assert.Equal(description, request.Description);
+            Assert.Equal(1, request.Status);
+        }
+
+        [Fact]
+        public void NewDetailsSavesANews()
+        {
+            var logic = Portal.NewLogic();
+            var type = new NewTypeDto { IdNewsType = Guid.NewGuid(), Name = "Type " + Guid.NewGuid().ToString("N") };
+            logic.Database.GenericRepository.Insert(type);
+            string name = "News " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("News/NewDetails.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + type.Name).Groups[1].Value;
+                browser.Post(("ASPxTextBoxName", name), ("ASPxComboBoxType", option), ("ASPxDateEditStart", "2026-01-01"), ("ASPxDateEditStop", "2026-01-31"), ("ButtonSave", "Save"));
+                Assert.Contains("News added successfully", browser.Html);
+            }
+            Assert.Contains(logic.Database.GetAllNewDto(), n => n.Name == name && n.IdNewsType == type.IdNewsType);
+        }
+
+        [Fact]
+        public void WarningListDeletesAWarning()
+        {
+            var logic = Portal.NewLogic();
+            var warning = new WarningDto { IdWarnings = Guid.NewGuid(), Title = "Warning " + Guid.NewGuid().ToString("N"), PublishDate = DateTime.Today };
+            logic.Database.AddWarningDto(warning);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningList.aspx");
+                Assert.Contains(warning.Title, browser.Html);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridViewWarnings"), ("__EVENTARGUMENT", "DELETE|" + Row(browser.Html, "ASPxGridViewWarnings", warning.Title)));
+                Assert.Contains("Warning deleted successfully", browser.Html);
+            }
+            Assert.DoesNotContain(logic.Database.GetAllWarningDto(), w => w.IdWarnings == warning.IdWarnings);
+        }
+
+        [Fact]
+        public void EmployeesDataAssignmentOpensThePanelOfTheChosenType()
+        {
+            var employee = NewEmployee(Portal.NewLogic());
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("EmployeesDataAssignment.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Department\\s*<").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+                Assert.Contains("showPanelDepartment();", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ApproveEmployeesEnablesANewEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, 1);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/ApproveEmployees.aspx");
+                string approve = Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonAprovar");
+                browser.Post((approve, "OK"));
+            }
+            var approved = logic.Database.GetEmployeeDto(employee.IdEmployees);
+            Assert.True(approved.Enable);
+            Assert.Equal(0, approved.TypeOfApproval);
+        }
+
+        [Fact]
+        public void ApproveEmployeesDataChangedRejectionRevertsTheEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var change = new EmployeeDataChangedDto { IdEmployeesDataChanged = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old Street", Value = "Old Street" };
+            logic.Database.GenericRepository.Insert(change);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/adm/ApproveEmployeesDataChanged.aspx");
+                Assert.Contains(employee.Name, browser.Html);
+                string refuse = Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonRecusar");
+                browser.Post((refuse, "X"));
+            }
+            Assert.Equal("Old Street", logic.Database.GetEmployeeDto(employee.IdEmployees).Address);
         }
     }
 }

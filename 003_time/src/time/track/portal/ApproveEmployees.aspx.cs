@@ -84,7 +84,7 @@ namespace time.track.portal
                     else if (employee.TypeOfApproval == 3 || employee.TypeOfApproval == 4)//delete
                         type = "deleteEmployee";
 
-                    bool approved = TimeTrackLogic.Logic.Core.CheckApprovedOrNot(type, idEmployee, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, idEmployee, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval);
+                    bool approved = TimeTrackLogic.Logic.Core.CheckApprovedOrNot(type, idEmployee, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, idEmployee, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval, false, true);
 
                     int result = TimeTrackLogic.Logic.Core.AddOrUpdateApprovals(type, idEmployee, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, idEmployee, approved);
 
