@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using time.track.logic;
 using time.track.logic.Dtos;
 using Xunit;
@@ -30,6 +31,7 @@ namespace time.track.tests
         [InlineData("PanelTraining", "ASPxTextBoxName")]
         [InlineData("PanelVacations", "ASPxComboBoxYear")]
         [InlineData("PanelVacationsNotAllowed", "ASPxDateEditEndDate")]
+        [InlineData("PanelVacationsCreate", "ASPxDateEditEndDate")]
         [InlineData("PanelWorkCity", "ASPxComboBoxWorkCity")]
         [InlineData("PanelZones", "listBoxZones")]
         public void PanelOpens(string page, string control)
@@ -71,6 +73,26 @@ namespace time.track.tests
                 Assert.DoesNotContain("Exception", browser.Html);
             }
             Assert.Contains(logic.Database.GetAllMovementDto(), m => m.IdEmployee == employee.IdEmployees && m.Justification == "P8");
+        }
+
+        [Fact]
+        public void VacationsBookingAddsTheVacationOfTheSelectedEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P8 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "8801" };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                browser.Get("EmployeesDataAssignment.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Vacations booking\\s*<").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+                Assert.Contains("showPanelVacationsCreate();", browser.Html);
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelVacationsCreate.aspx");
+                browser.Post(("ASPxDateEditStartDate", "2026-03-02"), ("ASPxDateEditEndDate", "2026-03-04"), ("ButtonSave", "Confirm"));
+                Assert.Contains("There where added", browser.Html);
+            }
+            var vacation = Assert.Single(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, null, null, 0));
+            Assert.Equal(3, vacation.NumberDays);
         }
     }
 }

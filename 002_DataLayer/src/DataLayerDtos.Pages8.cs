@@ -8,6 +8,7 @@ namespace DataLayer
     public partial class DataLayerDtos
     {
         public List<MovementDto> GetAllMovementDto() => GenericRepository.GetAll<MovementDto>().ToList();
+        public bool AddVacationDto(VacationDto dto) => GenericRepository.Insert(dto);
 
         #region Employees data assignment
 
