@@ -85,5 +85,24 @@ namespace time.track.tests
                 Assert.Contains("02-03-2026", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportSGACustomExcelListsThePunchPairs()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "SGA P3", Number = 4244, RhEmployeeNumber = "4244", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(2026, 3, 3);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1) });
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored) VALUES (@a, @e, @d1, 0), (@b, @e, @d2, 0)",
+                new { a = Guid.NewGuid(), b = Guid.NewGuid(), e = employee.IdEmployees, d1 = day.AddHours(9), d2 = day.AddHours(17.5) });
+            using (var browser = Open("ReportSGACustomExcel.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonGenerate", "OK"));
+                Assert.Contains("SGA P3", browser.Html);
+                Assert.Contains("09:00:00", browser.Html);
+                Assert.Contains("17:30:00", browser.Html);
+            }
+        }
     }
 }

@@ -1325,6 +1325,7 @@ GO
 
 CREATE TABLE RfidCards (
     IdRfidCards uniqueidentifier NOT NULL PRIMARY KEY,
+    CardNumber nvarchar(max),
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime
