@@ -116,5 +116,22 @@ namespace time.track.tests
             using (var browser = new WebSession())
                 Assert.Contains("ASPxLabelSMSSent\">0<", browser.LogIn("admin", "admin").Get("Common/About.aspx").Html);
         }
+
+        [Fact]
+        public void ReportMonthlySummaryShowsTheEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Month P7", Number = 4717, RhEmployeeNumber = "4717", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(2026, 3, 2);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/ReportEmployeesMonthWorkResume.aspx");
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-20"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("Month P7", browser.Html);
+                Assert.Contains("01-03-2026 - 20-03-2026", browser.Html);
+            }
+        }
     }
 }

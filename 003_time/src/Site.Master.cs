@@ -53,6 +53,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentReports", Id = "ReportWorkingHours", Text = () => Resx.ReportWorkingHours, Url = "~/time/track/ReportW_WorkingHours_Webform.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsWorkHours },
         new MenuItem { Parent = "ParentReports", Id = "ReportSystemAudit", Text = () => Resx.Audit, Url = "~/ReportSystemAudit.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsAudit },
         new MenuItem { Parent = "ParentReports", Id = "ReportTimesheet", Text = () => Resx.Timesheet, Url = "~/ReportTimesheet.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportTimeSheet },
+        new MenuItem { Parent = "ParentReports", Id = "ReportMonthlySummary", Text = () => Resx.ReportMonthlySummary, Url = "~/time/track/ReportEmployeesMonthWorkResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMonthResume },
         new MenuItem { Parent = "ParentCountPeople", Id = "CountPeopleDashboard", Text = () => Resx.Dashboard, Url = "~/DashboardCountPeople.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleDashboard },
         new MenuItem { Parent = "DashboardBI", Id = "DashboardBI", Text = () => Resx.Dashboard, Url = "~/DashboardBI.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "Employees", Text = () => Resx.Employees, Url = "~/EmployeeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesRead },
