@@ -16,6 +16,8 @@ namespace time.track.tests
         [InlineData("TaskManagement/MachinesList.aspx")]
         [InlineData("TaskManagement/MachinesDetails.aspx")]
         [InlineData("TaskManagement/Sectors.aspx")]
+        [InlineData("TaskManagement/TaskManagementList.aspx")]
+        [InlineData("TaskManagement/SectorsDetails.aspx")]
         [InlineData("AccessControl/VisitorList.aspx")]
         [InlineData("time/track/portal/LogosPortal/ReturnCard.aspx")]
         public void LicensedModulePageRefusesWithoutTheModule(string url)

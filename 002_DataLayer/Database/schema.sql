@@ -1495,6 +1495,27 @@ CREATE TABLE Sectors (
     Number int,
     Active bit,
     LastSector bit,
+    CodeEticadata nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE SectorsDependent (
+    IdSectorsDependent uniqueidentifier NOT NULL PRIMARY KEY,
+    IdSectorsMain uniqueidentifier,
+    IdSectors uniqueidentifier,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE SectorsMachines (
+    IdSectorsMachines uniqueidentifier NOT NULL PRIMARY KEY,
+    IdSectors uniqueidentifier,
+    IdMachines uniqueidentifier,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime
@@ -1601,6 +1622,8 @@ CREATE TABLE TaskManagement (
     IdTaskManagement uniqueidentifier NOT NULL PRIMARY KEY,
     Code nvarchar(max),
     Name nvarchar(max),
+    Active int,
+    TaskManagementIndexType int,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime

@@ -10,4 +10,6 @@ public partial class BasePageExtended
     protected static bool GetBool(object value, bool defaultValue = false) => SharedUtils.GetBool(value, defaultValue);
 
     protected static int GetInt(object value, int defaultValue = 0) => SharedUtils.GetInt(value, defaultValue);
+
+    public void RefreshCostCenterTasksData(bool loadTasks) => RefreshCostCenterTasksData(loadTasks, false);
 }

@@ -108,6 +108,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentVisitors", Id = "VisitorsReturnCard", Text = () => Resx.ReturnCard, Url = "~/time/track/portal/LogosPortal/ReturnCard.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessVisitorsReturnCard },
         new MenuItem { Parent = "ParentTaskManagement", Id = "Machines", Text = () => Resx.Machines, Url = "~/TaskManagement/MachinesList.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "Sectors", Text = () => Resx.Sectors, Url = "~/TaskManagement/Sectors.aspx" },
+        new MenuItem { Parent = "ParentTaskManagement", Id = "Tasks", Text = () => Resx.Tasks, Url = "~/TaskManagement/TaskManagementList.aspx" },
         new MenuItem { Parent = "ParentTime", Id = "PackageHours", Text = () => Resx.PackageHours, Url = "~/time/track/portal/PackageHoursResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursResume },
         new MenuItem { Parent = "ParentTime", Id = "ApprovePackageHours", Text = () => Resx.ApprovePackageHours, Url = "~/time/track/portal/PackageHoursApprove.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursApprove },
         new MenuItem { Parent = "ParentTime", Id = "PackageHoursTotal", Text = () => Resx.PackageHoursTotal, Url = "~/time/track/portal/PackageHoursAvailable.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursAvailable },

@@ -3,6 +3,7 @@ using System;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.utils;
+using Resources = time.track.resources.Resources;
 
 public partial class TaskManagement_TaskManagementList : BasePageExtended
 {
