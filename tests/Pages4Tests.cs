@@ -97,5 +97,21 @@ namespace time.track.tests
                 Assert.Contains("P4R", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportVacationsOverallShowsAVacationOfTheMonth()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 vac " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4401" };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 2);
+            logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee.IdEmployees, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Approved = true });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/ReportVacationsOverall.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "Report"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.DoesNotContain("There arent data", browser.Html);
+            }
+        }
     }
 }

@@ -7,7 +7,7 @@ using Localization = time.track.resources.Resources.Localization;
 
 namespace time.track.logic.Reporting
 {
-    public class AbsenceReport : ReportBase
+    public partial class AbsenceReport : ReportBase
     {
         public AbsenceReport(Logic logic) : base(logic)
         {
