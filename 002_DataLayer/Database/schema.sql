@@ -846,6 +846,34 @@ CREATE TABLE Face (
 );
 GO
 
+CREATE TABLE Exceptions (
+    IdException uniqueidentifier NOT NULL PRIMARY KEY,
+    Day int,
+    Month int,
+    Year int,
+    Date datetime,
+    IdEmployee uniqueidentifier,
+    IdMoviment uniqueidentifier,
+    ExceptionType uniqueidentifier,
+    Priority int,
+    Comments nvarchar(max),
+    Trated bit,
+    Ignored bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE ExceptionType (
+    IdExceptionType uniqueidentifier NOT NULL PRIMARY KEY,
+    Name nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE FaceVisibleLight (
     IdFaceVisibleLight uniqueidentifier NOT NULL PRIMARY KEY,
     CreatedAt datetime,

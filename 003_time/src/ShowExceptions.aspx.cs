@@ -6,6 +6,7 @@ using time.track.framework;
 using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.logic;
+using Resources = time.track.resources.Resources;
 
 public partial class Schedules_ShowExceptions : BasePageExtended
 {

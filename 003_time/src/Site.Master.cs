@@ -110,6 +110,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentTaskManagement", Id = "Sectors", Text = () => Resx.Sectors, Url = "~/TaskManagement/Sectors.aspx" },
         new MenuItem { Parent = "ParentTime", Id = "PackageHours", Text = () => Resx.PackageHours, Url = "~/time/track/portal/PackageHoursResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursResume },
         new MenuItem { Parent = "ParentTime", Id = "ApprovePackageHours", Text = () => Resx.ApprovePackageHours, Url = "~/time/track/portal/PackageHoursApprove.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursApprove },
+        new MenuItem { Parent = "ParentTime", Id = "Exceptions", Text = () => Resx.Exceptions, Url = "~/ShowExceptions.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalExceptions },
         new MenuItem { Parent = "ParentTime", Id = "PackageHoursTotal", Text = () => Resx.PackageHoursTotal, Url = "~/time/track/portal/PackageHoursAvailable.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursAvailable },
         new MenuItem { Parent = "ParentTime", Id = "PackageHoursToJustify", Text = () => Resx.PackageHoursToJustify, Url = "~/PackageHoursToJustificationByEmployee.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursToJustificationByEmployee },
         new MenuItem { Parent = "ParentTime", Id = "MailBox", Text = () => Resx.MailBox, Url = "~/time/track/portal/MailBox.aspx" },
