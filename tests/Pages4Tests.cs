@@ -97,5 +97,37 @@ namespace time.track.tests
                 Assert.Contains("P4R", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportVacationsOverallShowsAVacationOfTheMonth()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 vac " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4401" };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 2);
+            logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee.IdEmployees, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Approved = true });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/ReportVacationsOverall.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "Report"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.DoesNotContain("There arent data", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ShowExceptionsListsTheEmployeesExceptions()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 exc " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4402" };
+            logic.Database.GenericRepository.Insert(employee);
+            logic.Database.GenericRepository.Execute("INSERT INTO Exceptions (IdException, Day, Month, Year, Date, IdEmployee, IdMoviment, ExceptionType, Priority, Comments, Trated, Ignored) VALUES (@Id, @Day, @Month, @Year, @Date, @IdEmployee, @Id, @Type, 1, 'x', 0, 0)",
+                new { Id = Guid.NewGuid(), DateTime.Today.Day, DateTime.Today.Month, DateTime.Today.Year, Date = DateTime.Today, IdEmployee = employee.IdEmployees, Type = new Guid("24c92363-f52f-44f1-b8c0-c10a09961cd7") });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ShowExceptions.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd")), ("ASPxDateEdit2", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains("Movement in absence", browser.Html);
+            }
+        }
     }
 }
