@@ -31,6 +31,7 @@ namespace time.track.tests
         [InlineData("PrimaveraTaskManagement.aspx")]
         [InlineData("time/track_portal/ImportExport/GerhupAbsences.aspx")]
         [InlineData("time/track_portal/ImportExport/Meta4.aspx")]
+        [InlineData("time/track_portal/ImportExport/InfosMulti.aspx")]
         public void ExportPageRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession())
@@ -61,6 +62,24 @@ namespace time.track.tests
             Assert.Equal(employee.Name, db.GetEmployeeDatePeriodVacations(id, day, day.AddDays(1)).Rows[0]["emplName"]);
             Assert.Single(db.GetEmployeesAbsencesByList(list, day, day.AddDays(2), true).Rows);
             Assert.Empty(db.getEmployeeVacationsByPeriod(id, day.AddDays(3), day.AddDays(5)).Rows);
+        }
+
+        // InfosMulti's consult reads the employees' movements with the device name.
+        [Fact]
+        public void InfosMultiReaderFindsTheMovementsWithTheirDevice()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new time.track.logic.Dtos.EmployeeDto { Name = "Mov " + System.Guid.NewGuid(), Number = 4242, Enable = true };
+            logic.Database.GenericRepository.Insert(employee);
+            System.Guid device = System.Guid.NewGuid();
+            var day = new System.DateTime(2026, 4, 7, 9, 0, 0);
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name) VALUES (@Id, 'Door P2')", new { Id = device });
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Device, Date, Ignored) VALUES (@Id, @Emp, @Dev, @Day, 0)",
+                new { Id = System.Guid.NewGuid(), Emp = employee.IdEmployees, Dev = device, Day = day });
+            var rows = logic.DbMethods.GetMovimentsFromIntervalByEmp(new System.Collections.Generic.List<string> { employee.IdEmployees.ToString() }, day.Date, day.Date.AddDays(1)).Rows;
+            Assert.Single(rows);
+            Assert.Equal("Door P2", rows[0]["deviceName"]);
+            Assert.Equal("4242", rows[0]["number"].ToString());
         }
     }
 }
