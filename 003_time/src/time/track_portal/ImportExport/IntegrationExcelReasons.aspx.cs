@@ -7,6 +7,7 @@ using System.Linq;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track_portal.ImportExport
 {
