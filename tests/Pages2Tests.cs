@@ -33,6 +33,7 @@ namespace time.track.tests
         [InlineData("time/track_portal/ImportExport/Meta4.aspx")]
         [InlineData("time/track_portal/ImportExport/InfosMulti.aspx")]
         [InlineData("time/track_portal/ImportExport/IntegrationExcelReasons.aspx")]
+        [InlineData("time/track_portal/ImportExport/IntegrationMovementsExcel.aspx")]
         public void ExportPageRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession())

@@ -100,6 +100,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentImportExport", Id = "TSRExport", Text = () => Resx.TsrSoftwareIpssMisericórdias, Url = "~/time/track_portal/ImportExport/TSR.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "InfosMulti", Text = () => Resx.InfosMulti, Url = "~/time/track_portal/ImportExport/InfosMulti.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "IntegrationExcelReasons", Text = () => Resx.Excel, Url = "~/time/track_portal/ImportExport/IntegrationExcelReasons.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "MicrosoftExcelMovements", Text = () => Resx.ImportMovements, Url = "~/time/track_portal/ImportExport/IntegrationMovementsExcel.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "WinGSL", Text = () => Resx.WinGSL, Url = "~/time/track_portal/ImportExport/WinGSL.aspx" },
         new MenuItem { Parent = "ParentSport", Id = "SportClassList", Text = () => Resx.Classes, Url = "~/AccessControl/SportClassList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessSportClass },
         new MenuItem { Parent = "ParentSport", Id = "SportTeamClassList", Text = () => Resx.TeamClasses, Url = "~/AccessControl/SportTeamClassList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessSportTeamClass },

@@ -150,5 +150,13 @@ namespace DataLayer.Sql
                   AND m.date BETWEEN @Start AND @End
                 ORDER BY e.number, m.date", new { Ids = idEmployees.Select(Guid.Parse).ToList(), Start = startDate, End = endDate });
         }
+
+        /// <summary>The employee with that number.</summary>
+        public DataTable GetEmployeeFromNumber(int number) =>
+            repository.QueryDataTable("SELECT * FROM Employees WHERE deletedAt IS NULL AND number = @Number", new { Number = number });
+
+        /// <summary>The task with that code.</summary>
+        public DataTable getTaskManagementByCode(string code) =>
+            repository.QueryDataTable("SELECT * FROM TaskManagement WHERE deletedAt IS NULL AND code = @Code", new { Code = code });
     }
 }
