@@ -155,5 +155,35 @@ namespace time.track.tests
                 Assert.Contains("Emp P5 change", browser.Html);
             }
         }
+
+        [Fact]
+        public void AlertListShowsAndDeletesAnAlert()
+        {
+            string name = "Alert " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Portal.NewLogic().Database.AddAlertDto(new AlertDto { IdAlerts = Guid.NewGuid(), Name = name, Date = DateTime.Today, Time = "10:00" });
+            using (var browser = Admin())
+            {
+                browser.Get("Alerts/AlertList.aspx");
+                string row = Regex.Match(browser.Html, "DELETE\\|(\\d+)&#39;(?:(?!</tr>).)*?" + name, RegexOptions.Singleline).Groups[1].Value;
+                Assert.NotEqual("", row);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
+                Assert.Contains("Alert deleted successfully", browser.Html);
+                Assert.DoesNotContain(Portal.NewLogic().Database.GetAllAlertDto(), a => a.Name == name);
+            }
+        }
+
+        [Fact]
+        public void HoursPerMonthShowsTheEmployeesExpectedHours()
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Hours P5", Number = 5151, RhEmployeeNumber = "5151", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            Portal.NewLogic().Database.GenericRepository.Insert(employee);
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/ReportSchedulesMonthWithTotals.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxYear", "16"), ("ASPxComboBoxMonth", "2"), ("ASPxButtonReport", "See"));
+                Assert.Contains("Hours P5", browser.Html);
+                Assert.Contains("<td>176</td>", browser.Html);
+            }
+        }
     }
 }

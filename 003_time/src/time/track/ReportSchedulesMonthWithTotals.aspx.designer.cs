@@ -1,4 +1,3 @@
-using time.track.portal.Controls;
 
 namespace time.track
 {
