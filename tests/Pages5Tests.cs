@@ -185,5 +185,14 @@ namespace time.track.tests
                 Assert.Contains("<td>176</td>", browser.Html);
             }
         }
+
+        [Theory]
+        [InlineData("Schedules/ReportEmployeesScheduleMonth.aspx")]
+        [InlineData("Schedules/ReportEmployeesScheduleYear.aspx")]
+        public void ScaleReportsAreRefusedWithoutTheModule(string url)
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get(url).Html);
+        }
     }
 }
