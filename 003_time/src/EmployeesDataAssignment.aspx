@@ -14,6 +14,7 @@
         <dx:ASPxButton ID="ButtonApply" runat="server" OnClick="ButtonSync_Click" />
     </div>
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdEmployees">
+        <SettingsPager Mode="ShowAllRecords" />
         <Columns>
             <dx:GridViewCommandColumn ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="Number" />
