@@ -66,7 +66,7 @@ namespace time.track.tests
 
         static EmployeeDto NewEmployee(Logic logic, int typeOfApproval = 0)
         {
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = typeOfApproval == 0, IdDepartment = Oids.idDepartment, TypeOfApproval = typeOfApproval };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = typeOfApproval == 0, IdDepartment = Oids.idDepartment, TypeOfApproval = typeOfApproval, RhEmployeeNumber = "7" };
             logic.Database.GenericRepository.Insert(employee);
             return employee;
         }
@@ -178,6 +178,37 @@ namespace time.track.tests
                 browser.Post((refuse, "X"));
             }
             Assert.Equal("Old Street", logic.Database.GetEmployeeDto(employee.IdEmployees).Address);
+        }
+    
+        [Fact]
+        public void WarningDetailsCreatesAWarning()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string title = "Notice " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxTitle", title), ("ASPxMemo1", "Body"), ("ButtonSave", "Save"));
+                Assert.Contains("Notice will come into force on the day", browser.Html);
+            }
+            var warning = logic.Database.GetAllWarningDto().Single(w => w.Title == title);
+            Assert.Contains(logic.Database.GetWarningListDtoByEmployee(employee.IdEmployees), w => w.IdWarnings == warning.IdWarnings);
+        }
+
+        [Fact]
+        public void EmployeeWorkResumeListsTheMonthOfAnEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = DateTime.Today, MinWorkHours = DateTime.Today.AddHours(8) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Attendance/EmployeeWorkResume.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains("8:00", browser.Html);
+            }
         }
     }
 }
