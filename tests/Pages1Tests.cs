@@ -210,5 +210,20 @@ namespace time.track.tests
                 Assert.Contains("8:00", browser.Html);
             }
         }
+    
+        [Fact]
+        public void ReportEmployeesDataChangedHistoricListsAChange()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string value = "Street " + Guid.NewGuid().ToString("N");
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployeesDataChanged = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old", Value = value });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeesDataChangedHistoric.aspx");
+                Assert.Contains(value, browser.Html);
+                Assert.Contains(employee.Name, browser.Html);
+            }
+        }
     }
 }

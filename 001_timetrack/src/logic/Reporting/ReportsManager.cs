@@ -8,10 +8,12 @@ namespace time.track.logic.Reporting
             Schedule = new ScheduleReport(logic);
             WorkResume = new WorkResumeReport(logic);
             Absence = new AbsenceReport(logic);
+            Employee = new EmployeeReport(logic);
         }
 
         public ScheduleReport Schedule { get; }
         public WorkResumeReport WorkResume { get; }
         public AbsenceReport Absence { get; }
+        public EmployeeReport Employee { get; }
     }
 }
