@@ -225,5 +225,21 @@ namespace time.track.tests
                 Assert.Contains(employee.Name, browser.Html);
             }
         }
+    
+        [Fact]
+        public void ReportsOfSuperiorsAndSubordinatesShowTheLink()
+        {
+            var logic = Portal.NewLogic();
+            var chief = NewEmployee(logic);
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new EmployeeSuperiorDto { IdEmployeesSuperiors = Guid.NewGuid(), IdEmployees = employee.IdEmployees, IdEmployeesSuperior = chief.IdEmployees, Level = 1 });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeesSuperior.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButton2", "Consult"));
+                Assert.Contains(chief.Name, browser.Html);
+                browser.Get("ReportEmployeesSubordinate.aspx").Post(("TreeDeps$sel", chief.IdEmployees.ToString()), ("ASPxButton2", "Consult"));
+                Assert.Contains(employee.Name, browser.Html);
+            }
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using time.track.logic.Dtos;
+using time.track.utils.ReportViewModel;
 
 namespace DataLayer
 {
@@ -81,6 +82,25 @@ namespace DataLayer
             GenericRepository.QueryCustom<WarningDocumentEmployeeDto>($"SELECT * FROM {Table<WarningDocumentEmployeeDto>()} WHERE DeletedAt IS NULL AND IdWarningsDocuments = @Id", new { Id = idWarningsDocuments }).ToList();
         public bool AddWarningDocumentEmployeeDto(WarningDocumentEmployeeDto dto) => GenericRepository.Insert(dto);
         public bool DeleteWarningDocumentEmployeeDto(Guid id) => GenericRepository.Delete<WarningDocumentEmployeeDto>(id);
+
+        #endregion
+
+        #region Superiors
+
+        /// <summary>The employees with their superiors (one row per superior); without superior too unless onlyWithSuperior.</summary>
+        public List<EmployeesSuperiorReportViewModel> GetEmployeesSuperiorReportViewModelList(List<Guid> idEmployees, bool onlyWithSuperior) =>
+            GenericRepository.QueryCustom<EmployeesSuperiorReportViewModel>(@"SELECT e.Number, e.Name, d.Name AS Department, s.Name AS SuperiorName, es.Level
+                FROM Employees e LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                LEFT JOIN EmployeesSuperiors es ON es.IdEmployees = e.IdEmployees AND es.DeletedAt IS NULL
+                LEFT JOIN Employees s ON s.IdEmployees = es.IdEmployeesSuperior
+                WHERE e.IdEmployees IN @Ids" + (onlyWithSuperior ? " AND s.IdEmployees IS NOT NULL" : "") + " ORDER BY e.Name, es.Level", new { Ids = idEmployees }).ToList();
+
+        /// <summary>The subordinates of the given employees, by level.</summary>
+        public List<EmployeesSubordinateReportViewModel> GetEmployeesSubordinateReportViewModelList(List<Guid> idEmployees) =>
+            GenericRepository.QueryCustom<EmployeesSubordinateReportViewModel>(@"SELECT e.Number, e.Name, s.Number AS SubordinateNumber, s.Name AS SubordinateName, es.Level
+                FROM EmployeesSuperiors es INNER JOIN Employees e ON e.IdEmployees = es.IdEmployeesSuperior
+                INNER JOIN Employees s ON s.IdEmployees = es.IdEmployees
+                WHERE es.DeletedAt IS NULL AND es.IdEmployeesSuperior IN @Ids ORDER BY e.Name, es.Level, s.Name", new { Ids = idEmployees }).ToList();
 
         #endregion
     }
