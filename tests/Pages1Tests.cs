@@ -241,5 +241,22 @@ namespace time.track.tests
                 Assert.Contains(employee.Name, browser.Html);
             }
         }
+    
+        [Fact]
+        public void ReportEmployeesDaysClosedListsOnlyValidatedDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 2), Closed = true });
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 3) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeesDaysClosed.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()),
+                    ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxCheckBoxOnlyDaysClosed", "on"), ("ASPxButton2", "Consult"));
+                int closed = Regex.Matches(browser.Html, employee.Name).Count;
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxButton2", "Consult"));
+                Assert.Equal(closed + 1, Regex.Matches(browser.Html, employee.Name).Count);
+            }
+        }
     }
 }

@@ -60,6 +60,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentEmployees", Id = "EmployeesDataChangedHistoric", Text = () => Resx.ChangeHistory, Url = "~/ReportEmployeesDataChangedHistoric.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "Leadership", Text = () => Resx.Leadership, Url = "~/ReportEmployeesSuperior.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "Subordinate", Text = () => Resx.Subordinate, Url = "~/ReportEmployeesSubordinate.aspx" },
+        new MenuItem { Parent = "ParentEmployees", Id = "DaysClosed", Text = () => Resx.DaysClosed, Url = "~/ReportEmployeesDaysClosed.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "AccessMovements", Text = () => Resx.Movements, Url = "~/AccessMovements.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "ProofOfLifeDashboard", Text = () => Resx.ProofOfLife, Url = "~/Common/ProofOfLifeDashboard.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesProofOfLifeDashboard },
         new MenuItem { Parent = "ParentEmployees", Id = "MaterialRequest", Text = () => Resx.MaterialRequest, Url = "~/MaterialRequestList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalMaterialRequisition },
