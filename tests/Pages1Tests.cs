@@ -258,5 +258,25 @@ namespace time.track.tests
                 Assert.Equal(closed + 1, Regex.Matches(browser.Html, employee.Name).Count);
             }
         }
+    
+        [Fact]
+        public void ReportWarningsDocumentsEmployeesShowsWhoReadADocument()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var warning = new WarningDto { IdWarnings = Guid.NewGuid(), Title = "Warning " + Guid.NewGuid().ToString("N"), Description = "D", PublishDate = DateTime.Today };
+            var document = new WarningDocumentDto { IdWarningsDocuments = Guid.NewGuid(), IdWarnings = warning.IdWarnings, DocumentName = "rules.pdf" };
+            logic.Database.GenericRepository.Insert(warning);
+            logic.Database.GenericRepository.Insert(document);
+            logic.Database.GenericRepository.Insert(new WarningDocumentEmployeeDto { Id = Guid.NewGuid(), IdWarningsDocuments = document.IdWarningsDocuments, IdEmployees = employee.IdEmployees, Readed = true, DateReaded = DateTime.Now });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportWarningsDocumentsEmployees.aspx");
+                string option = Regex.Match(browser.Html, "value=\"(\\d+)\"[^>]*>\\s*" + warning.Title).Groups[1].Value;
+                browser.Post(("listBox", option), ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxButtonReport", "Consult"));
+                Assert.Contains("rules.pdf", browser.Html);
+                Assert.Contains(employee.Name, browser.Html);
+            }
+        }
     }
 }

@@ -103,5 +103,14 @@ namespace DataLayer
                 WHERE es.DeletedAt IS NULL AND es.IdEmployeesSuperior IN @Ids ORDER BY e.Name, es.Level, s.Name", new { Ids = idEmployees }).ToList();
 
         #endregion
+
+        /// <summary>Who read / downloaded the documents of the warnings published in the range (only the given employees when any).</summary>
+        public List<WarningDocumentEmployeeReportViewModel> GetWarningsDocumentsEmployeesByWarnings(List<Guid> idWarnings, List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<WarningDocumentEmployeeReportViewModel>(@"SELECT w.Title, d.DocumentName, e.Number, e.Name, de.Readed, de.DateReaded, de.Download, de.DateDownload
+                FROM WarningsDocumentsEmployees de INNER JOIN WarningsDocuments d ON d.IdWarningsDocuments = de.IdWarningsDocuments
+                INNER JOIN Warnings w ON w.IdWarnings = d.IdWarnings INNER JOIN Employees e ON e.IdEmployees = de.IdEmployees
+                WHERE de.DeletedAt IS NULL AND d.DeletedAt IS NULL AND w.IdWarnings IN @Warnings AND w.PublishDate BETWEEN @Start AND @End"
+                + (idEmployees.Count > 0 ? " AND de.IdEmployees IN @Employees" : "") + " ORDER BY w.Title, d.DocumentName, e.Name",
+                new { Warnings = idWarnings, Employees = idEmployees, Start = startDate, End = endDate }).ToList();
     }
 }

@@ -10,6 +10,7 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.ReportViewModel;
+using Shared = time.track.utils.Shared;
 
 public partial class ReportWarningsDocumentsEmployees : BasePageExtended
 {
