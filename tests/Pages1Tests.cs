@@ -278,5 +278,19 @@ namespace time.track.tests
                 Assert.Contains(employee.Name, browser.Html);
             }
         }
+    
+        [Fact]
+        public void ReportEmployeeMovimentsShowsTheMovements()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new MovementDto { IdMoviments = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 2, 8, 31, 0) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeeMoviments.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-02"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("02-03-2026 08:31", browser.Html);
+            }
+        }
     }
 }

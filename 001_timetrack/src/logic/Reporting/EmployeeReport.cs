@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using time.track.logic.Dtos;
 using time.track.utils.ReportViewModel;
 
 namespace time.track.logic.Reporting
@@ -24,5 +26,18 @@ namespace time.track.logic.Reporting
                 FROM WorkResume w INNER JOIN Employees e ON e.IdEmployees = w.IdEmployee
                 WHERE w.DeletedAt IS NULL AND w.IdEmployee IN @Ids AND w.Date BETWEEN @Start AND @End" + (onlyDaysClosed ? " AND w.Closed = 1" : "") + " ORDER BY e.Name, w.Date",
                 new { Ids = idEmployees, Start = startDate.Date, End = endDate.Date.AddDays(1).AddSeconds(-1) }).ToList();
+
+        /// <summary>The employees' movements (not ignored) from the start day to the end of the end day.</summary>
+        public List<EmployeeMovimentsReportViewModel> GetEmployeeMovimentsReport(List<EmployeeReportDto> employees, DateTime startDate, DateTime endDate)
+        {
+            var byId = employees.GroupBy(x => x.IdEmployees).ToDictionary(g => g.Key, g => g.First());
+            if (byId.Count == 0)
+                return new List<EmployeeMovimentsReportViewModel>();
+            DataTable table = pLogic.DbMethods.GetEmployeeAllMovimentsByListIdEmployeesAndInterval(string.Join(",", byId.Keys), startDate.Date, endDate.GetEndDay());
+            return table.Rows.Cast<DataRow>().Select(r => new { e = byId[(Guid)r["idEmployee"]], r }).Select(x => new EmployeeMovimentsReportViewModel
+            {
+                Number = x.e.Number, Name = x.e.Name, DepartmentName = x.e.DepartmentName, Date = (DateTime)x.r["date"]
+            }).ToList();
+        }
     }
 }
