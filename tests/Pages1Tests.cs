@@ -292,5 +292,21 @@ namespace time.track.tests
                 Assert.Contains("02-03-2026 08:31", browser.Html);
             }
         }
+    
+        [Fact]
+        public void ReportTrainingAddsUpTheHoursOfTheYear()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new TrainingDto { IdTraining = Guid.NewGuid(), IdEmployee = employee.IdEmployees, DateTraining = new DateTime(2025, 3, 2), NumberOfHours = 17 });
+            logic.Database.GenericRepository.Insert(new TrainingDto { IdTraining = Guid.NewGuid(), IdEmployee = employee.IdEmployees, DateTraining = new DateTime(2025, 9, 2), NumberOfHours = 25 });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportTraining.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2025-06-01"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains(">42<", browser.Html);
+            }
+        }
     }
 }

@@ -112,5 +112,12 @@ namespace DataLayer
                 WHERE de.DeletedAt IS NULL AND d.DeletedAt IS NULL AND w.IdWarnings IN @Warnings AND w.PublishDate BETWEEN @Start AND @End"
                 + (idEmployees.Count > 0 ? " AND de.IdEmployees IN @Employees" : "") + " ORDER BY w.Title, d.DocumentName, e.Name",
                 new { Warnings = idWarnings, Employees = idEmployees, Start = startDate, End = endDate }).ToList();
+
+        /// <summary>Per employee, the trainings of the year and their hours added up.</summary>
+        public List<TrainingReportViewModel> GetTrainingAccumulatedByYear(List<Guid> idEmployees, int year) =>
+            GenericRepository.QueryCustom<TrainingReportViewModel>(@"SELECT e.Number, e.Name, d.Name AS DepartmentName, COUNT(*) AS Trainings, SUM(COALESCE(t.NumberOfHours, 0)) AS NumberOfHours
+                FROM Training t INNER JOIN Employees e ON e.IdEmployees = t.IdEmployee LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                WHERE t.DeletedAt IS NULL AND t.IdEmployee IN @Ids AND t.DateTraining >= @Start AND t.DateTraining < @End
+                GROUP BY e.Number, e.Name, d.Name ORDER BY e.Name", new { Ids = idEmployees, Start = new DateTime(year, 1, 1), End = new DateTime(year + 1, 1, 1) }).ToList();
     }
 }

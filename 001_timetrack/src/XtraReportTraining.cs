@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using DevExpress.XtraReports.UI;
+using time.track.logic;
+using time.track.resources.Resources.Localization;
+using time.track.utils.ReportViewModel;
+
+namespace time.track
+{
+    /// <summary>Accumulated training: per employee the trainings of the year and their hours.</summary>
+    public partial class XtraReportTraining : XtraReport
+    {
+        private readonly Logic _logic;
+        private TopMarginBand TopMargin;
+        private ReportHeaderBand ReportHeader;
+        private PageHeaderBand PageHeader;
+        private DetailBand Detail;
+        private PageFooterBand PageFooter;
+        private BottomMarginBand BottomMargin;
+        private XRPictureBox xrPictureBox1;
+        public XRLabel xrLabel_report;
+        public XRLabel xrLabelReportTitle;
+        private XRLabel xrLabelPeriod;
+        private XRLabel xrLabelCompany;
+        private XRTable xrTable1;
+        private XRTableRow xrTableRow1;
+        private XRTableCell xrTableCellNumber;
+        private XRTableCell xrTableCellName;
+        private XRTableCell xrTableCellDepartment;
+        private XRTableCell xrTableCellTrainings;
+        private XRTableCell xrTableCellHours;
+        private XRTable xrTable2;
+        private XRTableRow xrTableRow2;
+        private XRTableCell xrTableCellNumberValue;
+        private XRTableCell xrTableCellNameValue;
+        private XRTableCell xrTableCellDepartmentValue;
+        private XRTableCell xrTableCellTrainingsValue;
+        private XRTableCell xrTableCellHoursValue;
+        private XRLine xrLine1;
+        private XRLine xrLine2;
+        private XRLabel xrLabel_DateHour;
+        private XRPageInfo xrPageInfo1;
+        private XRLabel xrLabel2;
+        private XRLabel xrLabelUsername;
+        private XRPageInfo xrPageInfo;
+
+        public XtraReportTraining(Logic logic)
+        {
+            InitializeComponent();
+            _logic = logic;
+            xrLabel_report.Text = Resx.Report;
+            xrLabelReportTitle.Text = Resx.AccumulatedTraining;
+            xrLabel_DateHour.Text = Resx.DateHour;
+            xrLabel2.Text = Resx.User + ":";
+            xrTableCellNumber.Text = Resx.Number;
+            xrTableCellName.Text = Resx.Name;
+            xrTableCellDepartment.Text = Resx.Department;
+            xrTableCellTrainings.Text = Resx.Training;
+            xrTableCellHours.Text = Resx.Hours;
+        }
+
+        public void AddData(List<TrainingReportViewModel> data, DateTime date, string companyName, string subtitle, bool brandConfig)
+        {
+            if (brandConfig || _logic.Parameters.ParametersDto.CompanyLogoImage != null)
+                xrPictureBox1.Image = _logic.Parameters.ParametersDto.CompanyLogoImage;
+            xrLabelPeriod.Text = Resx.Year + ": " + date.Year + (string.IsNullOrEmpty(subtitle) ? "" : " " + subtitle);
+            xrLabelCompany.Text = companyName;
+            xrLabelUsername.Text = _logic.EmployeeDetails.User.Username;
+            DataSource = data;
+        }
+    }
+}
