@@ -308,5 +308,23 @@ namespace time.track.tests
                 Assert.Contains(">42<", browser.Html);
             }
         }
+    
+        [Fact]
+        public void ReportCareerFunctionShowsTheFunctionOnTheDate()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var function = new CareerFunctionDto { IdCareerFunction = Guid.NewGuid(), Code = "CF", Name = "Function " + Guid.NewGuid().ToString("N") };
+            logic.Database.GenericRepository.Insert(function);
+            logic.Database.GenericRepository.Insert(new EmployeeCareerFunctionDto { IdEmployeesCareerFunctions = Guid.NewGuid(), IdEmployee = employee.IdEmployees, IdCareerFunction = function.IdCareerFunction, StartDate = new DateTime(2025, 1, 1), EndDate = new DateTime(2025, 12, 31) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportCareerFunction.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2025-06-01"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains(function.Name, browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-06-01"), ("ASPxButtonReport", "Generate"));
+                Assert.DoesNotContain(function.Name, browser.Html);
+            }
+        }
     }
 }

@@ -39,5 +39,29 @@ namespace time.track.logic.Reporting
                 Number = x.e.Number, Name = x.e.Name, DepartmentName = x.e.DepartmentName, Date = (DateTime)x.r["date"]
             }).ToList();
         }
+
+        /// <summary>The career function each employee holds on the date (started on or before it, not ended before it).</summary>
+        public List<CareerFunctionReportViewModel> GetCareerFunctionReport(List<EmployeeReportDto> employees, DateTime date)
+        {
+            var byId = employees.GroupBy(x => x.IdEmployees).ToDictionary(g => g.Key, g => g.First());
+            if (byId.Count == 0)
+                return new List<CareerFunctionReportViewModel>();
+            var rows = pLogic.Database.GenericRepository.QueryCustom<CareerFunctionRow>(@"SELECT ec.IdEmployee, c.Code, c.Name
+                FROM EmployeesCareerFunctions ec INNER JOIN CareerFunction c ON c.IdCareerFunction = ec.IdCareerFunction
+                WHERE ec.DeletedAt IS NULL AND ec.IdEmployee IN @Ids AND (ec.StartDate IS NULL OR ec.StartDate <= @Date) AND (ec.EndDate IS NULL OR ec.EndDate >= @Day)
+                ORDER BY ec.StartDate", new { Ids = byId.Keys.ToList(), Date = date.GetEndDay(), Day = date.Date });
+            return rows.Select(r => new CareerFunctionReportViewModel
+            {
+                Number = byId[r.IdEmployee].Number, Name = byId[r.IdEmployee].Name, DepartmentName = byId[r.IdEmployee].DepartmentName,
+                Code = r.Code, CareerFunction = r.Name
+            }).OrderBy(x => x.Name).ToList();
+        }
+
+        private class CareerFunctionRow
+        {
+            public Guid IdEmployee { get; set; }
+            public string Code { get; set; }
+            public string Name { get; set; }
+        }
     }
 }
