@@ -326,5 +326,21 @@ namespace time.track.tests
                 Assert.DoesNotContain(function.Name, browser.Html);
             }
         }
+    
+        [Fact]
+        public void ReportBirthdaysListsTheEmployeesBornInTheMonth()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "7", DateBirth = new DateTime(1990, 2, 14) };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportBirthdays.aspx").Post(("ASPxDateEdit1", "2026-02-10"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains("14-02-1990", browser.Html);
+                browser.Post(("ASPxDateEdit1", "2026-03-10"), ("ASPxButtonReport", "Generate"));
+                Assert.DoesNotContain(employee.Name, browser.Html);
+            }
+        }
     }
 }

@@ -509,6 +509,7 @@ GO
 CREATE TABLE Employees (
     IdEmployees uniqueidentifier NOT NULL PRIMARY KEY,
     A1 datetime,
+    DateBirth datetime,
     ActiveDirName nvarchar(max),
     Address nvarchar(max),
     AllowAllDocumentsType bit,

@@ -64,6 +64,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentEmployees", Id = "ReportMoviments", Text = () => Resx.ReportMoviments, Url = "~/ReportEmployeeMoviments.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },
         new MenuItem { Parent = "ParentEmployees", Id = "AccumulatedTraining", Text = () => Resx.AccumulatedTraining, Url = "~/ReportTraining.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },
         new MenuItem { Parent = "ParentEmployees", Id = "ProfessionalCategory", Text = () => Resx.ProfessionalCategory, Url = "~/ReportCareerFunction.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },
+        new MenuItem { Parent = "ParentEmployees", Id = "Birthdays", Text = () => Resx.Birthdays, Url = "~/ReportBirthdays.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },
         new MenuItem { Parent = "ParentEmployees", Id = "AccessMovements", Text = () => Resx.Movements, Url = "~/AccessMovements.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "ProofOfLifeDashboard", Text = () => Resx.ProofOfLife, Url = "~/Common/ProofOfLifeDashboard.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesProofOfLifeDashboard },
         new MenuItem { Parent = "ParentEmployees", Id = "MaterialRequest", Text = () => Resx.MaterialRequest, Url = "~/MaterialRequestList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalMaterialRequisition },

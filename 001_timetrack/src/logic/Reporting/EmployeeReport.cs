@@ -63,5 +63,12 @@ namespace time.track.logic.Reporting
             public string Code { get; set; }
             public string Name { get; set; }
         }
+
+        /// <summary>The enabled employees born in the date's month, by day of birth.</summary>
+        public List<BirthdaysReportViewModel> GetBirthdaysReport(DateTime date) =>
+            pLogic.Database.GenericRepository.QueryCustom<BirthdaysReportViewModel>(@"SELECT e.Number, e.Name, d.Name AS DepartmentName, e.DateBirth
+                FROM Employees e LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                WHERE e.DeletedAt IS NULL AND e.Enable = 1 AND e.DateBirth IS NOT NULL")
+                .Where(x => x.DateBirth.Month == date.Month).OrderBy(x => x.DateBirth.Day).ThenBy(x => x.Name).ToList();
     }
 }

@@ -105,6 +105,7 @@ namespace time.track.logic.Dtos
         public string RhEmployeeNumber { get; set; }
         public int TypeOfApproval { get; set; }
         public Guid? WorkCity { get; set; }
+        public DateTime? DateBirth { get; set; }
         [NotMapped]
         public Guid IdEmployee => IdEmployees;
         public DateTime? CreatedAt { get; set; } = DateTime.Now;
