@@ -137,12 +137,13 @@ namespace time.track.tests
         [Fact]
         public void EmployeesDataAssignmentOpensThePanelOfTheChosenType()
         {
-            var employee = NewEmployee(Portal.NewLogic());
+            NewEmployee(Portal.NewLogic());
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("EmployeesDataAssignment.aspx");
                 string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Department\\s*<").Groups[1].Value;
-                browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+                string shown = Regex.Match(browser.Html, "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", shown), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
                 Assert.Contains("showPanelDepartment();", browser.Html);
             }
         }
