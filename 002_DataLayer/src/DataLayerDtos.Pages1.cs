@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using time.track.logic.Dtos;
+using time.track.utils.ReportViewModel;
 
 namespace DataLayer
 {
@@ -83,5 +84,40 @@ namespace DataLayer
         public bool DeleteWarningDocumentEmployeeDto(Guid id) => GenericRepository.Delete<WarningDocumentEmployeeDto>(id);
 
         #endregion
+
+        #region Superiors
+
+        /// <summary>The employees with their superiors (one row per superior); without superior too unless onlyWithSuperior.</summary>
+        public List<EmployeesSuperiorReportViewModel> GetEmployeesSuperiorReportViewModelList(List<Guid> idEmployees, bool onlyWithSuperior) =>
+            GenericRepository.QueryCustom<EmployeesSuperiorReportViewModel>(@"SELECT e.Number, e.Name, d.Name AS Department, s.Name AS SuperiorName, es.Level
+                FROM Employees e LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                LEFT JOIN EmployeesSuperiors es ON es.IdEmployees = e.IdEmployees AND es.DeletedAt IS NULL
+                LEFT JOIN Employees s ON s.IdEmployees = es.IdEmployeesSuperior
+                WHERE e.IdEmployees IN @Ids" + (onlyWithSuperior ? " AND s.IdEmployees IS NOT NULL" : "") + " ORDER BY e.Name, es.Level", new { Ids = idEmployees }).ToList();
+
+        /// <summary>The subordinates of the given employees, by level.</summary>
+        public List<EmployeesSubordinateReportViewModel> GetEmployeesSubordinateReportViewModelList(List<Guid> idEmployees) =>
+            GenericRepository.QueryCustom<EmployeesSubordinateReportViewModel>(@"SELECT e.Number, e.Name, s.Number AS SubordinateNumber, s.Name AS SubordinateName, es.Level
+                FROM EmployeesSuperiors es INNER JOIN Employees e ON e.IdEmployees = es.IdEmployeesSuperior
+                INNER JOIN Employees s ON s.IdEmployees = es.IdEmployees
+                WHERE es.DeletedAt IS NULL AND es.IdEmployeesSuperior IN @Ids ORDER BY e.Name, es.Level, s.Name", new { Ids = idEmployees }).ToList();
+
+        #endregion
+
+        /// <summary>Who read / downloaded the documents of the warnings published in the range (only the given employees when any).</summary>
+        public List<WarningDocumentEmployeeReportViewModel> GetWarningsDocumentsEmployeesByWarnings(List<Guid> idWarnings, List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<WarningDocumentEmployeeReportViewModel>(@"SELECT w.Title, d.DocumentName, e.Number, e.Name, de.Readed, de.DateReaded, de.Download, de.DateDownload
+                FROM WarningsDocumentsEmployees de INNER JOIN WarningsDocuments d ON d.IdWarningsDocuments = de.IdWarningsDocuments
+                INNER JOIN Warnings w ON w.IdWarnings = d.IdWarnings INNER JOIN Employees e ON e.IdEmployees = de.IdEmployees
+                WHERE de.DeletedAt IS NULL AND d.DeletedAt IS NULL AND w.IdWarnings IN @Warnings AND w.PublishDate BETWEEN @Start AND @End"
+                + (idEmployees.Count > 0 ? " AND de.IdEmployees IN @Employees" : "") + " ORDER BY w.Title, d.DocumentName, e.Name",
+                new { Warnings = idWarnings, Employees = idEmployees, Start = startDate, End = endDate }).ToList();
+
+        /// <summary>Per employee, the trainings of the year and their hours added up.</summary>
+        public List<TrainingReportViewModel> GetTrainingAccumulatedByYear(List<Guid> idEmployees, int year) =>
+            GenericRepository.QueryCustom<TrainingReportViewModel>(@"SELECT e.Number, e.Name, d.Name AS DepartmentName, COUNT(*) AS Trainings, SUM(COALESCE(t.NumberOfHours, 0)) AS NumberOfHours
+                FROM Training t INNER JOIN Employees e ON e.IdEmployees = t.IdEmployee LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                WHERE t.DeletedAt IS NULL AND t.IdEmployee IN @Ids AND t.DateTraining >= @Start AND t.DateTraining < @End
+                GROUP BY e.Number, e.Name, d.Name ORDER BY e.Name", new { Ids = idEmployees, Start = new DateTime(year, 1, 1), End = new DateTime(year + 1, 1, 1) }).ToList();
     }
 }
