@@ -115,25 +115,25 @@ namespace time.track_portal.ImportExport
                 ShowAlertBox(time.track.resources.Resources.Localization.Resx.NoDataToDisplayCheckIfHaveCodesParameterized, "Info", "");
             }
 
-            string stringMessagePt = string.Format(time.track.utils.Shared.Rm_GetString("ConsultArtsoft", "PT"), "Artsoft",
+            string stringMessagePt = string.Format(time.track.logic.Shared.Rm_GetString("ConsultArtsoft", "PT"), "Artsoft",
                                                                                                                   ASPxRadioButtonList1.SelectedItem.Text,
                                                                                                                   SelectionTree.DdNodes.Text,
                                                                                                                   ASPxDateEdit1.Text,
                                                                                                                   ASPxDateEdit2.Text);
 
-            string stringMessageEn = string.Format(time.track.utils.Shared.Rm_GetString("ConsultArtsoft", "EN"), "Artsoft",
+            string stringMessageEn = string.Format(time.track.logic.Shared.Rm_GetString("ConsultArtsoft", "EN"), "Artsoft",
                                                                                                                   ASPxRadioButtonList1.SelectedItem.Text,
                                                                                                                   SelectionTree.DdNodes.Text,
                                                                                                                   ASPxDateEdit1.Text,
                                                                                                                   ASPxDateEdit2.Text);
 
-            string stringMessageFr = string.Format(time.track.utils.Shared.Rm_GetString("ConsultArtsoft", "FR"), "Artsoft",
+            string stringMessageFr = string.Format(time.track.logic.Shared.Rm_GetString("ConsultArtsoft", "FR"), "Artsoft",
                                                                                                                   ASPxRadioButtonList1.SelectedItem.Text,
                                                                                                                   SelectionTree.DdNodes.Text,
                                                                                                                   ASPxDateEdit1.Text,
                                                                                                                   ASPxDateEdit2.Text);
 
-            string stringMessageEs = string.Format(time.track.utils.Shared.Rm_GetString("ConsultArtsoft", "ES"), "Artsoft",
+            string stringMessageEs = string.Format(time.track.logic.Shared.Rm_GetString("ConsultArtsoft", "ES"), "Artsoft",
                                                                                                                   ASPxRadioButtonList1.SelectedItem.Text,
                                                                                                                   SelectionTree.DdNodes.Text,
                                                                                                                   ASPxDateEdit1.Text,
@@ -377,10 +377,10 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                string stringMessagePt = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Artsoft");
-                string stringMessageEn = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Artsoft");
-                string stringMessageFr = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Artsoft");
-                string stringMessageEs = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Artsoft");
+                string stringMessagePt = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Artsoft");
+                string stringMessageEn = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Artsoft");
+                string stringMessageFr = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Artsoft");
+                string stringMessageEs = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Artsoft");
                 // The audit entry is written before the file exists, so it is recorded even when
                 // creation fails.
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", stringMessagePt, stringMessageEn, stringMessageFr, stringMessageEs, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");

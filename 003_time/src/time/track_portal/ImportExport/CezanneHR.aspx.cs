@@ -117,10 +117,10 @@ namespace time.track_portal.ImportExport {
             BuildFinalTable();
             loadData();
             //Adição de log
-            string descriptionPT = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "PT"), [time.track.utils.Shared.Rm_GetString("CezanneHR", "PT"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text]);
-            string descriptionEN = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "EN"), [time.track.utils.Shared.Rm_GetString("CezanneHR", "EN"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text]);
-            string descriptionFR = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "FR"), [time.track.utils.Shared.Rm_GetString("CezanneHR", "FR"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text]);
-            string descriptionES = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "ES"), [time.track.utils.Shared.Rm_GetString("CezanneHR", "ES"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text]);
+            string descriptionPT = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "PT"), [time.track.logic.Shared.Rm_GetString("CezanneHR", "PT"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text]);
+            string descriptionEN = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "EN"), [time.track.logic.Shared.Rm_GetString("CezanneHR", "EN"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text]);
+            string descriptionFR = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "FR"), [time.track.logic.Shared.Rm_GetString("CezanneHR", "FR"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text]);
+            string descriptionES = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "ES"), [time.track.logic.Shared.Rm_GetString("CezanneHR", "ES"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text]);
             // The consult is audited before the query runs, so it is logged even when no punches
             // are found.
             TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", descriptionPT, descriptionEN, descriptionFR, descriptionES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
@@ -246,10 +246,10 @@ namespace time.track_portal.ImportExport {
                 string fileName = "CezanneHR_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xlsx";
 
                 //Adição de log
-                string descriptionPT = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Cezanne HR");
-                string descriptionEN = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Cezanne HR");
-                string descriptionFR = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Cezanne HR");
-                string descriptionES = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Cezanne HR");
+                string descriptionPT = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Cezanne HR");
+                string descriptionEN = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Cezanne HR");
+                string descriptionFR = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Cezanne HR");
+                string descriptionES = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Cezanne HR");
                 // The export audit uses the same audit id as the consult.
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", descriptionPT, descriptionEN, descriptionFR, descriptionES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 

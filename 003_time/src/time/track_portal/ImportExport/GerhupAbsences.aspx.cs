@@ -211,10 +211,10 @@ namespace time.track_portal.ImportExport
 
             // One audit text is built per language (PT, EN, FR, ES) from the same selection and
             // dates.
-            string strPT = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "PT"), time.track.utils.Shared.Rm_GetString("GerhupAbsences", "PT"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string strEN = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "EN"), time.track.utils.Shared.Rm_GetString("GerhupAbsences", "EN"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string strFR = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "FR"), time.track.utils.Shared.Rm_GetString("GerhupAbsences", "FR"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string strES = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "ES"), time.track.utils.Shared.Rm_GetString("GerhupAbsences", "ES"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string strPT = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "PT"), time.track.logic.Shared.Rm_GetString("GerhupAbsences", "PT"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string strEN = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "EN"), time.track.logic.Shared.Rm_GetString("GerhupAbsences", "EN"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string strFR = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "FR"), time.track.logic.Shared.Rm_GetString("GerhupAbsences", "FR"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string strES = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "ES"), time.track.logic.Shared.Rm_GetString("GerhupAbsences", "ES"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
             TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", strPT, strEN, strFR, strES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
             ASPxGridView1.DataSource = _finalresult33;
@@ -301,10 +301,10 @@ namespace time.track_portal.ImportExport
                     ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + redirectPath + "','_blank');", true);
                 }
 
-                string strPT = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "PT"), time.track.utils.Shared.Rm_GetString("GerhupAbsences", "PT"));
-                string strEN = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "EN"), time.track.utils.Shared.Rm_GetString("GerhupAbsences", "EN"));
-                string strFR = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "FR"), time.track.utils.Shared.Rm_GetString("GerhupAbsences", "FR"));
-                string strES = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "ES"), time.track.utils.Shared.Rm_GetString("GerhupAbsences", "ES"));
+                string strPT = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), time.track.logic.Shared.Rm_GetString("GerhupAbsences", "PT"));
+                string strEN = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), time.track.logic.Shared.Rm_GetString("GerhupAbsences", "EN"));
+                string strFR = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), time.track.logic.Shared.Rm_GetString("GerhupAbsences", "FR"));
+                string strES = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), time.track.logic.Shared.Rm_GetString("GerhupAbsences", "ES"));
                 // Uses the same audit id as the query, with a text that records an export instead.
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", strPT, strEN, strFR, strES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 

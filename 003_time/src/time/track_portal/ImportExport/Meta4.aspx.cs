@@ -113,10 +113,10 @@ namespace time.track_portal.ImportExport
 
             loadData();
 
-            string webMessagePT = String.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "PT"), time.track.utils.Shared.Rm_GetString("META4", "PT"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string webMessageEN = String.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "EN"), time.track.utils.Shared.Rm_GetString("META4", "EN"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string webMessageFR = String.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "FR"), time.track.utils.Shared.Rm_GetString("META4", "FR"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string webMessageES = String.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "ES"), time.track.utils.Shared.Rm_GetString("META4", "ES"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string webMessagePT = String.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "PT"), time.track.logic.Shared.Rm_GetString("META4", "PT"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string webMessageEN = String.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "EN"), time.track.logic.Shared.Rm_GetString("META4", "EN"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string webMessageFR = String.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "FR"), time.track.logic.Shared.Rm_GetString("META4", "FR"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string webMessageES = String.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "ES"), time.track.logic.Shared.Rm_GetString("META4", "ES"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
 
             TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", webMessagePT, webMessageEN, webMessageFR, webMessageES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
@@ -276,10 +276,10 @@ namespace time.track_portal.ImportExport
                 try //try create file
                 {
                     // add export audit
-                    string webMessagePT = String.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "META4");
-                    string webMessageEN = String.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "META4");
-                    string webMessageFR = String.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "META4");
-                    string webMessageES = String.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "META4");
+                    string webMessagePT = String.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "META4");
+                    string webMessageEN = String.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "META4");
+                    string webMessageFR = String.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "META4");
+                    string webMessageES = String.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "META4");
                     TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", webMessagePT, webMessageEN, webMessageFR, webMessageES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
                     DataTable dt = (DataTable)ASPxGridView1.DataSource;
                     string strLine;

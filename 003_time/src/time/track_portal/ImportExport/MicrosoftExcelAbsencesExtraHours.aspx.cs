@@ -109,10 +109,10 @@ namespace time.track_portal.ImportExport
                 ShowAlertBox(time.track.resources.Resources.Localization.Resx.NoDataToDisplayCheckIfHaveCodesParameterized, "Info", "");
             }
 
-            string webMessagePT = String.Format(time.track.utils.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "PT"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string webMessageEN = String.Format(time.track.utils.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "EN"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text); ;
-            string webMessageFR = String.Format(time.track.utils.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "FR"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text); ;
-            string webMessageES = String.Format(time.track.utils.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "ES"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text); ;
+            string webMessagePT = String.Format(time.track.logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "PT"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string webMessageEN = String.Format(time.track.logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "EN"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text); ;
+            string webMessageFR = String.Format(time.track.logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "FR"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text); ;
+            string webMessageES = String.Format(time.track.logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "ES"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text); ;
 
             TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", webMessagePT, webMessageEN, webMessageFR, webMessageES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 

@@ -101,16 +101,16 @@ namespace time.track_portal.ImportExport
 
             // The same audit text is recorded in four languages. Each template receives the page
             // name, the selected export type, the node selection text and both dates.
-            var pt = string.Format(time.track.utils.Shared.Rm_GetString("ConsultSageForAccountants", "PT"), "SageForAccountants",
+            var pt = string.Format(time.track.logic.Shared.Rm_GetString("ConsultSageForAccountants", "PT"), "SageForAccountants",
                 ASPxRadioButtonList1.SelectedItem.Text,
                 SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            var en = string.Format(time.track.utils.Shared.Rm_GetString("ConsultSageForAccountants", "EN"), "SageForAccountants",
+            var en = string.Format(time.track.logic.Shared.Rm_GetString("ConsultSageForAccountants", "EN"), "SageForAccountants",
                 ASPxRadioButtonList1.SelectedItem.Text,
                 SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            var fr = string.Format(time.track.utils.Shared.Rm_GetString("ConsultSageForAccountants", "FR"), "SageForAccountants",
+            var fr = string.Format(time.track.logic.Shared.Rm_GetString("ConsultSageForAccountants", "FR"), "SageForAccountants",
                 ASPxRadioButtonList1.SelectedItem.Text,
                 SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            var es = string.Format(time.track.utils.Shared.Rm_GetString("ConsultSageForAccountants", "ES"), "SageForAccountants",
+            var es = string.Format(time.track.logic.Shared.Rm_GetString("ConsultSageForAccountants", "ES"), "SageForAccountants",
                 ASPxRadioButtonList1.SelectedItem.Text,
                 SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
             TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", pt, en, fr, es, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
@@ -370,10 +370,10 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                var pt = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "SageForAccountants");
-                var en = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "SageForAccountants");
-                var fr = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "SageForAccountants");
-                var es = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "SageForAccountants");
+                var pt = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "SageForAccountants");
+                var en = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "SageForAccountants");
+                var fr = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "SageForAccountants");
+                var es = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "SageForAccountants");
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", pt, en, fr, es, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
                 
                 StreamWriter outputFile;

@@ -130,10 +130,10 @@ namespace time.track_portal.ImportExport
             _finalresult13.Clear();
             _finalresultForm10.Clear();
 
-            string pt = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "PT"), time.track.utils.Shared.Rm_GetString("SendysExportMoviments", "PT"), this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
-            string uk = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "EN"), time.track.utils.Shared.Rm_GetString("SendysExportMoviments", "EN"), this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
-            string fr = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "FR"), time.track.utils.Shared.Rm_GetString("SendysExportMoviments", "FR"), this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
-            string es = string.Format(time.track.utils.Shared.Rm_GetString("ConsultMoviments", "ES"), time.track.utils.Shared.Rm_GetString("SendysExportMoviments", "ES"), this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
+            string pt = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "PT"), time.track.logic.Shared.Rm_GetString("SendysExportMoviments", "PT"), this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
+            string uk = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "EN"), time.track.logic.Shared.Rm_GetString("SendysExportMoviments", "EN"), this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
+            string fr = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "FR"), time.track.logic.Shared.Rm_GetString("SendysExportMoviments", "FR"), this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
+            string es = string.Format(time.track.logic.Shared.Rm_GetString("ConsultMoviments", "ES"), time.track.logic.Shared.Rm_GetString("SendysExportMoviments", "ES"), this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
             string idUser = TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString();
 
             // Consult and export both write an audit entry under the same identifier, with text in
@@ -296,10 +296,10 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                string pt = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Sendys");
-                string uk = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Sendys");
-                string fr = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Sendys");
-                string es = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Sendys");
+                string pt = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Sendys");
+                string uk = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Sendys");
+                string fr = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Sendys");
+                string es = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Sendys");
                 string idUser = TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString();
 
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", pt, uk, fr, es, idUser, "Portal");

@@ -174,10 +174,10 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                string logMsgPT = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Sicasal");
-                string logMsgEN = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Sicasal");
-                string logMsgFR = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Sicasal");
-                string logMsgES = string.Format(time.track.utils.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Sicasal");
+                string logMsgPT = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Sicasal");
+                string logMsgEN = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Sicasal");
+                string logMsgFR = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Sicasal");
+                string logMsgES = string.Format(time.track.logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Sicasal");
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", logMsgPT, logMsgEN, logMsgFR, logMsgES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
                 // The name contains only the year and an unpadded month, such as _2024_3, so
