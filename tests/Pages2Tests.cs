@@ -34,6 +34,7 @@ namespace time.track.tests
         [InlineData("time/track_portal/ImportExport/InfosMulti.aspx")]
         [InlineData("time/track_portal/ImportExport/IntegrationExcelReasons.aspx")]
         [InlineData("time/track_portal/ImportExport/IntegrationMovementsExcel.aspx")]
+        [InlineData("time/track_portal/ImportExport/ImportTasksTxt.aspx")]
         public void ExportPageRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession())
@@ -43,6 +44,21 @@ namespace time.track.tests
                 Assert.Contains("title: 'Module not purchased'", browser.Html);
                 Assert.DoesNotContain("No data to display", browser.Html.Substring(browser.Html.IndexOf("Module not purchased")));
             }
+        }
+
+        // ImportTasksTxt's save: a new code is inserted, a known code is updated in place.
+        [Fact]
+        public void TaskImportInsertsThenUpdatesByCode()
+        {
+            var db = Portal.NewLogic().DbMethods;
+            string code = new System.Random().Next(100000, 999999).ToString();
+            var hours = new System.DateTime(2000, 1, 1, 8, 30, 0);
+            string id = db.AddOrUpdateTaskManagement("-1", code, "Task A", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task A", "obs", hours, "", "", null, "", "", "", "", "", "", "", "", "", "", false);
+            db.AddOrUpdateTaskManagement(id, code, "Task B", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task B", "obs2", hours.AddHours(1), "", "", null, "");
+            var rows = db.getTaskManagementByCode(code).Rows;
+            Assert.Equal(1, rows.Count);
+            Assert.Equal("Task B", rows[0]["name"].ToString());
+            Assert.Equal(9, System.Convert.ToDateTime(rows[0]["expectedHours"]).Hour);
         }
 
         // The vacation and absence readers the payroll exports (Medidata, Meta4, Gerhup) are built on.

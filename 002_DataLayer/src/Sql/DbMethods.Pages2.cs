@@ -158,5 +158,26 @@ namespace DataLayer.Sql
         /// <summary>The task with that code.</summary>
         public DataTable getTaskManagementByCode(string code) =>
             repository.QueryDataTable("SELECT * FROM TaskManagement WHERE deletedAt IS NULL AND code = @Code", new { Code = code });
+
+        private static Guid? OptId(string id) => Guid.TryParse(id, out Guid g) ? g : (Guid?)null;
+
+        /// <summary>Inserts the task when idTaskManagement is "-1" (or not an id), else updates it; its id, or "-1" when not saved. Further values callers pass after idEmployees are not stored.</summary>
+        public string AddOrUpdateTaskManagement(string idTaskManagement, string code, string name, string idTaskManagementProfile, int active, string barcodeNumber, string idParent, string idMachines, string idTaskManagementUnits,
+            int minNumberEmployees, int maxNumberEmployees, int taskManagementIndexType, int taskManagementIndexValue, string idCostCenter, string nameDevice, string observations, DateTime expectedHours,
+            string card, string iconName, byte[] iconBytes, string codeAuxiliar, string idEmployees = "", params object[] unused)
+        {
+            bool isNew = !Guid.TryParse(idTaskManagement, out Guid id);
+            if (isNew) id = Guid.NewGuid();
+            var p = new { id, code, name, profile = OptId(idTaskManagementProfile), active, barcodeNumber, parent = OptId(idParent), machines = OptId(idMachines), units = OptId(idTaskManagementUnits),
+                minNumberEmployees, maxNumberEmployees, taskManagementIndexType, taskManagementIndexValue, costCenter = OptId(idCostCenter), nameDevice, observations, expectedHours,
+                card, iconName, iconBytes, codeAuxiliar, idEmployees, now = DateTime.Now };
+            string sql = isNew
+                ? @"INSERT INTO TaskManagement (idTaskManagement, code, name, idTaskManagementProfile, active, barcodeNumber, idParent, idMachines, idTaskManagementUnits, minNumberEmployees, maxNumberEmployees, taskManagementIndexType, taskManagementIndexValue, idCostCenter, nameDevice, observations, expectedHours, card, iconName, iconBytes, codeAuxiliar, idEmployees, createdAt)
+                    VALUES (@id, @code, @name, @profile, @active, @barcodeNumber, @parent, @machines, @units, @minNumberEmployees, @maxNumberEmployees, @taskManagementIndexType, @taskManagementIndexValue, @costCenter, @nameDevice, @observations, @expectedHours, @card, @iconName, @iconBytes, @codeAuxiliar, @idEmployees, @now)"
+                : @"UPDATE TaskManagement SET code = @code, name = @name, idTaskManagementProfile = @profile, active = @active, barcodeNumber = @barcodeNumber, idParent = @parent, idMachines = @machines, idTaskManagementUnits = @units,
+                    minNumberEmployees = @minNumberEmployees, maxNumberEmployees = @maxNumberEmployees, taskManagementIndexType = @taskManagementIndexType, taskManagementIndexValue = @taskManagementIndexValue, idCostCenter = @costCenter,
+                    nameDevice = @nameDevice, observations = @observations, expectedHours = @expectedHours, card = @card, iconName = @iconName, iconBytes = @iconBytes, codeAuxiliar = @codeAuxiliar, idEmployees = @idEmployees, updatedAt = @now WHERE idTaskManagement = @id";
+            return repository.Execute(sql, p) > 0 ? id.ToString() : "-1";
+        }
     }
 }
