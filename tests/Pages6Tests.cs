@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using time.track.logic;
 using System.Linq;
 using time.track.logic.Dtos;
 using Xunit;
@@ -100,6 +104,25 @@ namespace time.track.tests
                 Assert.Contains("Visitor deactivated", browser.Html);
                 Assert.DoesNotContain("Visitor list P6", browser.Html);
             }
+        }
+
+        [Fact]
+        public void AssignGroupPutsTheSelectedEmployeeInTheGroup()
+        {
+            var logic = Portal.NewLogic();
+            var group = new GroupDto { Code = "G6", Name = "Group P6 " + Guid.NewGuid().ToString("N") };
+            logic.Database.GenericRepository.Insert(group);
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "0 P6 employee", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "66" };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AccessControl/AssignGroupToEmployeesVisitors.aspx");
+                Assert.Contains(employee.Name, browser.Html);
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + group.Name).Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxGroup", option), ("ButtonSave", "Save"));
+                Assert.Contains("Group successfully added", browser.Html);
+            }
+            Assert.Equal(group.IdGroups, logic.Database.GetGroupEmployeeListDto(new List<Guid> { employee.IdEmployees }).Single().IdGroups);
         }
     }
 }

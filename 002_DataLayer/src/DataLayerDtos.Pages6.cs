@@ -11,6 +11,22 @@ namespace DataLayer
         private List<T> GetAllByName<T>(bool onlyEnabled) =>
             GenericRepository.QueryCustom<T>($"SELECT * FROM {Table<T>()} WHERE deletedAt IS NULL{(onlyEnabled ? " AND Enable = 1" : "")} ORDER BY Name").ToList();
 
+        #region Groups
+
+        // With onlyLive the deleted groups are left out.
+        public List<GroupDto> GetAllGroupDto(bool onlyLive) =>
+            GenericRepository.QueryCustom<GroupDto>($"SELECT * FROM {Table<GroupDto>()}{(onlyLive ? " WHERE deletedAt IS NULL" : "")} ORDER BY Name").ToList();
+        public List<GroupEmployeeDto> GetGroupEmployeeListDto(List<Guid> idEmployees) =>
+            GenericRepository.QueryCustom<GroupEmployeeDto>($"SELECT * FROM {Table<GroupEmployeeDto>()} WHERE deletedAt IS NULL AND IdEmployees IN @idEmployees", new { idEmployees }).ToList();
+        public bool AddGroupEmployeeDto(GroupEmployeeDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateGroupEmployeeDto(GroupEmployeeDto dto) => GenericRepository.Update(dto);
+        public List<GroupVisitorDto> GetGroupVisitorListDto(List<Guid> idVisitors) =>
+            GenericRepository.QueryCustom<GroupVisitorDto>($"SELECT * FROM {Table<GroupVisitorDto>()} WHERE deletedAt IS NULL AND IdVisitors IN @idVisitors", new { idVisitors }).ToList();
+        public bool AddGroupVisitorDto(GroupVisitorDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateGroupVisitorDto(GroupVisitorDto dto) => GenericRepository.Update(dto);
+
+        #endregion
+
         #region Sport
 
         public List<SportClassDto> GetAllSportClassDto(bool onlyEnabled) => GetAllByName<SportClassDto>(onlyEnabled);
