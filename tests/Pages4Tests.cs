@@ -55,6 +55,26 @@ namespace time.track.tests
             Assert.Contains(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee }), v => v.IdVacations == vacation.IdVacations);
         }
 
+        [Fact]
+        public void ApproveAbsencesAdminApprovesAPendingAbsence()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 abs " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4410" };
+            logic.Database.GenericRepository.Insert(employee);
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason P4A", Code = "P4A", Abbreviation = "P4A", Description = "p4" };
+            logic.Database.GenericRepository.Insert(reason);
+            var day = new DateTime(2026, 9, 7);
+            var absence = new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Reason = reason.IdReasons, StartDate = day, EndDate = day, DateOfProccess = day, Comments = "p4 pending absence" };
+            logic.Database.GenericRepository.Insert(absence);
+            using (var browser = Consult("ApproveAbsencesAdmin.aspx", employee.IdEmployees))
+            {
+                Assert.Contains("p4 pending absence", browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonApprove", "OK"));
+                Assert.DoesNotContain("p4 pending absence", browser.Html);
+            }
+            Assert.True(logic.Database.GetAbsenceDto(absence.IdAbsences).Approved);
+        }
+
         [Theory]
         [InlineData("PackageHoursToJustificationByEmployee.aspx")]
         [InlineData("time/track/portal/PackageHoursAvailable.aspx")]

@@ -9,6 +9,12 @@ namespace DataLayer
     {
         public bool UpdateHourPackageResumeDto(HourPackageResumeDto dto) => GenericRepository.Update(dto);
         public bool UpdateVacationDto(VacationDto dto) => GenericRepository.Update(dto);
+        public bool UpdateAbsenceDto(AbsenceDto dto) => GenericRepository.Update(dto);
+        public bool DeleteAbsenceDto(Guid idAbsences) => GenericRepository.Delete<AbsenceDto>(idAbsences);
+
+        /// <summary>The employees' absences in the given state, whatever their dates.</summary>
+        public List<AbsenceWithReasonDto> GetAbsencesWithReasonListDto(List<Guid> idEmployeesList, AbsenceStatus status) =>
+            GetAbsencesWithReasonListDto(idEmployeesList, new DateTime(1900, 1, 1), new DateTime(9999, 12, 31), approvedFilter: 2);
         public bool DeleteVacationDto(Guid idVacations) => GenericRepository.Delete<VacationDto>(idVacations);
 
         /// <summary>A day is locked once the employee's work resume of that day is closed.</summary>

@@ -10,6 +10,7 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using time.track.utils.ViewModels;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class ApproveAbsencesAdmin : BasePageExtended
 {

@@ -1,0 +1,33 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="ApproveAbsencesAdmin" MasterPageFile="~/Site.Master" %>
+<%@ Register Src="~/UserControls/SelectionTree.ascx" TagPrefix="uc" TagName="SelectionTree" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <div>
+        <dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" />
+        <uc:SelectionTree ID="SelectionTree" runat="server" />
+        <dx:ASPxButton ID="ASPxButton2" runat="server" OnClick="ASPxButtonConsult_Click" />
+        <dx:ASPxButton ID="ASPxButtonApproveSelected" runat="server" OnClick="ASPxButtonApproveSelected_Click" />
+        <dx:ASPxButton ID="ASPxButtonDeleteSelected" runat="server" OnClick="ASPxButtonDeleteSelected_Click" />
+    </div>
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdAbsences" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared">
+        <Columns>
+            <dx:GridViewCommandColumn ShowSelectCheckbox="true" />
+            <dx:GridViewDataTextColumn FieldName="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" />
+            <dx:GridViewDataTextColumn FieldName="WhoApproved" />
+            <dx:GridViewDataDateColumn FieldName="StartDate" />
+            <dx:GridViewDataDateColumn FieldName="EndDate" />
+            <dx:GridViewDataTextColumn FieldName="ReasonName" />
+            <dx:GridViewDataTextColumn FieldName="Comments" />
+            <dx:GridViewDataTextColumn Name="AlterarEstado" FieldName="IdAbsences">
+                <DataItemTemplate>
+                    <dx:ASPxButton ID="ASPxButtonApprove" runat="server" Text="OK" CommandArgument='<%# Eval("IdAbsences") %>' OnCommand="ButtonAprovar_Command" />
+                    <dx:ASPxButton ID="ASPxButtonRefuse" runat="server" Text="X" CommandArgument='<%# Eval("IdAbsences") %>' OnCommand="ButtonRecusar_Command" />
+                </DataItemTemplate>
+            </dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    </ContentTemplate></asp:UpdatePanel>
+</asp:Content>

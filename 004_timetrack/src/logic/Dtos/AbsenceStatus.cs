@@ -1,0 +1,7 @@
+namespace time.track.logic.Dtos
+{
+    public enum AbsenceStatus
+    {
+        PendingApproval
+    }
+}
