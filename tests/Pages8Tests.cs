@@ -94,5 +94,29 @@ namespace time.track.tests
             var vacation = Assert.Single(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, null, null, 0));
             Assert.Equal(3, vacation.NumberDays);
         }
+
+        [Fact]
+        public void SchedulesAreSwappedBetweenEmployees()
+        {
+            var logic = Portal.NewLogic();
+            var day = new DateTime(2026, 3, 10);
+            var employees = new[] { Guid.NewGuid(), Guid.NewGuid() };
+            var names = new[] { "S8A " + Guid.NewGuid().ToString("N"), "S8B " + Guid.NewGuid().ToString("N") };
+            for (int i = 0; i < 2; i++)
+            {
+                var schedule = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = names[i], Enabled = true };
+                logic.Database.GenericRepository.Insert(schedule);
+                logic.Database.GenericRepository.Insert(new EmployeeDto { IdEmployees = employees[i], Name = "P8 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "8" });
+                logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = day, IdEmployee = employees[i], IdSchedule = schedule.IdSchedules });
+            }
+            (string, string)[] form(string button) => new[] { ("SelectionTree1$DdNodes$TreeDeps$sel", employees[0].ToString()), ("SelectionTree2$DdNodes$TreeDeps$sel", employees[1].ToString()), ("ASPxDateEdit", "2026-03-10"), (button, "OK") };
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Schedules/SchedulesChangesBetweenEmployees.aspx").Post(form("ASPxButtonConsult"));
+                Assert.True(browser.Html.IndexOf(names[0]) >= 0 && browser.Html.IndexOf(names[0]) < browser.Html.IndexOf(names[1]));
+                browser.Post(form("ButtonSave")).Post(form("ASPxButtonConsult"));
+                Assert.True(browser.Html.IndexOf(names[1]) >= 0 && browser.Html.IndexOf(names[1]) < browser.Html.IndexOf(names[0]));
+            }
+        }
     }
 }

@@ -41,5 +41,36 @@ namespace DataLayer.Sql
         /// <summary>The vacations exported to Primavera/Sage: the employee's approved vacations in the range.</summary>
         public DataTable getEmployeeVacationsByPeriodToPrimavera(string idEmployee, DateTime startDate, DateTime endDate) =>
             GetEmployeeDatePeriodVacations(idEmployee, startDate, endDate);
+
+        /// <summary>The schedule change (idScheduleAfter) registered for the employee on that day.</summary>
+        public DataTable GetEmployeeScheduleChangeFromDate(string idEmployees, DateTime date) =>
+            repository.QueryDataTable("SELECT idScheduleBefore, idScheduleAfter FROM SchedulesChanges WHERE DeletedAt IS NULL AND IdEmployee = @Id AND Date >= @Start AND Date < @End ORDER BY CreatedAt DESC",
+                new { Id = Guid.Parse(idEmployees), Start = date.Date, End = date.Date.AddDays(1) });
+
+        /// <summary>The schedule (idSchedules, name).</summary>
+        public DataTable GetSchedule(string idSchedules) =>
+            repository.QueryDataTable("SELECT IdSchedules AS idSchedules, Name AS name FROM Schedules WHERE IdSchedules = @Id", new { Id = Guid.Parse(idSchedules) });
+
+        /// <summary>The schedule (idSchedules, name) assigned to the employee on that day.</summary>
+        public DataTable GetEmployeeScheduleFromDate(string idEmployees, DateTime date) =>
+            repository.QueryDataTable("SELECT s.IdSchedules AS idSchedules, s.Name AS name FROM AiSchedules a JOIN Schedules s ON s.IdSchedules = a.IdSchedule WHERE a.DeletedAt IS NULL AND a.IdEmployee = @Id AND a.Date >= @Start AND a.Date < @End",
+                new { Id = Guid.Parse(idEmployees), Start = date.Date, End = date.Date.AddDays(1) });
+
+        /// <summary>
+        /// Records a swap of schedules between two employees on a day; with flag 1 the swap is applied at once
+        /// (a schedule change per employee). Returns the rows written.
+        /// </summary>
+        public int AddSchedulesChangesRequest(string idEmployeeRequester, string idEmployees1, string idEmployees2, string idSchedules1, string idSchedules2,
+            DateTime date, int allowSaveAndSendPersonnelCard, int flag)
+        {
+            var now = DateTime.Now;
+            int rows = repository.Execute("INSERT INTO SchedulesChangesRequests (IdSchedulesChangesRequests, IdEmployees1, IdEmployees2, Date, CreatedAt) VALUES (@Id, @E1, @E2, @Date, @Now)",
+                new { Id = Guid.NewGuid(), E1 = Guid.Parse(idEmployees1), E2 = Guid.Parse(idEmployees2), Date = date.Date, Now = now });
+            if (flag == 1)
+                foreach (var (employee, before, after) in new[] { (idEmployees1, idSchedules1, idSchedules2), (idEmployees2, idSchedules2, idSchedules1) })
+                    rows += repository.Execute("INSERT INTO SchedulesChanges (IdSchedulesChange, Date, IdEmployee, Status, CreatedAt, idScheduleBefore, idScheduleAfter) VALUES (@Id, @Date, @E, 1, @Now, @Before, @After)",
+                        new { Id = Guid.NewGuid(), Date = date.Date, E = Guid.Parse(employee), Now = now, Before = Guid.Parse(before), After = Guid.Parse(after) });
+            return rows;
+        }
     }
 }
