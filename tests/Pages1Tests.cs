@@ -64,6 +64,20 @@ namespace time.track.tests
             }
         }
 
+        [Fact]
+        public void ProofOfLifeReportIsRefusedWithoutTheModuleAndItsQueryFindsAProof()
+        {
+            Logic logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic);
+            Assert.True(logic.Database.AddEmployeeProofOfLifeDto(new EmployeeProofOfLifeDto { IdEmployeesProofOfLifes = Guid.NewGuid(), DateRealProofOfLife = DateTime.Today, IdEmployees = employee.IdEmployees, DateProofOfLife = DateTime.Today, DateNextProofOfLife = DateTime.Today.AddYears(1) }));
+            Assert.Contains(logic.DbMethods.GetProofOfLifeReport(DateTime.Today, DateTime.Today.AddDays(1), "").Rows.Cast<System.Data.DataRow>(), r => (string)r["name"] == employee.Name);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/ProofOfLifeReport.aspx");
+                Assert.Contains("Module not purchased", browser.Html);
+            }
+        }
+
         static EmployeeDto NewEmployee(Logic logic, int typeOfApproval = 0)
         {
             var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = typeOfApproval == 0, IdDepartment = Oids.idDepartment, TypeOfApproval = typeOfApproval, RhEmployeeNumber = "7" };
