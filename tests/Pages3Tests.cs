@@ -104,5 +104,22 @@ namespace time.track.tests
                 Assert.Contains("17:30:00", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportAccessEmployeeDetailsListsTheChosenEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Access P3 " + Guid.NewGuid().ToString("N"), Number = 4245, RhEmployeeNumber = "4245", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = Open("ReportAccessEmployeeDetails.aspx"))
+            {
+                browser.Post(("ASPxButtonReport", "See report"));
+                Assert.Contains("You must select at least one employee", browser.Html);
+                Assert.DoesNotContain(">4245<", browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + employee.Name + "<", browser.Html);
+                Assert.Contains(">4245<", browser.Html);
+            }
+        }
     }
 }

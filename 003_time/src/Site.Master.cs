@@ -55,6 +55,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentReports", Id = "ReportSGACustomExcel", Text = () => Resx.CustomExport, Url = "~/ReportSGACustomExcel.aspx" },
         new MenuItem { Parent = "ParentReports", Id = "ReportTimesheet", Text = () => Resx.Timesheet, Url = "~/ReportTimesheet.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportTimeSheet },
         new MenuItem { Parent = "ParentReports", Id = "ReportMonthlySummary", Text = () => Resx.ReportMonthlySummary, Url = "~/time/track/ReportEmployeesMonthWorkResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMonthResume },
+        new MenuItem { Parent = "ParentReports", Id = "ReportAccessEmployeeDetails", Text = () => Resx.IndividualDetails, Url = "~/ReportAccessEmployeeDetails.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsEmployeesDetails },
         new MenuItem { Parent = "ParentCountPeople", Id = "CountPeopleDashboard", Text = () => Resx.Dashboard, Url = "~/DashboardCountPeople.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleDashboard },
         new MenuItem { Parent = "DashboardBI", Id = "DashboardBI", Text = () => Resx.Dashboard, Url = "~/DashboardBI.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "Employees", Text = () => Resx.Employees, Url = "~/EmployeeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesRead },

@@ -1,0 +1,26 @@
+using DevExpress.XtraReports.UI;
+using static time.track.ReportDesign;
+
+namespace time.track
+{
+    partial class XtraReportAccessEmployeesDetail
+    {
+        private void InitializeComponent()
+        {
+            Create(this);
+            TopMargin.HeightF = BottomMargin.HeightF = 10F;
+            Header(ReportHeader, xrPictureBox1, xrLabel_report, xrLabelReportTitle, null);
+            ReportHeader.HeightF = 85F;
+            PageHeader.Controls.Add(Table(xrTable1, 0F, 8F, Row(xrTableRow1, xrTableCellNumber, xrTableCellName, xrTableCellDepartment)));
+            PageHeader.HeightF = 25F;
+            Detail.Controls.Add(Table(xrTable2, 0F, 8F, Row(xrTableRow2, xrTableCellNumberValue, xrTableCellNameValue, xrTableCellDepartmentValue)));
+            xrTableCellNumberValue.Text = "[Number]";
+            xrTableCellNameValue.Text = "[Name]";
+            xrTableCellDepartmentValue.Text = "[DepartmentName]";
+            Fix(120F, xrTableCellNumber, xrTableCellNumberValue);
+            Detail.HeightF = 25F;
+            Footer(PageFooter, xrLine1, xrLabel_DateHour, xrPageInfo1, xrLine2, xrLabel2, xrLabelUsername, xrPageInfo);
+            Bands.AddRange(new Band[] { TopMargin, ReportHeader, PageHeader, Detail, PageFooter, BottomMargin });
+        }
+    }
+}
