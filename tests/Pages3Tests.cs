@@ -121,5 +121,23 @@ namespace time.track.tests
                 Assert.Contains(">4245<", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportAccessEmployeeMovementsListsOnlyAccessMovements()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Hits P3 " + Guid.NewGuid().ToString("N"), Number = 4246, RhEmployeeNumber = "4246", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(2026, 3, 4);
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, IsAccessMoviment) VALUES (@a, @e, @d1, 1), (@b, @e, @d2, 0)",
+                new { a = Guid.NewGuid(), b = Guid.NewGuid(), e = employee.IdEmployees, d1 = day.AddHours(8.25), d2 = day.AddHours(9.5) });
+            using (var browser = Open("ReportAccessEmployeeMovements.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + employee.Name + "<", browser.Html);
+                Assert.Contains("04-03-2026 08:15:00", browser.Html);
+                Assert.DoesNotContain("04-03-2026 09:30:00", browser.Html);
+            }
+        }
     }
 }

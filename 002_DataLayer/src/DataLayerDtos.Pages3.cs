@@ -26,5 +26,22 @@ namespace DataLayer
                 ORDER BY c.Date DESC", new { Start = start, End = end, Zones = idAccessZones, IdDevices = idDevices }).ToList();
 
         #endregion
+
+        #region Access reports
+
+        /// <summary>Access movements of the employees in the range (optionally only on the given devices), by number and date.</summary>
+        public List<ReportAccessEmployeeMovementsDto> GetReportAccessEmployeeMovementsListDto(List<Guid> idEmployees, DateTime start, DateTime end, List<Guid> idDevices = null) =>
+            GenericRepository.QueryCustom<ReportAccessEmployeeMovementsDto>(@"
+                SET DATEFORMAT ymd;
+                SELECT e.IdEmployees, e.Number, e.Name, d.Name AS DepartmentName, m.Date, dv.Name AS DeviceName
+                FROM Moviments m
+                INNER JOIN Employees e ON e.IdEmployees = m.IdEmployee
+                LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                LEFT JOIN Devices dv ON dv.IdDevices = m.Device
+                WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.IdEmployee IN @Ids AND m.Date BETWEEN @Start AND @End" +
+                (idDevices != null ? " AND m.Device IN @Devices" : "") + @"
+                ORDER BY e.Number, m.Date", new { Ids = idEmployees, Start = start, End = end, Devices = idDevices }).ToList();
+
+        #endregion
     }
 }

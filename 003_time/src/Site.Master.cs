@@ -56,6 +56,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentReports", Id = "ReportTimesheet", Text = () => Resx.Timesheet, Url = "~/ReportTimesheet.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportTimeSheet },
         new MenuItem { Parent = "ParentReports", Id = "ReportMonthlySummary", Text = () => Resx.ReportMonthlySummary, Url = "~/time/track/ReportEmployeesMonthWorkResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMonthResume },
         new MenuItem { Parent = "ParentReports", Id = "ReportAccessEmployeeDetails", Text = () => Resx.IndividualDetails, Url = "~/ReportAccessEmployeeDetails.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsEmployeesDetails },
+        new MenuItem { Parent = "ParentReports", Id = "ReportAccessEmployeeMovements", Text = () => Resx.HitsEmployees, Url = "~/ReportAccessEmployeeMovements.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsEmployeessAccess },
         new MenuItem { Parent = "ParentCountPeople", Id = "CountPeopleDashboard", Text = () => Resx.Dashboard, Url = "~/DashboardCountPeople.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleDashboard },
         new MenuItem { Parent = "DashboardBI", Id = "DashboardBI", Text = () => Resx.Dashboard, Url = "~/DashboardBI.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "Employees", Text = () => Resx.Employees, Url = "~/EmployeeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesRead },
