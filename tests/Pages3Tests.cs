@@ -139,5 +139,27 @@ namespace time.track.tests
                 Assert.DoesNotContain("04-03-2026 09:30:00", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportAccessEmployeesTimePairsTheDevicesMovements()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Times P3 " + Guid.NewGuid().ToString("N"), Number = 4247, RhEmployeeNumber = "4247", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            Guid door = Guid.NewGuid(), other = Guid.NewGuid();
+            string name = "Door " + door.ToString("N").Substring(0, 6);
+            var day = new DateTime(2026, 3, 5);
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Enable) VALUES (@door, @name, 1), (@other, 'Other P3', 1); " +
+                "INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, IsAccessMoviment) VALUES (@a, @e, @d1, @door, 1), (@b, @e, @d2, @other, 1), (@c, @e, @d3, @door, 1)",
+                new { door, other, name, a = Guid.NewGuid(), b = Guid.NewGuid(), c = Guid.NewGuid(), e = employee.IdEmployees, d1 = day.AddHours(8), d2 = day.AddHours(10), d3 = day.AddHours(12.5) });
+            using (var browser = Open("ReportAccessEmployeesTime.aspx"))
+            {
+                string index = System.Text.RegularExpressions.Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("listBox", index), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-06"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + name + "<", browser.Html);
+                Assert.Contains("05-03-2026 12:30:00", browser.Html);
+                Assert.Contains(">04:30:00<", browser.Html);
+            }
+        }
     }
 }

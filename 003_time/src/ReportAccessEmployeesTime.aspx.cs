@@ -9,6 +9,7 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using SharedUtils = time.track.logic.SharedUtils;
+using Shared = time.track.utils.Shared;
 
 public partial class ReportAccessEmployeesTime : BasePageExtended {
     protected void Page_Load(object sender, EventArgs e) {
