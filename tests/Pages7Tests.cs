@@ -133,5 +133,15 @@ namespace time.track.tests
                 Assert.Contains("01-03-2026 - 20-03-2026", browser.Html);
             }
         }
+
+        [Fact]
+        public void PanelVacationDetailsAsksForTheType()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/PanelVacationDetails.aspx").Post(("ButtonSave", "Save"));
+                Assert.Contains("Please introduce the absences reasean", browser.Html);
+            }
+        }
     }
 }

@@ -12,5 +12,9 @@ namespace time.track.utils
         public static string MinutesToHourFormat(int minutes) => time.track.logic.SharedUtils.MinutesToHourFormat(minutes);
 
         public static string DateTimeToStringOnlyHourAbbreviated(DateTime date) => time.track.logic.SharedUtils.DateTimeToStringOnlyHourAbbreviated(date);
+
+        public static Guid GetGuid(object value) => time.track.logic.SharedUtils.GetGuid(value);
+
+        public static DateTime GetEndDay(DateTime date) => time.track.logic.SharedUtils.GetEndDay(date);
     }
 }

@@ -13,6 +13,7 @@ using TimeTrackLogic = time.track.logic.Logic;
 using time.track.utils.Enums;
 using DevExpress.Web;
 using time.track.resources.Resources;
+using Resources = time.track.resources;
 
 namespace time.track.portal
 {
