@@ -143,5 +143,24 @@ namespace time.track.tests
                 Assert.Contains("Please introduce the absences reasean", browser.Html);
             }
         }
+
+        [Fact]
+        public void PanelVacationListNewOpensTheDetails()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/PanelVacationList.aspx").Post(("ButtonNew", "New"));
+                Assert.Contains("showPanel();", browser.Html);
+            }
+            var logic = Portal.NewLogic();
+            Guid idEmployee = Guid.NewGuid(), idVacation = Guid.NewGuid(), idResume = Guid.NewGuid();
+            logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = idVacation, IdEmployees = idEmployee, StartDate = DateTime.Today, EndDate = DateTime.Today, DateOfProccess = DateTime.Today });
+            logic.Database.GenericRepository.Insert(new VacationResumeDto { IdVacationsResume = idResume, IdEmployee = idEmployee, Year = 2026, Total = 22, Used = 3, Code = "", Notes = "" });
+            Assert.Equal(1, logic.DbMethods.delEmployeeVacations(idEmployee.ToString(), idVacation.ToString()));
+            logic.DbMethods.UpdateVacationsResume(idResume.ToString(), idEmployee.ToString(), 2026, 22, 2, 0, "", "P7");
+            var row = logic.DbMethods.GetEmployeeYearVacationsResume(idEmployee.ToString(), 2026).Rows[0];
+            Assert.Equal(2d, Convert.ToDouble(row["used"]));
+            Assert.Equal("P7", row["notes"]);
+        }
     }
 }

@@ -52,5 +52,21 @@ namespace DataLayer.Sql
         /// <summary>Marks the device command deleted (CommandsDevices keeps no reason or user).</summary>
         public bool DeleteCommand(string idCommandsDevices, int origin, string reason, string idUser) =>
             repository.Delete<CommandsDeviceDto>(Guid.Parse(idCommandsDevices));
+    
+
+        /// <summary>Marks the employee's vacation deleted; the rows changed.</summary>
+        public int delEmployeeVacations(string idEmployee, string idVacation) =>
+            repository.Execute($"UPDATE {Table<VacationDto>()} SET DeletedAt = @Now WHERE IdVacations = @Id AND IdEmployees = @IdEmployee",
+                new { Now = DateTime.Now, Id = Guid.Parse(idVacation), IdEmployee = Guid.Parse(idEmployee) });
+
+        /// <summary>The employee's vacation resume of the year: idVacationsResume, total, used, older, code, notes.</summary>
+        public DataTable GetEmployeeYearVacationsResume(string idEmployee, int year) =>
+            repository.QueryDataTable($@"SELECT IdVacationsResume AS idVacationsResume, Total AS total, Used AS used, Older AS older, Code AS code, Notes AS notes
+                FROM {Table<VacationResumeDto>()} WHERE DeletedAt IS NULL AND IdEmployee = @IdEmployee AND Year = @Year", new { IdEmployee = Guid.Parse(idEmployee), Year = year });
+
+        /// <summary>Writes the vacation resume's figures; the rows changed.</summary>
+        public int UpdateVacationsResume(string idVacationsResume, string idEmployee, int year, double total, double used, double older, string code, string notes) =>
+            repository.Execute($@"UPDATE {Table<VacationResumeDto>()} SET IdEmployee = @IdEmployee, Year = @Year, Total = @Total, Used = @Used, Older = @Older, Code = @Code, Notes = @Notes, UpdatedAt = @Now
+                WHERE IdVacationsResume = @Id", new { Id = Guid.Parse(idVacationsResume), IdEmployee = Guid.Parse(idEmployee), Year = year, Total = total, Used = used, Older = older, Code = code, Notes = notes, Now = DateTime.Now });
     }
 }
