@@ -162,5 +162,15 @@ namespace time.track.tests
             Assert.Equal(2d, Convert.ToDouble(row["used"]));
             Assert.Equal("P7", row["notes"]);
         }
+
+        [Fact]
+        public void TaskManagementMovementsRefusesWithoutTheModule()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("TaskManagement/TaskManagementMovements.aspx");
+                Assert.Contains("Module not purchased", browser.Html);
+            }
+        }
     }
 }

@@ -123,6 +123,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentTaskManagement", Id = "Machines", Text = () => Resx.Machines, Url = "~/TaskManagement/MachinesList.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "Sectors", Text = () => Resx.Sectors, Url = "~/TaskManagement/Sectors.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "Tasks", Text = () => Resx.Tasks, Url = "~/TaskManagement/TaskManagementList.aspx" },
+        new MenuItem { Parent = "ParentTaskManagement", Id = "TaskManagementMovements", Text = () => Resx.Movements, Url = "~/TaskManagement/TaskManagementMovements.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalMovimentsUpdate },
         new MenuItem { Parent = "ParentTime", Id = "PackageHours", Text = () => Resx.PackageHours, Url = "~/time/track/portal/PackageHoursResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursResume },
         new MenuItem { Parent = "ParentTime", Id = "ApprovePackageHours", Text = () => Resx.ApprovePackageHours, Url = "~/time/track/portal/PackageHoursApprove.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursApprove },
         new MenuItem { Parent = "ParentTime", Id = "Exceptions", Text = () => Resx.Exceptions, Url = "~/ShowExceptions.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalExceptions },

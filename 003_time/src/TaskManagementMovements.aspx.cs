@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.utils;
+using Resources = time.track.resources.Resources;
 
 public partial class TaskManagement_TaskManagementMovements : BasePageExtended
 {
