@@ -8,6 +8,7 @@
     <dx:ASPxLabel ID="ASPxLabelGroup" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxGroup" runat="server" ValueField="IdGroups" TextField="Name" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="Id">
+    <SettingsPager Mode="ShowAllRecords" />
     <Columns>
         <dx:GridViewCommandColumn ShowSelectCheckbox="true" />
         <dx:GridViewDataTextColumn FieldName="Code" />
