@@ -194,5 +194,20 @@ namespace time.track.tests
             using (var browser = Admin())
                 Assert.Contains("Module not purchased", browser.Get(url).Html);
         }
+
+        [Fact]
+        public void ProfileDetailsAddsAProfileShownInTheList()
+        {
+            string name = "Prof " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            using (var browser = Admin())
+            {
+                browser.Get("Users/ProfileList.aspx").Post(("ButtonNew", "New"));
+                browser.Post(("TextBoxName", name), ("ASPxTreeView1", "0"), ("ButtonAdd", "Save"));
+                Assert.Contains("Permissions added with success", browser.Html);
+                var role = Portal.NewLogic().Database.GenericRepository.GetAll<RoleDto>().Single(r => r.Name == name);
+                Assert.Single(Portal.NewLogic().Database.GetAllFunctionRoleDto(), f => f.IdRoles == role.IdRoles);
+                Assert.Contains(name, browser.Get("Users/ProfileList.aspx").Html);
+            }
+        }
     }
 }

@@ -91,6 +91,7 @@ namespace time.track.logic
             tables.Schedules = repository.GetAll<ScheduleDto>().ToList();
             tables.Reasons = repository.GetAll<ReasonDto>().ToList();
             tables.Roles = repository.GetAll<RoleDto>().ToList();
+            tables.Functions = repository.GetAll<FunctionDto>().ToList();
             tables.TypeExtraHours = repository.GetAll<TypeExtraHourDto>().ToList();
             tables.TaskManagements = repository.GetAll<TaskManagementDto>().ToList();
             tables.CareerFunctions = repository.GetAll<CareerFunctionDto>().ToList();

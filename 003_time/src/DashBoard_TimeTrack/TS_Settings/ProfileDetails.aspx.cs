@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using time.track.logic.Dtos;
 using time.track.resources.Resources;
 using time.track.utils;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace DashBoard_TimeTrack.TS_Settings
 {
