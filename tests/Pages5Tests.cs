@@ -209,5 +209,27 @@ namespace time.track.tests
                 Assert.Contains(name, browser.Get("Users/ProfileList.aspx").Html);
             }
         }
+
+        [Fact]
+        public void ChangeWorkPlaneRecordsAChangeOfTheDaysSchedule()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P5 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "5" };
+            logic.Database.GenericRepository.Insert(employee);
+            var schedule = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "P5", Enabled = true };
+            logic.Database.AddScheduleDto(schedule);
+            var planned = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Planned P5", Abbreviation = "P5", Enabled = true };
+            logic.Database.AddScheduleDto(planned);
+            logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = new DateTime(2026, 3, 2), IdEmployee = employee.IdEmployees, IdSchedule = planned.IdSchedules });
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/ChangeWorkPlane.aspx");
+                string option = Regex.Match(browser.Html, "value=\"(\\d+)\">\\s*" + schedule.Name + "\\s*<").Groups[1].Value;
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-02"), ("ASPxComboBoxNewSchedule", option), ("ButtonSave", "Save"));
+                Assert.Contains("Change was successful", browser.Html);
+                var rows = logic.Database.GenericRepository.QueryDataTable("SELECT * FROM SchedulesChanges WHERE IdEmployee = @id AND idScheduleBefore = @p AND idScheduleAfter = @s", new { id = employee.IdEmployees, p = planned.IdSchedules, s = schedule.IdSchedules });
+                Assert.Equal(1, rows.Rows.Count);
+            }
+        }
     }
 }

@@ -1481,7 +1481,8 @@ CREATE TABLE SchedulesChanges (
     UpdatedAt datetime,
     DeletedAt datetime,
     idScheduleBefore uniqueidentifier,
-    idScheduleAfter uniqueidentifier
+    idScheduleAfter uniqueidentifier,
+    Origin int
 );
 GO
 

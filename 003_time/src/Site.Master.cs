@@ -147,6 +147,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentSettings", Id = "BreakTypes", Text = () => Resx.BreakTypes, Url = "~/Configurations/BreakTypeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsBreakTypeRead },
         new MenuItem { Parent = "ParentSettings", Id = "Profiles", Text = () => Resx.Profiles, Url = "~/Users/ProfileList.aspx" },
         new MenuItem { Parent = "ParentSchedules", Id = "SchedulesChanges", Text = () => Resx.ExchangeConsultation, Url = "~/Schedules/SchedulesChangesList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesChangesList },
+        new MenuItem { Parent = "ParentSchedules", Id = "ChangeWorkPlane", Text = () => Resx.ChangesInTheWorkPlan, Url = "~/Schedules/ChangeWorkPlane.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalChangeWorkPlan },
         new MenuItem { Parent = "ParentSettings", Id = "ChangePassword", Text = () => Resx.ChangePassword, Url = "~/Common/EditAcount.aspx" },
     };
 
