@@ -11,12 +11,12 @@ namespace DataLayer.Sql
 
         /// <summary>The employee's planned schedule of the day (the no-schedule day when none): one row with idSchedules.</summary>
         public DataTable GetEmployeeScheduleFromDate(string idEmployee, DateTime date) =>
-            repository.QueryDataTable("SELECT COALESCE((SELECT TOP 1 IdSchedule FROM AiSchedules WHERE DeletedAt IS NULL AND IdEmployee = @id AND Date >= @day AND Date < @next ORDER BY Date), @none) AS idSchedules",
+            repository.QueryDataTable("SELECT s.IdSchedules AS idSchedules, s.Name AS name FROM Schedules s WHERE s.IdSchedules = COALESCE((SELECT TOP 1 IdSchedule FROM AiSchedules WHERE DeletedAt IS NULL AND IdEmployee = @id AND Date >= @day AND Date < @next ORDER BY Date), @none)",
                 new { id = new Guid(idEmployee), day = date.Date, next = date.Date.AddDays(1), none = new Guid("0c4ee874-5dfc-4f9d-8b8f-be71e65fb8af") });
 
         /// <summary>The employee's schedule change of the day, if any (idSchedulesChange, idScheduleAfter ...).</summary>
         public DataTable GetEmployeeScheduleChangeFromDate(string idEmployee, DateTime date) =>
-            repository.QueryDataTable("SELECT * FROM SchedulesChanges WHERE DeletedAt IS NULL AND IdEmployee = @id AND Date >= @day AND Date < @next",
+            repository.QueryDataTable("SELECT * FROM SchedulesChanges WHERE DeletedAt IS NULL AND IdEmployee = @id AND Date >= @day AND Date < @next ORDER BY CreatedAt DESC",
                 new { id = new Guid(idEmployee), day = date.Date, next = date.Date.AddDays(1) });
 
         public DataTable GetSchedule(string idSchedules) =>

@@ -42,20 +42,6 @@ namespace DataLayer.Sql
         public DataTable getEmployeeVacationsByPeriodToPrimavera(string idEmployee, DateTime startDate, DateTime endDate) =>
             GetEmployeeDatePeriodVacations(idEmployee, startDate, endDate);
 
-        /// <summary>The schedule change (idScheduleAfter) registered for the employee on that day.</summary>
-        public DataTable GetEmployeeScheduleChangeFromDate(string idEmployees, DateTime date) =>
-            repository.QueryDataTable("SELECT idScheduleBefore, idScheduleAfter FROM SchedulesChanges WHERE DeletedAt IS NULL AND IdEmployee = @Id AND Date >= @Start AND Date < @End ORDER BY CreatedAt DESC",
-                new { Id = Guid.Parse(idEmployees), Start = date.Date, End = date.Date.AddDays(1) });
-
-        /// <summary>The schedule (idSchedules, name).</summary>
-        public DataTable GetSchedule(string idSchedules) =>
-            repository.QueryDataTable("SELECT IdSchedules AS idSchedules, Name AS name FROM Schedules WHERE IdSchedules = @Id", new { Id = Guid.Parse(idSchedules) });
-
-        /// <summary>The schedule (idSchedules, name) assigned to the employee on that day.</summary>
-        public DataTable GetEmployeeScheduleFromDate(string idEmployees, DateTime date) =>
-            repository.QueryDataTable("SELECT s.IdSchedules AS idSchedules, s.Name AS name FROM AiSchedules a JOIN Schedules s ON s.IdSchedules = a.IdSchedule WHERE a.DeletedAt IS NULL AND a.IdEmployee = @Id AND a.Date >= @Start AND a.Date < @End",
-                new { Id = Guid.Parse(idEmployees), Start = date.Date, End = date.Date.AddDays(1) });
-
         /// <summary>
         /// Records a swap of schedules between two employees on a day; with flag 1 the swap is applied at once
         /// (a schedule change per employee). Returns the rows written.
