@@ -1,15 +1,39 @@
 using System;
+using time.track.logic.Dtos;
 using System.Collections.Generic;
 using System.Linq;
 using time.track.resources.Resources.Localization;
 using time.track.utils.Enums;
 using System.ComponentModel;
-using time.track.logic.Dtos;
 
 namespace time.track.logic
 {
     public partial class Core
     {
+        /// <summary>Sends an alert e-mail to an employee's address; the flags are not used by this form.</summary>
+        public bool AddAlertEmailToEmployee(Guid idEmployee, string emailTo, string subject, string body, string attachment, bool flag1, bool flag2, bool flag3) =>
+            Utils.SendEmail(_logic, subject, body, emailTo, attachment);
+
+        /// <summary>NeedToSendAlert with a detail (e.g. the reason's name) added to the description.</summary>
+        public void NeedToSendAlert(Guid idEmployee, Guid idAlertType, DateTime date, string value1, string value2, string value3, string value4, string value5,
+            Guid idGeneral, string status, string url, string listOfDates, string portalUrl, string module, string detail) =>
+            NeedToSendAlert(idEmployee, idAlertType, date, value1, value2, value3, value4, value5, idGeneral, status, url, (listOfDates + " " + detail).Trim(), portalUrl, module);
+
+        /// <summary>Queues a command (Oids.idCommands...) with its parameters for the device to fetch.</summary>
+        public bool AddCommandsDeviceDto(Guid idDevices, Guid idCommands, string description, string parameters) =>
+            _logic.Database.AddCommandsDeviceDto(new CommandsDeviceDto { IdDevices = idDevices, IdCommands = idCommands, Description = description, Parameters = parameters });
+
+        /// <summary>CheckTrackingRequests with ids as text (empty: no approver).</summary>
+        public void CheckTrackingRequests(string idGeneral, string type, string idEmployee, bool approved, bool delete, string idEmployeeApproveReject) =>
+            CheckTrackingRequests(SharedUtils.GetGuid(idGeneral), type, SharedUtils.GetGuid(idEmployee), approved, delete, SharedUtils.GetGuid(idEmployeeApproveReject));
+
+        /// <summary>Asks for the day of each employee to be recalculated.</summary>
+        public void RecalcData(List<Guid> idEmployees, DateTime date, bool fromMovement = false)
+        {
+            foreach (Guid idEmployee in idEmployees)
+                RecalcData(idEmployee, date, fromMovement);
+        }
+
         /// <summary>Writes each of the employee's parameters as a row (name, value) of EmployeesParameters.</summary>
         public void SaveEmployeeParametersDto(EmployeeParameterSettings settings, EmployeeDto employee)
         {
