@@ -280,8 +280,6 @@ CREATE TABLE Breaks (
     EntryHour datetime,
     ExitHour datetime,
     IdSchedules uniqueidentifier,
-    IsDeleted bit,
-    IsNew bit,
     ProccessTimeAndMovs bit,
     StartEntryHour datetime,
     StartEntryHourDate datetime,
@@ -1995,7 +1993,6 @@ CREATE TABLE WarningsDocuments (
     DocumentBytes varbinary(max),
     DocumentName nvarchar(max),
     IdWarnings uniqueidentifier,
-    IsDeleted bit,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime

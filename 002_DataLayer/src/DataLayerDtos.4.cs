@@ -405,7 +405,9 @@ namespace DataLayer
         public bool UpdateEmployeeDto(EmployeeDto dto) => GenericRepository.Update(dto);
         public bool DeleteEmployeeDto(Guid idEmployees) => GenericRepository.Delete<EmployeeDto>(idEmployees);
 
-        public List<EmployeeDataChangedDto> GetEmployeeDataChangedListDto() => GenericRepository.GetAll<EmployeeDataChangedDto>().ToList();
+        // The changes still waiting for approval.
+        public List<EmployeeDataChangedDto> GetEmployeeDataChangedListDto() =>
+            GenericRepository.QueryCustom<EmployeeDataChangedDto>($"SELECT * FROM {Table<EmployeeDataChangedDto>()} WHERE DeletedAt IS NULL AND Approved = 0").ToList();
         public bool UpdateEmployeeDataChangedDto(EmployeeDataChangedDto dto) => GenericRepository.Update(dto);
         public bool DeleteEmployeeDataChangedDto(Guid idEmployeesDataChanged) => GenericRepository.Delete<EmployeeDataChangedDto>(idEmployeesDataChanged);
 
@@ -755,7 +757,8 @@ namespace DataLayer
         public AccessZoneDto GetAccessZoneDto(Guid idAccessZones) => GenericRepository.Get<AccessZoneDto>(idAccessZones);
         public bool AddAccessZoneDto(AccessZoneDto dto) => GenericRepository.Insert(dto);
         public bool UpdateAccessZoneDto(AccessZoneDto dto) => GenericRepository.Update(dto);
-        public bool DeleteAccessZoneDto(Guid idAccessZones) => GenericRepository.Delete<AccessZoneDto>(idAccessZones);
+        // AccessZoneList passes a zone's id, AccessZoneDetails a device link's id (IdAccessZonesDevices): the row with that key goes.
+        public bool DeleteAccessZoneDto(Guid id) => GenericRepository.Delete<AccessZoneDto>(id) | GenericRepository.Delete<AccessZoneDeviceDto>(id);
 
         public List<AccessZoneDeviceDto> GetAccessZoneDeviceListDtoByAccessZone(Guid idAccessZones) =>
             GenericRepository.QueryCustom<AccessZoneDeviceDto>($"SELECT * FROM {Table<AccessZoneDeviceDto>()} WHERE deletedAt IS NULL AND IdAccessZones = @IdAccessZones", new { IdAccessZones = idAccessZones }).ToList();
@@ -839,9 +842,19 @@ namespace DataLayer
 
         #region Monthly plans (profiles)
 
-        public bool AddProfileDto(ProfileDto dto) => GenericRepository.Insert(dto);
+        /// <summary>Inserts the plan; IsNew is cleared so the next save updates it.</summary>
+        public bool AddProfileDto(ProfileDto dto)
+        {
+            bool added = GenericRepository.Insert(dto);
+            if (added)
+                dto.IsNew = false;
+            return added;
+        }
         public bool UpdateProfileDto(ProfileDto dto) => GenericRepository.Update(dto);
-        public bool DeleteProfileDto(Guid id) => GenericRepository.Delete<ProfileDto>(id);
+        /// <summary>Deletes the plan unless an employee is given it (EmployeeProfile): false then, which the caller reads as "being used".</summary>
+        public bool DeleteProfileDto(Guid id) =>
+            !GenericRepository.QueryCustom<Guid>($"SELECT IdEmployeeProfile FROM {Table<EmployeeProfileDto>()} WHERE DeletedAt IS NULL AND IdProfile = @IdProfile", new { IdProfile = id }).Any()
+            && GenericRepository.Delete<ProfileDto>(id);
         public bool AddProfileDepartmentDto(ProfileDepartmentDto dto) => GenericRepository.Insert(dto);
         public bool DeleteProfileDepartmentDto(Guid id) => GenericRepository.Delete<ProfileDepartmentDto>(id);
 

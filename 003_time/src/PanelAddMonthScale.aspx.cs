@@ -128,8 +128,8 @@ public partial class PanelAddMonthScale : BasePageExtended
         Profile.AvailableToAllDepartments = ASPxCheckBoxAvailable.Checked;
         Profile.Enabled = ASPxCheckBoxAtive.Checked;
 
-        // IsNew comes from the session profile built in Page_Load. It is not cleared after an add,
-        // so a second save on the same page calls the add path again.
+        // IsNew comes from the session profile built in Page_Load. The add clears it, so a second
+        // save on the same page updates the plan.
         if (Profile.IsNew)
         {
             if (TimeTrackLogic.Logic.Database.AddProfileDto(Profile))

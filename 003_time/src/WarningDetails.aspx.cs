@@ -331,7 +331,8 @@ public partial class WarningDetails : BasePageExtended
             WarningDocumentDtoList.Add(new WarningDocumentDto()
             {
                 DocumentBytes = uploadedFile.FileBytes,
-                DocumentName = uploadedFile.FileName
+                DocumentName = uploadedFile.FileName,
+                IsNew = true
             });
             BindGridView();
         }

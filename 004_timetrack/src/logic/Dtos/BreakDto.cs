@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using time.track.Attributes;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace time.track.logic.Dtos
 {
@@ -8,14 +9,16 @@ namespace time.track.logic.Dtos
     public class BreakDto
     {
         [Key]
-        public Guid IdBreaks { get; set; }
+        public Guid IdBreaks { get; set; } = Guid.NewGuid();
         public Guid BreakType { get; set; }
         public bool CountToRemoveLunchHour { get; set; }
         public DateTime Duration { get; set; }
         public DateTime EntryHour { get; set; }
         public DateTime ExitHour { get; set; }
         public Guid IdSchedules { get; set; }
+        [NotMapped]
         public bool IsDeleted { get; set; }
+        [NotMapped]
         public bool IsNew { get; set; }
         public bool ProccessTimeAndMovs { get; set; }
         public DateTime StartEntryHour { get; set; }

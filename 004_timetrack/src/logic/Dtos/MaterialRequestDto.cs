@@ -9,7 +9,7 @@ namespace time.track.logic.Dtos
     public class MaterialRequestDto
     {
         [Key]
-        public Guid IdMaterialRequest { get; set; }
+        public Guid IdMaterialRequest { get; set; } = Guid.NewGuid();
         public string Description { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid? IdMaterialRequestOptions { get; set; }

@@ -9,7 +9,7 @@ namespace time.track.logic.Dtos
     public class MaterialRequestFileDto
     {
         [Key]
-        public Guid IdMaterialRequestFiles { get; set; }
+        public Guid IdMaterialRequestFiles { get; set; } = Guid.NewGuid();
         public byte[] FileBytes { get; set; }
         public string FileName { get; set; }
         public Guid IdMaterialRequest { get; set; }

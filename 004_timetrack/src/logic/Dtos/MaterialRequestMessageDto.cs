@@ -9,7 +9,7 @@ namespace time.track.logic.Dtos
     public class MaterialRequestMessageDto
     {
         [Key]
-        public Guid IdMaterialRequestMessages { get; set; }
+        public Guid IdMaterialRequestMessages { get; set; } = Guid.NewGuid();
         public Guid IdEmployees { get; set; }
         public Guid IdMaterialRequest { get; set; }
         [NotMapped]

@@ -9,10 +9,11 @@ namespace time.track.logic.Dtos
     public class WarningDocumentDto
     {
         [Key]
-        public Guid IdWarningsDocuments { get; set; }
+        public Guid IdWarningsDocuments { get; set; } = Guid.NewGuid();
         public byte[] DocumentBytes { get; set; }
         public string DocumentName { get; set; }
         public Guid IdWarnings { get; set; }
+        [NotMapped]
         public bool IsDeleted { get; set; }
         [NotMapped]
         public bool IsEdited { get; set; }

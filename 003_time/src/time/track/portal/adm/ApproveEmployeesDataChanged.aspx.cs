@@ -121,10 +121,9 @@ namespace time.track.portal.adm
                             variableName = "vigilantNumber";
                         }
 
-                        // Rejecting writes the stored Value back onto the employee, so Value must
-                        // hold the value to revert to. The property is matched by name without
-                        // regard to case.
-                        SharedUtils.SetPropertyValueIgnoreCase(employee, variableName, employeeDataChanged.EmployeeDataChanged.Value);
+                        // Rejecting writes the stored OldValue back onto the employee. The property
+                        // is matched by name without regard to case.
+                        SharedUtils.SetPropertyValueIgnoreCase(employee, variableName, employeeDataChanged.EmployeeDataChanged.OldValue);
 
                         TimeTrackLogic.Logic.Database.UpdateEmployeeDto(employee);
                         TimeTrackLogic.Logic.Core.CheckTrackingRequests(employee.IdEmployees, "editEmployee", employee.IdEmployees, false, true, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees);
