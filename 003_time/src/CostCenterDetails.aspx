@@ -14,7 +14,7 @@
             <dx:ASPxLabel ID="ASPxLabelDescription" runat="server" />
             <dx:ASPxTextBox ID="ASPxTextBoxDescription" runat="server" />
             <dx:ASPxLabel ID="ASPxLabelCostCenter" runat="server" />
-            <uc:SelectionTree ID="SelectionTree" runat="server" />
+            <uc:SelectionTree ID="SelectionTree" runat="server" Tree="CostCenters" />
         </ContentTemplate>
     </asp:UpdatePanel>
 </asp:Content>

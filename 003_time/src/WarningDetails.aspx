@@ -19,7 +19,7 @@
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdWarningsDocuments" OnCustomButtonCallback="ASPxGridView1_CustomButtonCallback"
         OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowValidating="ASPxGridView1_RowValidating">
         <Columns>
-            <dx:GridViewCommandColumn ShowDeleteButton="true">
+            <dx:GridViewCommandColumn ShowDeleteButton="true" ShowNewButtonInHeader="true">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="processOnServerDownloadButton" />
                 </CustomButtons>
@@ -28,5 +28,6 @@
         </Columns>
     </dx:ASPxGridView>
     </ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxUploadControl ID="ASPxUploadDocument" runat="server" OnFileUploadComplete="ASPxUploadDocument_FileUploadComplete" />
     <dx:ASPxUploadControl ID="UploadControl" runat="server" ShowUploadButton="true" OnFileUploadComplete="UploadControl_FileUploadComplete" />
 </asp:Content>

@@ -10,7 +10,7 @@ using time.track.utils.Enums;
 /// The logged user's departments and employees (EmployeeDetails.TreeDepartmentsEmployeesList) as a check-box tree
 /// in a drop-down. The drop-down's text shows the selection; the focused node is the first selected one.
 /// </summary>
-public class SelectionTree : System.Web.UI.UserControl
+public partial class SelectionTree : System.Web.UI.UserControl
 {
     public ASPxDropDownEdit DdNodes;
 
@@ -33,7 +33,7 @@ public class SelectionTree : System.Web.UI.UserControl
     {
         if (TreeDeps.DataSource != null || Details == null)
             return;
-        TreeDeps.DataSource = Details.TreeDepartmentsEmployeesList ?? new List<TreeDto>();
+        TreeDeps.DataSource = Nodes ?? new List<TreeDto>();
         TreeDeps.DataBind();
     }
 

@@ -4,7 +4,7 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server">
         <ContentTemplate>
             <dx:ASPxLabel ID="ASPxLabelDepartment" runat="server"></dx:ASPxLabel><br />
-            <uc:SelectionTree ID="SelectionTree" runat="server"></uc:SelectionTree><br />
+            <uc:SelectionTree ID="SelectionTree" runat="server" Tree="Departments"></uc:SelectionTree><br />
             <dx:ASPxButton ID="ButtonSave" runat="server"  OnClick="ButtonSave_Click"></dx:ASPxButton><br />
         </ContentTemplate>
     </asp:UpdatePanel>

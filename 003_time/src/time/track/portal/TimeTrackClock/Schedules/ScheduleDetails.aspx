@@ -21,9 +21,9 @@
     <dx:ASPxLabel ID="ASPxLabelAbrev" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxAbrev" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelWorkHours2" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxColor" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxColor" runat="server" TextField="Name" ValueField="Name" />
     <dx:ASPxLabel ID="ASPxLabelTextColor" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxTextColor" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxTextColor" runat="server" TextField="Name" ValueField="Name" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxCountAsNightHours" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRestWeek" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRestRequired" runat="server" />
