@@ -2,7 +2,7 @@
 # Starts the portal on http://127.0.0.1:8080/: the database stand-in, fastcgi-mono-server4 on
 # 127.0.0.1:9000 with the web root 003_time/src, and nginx in front of it.
 # "./start.sh stop" stops what it started. PORTAL_PORT, FASTCGI_PORT and PGPORT move it to other ports
-# (one instance a checkout).
+# (one instance a checkout); WEB_ROOT serves another copy of the web root (the tests serve their own).
 set -e
 PORTAL_PORT=${PORTAL_PORT:-8080}
 FASTCGI_PORT=${FASTCGI_PORT:-9000}
@@ -21,12 +21,12 @@ stop() {
 if [ "$1" = stop ]; then stop; exit 0; fi
 stop
 [ -f 003_time/src/bin/time.track.portal.dll ] || dotnet build time.track.sln
-[ -d 003_time/src/node_modules/sweetalert2 ] || (cd 003_time/src && npm ci --silent)
+web=${WEB_ROOT:-$root/003_time/src}
+[ -d "$web/node_modules/sweetalert2" ] || (cd "$web" && npm ci --silent)
 bash stubs/SqlServer/start-db.sh
 nohup python3 stubs/LicenceServer/licence_server.py 8091 > "$run/licence.log" 2>&1 &
 echo $! > "$run/licence.pid"
 # The database setting, written as FormDatabase writes it (Globals.Encode).
-web=$root/003_time/src
 if [ ! -f "$web/AppDatabase.txt" ]; then
   echo "print(time.track.logic.Globals.Encode(\"False|Data Source=127.0.0.1,$PGPORT;Initial Catalog=timetrack;User ID=postgres;Password=|False|$web|PT\", \"$web\"));" \
     | csharp -r:"$web/bin/time.track.logic.dll" > "$web/AppDatabase.txt"

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using time.track.logic;
+using time.track.logic.Dtos;
 using Xunit;
 
 namespace time.track.tests
@@ -21,15 +22,20 @@ namespace time.track.tests
         public static readonly string ConnectionString = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("PGPORT") ?? "5433") + ";Initial Catalog=timetrack;User ID=postgres;Password=";
         public static readonly string Root = FindRoot();
 
+        /// <summary>The test run's own copy of the web root, with the test-only page that opens the session behind the login's licence checks.</summary>
+        public static readonly string Web = Path.Combine(Path.GetTempPath(), "timetrack-web-" + Guid.NewGuid().ToString("N"));
+
         public Portal()
         {
+            Run("cp -a 003_time/src " + Web + " && rm -f " + Web + "/AppDatabase.txt && cp tests/TestLogin.aspx " + Web + "/");
+            Environment.SetEnvironmentVariable("WEB_ROOT", Web);
             Run("./start.sh");
-            using (var client = new HttpClient())
+            using (var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
                 for (int i = 0; i < 120; i++)
                 {
                     try
                     {
-                        if (client.GetAsync(Url + "Common/FormLogin.aspx").Result.IsSuccessStatusCode) return;
+                        if ((int)client.GetAsync(Url + "Common/FormLogin.aspx").Result.StatusCode < 500) return;
                     }
                     catch (AggregateException) { }
                     System.Threading.Thread.Sleep(1000);
@@ -37,7 +43,7 @@ namespace time.track.tests
             throw new Exception("The portal did not start");
         }
 
-        public void Dispose() => Run("./start.sh stop");
+        public void Dispose() => Run("./start.sh stop && rm -rf " + Web);
 
         /// <summary>The logic over the database as TimeTrack makes it, with its parameters and tables loaded.</summary>
         public static Logic NewLogic()
@@ -47,6 +53,29 @@ namespace time.track.tests
             logic.Parameters.LoadAuxiliarParameters();
             return logic;
         }
+
+        internal static EmployeeDto NewEmployee(Logic logic, int typeOfApproval = 0)
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = typeOfApproval == 0, IdDepartment = Oids.idDepartment, TypeOfApproval = typeOfApproval, RhEmployeeNumber = "7" };
+            logic.Database.GenericRepository.Insert(employee);
+            return employee;
+        }
+
+        internal static WebSession Open(string path)
+        {
+            var browser = new WebSession();
+            browser.LogIn("admin", "admin");
+            return browser.Get(path);
+        }
+
+        internal static WebSession Consult(string url, Guid employee)
+        {
+            var browser = new WebSession();
+            browser.LogIn("admin", "admin").Get(url).Post(("TreeDeps$sel", employee.ToString()), ("ASPxButton2", "Consult"));
+            return browser;
+        }
+
+        internal static WebSession Admin() => new WebSession().LogIn("admin", "admin");
 
         private static void Run(string command)
         {
@@ -86,8 +115,9 @@ namespace time.track.tests
         public string PostJson(string path, string json) =>
             client.PostAsync(path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
 
+        /// <summary>Opens the session behind the login's licence checks (the test run's TestLogin.aspx).</summary>
         public WebSession LogIn(string login, string password) =>
-            Get("Common/FormLogin.aspx").Post(("TextBoxLogin", login), ("TextBoxPassword", password), ("ButtonLogin", "Login"));
+            Get("TestLogin.aspx?login=" + Uri.EscapeDataString(login) + "&password=" + Uri.EscapeDataString(password));
 
         private WebSession Read(HttpResponseMessage response)
         {

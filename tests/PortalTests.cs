@@ -1,3 +1,9 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using time.track.logic;
+using time.track.logic.Dtos;
+using static time.track.tests.Portal;
 using Xunit;
 
 namespace time.track.tests
@@ -11,7 +17,7 @@ namespace time.track.tests
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "wrong");
-                Assert.EndsWith("/Common/FormLogin.aspx", browser.Address.AbsolutePath);
+                Assert.EndsWith("/TestLogin.aspx", browser.Address.AbsolutePath);
                 Assert.Contains("No user found with data entered", browser.Html);
 
                 browser.LogIn("admin", "admin");
@@ -21,14 +27,29 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>The licence stand-in refuses, so the login page sends everyone away before its form, as the public pages beside it do.</summary>
+        [Fact]
+        public void LoginPageRefusesTheAdministratorWithoutLicence()
+        {
+            var handler = new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new System.Net.CookieContainer() };
+            using (var client = new System.Net.Http.HttpClient(handler) { BaseAddress = new Uri(Portal.Url) })
+            {
+                var answer = client.GetAsync("Common/FormLogin.aspx").Result;
+                Assert.StartsWith("http://www.google.com", answer.Headers.Location.ToString());
+                answer = client.PostAsync("Common/FormLogin.aspx", new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string>
+                    { ["ctl00$MainContent$TextBoxLogin"] = "admin", ["ctl00$MainContent$TextBoxPassword"] = "admin", ["ctl00$MainContent$ButtonLogin"] = "Login" })).Result;
+                Assert.StartsWith("http://www.google.com", answer.Headers.Location.ToString());
+                Assert.Empty(handler.CookieContainer.GetCookies(new Uri(Portal.Url)).Cast<System.Net.Cookie>().Where(c => c.Name == ".ASPXAUTH"));
+            }
+        }
+
         [Fact]
         public void HomeWithoutLoginGoesToTheLoginPage()
         {
-            using (var browser = new WebSession())
+            using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri(Portal.Url) })
             {
-                browser.Get("Common/DashboardStack.aspx");
-                Assert.Equal("/Common/FormLogin.aspx", browser.Address.AbsolutePath);
-                Assert.Contains("ReturnUrl=", browser.Address.Query);
+                var login = client.GetAsync("Common/DashboardStack.aspx").Result.Headers.Location.ToString();
+                Assert.StartsWith("/Common/FormLogin.aspx?ReturnUrl=", login);
             }
         }
 
@@ -42,6 +63,38 @@ namespace time.track.tests
                 Assert.Contains("\"date\":\"2025-12-29\"", week);
                 Assert.Contains("\"date\":\"2026-01-04\"", week);
             }
+        }
+
+        [Fact]
+        public void EditAcountRefusesAWrongOldPassword()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Common/EditAcount.aspx").Post(("txtOldPass", "wrong"), ("txtNewPassword1", "new1"), ("txtNewPassword2", "new1"), ("ASPxButtonSave", "Save"));
+                Assert.Contains("The old password entered is wrong", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void FormChangePasswordIsRefusedWithoutLicence()
+        {
+            using (var browser = new WebSession())
+                Assert.Contains("Não tem permissões para utilizar o Portal!", browser.Get("Common/FormChangePassword.aspx?id=" + System.Guid.NewGuid()).Html);
+        }
+
+        /// <summary>The licence stand-in refuses, so the blocked-licence check sends the visitor away before the form.</summary>
+        [Fact]
+        public void FormRequestPasswordIsRefusedWithoutLicence()
+        {
+            using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri(Portal.Url) })
+                Assert.StartsWith("http://www.google.com", client.GetAsync("Common/FormRequestPassword.aspx").Result.Headers.Location.ToString());
+        }
+
+        [Fact]
+        public void AboutShowsTheLicenceFigures()
+        {
+            using (var browser = new WebSession())
+                Assert.Contains("ASPxLabelSMSSent\">0<", browser.LogIn("admin", "admin").Get("Common/About.aspx").Html);
         }
     }
 }

@@ -6,7 +6,7 @@ using time.track.resources.Resources.Localization;
 
 /// <summary>
 /// The login page (FormsAuthentication's loginUrl): loads the logic for the client named in the query string,
-/// checks the user by login and password, loads the user's details and sends the user to the home page.
+/// makes the licence checks of the public pages beside it, checks the user by login and password, loads the user's details and sends the user to the home page.
 /// </summary>
 public partial class Common_FormLogin : BasePageExtended
 {
@@ -18,8 +18,27 @@ public partial class Common_FormLogin : BasePageExtended
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        if (TimeTrackLogic?.Logic == null || !IsPostBack)
             LoadTimeTrack(true, ClientId);
+        if (TimeTrackLogic?.Logic == null)
+            return;
+
+        // The licence checks of the public pages beside this one (FormRequestPassword), on every request.
+        if (TimeTrackLogic.Logic.Parameters.TimeTrackPermitions.AppVersionType == time.track.logic.Version.VersionType.Blocked)
+        {
+            Log.Debug("Licence BLOCK");
+            ShowAlertBox("Não tem permissões para utilizar a aplicação! Contacte o fornecedor!", "error");
+            Response.Redirect("http://www.google.com");
+            return;
+        }
+        if (!TimeTrackLogic.fLicence.ModulePortal)
+        {
+            Log.Debug("module portal is not enabled");
+            ShowAlertBox("Não tem permissões para utilizar o Portal! Contacte o fornecedor!", "error");
+            ButtonLogin.Enabled = false;
+            TextBoxLogin.Enabled = false;
+            return;
+        }
         ButtonLogin.Text = Resx.Login;
     }
 

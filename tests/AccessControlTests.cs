@@ -1,16 +1,61 @@
 using System;
-using System.Collections.Generic;
-using System.Text.RegularExpressions;
 using time.track.logic;
-using System.Linq;
 using time.track.logic.Dtos;
 using Xunit;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Collections.Generic;
+using static time.track.tests.Portal;
 
 namespace time.track.tests
 {
     [Collection("portal")]
-    public class Pages6Tests
+    public class AccessControlTests
     {
+        [Fact]
+        public void DashboardCountPeopleAddsAManualCount()
+        {
+            var logic = Portal.NewLogic();
+            var zone = Guid.NewGuid();
+            var device = Guid.NewGuid();
+            string name = "P3 " + zone.ToString("N").Substring(0, 6);
+            logic.Database.GenericRepository.Execute("INSERT INTO AccessZones (IdAccessZones, Name, Enable, MaxCapacity) VALUES (@zone, @name, 1, 10); INSERT INTO Devices (IdDevices, Name, Enable) VALUES (@device, @name, 1); INSERT INTO AccessZonesDevices (IdAccessZonesDevices, IdAccessZones, IdDevices) VALUES (@link, @zone, @device)", new { zone, device, name, link = Guid.NewGuid() });
+            using (var browser = Open("DashboardCountPeople.aspx"))
+            {
+                string zoneIndex = System.Text.RegularExpressions.Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                string deviceIndex = System.Text.RegularExpressions.Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + name).Groups[1].Value;
+                browser.Post(("listBox", zoneIndex), ("ASPxComboBoxDevice", deviceIndex), ("ASPxSpinEditnumberEntries", "7"), ("ASPxSpinEditnumberExits", "2"), ("ASPxButtonManualValues", "Add"));
+                Assert.Contains("Successfully added", browser.Html);
+                Assert.Contains(">000005<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void AlarmDetailsAddsABuzzer()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/AlarmDetails.aspx").Post(("ASPxTextBoxName", "Bell P5"), ("ButtonSave", "Save"));
+                Assert.Contains("Buzzer added successfully", browser.Html);
+                Assert.Contains(Portal.NewLogic().Database.GetAllAlarmDto(), a => a.Name == "Bell P5");
+            }
+        }
+
+        [Fact]
+        public void AlarmListDeletesABuzzer()
+        {
+            string name = "Bell " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Portal.NewLogic().Database.AddAlarmDto(new AlarmDto { Name = name, TimeDateTime = DateTime.Now, Date = DateTime.Today });
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/AlarmList.aspx");
+                string row = Regex.Match(browser.Html, "DELETE\\|(\\d+)&#39;(?:(?!</tr>).)*?" + name, RegexOptions.Singleline).Groups[1].Value;
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
+                Assert.Contains("Alarm successfully deleted", browser.Html);
+                Assert.DoesNotContain(name, browser.Html);
+            }
+        }
+
         // Pages of licensed modules (sport, task management, visitors): the licence server refuses, so each page refuses.
         [Theory]
         [InlineData("AccessControl/SportClassList.aspx")]
@@ -123,6 +168,30 @@ namespace time.track.tests
                 Assert.Contains("Group successfully added", browser.Html);
             }
             Assert.Equal(group.IdGroups, logic.Database.GetGroupEmployeeListDto(new List<Guid> { employee.IdEmployees }).Single().IdGroups);
+        }
+
+        /// <summary>Sends an employee to a device, then finds and deletes the queued command on the comms page.</summary>
+        [Fact]
+        public void EmployeesDeviceSyncQueuesACommandThatCommsListsAndDeletes()
+        {
+            var logic = Portal.NewLogic();
+            var device = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "Device " + Guid.NewGuid().ToString("N"), Enable = true };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Employee P7", Number = 7007, Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(device);
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Devices/EmployeesDeviceSync.aspx");
+                var index = Regex.Match(browser.Html, "value=\"(\\d+)\" /> " + device.Name).Groups[1].Value;
+                browser.Post(("ASPxDropDownEdit1$listBox", index), ("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("Button1", "Sync"));
+                Assert.Contains("Process finished", browser.Html);
+
+                browser.Get("Devices/EmployeesDeviceComms.aspx").Post(("ASPxDropDownEdit1$listBox", index), ("ButtonImport", "Consult"));
+                Assert.Contains("7007|", browser.Html);
+                var command = Regex.Match(browser.Html, "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", command), ("ASPxButtonDeleteSelected", "Delete"));
+                Assert.DoesNotContain("7007|", browser.Html);
+            }
         }
     }
 }

@@ -4,25 +4,13 @@ using System.Text.RegularExpressions;
 using time.track.logic;
 using time.track.logic.Dtos;
 using Xunit;
+using static time.track.tests.Portal;
 
 namespace time.track.tests
 {
     [Collection("portal")]
-    public class Pages5Tests
+    public class SchedulesTests
     {
-        private static WebSession Admin() => new WebSession().LogIn("admin", "admin");
-
-        [Fact]
-        public void DepartmentDetailsSavesANewDepartment()
-        {
-            using (var browser = Admin())
-            {
-                browser.Get("Configurations/DepartmentDetails.aspx").Post(("ASPxTextBoxName", "Dept P5"), ("ASPxTextBoxCode", "P5"), ("ButtonSave", "Save"));
-                Assert.Contains("Data saved successfully", browser.Html);
-                Assert.Contains(Portal.NewLogic().Database.GetAllDepartmentDto(), d => d.Name == "Dept P5" && d.Code == "P5");
-            }
-        }
-
         [Fact]
         public void ScheduleListShowsAndDeletesADailyPlan()
         {
@@ -39,16 +27,6 @@ namespace time.track.tests
             }
         }
 
-        [Fact]
-        public void EditAcountRefusesAWrongOldPassword()
-        {
-            using (var browser = Admin())
-            {
-                browser.Get("Common/EditAcount.aspx").Post(("txtOldPass", "wrong"), ("txtNewPassword1", "new1"), ("txtNewPassword2", "new1"), ("ASPxButtonSave", "Save"));
-                Assert.Contains("The old password entered is wrong", browser.Html);
-            }
-        }
-
         [Theory]
         [InlineData("SequentialScales/ScheduleSequenceList.aspx")]
         [InlineData("SequentialScales/ScheduleSequenceDetails.aspx")]
@@ -57,56 +35,6 @@ namespace time.track.tests
         {
             using (var browser = Admin())
                 Assert.Contains("Module not purchased", browser.Get(page).Html);
-        }
-
-        [Fact]
-        public void AlarmDetailsAddsABuzzer()
-        {
-            using (var browser = Admin())
-            {
-                browser.Get("Configurations/AlarmDetails.aspx").Post(("ASPxTextBoxName", "Bell P5"), ("ButtonSave", "Save"));
-                Assert.Contains("Buzzer added successfully", browser.Html);
-                Assert.Contains(Portal.NewLogic().Database.GetAllAlarmDto(), a => a.Name == "Bell P5");
-            }
-        }
-        [Fact]
-        public void AlarmListDeletesABuzzer()
-        {
-            string name = "Bell " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Portal.NewLogic().Database.AddAlarmDto(new AlarmDto { Name = name, TimeDateTime = DateTime.Now, Date = DateTime.Today });
-            using (var browser = Admin())
-            {
-                browser.Get("Configurations/AlarmList.aspx");
-                string row = Regex.Match(browser.Html, "DELETE\\|(\\d+)&#39;(?:(?!</tr>).)*?" + name, RegexOptions.Singleline).Groups[1].Value;
-                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
-                Assert.Contains("Alarm successfully deleted", browser.Html);
-                Assert.DoesNotContain(name, browser.Html);
-            }
-        }
-        const string Grid = "ctl00$MainContent$ASPxGridView1";
-
-        [Fact]
-        public void ReasonDetailsCreatesAReason()
-        {
-            using (var browser = Admin())
-            {
-                browser.Get("Configurations/ReasonDetails.aspx").Post(("ASPxTextBoxName", "Reason P5"), ("ASPxTextBoxabbreviation", "RP5"), ("ButtonSave", "Save"));
-                Assert.Contains("Reason created successfully", browser.Html);
-                Assert.Contains(Portal.NewLogic().Database.GenericRepository.GetAll<ReasonDto>(), r => r.Name == "Reason P5");
-            }
-        }
-
-        [Theory]
-        [InlineData("Configurations/BreakTypeList.aspx", "Lunch P5", "00:30")]
-        [InlineData("Zones/ZoneList.aspx", "Zone P5", "08:00")]
-        public void GridListAddsARow(string url, string name, string time)
-        {
-            using (var browser = Admin())
-            {
-                browser.Get(url).Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
-                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("ASPxGridView1$ed1", name), ("ASPxGridView1$ed3", time));
-                Assert.Contains(name, browser.Get(url).Html);
-            }
         }
 
         [Fact]
@@ -157,22 +85,6 @@ namespace time.track.tests
         }
 
         [Fact]
-        public void AlertListShowsAndDeletesAnAlert()
-        {
-            string name = "Alert " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Portal.NewLogic().Database.AddAlertDto(new AlertDto { IdAlerts = Guid.NewGuid(), Name = name, Date = DateTime.Today, Time = "10:00" });
-            using (var browser = Admin())
-            {
-                browser.Get("Alerts/AlertList.aspx");
-                string row = Regex.Match(browser.Html, "DELETE\\|(\\d+)&#39;(?:(?!</tr>).)*?" + name, RegexOptions.Singleline).Groups[1].Value;
-                Assert.NotEqual("", row);
-                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
-                Assert.Contains("Alert deleted successfully", browser.Html);
-                Assert.DoesNotContain(Portal.NewLogic().Database.GetAllAlertDto(), a => a.Name == name);
-            }
-        }
-
-        [Fact]
         public void HoursPerMonthShowsTheEmployeesExpectedHours()
         {
             var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Hours P5", Number = 5151, RhEmployeeNumber = "5151", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
@@ -196,21 +108,6 @@ namespace time.track.tests
         }
 
         [Fact]
-        public void ProfileDetailsAddsAProfileShownInTheList()
-        {
-            string name = "Prof " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            using (var browser = Admin())
-            {
-                browser.Get("Users/ProfileList.aspx").Post(("ButtonNew", "New"));
-                browser.Post(("TextBoxName", name), ("ASPxTreeView1", "0"), ("ButtonAdd", "Save"));
-                Assert.Contains("Permissions added with success", browser.Html);
-                var role = Portal.NewLogic().Database.GenericRepository.GetAll<RoleDto>().Single(r => r.Name == name);
-                Assert.Single(Portal.NewLogic().Database.GetAllFunctionRoleDto(), f => f.IdRoles == role.IdRoles);
-                Assert.Contains(name, browser.Get("Users/ProfileList.aspx").Html);
-            }
-        }
-
-        [Fact]
         public void ChangeWorkPlaneRecordsAChangeOfTheDaysSchedule()
         {
             var logic = Portal.NewLogic();
@@ -229,6 +126,41 @@ namespace time.track.tests
                 Assert.Contains("Change was successful", browser.Html);
                 var rows = logic.Database.GenericRepository.QueryDataTable("SELECT * FROM SchedulesChanges WHERE IdEmployee = @id AND idScheduleBefore = @p AND idScheduleAfter = @s", new { id = employee.IdEmployees, p = planned.IdSchedules, s = schedule.IdSchedules });
                 Assert.Equal(1, rows.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void PanelAddMonthScaleAddsAPlan()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Schedules/PanelAddMonthScale.aspx");
+                browser.Post(("ASPxTextBox1", "Plan P7"), ("ASPxTextBox3", "P7"), ("ButtonSave", "Save"));
+                Assert.Contains("Monthly plan successfully added", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void SchedulesAreSwappedBetweenEmployees()
+        {
+            var logic = Portal.NewLogic();
+            var day = new DateTime(2026, 3, 10);
+            var employees = new[] { Guid.NewGuid(), Guid.NewGuid() };
+            var names = new[] { "S8A " + Guid.NewGuid().ToString("N"), "S8B " + Guid.NewGuid().ToString("N") };
+            for (int i = 0; i < 2; i++)
+            {
+                var schedule = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = names[i], Enabled = true };
+                logic.Database.GenericRepository.Insert(schedule);
+                logic.Database.GenericRepository.Insert(new EmployeeDto { IdEmployees = employees[i], Name = "P8 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "8" });
+                logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = day, IdEmployee = employees[i], IdSchedule = schedule.IdSchedules });
+            }
+            (string, string)[] form(string button) => new[] { ("SelectionTree1$DdNodes$TreeDeps$sel", employees[0].ToString()), ("SelectionTree2$DdNodes$TreeDeps$sel", employees[1].ToString()), ("ASPxDateEdit", "2026-03-10"), (button, "OK") };
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Schedules/SchedulesChangesBetweenEmployees.aspx").Post(form("ASPxButtonConsult"));
+                Assert.True(browser.Html.IndexOf(names[0]) >= 0 && browser.Html.IndexOf(names[0]) < browser.Html.IndexOf(names[1]));
+                browser.Post(form("ButtonSave")).Post(form("ASPxButtonConsult"));
+                Assert.True(browser.Html.IndexOf(names[1]) >= 0 && browser.Html.IndexOf(names[1]) < browser.Html.IndexOf(names[0]));
             }
         }
     }

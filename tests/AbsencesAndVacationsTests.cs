@@ -3,24 +3,19 @@ using System.Linq;
 using time.track.logic;
 using time.track.logic.Dtos;
 using Xunit;
+using System.Text.RegularExpressions;
+using static time.track.tests.Portal;
 
 namespace time.track.tests
 {
     [Collection("portal")]
-    public class Pages4Tests
+    public class AbsencesAndVacationsTests
     {
         static Guid NewEmployee(Logic logic)
         {
             var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Test " + Guid.NewGuid(), Enable = true, IdDepartment = Oids.idDepartment };
             logic.Database.GenericRepository.Insert(employee);
             return employee.IdEmployees;
-        }
-
-        static WebSession Consult(string url, Guid employee)
-        {
-            var browser = new WebSession();
-            browser.LogIn("admin", "admin").Get(url).Post(("TreeDeps$sel", employee.ToString()), ("ASPxButton2", "Consult"));
-            return browser;
         }
 
         [Fact]
@@ -87,22 +82,6 @@ namespace time.track.tests
         }
 
         [Fact]
-        public void MailBoxMarksAMessageRead()
-        {
-            var logic = Portal.NewLogic();
-            var message = new MailBoxDto { IdMailBox = Guid.NewGuid(), IdEmployees = new Guid("eb4c28d1-77e4-4cb6-948e-37f10eecbe9a") };
-            logic.Database.GenericRepository.Insert(message);
-            using (var browser = new WebSession())
-            {
-                browser.LogIn("admin", "admin").Get("time/track/portal/MailBox.aspx");
-                var button = System.Text.RegularExpressions.Regex.Match(browser.Html, "name=\"([^\"]*ButtonReaded)\"").Groups[1].Value;
-                Assert.NotEmpty(button);
-                browser.Post(("__EVENTTARGET", button));
-            }
-            Assert.Equal(1, logic.Database.GetMailBoxDto(message.IdMailBox).Readed);
-        }
-
-        [Fact]
         public void ReportEmployeesAbsencesShowsTheAbsenceDays()
         {
             var logic = Portal.NewLogic();
@@ -135,19 +114,52 @@ namespace time.track.tests
         }
 
         [Fact]
-        public void ShowExceptionsListsTheEmployeesExceptions()
+        public void PanelVacationDetailsAsksForTheType()
         {
-            var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 exc " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4402" };
-            logic.Database.GenericRepository.Insert(employee);
-            logic.Database.GenericRepository.Execute("INSERT INTO Exceptions (IdException, Day, Month, Year, Date, IdEmployee, IdMoviment, ExceptionType, Priority, Comments, Trated, Ignored) VALUES (@Id, @Day, @Month, @Year, @Date, @IdEmployee, @Id, @Type, 1, 'x', 0, 0)",
-                new { Id = Guid.NewGuid(), DateTime.Today.Day, DateTime.Today.Month, DateTime.Today.Year, Date = DateTime.Today, IdEmployee = employee.IdEmployees, Type = new Guid("24c92363-f52f-44f1-b8c0-c10a09961cd7") });
             using (var browser = new WebSession())
             {
-                browser.LogIn("admin", "admin").Get("ShowExceptions.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd")), ("ASPxDateEdit2", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxButtonConsult", "Consult"));
-                Assert.Contains(employee.Name, browser.Html);
-                Assert.Contains("Movement in absence", browser.Html);
+                browser.LogIn("admin", "admin").Get("time/track/portal/PanelVacationDetails.aspx").Post(("ButtonSave", "Save"));
+                Assert.Contains("Please introduce the absences reasean", browser.Html);
             }
+        }
+
+        [Fact]
+        public void PanelVacationListNewOpensTheDetails()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/PanelVacationList.aspx").Post(("ButtonNew", "New"));
+                Assert.Contains("showPanel();", browser.Html);
+            }
+            var logic = Portal.NewLogic();
+            Guid idEmployee = Guid.NewGuid(), idVacation = Guid.NewGuid(), idResume = Guid.NewGuid();
+            logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = idVacation, IdEmployees = idEmployee, StartDate = DateTime.Today, EndDate = DateTime.Today, DateOfProccess = DateTime.Today });
+            logic.Database.GenericRepository.Insert(new VacationResumeDto { IdVacationsResume = idResume, IdEmployee = idEmployee, Year = 2026, Total = 22, Used = 3, Code = "", Notes = "" });
+            Assert.Equal(1, logic.DbMethods.delEmployeeVacations(idEmployee.ToString(), idVacation.ToString()));
+            logic.DbMethods.UpdateVacationsResume(idResume.ToString(), idEmployee.ToString(), 2026, 22, 2, 0, "", "P7");
+            var row = logic.DbMethods.GetEmployeeYearVacationsResume(idEmployee.ToString(), 2026).Rows[0];
+            Assert.Equal(2d, Convert.ToDouble(row["used"]));
+            Assert.Equal("P7", row["notes"]);
+        }
+
+        [Fact]
+        public void VacationsBookingAddsTheVacationOfTheSelectedEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P8 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "8801" };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                browser.Get("EmployeesDataAssignment.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Vacations booking\\s*<").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+                Assert.Contains("showPanelVacationsCreate();", browser.Html);
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelVacationsCreate.aspx");
+                browser.Post(("ASPxDateEditStartDate", "2026-03-02"), ("ASPxDateEditEndDate", "2026-03-04"), ("ButtonSave", "Confirm"));
+                Assert.Contains("There where added", browser.Html);
+            }
+            var vacation = Assert.Single(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, null, null, 0));
+            Assert.Equal(3, vacation.NumberDays);
         }
     }
 }

@@ -1,9 +1,14 @@
 using Xunit;
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using time.track.logic;
+using time.track.logic.Dtos;
 
 namespace time.track.tests
 {
     [Collection("portal")]
-    public class Pages2Tests
+    public class ImportsAndExportsTests
     {
         [Fact]
         public void ImportExportLandingShowsItsTitleAndMenu()
@@ -98,6 +103,20 @@ namespace time.track.tests
             Assert.Single(rows);
             Assert.Equal("Door P2", rows[0]["deviceName"]);
             Assert.Equal("4242", rows[0]["number"].ToString());
+        }
+
+        // Payroll exports need the exportation module, which the licence server never grants.
+        [Theory]
+        [InlineData("SageForAccountants")]
+        [InlineData("SendysExport")]
+        [InlineData("Sicasal")]
+        [InlineData("Sirhus")]
+        [InlineData("TSR")]
+        [InlineData("WinGSL")]
+        public void PayrollExportRefusesWithoutTheModule(string page)
+        {
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+                Assert.Contains("title: 'Module not purchased'", browser.Get("time/track_portal/ImportExport/" + page + ".aspx").Html);
         }
     }
 }

@@ -1,0 +1,251 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using time.track.logic;
+using time.track.logic.Dtos;
+using Xunit;
+using static time.track.tests.Portal;
+
+namespace time.track.tests
+{
+    [Collection("portal")]
+    public class EmployeesTests
+    {
+        static string Button(string html, string grid, string text, string button) =>
+            Regex.Match(html, "name=\"([^\"]+\\$r" + Row(html, grid, text) + "c\\d+\\$" + button + ")\"").Groups[1].Value;
+
+        // The grid row (from 0) showing text, and the name of a template button in it.
+        static int Row(string html, string grid, string text)
+        {
+            string table = html.Substring(html.IndexOf("id=\"ctl00_MainContent_" + grid + "\""));
+            return Regex.Matches(table.Substring(0, table.IndexOf(text)), "<tr>").Count - 2;
+        }
+
+        [Fact]
+        public void EmployeeListConsultShowsTheGrid()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("EmployeeList.aspx").Post(("ASPxButtonConsult", "Consult"));
+                Assert.Contains("Show inactive users", browser.Html);
+                Assert.Contains("DepartmentName", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ContactsListConsultShowsTheGrid()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ContactsList.aspx").Post(("ASPxButtonConsult", "Consult"));
+                Assert.Contains("Contacts", browser.Html);
+                Assert.Contains("Mobile", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void NewListShowsAStoredNews()
+        {
+            string name = "News " + Guid.NewGuid().ToString("N");
+            Assert.True(Portal.NewLogic().Database.AddNewDto(new NewDto { Name = name, Start = DateTime.Today, Stop = DateTime.Today.AddDays(7) }));
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("News/NewList.aspx");
+                Assert.Contains(name, browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ProofOfLifeDashboardIsRefusedWithoutTheModule()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Common/ProofOfLifeDashboard.aspx");
+                Assert.Contains("Module not purchased", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void MaterialRequestIsCreatedListedAndApproved()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string description = "boots " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("MaterialRequestDetails.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxQuantity", "2"), ("ASPxMemoDescription", description), ("ButtonSave", "Save"));
+                Assert.Contains("Order created successfully", browser.Html);
+                browser.Get("MaterialRequestList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2000-01-01"), ("ASPxDateEdit2", "2100-01-01"), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains(employee.Name, browser.Html);
+                browser.Post(("__EVENTTARGET", Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonAprovar")));
+            }
+            var request = logic.Database.GetMaterialRequestListDtoByEmployees(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).Single();
+            Assert.Equal(description, request.Description);
+            Assert.Equal(1, request.Status);
+        }
+
+        [Fact]
+        public void NewDetailsSavesANews()
+        {
+            var logic = Portal.NewLogic();
+            var type = new NewTypeDto { IdNewsType = Guid.NewGuid(), Name = "Type " + Guid.NewGuid().ToString("N") };
+            logic.Database.GenericRepository.Insert(type);
+            string name = "News " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("News/NewDetails.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + type.Name).Groups[1].Value;
+                browser.Post(("ASPxTextBoxName", name), ("ASPxComboBoxType", option), ("ASPxDateEditStart", "2026-01-01"), ("ASPxDateEditStop", "2026-01-31"), ("ButtonSave", "Save"));
+                Assert.Contains("News added successfully", browser.Html);
+            }
+            Assert.Contains(logic.Database.GetAllNewDto(), n => n.Name == name && n.IdNewsType == type.IdNewsType);
+        }
+
+        [Fact]
+        public void WarningListDeletesAWarning()
+        {
+            var logic = Portal.NewLogic();
+            var warning = new WarningDto { IdWarnings = Guid.NewGuid(), Title = "Warning " + Guid.NewGuid().ToString("N"), PublishDate = DateTime.Today };
+            logic.Database.AddWarningDto(warning);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningList.aspx");
+                Assert.Contains(warning.Title, browser.Html);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridViewWarnings"), ("__EVENTARGUMENT", "DELETE|" + Row(browser.Html, "ASPxGridViewWarnings", warning.Title)));
+                Assert.Contains("Warning deleted successfully", browser.Html);
+            }
+            Assert.DoesNotContain(logic.Database.GetAllWarningDto(), w => w.IdWarnings == warning.IdWarnings);
+        }
+
+        [Fact]
+        public void EmployeesDataAssignmentOpensThePanelOfTheChosenType()
+        {
+            NewEmployee(Portal.NewLogic());
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("EmployeesDataAssignment.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Department\\s*<").Groups[1].Value;
+                string shown = Regex.Match(browser.Html, "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", shown), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+                Assert.Contains("showPanelDepartment();", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ApproveEmployeesEnablesANewEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, 1);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/ApproveEmployees.aspx");
+                string approve = Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonAprovar");
+                browser.Post((approve, "OK"));
+            }
+            var approved = logic.Database.GetEmployeeDto(employee.IdEmployees);
+            Assert.True(approved.Enable);
+            Assert.Equal(0, approved.TypeOfApproval);
+        }
+
+        [Fact]
+        public void ApproveEmployeesDataChangedRejectionRevertsTheEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var change = new EmployeeDataChangedDto { IdEmployeesDataChanged = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old Street", Value = "Old Street" };
+            logic.Database.GenericRepository.Insert(change);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/adm/ApproveEmployeesDataChanged.aspx");
+                Assert.Contains(employee.Name, browser.Html);
+                string refuse = Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonRecusar");
+                browser.Post((refuse, "X"));
+            }
+            Assert.Equal("Old Street", logic.Database.GetEmployeeDto(employee.IdEmployees).Address);
+        }
+
+        [Fact]
+        public void WarningDetailsCreatesAWarning()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string title = "Notice " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxTitle", title), ("ASPxMemo1", "Body"), ("ButtonSave", "Save"));
+                Assert.Contains("Notice will come into force on the day", browser.Html);
+            }
+            var warning = logic.Database.GetAllWarningDto().Single(w => w.Title == title);
+            Assert.Contains(logic.Database.GetWarningListDtoByEmployee(employee.IdEmployees), w => w.IdWarnings == warning.IdWarnings);
+        }
+
+        [Fact]
+        public void MailBoxMarksAMessageRead()
+        {
+            var logic = Portal.NewLogic();
+            var message = new MailBoxDto { IdMailBox = Guid.NewGuid(), IdEmployees = new Guid("eb4c28d1-77e4-4cb6-948e-37f10eecbe9a") };
+            logic.Database.GenericRepository.Insert(message);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/MailBox.aspx");
+                var button = System.Text.RegularExpressions.Regex.Match(browser.Html, "name=\"([^\"]*ButtonReaded)\"").Groups[1].Value;
+                Assert.NotEmpty(button);
+                browser.Post(("__EVENTTARGET", button));
+            }
+            Assert.Equal(1, logic.Database.GetMailBoxDto(message.IdMailBox).Readed);
+        }
+
+        [Fact]
+        public void AlertListShowsAndDeletesAnAlert()
+        {
+            string name = "Alert " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Portal.NewLogic().Database.AddAlertDto(new AlertDto { IdAlerts = Guid.NewGuid(), Name = name, Date = DateTime.Today, Time = "10:00" });
+            using (var browser = Admin())
+            {
+                browser.Get("Alerts/AlertList.aspx");
+                string row = Regex.Match(browser.Html, "DELETE\\|(\\d+)&#39;(?:(?!</tr>).)*?" + name, RegexOptions.Singleline).Groups[1].Value;
+                Assert.NotEqual("", row);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
+                Assert.Contains("Alert deleted successfully", browser.Html);
+                Assert.DoesNotContain(Portal.NewLogic().Database.GetAllAlertDto(), a => a.Name == name);
+            }
+        }
+
+        // The panels act on the employees that EmployeesDataAssignment.aspx puts in the session; here each opens for the signed-in user.
+        [Theory]
+        [InlineData("PanelAiSchedule", "ASPxListBoxSchedule")]
+        [InlineData("PanelAutomaticInOut", "listBoxDaysToRepeat")]
+        [InlineData("PanelCompetences", "ASPxComboBoxSkill")]
+        [InlineData("PanelDepartments", "SelectionTree")]
+        [InlineData("PanelDocumentsType", "listBoxDocumentsType")]
+        [InlineData("PanelEmployeesTypeExtraHours", "ASPxGridViewEmployeesTypeExtraHours")]
+        [InlineData("PanelGender", "ASPxRadioButtonListGender")]
+        [InlineData("PanelLeaders", "ASPxListBoxTypeOfLevel")]
+        [InlineData("PanelMaritalStatus", "ASPxRadioButtonListMaritalStatus")]
+        [InlineData("PanelPackageHours", "packagePos")]
+        [InlineData("PanelParameters", "ASPxComboBoxGmtTime")]
+        [InlineData("PanelProfessionalCategory", "ASPxComboBoxCareerFunction")]
+        [InlineData("PanelProofOfLife", "ASPxDateEditDateNextProofOfLife")]
+        [InlineData("PanelScalesService", "ASPxComboBoxScale")]
+        [InlineData("PanelSchedules", "ASPxComboBoxSchedule")]
+        [InlineData("PanelTasks", "listBoxTasks")]
+        [InlineData("PanelTraining", "ASPxTextBoxName")]
+        [InlineData("PanelVacations", "ASPxComboBoxYear")]
+        [InlineData("PanelVacationsNotAllowed", "ASPxDateEditEndDate")]
+        [InlineData("PanelVacationsCreate", "ASPxDateEditEndDate")]
+        [InlineData("PanelWorkCity", "ASPxComboBoxWorkCity")]
+        [InlineData("PanelZones", "listBoxZones")]
+        public void PanelOpens(string page, string control)
+        {
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                browser.Get("time/track_portal/EmployeesDataAssignment/" + page + ".aspx");
+                Assert.Contains(control, browser.Html);
+                Assert.Contains("ButtonSave", browser.Html);
+                Assert.DoesNotContain("Exception", browser.Html);
+            }
+        }
+    }
+}

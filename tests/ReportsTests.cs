@@ -1,0 +1,317 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using time.track.logic;
+using time.track.logic.Dtos;
+using Xunit;
+using static time.track.tests.Portal;
+
+namespace time.track.tests
+{
+    [Collection("portal")]
+    public class ReportsTests
+    {
+        [Fact]
+        public void AccessMovementsRefusesAConsultWithoutEmployees()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AccessMovements.aspx").Post(("ASPxButtonConsult", "Consult"));
+                Assert.Contains("You must select at least one employee", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ProofOfLifeReportIsRefusedWithoutTheModuleAndItsQueryFindsAProof()
+        {
+            Logic logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic);
+            Assert.True(logic.Database.AddEmployeeProofOfLifeDto(new EmployeeProofOfLifeDto { IdEmployeesProofOfLifes = Guid.NewGuid(), DateRealProofOfLife = DateTime.Today, IdEmployees = employee.IdEmployees, DateProofOfLife = DateTime.Today, DateNextProofOfLife = DateTime.Today.AddYears(1) }));
+            Assert.Contains(logic.DbMethods.GetProofOfLifeReport(DateTime.Today, DateTime.Today.AddDays(1), "").Rows.Cast<System.Data.DataRow>(), r => (string)r["name"] == employee.Name);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/ProofOfLifeReport.aspx");
+                Assert.Contains("Module not purchased", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeesDataChangedHistoricListsAChange()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string value = "Street " + Guid.NewGuid().ToString("N");
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployeesDataChanged = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old", Value = value });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeesDataChangedHistoric.aspx");
+                Assert.Contains(value, browser.Html);
+                Assert.Contains(employee.Name, browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportsOfSuperiorsAndSubordinatesShowTheLink()
+        {
+            var logic = Portal.NewLogic();
+            var chief = NewEmployee(logic);
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new EmployeeSuperiorDto { IdEmployeesSuperiors = Guid.NewGuid(), IdEmployees = employee.IdEmployees, IdEmployeesSuperior = chief.IdEmployees, Level = 1 });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeesSuperior.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButton2", "Consult"));
+                Assert.Contains(chief.Name, browser.Html);
+                browser.Get("ReportEmployeesSubordinate.aspx").Post(("TreeDeps$sel", chief.IdEmployees.ToString()), ("ASPxButton2", "Consult"));
+                Assert.Contains(employee.Name, browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeesDaysClosedListsOnlyValidatedDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 2), Closed = true });
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 3) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeesDaysClosed.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()),
+                    ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxCheckBoxOnlyDaysClosed", "on"), ("ASPxButton2", "Consult"));
+                int closed = Regex.Matches(browser.Html, employee.Name).Count;
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxButton2", "Consult"));
+                Assert.Equal(closed + 1, Regex.Matches(browser.Html, employee.Name).Count);
+            }
+        }
+
+        [Fact]
+        public void ReportWarningsDocumentsEmployeesShowsWhoReadADocument()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var warning = new WarningDto { IdWarnings = Guid.NewGuid(), Title = "Warning " + Guid.NewGuid().ToString("N"), Description = "D", PublishDate = DateTime.Today };
+            var document = new WarningDocumentDto { IdWarningsDocuments = Guid.NewGuid(), IdWarnings = warning.IdWarnings, DocumentName = "rules.pdf" };
+            logic.Database.GenericRepository.Insert(warning);
+            logic.Database.GenericRepository.Insert(document);
+            logic.Database.GenericRepository.Insert(new WarningDocumentEmployeeDto { Id = Guid.NewGuid(), IdWarningsDocuments = document.IdWarningsDocuments, IdEmployees = employee.IdEmployees, Readed = true, DateReaded = DateTime.Now });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportWarningsDocumentsEmployees.aspx");
+                string option = Regex.Match(browser.Html, "value=\"(\\d+)\"[^>]*>\\s*" + warning.Title).Groups[1].Value;
+                browser.Post(("listBox", option), ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxButtonReport", "Consult"));
+                Assert.Contains("rules.pdf", browser.Html);
+                Assert.Contains(employee.Name, browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeeMovimentsShowsTheMovements()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new MovementDto { IdMoviments = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 2, 8, 31, 0) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeeMoviments.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-02"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("02-03-2026 08:31", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportTrainingAddsUpTheHoursOfTheYear()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new TrainingDto { IdTraining = Guid.NewGuid(), IdEmployee = employee.IdEmployees, DateTraining = new DateTime(2025, 3, 2), NumberOfHours = 17 });
+            logic.Database.GenericRepository.Insert(new TrainingDto { IdTraining = Guid.NewGuid(), IdEmployee = employee.IdEmployees, DateTraining = new DateTime(2025, 9, 2), NumberOfHours = 25 });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportTraining.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2025-06-01"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains(">42<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportCareerFunctionShowsTheFunctionOnTheDate()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var function = new CareerFunctionDto { IdCareerFunction = Guid.NewGuid(), Code = "CF", Name = "Function " + Guid.NewGuid().ToString("N") };
+            logic.Database.GenericRepository.Insert(function);
+            logic.Database.GenericRepository.Insert(new EmployeeCareerFunctionDto { IdEmployeesCareerFunctions = Guid.NewGuid(), IdEmployee = employee.IdEmployees, IdCareerFunction = function.IdCareerFunction, StartDate = new DateTime(2025, 1, 1), EndDate = new DateTime(2025, 12, 31) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportCareerFunction.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2025-06-01"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains(function.Name, browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-06-01"), ("ASPxButtonReport", "Generate"));
+                Assert.DoesNotContain(function.Name, browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportBirthdaysListsTheEmployeesBornInTheMonth()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "7", DateBirth = new DateTime(1990, 2, 14) };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportBirthdays.aspx").Post(("ASPxDateEdit1", "2026-02-10"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains("14-02-1990", browser.Html);
+                browser.Post(("ASPxDateEdit1", "2026-03-10"), ("ASPxButtonReport", "Generate"));
+                Assert.DoesNotContain(employee.Name, browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportWorkingDaysAsksForAnEmployee()
+        {
+            using (var browser = Open("ReportWorkingDays.aspx"))
+            {
+                Assert.Contains("Report working days", browser.Html);
+                browser.Post(("ASPxDateEditStartDate", "2026-01-01"), ("ASPxDateEditEndDate", "2026-01-20"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("You must select at least one employee", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportWorkingHoursAsksForAnEmployee()
+        {
+            using (var browser = Open("time/track/ReportW_WorkingHours_Webform.aspx"))
+            {
+                browser.Post(("ASPxDateEditStartDate", "2026-01-01"), ("ASPxDateEditEndDate", "2026-01-20"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("You must select at least one employee", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void DashboardBIOpensInTheMenu()
+        {
+            using (var browser = Open("DashboardBI.aspx"))
+                Assert.Contains("href=\"/DashboardBI.aspx\"", browser.Html);
+        }
+
+        [Fact]
+        public void ReportSystemAuditListsTheConsult()
+        {
+            using (var browser = Open("ReportSystemAudit.aspx"))
+            {
+                browser.Post(("ASPxDateEdit1", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("Consult report Report system audit", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportTimesheetShowsTheEmployeesDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Timesheet P3", Number = 4243, RhEmployeeNumber = "4243", Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(2026, 3, 2);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1) });
+            using (var browser = Open("ReportTimesheet.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("Timesheet P3", browser.Html);
+                Assert.Contains("02-03-2026", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportSGACustomExcelListsThePunchPairs()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "SGA P3", Number = 4244, RhEmployeeNumber = "4244", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(2026, 3, 3);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1) });
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored) VALUES (@a, @e, @d1, 0), (@b, @e, @d2, 0)",
+                new { a = Guid.NewGuid(), b = Guid.NewGuid(), e = employee.IdEmployees, d1 = day.AddHours(9), d2 = day.AddHours(17.5) });
+            using (var browser = Open("ReportSGACustomExcel.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonGenerate", "OK"));
+                Assert.Contains("SGA P3", browser.Html);
+                Assert.Contains("09:00:00", browser.Html);
+                Assert.Contains("17:30:00", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccessEmployeeDetailsListsTheChosenEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Access P3 " + Guid.NewGuid().ToString("N"), Number = 4245, RhEmployeeNumber = "4245", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = Open("ReportAccessEmployeeDetails.aspx"))
+            {
+                browser.Post(("ASPxButtonReport", "See report"));
+                Assert.Contains("You must select at least one employee", browser.Html);
+                Assert.DoesNotContain(">4245<", browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + employee.Name + "<", browser.Html);
+                Assert.Contains(">4245<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccessEmployeeMovementsListsOnlyAccessMovements()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Hits P3 " + Guid.NewGuid().ToString("N"), Number = 4246, RhEmployeeNumber = "4246", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(2026, 3, 4);
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, IsAccessMoviment) VALUES (@a, @e, @d1, 1), (@b, @e, @d2, 0)",
+                new { a = Guid.NewGuid(), b = Guid.NewGuid(), e = employee.IdEmployees, d1 = day.AddHours(8.25), d2 = day.AddHours(9.5) });
+            using (var browser = Open("ReportAccessEmployeeMovements.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + employee.Name + "<", browser.Html);
+                Assert.Contains("04-03-2026 08:15:00", browser.Html);
+                Assert.DoesNotContain("04-03-2026 09:30:00", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccessEmployeesTimePairsTheDevicesMovements()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Times P3 " + Guid.NewGuid().ToString("N"), Number = 4247, RhEmployeeNumber = "4247", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            Guid door = Guid.NewGuid(), other = Guid.NewGuid();
+            string name = "Door " + door.ToString("N").Substring(0, 6);
+            var day = new DateTime(2026, 3, 5);
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Enable) VALUES (@door, @name, 1), (@other, 'Other P3', 1); " +
+                "INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, IsAccessMoviment) VALUES (@a, @e, @d1, @door, 1), (@b, @e, @d2, @other, 1), (@c, @e, @d3, @door, 1)",
+                new { door, other, name, a = Guid.NewGuid(), b = Guid.NewGuid(), c = Guid.NewGuid(), e = employee.IdEmployees, d1 = day.AddHours(8), d2 = day.AddHours(10), d3 = day.AddHours(12.5) });
+            using (var browser = Open("ReportAccessEmployeesTime.aspx"))
+            {
+                string index = System.Text.RegularExpressions.Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("listBox", index), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-06"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + name + "<", browser.Html);
+                Assert.Contains("05-03-2026 12:30:00", browser.Html);
+                Assert.Contains(">04:30:00<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportMonthlySummaryShowsTheEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Month P7", Number = 4717, RhEmployeeNumber = "4717", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(2026, 3, 2);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/ReportEmployeesMonthWorkResume.aspx");
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-20"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("Month P7", browser.Html);
+                Assert.Contains("01-03-2026 - 20-03-2026", browser.Html);
+            }
+        }
+    }
+}
