@@ -119,6 +119,24 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void AccessZoneDetailsUntickingADeviceDropsItsLink()
+        {
+            var logic = Portal.NewLogic();
+            var zone = new AccessZoneDto { Name = "Zone " + Guid.NewGuid().ToString("N") };
+            var device = new DeviceDto { Name = "Door " + Guid.NewGuid().ToString("N"), Enable = true };
+            logic.Database.AddAccessZoneDto(zone);
+            logic.Database.GenericRepository.Insert(device);
+            logic.Database.AddAccessZoneDeviceDto(new AccessZoneDeviceDto { IdAccessZones = zone.IdAccessZones, IdDevices = device.IdDevices });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AccessControl/AccessZoneDetails.aspx?id=" + zone.IdAccessZones).Post(("ButtonSave", "Save"));
+                Assert.Contains("Update successfully", browser.Html);
+            }
+            Assert.Empty(logic.Database.GetAccessZoneDeviceListDtoByAccessZone(zone.IdAccessZones));
+            Assert.NotNull(logic.Database.GetAccessZoneDto(zone.IdAccessZones));
+        }
+
+        [Fact]
         public void ReturnCardOfAccessControlReturnsTheVisitorsCard()
         {
             var database = Portal.NewLogic().Database;

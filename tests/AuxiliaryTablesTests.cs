@@ -49,6 +49,19 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void BreakTypeListDeletesTheSelectedType()
+        {
+            var type = new BreakTypeDto { Name = "Tea " + Guid.NewGuid().ToString("N") };
+            Portal.NewLogic().Database.AddBreakTypeDto(type);
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/BreakTypeList.aspx").Post(("ASPxGridView1$sel", type.IdBreakType.ToString()), ("ASPxButtonDelete", "Delete"));
+                Assert.DoesNotContain(type.Name, browser.Html);
+            }
+            Assert.DoesNotContain(Portal.NewLogic().Database.GenericRepository.GetAll<BreakTypeDto>(), t => t.IdBreakType == type.IdBreakType);
+        }
+
+        [Fact]
         public void ProfileDetailsAddsAProfileShownInTheList()
         {
             string name = "Prof " + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -108,6 +121,22 @@ namespace time.track.tests
                 browser.Post(("ASPxTextBoxName", "Cost center P7"), ("ASPxTextBoxCode", "CC7"), ("ButtonSave", "Save"));
                 Assert.Contains("Cost center P7", browser.Get("AuxiliaryTables/CostCenterList.aspx").Html);
             }
+        }
+
+        [Fact]
+        public void CostCenterDetailsStoresTheChosenParentCostCenter()
+        {
+            var logic = Portal.NewLogic();
+            var parent = new CostCenterDto { Name = "CC " + Guid.NewGuid().ToString("N"), IdParent = Oids.idCostCenter };
+            logic.Database.AddCostCenterDto(parent);
+            string name = "CC child " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AuxiliaryTables/CostCenterDetails.aspx");
+                Assert.DoesNotContain("value=\"" + Oids.idDepartment + "\"", browser.Html);
+                browser.Post(("ASPxTextBoxName", name), ("TreeDeps$sel", parent.IdCostCenter.ToString()), ("ButtonSave", "Save"));
+            }
+            Assert.Equal(parent.IdCostCenter, logic.Database.GetAllCostCenterDto().Single(c => c.Name == name).IdParent);
         }
 
         [Fact] public void AptitudeExamsAddsARow() => AddsARow("AuxiliaryTables/AptitudeExams.aspx", "Exam P7");

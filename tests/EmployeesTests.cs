@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using time.track.logic;
 using time.track.logic.Dtos;
@@ -20,6 +25,26 @@ namespace time.track.tests
             string table = html.Substring(html.IndexOf("id=\"ctl00_MainContent_" + grid + "\""));
             return Regex.Matches(table.Substring(0, table.IndexOf(text)), "<tr>").Count - 2;
         }
+
+        // Posts the page's form as multipart, inputs (names ending as given) and one file in an upload input (WebSession posts url-encoded only).
+        static void PostFile(WebSession browser, string upload, string fileName, string body, params (string name, string value)[] inputs)
+        {
+            var fields = Regex.Matches(browser.Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            var names = Regex.Matches(browser.Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            foreach (var (name, value) in inputs)
+                fields[names.First(n => n.EndsWith(name))] = value;
+            var form = new MultipartFormDataContent();
+            foreach (var field in fields)
+                form.Add(new StringContent(field.Value), field.Key);
+            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(body)), names.First(n => n.EndsWith(upload)), fileName);
+            var client = (HttpClient)typeof(WebSession).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
+            typeof(WebSession).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { client.PostAsync(browser.Address, form).Result });
+        }
+
+        // The downloaded file the page opens (window.open or cpOpenWindowUrl), read over HTTP.
+        static string Downloaded(WebSession browser) =>
+            new HttpClient().GetStringAsync(Regex.Match(browser.Html, "(http://[^'\"]+/Content/Public/Downloads/[^'\"]+)").Groups[1].Value).Result;
 
         [Fact]
         public void EmployeeListConsultShowsTheGrid()
@@ -83,6 +108,38 @@ namespace time.track.tests
             var request = logic.Database.GetMaterialRequestListDtoByEmployees(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).Single();
             Assert.Equal(description, request.Description);
             Assert.Equal(1, request.Status);
+        }
+
+        [Fact]
+        public void MaterialRequestDetailsSavesANewRequestsMessageUnderIt()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("MaterialRequestDetails.aspx")
+                    .Post(("ASPxTexTBoxMessage", "size 42 please"), ("ASPxButtonAddMessage", "Add"))
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxQuantity", "1"), ("ASPxMemoDescription", "boots"), ("ButtonSave", "Save"));
+                Assert.Contains("Order created successfully", browser.Html);
+            }
+            var request = logic.Database.GetMaterialRequestListDtoByEmployees(new List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).Single();
+            Assert.Equal("size 42 please", logic.Database.GetMaterialRequestMessageListDtoByMaterialRequest(request.IdMaterialRequest).Single().Message);
+        }
+
+        [Fact]
+        public void MaterialRequestDetailsDownloadsARequestsFile()
+        {
+            var logic = Portal.NewLogic();
+            var request = new MaterialRequestDto { IdEmployees = NewEmployee(logic).IdEmployees, Description = "gloves" };
+            logic.Database.AddMaterialRequestDto(request);
+            logic.Database.AddMaterialRequestFileDto(new MaterialRequestFileDto { IdMaterialRequest = request.IdMaterialRequest, FileName = "size.txt", FileBytes = Encoding.UTF8.GetBytes("size M") });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("MaterialRequestDetails.aspx?idMaterialRequest=" + request.IdMaterialRequest);
+                string button = Regex.Match(browser.Html, "name=\"([^\"]+ImageButtonDownload)\"").Groups[1].Value;
+                browser.Post(("__EVENTTARGET", button));
+                Assert.Equal("size M", Downloaded(browser));
+            }
         }
 
         [Fact]
@@ -166,6 +223,26 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ApproveEmployeesDataChangedApprovesOneChangeAndRefusesAnother()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P21 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, Address = "New Street", PostalCode = "2000" };
+            logic.Database.GenericRepository.Insert(employee);
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployees = employee.IdEmployees, Name = "postalCode", OldValue = "1000", Value = "2000" });
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old Street", Value = "New Street" });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/adm/ApproveEmployeesDataChanged.aspx");
+                browser.Post((Button(browser.Html, "ASPxGridView1", ">2000<", "ButtonAprovar"), "X"));
+                Assert.DoesNotContain(">2000<", browser.Html);
+                browser.Post((Button(browser.Html, "ASPxGridView1", ">New Street<", "ButtonRecusar"), "X"));
+            }
+            var saved = logic.Database.GetEmployeeDto(employee.IdEmployees);
+            Assert.Equal("Old Street", saved.Address);
+            Assert.Equal("2000", saved.PostalCode);
+        }
+
+        [Fact]
         public void WarningDetailsCreatesAWarning()
         {
             var logic = Portal.NewLogic();
@@ -179,6 +256,44 @@ namespace time.track.tests
             }
             var warning = logic.Database.GetAllWarningDto().Single(w => w.Title == title);
             Assert.Contains(logic.Database.GetWarningListDtoByEmployee(employee.IdEmployees), w => w.IdWarnings == warning.IdWarnings);
+        }
+
+        [Fact]
+        public void WarningDetailsSavesItsUploadedDocuments()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string title = "Notice " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx");
+                PostFile(browser, "UploadControl", "one.txt", "first");
+                PostFile(browser, "UploadControl", "two.txt", "second");
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|1"));
+                Assert.DoesNotContain("two.txt", browser.Html);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "NEW"));
+                PostFile(browser, "ASPxUploadDocument", "three.txt", "third", ("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "UPDATE"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxTitle", title), ("ASPxMemo1", "Body"), ("ButtonSave", "Save"));
+            }
+            var warning = logic.Database.GetAllWarningDto().Single(w => w.Title == title);
+            var documents = logic.Database.GetWarningDocumentListDtoByWarning(warning.IdWarnings);
+            Assert.Contains(documents, d => d.DocumentName == "one.txt");
+            Assert.Contains(documents, d => d.DocumentName == "three.txt");
+        }
+
+        [Fact]
+        public void WarningDetailsDownloadsADocument()
+        {
+            var logic = Portal.NewLogic();
+            var warning = new WarningDto { Title = "Notice doc", Description = "Body", PublishDate = DateTime.Today };
+            logic.Database.AddWarningDto(warning);
+            logic.Database.AddWarningDocumentDto(new WarningDocumentDto { IdWarnings = warning.IdWarnings, DocumentName = "rules.txt", DocumentBytes = Encoding.UTF8.GetBytes("the rules") });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx?idWarning=" + warning.IdWarnings)
+                    .Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "CUSTOM|processOnServerDownloadButton|0"));
+                Assert.Equal("the rules", Downloaded(browser));
+            }
         }
 
         [Fact]
@@ -246,6 +361,26 @@ namespace time.track.tests
                 Assert.Contains("ButtonSave", browser.Html);
                 Assert.DoesNotContain("Exception", browser.Html);
             }
+        }
+
+        [Fact]
+        public void PanelDepartmentsMovesTheSelectedEmployeesToADepartment()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var department = new DepartmentDto { IdDepartment = Guid.NewGuid(), Name = "Dept " + Guid.NewGuid().ToString("N"), IdFather = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(department);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("EmployeesDataAssignment.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Department\\s*<").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelDepartments.aspx");
+                Assert.DoesNotContain("value=\"" + employee.IdEmployees + "\"", browser.Html);
+                browser.Post(("TreeDeps$sel", department.IdDepartment.ToString()), ("ButtonSave", "Confirm"));
+                Assert.Contains("Employees departament success", browser.Html);
+            }
+            Assert.Equal(department.IdDepartment, logic.Database.GetEmployeeDto(employee.IdEmployees).IdDepartment);
         }
     }
 }

@@ -49,6 +49,29 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ScheduleDetailsEditsAPlanWithABreakInPlace()
+        {
+            string name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            const string Grid = "ctl00$MainContent$ASPxGridView1";
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/ScheduleDetails.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
+                browser.Post(("ASPxGridView1$ed1", "12:00"), ("ASPxGridView1$ed2", "13:00"), ("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"));
+                browser.Post(("ASPxTextBoxName", name), ("ASPxTextBoxAbrev", "PB"), ("ASPxTimeEditEntryHour", "08:00"), ("ASPxTimeEditExitHour", "17:00"), ("ButtonSave", "Save"));
+                var plan = Portal.NewLogic().Database.GetAllScheduleDto().Single(s => s.Name == name);
+                browser.Get("Schedules/ScheduleDetails.aspx?idSchedule=" + plan.IdSchedules);
+                Assert.Contains("action=\"/Schedules/ScheduleDetails.aspx?idSchedule=" + plan.IdSchedules + "\"", browser.Html);
+                string red = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Red\\s*<").Groups[1].Value;
+                browser.Post(("ASPxTextBoxName", name + " edited"), ("ASPxComboBoxColor", red), ("ButtonSave", "Save"));
+                Assert.Contains("Daily plan changed successfully", browser.Html);
+                var edited = Portal.NewLogic().Database.GetAllScheduleDto().Single(s => s.IdSchedules == plan.IdSchedules);
+                Assert.Equal(name + " edited", edited.Name);
+                Assert.Equal("Red", edited.Color);
+                Assert.Single(Portal.NewLogic().Database.GetBreakListDtoBySchedule(plan.IdSchedules));
+            }
+        }
+
+        [Fact]
         public void AiScheduleListRefusesWithoutItsModule()
         {
             using (var browser = Admin())
@@ -138,6 +161,48 @@ namespace time.track.tests
                 browser.Post(("ASPxTextBox1", "Plan P7"), ("ASPxTextBox3", "P7"), ("ButtonSave", "Save"));
                 Assert.Contains("Monthly plan successfully added", browser.Html);
             }
+        }
+
+        [Fact]
+        public void PanelAddMonthScaleSecondSaveUpdatesThePlan()
+        {
+            string name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/PanelAddMonthScale.aspx").Post(("ASPxTextBox1", name), ("ASPxTextBox3", "M1"), ("ButtonSave", "Save"));
+                Assert.Contains("Monthly plan successfully added", browser.Html);
+                browser.Post(("ASPxTextBox1", name + " renamed"), ("ASPxTextBox3", "M2"), ("ButtonSave", "Save"));
+                Assert.Contains("Monthly plan successfully changed", browser.Html);
+            }
+            var plan = Portal.NewLogic().Database.GenericRepository.GetAll<ProfileDto>().Single(p => p.Name.StartsWith(name));
+            Assert.Equal("M2", plan.Code);
+        }
+
+        static void DeletePlan(WebSession browser, ProfileDto plan)
+        {
+            string button = Regex.Match(browser.Html, plan.Name + "(?:(?!</tr>).)*?name=\"([^\"]+ImageDeletePlane)\"", RegexOptions.Singleline).Groups[1].Value;
+            browser.Post(("__EVENTTARGET", button));
+        }
+
+        [Fact]
+        public void PanelEditMonthPlaneDeletesAPlanButNotOneInUse()
+        {
+            var logic = Portal.NewLogic();
+            var free = new ProfileDto { Name = "Plan free " + Guid.NewGuid().ToString("N"), Enabled = true };
+            var used = new ProfileDto { Name = "Plan used " + Guid.NewGuid().ToString("N"), Enabled = true };
+            logic.Database.AddProfileDto(free);
+            logic.Database.AddProfileDto(used);
+            logic.Database.AddEmployeeProfileDto(new EmployeeProfileDto { IdEmployee = Guid.NewGuid(), IdProfile = used.IdProfile, DataInit = DateTime.Today, DataEnd = DateTime.Today });
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/PanelEditMonthPlane.aspx");
+                DeletePlan(browser, used);
+                Assert.Contains("cannot be eliminated because it is being used", browser.Html);
+                DeletePlan(browser, free);
+            }
+            var plans = logic.Database.GenericRepository.GetAll<ProfileDto>().ToList();
+            Assert.Contains(plans, p => p.IdProfile == used.IdProfile);
+            Assert.DoesNotContain(plans, p => p.IdProfile == free.IdProfile);
         }
 
         [Fact]
