@@ -35,6 +35,36 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>Behind the proof-of-life module check: the pensioners report filters suspended employees and adds the proofs due and not made; the statistics count the proofs made.</summary>
+        [Fact]
+        public void ProofOfLifeEmployeesAndStatisticsReportsBehindTheModuleCheck()
+        {
+            Logic logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            EmployeeDto suspended = NewEmployee(logic, 1), regular = NewEmployee(logic);
+            DateTime day = new DateTime(2026, 5, 4);
+            logic.Database.AddEmployeeProofOfLifeDto(new EmployeeProofOfLifeDto { IdEmployeesProofOfLifes = Guid.NewGuid(), IdEmployees = suspended.IdEmployees, DateProofOfLife = day, DateRealProofOfLife = day, DateNextProofOfLife = day.AddYears(1) });
+            logic.Database.AddEmployeeProofOfLifeDto(new EmployeeProofOfLifeDto { IdEmployeesProofOfLifes = Guid.NewGuid(), IdEmployees = regular.IdEmployees, DateProofOfLife = day.AddYears(-1), DateRealProofOfLife = day.AddYears(-1), DateNextProofOfLife = day });
+            var names = new Func<System.Data.DataTable, string[]>(t => t.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["name"]).ToArray());
+            Assert.Equal(new[] { suspended.Name }, names(logic.DbMethods.GetProofOfLifeReportEmployees(day, day.AddDays(1), 1, "", true)).Where(n => n == suspended.Name || n == regular.Name));
+            Assert.Equal(new[] { suspended.Name }, names(logic.DbMethods.GetProofOfLifeReportEmployees(day, day.AddDays(1), 0, "", false)).Where(n => n == suspended.Name || n == regular.Name));
+            Assert.Equal(new[] { regular.Name }, names(logic.DbMethods.GetProofOfLifeReportEmployees(day, day.AddDays(1), 2, "", true)).Where(n => n == suspended.Name || n == regular.Name));
+            var pensioners = new XtraReportProofOfLifeReportEmployees(logic);
+            pensioners.addData(logic.DbMethods.GetProofOfLifeReportEmployees(day, day.AddDays(1), 2, "", true), day, day, false);
+            pensioners.CreateDocument();
+            Assert.Contains(regular.Name, pensioners.ExportToHtmlString());
+
+            var statistics = logic.DbMethods.GetProofOfLifeReportStatistics(day, day.AddDays(1).AddSeconds(-1), "'" + Oids.idDepartment + "'", true);
+            Assert.Equal(day, (DateTime)statistics.Rows[0]["description"]);
+            var report = new XtraReportProofOfLifeReportStatistics(logic);
+            report.addData(statistics, day, day, false);
+            report.CreateDocument();
+            Assert.Contains("04-05-2026", report.ExportToHtmlString());
+            using (var browser = new WebSession())
+                foreach (var page in new[] { "time/track/ProofOfLifeReportEmployees.aspx", "time/track/ProofOfLifeReportStatistics.aspx" })
+                    Assert.Contains("Module not purchased", browser.LogIn("admin", "admin").Get(page).Html);
+        }
+
         [Fact]
         public void ReportEmployeesDataChangedHistoricListsAChange()
         {
