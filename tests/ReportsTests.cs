@@ -148,6 +148,23 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ReportEmployeeChangeHistoryListsTheChangesOfThePeriod()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployeesDataChanged = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old street", Value = "New street", CreatedAt = new DateTime(2026, 3, 2, 9, 15, 0) });
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployeesDataChanged = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Older street", Value = "Old street", CreatedAt = new DateTime(2026, 1, 5) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeeChangeHistory.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-02"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("02-03-2026 09:15", browser.Html);
+                Assert.Contains("New street", browser.Html);
+                Assert.DoesNotContain("Older street", browser.Html);
+            }
+        }
+
+        [Fact]
         public void ReportTrainingAddsUpTheHoursOfTheYear()
         {
             var logic = Portal.NewLogic();
