@@ -108,6 +108,28 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ReportEmployeesChangesListsTheScheduleChangesOfThePeriod()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var before = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Before " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "B", Enabled = true };
+            var after = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "After " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "A", Enabled = true };
+            logic.Database.AddScheduleDto(before);
+            logic.Database.AddScheduleDto(after);
+            foreach (var (day, status) in new[] { (new DateTime(2026, 4, 7), 1), (new DateTime(2026, 5, 7), 0) })
+                logic.Database.GenericRepository.Execute("INSERT INTO SchedulesChanges (IdSchedulesChange, Date, IdEmployee, Status, idScheduleBefore, idScheduleAfter) VALUES (@Id, @Day, @Employee, @Status, @Before, @After)",
+                    new { Id = Guid.NewGuid(), Day = day, Employee = employee.IdEmployees, Status = status, Before = before.IdSchedules, After = after.IdSchedules });
+            using (var browser = Admin().Get("time/track/ReportEmployeesChanges.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-01"), ("ASPxDateEditEndDate", "2026-04-30"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("07-04-2026", browser.Html);
+                Assert.Contains(after.Name, browser.Html);
+                Assert.Contains("Approved", browser.Html);
+                Assert.DoesNotContain("07-05-2026", browser.Html);
+            }
+        }
+
+        [Fact]
         public void ChangeWorkPlaneRecordsAChangeOfTheDaysSchedule()
         {
             var logic = Portal.NewLogic();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using time.track.logic.Dtos;
+using time.track.utils.ReportViewModel;
 
 namespace DataLayer
 {
@@ -13,5 +14,13 @@ namespace DataLayer
                 FROM EmployeesDataChanged c INNER JOIN Employees e ON e.IdEmployees = c.IdEmployees
                 WHERE c.DeletedAt IS NULL AND c.IdEmployees IN @Ids AND c.CreatedAt BETWEEN @Start AND @End
                 ORDER BY e.Number, c.CreatedAt", new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
+
+        /// <summary>The employees' schedule changes of days in the range, with the schedules before and after.</summary>
+        public List<ScheduleChangesReportViewModel> GetScheduleChangesReportViewModelList(List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<ScheduleChangesReportViewModel>(@"SELECT e.Number, e.Name, c.Date, b.Name AS ScheduleBefore, a.Name AS ScheduleAfter, c.Status
+                FROM SchedulesChanges c INNER JOIN Employees e ON e.IdEmployees = c.IdEmployee
+                LEFT JOIN Schedules b ON b.IdSchedules = c.idScheduleBefore LEFT JOIN Schedules a ON a.IdSchedules = c.idScheduleAfter
+                WHERE c.DeletedAt IS NULL AND c.IdEmployee IN @Ids AND c.Date BETWEEN @Start AND @End
+                ORDER BY e.Number, c.Date", new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
     }
 }

@@ -8,6 +8,7 @@ using time.track.resources.Resources.Localization;
 using time.track.logic.Dtos;
 using time.track.utils;
 using ReportViewModel = time.track.utils.ReportViewModel;
+using Resources = time.track.resources.Resources;
 
 namespace time.track
 {
