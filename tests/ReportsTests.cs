@@ -164,6 +164,25 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>The employees, employees detail and register reports list the chosen employees with their data (the encrypted ones read back).</summary>
+        [Theory]
+        [InlineData("time/track/ReportEmployees.aspx", "Welder P23")]
+        [InlineData("time/track/ReportEmployeesDetail.aspx", "Main street 23")]
+        [InlineData("ReportRegisterEmployees.aspx", "03-02-2020")]
+        public void EmployeeReportsListTheChosenEmployees(string page, string value)
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P23 " + Guid.NewGuid().ToString("N"), Number = 2323, Enable = true, IdDepartment = Oids.idDepartment,
+                Profession = "Welder P23", Address = CryptorEngine.Encrypt("Main street 23"), JoinDate = CryptorEngine.Encrypt("2020-02-03") };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = Open(page))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "Generate"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains(value, browser.Html);
+            }
+        }
+
         [Fact]
         public void ReportTrainingAddsUpTheHoursOfTheYear()
         {

@@ -22,5 +22,21 @@ namespace DataLayer
                 LEFT JOIN Schedules b ON b.IdSchedules = c.idScheduleBefore LEFT JOIN Schedules a ON a.IdSchedules = c.idScheduleAfter
                 WHERE c.DeletedAt IS NULL AND c.IdEmployee IN @Ids AND c.Date BETWEEN @Start AND @End
                 ORDER BY e.Number, c.Date", new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
+
+        /// <summary>The listed employees (deleted ones left out) by number, each made into a report row with its department's name.</summary>
+        public List<T> GetEmployeesReportRows<T>(List<Guid> idEmployees, Func<EmployeeDto, string, T> row)
+        {
+            var departments = GenericRepository.QueryCustom<DepartmentDto>($"SELECT * FROM {Table<DepartmentDto>()}").ToDictionary(d => d.IdDepartment, d => d.Name);
+            return GenericRepository.QueryCustom<EmployeeDto>($"SELECT * FROM {Table<EmployeeDto>()} WHERE DeletedAt IS NULL AND IdEmployees IN @Ids ORDER BY Number", new { Ids = idEmployees })
+                .Select(e => row(e, departments.TryGetValue(e.IdDepartment, out string name) ? name : "")).ToList();
+        }
+
+        /// <summary>The register of the listed employees: number, name, department, profession, birth and admission dates, address.</summary>
+        public List<RegisterEmployeesReportViewModel> GetRegisterEmployeesReport(List<Guid> idEmployees) =>
+            GetEmployeesReportRows(idEmployees, (e, department) => new RegisterEmployeesReportViewModel
+            {
+                Number = e.Number, Name = e.Name, DepartmentName = department, Profession = e.Profession, DateBirth = e.DateBirth,
+                JoinDate = e.JoinDateDecrypt == DateTime.MinValue ? (DateTime?)null : e.JoinDateDecrypt, Address = e.AddressDecrypt
+            });
     }
 }

@@ -6,6 +6,8 @@ public partial class BasePageExtended
 {
     public const string ALERT_WARNING = "warning";
 
+    protected void SetSessionValue<T>(string key, T value) => SetSessionValue(key, (object)value);
+
     public Logic Logic => TimeTrackLogic?.Logic;
 
     public bool BrandConfig => TimeTrackLogic?.BrandConfig ?? false;
