@@ -164,11 +164,12 @@ namespace time.track.tests
             }
         }
 
-        /// <summary>The employees, employees detail and register reports list the chosen employees with their data (the encrypted ones read back).</summary>
+        /// <summary>The employees, employees detail, register reports and the custom export grid list the chosen employees with their data (the encrypted ones read back).</summary>
         [Theory]
         [InlineData("time/track/ReportEmployees.aspx", "Welder P23")]
         [InlineData("time/track/ReportEmployeesDetail.aspx", "Main street 23")]
         [InlineData("ReportRegisterEmployees.aspx", "03-02-2020")]
+        [InlineData("ReportEmployeesCustomExport.aspx", "Main street 23")]
         public void EmployeeReportsListTheChosenEmployees(string page, string value)
         {
             var logic = Portal.NewLogic();
@@ -177,7 +178,7 @@ namespace time.track.tests
             logic.Database.GenericRepository.Insert(employee);
             using (var browser = Open(page))
             {
-                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "Generate"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), page.Contains("Custom") ? ("ASPxButton2", "Consult") : ("ASPxButtonReport", "Generate"));
                 Assert.Contains(employee.Name, browser.Html);
                 Assert.Contains(value, browser.Html);
             }

@@ -15,8 +15,13 @@ namespace time.track.logic.Reporting
             });
 
         /// <summary>The listed employees' personal and company data.</summary>
-        public List<EmployeesDetailReportViewModel> GetEmployeesDetailReport(List<Guid> idEmployees) =>
-            pLogic.Database.GetEmployeesReportRows(idEmployees, (e, department) => new EmployeesDetailReportViewModel
+        public List<EmployeesDetailReportViewModel> GetEmployeesDetailReport(List<Guid> idEmployees) => GetEmployeesDetail<EmployeesDetailReportViewModel>(idEmployees);
+
+        /// <summary>The listed employees' rows of the custom export grid.</summary>
+        public List<EmployeesCustomExportReportViewModel> GetEmployeesCustomExportReport(List<Guid> idEmployees) => GetEmployeesDetail<EmployeesCustomExportReportViewModel>(idEmployees);
+
+        private List<T> GetEmployeesDetail<T>(List<Guid> idEmployees) where T : EmployeesDetailReportViewModel, new() =>
+            pLogic.Database.GetEmployeesReportRows(idEmployees, (e, department) => new T
             {
                 Number = e.Number, Name = e.Name, DepartmentName = department, Profession = e.Profession,
                 DateBirth = e.DateBirth, JoinDate = e.JoinDateDecrypt == DateTime.MinValue ? (DateTime?)null : e.JoinDateDecrypt,

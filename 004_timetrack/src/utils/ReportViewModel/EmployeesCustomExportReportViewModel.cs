@@ -1,6 +1,7 @@
 namespace time.track.utils.ReportViewModel
 {
-    public class EmployeesCustomExportReportViewModel
+    /// <summary>An employee's row in the custom export grid: the same data as the employees detail report.</summary>
+    public class EmployeesCustomExportReportViewModel : EmployeesDetailReportViewModel
     {
     }
 }
