@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using time.track.logic;
@@ -24,22 +23,6 @@ namespace time.track.tests
         {
             string table = html.Substring(html.IndexOf("id=\"ctl00_MainContent_" + grid + "\""));
             return Regex.Matches(table.Substring(0, table.IndexOf(text)), "<tr>").Count - 2;
-        }
-
-        // Posts the page's form as multipart, inputs (names ending as given) and one file in an upload input (WebSession posts url-encoded only).
-        static void PostFile(WebSession browser, string upload, string fileName, string body, params (string name, string value)[] inputs)
-        {
-            var fields = Regex.Matches(browser.Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
-            var names = Regex.Matches(browser.Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
-            foreach (var (name, value) in inputs)
-                fields[names.First(n => n.EndsWith(name))] = value;
-            var form = new MultipartFormDataContent();
-            foreach (var field in fields)
-                form.Add(new StringContent(field.Value), field.Key);
-            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(body)), names.First(n => n.EndsWith(upload)), fileName);
-            var client = (HttpClient)typeof(WebSession).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
-            typeof(WebSession).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { client.PostAsync(browser.Address, form).Result });
         }
 
         // The downloaded file the page opens (window.open or cpOpenWindowUrl), read over HTTP.
@@ -267,12 +250,12 @@ namespace time.track.tests
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx");
-                PostFile(browser, "UploadControl", "one.txt", "first");
-                PostFile(browser, "UploadControl", "two.txt", "second");
+                browser.PostFile("UploadControl", "one.txt", Encoding.UTF8.GetBytes("first"));
+                browser.PostFile("UploadControl", "two.txt", Encoding.UTF8.GetBytes("second"));
                 browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|1"));
                 Assert.DoesNotContain("two.txt", browser.Html);
                 browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "NEW"));
-                PostFile(browser, "ASPxUploadDocument", "three.txt", "third", ("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "UPDATE"));
+                browser.PostFile("ASPxUploadDocument", "three.txt", Encoding.UTF8.GetBytes("third"), ("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "UPDATE"));
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxTitle", title), ("ASPxMemo1", "Body"), ("ButtonSave", "Save"));
             }
             var warning = logic.Database.GetAllWarningDto().Single(w => w.Title == title);

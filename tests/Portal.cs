@@ -102,15 +102,29 @@ namespace time.track.tests
         public WebSession Get(string path) => Read(client.GetAsync(path).Result);
 
         /// <summary>Posts the current page's form: its hidden fields and the inputs whose names end as given.</summary>
-        public WebSession Post(params (string name, string value)[] inputs)
+        public WebSession Post(params (string name, string value)[] inputs) =>
+            Read(client.PostAsync(Address, new FormUrlEncodedContent(Fields(inputs))).Result);
+
+        /// <summary>Posts the current page's form as multipart: its hidden fields, the inputs and one file in the upload input whose name ends as given.</summary>
+        public WebSession PostFile(string upload, string fileName, byte[] body, params (string name, string value)[] inputs)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var field in Fields(inputs))
+                form.Add(new StringContent(field.Value), field.Key);
+            form.Add(new ByteArrayContent(body), Name(upload), fileName);
+            return Read(client.PostAsync(Address, form).Result);
+        }
+
+        private Dictionary<string, string> Fields((string name, string value)[] inputs)
         {
             var fields = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
                 .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
-            var names = Regex.Matches(Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             foreach (var (name, value) in inputs)
-                fields[names.First(n => n.EndsWith(name))] = value;
-            return Read(client.PostAsync(Address, new FormUrlEncodedContent(fields)).Result);
+                fields[Name(name)] = value;
+            return fields;
         }
+
+        private string Name(string end) => Regex.Matches(Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).First(n => n.EndsWith(end));
 
         public string PostJson(string path, string json) =>
             client.PostAsync(path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;

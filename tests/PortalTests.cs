@@ -39,7 +39,7 @@ namespace time.track.tests
                 answer = client.PostAsync("Common/FormLogin.aspx", new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string>
                     { ["ctl00$MainContent$TextBoxLogin"] = "admin", ["ctl00$MainContent$TextBoxPassword"] = "admin", ["ctl00$MainContent$ButtonLogin"] = "Login" })).Result;
                 Assert.StartsWith("http://www.google.com", answer.Headers.Location.ToString());
-                Assert.Empty(handler.CookieContainer.GetCookies(new Uri(Portal.Url)).Cast<System.Net.Cookie>().Where(c => c.Name == ".ASPXAUTH"));
+                Assert.DoesNotContain(handler.CookieContainer.GetCookies(new Uri(Portal.Url)).Cast<System.Net.Cookie>(), c => c.Name == ".ASPXAUTH");
             }
         }
 
