@@ -69,9 +69,8 @@ namespace time.track_portal.EmployeesDataAssignment
                     if (ASPxCheckBoxDifferentTypeExtraHours.Checked)
                     {
                         List<EmployeeTypeExtraHourDto> employeeTypeOvertimesDtoList = checkEmployeesTypeOfOvertimesList.Where(x => x.IdEmployees == idEmployee).ToList();
-                        // Values come from the shared table, not the session copy the grid edits,
-                        // so changes made in the grid are not what gets saved here.
-                        foreach (TypeExtraHourDto typeOfOvertimesDto in AuxiliarTables.TypeExtraHours) {
+                        // Values come from the session copy, as edited in the grid.
+                        foreach (TypeExtraHourDto typeOfOvertimesDto in PanelEmployeesTypeExtraHoursList) {
                             EmployeeTypeExtraHourDto employeeTypeOfOvertimesDto = employeeTypeOvertimesDtoList.FirstOrDefault(x => x.IdTypeExtraHours == typeOfOvertimesDto.IdTypeExtraHours);
                             if (employeeTypeOfOvertimesDto == null) {
                                 Database.AddEmployeeTypeExtraHourDto(new EmployeeTypeExtraHourDto

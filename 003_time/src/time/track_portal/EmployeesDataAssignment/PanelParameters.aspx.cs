@@ -72,9 +72,6 @@ namespace time.track_portal.EmployeesDataAssignment
 
 			ASPxComboBoxGmtTime.DataSource = GmtTimeDto.GetData();
 			ASPxComboBoxGmtTime.DataBind();
-			// Clearing the time zone on every request means a choice made in the combo must be
-			// read within the same request.
-			ASPxComboBoxGmtTime.Value = null;
 
 			ASPxCheckBoxusePackageHours.Text = Resources.Localization.Resx.UsePackageHours;
 
@@ -90,12 +87,6 @@ namespace time.track_portal.EmployeesDataAssignment
 			ASPxCheckBoxtwoMovesADay.ToolTip = Resources.Localization.Resx.TwoMovesADayInfo;
 			ASPxCheckBoxfourMovesADay.Text = Resources.Localization.Resx.FourMovesADay;
 			ASPxCheckBoxfourMovesADay.ToolTip = Resources.Localization.Resx.FourMovesADayInfo;
-
-			// These editors are cleared on every request, including postbacks, before the click
-			// handler reads them.
-			ASPxSpinEditMinExtraHoursToExport.Value = null;
-			ASPxTimeEditStartNightWork.Value = null;
-			ASPxTimeEditEndNightWork.Value = null;
 		}
 
 		/// <summary>
