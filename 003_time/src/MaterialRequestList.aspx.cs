@@ -179,7 +179,6 @@ public partial class MaterialRequestList : BasePageExtended
             else if(status == 2)
             {
                 imageNotApproved.Visible = true;
-                ImageButtonDisapprove.Visible = true;
             }
 
         }

@@ -147,6 +147,7 @@ public partial class SchedulesChangesList : BasePageExtended
             else if (status == 1)
             {
                 ImageApproved.Visible = true;
+                ibDisapprove.Visible = true;
             }
             else if (status == 2)
             {
