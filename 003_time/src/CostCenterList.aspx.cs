@@ -102,6 +102,7 @@ public partial class AuxiliaryTables_CostCenterList : BasePageExtended
         if (costCenter != null)
         {
             costCenter.Name = e.NewValues["Name"].ToString();
+            costCenter.Code = e.NewValues["Code"]?.ToString();
             // A null Description is stored as an empty string.
             costCenter.Description = e.NewValues["Description"] != null ? e.NewValues["Description"].ToString() : string.Empty;
 
@@ -111,6 +112,7 @@ public partial class AuxiliaryTables_CostCenterList : BasePageExtended
             if (employeeCostCenter != null)
             {
                 employeeCostCenter.Name = costCenter.Name;
+                employeeCostCenter.Code = costCenter.Code;
                 employeeCostCenter.Description = costCenter.Description;
             }
         }

@@ -99,7 +99,6 @@ public partial class ReportEmployeesDaysClosed : BasePageExtended
         if (ReportEmployeesDaysClosedList == null || ReportEmployeesDaysClosedList.Count == 0)
         {
             ShowAlertBox(Resx.ThereArentDataToGenerateTheReport);
-            return;
         }
 
         BindGridView();

@@ -107,6 +107,7 @@ namespace DashBoard_TimeTrack.TS_Settings
                     {
                         ASPxGridView1.JSProperties["cpAlertIcon"] = "success";
                         ASPxGridView1.JSProperties["cpAlertMessage"] = time.track.resources.Resources.Localization.Resx.SuccessfullyDeleteService;
+                        AuxiliarTables.Roles.Remove(roleToDelete);
                         BindGridView();
                     }
                     else
