@@ -181,7 +181,7 @@ public partial class AccessSchedulesList : BasePageExtended
                 }
 
                 // Exibir mensagem de sucesso
-                ShowAlertBox(String.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.BreakTypes), "Success");
+                ShowAlertBox(String.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.DailySchedule), "Success");
                 // Rebind after the loop so the grid shows every removal at once.
                 BindGridView();
             }

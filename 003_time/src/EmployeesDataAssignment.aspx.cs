@@ -139,6 +139,7 @@ public partial class EmployeesDataAssignment : BasePageExtended
             new GenericDto { Number = 13, Name = Localization.Resx.Zones },
             new GenericDto { Number = 14, Name = Localization.Resx.Tasks },
             new GenericDto { Number = 15, Name = Localization.Resx.OvertimesType },
+            new GenericDto { Number = 16, Name = Localization.Resx.CityOfWork },
             new GenericDto { Number = 17, Name = "Prova de vida" },
             new GenericDto { Number = 18, Name = Localization.Resx.TypeOfDocuments },
             new GenericDto { Number = 19, Name = Localization.Resx.ServiceScales },

@@ -59,7 +59,7 @@ namespace time.track_portal.EmployeesDataAssignment
             // A list is required only when "allow all" is off; with it on, the list is ignored.
             if (!ASPxCheckBoxallowAllDocumentsType.Checked && listboxDocumentType != null && listboxDocumentType.SelectedItems.Count == 0)
             {
-                ShowAlertBox(Resx.SelectZone, "Error", "");
+                ShowAlertBox(Resx.SelectTypeOfDocuments, "Error", "");
                 return;
             }
 
