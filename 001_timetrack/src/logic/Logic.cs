@@ -64,7 +64,7 @@ namespace time.track.logic
             details.Employee = employeeDetails?.Employee;
             details.Department = employeeDetails?.Department;
             details.Role = Database.GetRoleByUserDto(details.User.IdUsers) ?? new RoleDto();
-            details.HomeUrl = "~/Common/DashboardStack.aspx";
+            details.HomeUrl = System.Web.VirtualPathUtility.ToAbsolute("~/Common/DashboardStack.aspx", System.Web.HttpRuntime.AppDomainAppVirtualPath ?? "/");
             Functions = Database.GetFunctionListDto(details.Role.IdRoles);
             EmployeeDetails = details;
 

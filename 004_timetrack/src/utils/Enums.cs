@@ -18,7 +18,7 @@ namespace time.track.utils.Enums
     {
         All,
         Department,
-        department,
+        department = Department,
         Employee,
         Employees,
         Team,

@@ -203,7 +203,7 @@ namespace time.track_portal.Employees
             Guid idMovimentType = SharedUtils.GetGuid(ASPxComboBoxType.Value, Oids.idMovimentsTypeEntryWork);
 
             var resultMoviment = Core.CheckMovementToAdd(idEmployees,
-                                Enums.MovementSource.Mobile,
+                                Enums.MovementSource.Manually,
                                 dateMoviment,
                                 idMovimentType,
                                 null, "", false, true,
