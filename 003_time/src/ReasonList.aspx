@@ -1,0 +1,13 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="ReasonList" MasterPageFile="~/Site.Master" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <h1><dx:ASPxImage ID="PageHeaderImage" runat="server" /> <dx:ASPxLabel ID="PageHeaderLabel" runat="server" /></h1>
+    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdReasons">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="Code" />
+            <dx:GridViewDataTextColumn FieldName="Name"><DataItemTemplate><a href='ReasonDetails.aspx?idReasons=<%# Eval("IdReasons") %>'><%# Eval("Name") %></a></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="Abbreviation" />
+            <dx:GridViewDataTextColumn FieldName="Description" />
+        </Columns>
+    </dx:ASPxGridView>
+</asp:Content>
