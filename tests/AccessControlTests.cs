@@ -193,5 +193,46 @@ namespace time.track.tests
                 Assert.DoesNotContain("7007|", browser.Html);
             }
         }
+
+        [Fact]
+        public void DeviceListShowsTheDevicesDeviceDetailsReturnsTo()
+        {
+            var device = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "W22 device " + Guid.NewGuid().ToString("N"), Number = 22, Enable = true };
+            Portal.NewLogic().Database.GenericRepository.Insert(device);
+            using (var browser = Admin())
+            {
+                browser.Get("Devices/DeviceDetails.aspx").Post(("ButtonBack", "Return"));
+                Assert.EndsWith("/Devices/DeviceList.aspx", browser.Address.AbsolutePath);
+                Assert.Contains("DeviceDetails.aspx?idDevice=" + device.IdDevices + "'>" + device.Name + "</a>", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void AuthenticationPathDetailsSavesAPathTheListShows()
+        {
+            var database = Portal.NewLogic().Database;
+            int before = database.GetAllAuthenticationPathDto().Count;
+            using (var browser = Admin())
+            {
+                browser.Get("Devices/AuthenticationPathList.aspx").Post(("ButtonNew", "New"));
+                browser.Post(("ButtonSave", "Save"));
+                Assert.Contains("window.location = 'AuthenticationPathList.aspx'", browser.Html);
+                Assert.Equal(before + 1, Regex.Matches(browser.Get("Devices/AuthenticationPathList.aspx").Html, "DELETE\\|").Count);
+            }
+            Assert.Equal(before + 1, database.GetAllAuthenticationPathDto().Count);
+        }
+
+        [Fact]
+        public void AccessSchedulesListSaysTheDailySchedulesWereDeleted()
+        {
+            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Code = "W22", Name = "W22 access " + Guid.NewGuid().ToString("N"), Enable = true };
+            Portal.NewLogic().Database.GenericRepository.Insert(schedule);
+            using (var browser = Admin().Get("AccessControl/AccessSchedulesList.aspx"))
+            {
+                browser.Post(("ASPxGridView1$sel", schedule.IdAccessSchedules.ToString()), ("ASPxButtonDelete", "Delete"));
+                Assert.Contains("Daily schedule deleted successfully", browser.Html);
+                Assert.DoesNotContain(schedule.Name, browser.Html);
+            }
+        }
     }
 }

@@ -121,5 +121,102 @@ namespace time.track.tests
         [Fact] public void OperationalRequirementsAddsARow() => AddsARow("AuxiliaryTables/OperationalRequirements.aspx", "Requirement P7");
 
         [Fact] public void ProfessionalCategoryAddsARow() => AddsARow("AuxiliaryTables/ProfessionalCategory.aspx", "Category P7");
+
+        // The grid row index that a command link (EDIT, DELETE) of the row showing text carries.
+        static string Row(string html, string command, string text) =>
+            Regex.Match(html, command + "\\|(\\d+)&#39;(?:(?!</tr>).)*?" + text, RegexOptions.Singleline).Groups[1].Value;
+
+        [Fact]
+        public void DepartmentListShowsTheDepartmentsDepartmentDetailsReturnsTo()
+        {
+            string name = "W22 dept " + Guid.NewGuid().ToString("N");
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/DepartmentDetails.aspx").Post(("ASPxTextBoxName", name), ("ButtonSave", "Save"));
+                browser.Post(("ButtonBack", "Return"));
+                Assert.EndsWith("/Configurations/DepartmentList.aspx", browser.Address.AbsolutePath);
+                var department = Portal.NewLogic().Database.GetAllDepartmentDto().Single(d => d.Name == name);
+                Assert.Contains("DepartmentDetails.aspx?idDepartment=" + department.IdDepartment + "'>" + name + "</a>", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReasonListShowsTheReasonsReasonDetailsReturnsTo()
+        {
+            string name = "W22 reason " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/ReasonDetails.aspx").Post(("ASPxTextBoxName", name), ("ASPxTextBoxabbreviation", "W22"), ("ButtonSave", "Save"));
+                Assert.Contains("window.location = 'ReasonList.aspx'", browser.Html);
+                browser.Get("Configurations/ReasonList.aspx");
+                var reason = Portal.NewLogic().Database.GenericRepository.GetAll<ReasonDto>().Single(r => r.Name == name);
+                Assert.Contains("ReasonDetails.aspx?idReasons=" + reason.IdReasons + "'>" + name + "</a>", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ZoneDetailsSavesANewZoneZoneListShows()
+        {
+            string name = "W22 zone " + Guid.NewGuid().ToString("N");
+            using (var browser = Admin())
+            {
+                browser.Get("Zones/ZoneList.aspx").Post(("ButtonNew", "New"));
+                browser.Post(("ASPxTextBoxName", name), ("ASPxTimeEditStartHour", "08:00"), ("ASPxTimeEditEndHour", "17:30"), ("ASPxCheckBoxActive", "on"), ("ButtonSave", "Save"));
+                Assert.Contains("window.location = 'ZoneList.aspx'", browser.Html);
+                Assert.Contains(name, browser.Get("Zones/ZoneList.aspx").Html);
+            }
+            var zone = Portal.NewLogic().Database.GetAllZoneDto().Single(z => z.Name == name);
+            Assert.Equal(new TimeSpan(17, 30, 0), zone.EndHour.TimeOfDay);
+            Assert.True(zone.Active);
+        }
+
+        [Fact]
+        public void ZoneDetailsRefusesAZoneItCannotFindOrWithoutName()
+        {
+            using (var browser = Admin())
+            {
+                Assert.Contains("The id is not valid", browser.Get("Zones/ZoneDetails.aspx?idZones=" + Guid.NewGuid()).Html);
+                Assert.Contains("Please fill out the field of assignment name", browser.Get("Zones/ZoneDetails.aspx").Post(("ButtonSave", "Save")).Html);
+            }
+        }
+
+        [Fact]
+        public void QualificationsDetailsSavesAQualificationTheListShows()
+        {
+            string name = "W22 degree " + Guid.NewGuid().ToString("N");
+            using (var browser = Admin())
+            {
+                browser.Get("AuxiliaryTables/Qualifications.aspx").Post(("ButtonNew", "New"));
+                browser.Post(("ASPxTextBoxName", name), ("ASPxTextBoxDescription", "W22"), ("ButtonSave", "Save"));
+                Assert.Contains("window.location = 'Qualifications.aspx'", browser.Html);
+                Assert.Contains(name, browser.Get("AuxiliaryTables/Qualifications.aspx").Html);
+            }
+        }
+
+        [Fact]
+        public void ProfileListNoLongerListsADeletedProfile()
+        {
+            var role = new RoleDto { IdRoles = Guid.NewGuid(), Name = "W22 role " + Guid.NewGuid().ToString("N") };
+            Portal.NewLogic().Database.GenericRepository.Insert(role);
+            using (var browser = Admin().Get("Users/ProfileList.aspx"))
+            {
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "DELETE|" + Row(browser.Html, "DELETE", role.Name)));
+                Assert.DoesNotContain(role.Name, browser.Get("Users/ProfileList.aspx").Html);
+            }
+        }
+
+        [Fact]
+        public void CostCenterListInlineEditSavesTheCode()
+        {
+            var logic = Portal.NewLogic();
+            var costCenter = new CostCenterDto { IdCostCenter = Guid.NewGuid(), Name = "W22 cc " + Guid.NewGuid().ToString("N"), Code = "OLD", IdParent = Oids.idCostCenter };
+            logic.Database.GenericRepository.Insert(costCenter);
+            using (var browser = Admin().Get("AuxiliaryTables/CostCenterList.aspx"))
+            {
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|" + Row(browser.Html, "EDIT", costCenter.Name)));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "W22"), ("$ed2", costCenter.Name));
+            }
+            Assert.Equal("W22", logic.Database.GetAllCostCenterDto().Single(c => c.IdCostCenter == costCenter.IdCostCenter).Code);
+        }
     }
 }

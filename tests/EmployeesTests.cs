@@ -118,18 +118,102 @@ namespace time.track.tests
             Assert.DoesNotContain(logic.Database.GetAllWarningDto(), w => w.IdWarnings == warning.IdWarnings);
         }
 
-        [Fact]
-        public void EmployeesDataAssignmentOpensThePanelOfTheChosenType()
+        // Puts the employee in the session as EmployeesDataAssignment's Apply does for the action chosen.
+        static WebSession Assign(EmployeeDto employee, string action)
         {
-            NewEmployee(Portal.NewLogic());
-            using (var browser = new WebSession())
+            var browser = Admin().Get("EmployeesDataAssignment.aspx");
+            string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + action + "\\s*<").Groups[1].Value;
+            return browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+        }
+
+        [Theory]
+        [InlineData("Department", "PanelDepartments.aspx", "SelectionTree")]
+        [InlineData("City of work", "PanelWorkCity.aspx", "ASPxComboBoxWorkCity")]
+        public void EmployeesDataAssignmentOpensThePanelOfTheChosenType(string action, string panel, string control)
+        {
+            using (var browser = Assign(NewEmployee(Portal.NewLogic()), action))
             {
-                browser.LogIn("admin", "admin").Get("EmployeesDataAssignment.aspx");
-                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Department\\s*<").Groups[1].Value;
-                string shown = Regex.Match(browser.Html, "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
-                browser.Post(("ASPxGridView1$sel", shown), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
-                Assert.Contains("showPanelDepartment();", browser.Html);
+                string call = Regex.Match(browser.Html, "(showPanel\\w+)\\(\\);").Groups[1].Value;
+                string page = Regex.Match(browser.Html, "function " + call + "\\(\\) \\{ showPanel\\('[^']*', '([^']+)'").Groups[1].Value;
+                Assert.Equal("EmployeesDataAssignment/" + panel, page);
+                Assert.Contains(control, browser.Get("time/track_portal/" + page).Html);
             }
+        }
+
+        [Fact]
+        public void EmployeesDataAssignmentListsTheEmployeesOfTheDepartmentChosen()
+        {
+            var logic = Portal.NewLogic();
+            var department = new DepartmentDto { IdDepartment = Guid.NewGuid(), Name = "W22 dept", IdFather = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(department);
+            EmployeeDto inside = NewEmployee(logic), outside = NewEmployee(logic);
+            inside.IdDepartment = department.IdDepartment;
+            logic.Database.UpdateEmployeeDto(inside);
+            using (var browser = Admin().Get("EmployeesDataAssignment.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", department.IdDepartment.ToString()), ("ASPxButtonConsult", "Consult"));
+                string grid = browser.Html.Substring(browser.Html.IndexOf("ASPxGridView1\""));
+                Assert.Contains(inside.Name, grid);
+                Assert.DoesNotContain(outside.Name, grid);
+            }
+        }
+
+        [Fact]
+        public void PanelParametersSavesTheTimeZoneExtraHoursAndNightWork()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            using (var browser = Assign(employee, "Employee parameters"))
+            {
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelParameters.aspx").Post(("ASPxCheckBoxDifferentConfigs", "on"));
+                string zone = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*\\(GMT\\+01:00\\) Amsterdam").Groups[1].Value;
+                browser.Post(("ASPxCheckBoxDifferentConfigs", "on"), ("ASPxComboBoxGmtTime", zone), ("ASPxSpinEditMinExtraHoursToExport", "30"),
+                    ("ASPxTimeEditStartNightWork", "21:00"), ("ASPxTimeEditEndNightWork", "05:00"), ("ButtonSave", "Confirm"));
+            }
+            var parameters = logic.Core.GetEmployeeParametersDto(employee);
+            Assert.Equal("W. Europe Standard Time", parameters.GmtTime);
+            Assert.Equal(30, parameters.MinExtraHoursToExport);
+            Assert.Equal(new TimeSpan(21, 0, 0), parameters.ExtraHourNightShift.TimeOfDay);
+        }
+
+        [Fact]
+        public void PanelEmployeesTypeExtraHoursSavesTheRowsAsEdited()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            const string Grid = "ctl00$MainContent$ASPxGridViewEmployeesTypeExtraHours";
+            using (var browser = Assign(employee, "Overtimes type"))
+            {
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelEmployeesTypeExtraHours.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|0"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "W22"), ("$ed3", "1.5"), ("$ed4", "2"));
+                browser.Post(("__EVENTTARGET", ""), ("__EVENTARGUMENT", ""), ("ASPxCheckBoxDifferentTypeExtraHours", "on"), ("ButtonSave", "Confirm"));
+            }
+            var row = Assert.Single(logic.Database.GetEmployeeTypeExtraHourListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }), r => r.Code == "W22");
+            Assert.Equal(1.5m, row.Factor);
+        }
+
+        [Fact]
+        public void PanelDocumentsTypeAsksForATypeOfDocuments()
+        {
+            using (var browser = Assign(NewEmployee(Portal.NewLogic()), "Type of documents"))
+                Assert.Contains("Select type of documents", browser.Get("time/track_portal/EmployeesDataAssignment/PanelDocumentsType.aspx").Post(("ButtonSave", "Confirm")).Html);
+        }
+
+        [Fact]
+        public void MaterialRequestListDisapprovesOnlyTheApprovedRequest()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var requests = new[] { 1, 2 }.Select(status => new MaterialRequestDto { IdMaterialRequest = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Description = "W22", Quantity = "1", Status = status }).ToList();
+            requests.ForEach(r => logic.Database.GenericRepository.Insert(r));
+            using (var browser = Admin())
+            {
+                browser.Get("MaterialRequestList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2000-01-01"), ("ASPxDateEdit2", "2100-01-01"), ("ASPxRadioButtonList", "0"), ("ASPxButtonConsult", "Consult"));
+                var button = Assert.Single(Regex.Matches(browser.Html, "name=\"([^\"]+\\$ImageButtonDisapprove)\"").Cast<Match>());
+                browser.Post(("__EVENTTARGET", button.Groups[1].Value));
+            }
+            var statuses = logic.Database.GetMaterialRequestListDtoByEmployees(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).ToDictionary(r => r.IdMaterialRequest, r => r.Status);
+            Assert.Equal(new[] { 0, 2 }, requests.Select(r => statuses[r.IdMaterialRequest]));
         }
 
         [Fact]

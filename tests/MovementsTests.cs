@@ -55,7 +55,7 @@ namespace time.track.tests
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit", "2026-02-03"), ("ASPxTimeEdit", "09:15"), ("ASPxTextBoxJustification", "P8"), ("ButtonSave", "Save"));
                 Assert.DoesNotContain("Exception", browser.Html);
             }
-            Assert.Contains(logic.Database.GetAllMovementDto(), m => m.IdEmployee == employee.IdEmployees && m.Justification == "P8");
+            Assert.Contains(logic.Database.GetAllMovementDto(), m => m.IdEmployee == employee.IdEmployees && m.Justification == "P8" && m.Date == new DateTime(2026, 2, 3, 9, 15, 0));
         }
     }
 }

@@ -96,5 +96,16 @@ namespace time.track.tests
             using (var browser = new WebSession())
                 Assert.Contains("ASPxLabelSMSSent\">0<", browser.LogIn("admin", "admin").Get("Common/About.aspx").Html);
         }
+
+        [Fact]
+        public void ARefusalSendsTheBrowserToTheHomePage()
+        {
+            using (var browser = Admin().Get("time/track_portal/ImportExport/Sicasal.aspx"))
+            {
+                string home = Regex.Match(browser.Html, "window.location = '([^']*)'").Groups[1].Value;
+                Assert.Equal("/Common/DashboardStack.aspx", home);
+                Assert.Contains("Monthly summary", browser.Get(home).Html);
+            }
+        }
     }
 }

@@ -313,5 +313,20 @@ namespace time.track.tests
                 Assert.Contains("01-03-2026 - 20-03-2026", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportEmployeesDaysClosedShowsNoRowsForAPeriodWithoutData()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 2), Closed = true });
+            (string, string)[] consult(string month) => new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", month + "-01"), ("ASPxDateEditEndDate", month + "-28"), ("ASPxButton2", "Consult") };
+            string grid(WebSession b) => b.Html.Substring(b.Html.IndexOf("ASPxGridView1\""));
+            using (var browser = Admin().Get("ReportEmployeesDaysClosed.aspx"))
+            {
+                Assert.Contains(employee.Name, grid(browser.Post(consult("2026-03"))));
+                Assert.DoesNotContain(employee.Name, grid(browser.Post(consult("2025-03"))));
+            }
+        }
     }
 }

@@ -163,5 +163,21 @@ namespace time.track.tests
                 Assert.True(browser.Html.IndexOf(names[1]) >= 0 && browser.Html.IndexOf(names[1]) < browser.Html.IndexOf(names[0]));
             }
         }
+
+        [Fact]
+        public void SchedulesChangesListDisapprovesAnApprovedChange()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            Guid plan = logic.Database.GetAllScheduleDto()[0].IdSchedules, change = Guid.NewGuid();
+            logic.Database.GenericRepository.Execute("INSERT INTO SchedulesChanges (IdSchedulesChange, Date, IdEmployee, Status, idScheduleBefore, idScheduleAfter) VALUES (@change, @date, @employee, 1, @plan, @plan)",
+                new { change, date = new DateTime(2026, 4, 7, 12, 0, 0), employee = employee.IdEmployees, plan });
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/SchedulesChangesList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-07"), ("ASPxDateEditEndDate", "2026-04-07"), ("ASPxButtonConsult", "Consult"));
+                browser.Post(("__EVENTTARGET", Regex.Match(browser.Html, "name=\"([^\"]+\\$ImageButtonDisapprove)\"").Groups[1].Value));
+            }
+            Assert.Equal(0, logic.Database.GenericRepository.QueryCustom<int>("SELECT Status FROM SchedulesChanges WHERE IdSchedulesChange = @change", new { change }).Single());
+        }
     }
 }
