@@ -35,6 +35,11 @@
             document.getElementById('panelFrame').src = '<%= ResolveUrl("~/time/track_portal/") %>' + page;
             document.getElementById('panelPopup').style.display = '';
         }
+        // The chosen action's name, for the panels that have no title field of their own.
+        function actionText() {
+            var s = document.getElementById('<%= ASPxComboBoxAction.ClientID %>');
+            return s.options[s.selectedIndex].text.trim();
+        }
         function showPanelDepartment() { showPanel('<%= textDepartment %>', 'EmployeesDataAssignment/PanelDepartments.aspx'); }
         function showPanelSchedule() { showPanel('<%= textSchedules %>', 'EmployeesDataAssignment/PanelSchedules.aspx'); }
         function showPanelAutomaticInOut() { showPanel('<%= textAutomaticInOut %>', 'EmployeesDataAssignment/PanelAutomaticInOut.aspx'); }
@@ -51,12 +56,12 @@
         function showPanelTasks() { showPanel('<%= textTasks %>', 'EmployeesDataAssignment/PanelTasks.aspx'); }
         function showPanelEmployeesTypeExtraHours() { showPanel('<%= textEmployeesTypeExtraHours %>', 'EmployeesDataAssignment/PanelEmployeesTypeExtraHours.aspx'); }
         function showPanelWorkCity() { showPanel('<%= textWorkCity %>', 'EmployeesDataAssignment/PanelWorkCity.aspx'); }
-        function showPanelProofOfLife() { showPanel('<%= ASPxComboBoxAction.Text %>', 'EmployeesDataAssignment/PanelProofOfLife.aspx'); }
+        function showPanelProofOfLife() { showPanel(actionText(), 'EmployeesDataAssignment/PanelProofOfLife.aspx'); }
         function showPanelDocumentsType() { showPanel('<%= textDocumentsType %>', 'EmployeesDataAssignment/PanelDocumentsType.aspx'); }
         function showPanelScalesServices() { showPanel('<%= textScalesServices %>', 'EmployeesDataAssignment/PanelScalesService.aspx'); }
-        function showPanelMovements() { showPanel('<%= ASPxComboBoxAction.Text %>', 'Employees/PanelAddMovimentsMultipleEmployees.aspx?dataassignment=true'); }
-        function showPanelVacationsCreate() { showPanel('<%= ASPxComboBoxAction.Text %>', 'EmployeesDataAssignment/PanelVacationsCreate.aspx'); }
-        function showPanelVacationsNotAllowed() { showPanel('<%= ASPxComboBoxAction.Text %>', 'EmployeesDataAssignment/PanelVacationsNotAllowed.aspx'); }
+        function showPanelMovements() { showPanel(actionText(), 'Employees/PanelAddMovimentsMultipleEmployees.aspx?dataassignment=true'); }
+        function showPanelVacationsCreate() { showPanel(actionText(), 'EmployeesDataAssignment/PanelVacationsCreate.aspx'); }
+        function showPanelVacationsNotAllowed() { showPanel(actionText(), 'EmployeesDataAssignment/PanelVacationsNotAllowed.aspx'); }
         function showPanelAiSchedule() { showPanel('<%= textAiSchedules %>', 'EmployeesDataAssignment/PanelAiSchedule.aspx'); }
     </script>
 </asp:Content>
