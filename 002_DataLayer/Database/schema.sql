@@ -1799,7 +1799,8 @@ CREATE TABLE TypeExtraHoursByCountry (
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime,
-    idCountry uniqueidentifier
+    idCountry uniqueidentifier,
+    IdTypeExtraHours uniqueidentifier
 );
 GO
 

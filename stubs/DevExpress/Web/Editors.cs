@@ -170,13 +170,13 @@ namespace DevExpress.Web
 
     public enum SpinEditNumberType { Float, Integer }
 
-    /// <summary>Number editor: an HTML number input; Value is a decimal.</summary>
+    /// <summary>Number editor: an HTML number input; Value is a decimal, an int when NumberType is Integer.</summary>
     public class ASPxSpinEdit : ASPxEditBase
     {
         public decimal Number { get => Value == null ? 0 : Convert.ToDecimal(Value, CultureInfo.InvariantCulture); set => Value = value; }
         public override object Value
         {
-            get => base.Value;
+            get => NumberType == SpinEditNumberType.Integer && base.Value != null ? Convert.ToInt32(base.Value) : base.Value;
             set => base.Value = value == null || value is string ? Parse(value as string) : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
         }
         public override string Text

@@ -9,6 +9,8 @@ namespace time.track.logic.Dtos
     {
         [Key]
         public Guid IdTypeExtraHoursByCountry { get; set; }
+        public Guid IdCountry { get; set; }
+        public Guid IdTypeExtraHours { get; set; }
         public string Code { get; set; }
         public string Description { get; set; }
         public DateTime EndTime { get; set; }
