@@ -1,11 +1,12 @@
 #!/bin/bash
 # Starts the portal on http://127.0.0.1:8080/: the database stand-in, fastcgi-mono-server4 on
 # 127.0.0.1:9000 with the web root 003_time/src, and nginx in front of it.
-# "./start.sh stop" stops what it started. PORTAL_PORT, FASTCGI_PORT and PGPORT move it to other ports
+# "./start.sh stop" stops what it started. PORTAL_PORT, FASTCGI_PORT, PGPORT and SMTP_PORT move it to other ports
 # (one instance a checkout).
 set -e
 PORTAL_PORT=${PORTAL_PORT:-8080}
 FASTCGI_PORT=${FASTCGI_PORT:-9000}
+SMTP_PORT=${SMTP_PORT:-2525}
 export PGPORT=${PGPORT:-5433}
 cd "$(dirname "$0")"
 root=$(pwd)
@@ -15,7 +16,8 @@ stop() {
   [ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
   [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true
   [ -f "$run/licence.pid" ] && kill "$(cat "$run/licence.pid")" 2>/dev/null || true
-  rm -f "$run/nginx.pid" "$run/fastcgi.pid" "$run/licence.pid"
+  [ -f "$run/smtp.pid" ] && kill "$(cat "$run/smtp.pid")" 2>/dev/null || true
+  rm -f "$run/nginx.pid" "$run/fastcgi.pid" "$run/licence.pid" "$run/smtp.pid"
   [ ! -f stubs/SqlServer/start-db.sh ] || bash stubs/SqlServer/start-db.sh stop || true
 }
 if [ "$1" = stop ]; then stop; exit 0; fi
@@ -25,6 +27,9 @@ stop
 bash stubs/SqlServer/start-db.sh
 nohup python3 stubs/LicenceServer/licence_server.py 8091 > "$run/licence.log" 2>&1 &
 echo $! > "$run/licence.pid"
+# The mail server stand-in: the messages the portal sends are kept in run/mail.
+nohup python3 stubs/Smtp/smtp_server.py $SMTP_PORT "$run/mail" > "$run/smtp.log" 2>&1 &
+echo $! > "$run/smtp.pid"
 # The database setting, written as FormDatabase writes it (Globals.Encode).
 web=$root/003_time/src
 if [ ! -f "$web/AppDatabase.txt" ]; then

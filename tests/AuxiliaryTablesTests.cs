@@ -1,5 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using time.track.logic;
 using time.track.logic.Dtos;
@@ -61,6 +66,130 @@ namespace time.track.tests
                 Assert.DoesNotContain(Portal.NewLogic().AuxiliarTables.TypeExtraHours, t => t.Code == "OT11");
                 Assert.Contains("The Description field is required", browser.Html);
             }
+        }
+        /// <summary>The postback target of a grid of the page (the grids of Configuration sit inside its tabs).</summary>
+        private static string Target(WebSession browser, string grid) =>
+            Regex.Match(browser.Html, "__doPostBack\\(&#39;([^&]*\\$" + grid + ")&#39;,&#39;NEW").Groups[1].Value;
+
+        /// <summary>The visible index of the grid's row that shows the text.</summary>
+        private static string Row(WebSession browser, string grid, string text) =>
+            Regex.Match(browser.Html, grid + "&#39;,&#39;EDIT\\|(\\d+)&#39;(?:(?!</tr>).)*?" + text, RegexOptions.Singleline).Groups[1].Value;
+
+        private static EmployeeDto NewEmployee(Logic logic, DateTime joinDate)
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Employee P10", Number = 1010, Enable = true, IdDepartment = Oids.idDepartment, JoinDateDecrypt = joinDate };
+            logic.Database.GenericRepository.Insert(employee);
+            return employee;
+        }
+
+        [Fact]
+        public void ConfigurationSavesSettingsThatTheVacationRuleReads()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Configuration.aspx").PostLarge(("ASPxSpinEditNumberDays", "25"), ("ASPxSpinEditMinTimeForExtraHours", "15"), ("ASPxCheckBoxExtraTime3030", "on"), ("ButtonSave", "Save"));
+                Assert.Contains("Data saved successfully", browser.Html);
+                browser.Get("Configuration.aspx");
+                Assert.Matches("ASPxSpinEditNumberDays\" type=\"number\" value=\"25\"", browser.Html);
+                Assert.Matches("ASPxCheckBoxExtraTime3030\" type=\"checkbox\" value=\"on\" checked", browser.Html);
+            }
+            var logic = Portal.NewLogic();
+            Assert.True(logic.Parameters.ParametersDto.RoundExtraHours);
+            Assert.Equal(15, logic.Parameters.ParametersDto.MinTimeForExtraHours);
+            Assert.Equal(25, logic.Core.CalcVacationsResume(NewEmployee(logic, DateTime.Today.AddYears(-3)).IdEmployees, DateTime.Today.Year).Total);
+        }
+
+        [Fact]
+        public void ConfigurationChecksTheExtraTimeStepAndTheRequiredFields()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Configuration.aspx").PostLarge(("ASPxSpinEditMinTimeForExtraHours", "7"), ("ButtonSave", "Save"));
+                Assert.Contains("Error saving extra time the value must be multiple and less than 60", browser.Html);
+                Assert.Equal(1, Portal.NewLogic().Parameters.ParametersDto.MinTimeForExtraHours);
+
+                browser.Get("Configuration.aspx").PostLarge(("ASPxSpinEditHourPackageMaxDayMinutes", ""), ("ASPxSpinEditNumberDays", "31"), ("ButtonSave", "Save"));
+                Assert.Contains("Required fields", browser.Html);
+                Assert.NotEqual(31, Portal.NewLogic().Parameters.ParametersDto.VacationsDays);
+            }
+        }
+
+        [Fact]
+        public void ConfigurationVacationGridAddsEditsAndDeletesASeniorityRule()
+        {
+            const string grid = "ASPxGridView1";
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, DateTime.Today.AddMonths(-1));
+            using (var browser = Admin())
+            {
+                browser.Get("Configuration.aspx").PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "NEW"));
+                browser.PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "UPDATE"), (grid + "$ed1", "0"), (grid + "$ed2", "1"), (grid + "$ed3", "2"));
+                Assert.Equal(logic.Parameters.ParametersDto.VacationsDays + 2, logic.Core.CalcVacationsResume(employee.IdEmployees, DateTime.Today.Year).Total);
+
+                browser.PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "EDIT|" + Row(browser, grid, "<td>2</td>")));
+                browser.PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "UPDATE"), (grid + "$ed3", "5"));
+                Assert.Contains(logic.Database.GetAllVacationConfigurationDto(), c => c.LastYear == 1 && c.NumberDaysToAdd == 5);
+
+                browser.PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "DELETE|" + Row(browser, grid, "<td>5</td>")));
+                Assert.DoesNotContain(logic.Database.GetAllVacationConfigurationDto(), c => c.LastYear == 1);
+            }
+        }
+
+        [Theory]
+        [InlineData("ASPxGridViewVacationsnhancementRule", "9.5", "$ed3", "on")]
+        [InlineData("ASPxGridViewReasons", "1", "$ed1", "1")]
+        public void ConfigurationGridAddsEditsAndDeletesARow(string grid, string first, string other, string otherValue)
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Configuration.aspx").PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "NEW"));
+                browser.PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "UPDATE"), (grid + "$ed1", first), (grid + "$ed2", "906"), (grid + other, otherValue));
+                browser.PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "EDIT|" + Row(browser, grid, ">906<")));
+                browser.PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "UPDATE"), (grid + "$ed2", "908"));
+                var database = Portal.NewLogic().Database;
+                Assert.Contains(database.GetAllVacationEnhancementRuleDto().Select(r => r.NumberDaysToAdd).Concat(database.GetAllHourPackageReasonConfigurationDto().Select(r => r.NumberMinutes)), n => n == 908);
+
+                browser.PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "DELETE|" + Row(browser, grid, ">908<")));
+                Assert.DoesNotContain(">908<", browser.Html);
+                Assert.DoesNotContain(database.GetAllVacationEnhancementRuleDto().Select(r => r.NumberDaysToAdd).Concat(database.GetAllHourPackageReasonConfigurationDto().Select(r => r.NumberMinutes)), n => n == 908);
+            }
+        }
+
+        [Fact]
+        public void ConfigurationTestEmailReachesTheMailServer()
+        {
+            string to = Guid.NewGuid().ToString("N") + "@example.com";
+            using (var browser = Admin())
+            {
+                browser.Get("Configuration.aspx").PostLarge(("ASPxTextBoxSendServerEmails", "127.0.0.1"), ("ASPxSpinEditPortSend", Environment.GetEnvironmentVariable("SMTP_PORT") ?? "2525"), ("ButtonSave", "Save"));
+                browser.PostLarge(("ASPxTextBoxEmailTest", to), ("ASPxButtonTestSendEmail", "Test"));
+                Assert.Contains("Email successfully sent", browser.Html);
+                Assert.Contains(Directory.GetFiles(Path.Combine(Portal.Root, "run", "mail")), f => File.ReadAllText(f).Contains("To: " + to));
+
+                browser.PostLarge(("ASPxTextBoxEmailTest", ""), ("ASPxButtonTestSendEmail", "Test"));
+                Assert.Contains("You must complete all the data", browser.Html);
+            }
+        }
+    }
+
+    /// <summary>
+    /// WebSession.Post for a form whose view state is longer than FormUrlEncodedContent takes under Mono
+    /// (Uri.EscapeDataString refuses about 64K characters; Configuration's form is larger): the same fields,
+    /// encoded with WebUtility.UrlEncode.
+    /// </summary>
+    internal static class LargeForm
+    {
+        public static WebSession PostLarge(this WebSession browser, params (string name, string value)[] inputs)
+        {
+            var fields = Regex.Matches(browser.Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            var names = Regex.Matches(browser.Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            foreach (var (name, value) in inputs)
+                fields[names.First(n => n.EndsWith(name))] = value;
+            var body = new StringContent(string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value))), Encoding.UTF8, "application/x-www-form-urlencoded");
+            var client = (HttpClient)typeof(WebSession).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
+            var response = client.PostAsync(browser.Address, body).Result;
+            return (WebSession)typeof(WebSession).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { response });
         }
     }
 }

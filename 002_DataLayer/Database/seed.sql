@@ -265,3 +265,9 @@ GO
 INSERT INTO FunctionsRoles (IdFunctionsRoles, IdFunctions, IdRoles, CreatedAt) SELECT NEWID(), IdFunctions, '7051c0df-5bc8-4001-8225-552d0541e5b9', GETDATE() FROM Functions;
 INSERT INTO UsersRoles (IdUsersRoles, idUsers, idRoles, CreatedAt) SELECT NEWID(), '4a4ba34f-3395-4544-843c-db227dd9c1fb', '7051c0df-5bc8-4001-8225-552d0541e5b9', GETDATE();
 GO
+-- The SMTP settings point at the mail server stand-in (stubs/Smtp, port SMTP_PORT, default 2525).
+INSERT INTO Parameters (name, value) VALUES ('SmtpServer', '127.0.0.1');
+INSERT INTO Parameters (name, value) VALUES ('SmtpPort', '2525');
+INSERT INTO Parameters (name, value) VALUES ('SmtpEmail', 'timetrack@localhost');
+INSERT INTO Parameters (name, value) VALUES ('SmtpName', 'TimeTrack');
+GO

@@ -312,7 +312,7 @@ public partial class Configuration : BasePageExtended
         try
         {
             var keyFieldName = "Id";
-            var deleteValues = ASPxGridView1.GetSelectedFieldValues(keyFieldName);
+            var deleteValues = ASPxGridViewVacationsnhancementRule.GetSelectedFieldValues(keyFieldName);
             if (deleteValues.Count == 0)
             {
                 ShowAlertBox(Resx.YouHaveToChooseALineToDelete, "Warning", string.Empty);

@@ -153,6 +153,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentSchedules", Id = "AiScheduleList", Text = () => Resx.AutomaticScales, Url = "~/Schedules/AiScheduleList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalAiScheduleList },
         new MenuItem { Parent = "ParentSettings", Id = "BreakTypes", Text = () => Resx.BreakTypes, Url = "~/Configurations/BreakTypeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsBreakTypeRead },
         new MenuItem { Parent = "ParentSettings", Id = "OvertimesType", Text = () => Resx.OvertimesType, Url = "~/TypeExtraHourDetails.aspx" },
+        new MenuItem { Parent = "ParentSettings", Id = "Parameters", Text = () => Resx.Parameters, Url = "~/Configuration.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsParameters },
         new MenuItem { Parent = "ParentSettings", Id = "Profiles", Text = () => Resx.Profiles, Url = "~/Users/ProfileList.aspx" },
         new MenuItem { Parent = "ParentSchedules", Id = "SchedulesChanges", Text = () => Resx.ExchangeConsultation, Url = "~/Schedules/SchedulesChangesList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesChangesList },
         new MenuItem { Parent = "ParentSchedules", Id = "SchedulesChangesBetweenEmployees", Text = () => "Trocas entre Funcionários", Url = "~/Schedules/SchedulesChangesBetweenEmployees.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesChangesEmployees },

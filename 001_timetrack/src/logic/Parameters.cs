@@ -55,7 +55,7 @@ namespace time.track.logic
         /// <summary>Writes the parameters that differ between the current and the edited settings.</summary>
         public void SaveParameters(ParameterSettings current, ParameterSettings edited)
         {
-            foreach (var property in typeof(ParameterSettings).GetProperties().Where(p => p.Name != nameof(ParameterSettings.CompanyLogoImage)))
+            foreach (var property in typeof(ParameterSettings).GetProperties().Where(p => p.CanWrite && !typeof(Image).IsAssignableFrom(p.PropertyType)))
             {
                 string value = TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(property.GetValue(edited));
                 if (current != null && value == TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(property.GetValue(current)))

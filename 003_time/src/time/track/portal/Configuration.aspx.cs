@@ -24,8 +24,6 @@ using DevExpress.XtraReports.UI;
 using DevExpress.Utils;
 using DevExpress.Web;
 using ExcelDataReader;
-namespace time.track.portal
-{
     public partial class Configuration : BasePageExtended
     {
 
@@ -619,4 +617,3 @@ namespace time.track.portal
             ShowAlertBox(time.track.resources.Resources.Localization.Resx.DataSavedSuccessfully, "Success", "");
         }
     }
-}
