@@ -37,6 +37,10 @@ if [ ! -f "$web/AppDatabase.txt" ]; then
     | csharp -r:"$web/bin/time.track.logic.dll" > "$web/AppDatabase.txt"
 fi
 export MONO_IOMAP=all
+# The code builds its picture and download folders as "<web root>/\Content/..." (a Windows separator);
+# MONO_IOMAP maps that for managed file access only, so this link lets native code (libgdiplus's
+# Image.Save of an uploaded logo or photo) reach the same folder.
+[ -e "$web/\\Content" ] || ln -s Content "$web/\\Content"
 nohup fastcgi-mono-server4 --socket=tcp:127.0.0.1:$FASTCGI_PORT --applications=/:"$web" \
   > "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"

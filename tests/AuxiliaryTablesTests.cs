@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -156,6 +157,22 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ConfigurationKeepsTheUploadedCompanyLogo()
+        {
+            string name = "logo" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".png";
+            using (var browser = Admin())
+            {
+                browser.Get("Configuration.aspx").PostFile("UploadControl", name, Utils.Bitmap2Bytes(new System.Drawing.Bitmap(30, 10)));
+                Assert.Contains("Pictures/" + name, browser.PostLarge(("ButtonSave", "Save")).Html);
+                Assert.Contains("Data saved successfully", browser.Html);
+                Assert.Contains("Pictures/" + name, browser.Get("Configuration.aspx").Html);
+            }
+            var settings = Portal.NewLogic().Parameters.ParametersDto;
+            Assert.Equal(name, settings.CompanyLogo);
+            Assert.Equal(30, settings.CompanyLogoImage.Width);
+        }
+
+        [Fact]
         public void ConfigurationTestEmailReachesTheMailServer()
         {
             string to = Guid.NewGuid().ToString("N") + "@example.com";
@@ -174,22 +191,40 @@ namespace time.track.tests
 
     /// <summary>
     /// WebSession.Post for a form whose view state is longer than FormUrlEncodedContent takes under Mono
-    /// (Uri.EscapeDataString refuses about 64K characters; Configuration's form is larger): the same fields,
-    /// encoded with WebUtility.UrlEncode.
+    /// (Uri.EscapeDataString refuses about 64K characters; Configuration's form is larger), and for a form
+    /// with a file: the same fields, encoded with WebUtility.UrlEncode or as multipart.
     /// </summary>
     internal static class LargeForm
     {
-        public static WebSession PostLarge(this WebSession browser, params (string name, string value)[] inputs)
+        private static Dictionary<string, string> Fields(WebSession browser, (string name, string value)[] inputs)
         {
             var fields = Regex.Matches(browser.Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
                 .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
-            var names = Regex.Matches(browser.Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             foreach (var (name, value) in inputs)
-                fields[names.First(n => n.EndsWith(name))] = value;
-            var body = new StringContent(string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value))), Encoding.UTF8, "application/x-www-form-urlencoded");
+                fields[Name(browser, name)] = value;
+            return fields;
+        }
+
+        private static string Name(WebSession browser, string name) =>
+            Regex.Matches(browser.Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).First(n => n.EndsWith(name));
+
+        private static WebSession Send(WebSession browser, HttpContent body)
+        {
             var client = (HttpClient)typeof(WebSession).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
             var response = client.PostAsync(browser.Address, body).Result;
             return (WebSession)typeof(WebSession).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { response });
+        }
+
+        public static WebSession PostLarge(this WebSession browser, params (string name, string value)[] inputs) =>
+            Send(browser, new StringContent(string.Join("&", Fields(browser, inputs).Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value))), Encoding.UTF8, "application/x-www-form-urlencoded"));
+
+        public static WebSession PostFile(this WebSession browser, string input, string fileName, byte[] content)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var field in Fields(browser, new (string, string)[0]))
+                form.Add(new StringContent(field.Value), field.Key);
+            form.Add(new ByteArrayContent(content), Name(browser, input), fileName);
+            return Send(browser, form);
         }
     }
 }
