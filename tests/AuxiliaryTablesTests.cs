@@ -137,9 +137,9 @@ namespace time.track.tests
         }
 
         [Theory]
-        [InlineData("ASPxGridViewVacationsnhancementRule", "9.5", "$ed3", "on")]
-        [InlineData("ASPxGridViewReasons", "1", "$ed1", "1")]
-        public void ConfigurationGridAddsEditsAndDeletesARow(string grid, string first, string other, string otherValue)
+        [InlineData("ASPxGridViewVacationsnhancementRule", "9.5", "$ed3", "on", "ASPxButtonVacationsnhancementRule")]
+        [InlineData("ASPxGridViewReasons", "1", "$ed1", "1", "ASPxButtonReasonsDelete")]
+        public void ConfigurationGridAddsEditsAndDeletesSelectedRows(string grid, string first, string other, string otherValue, string deleteButton)
         {
             using (var browser = Admin())
             {
@@ -150,8 +150,9 @@ namespace time.track.tests
                 var database = Portal.NewLogic().Database;
                 Assert.Contains(database.GetAllVacationEnhancementRuleDto().Select(r => r.NumberDaysToAdd).Concat(database.GetAllHourPackageReasonConfigurationDto().Select(r => r.NumberMinutes)), n => n == 908);
 
-                browser.PostLarge(("__EVENTTARGET", Target(browser, grid)), ("__EVENTARGUMENT", "DELETE|" + Row(browser, grid, ">908<")));
-                Assert.DoesNotContain(">908<", browser.Html);
+                string key = Regex.Match(browser.Html, grid + "\\$sel\" value=\"([^\"]+)\"(?:(?!</tr>).)*?>908<", RegexOptions.Singleline).Groups[1].Value;
+                browser.PostLarge((grid + "$sel", key), (deleteButton, "Delete"));
+                Assert.Contains("Successfully deleted", browser.Html);
                 Assert.DoesNotContain(database.GetAllVacationEnhancementRuleDto().Select(r => r.NumberDaysToAdd).Concat(database.GetAllHourPackageReasonConfigurationDto().Select(r => r.NumberMinutes)), n => n == 908);
             }
         }
