@@ -88,14 +88,14 @@ namespace time.track.tests
         {
             using (var browser = Admin())
             {
-                browser.Get("Configuration.aspx").PostLarge(("ASPxSpinEditNumberDays", "25"), ("ASPxSpinEditMinTimeForExtraHours", "15"), ("ASPxCheckBoxExtraTime3030", "on"), ("ButtonSave", "Save"));
+                browser.Get("Configuration.aspx").PostLarge(("ASPxSpinEditNumberDays", "25"), ("ASPxSpinEditMinTimeForExtraHours", "15"), ("ASPxCheckBoxroundExtraHoursUp", "on"), ("ButtonSave", "Save"));
                 Assert.Contains("Data saved successfully", browser.Html);
                 browser.Get("Configuration.aspx");
                 Assert.Matches("ASPxSpinEditNumberDays\" type=\"number\" value=\"25\"", browser.Html);
-                Assert.Matches("ASPxCheckBoxExtraTime3030\" type=\"checkbox\" value=\"on\" checked", browser.Html);
+                Assert.Matches("ASPxCheckBoxroundExtraHoursUp\" type=\"checkbox\" value=\"on\" checked", browser.Html);
             }
             var logic = Portal.NewLogic();
-            Assert.True(logic.Parameters.ParametersDto.RoundExtraHours);
+            Assert.True(logic.Parameters.ParametersDto.RoundExtraHoursUp);
             Assert.Equal(15, logic.Parameters.ParametersDto.MinTimeForExtraHours);
             Assert.Equal(25, logic.Core.CalcVacationsResume(NewEmployee(logic, DateTime.Today.AddYears(-3)).IdEmployees, DateTime.Today.Year).Total);
         }
@@ -164,7 +164,7 @@ namespace time.track.tests
             using (var browser = Admin())
             {
                 browser.Get("Configuration.aspx").PostFile("UploadControl", name, Utils.Bitmap2Bytes(new System.Drawing.Bitmap(30, 10)));
-                Assert.Contains("Pictures/" + name, browser.PostLarge(("ButtonSave", "Save")).Html);
+                Assert.Contains("Pictures/" + name, browser.PostLarge(("ASPxSpinEditMinTimeForExtraHours", "15"), ("ButtonSave", "Save")).Html);
                 Assert.Contains("Data saved successfully", browser.Html);
                 Assert.Contains("Pictures/" + name, browser.Get("Configuration.aspx").Html);
             }
@@ -191,16 +191,33 @@ namespace time.track.tests
     }
 
     /// <summary>
-    /// WebSession.Post for a form whose view state is longer than FormUrlEncodedContent takes under Mono
-    /// (Uri.EscapeDataString refuses about 64K characters; Configuration's form is larger), and for a form
-    /// with a file: the same fields, encoded with WebUtility.UrlEncode or as multipart.
+    /// Posts Configuration's form as a browser does: every enabled input with its value (checkboxes when checked,
+    /// the selected option of each list), the given inputs changed. WebSession.Post cannot carry it: its view state
+    /// is longer than FormUrlEncodedContent takes under Mono (Uri.EscapeDataString refuses about 64K characters),
+    /// and a file goes as multipart.
     /// </summary>
     internal static class LargeForm
     {
+        private static Dictionary<string, string> Attributes(string tag) =>
+            Regex.Matches(tag, "([\\w-]+)=\"([^\"]*)\"").Cast<Match>().GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => WebUtility.HtmlDecode(g.First().Groups[2].Value));
+
         private static Dictionary<string, string> Fields(WebSession browser, (string name, string value)[] inputs)
         {
-            var fields = Regex.Matches(browser.Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            var fields = new Dictionary<string, string>();
+            foreach (var input in Regex.Matches(browser.Html, "<input [^>]*>").Cast<Match>().Select(m => Attributes(m.Value)))
+            {
+                input.TryGetValue("type", out string type);
+                if (!input.ContainsKey("name") || input.ContainsKey("disabled") || new[] { "submit", "button", "file", "image" }.Contains(type)) continue;
+                if ((type == "checkbox" || type == "radio") && !input.ContainsKey("checked")) continue;
+                fields[input["name"]] = input.TryGetValue("value", out string value) ? value : "";
+            }
+            foreach (Match select in Regex.Matches(browser.Html, "<select [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                var selected = Regex.Match(select.Groups[2].Value, "<option value=\"([^\"]*)\" selected");
+                if (selected.Success) fields[select.Groups[1].Value] = selected.Groups[1].Value;
+            }
+            foreach (Match area in Regex.Matches(browser.Html, "<textarea [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+                fields[area.Groups[1].Value] = WebUtility.HtmlDecode(area.Groups[2].Value.TrimStart('\r', '\n'));
             foreach (var (name, value) in inputs)
                 fields[Name(browser, name)] = value;
             return fields;

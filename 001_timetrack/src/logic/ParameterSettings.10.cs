@@ -34,8 +34,8 @@ namespace time.track.logic
         public DateTime AntiPassbackTime { get; set; }
         public bool ApprovalLevelUp { get; set; }
         public bool ApprovalOlderVacationsRequired { get; set; }
-        public string ApprovalsBackColor { get; set; } = "";
-        public string ApprovalsTextColor { get; set; } = "";
+        public string ApprovalsBackColor { get; set; } = "Red";
+        public string ApprovalsTextColor { get; set; } = "Black";
         public bool AutomaticAnalyseMovs { get; set; }
         public bool AutomaticApproveSystemFaults { get; set; }
         public bool AutomaticCloseTask { get; set; }
@@ -67,8 +67,8 @@ namespace time.track.logic
         public DateTime DoNotCountExtraHoursBefore { get; set; }
         public bool DoNotDiscountInSameSchedule { get; set; }
         public bool DontAllowCancelApprovedVacations { get; set; }
-        public string ExceptionsBackColor { get; set; } = "";
-        public string ExceptionsTextColor { get; set; } = "";
+        public string ExceptionsBackColor { get; set; } = "Red";
+        public string ExceptionsTextColor { get; set; } = "Black";
         public bool ExtraHoursDiscountTolerancePeriod { get; set; }
         public bool ExtraHoursSundayFullTime { get; set; }
         public bool FaultInCaseOfLateEntryOrEarlyExit { get; set; }
@@ -224,9 +224,9 @@ namespace time.track.logic
         public bool UseMonitor { get; set; }
         public bool UseScheduleTimeIfMovementsInTolerancePeriod { get; set; }
         public bool VacationsAlertsWhenMovements { get; set; }
-        public string VacationsBackColorWhenMovements { get; set; } = "";
+        public string VacationsBackColorWhenMovements { get; set; } = "White";
         public bool VacationsDifferentColorsWhenMovements { get; set; }
-        public string VacationsTextColorWhenMovements { get; set; } = "";
+        public string VacationsTextColorWhenMovements { get; set; } = "Yellow";
         public bool VacationsWithoutSchedule { get; set; }
         public int ValueToDiscountFromExtraHours { get; set; }
         public bool WorkHoursOnlyInScheduleTime { get; set; }

@@ -41,12 +41,12 @@ namespace time.track.logic
         public bool FullEffectiveHours { get; set; }
         public string DescriptionToAppearInDaysWithoutSchedule { get; set; } = "";
         public string CustomReportHeaderText { get; set; } = "";
-        public string HolidaysBackColor { get; set; } = "#FFFFFF";
-        public string HolidaysTextColor { get; set; } = "#000000";
-        public string VacationsBackColor { get; set; } = "#FFFFFF";
-        public string VacationsTextColor { get; set; } = "#000000";
-        public string WeekendsBackColor { get; set; } = "#FFFFFF";
-        public string WeekendsTextColor { get; set; } = "#000000";
+        public string HolidaysBackColor { get; set; } = "White";
+        public string HolidaysTextColor { get; set; } = "Black";
+        public string VacationsBackColor { get; set; } = "White";
+        public string VacationsTextColor { get; set; } = "Black";
+        public string WeekendsBackColor { get; set; } = "White";
+        public string WeekendsTextColor { get; set; } = "Black";
         public Color DefaultBlankColor { get; set; } = Color.White;
         /// <summary>Company logo, read from the picture row keyed by Oids.DefaultCompanyPhoto (not a parameter row).</summary>
         public Image CompanyLogoImage { get; set; }
