@@ -19,17 +19,11 @@
     <dx:TabPage Name="DataAnalysis" Text="DataAnalysis"><ContentCollection><dx:ContentControl runat="server">
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxAccessTimeMovimentWithWorkCode" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxAllowMultiSelect" runat="server" /></div>
-        <div><dx:ASPxCheckBox ID="ASPxCheckBoxAutoAnaliseMovs" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxAutomaticOutOnDayEnd" runat="server" /></div>
-        <div><dx:ASPxCheckBox ID="ASPxCheckBoxCodeAuth" runat="server" /></div>
-        <div><dx:ASPxCheckBox ID="ASPxCheckBoxCodeAuthSms" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxFullEffectiveHours" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxIgnoreCoordinates" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxIgnoreHolidays" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxIgnoreMovimentsDateGreaterThanToday" runat="server" /></div>
-        <div><dx:ASPxCheckBox ID="ASPxCheckBoxMovimentApplication" runat="server" /></div>
-        <div><dx:ASPxCheckBox ID="ASPxCheckBoxMovimentsAssiduity" runat="server" /></div>
-        <div><dx:ASPxCheckBox ID="ASPxCheckBoxNeedTwoFactors" runat="server" OnCheckedChanged="ASPxCheckBoxNeedTwoFactors_CheckedChanged" AutoPostBack="true" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxRejectedMovementsOutsideScheduleCreateMovementOnSchedule" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxShowExpectedHoursInAllReportDays" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxTimeBeforeOrAfterScheduleAsDayOff" runat="server" /></div>
@@ -42,10 +36,7 @@
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxholidayAsNormalDayIfEmployeeHasSchedule" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxonlyShowToRolesOnlyIsDataDaysWithErrors" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxshowBlankSpacesInOddMovements" runat="server" /></div>
-        <div><dx:ASPxLabel ID="ASPxLabelFirstDay" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditFirstDay" runat="server" /></div>
-        <div><dx:ASPxLabel ID="ASPxLabelMaxMinutes" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditMaxMinutes" runat="server" /></div>
         <div><dx:ASPxLabel ID="ASPxLabelMinWorkTimeOnDayWithoutScheduleToRemoveTime" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditMinWorkTimeOnDayWithoutScheduleToRemoveTime" runat="server" /></div>
-        <div><dx:ASPxLabel ID="ASPxLabelNumberDaysToPass" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditNumberDaysToPass" runat="server" /></div>
         <div><dx:ASPxLabel ID="ASPxLabelTimeToRemoveOnDayWithoutSchedule" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditTimeToRemoveOnDayWithoutSchedule" runat="server" /></div>
         <div><dx:ASPxSpinEdit ID="ASPxSpinEditminimumWokTimeOnDayOffToCountMeal" runat="server" /></div>
         <div><dx:ASPxSpinEdit ID="ASPxSpinEditminimumWokTimeToCountMeal" runat="server" /></div>
@@ -82,7 +73,6 @@
         <div><dx:ASPxLabel ID="ASPxLabelStartNightExtraHours" runat="server" /> <dx:ASPxTimeEdit ID="ASPxTimeEditStartNightExtraHours" runat="server" /></div>
     </dx:ContentControl></ContentCollection></dx:TabPage>
     <dx:TabPage Name="PackageHours" Text="PackageHours"><ContentCollection><dx:ContentControl runat="server">
-        <div><dx:ASPxLabel ID="ASPxLabelDaysToUsePackageHours" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxAutomaticallyApproved" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxAutomaticallyUsePackageHoursAbsences" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxAutomaticallyUsePackageHoursDelays" runat="server" /></div>
@@ -126,7 +116,7 @@
         <div><dx:ASPxLabel ID="ASPxLabelHourPackageThirdHourPercentage" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageThirdHourPercentage" runat="server" /></div>
         <div><dx:ASPxLabel ID="ASPxLabelHoursPackagePercent" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditHoursPackagePercent" runat="server" OnValueChanged="ASPxSpinEditHoursPackagePercent_ValueChanged" AutoPostBack="true" /></div>
         <div><dx:ASPxSpinEdit ID="ASPxSpinEditSundayFixedValue" runat="server" /></div>
-        <div><dx:ASPxDropDownEdit ID="ASPxDropDownEdit1" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBox" runat="server" SelectionMode="CheckColumn" TextField="Name" ValueField="Number" /></DropDownWindowTemplate></dx:ASPxDropDownEdit></div>
+        <div><dx:ASPxLabel ID="ASPxLabelDaysToUsePackageHours" runat="server" /></div><div><dx:ASPxDropDownEdit ID="ASPxDropDownEdit1" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBox" runat="server" SelectionMode="CheckColumn" TextField="Name" ValueField="Number" /></DropDownWindowTemplate></dx:ASPxDropDownEdit></div>
         <div><dx:ASPxLabel ID="ASPxLabelDaysToUsePackageHoursNegative" runat="server" /> <dx:ASPxDropDownEdit ID="ASPxDropDownEditDaysToUsePackageHoursNegative" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxDaysToUsePackageHoursNegative" runat="server" SelectionMode="CheckColumn" TextField="Name" ValueField="Number" /></DropDownWindowTemplate></dx:ASPxDropDownEdit></div>
         <div><dx:ASPxLabel ID="ASPxLabelHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours" runat="server" /> <dx:ASPxDropDownEdit ID="ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours" runat="server" SelectionMode="CheckColumn" TextField="Name" ValueField="Number" /></DropDownWindowTemplate></dx:ASPxDropDownEdit></div>
         <div><dx:ASPxButton ID="ASPxButtonReasonsDelete" runat="server" Text="Delete" OnClick="ASPxButtonReasonsDelete_Click" /></div>
@@ -144,6 +134,7 @@
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxFaultInCaseOfLateEntryOrEarlyExit" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxFaultInCaseOfLateEntryOrEarlyExitBreaks" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxFaultInCaseOfMissingFixedSchedule" runat="server" /></div>
+        <div><dx:ASPxCheckBox ID="ASPxCheckBoxMovimentsAssiduity" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxShowAbsencesColor" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxToleranceCountToLateEntry" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxaddAbsenceIfBreakLongerThanDuration" runat="server" /></div>
@@ -251,10 +242,15 @@
     <dx:TabPage Name="Parameters" Text="Parameters"><ContentCollection><dx:ContentControl runat="server">
         <div><dx:ASPxLabel ID="ASPxLabelBackColor" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxAllDaysInReports" runat="server" /></div>
+        <div><dx:ASPxCheckBox ID="ASPxCheckBoxAutoAnaliseMovs" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxAutomaticRecalc" runat="server" /></div>
+        <div><dx:ASPxCheckBox ID="ASPxCheckBoxCodeAuth" runat="server" /></div>
+        <div><dx:ASPxCheckBox ID="ASPxCheckBoxCodeAuthSms" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxIgnoreSecondsOfMovements" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxLoginAD" runat="server" /></div>
+        <div><dx:ASPxCheckBox ID="ASPxCheckBoxMovimentApplication" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxMovsOnInit" runat="server" /></div>
+        <div><dx:ASPxCheckBox ID="ASPxCheckBoxNeedTwoFactors" runat="server" OnCheckedChanged="ASPxCheckBoxNeedTwoFactors_CheckedChanged" AutoPostBack="true" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxSendToCloud" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxUseMonitor" runat="server" /></div>
         <div><dx:ASPxCheckBox ID="ASPxCheckBoxallowToSendWarningsToAll" runat="server" /></div>
@@ -274,6 +270,9 @@
         <div><dx:ASPxLabel ID="ASPxLabelTextoFeriados" runat="server" /> <dx:ASPxComboBox ID="ASPxComboBoxTextoFeriados" runat="server" TextField="Name" ValueField="Name" /></div>
         <div><dx:ASPxLabel ID="ASPxLabeldateOfNextProofOfLife" runat="server" /> <dx:ASPxDateEdit ID="ASPxDateEditdateOfNextProofOfLife" runat="server" /></div>
         <div><dx:ASPxMemo ID="ASPxMemocustomReportHeaderText" runat="server" /></div>
+        <div><dx:ASPxLabel ID="ASPxLabelFirstDay" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditFirstDay" runat="server" /></div>
+        <div><dx:ASPxLabel ID="ASPxLabelMaxMinutes" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditMaxMinutes" runat="server" /></div>
+        <div><dx:ASPxLabel ID="ASPxLabelNumberDaysToPass" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditNumberDaysToPass" runat="server" /></div>
         <div><dx:ASPxLabel ID="ASPxLabelTimeBetweenMovs" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditTimeBetweenMovs" runat="server" /></div>
         <div><dx:ASPxLabel ID="ASPxLabelTimeToCheckOnStart" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditTimeToCheckOnStart" runat="server" /></div>
         <div><dx:ASPxLabel ID="ASPxLabelignoreAllMovimentsBetweenSeconds" runat="server" /> <dx:ASPxSpinEdit ID="ASPxSpinEditignoreAllMovimentsBetweenSeconds" runat="server" /></div>
