@@ -129,7 +129,7 @@ namespace time.track.tests
             logic.Database.AddAccessZoneDeviceDto(new AccessZoneDeviceDto { IdAccessZones = zone.IdAccessZones, IdDevices = device.IdDevices });
             using (var browser = new WebSession())
             {
-                browser.LogIn("admin", "admin").Get("AccessControl/AccessZoneDetails.aspx?id=" + zone.IdAccessZones).Post(("ButtonSave", "Save"));
+                browser.LogIn("admin", "admin").Get("AccessControl/AccessZoneDetails.aspx?id=" + zone.IdAccessZones).Post(("listBoxDevices", null), ("ButtonSave", "Save"));
                 Assert.Contains("Update successfully", browser.Html);
             }
             Assert.Empty(logic.Database.GetAccessZoneDeviceListDtoByAccessZone(zone.IdAccessZones));

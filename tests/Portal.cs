@@ -103,7 +103,8 @@ namespace time.track.tests
 
         /// <summary>Posts the current page's form: its hidden fields and the inputs whose names end as given.</summary>
         public WebSession Post(params (string name, string value)[] inputs) =>
-            Read(client.PostAsync(Address, new FormUrlEncodedContent(Fields(inputs))).Result);
+            Read(client.PostAsync(Address, new StringContent(string.Join("&", Fields(inputs).Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value))),
+                System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result);
 
         /// <summary>Posts the current page's form as multipart: its hidden fields, the inputs and one file in the upload input whose name ends as given.</summary>
         public WebSession PostFile(string upload, string fileName, byte[] body, params (string name, string value)[] inputs)
@@ -115,14 +116,36 @@ namespace time.track.tests
             return Read(client.PostAsync(Address, form).Result);
         }
 
-        private Dictionary<string, string> Fields((string name, string value)[] inputs)
+        /// <summary>
+        /// The form's fields as a browser posts them (hidden and text inputs, checked boxes, selected options, text areas),
+        /// each input given replacing the fields of its name; a null value posts none (a box unticked).
+        /// </summary>
+        private List<KeyValuePair<string, string>> Fields((string name, string value)[] inputs)
         {
-            var fields = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            var fields = new List<KeyValuePair<string, string>>();
+            foreach (var input in Regex.Matches(Html, "<input [^>]*>").Cast<Match>().Select(m => Attributes(m.Value)))
+            {
+                input.TryGetValue("type", out string type);
+                if (!input.ContainsKey("name") || input.ContainsKey("disabled") || new[] { "submit", "button", "file", "image" }.Contains(type)) continue;
+                if ((type == "checkbox" || type == "radio") && !input.ContainsKey("checked")) continue;
+                fields.Add(new KeyValuePair<string, string>(input["name"], input.TryGetValue("value", out string value) ? value : ""));
+            }
+            foreach (Match select in Regex.Matches(Html, "<select [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+                foreach (Match selected in Regex.Matches(select.Groups[2].Value, "<option value=\"([^\"]*)\" selected"))
+                    fields.Add(new KeyValuePair<string, string>(select.Groups[1].Value, selected.Groups[1].Value));
+            foreach (Match area in Regex.Matches(Html, "<textarea [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+                fields.Add(new KeyValuePair<string, string>(area.Groups[1].Value, WebUtility.HtmlDecode(area.Groups[2].Value.TrimStart('\r', '\n'))));
             foreach (var (name, value) in inputs)
-                fields[Name(name)] = value;
+            {
+                string key = Name(name);
+                fields.RemoveAll(f => f.Key == key);
+                if (value != null) fields.Add(new KeyValuePair<string, string>(key, value));
+            }
             return fields;
         }
+
+        private static Dictionary<string, string> Attributes(string tag) =>
+            Regex.Matches(tag, "([\\w-]+)=\"([^\"]*)\"").Cast<Match>().GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => WebUtility.HtmlDecode(g.First().Groups[2].Value));
 
         private string Name(string end) => Regex.Matches(Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).First(n => n.EndsWith(end));
 

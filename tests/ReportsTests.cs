@@ -108,7 +108,7 @@ namespace time.track.tests
                 browser.LogIn("admin", "admin").Get("ReportEmployeesDaysClosed.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()),
                     ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxCheckBoxOnlyDaysClosed", "on"), ("ASPxButton2", "Consult"));
                 int closed = Regex.Matches(browser.Html, employee.Name).Count;
-                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxButton2", "Consult"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxCheckBoxOnlyDaysClosed", null), ("ASPxButton2", "Consult"));
                 Assert.Equal(closed + 1, Regex.Matches(browser.Html, employee.Name).Count);
             }
         }
