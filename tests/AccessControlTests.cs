@@ -79,6 +79,84 @@ namespace time.track.tests
             }
         }
 
+        // Behind the sport check: SportClassDetails saves a class, SportClassList lists, updates and deletes it.
+        [Fact]
+        public void SportClassIsSavedListedUpdatedAndDeleted()
+        {
+            var database = Portal.NewLogic().Database;
+            var zone = database.GetAllAccessZoneDto(true).FirstOrDefault()?.IdAccessZones ?? Guid.NewGuid();
+            var sport = new SportClassDto { Name = "Class P30 " + Guid.NewGuid().ToString("N"), Code = "C30", Enable = true, IdAccessZones = zone, DaysWeek = "1;3", MaxUsers = 12, Start = new DateTime(2000, 1, 1, 9, 0, 0), Stop = new DateTime(2000, 1, 1, 10, 0, 0) };
+            Assert.True(database.AddSportClassDto(sport));
+            var stored = database.GetAllSportClassDto(false).Single(c => c.Name == sport.Name);
+            Assert.Equal("1;3", stored.DaysWeek);
+            stored.Enable = false;
+            Assert.True(database.UpdateSportClassDto(stored));
+            Assert.DoesNotContain(database.GetAllSportClassDto(true), c => c.Name == sport.Name);
+            database.DeleteSportClassDto(stored.IdSportClasses);
+            Assert.DoesNotContain(database.GetAllSportClassDto(false), c => c.Name == sport.Name);
+        }
+
+        // Behind the sport check: SportTeamClassDetails saves a team with a line of classes per weekday, SportTeamClassList lists it.
+        [Fact]
+        public void SportTeamClassIsSavedWithItsWeekOfClasses()
+        {
+            var database = Portal.NewLogic().Database;
+            var sport = new SportClassDto { Name = "Class P30 " + Guid.NewGuid().ToString("N"), Enable = true, Start = DateTime.Today, Stop = DateTime.Today };
+            database.AddSportClassDto(sport);
+            var team = new SportTeamClassDto { Name = "Team P30 " + Guid.NewGuid().ToString("N"), Code = "T30", Enable = true };
+            Assert.True(database.AddSportTeamClassDto(team));
+            Assert.True(database.AddSportTeamClassSportClassDto(new SportTeamClassSportClassDto { IdSportTeamClasses = team.IdSportTeamClasses, Mon = sport.IdSportClasses, Thu = sport.IdSportClasses }));
+            Assert.Contains(database.GetAllSportTeamClassDto(true), t => t.Name == team.Name);
+            var line = database.GetSportTeamClassSportClassListDtoBySportTeamClass(team.IdSportTeamClasses).Single();
+            Assert.Equal(sport.IdSportClasses, line.Mon);
+            Assert.Null(line.Tue);
+        }
+
+        // Behind the task management check: MachinesDetails adds a machine, MachinesList lists and disables it.
+        [Fact]
+        public void MachineIsSavedListedAndDisabled()
+        {
+            var db = Portal.NewLogic().DbMethods;
+            string code = "M" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string id = db.AddOrUpdateMachines("-1", code, "Machine P30", "12,5", 1, "Dev", "777", "SN30", "", null, true);
+            Assert.Equal(12.5m, Convert.ToDecimal(db.getMachineById(id).Rows[0]["price"]));
+            Assert.Equal(0, db.deleteMachine(id, 0));
+            var row = db.getAllMachines().Select("code = '" + code + "'").Single();
+            Assert.Equal("0", row["active"].ToString());
+        }
+
+        // Behind the task management check: SectorsDetails saves a sector with a machine and a sector it depends on, Sectors disables it.
+        [Fact]
+        public void SectorIsSavedWithItsMachineAndDependency()
+        {
+            var db = Portal.NewLogic().DbMethods;
+            int number = new Random().Next(100000, 999999);
+            string machine = db.AddOrUpdateMachines("-1", "S" + number, "Machine P30", "1", 1, "", "", "", "", null, false);
+            string main = db.AddOrUpdateSectors("-1", number, "Main P30", true, false, "SM");
+            string sector = db.AddOrUpdateSectors("-1", number + 1, "Sector P30", true, true, "S30");
+            db.AddSectorsMachines(sector, machine);
+            db.AddSectorsDependent(main, sector);
+            Assert.Equal("Sector P30", db.GetSectors("", number + 1).Rows[0]["name"]);
+            Assert.Equal(Guid.Parse(machine), db.GetSectorsMachines(sector).Rows[0]["idMachines"]);
+            Assert.Equal(Guid.Parse(main), db.GetSectorsDependent(sector).Rows[0]["idSectorsMain"]);
+            Assert.DoesNotContain(db.GetMachinesNotInSectors(main).Rows.Cast<System.Data.DataRow>(), r => r["idMachines"].ToString() == machine);
+            Assert.Equal(1, db.UpdateSectorsActiveState(sector, false));
+            Assert.Equal(false, db.GetSectors(sector, -1).Rows[0]["active"]);
+        }
+
+        // Behind the task management check: TaskManagementList lists the tasks and disables one.
+        [Fact]
+        public void TaskManagementListDisablesATask()
+        {
+            var db = Portal.NewLogic().DbMethods;
+            string code = new Random().Next(100000, 999999).ToString();
+            db.AddOrUpdateTaskManagement("-1", code, "Task P30", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task P30", "", DateTime.Today, "", "", null, "");
+            string id = db.getAllTaskManagement(code, false, "", true).Rows[0]["idTaskManagement"].ToString();
+            Assert.Equal(0, db.deleteTaskManagement(id, 0));
+            Assert.Empty(db.getAllTaskManagement(code, false, "", true).Rows);
+            Assert.Single(db.getAllTaskManagement(code, true, "", true).Rows);
+        }
+
         [Fact]
         public void VisitorsDeviceSyncAsksForADeviceBeforeSending()
         {

@@ -131,12 +131,12 @@ namespace DataLayer.Sql
                 ORDER BY e.number, a.startDate", new { Ids = IdList(idEmployees), Start = startDate, End = endDate });
         }
 
-        /// <summary>The employee's movements with a work code in the range, with rhEmployeeNumber.</summary>
+        /// <summary>The employee's movements with a work code in the range, with rhEmployeeNumber and the name of the task of that code (taskName).</summary>
         public DataTable GetLastEmployeeMovimentsWorkCodeFrominterval(string idEmployee, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.rhEmployeeNumber
+                SELECT m.*, e.rhEmployeeNumber, (SELECT MAX(t.name) FROM TaskManagement t WHERE t.code = m.workcode AND t.deletedAt IS NULL) AS taskName
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee = @IdEmployee
