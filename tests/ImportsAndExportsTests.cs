@@ -105,6 +105,92 @@ namespace time.track.tests
             Assert.Equal("4242", rows[0]["number"].ToString());
         }
 
+        // Behind the exportation check: the movement exports' consults over one employee's day
+        // (ExportMovementsCsv, MinimalExportMovements, Sicasal, CezanneHR, Sirhus, GesAutarquia).
+        [Fact]
+        public void MovementExportsReadTheEmployeesMovementsWithNumberAndDevice()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            string id = employee.IdEmployees.ToString();
+            var device = Guid.NewGuid();
+            var day = new DateTime(2026, 5, 4, 8, 0, 0);
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Number) VALUES (@device, 'Door P30', 3030); INSERT INTO Moviments (IdMoviments, IdEmployee, Device, Date, Ignored, WorkCode, Approved, ApprovedBySuperior) VALUES (@Id, @Emp, @device, @Day, 0, '0', 1, 1)",
+                new { device, Id = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
+            DateTime start = day.Date, end = day.Date.AddDays(1).AddSeconds(-1);
+            Assert.Equal("3030", logic.DbMethods.GetEmployeesMovimentsFromInterval("'" + id + "'", start, end).Rows[0]["code"].ToString());
+            var minimal = logic.DbMethods.GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(id, start, end).Rows[0];
+            Assert.Equal("7", minimal["rhEmployeeNumber"]);
+            Assert.Equal("3030", minimal["code"].ToString());
+            Assert.Equal(employee.Name, logic.DbMethods.GetEmployeeAllMovimentsByListIdEmployeesAndInterval("'" + id + "'", start, end).Rows[0]["name"]);
+            Assert.Equal(day, logic.Database.GetMovementListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, start, end, true, false).Single().Date);
+        }
+
+        // Behind the exportation check: the payroll exports' extra hours, parameters and absences
+        // (Artsoft, Artsoft2, MicrosoftExcelAbsencesExtraHours, SageForAccountants, TSR, Sirhus, SendysExport).
+        [Fact]
+        public void PayrollExportsReadExtraHoursWithTheirTypeAndApprovedAbsences()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            string id = employee.IdEmployees.ToString();
+            var day = new DateTime(2026, 5, 5, 18, 0, 0);
+            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'HE30', 'Extra P30');
+                INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Day, @Day, @Type, 1.5);
+                INSERT INTO EmployeesParameters (idEmployeesParameters, idEmployee, name, value) VALUES (@Id, @Emp, 'minExtraHoursToExport', '1');
+                INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes) VALUES (@Id, @Emp, @Day, @Day, 1, 8, 0), (@Id2, @Emp, @Day, @Day, 0, 1, 0)",
+                new { Type = Guid.NewGuid(), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
+            DateTime start = day.Date, end = day.Date.AddDays(1).AddSeconds(-1);
+            var extra = logic.DbMethods.GetEmployeeDatePeriodExtraHours(id, start, end, "").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(("HE30", "Extra P30", day, "7", employee.Name, 1.5), ((string)extra["code"], (string)extra["description"], (DateTime)extra["date"], (string)extra["rhEmployeeNumber"], (string)extra["emplName"], Convert.ToDouble(extra["quantity"])));
+            Assert.Equal("1", logic.DbMethods.GetEmployeesParameters(id).Rows[0]["value"]);
+            var absence = logic.DbMethods.GetEmployeeDatePeriodAbsencesAll(id, start, end, true).Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal((8, 1), (Convert.ToInt32(absence["hours"]), (int)absence["numberDays"]));
+        }
+
+        // Behind the exportation check: WinGSL exports the days whose resume has approved extra hours.
+        [Fact]
+        public void WinGslReadsOnlyTheDaysWithApprovedExtraHours()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            var day = new DateTime(2026, 5, 6);
+            logic.Database.GenericRepository.Execute("INSERT INTO WorkResume (IdWorkResume, IdEmployee, Date, ExtraHours, ExtraHoursAproved) VALUES (@Id, @Emp, @Day, @Two, 1), (@Id2, @Emp, @Next, @Next, 1)",
+                new { Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day, Two = day.AddHours(2), Next = day.AddDays(1) });
+            var rows = logic.DbMethods.GetWorkResume(day, day.AddDays(2).AddSeconds(-1), employee.IdEmployees.ToString(), "", false, false, true, true, false, false).Rows;
+            Assert.Single(rows);
+            Assert.Equal(day, rows[0]["date"]);
+        }
+
+        // Behind the exportation check: IntegrationExcelReasons adds a reason of a new code and rewrites a known one.
+        [Fact]
+        public void ReasonImportAddsThenUpdatesAReason()
+        {
+            var logic = Portal.NewLogic();
+            var reason = new ReasonDto { Code = "R" + new Random().Next(100000, 999999), Name = "Reason P30", Description = "first", Abbreviation = "R30" };
+            Assert.True(logic.Database.AddReasonDto(reason));
+            reason.Description = "second";
+            Assert.True(logic.Database.UpdateReasonDto(reason));
+            Assert.Equal("second", Portal.NewLogic().AuxiliarTables.Reasons.Single(r => r.Code == reason.Code).Description);
+        }
+
+        // Behind the exportation check: IntegrationMovementsExcel finds the employee by number and the task by code and adds the movement.
+        [Fact]
+        public void MovementImportAddsTheTaskMovementOfTheEmployeeOfTheNumber()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { Name = "Emp P30", Number = new Random().Next(100000, 999999), Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(employee);
+            string code = new Random().Next(100000, 999999).ToString();
+            logic.DbMethods.AddOrUpdateTaskManagement("-1", code, "Task P30", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task P30", "", DateTime.Today, "", "", null, "");
+            Assert.Single(logic.DbMethods.getTaskManagementByCode(code).Rows);
+            var found = Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(employee.Number).Rows[0]["idEmployees"].ToString());
+            var date = new DateTime(2026, 5, 7, 9, 30, 0);
+            var result = logic.Core.AddMovementDto(date, found, time.track.utils.Enums.MovementSource.ByFingerprintTaskMachine, Guid.Parse("84d060d0-e5a8-45f9-b867-5f3553d9418c"), null, "", false, true, "excel", null, code);
+            Assert.True(result.Success, result.ErrorMessage);
+            Assert.Equal(code, logic.DbMethods.GetLastEmployeeMovimentsWorkCodeFrominterval(found.ToString(), date.Date, date.Date.AddDays(1)).Rows[0]["workCode"]);
+        }
+
         // Payroll exports need the exportation module, which the licence server never grants.
         [Theory]
         [InlineData("SageForAccountants")]

@@ -35,12 +35,12 @@ namespace DataLayer.Sql
         private static List<Guid> IdList(string idEmployees) =>
             (idEmployees ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList();
 
-        /// <summary>Movements of the listed employees in the range, with number, rhEmployeeNumber, name and the device code.</summary>
+        /// <summary>Movements of the listed employees in the range, with number, rhEmployeeNumber, name and the device's number (code).</summary>
         public DataTable GetEmployeesMovimentsFromInterval(string idEmployees, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.number, e.rhEmployeeNumber, e.name AS emplName, dv.code
+                SELECT m.*, e.number, e.rhEmployeeNumber, e.name AS emplName, dv.number AS code
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 LEFT JOIN Devices dv ON dv.idDevices = m.device

@@ -71,13 +71,15 @@ namespace DataLayer.Sql
                 new { IdWorkResume = Guid.Parse(idWorkResume) });
         }
 
-        /// <summary>The employee's extra hours (quantity ...) in the range, only of the given type when one is given.</summary>
+        /// <summary>The employee's extra hours (quantity ...) in the range with their day (date), the employee's number, rhEmployeeNumber and name (emplName) and the type's code and description, only of the given type when one is given.</summary>
         public DataTable GetEmployeeDatePeriodExtraHours(string idEmployee, DateTime startDate, DateTime endDate, string idTypeExtraHours)
         {
             string query = $@"
                 SET DATEFORMAT ymd;
-                SELECT eh.*
+                SELECT eh.*, eh.StartDate AS date, e.number, e.rhEmployeeNumber, e.name AS emplName, t.code, t.description
                 FROM {Table<ExtraHourDto>()} eh
+                LEFT JOIN Employees e ON e.idEmployees = eh.IdEmployee
+                LEFT JOIN TypeExtraHours t ON t.IdTypeExtraHours = eh.IdTypeExtraHours
                 WHERE eh.deletedAt IS NULL AND eh.IdEmployee = @IdEmployee AND eh.StartDate BETWEEN @Start AND @End
                   {(string.IsNullOrEmpty(idTypeExtraHours) ? "" : "AND eh.IdTypeExtraHours = @IdTypeExtraHours")}
                 ORDER BY eh.StartDate";
@@ -112,14 +114,15 @@ namespace DataLayer.Sql
                 new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
         }
 
-        /// <summary>The employee's movements without a work code in the range, with the device name.</summary>
+        /// <summary>The employee's movements without a work code in the range, with the device's name and number (code) and the employee's number and rhEmployeeNumber.</summary>
         public DataTable GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(string idEmployee, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, dv.name AS deviceName
+                SELECT m.*, dv.name AS deviceName, dv.number AS code, e.number, e.rhEmployeeNumber
                 FROM Moviments m
                 LEFT JOIN Devices dv ON dv.idDevices = m.device
+                LEFT JOIN Employees e ON e.idEmployees = m.idEmployee
                 WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee = @IdEmployee
                   AND m.date BETWEEN @Start AND @End
                   AND (m.workcode IS NULL OR m.workcode = '' OR m.workcode = '0')
