@@ -48,6 +48,77 @@ namespace time.track.tests
             }
         }
 
+        // Behind the sequential scales check: ScheduleSequenceDetails saves a sequence and its days in order, ScheduleSequenceList lists and deletes it.
+        [Fact]
+        public void ScheduleSequenceIsSavedWithItsDaysInOrder()
+        {
+            var database = Portal.NewLogic().Database;
+            var early = new ScheduleDto { Name = "Early P30", Abbreviation = "E" };
+            var late = new ScheduleDto { Name = "Late P30", Abbreviation = "L" };
+            database.AddScheduleDto(early);
+            database.AddScheduleDto(late);
+            var sequence = new ScheduleSequenceDto { Code = "SQ30", Name = "Sequence " + Guid.NewGuid().ToString("N"), NumberDays = 2, Enable = true };
+            Assert.True(database.AddScheduleSequenceDto(sequence));
+            database.AddSsElementDto(new SsElementDto { IdScheduleSequence = sequence.IdScheduleSequence, IdSchedule = late.IdSchedules, Number = 2 });
+            database.AddSsElementDto(new SsElementDto { IdScheduleSequence = sequence.IdScheduleSequence, IdSchedule = early.IdSchedules, Number = 1 });
+            Assert.Equal(new[] { "Early P30", "Late P30" }, database.GetSsElementWithScheduleDtoByScheduleSequence(sequence.IdScheduleSequence).Select(e => e.Schedule.Name));
+            Assert.Contains(database.GetAllScheduleSequenceDto(), q => q.Name == sequence.Name);
+            Assert.True(database.DeleteScheduleSequenceDto(sequence.IdScheduleSequence));
+            Assert.DoesNotContain(database.GetAllScheduleSequenceDto(), q => q.Name == sequence.Name);
+        }
+
+        // Behind the service check: ServiceDetails saves a service with its employees and takes one out.
+        [Fact]
+        public void ServiceIsSavedWithItsEmployees()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto first = NewEmployee(logic), second = NewEmployee(logic);
+            var service = new CloudServiceDto { Name = "Service P30", Active = 1, Date = DateTime.Today, NextRun = DateTime.Today, RepeatDurationDateTime = DateTime.Today, TimeDateTime = DateTime.Today, TimeToRepeatDateTime = DateTime.Today };
+            Assert.True(logic.Database.AddCloudServiceDto(service));
+            foreach (var employee in new[] { first, second })
+                logic.Database.AddCloudServiceEmployeeDto(new CloudServiceEmployeeDto { IdCloudService = service.IdCloudService, IdEmployees = employee.IdEmployees });
+            var stored = logic.Database.GetCloudServiceEmployeeListDtoByCloudService(service.IdCloudService);
+            Assert.True(logic.Database.DeleteCloudServiceEmployeeDto(stored.Single(x => x.IdEmployees == first.IdEmployees).IdCloudServiceEmployees));
+            Assert.Equal(second.IdEmployees, logic.Database.GetCloudServiceEmployeeListDtoByCloudService(service.IdCloudService).Single().IdEmployees);
+            Assert.Equal("Service P30", logic.Database.GetCloudServiceDto(service.IdCloudService).Name);
+        }
+
+        // Behind the AI schedules check: AiScheduleList consults the employees' planned days in the range, then updates and deletes one.
+        [Fact]
+        public void AiSchedulesOfTheRangeAreListedUpdatedAndDeleted()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic);
+            var day = new DateTime(2026, 6, 1);
+            var plan = new AiScheduleDto { IdEmployee = employee.IdEmployees, IdSchedule = Oids.idSchedules, Date = day };
+            Assert.True(logic.Database.AddAiScheduleDto(plan));
+            logic.Database.AddAiScheduleDto(new AiScheduleDto { IdEmployee = employee.IdEmployees, IdSchedule = Oids.idSchedules, Date = day.AddDays(5) });
+            var ids = new System.Collections.Generic.List<Guid> { employee.IdEmployees };
+            var listed = logic.Database.GetAiSchedulesByEmployee(ids, day, day.AddDays(2)).Single();
+            listed.IsManual = true;
+            Assert.True(logic.Database.UpdateAiScheduleDto(listed));
+            Assert.True(logic.Database.GetAiSchedulesByEmployee(ids, day, day.AddDays(2)).Single().IsManual);
+            Assert.True(logic.Database.DeleteAiScheduleDto(plan.Id));
+            Assert.Empty(logic.Database.GetAiSchedulesByEmployee(ids, day, day.AddDays(2)));
+        }
+
+        // Behind the scales check: ReportEmployeesScheduleMonth and ReportEmployeesScheduleYear build their data with the planned schedule on its day.
+        [Fact]
+        public void ScaleReportsShowThePlannedScheduleOnItsDay()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic);
+            var schedule = new ScheduleDto { Name = "Plan P30", Abbreviation = "X3", EntryHour = new DateTime(1900, 1, 1, 9, 0, 0), ExitHour = new DateTime(1900, 1, 1, 17, 0, 0) };
+            logic.Database.AddScheduleDto(schedule);
+            logic.AuxiliarTables.Schedules.Add(schedule);
+            logic.Database.AddAiScheduleDto(new AiScheduleDto { IdEmployee = employee.IdEmployees, IdSchedule = schedule.IdSchedules, Date = new DateTime(2026, 7, 15) });
+            var list = new System.Collections.Generic.List<EmployeeReportDto> { new EmployeeReportDto { IdEmployees = employee.IdEmployees, Name = employee.Name, IdDepartment = Oids.idDepartment } };
+            var month = logic.ReportsManager.Schedule.GetScheduleByMonthReport(list, 2026, 7, false).Employees.Single();
+            Assert.Equal("X3", month.Days.Single(d => d.Day == 15).Value);
+            var july = logic.ReportsManager.Schedule.GetScheduleByYearReport(list, 2026, false).Employees.Single(e => e.Month == 7);
+            Assert.Equal("X3", july.Days.Single(d => d.Day == 15).Value);
+        }
+
         [Fact]
         public void AiScheduleListRefusesWithoutItsModule()
         {
