@@ -70,6 +70,43 @@ namespace time.track.tests
             Assert.True(logic.Database.GetAbsenceDto(absence.IdAbsences).Approved);
         }
 
+        // Behind the package hours check: PackageHoursToJustificationByEmployee justifies a day's package,
+        // PackageHoursApprove approves it, PackageHoursResume lists it in its range.
+        [Fact]
+        public void PackageHoursAreJustifiedApprovedAndListedInTheirRange()
+        {
+            var logic = Portal.NewLogic();
+            var ids = new System.Collections.Generic.List<Guid> { NewEmployee(logic) };
+            var day = new DateTime(2026, 8, 3);
+            logic.Database.GenericRepository.Insert(new HourPackageResumeDto { IdEmployee = ids[0], Date = day, Day = 3, Month = 8, Year = 2026, Total = 45 });
+            var pending = logic.Database.GetHourPackageResumeListDtoToJustificationByEmployee(ids).Single();
+            Assert.False(logic.Database.CheckIfDayIsLocked(ids[0], day));
+            pending.JustificationByEmployee = true;
+            Assert.True(logic.Database.UpdateHourPackageResumeDto(pending));
+            Assert.Empty(logic.Database.GetHourPackageResumeListDtoToJustificationByEmployee(ids));
+            var toApprove = logic.Database.GetHourPackageResumeListDtoToApproveByEmployees(ids, false).Single();
+            toApprove.Approved = true;
+            toApprove.IdTypeHourPackageReal = Oids.idTypeHoursPackageRealPackageHours;
+            logic.Database.UpdateHourPackageResumeDto(toApprove);
+            Assert.Empty(logic.Database.GetHourPackageResumeListDtoToApproveByEmployees(ids, false));
+            var listed = logic.Database.GetHourPackageResumeListDto(ids, day, day.AddDays(1)).Single();
+            Assert.Equal((true, true, 45f), (listed.JustificationByEmployee, listed.Approved, listed.Total));
+            Assert.Empty(logic.Database.GetHourPackageResumeListDto(ids, day.AddDays(1), day.AddDays(2)));
+        }
+
+        // Behind the package hours check: PackageHoursAvailable shows the month's stored balance, else the balance worked out for the month.
+        [Fact]
+        public void PackageHoursAvailableReadsTheMonthsBalance()
+        {
+            var logic = Portal.NewLogic();
+            Guid stored = NewEmployee(logic), computed = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new HourPackageDto { IdEmployee = stored, Balance = 90, Date = DateTime.Now, Day = DateTime.Today, Month = DateTime.Now.Month, Year = DateTime.Now.Year });
+            var packages = logic.Database.GetHourPackageListDto(new System.Collections.Generic.List<Guid> { stored, computed });
+            Assert.Equal(90f, packages.Single(x => x.Month == DateTime.Now.Month && x.Year == DateTime.Now.Year).Balance);
+            Assert.DoesNotContain(packages, x => x.IdEmployee == computed);
+            Assert.Equal(0, logic.Core.GetTotalPackageHours(computed, DateTime.Now));
+        }
+
         [Theory]
         [InlineData("PackageHoursToJustificationByEmployee.aspx")]
         [InlineData("time/track/portal/PackageHoursAvailable.aspx")]

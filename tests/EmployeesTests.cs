@@ -55,6 +55,19 @@ namespace time.track.tests
             }
         }
 
+        // Behind the proof of life check: the dashboard's document links mark the employee's copy downloaded, then read.
+        [Fact]
+        public void ProofOfLifeDashboardMarksADocumentDownloadedAndRead()
+        {
+            var logic = Portal.NewLogic();
+            var copy = new WarningDocumentEmployeeDto { Id = Guid.NewGuid(), IdWarningsDocuments = Guid.NewGuid(), IdEmployees = NewEmployee(logic).IdEmployees, DateDownload = DateTime.Today, DateReaded = DateTime.Today };
+            logic.Database.GenericRepository.Insert(copy);
+            Assert.Equal(1, logic.DbMethods.UpdateWarningsDocumentsEmployeesDownload(copy.Id.ToString()));
+            Assert.Equal(1, logic.DbMethods.UpdateWarningsDocumentsEmployeesReaded(copy.Id.ToString()));
+            var stored = logic.Database.GenericRepository.Get<WarningDocumentEmployeeDto>(copy.Id);
+            Assert.Equal((true, true, DateTime.Today), (stored.Download, stored.Readed, stored.DateReaded.Date));
+        }
+
         [Fact]
         public void ProofOfLifeDashboardIsRefusedWithoutTheModule()
         {
