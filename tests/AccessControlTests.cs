@@ -248,6 +248,25 @@ namespace time.track.tests
             Assert.Equal(group.IdGroups, logic.Database.GetGroupEmployeeListDto(new List<Guid> { employee.IdEmployees }).Single().IdGroups);
         }
 
+        // Behind the visitors/sport check (option 1 or 2): AssignGroupToEmployeesVisitors puts the chosen visitor in a group, then moves him to another.
+        [Fact]
+        public void AssignGroupPutsTheVisitorInTheGroupAndMovesHim()
+        {
+            var database = Portal.NewLogic().Database;
+            GroupDto first = new GroupDto { Code = "G30", Name = "Group P30 " + Guid.NewGuid().ToString("N") }, second = new GroupDto { Code = "G31", Name = "Group P31 " + Guid.NewGuid().ToString("N") };
+            database.GenericRepository.Insert(first);
+            database.GenericRepository.Insert(second);
+            var visitor = new VisitorDto { Name = "Visitor P30 " + Guid.NewGuid().ToString("N"), Number = 3030, Active = true };
+            database.GenericRepository.Insert(visitor);
+            Assert.Contains(database.GetAllVisitorDto(true), v => v.Name == visitor.Name);
+            var ids = new List<Guid> { visitor.IdVisitors };
+            Assert.True(database.AddGroupVisitorDto(new GroupVisitorDto { IdVisitors = visitor.IdVisitors, IdGroups = first.IdGroups }));
+            var link = database.GetGroupVisitorListDto(ids).Single();
+            link.IdGroups = second.IdGroups;
+            Assert.True(database.UpdateGroupVisitorDto(link));
+            Assert.Equal(second.IdGroups, database.GetGroupVisitorListDto(ids).Single().IdGroups);
+        }
+
         /// <summary>Sends an employee to a device, then finds and deletes the queued command on the comms page.</summary>
         [Fact]
         public void EmployeesDeviceSyncQueuesACommandThatCommsListsAndDeletes()
