@@ -102,7 +102,7 @@ namespace time.track.tests
             Assert.Empty(logic.Database.GetAiSchedulesByEmployee(ids, day, day.AddDays(2)));
         }
 
-        // Behind the scales check: ReportEmployeesScheduleMonth and ReportEmployeesScheduleYear build their data with the planned schedule on its day.
+        // Behind the scales check: ReportEmployeesScheduleMonth and ReportEmployeesScheduleYear build their data with the planned schedule on its day, and their reports list the employee.
         [Fact]
         public void ScaleReportsShowThePlannedScheduleOnItsDay()
         {
@@ -113,10 +113,22 @@ namespace time.track.tests
             logic.AuxiliarTables.Schedules.Add(schedule);
             logic.Database.AddAiScheduleDto(new AiScheduleDto { IdEmployee = employee.IdEmployees, IdSchedule = schedule.IdSchedules, Date = new DateTime(2026, 7, 15) });
             var list = new System.Collections.Generic.List<EmployeeReportDto> { new EmployeeReportDto { IdEmployees = employee.IdEmployees, Name = employee.Name, IdDepartment = Oids.idDepartment } };
-            var month = logic.ReportsManager.Schedule.GetScheduleByMonthReport(list, 2026, 7, false).Employees.Single();
-            Assert.Equal("X3", month.Days.Single(d => d.Day == 15).Value);
-            var july = logic.ReportsManager.Schedule.GetScheduleByYearReport(list, 2026, false).Employees.Single(e => e.Month == 7);
-            Assert.Equal("X3", july.Days.Single(d => d.Day == 15).Value);
+            var month = logic.ReportsManager.Schedule.GetScheduleByMonthReport(list, 2026, 7, false);
+            Assert.Equal("X3", month.Employees.Single().Days.Single(d => d.Day == 15).Value);
+            var year = logic.ReportsManager.Schedule.GetScheduleByYearReport(list, 2026, false);
+            Assert.Equal("X3", year.Employees.Single(e => e.Month == 7).Days.Single(d => d.Day == 15).Value);
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = logic.Database.GetUserDto(null, "admin", "admin") };
+            var monthReport = new EmployeesMonthlySchedulesXtraReport(logic);
+            monthReport.AddData(month, true);
+            var yearReport = new EmployeesYearSchedulesXtraReport(logic);
+            yearReport.AddData(year, true);
+            foreach (DevExpress.XtraReports.UI.XtraReport report in new DevExpress.XtraReports.UI.XtraReport[] { monthReport, yearReport })
+                using (var file = new System.IO.MemoryStream())
+                {
+                    report.ExportToXlsx(file);
+                    file.Position = 0;
+                    Assert.Contains(new ClosedXML.Excel.XLWorkbook(file).Worksheet(1).CellsUsed(), c => c.GetString() == employee.Name);
+                }
         }
 
         [Fact]
