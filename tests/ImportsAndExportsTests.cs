@@ -126,8 +126,8 @@ namespace time.track.tests
             Assert.Equal(day, logic.Database.GetMovementListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, start, end, true, false).Single().Date);
         }
 
-        // Behind the exportation check: the payroll exports' extra hours, parameters and absences
-        // (Artsoft, Artsoft2, MicrosoftExcelAbsencesExtraHours, SageForAccountants, TSR, Sirhus, SendysExport).
+        // Behind the exportation check: the payroll exports' extra hours, parameters, absences and vacations
+        // (Artsoft, Artsoft2, MicrosoftExcelAbsencesExtraHours, SageForAccountants, TSR, Sirhus, SendysExport, Meta4).
         [Fact]
         public void PayrollExportsReadExtraHoursWithTheirTypeAndApprovedAbsences()
         {
@@ -135,17 +135,22 @@ namespace time.track.tests
             EmployeeDto employee = Portal.NewEmployee(logic);
             string id = employee.IdEmployees.ToString();
             var day = new DateTime(2026, 5, 5, 18, 0, 0);
-            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'HE30', 'Extra P30');
+            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description, NumberHours) VALUES (@Type, 'HE30', 'Extra P30', 2);
+                INSERT INTO Vacations (IdVacations, IdEmployees, StartDate, EndDate, NumberDays) VALUES (@Id, @Emp, @Day, @Day, 1);
                 INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Day, @Day, @Type, 1.5);
                 INSERT INTO EmployeesParameters (idEmployeesParameters, idEmployee, name, value) VALUES (@Id, @Emp, 'minExtraHoursToExport', '1');
                 INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes) VALUES (@Id, @Emp, @Day, @Day, 1, 8, 0), (@Id2, @Emp, @Day, @Day, 0, 1, 0)",
                 new { Type = Guid.NewGuid(), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
             DateTime start = day.Date, end = day.Date.AddDays(1).AddSeconds(-1);
             var extra = logic.DbMethods.GetEmployeeDatePeriodExtraHours(id, start, end, "").Rows.Cast<System.Data.DataRow>().Single();
-            Assert.Equal(("HE30", "Extra P30", day, "7", employee.Name, 1.5), ((string)extra["code"], (string)extra["description"], (DateTime)extra["date"], (string)extra["rhEmployeeNumber"], (string)extra["emplName"], Convert.ToDouble(extra["quantity"])));
+            Assert.Equal(("HE30", "Extra P30", 2, day, "7", employee.Name, 1.5), ((string)extra["code"], (string)extra["description"], (int)extra["numberHours"], (DateTime)extra["date"], (string)extra["rhEmployeeNumber"], (string)extra["emplName"], Convert.ToDouble(extra["quantity"])));
             Assert.Equal("1", logic.DbMethods.GetEmployeesParameters(id).Rows[0]["value"]);
             var absence = logic.DbMethods.GetEmployeeDatePeriodAbsencesAll(id, start, end, true).Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal((8, 1), (Convert.ToInt32(absence["hours"]), (int)absence["numberDays"]));
+            var vacations = logic.DbMethods.getEmployeeVacationsByPeriodToPrimavera(id, start, end);
+            Assert.Equal(("7", 1.0), ((string)vacations.Rows[0]["rhEmployeeNumber"], Convert.ToDouble(vacations.Rows[0]["numberDays"])));
+            // Meta4 rebuilds the rows by position: idEmployees, idVacations, startDate, endDate, observations, number, emplName, depName, count, old.
+            Assert.Equal("emplName,depName,count,old", string.Join(",", vacations.Columns.Cast<System.Data.DataColumn>().Skip(6).Take(4).Select(c => c.ColumnName)), ignoreCase: true);
         }
 
         // Behind the exportation check: WinGSL exports the days whose resume has approved extra hours.

@@ -147,13 +147,14 @@ namespace DataLayer.Sql
 
         /// <summary>
         /// The employee's vacation days in the range, in the column order Meta4 joins them by:
-        /// idEmployees, idVacations, startDate, endDate, observations, number, rhEmployeeNumber, emplName, depName, count, old.
+        /// idEmployees, idVacations, startDate, endDate, observations, number, emplName, depName, count, old;
+        /// then rhEmployeeNumber and numberDays (read by the Sage and SiRHus exports).
         /// </summary>
         public DataTable GetEmployeeDatePeriodVacations(string idEmployee, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT v.idEmployees, v.idVacations, v.startDate, v.endDate, v.observations, e.number, e.rhEmployeeNumber, e.name AS emplName, d.name AS depName, 0 AS count, CASE WHEN v.old = 1 THEN 1 ELSE 0 END AS old
+                SELECT v.idEmployees, v.idVacations, v.startDate, v.endDate, v.observations, e.number, e.name AS emplName, d.name AS depName, 0 AS count, CASE WHEN v.old = 1 THEN 1 ELSE 0 END AS old, e.rhEmployeeNumber, v.numberDays
                 FROM Vacations v
                 INNER JOIN Employees e ON e.idEmployees = v.idEmployees
                 LEFT JOIN Department d ON d.idDepartment = e.idDepartment

@@ -71,12 +71,12 @@ namespace DataLayer.Sql
                 new { IdWorkResume = Guid.Parse(idWorkResume) });
         }
 
-        /// <summary>The employee's extra hours (quantity ...) in the range with their day (date), the employee's number, rhEmployeeNumber and name (emplName) and the type's code and description, only of the given type when one is given.</summary>
+        /// <summary>The employee's extra hours (quantity ...) in the range with their day (date), the employee's number, rhEmployeeNumber and name (emplName) and the type's code, description and numberHours, only of the given type when one is given.</summary>
         public DataTable GetEmployeeDatePeriodExtraHours(string idEmployee, DateTime startDate, DateTime endDate, string idTypeExtraHours)
         {
             string query = $@"
                 SET DATEFORMAT ymd;
-                SELECT eh.*, eh.StartDate AS date, e.number, e.rhEmployeeNumber, e.name AS emplName, t.code, t.description
+                SELECT eh.*, eh.StartDate AS date, e.number, e.rhEmployeeNumber, e.name AS emplName, t.code, t.description, t.numberHours
                 FROM {Table<ExtraHourDto>()} eh
                 LEFT JOIN Employees e ON e.idEmployees = eh.IdEmployee
                 LEFT JOIN TypeExtraHours t ON t.IdTypeExtraHours = eh.IdTypeExtraHours
