@@ -2,7 +2,7 @@ using System;
 using time.track.logic;
 using time.track.resources.Resources;
 using DevExpress.Web;
-using time.track.logic.Properties;
+using Resources = time.track.resources.Resources;
 using DevExpress.Utils;
 using time.track.resources.Resources.Localization;
 
