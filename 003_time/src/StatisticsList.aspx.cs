@@ -5,7 +5,7 @@ using System.Web.UI;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.framework;
-using time.track.resources;
+using Resources = time.track.resources.Resources;
 using time.track.utils.ViewModels;
 using time.track.logic.Dtos;
 
