@@ -83,5 +83,51 @@ namespace time.track.tests
             Assert.DoesNotContain(away.ToString(), statistic.EmployeesOthers);
             Assert.Null(logic.Database.GetStatisticListDtoByDate(new DateTime(2001, 1, 1)));
         }
+
+        /// <summary>A monthly-faults alert for one employee: saved with its threshold and link, then shown again for editing.</summary>
+        [Fact]
+        public void AlertDetailsSavesAnAlertForTheSelectedEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, "Alerted P11", 1106);
+            string name = "Faults " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            using (var browser = Admin())
+            {
+                browser.Get("Alerts/AlertDetails.aspx");
+                string type = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*MonthFaults").Groups[1].Value;
+                browser.Post(("ASPxComboBoxType", type), ("__EVENTTARGET", "ctl00$MainContent$ASPxComboBoxType"));
+                Assert.Contains("Atingiu o limite de faltas mensais", browser.Html);
+                browser.Post(("ASPxTextBoxName", ""), ("ButtonSave", "Save"));
+                Assert.Equal("Please fill out the field of assignment name", Alert(browser));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxName", name), ("ASPxSpinProperties", "3"), ("ASPxTimeEditTime", "09:30"), ("ButtonSave", "Save"));
+                Assert.Equal("Alert added successfully", Alert(browser));
+                var alert = Assert.Single(logic.Database.GetAllAlertDto(), a => a.Name == name);
+                Assert.Equal(("3", "09:30"), (alert.Properties, alert.Time));
+                Assert.Equal(employee.IdEmployees, Assert.Single(logic.Database.GetEmployeeAlertListDtoByAlert(alert.IdAlerts)).IdEmployees);
+                Assert.Contains("value=\"" + name + "\"", browser.Get("Alerts/AlertDetails.aspx?idAlerts=" + alert.IdAlerts).Html);
+                Assert.Equal("The id is not valid", Alert(browser.Get("Alerts/AlertDetails.aspx?idAlerts=x")));
+            }
+        }
+
+        /// <summary>An e-mail an alert sent to an employee is listed for its dates and exported to Excel.</summary>
+        [Fact]
+        public void AlertExportEmailsListsAndExportsTheSentEmails()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, "Mailed P11", 1107);
+            var link = new EmployeeAlertDto { IdEmployeesAlerts = Guid.NewGuid(), IdAlerts = Guid.NewGuid(), IdEmployees = employee.IdEmployees };
+            logic.Database.AddEmployeeAlertDto(link);
+            logic.Database.GenericRepository.Execute("INSERT INTO AlertsEmail (IdAlertsEmail, IdEmployeesAlerts, IdAlerts, DateSend, EmailsToSend, SubjecToSend, BodyToSend) VALUES (@Id, @Link, @Alert, @Date, 'p11@example.com', 'Limit P11', 'Body')",
+                new { Id = Guid.NewGuid(), Link = link.IdEmployeesAlerts, Alert = link.IdAlerts, Date = new DateTime(2026, 3, 10, 9, 30, 0) });
+            using (var browser = Admin())
+            {
+                browser.Get("Alerts/AlertList.aspx").Post(("ButtonExportAlertsEmails", "E-mails"));
+                var inputs = new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxButtonConsult", "Consult") };
+                Assert.Matches("Mailed P11.*10/03/2026.*p11@example.com.*Limit P11", Regex.Replace(browser.Post(inputs).Html, "<[^>]+>", ""));
+                Assert.StartsWith("PK", browser.Post(("ButtonExcel", "Excel")).Html);
+                inputs[2] = ("ASPxDateEditStartDate", "2026-03-11");
+                Assert.DoesNotContain("Limit P11", browser.Get("Alerts/AlertExportEmails.aspx").Post(inputs).Html);
+            }
+        }
     }
 }

@@ -186,6 +186,21 @@ CREATE TABLE Alerts (
 );
 GO
 
+CREATE TABLE AlertsEmail (
+    IdAlertsEmail uniqueidentifier NOT NULL PRIMARY KEY,
+    IdEmployeesAlerts uniqueidentifier,
+    IdAlerts uniqueidentifier,
+    DateSend datetime,
+    EmailsToSend nvarchar(max),
+    SubjecToSend nvarchar(max),
+    BodyToSend nvarchar(max),
+    AttachPath nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE AlertsSMS (
     IdAlertsSMS uniqueidentifier NOT NULL PRIMARY KEY,
     CreatedAt datetime,
@@ -206,6 +221,15 @@ CREATE TABLE AlertsToSend (
     module nvarchar(max),
     createdAt datetime,
     deletedAt datetime
+);
+GO
+
+CREATE TABLE AlertsType (
+    IdAlertsType uniqueidentifier NOT NULL PRIMARY KEY,
+    Name nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
 );
 GO
 

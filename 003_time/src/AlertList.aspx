@@ -2,6 +2,7 @@
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <dx:ASPxButton ID="ButtonExportAlertsEmails" runat="server" Text="E-mails" OnClick="ButtonExportAlertsEmails_Click" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdAlerts" OnRowDeleting="ASPxGridView1_RowDeleting">
         <Columns>
             <dx:GridViewCommandColumn Name="edit" ShowDeleteButton="true" />

@@ -40,6 +40,13 @@ namespace time.track.logic
             _logic.Database.AddStatisticDto(statistic);
         }
 
+        /// <summary>Asks for each day of the range of each employee to be recalculated.</summary>
+        public void RecalcData(List<Guid> idEmployees, DateTime startDate, DateTime endDate, bool fromMovement)
+        {
+            for (DateTime day = startDate.Date; day <= endDate.Date; day = day.AddDays(1))
+                RecalcData(idEmployees, day, fromMovement);
+        }
+
         private static string Join(IEnumerable<Guid> ids) => string.Join(";", ids.Distinct());
     }
 }

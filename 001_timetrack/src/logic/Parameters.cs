@@ -110,6 +110,16 @@ namespace time.track.logic
             tables.Devices = repository.GetAll<DeviceDto>().ToList();
             tables.Profiles = repository.GetAll<ProfileDto>().ToList();
             tables.BreakTypes = repository.GetAll<BreakTypeDto>().ToList();
+            tables.AlertsTypes = _logic.Database.GetAlertsTypeListDto();
+            // The placeholders the alerts' e-mail templates may hold, with what each stands for.
+            tables.AlertsEmailTemplates = new List<GenericDto>
+            {
+                new GenericDto { Name = "%employeeName%", Value = time.track.resources.Resources.Localization.Resx.Name },
+                new GenericDto { Name = "%employeeNumber%", Value = time.track.resources.Resources.Localization.Resx.Number },
+                new GenericDto { Name = "%occurrenceDate%", Value = time.track.resources.Resources.Localization.Resx.Date },
+                new GenericDto { Name = "%approvedDeleted%", Value = time.track.resources.Resources.Localization.Resx.AprovedRejected },
+                new GenericDto { Name = "%deviceName%", Value = time.track.resources.Resources.Localization.Resx.Device },
+            };
         }
     }
 }

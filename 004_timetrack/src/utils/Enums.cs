@@ -20,7 +20,8 @@ namespace time.track.utils.Enums
         Department,
         department,
         Employee,
-        Employees,
+        // The employee nodes too (AlertDetails names them so).
+        Employees = Employee,
         Team,
         User,
         TaskManagementHierarchy
