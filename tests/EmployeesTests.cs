@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
 using time.track.logic.Dtos;
@@ -19,7 +21,7 @@ namespace time.track.tests
             return employee;
         }
 
-        private static string Grid(WebSession browser) => browser.Html.Substring(browser.Html.IndexOf("ASPxGridView1\""));
+        private static string Grid(WebSession browser, string id = "ASPxGridView1") => browser.Html.Substring(browser.Html.IndexOf(id + "\""));
 
         private static string Alert(WebSession browser) => Regex.Match(browser.Html, "title: '([^']*)'").Groups[1].Value;
 
@@ -127,6 +129,42 @@ namespace time.track.tests
                 Assert.StartsWith("PK", browser.Post(("ButtonExcel", "Excel")).Html);
                 inputs[2] = ("ASPxDateEditStartDate", "2026-03-11");
                 Assert.DoesNotContain("Limit P11", browser.Get("Alerts/AlertExportEmails.aspx").Post(inputs).Html);
+            }
+        }
+
+        /// <summary>
+        /// A day's treatment: observations, manual extra hours and a corrected entry saved through the grid's edit row;
+        /// once the day is validated other changes are refused.
+        /// </summary>
+        [Fact]
+        public void EmployeesTreatmentSavesADaysTreatment()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, "Treated P11", 1108);
+            DateTime day = new DateTime(2026, 3, 2), none = SharedUtils.GetMinimunDate();
+            var resume = new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
+                M1 = day.AddHours(8), M2 = day.AddHours(17), ExtraHoursManualValue = none, EfectiveWorkHoursManualValue = none };
+            logic.Database.AddWorkResumeDto(resume);
+            const string Table = "ctl00$MainContent$gridExceptionList";
+            var employeeSelected = ("TreeDeps$sel", employee.IdEmployees.ToString());
+            using (var browser = Admin())
+            {
+                browser.Get("EmployeesTreatment.aspx").Post(employeeSelected, ("ASPxDateEdit1", "2026-03-02"), ("ASPxDateEdit2", "2026-03-02"), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains("08:00", Grid(browser, "gridExceptionList"));
+                browser.Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "EDIT|0"));
+                browser.Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "UPDATE"), ("$ed28", "Checked P11"), ("$ed22", "01:30"), ("$ed6", "08:30"));
+                Assert.Contains("Checked P11", Grid(browser, "gridExceptionList"));
+                var saved = logic.Database.GetWorkResumeListDto(new List<Guid> { employee.IdEmployees }, day, day.GetEndDay()).Single();
+                Assert.True(saved.ExtraHoursManual);
+                Assert.Equal(none.AddMinutes(90), saved.ExtraHoursManualValue);
+                Assert.NotNull(logic.Database.GetMovementDtoByEmployeeAndDate(employee.IdEmployees, day.AddHours(8.5), false));
+
+                saved.Closed = true;
+                logic.Database.UpdateWorkResumeDto(saved);
+                browser.Post(employeeSelected, ("ASPxButtonConsult", "Consult")).Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "EDIT|0"));
+                browser.Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "UPDATE"), ("$ed4", "on"), ("$ed28", "Changed P11"));
+                Assert.Contains("Validated day it is not possible to make changes", browser.Html);
+                Assert.Equal("Checked P11", logic.Database.GetWorkResumeListDto(new List<Guid> { employee.IdEmployees }, day, day.GetEndDay()).Single().Observations);
             }
         }
     }

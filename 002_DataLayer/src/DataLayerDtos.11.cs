@@ -10,6 +10,7 @@ namespace DataLayer
     {
         public bool AddStatisticDto(StatisticDto dto) => GenericRepository.Insert(dto);
 
+        public bool AddEmployeeDto(EmployeeDto dto) => GenericRepository.Insert(dto);
         public bool AddWorkResumeDto(WorkResumeDto dto) => GenericRepository.Insert(dto);
         public bool UpdateWorkResumeDto(WorkResumeDto dto) => GenericRepository.Update(dto);
 

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
-using time.track.utils;
 using time.track.utils.ViewModels;
 using DevExpress.XtraPrinting;
 using time.track.utils.Enums;

@@ -137,6 +137,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentTime", Id = "MailBox", Text = () => Resx.MailBox, Url = "~/time/track/portal/MailBox.aspx" },
         new MenuItem { Parent = "ParentTime", Id = "TrackingRequests", Text = () => Resx.TrackingRequests, Url = "~/ConsultTrackingRequests.aspx" },
         new MenuItem { Parent = "ParentTime", Id = "Statistics", Text = () => Resx.Statistics, Url = "~/StatisticsList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalStatistics },
+        new MenuItem { Parent = "ParentTime", Id = "Treating", Text = () => Resx.Treating, Url = "~/EmployeesTreatment.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesTreatment },
         new MenuItem { Parent = "ParentTime", Id = "MonthSummary", Text = () => Resx.MonthSummary, Url = "~/Attendance/EmployeeWorkResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalMonthResume },
         new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveVacationsAdministrator", Text = () => Resx.ApproveVacationsAdministrator, Url = "~/ApproveVacationsAdmin.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveVacationsAdmin },
         new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveAbsencesAdministrator", Text = () => Resx.ApproveAbsencesAdministrator, Url = "~/ApproveAbsencesAdmin.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveAbsences },

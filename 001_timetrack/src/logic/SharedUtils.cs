@@ -25,8 +25,9 @@ namespace time.track.logic
 
         public static string DateTimeToStringOnlyDate(DateTime date) => DateTimeToString(date, "dd-MM-yyyy");
 
-        /// <summary>A duration (GetMinimunDate() plus a time span) as hours and minutes, e.g. "07:30".</summary>
-        public static string DateTimeToStringOnlyHourAbbreviated(DateTime date, bool emptyWhenZero = false) => emptyWhenZero && date == GetMinimunDate() ? string.Empty : TimeSpanToHourFormat(date - GetMinimunDate());
+        /// <summary>A duration (GetMinimunDate() plus a time span) as hours and minutes, e.g. "07:30"; a clock time (another year) as HH:mm.</summary>
+        public static string DateTimeToStringOnlyHourAbbreviated(DateTime date, bool emptyWhenZero = false) => emptyWhenZero && date == GetMinimunDate() ? string.Empty
+            : date.Year == GetMinimunDate().Year ? TimeSpanToHourFormat(date - GetMinimunDate()) : date.ToString("HH:mm");
 
         public static string TimeSpanToHourFormat(this TimeSpan time)
         {

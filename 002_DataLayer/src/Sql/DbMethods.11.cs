@@ -31,5 +31,9 @@ namespace DataLayer.Sql
                 WHERE r." + (byOccurrenceDate ? "occurrenceDate" : "dateRequest") + @" BETWEEN @Start AND @End
                 ORDER BY r.dateRequest", new { Ids = IdList(idEmployees), Start = startDate, End = endDate });
         }
+
+        /// <summary>Number of employees (enabled, not deleted) that count against the licence's users limit.</summary>
+        public int getEmployeesCount() =>
+            Convert.ToInt32(repository.QueryDataTable("SELECT COUNT(*) FROM Employees WHERE deletedAt IS NULL AND enable = 1", new { }).Rows[0][0]);
     }
 }
