@@ -167,5 +167,45 @@ namespace time.track.tests
                 Assert.Equal("Checked P11", logic.Database.GetWorkResumeListDto(new List<Guid> { employee.IdEmployees }, day, day.GetEndDay()).Single().Observations);
             }
         }
+
+        /// <summary>An employee edited on the form is found in the employee list; the required number and name are refused when empty.</summary>
+        [Fact]
+        public void EmployeeDetailsEditsAnEmployeeFoundInTheList()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, "Edited P11", 1109);
+            using (var browser = Admin())
+            {
+                browser.Get("EmployeeDetails.aspx?idEmployee=" + employee.IdEmployees);
+                Assert.Contains("value=\"Edited P11\"", browser.Html);
+                Assert.Equal("Name is required", Alert(browser.Post(("ASPxTextBoxName", " "), ("ButtonSave", "Save"))));
+                Assert.Equal("Number employee is required", Alert(browser.Post(("ASPxTextBoxNumber", ""), ("ButtonSave", "Save"))));
+                browser.Post(("ASPxTextBoxNumber", "1110"), ("ASPxTextBoxName", "Renamed P11"), ("ASPxTextBoxPersonalEmail", "p11@example.com"), ("ButtonSave", "Save"));
+                Assert.Equal("Data saved successfully", Alert(browser));
+                Assert.Contains("Renamed P11", browser.Get("EmployeeList.aspx").Html);
+            }
+            var saved = logic.Database.GetEmployeeDto(employee.IdEmployees);
+            Assert.Equal((1110, "p11@example.com"), (saved.Number, saved.PersonalEmailDecrypt));
+        }
+
+        /// <summary>
+        /// The licence stand-in allows no users, so a new employee is refused on the form; the data-layer call the form makes
+        /// after that check adds one that the employee list then shows, and it counts against the limit.
+        /// </summary>
+        [Fact]
+        public void EmployeeDetailsRefusesANewEmployeeOverTheUsersLimit()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("EmployeeDetails.aspx").Post(("ASPxTextBoxNumber", "1111"), ("ASPxTextBoxName", "New P11"), ("ButtonSave", "Save"));
+                Assert.Equal("This license has reached the limit of allowed employees can not add more", Alert(browser));
+            }
+            var logic = Portal.NewLogic();
+            int count = logic.DbMethods.getEmployeesCount();
+            Assert.True(logic.Database.AddEmployeeDto(new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 1111, Name = "Created P11", Enable = true, IdDepartment = Oids.idDepartment }));
+            Assert.Equal(count + 1, logic.DbMethods.getEmployeesCount());
+            using (var browser = Admin())
+                Assert.Contains("Created P11", browser.Get("EmployeeList.aspx").Html);
+        }
     }
 }
