@@ -61,6 +61,14 @@ namespace time.track.tests
             return employee;
         }
 
+        /// <summary>An employee the admin sees in the selection tree (the tree is loaded at login).</summary>
+        internal static EmployeeDto NewEmployee(Logic logic, string name, int number)
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = name, Number = number, Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            return employee;
+        }
+
         internal static WebSession Open(string path)
         {
             var browser = new WebSession();
