@@ -2080,6 +2080,7 @@ CREATE TABLE WorkResume (
     NightWork datetime,
     ExtraHours datetime,
     Fault bit,
+    DriveHour bit DEFAULT 0,
     HasExceptions int,
     IdSchedules uniqueidentifier,
     IdWorkInformation uniqueidentifier,
