@@ -55,5 +55,35 @@ namespace time.track.tests
             }
             Assert.True(logic.Database.GenericRepository.QueryCustom<bool>("SELECT driveHour FROM WorkResume WHERE idWorkResume = @Id", new { Id = driveDay.IdWorkResume }).Single());
         }
+
+        [Fact]
+        public void AccessMovementsOfTheIntervalAreReported()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            NewMovement(logic, employee, Day, m => m.IsAccessMoviment = true);
+            NewMovement(logic, employee, Day.AddHours(8).AddMinutes(2), m => m.IsAccessMoviment = true);
+            NewMovement(logic, employee, Day.AddHours(1));
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                browser.Get("time/track/ReportAccessMoviments_Index.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-02-03"), ("ASPxDateEdit2", "2026-02-03"), ("ASPxButtonReport", "Report"));
+                Assert.Contains("03-02-2026 09:00", browser.Html);
+                Assert.Contains("03-02-2026 17:02", browser.Html);
+                Assert.DoesNotContain("03-02-2026 10:00", browser.Html);
+            }
+        }
+
+        [Theory]
+        [InlineData("time/track/portal/ApproveDriveHours.aspx", "ASPxButtonConsult")]
+        [InlineData("time/track/ReportAccessMoviments_Index.aspx", "ASPxButtonReport")]
+        public void AStartDateAfterTheEndDateIsRefused(string page, string button)
+        {
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                browser.Get(page).Post(("ASPxDateEdit1", "2026-02-10"), ("ASPxDateEdit2", "2026-02-01"), (button, "Go"));
+                Assert.Contains("The start date may not exceed the end date", browser.Html);
+            }
+        }
     }
 }

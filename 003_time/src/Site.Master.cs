@@ -97,6 +97,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentDevices", Id = "AuthenticationPath", Text = () => Resx.AuthenticationProcess, Url = "~/Devices/AuthenticationPathList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessAuthenticationPath },
         new MenuItem { Parent = "ParentDevices", Id = "EmployeesOnDevices", Text = () => Resx.EmployeesOnDevices, Url = "~/Devices/EmployeesDeviceSync.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalDevicesSync },
         new MenuItem { Parent = "ParentDevices", Id = "Comms", Text = () => Resx.Comms, Url = "~/Devices/EmployeesDeviceComms.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalDevicesSync },
+        new MenuItem { Parent = "ParentDevices", Id = "AccessMovements", Text = () => Resx.AccessMovements, Url = "~/time/track/ReportAccessMoviments_Index.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },
         new MenuItem { Parent = "ParentImportExport", Id = "ParentImportExport", Text = () => Resx.ImportExport, Url = "~/DashboardImportExport.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalImportExport },
         new MenuItem { Parent = "ParentImportExport", Id = "ExportMovementsCsv", Text = () => Resx.Movements, Url = "~/ExportMovementsCsv.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "MinimalExportMovements", Text = () => Resx.Minimal, Url = "~/MinimalExportMovements.aspx" },

@@ -26,5 +26,23 @@ namespace DataLayer.Sql
         public int ChangeWorkResumeDriveHour(string idWorkResume, bool driveHour) =>
             repository.Execute("UPDATE WorkResume SET driveHour = @DriveHour, updatedAt = GETDATE() WHERE idWorkResume = @Id",
                 new { DriveHour = driveHour, Id = Guid.Parse(idWorkResume) });
+
+        /// <summary>
+        /// The employee's access movements in the range (number, emplName, depName, date, deviceName), in the
+        /// order the devices read them.
+        /// </summary>
+        public DataTable GetAccessMovimentsFrominterval(string idEmployee, DateTime startDate, DateTime endDate)
+        {
+            return repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT e.number, e.name AS emplName, d.name AS depName, m.date, dv.name AS deviceName
+                FROM Moviments m
+                INNER JOIN Employees e ON e.idEmployees = m.idEmployee
+                LEFT JOIN Department d ON d.idDepartment = e.idDepartment
+                LEFT JOIN Devices dv ON dv.idDevices = m.device
+                WHERE m.deletedAt IS NULL AND m.isAccessMoviment = 1 AND m.idEmployee = @IdEmployee
+                  AND m.date BETWEEN @Start AND @End
+                ORDER BY m.date", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
+        }
     }
 }
