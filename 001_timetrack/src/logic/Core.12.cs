@@ -1,20 +1,67 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using time.track.logic.Dtos;
 
 namespace time.track.logic
 {
     public partial class Core
     {
+        /// <summary>Set by RecalcData when it left out days that are validated (closed); the page shows it and clears it.</summary>
+        public bool IgnoredRecalc { get; set; }
+
         /// <summary>
         /// Asks for each day of the range to be recalculated for the listed employees or, when no list is
-        /// given, for the employee(s) given as text (one id, or "'id1','id2'").
+        /// given, for the employee(s) given as text (one id, or "'id1','id2'"). Validated days are left out.
         /// </summary>
         public void RecalcData(List<Guid> idEmployees, string idEmployee, DateTime startDate, DateTime endDate, bool fromMovement = false)
         {
             var ids = idEmployees ?? idEmployee.Split(',').Select(x => SharedUtils.GetGuid(x.Trim().Trim('\''))).ToList();
             for (DateTime day = startDate.Date; day <= endDate.Date; day = day.AddDays(1))
-                RecalcData(ids, day, fromMovement);
+                foreach (Guid id in ids)
+                {
+                    if (_logic.Database.CheckIfDayIsLocked(id, day))
+                        IgnoredRecalc = true;
+                    else
+                        RecalcData(id, day, fromMovement);
+                }
+        }
+
+        /// <summary>Whether the work resume row's day is a holiday: as the row says, or from the holidays when it does not say.</summary>
+        public bool GetHolidayFromWorkResume(DataRow workResume, DateTime date, string idEmployee) =>
+            workResume["isHoliday"] is bool isHoliday ? isHoliday : VerifyHolidays(date, idEmployee);
+
+        /// <summary>CheckApprovedOrNot with ids as text (not an id: none).</summary>
+        public bool CheckApprovedOrNot(string type, string idGeneral, string idEmployeeMakesRequest, string idEmployeeForWichIsRequest, bool automaticApproval, bool insert, bool isToApprove) =>
+            CheckApprovedOrNot(type, SharedUtils.GetGuid(idGeneral), SharedUtils.GetGuid(idEmployeeMakesRequest), SharedUtils.GetGuid(idEmployeeForWichIsRequest), automaticApproval, insert, isToApprove);
+
+        /// <summary>AddOrUpdateApprovals with ids as text.</summary>
+        public int AddOrUpdateApprovals(string type, string idGeneral, string idEmployeeMakesRequest, string idEmployeeForWichIsRequest, bool approved, bool isToApprove = true) =>
+            AddOrUpdateApprovals(type, SharedUtils.GetGuid(idGeneral), SharedUtils.GetGuid(idEmployeeMakesRequest), SharedUtils.GetGuid(idEmployeeForWichIsRequest), approved, isToApprove);
+
+        /// <summary>
+        /// NeedToSendAlert with ids as text; the reason (an absence's reason name ...) goes into the alert's
+        /// description after the dates.
+        /// </summary>
+        public void needToSendAlert(string idEmployee, string idAlertType, DateTime date, string value1, string value2, string value3, string value4, string value5,
+            string idGeneral, string status, string url, string listOfDates, string portalUrl, string module, string reason = "", int approvalLevel = -1) =>
+            NeedToSendAlert(SharedUtils.GetGuid(idEmployee), SharedUtils.GetGuid(idAlertType), date, value1, value2, value3, value4, value5, SharedUtils.GetGuid(idGeneral),
+                status, url, string.Join(" ", new[] { listOfDates, reason }.Where(x => !string.IsNullOrEmpty(x))), portalUrl, module);
+
+        /// <summary>
+        /// CheckMovementsParametersDto for a movement just written from the portal (employee, date and device
+        /// as text): the movement is left unapproved when its day has more movements than the employee may make.
+        /// </summary>
+        public void CheckMovementsParameters(string idEmployee, string workCode, DateTime date, string idDevice, string latitude, string longitude, ScheduleDto schedule, bool approved)
+        {
+            Guid id = SharedUtils.GetGuid(idEmployee);
+            var movement = _logic.Database.GetMovementDtoByEmployeeAndDate(id, date);
+            if (movement == null || movement.Device != SharedUtils.GetGuid(idDevice))
+                return;
+            schedule = schedule ?? GetScheduleFromDate(idEmployee, date);
+            DateTime start = schedule?.StartOfDay ?? date.Date, end = schedule?.EndOfDay ?? SharedUtils.GetEndDay(date);
+            CheckMovementsParametersDto(_logic.Database.GetMovementListDto(new List<Guid> { id }, start, end, approvedFilter: 0), movement, schedule);
         }
     }
 }

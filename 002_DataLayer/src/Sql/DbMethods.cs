@@ -46,7 +46,7 @@ namespace DataLayer.Sql
             string query = $@"
                 SET DATEFORMAT ymd;
                 SELECT w.*, e.number, e.name AS emplName, e.rhEmployeeNumber, d.name AS depName, s.name AS schedule, wi.Name AS workInformationName,
-                       w.IdEmployee AS idEmployees, s.entryHour, s.exitHour, (SELECT MIN(b.duration) FROM Breaks b WHERE b.idSchedules = w.IdSchedules AND b.deletedAt IS NULL) AS expectedBreakHours
+                       w.IdEmployee AS idEmployees, w.IdSchedules AS idSchedule, s.entryHour, s.exitHour, (SELECT MIN(b.duration) FROM Breaks b WHERE b.idSchedules = w.IdSchedules AND b.deletedAt IS NULL) AS expectedBreakHours
                 FROM {Table<WorkResumeDto>()} w
                 INNER JOIN Employees e ON e.idEmployees = w.IdEmployee
                 LEFT JOIN Department d ON d.idDepartment = e.idDepartment

@@ -6,7 +6,6 @@ using System.Web.UI;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.utils;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
 using static time.track.utils.Shared;

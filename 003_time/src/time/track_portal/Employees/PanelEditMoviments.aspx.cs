@@ -108,7 +108,7 @@ namespace time.track_portal.Employees
             }
             else
             {
-                var verifySchedule = time.track_portal.Core.GetScheduleFromDate(idEmployeeEdit, dateEmployeeEdit);
+                var verifySchedule = Core.GetScheduleFromDate(idEmployeeEdit, dateEmployeeEdit);
                 if (verifySchedule != null)
                 {
                     startOfDay = verifySchedule.StartOfDay;
@@ -722,7 +722,7 @@ namespace time.track_portal.Employees
             ASPxComboBoxType12.DataBind();
             ASPxComboBoxType12.SelectedIndex = 0;
 
-            var dtAllZones = time.track.logic.TimeTrackLogic.Logic.DbMethods.GetZones("", true);
+            var dtAllZones = TimeTrackLogic.Logic.DbMethods.GetZones("", true);
 
             ASPxComboBoxZones1.Items.Clear();
             ASPxComboBoxZones1.DataSource = dtAllZones;

@@ -1,0 +1,25 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="time.track_portal.Employees.PanelAddMoviments" MasterPageFile="~/Popups.Master" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+        <ContentTemplate>
+            <dx:ASPxLabel ID="ASPxLabelNumberText" runat="server" /><dx:ASPxLabel ID="ASPxLabelNumber" runat="server" /><br />
+            <dx:ASPxLabel ID="ASPxLabelNameText" runat="server" /><dx:ASPxLabel ID="ASPxLabelName" runat="server" /><br />
+            <dx:ASPxLabel ID="ASPxLabelDate" runat="server" /><dx:ASPxDateEdit ID="ASPxDateEdit" runat="server" /><br />
+            <dx:ASPxLabel ID="ASPxLabelTime" runat="server" /><dx:ASPxTimeEdit ID="ASPxTimeEdit" runat="server" /><br />
+            <dx:ASPxLabel ID="ASPxLabelType" runat="server" />
+            <dx:ASPxComboBox ID="ASPxComboBoxType" runat="server">
+                <Items>
+                    <dx:ListEditItem Value="47dbbf47-5a16-4c7b-85eb-f85f88e83cce" Text="Entry work" />
+                    <dx:ListEditItem Value="0570cc01-35b1-4060-a64b-dc047fcb5276" Text="Exit to pause" />
+                    <dx:ListEditItem Value="e1129b5a-e175-4e50-8a4c-01a4f89d5a53" Text="Entry break" />
+                    <dx:ListEditItem Value="15fdeb65-f005-4af2-bce3-b65007b2044a" Text="Exit work" />
+                </Items>
+            </dx:ASPxComboBox><br />
+            <dx:ASPxLabel ID="ASPxLabelWorkCode" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxWorkCode" runat="server" TextField="Name" ValueField="Code" /><br />
+            <dx:ASPxLabel ID="ASPxLabelMovimentsReasons" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxMovimentsReasons" runat="server" TextField="Name" ValueField="IdMovimentsReasons" AutoPostBack="true" OnValueChanged="ASPxComboBoxMovimentsReasons_ValueChanged" /><br />
+            <dx:ASPxLabel ID="ASPxLabelJustification" runat="server" /><dx:ASPxTextBox ID="ASPxTextBoxJustification" runat="server" /><br />
+            <dx:ASPxCheckBox ID="ASPxCheckBoxApproved" runat="server" Visible="false" /><br />
+            <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</asp:Content>
