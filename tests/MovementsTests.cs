@@ -152,5 +152,26 @@ namespace time.track.tests
             Assert.Equal((true, Oids.idMovimentsTypeEntryWork), (movements[first.IdMoviments].Ignored, movements[first.IdMoviments].MovimentType));
             Assert.Equal((false, Oids.idMovimentsTypeExitWork), (movements[second.IdMoviments].Ignored, movements[second.IdMoviments].MovimentType));
         }
+
+        [Fact]
+        public void PendingMovementsAreApprovedAndRejectedByTheSuperior()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var entry = NewMovement(logic, employee, Day, m => m.Approved = false);
+            var exit = NewMovement(logic, employee, Day.AddHours(9), m => m.Approved = false);
+            var form = new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()) };
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                Post(browser.Get("Employees/ApproveMoviments.aspx"), form, ("ASPxButton2", "Consult"));
+                Assert.Contains("03-02-2026 18:00", browser.Html);
+                Post(browser, form, (Control(browser.Html, "ASPxButtonApprove"), "Approve"));
+                Post(browser, form, (Control(browser.Html, "ASPxButtonRefuse"), "Refuse"));
+                Assert.Contains("No data for employees selected", browser.Html);
+            }
+            var movements = logic.Database.GetAllMovementDto().Where(m => m.IdEmployee == employee.IdEmployees).ToDictionary(m => m.IdMoviments);
+            Assert.Equal((true, false), (movements[entry.IdMoviments].Approved, movements[entry.IdMoviments].Ignored));
+            Assert.Equal((false, true), (movements[exit.IdMoviments].Approved, movements[exit.IdMoviments].Ignored));
+        }
     }
 }

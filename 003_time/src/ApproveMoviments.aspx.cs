@@ -95,7 +95,7 @@ public partial class ApproveMoviments : BasePageExtended
             return;
         }
 
-        var dtos = Database.GetMovementListDto(idEmployees, null, null, true);
+        var dtos = Database.GetMovementListDto(idEmployees, null, null, true, approvedFilter: 2);
         ApproveMovimentsList = ViewModelFactory.CreateMany(dtos);
 
         ApproveMovimentsList.MergeEmployeeDisplayInfo(

@@ -63,5 +63,30 @@ namespace time.track.logic
             DateTime start = schedule?.StartOfDay ?? date.Date, end = schedule?.EndOfDay ?? SharedUtils.GetEndDay(date);
             CheckMovementsParametersDto(_logic.Database.GetMovementListDto(new List<Guid> { id }, start, end, approvedFilter: 0), movement, schedule);
         }
+
+        /// <summary>CheckApprovedOrNot for a request that already exists (not an insert) and is being approved.</summary>
+        public bool CheckApprovedOrNot(string type, Guid idGeneral, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, bool automaticApproval) =>
+            CheckApprovedOrNot(type, idGeneral, idEmployeeMakesRequest, idEmployeeForWichIsRequest, automaticApproval, false, true);
+
+        /// <summary>
+        /// When the employee's parameters ask for it, a rejected movement made before the schedule's entry window
+        /// (or after its exit window) is replaced by an approved movement at the schedule's entry (or exit) hour,
+        /// so the day keeps its time.
+        /// </summary>
+        public void CheckRejectedMovementsOutsideScheduleCreateMovementOnSchedule(Guid idEmployee, Guid idMoviments, List<MovementDto> movements)
+        {
+            var movement = movements?.FirstOrDefault(m => m.IdMoviments == idMoviments);
+            var employee = _logic.Database.GetEmployeeDto(idEmployee);
+            if (movement == null || employee == null || !GetEmployeeParametersDto(employee).RejectedMovementsOutsideScheduleCreateMovementOnSchedule)
+                return;
+            var schedule = GetScheduleFromMovementDate(idEmployee, movement.Date);
+            if (schedule == null || !schedule.EmployeeHasSchedule || (movement.Date >= schedule.StartEntryHourDate && movement.Date <= schedule.StopExitHourDate))
+                return;
+            _logic.Database.AddMovementDto(new MovementDto {
+                IdMoviments = Guid.NewGuid(), IdEmployee = idEmployee, MovimentType = movement.MovimentType, Device = movement.Device, IdUser = movement.IdUser,
+                Justification = movement.Justification, WorkCode = movement.WorkCode, IsTimeMoviment = movement.IsTimeMoviment, IsAccessMoviment = movement.IsAccessMoviment,
+                Date = movement.Date < schedule.StartEntryHourDate ? schedule.EntryHourDate : schedule.ExitHourDate, Approved = true, ApprovedBySuperior = true
+            });
+        }
     }
 }
