@@ -173,5 +173,24 @@ namespace time.track.tests
             Assert.Equal((true, false), (movements[entry.IdMoviments].Approved, movements[entry.IdMoviments].Ignored));
             Assert.Equal((false, true), (movements[exit.IdMoviments].Approved, movements[exit.IdMoviments].Ignored));
         }
+
+        [Fact]
+        public void AllMovementsOfThePeriodAreListedAndOneDeleted()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var first = NewMovement(logic, employee, Day);
+            NewMovement(logic, employee, Day.AddHours(8).AddMinutes(9));
+            var form = new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-02-01"), ("ASPxDateEdit2", "2026-02-28") };
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                Post(browser.Get("AllMovements.aspx"), form, ("ASPxButtonConsult", "Consult"));
+                Assert.Contains("03-02-2026 09:00", browser.Html);
+                Post(browser, form, ("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|0"));
+                Assert.DoesNotContain("03-02-2026 09:00", browser.Html);
+                Assert.Contains("03-02-2026 17:09", browser.Html);
+            }
+            Assert.True(logic.Database.GetAllMovementDto().Single(m => m.IdMoviments == first.IdMoviments).Ignored);
+        }
     }
 }

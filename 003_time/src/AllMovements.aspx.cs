@@ -4,7 +4,7 @@ using System;
 using System.Data;
 using time.track.logic;
 using static time.track.utils.Shared;
-using time.track.resources.Resources;
+using Localization = time.track.resources.Resources.Localization;
 using System.Collections.Generic;
 using time.track.logic.Dtos;
 

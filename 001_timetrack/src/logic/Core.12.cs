@@ -13,9 +13,10 @@ namespace time.track.logic
 
         /// <summary>
         /// Asks for each day of the range to be recalculated for the listed employees or, when no list is
-        /// given, for the employee(s) given as text (one id, or "'id1','id2'"). Validated days are left out.
+        /// given, for the employee(s) given as text (one id, or "'id1','id2'"). Validated days are left out. The user
+        /// and source a caller may name are not kept: the request row has no place for them.
         /// </summary>
-        public void RecalcData(List<Guid> idEmployees, string idEmployee, DateTime startDate, DateTime endDate, bool fromMovement = false)
+        public void RecalcData(List<Guid> idEmployees, string idEmployee, DateTime startDate, DateTime endDate, bool fromMovement = false, string idUser = null, string source = null)
         {
             var ids = idEmployees ?? idEmployee.Split(',').Select(x => SharedUtils.GetGuid(x.Trim().Trim('\''))).ToList();
             for (DateTime day = startDate.Date; day <= endDate.Date; day = day.AddDays(1))
@@ -87,6 +88,13 @@ namespace time.track.logic
                 Justification = movement.Justification, WorkCode = movement.WorkCode, IsTimeMoviment = movement.IsTimeMoviment, IsAccessMoviment = movement.IsAccessMoviment,
                 Date = movement.Date < schedule.StartEntryHourDate ? schedule.EntryHourDate : schedule.ExitHourDate, Approved = true, ApprovedBySuperior = true
             });
+        }
+
+        /// <summary>The id of the employee's zone that holds the point, or why there is none (GetZoneDtoByCoordinates).</summary>
+        public string CheckActualEmployeeZone(string idEmployee, string latitude, string longitude, bool checkHour)
+        {
+            var zone = GetZoneDtoByCoordinates(_logic.Database.GetEmployeeDto(SharedUtils.GetGuid(idEmployee)), latitude, longitude, checkHour);
+            return zone.Success && zone.Data != null ? zone.Data.IdZones.ToString() : zone.ErrorMessage;
         }
     }
 }

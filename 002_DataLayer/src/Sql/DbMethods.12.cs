@@ -47,10 +47,14 @@ namespace DataLayer.Sql
                 ORDER BY m.date", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
         }
 
-        // The movement columns the movement pages read, with the employee (name, idEmployees) and the device name.
+        // The movement columns the movement pages read: the employee (name, number, idEmployees), the device name,
+        // the "latitude, longitude" text (coordinates) and mtName for the page to fill.
+        private const string MovementColumns = @"m.*, e.name, e.number, e.idEmployees, dv.name AS deviceName, '' AS mtName,
+                       CASE WHEN m.latitude IS NULL OR m.longitude IS NULL THEN '' ELSE CONCAT(m.latitude, ', ', m.longitude) END AS coordinates";
+
         private const string MovementsWithEmployee = @"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.name, e.number, e.idEmployees, dv.name AS deviceName
+                SELECT " + MovementColumns + @"
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 LEFT JOIN Devices dv ON dv.idDevices = m.device
@@ -79,7 +83,7 @@ namespace DataLayer.Sql
         public DataTable GetLastEmployeeMovimentsFrominterval(string idEmployee, DateTime startDate, DateTime endDate, bool onlyNotIgnored) =>
             repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.name, e.number, e.idEmployees, dv.name AS deviceName
+                SELECT " + MovementColumns + @"
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 LEFT JOIN Devices dv ON dv.idDevices = m.device
@@ -158,5 +162,15 @@ namespace DataLayer.Sql
         public int UpdateMovimentsManualyClassifiedByEmployeeAndDate(string idEmployee, bool manualyClassified, DateTime startDate, DateTime endDate) =>
             repository.Execute("SET DATEFORMAT ymd; UPDATE Moviments SET manualyClassified = @State, updatedAt = GETDATE() WHERE deletedAt IS NULL AND idEmployee = @IdEmployee AND date BETWEEN @Start AND @End",
                 new { State = manualyClassified, IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
+
+        /// <summary>The users other than the one given, with the name of their employee (name).</summary>
+        public DataTable getAllUsers(string idUsersExcluded) =>
+            repository.QueryDataTable(@"
+                SELECT u.*, e.name FROM Users u LEFT JOIN Employees e ON e.idEmployees = u.idEmployees
+                WHERE u.deletedAt IS NULL AND u.idUsers <> @Id ORDER BY u.username", new { Id = Guid.Parse(idUsersExcluded) });
+
+        /// <summary>Runs a batch of statements the page built, in one transaction unless told otherwise; the rows changed.</summary>
+        public int ExecuteQueries(string queries, bool inTransaction = true) =>
+            repository.Execute(inTransaction ? "BEGIN TRANSACTION; " + queries + " COMMIT;" : queries);
     }
 }

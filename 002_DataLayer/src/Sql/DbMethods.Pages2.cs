@@ -137,16 +137,16 @@ namespace DataLayer.Sql
                 ORDER BY v.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
         }
 
-        /// <summary>Movements of the listed employees in the range, with number, deviceName and mtName (left for the caller to name).</summary>
+        /// <summary>Movements (not ignored) of the listed employees in the range, with the MovementColumns.</summary>
         public DataTable GetMovimentsFromIntervalByEmp(List<string> idEmployees, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.number, dv.name AS deviceName, '' AS mtName
+                SELECT " + MovementColumns + @"
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 LEFT JOIN Devices dv ON dv.idDevices = m.device
-                WHERE m.deletedAt IS NULL AND m.idEmployee IN @Ids
+                WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee IN @Ids
                   AND m.date BETWEEN @Start AND @End
                 ORDER BY e.number, m.date", new { Ids = idEmployees.Select(Guid.Parse).ToList(), Start = startDate, End = endDate });
         }
