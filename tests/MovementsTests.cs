@@ -77,6 +77,7 @@ namespace time.track.tests
         [Theory]
         [InlineData("time/track/portal/ApproveDriveHours.aspx", "ASPxButtonConsult")]
         [InlineData("time/track/ReportAccessMoviments_Index.aspx", "ASPxButtonReport")]
+        [InlineData("AllMovements.aspx", "ASPxButtonConsult")]
         public void AStartDateAfterTheEndDateIsRefused(string page, string button)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
@@ -191,6 +192,59 @@ namespace time.track.tests
                 Assert.Contains("03-02-2026 17:09", browser.Html);
             }
             Assert.True(logic.Database.GetAllMovementDto().Single(m => m.IdMoviments == first.IdMoviments).Ignored);
+        }
+
+        [Fact]
+        public void PendingMovementsAreApprovedAndRejectedByTheAdministrator()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var entry = NewMovement(logic, employee, Day, m => m.Approved = false);
+            var exit = NewMovement(logic, employee, Day.AddHours(9), m => m.ApprovedBySuperior = false);
+            var form = new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()) };
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                Post(browser.Get("ApproveMovimentsAdmin.aspx"), form, ("ASPxButton2", "Consult"));
+                Post(browser, form, ("__EVENTTARGET", Control(browser.Html, "$ButtonAprovar")));
+                Assert.DoesNotContain("03-02-2026 09:00", browser.Html);
+                Post(browser, form, ("ASPxGridView1$sel", exit.IdMoviments.ToString()), ("ASPxButtonDeleteSelected", "Delete"));
+                Assert.Contains("No data for employees selected", browser.Html);
+            }
+            var movements = logic.Database.GetAllMovementDto().Where(m => m.IdEmployee == employee.IdEmployees).ToDictionary(m => m.IdMoviments);
+            Assert.Equal((true, true, false), (movements[entry.IdMoviments].Approved, movements[entry.IdMoviments].ApprovedBySuperior, movements[entry.IdMoviments].Ignored));
+            Assert.True(movements[exit.IdMoviments].Ignored);
+        }
+
+        [Theory]
+        [InlineData("Employees/ApproveMoviments.aspx")]
+        [InlineData("ApproveMovimentsAdmin.aspx")]
+        public void AConsultWithoutEmployeesIsRefused(string page)
+        {
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+                Assert.Contains("You must select at least one employee", browser.Get(page).Post(("ASPxButton2", "Consult")).Html);
+        }
+
+        [Fact]
+        public void RecalculationOfARangeLeavesValidatedDaysOut()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Execute("UPDATE WorkResume SET closed = 1 WHERE idWorkResume = @Id", new { Id = NewWorkResume(logic, employee, Day).IdWorkResume });
+            logic.Core.RecalcData(null, employee.IdEmployees.ToString(), Day.AddDays(-1), Day.AddDays(1));
+            var days = logic.Database.GenericRepository.QueryCustom<DateTime>("SELECT date FROM RecalcRequests WHERE idEmployee = @Id ORDER BY date", new { Id = employee.IdEmployees });
+            Assert.Equal(new[] { Day.Date.AddDays(-1), Day.Date.AddDays(1) }, days);
+            Assert.True(logic.Core.IgnoredRecalc);
+        }
+
+        [Fact]
+        public void DescendantsAreCountedByLevelsBelowTheSuperior()
+        {
+            var logic = Portal.NewLogic();
+            var chain = Enumerable.Range(0, 3).Select(_ => NewEmployee(logic)).ToList();
+            for (int i = 1; i < chain.Count; i++)
+                logic.Database.GenericRepository.Insert(new EmployeeSuperiorDto { IdEmployeesSuperiors = Guid.NewGuid(), IdEmployees = chain[i].IdEmployees, IdEmployeesSuperior = chain[i - 1].IdEmployees });
+            var levels = logic.DbMethods.GetEmployeeDescendants(chain[0].IdEmployees.ToString()).Rows.Cast<System.Data.DataRow>().ToDictionary(r => (Guid)r["idEmployees"], r => (int)r["level"]);
+            Assert.Equal(new[] { 1, 2 }, new[] { levels[chain[1].IdEmployees], levels[chain[2].IdEmployees] });
         }
     }
 }

@@ -62,6 +62,7 @@ INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('0aef434f-daab-4000
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3c0cdc69-0a61-4281-9791-86b037f5756e', 'timetrack Portal Approve Absences', GETDATE()); -- idFunctionstimetrackPortalApproveAbsences
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dfa56c14-7944-4b99-bad3-8ebfc0d8f6d5', 'timetrack Portal Approve Drive Hour', GETDATE()); -- idFunctionstimetrackPortalApproveDriveHour
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('095834b5-bfcd-45ad-818b-07a6254df74d', 'timetrack Portal Approve Moviments', GETDATE()); -- idFunctionstimetrackPortalApproveMoviments
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('66ab753a-cdd0-42e3-97d9-4e7a5bca489c', 'timetrack Portal Approve Moviments Admin', GETDATE()); -- idFunctionstimetrackPortalApproveMovimentsAdmin
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('4db7e0f5-1d8a-49c2-a2a2-b97ee1432d58', 'timetrack Portal Approve Older Vacations', GETDATE()); -- idFunctionstimetrackPortalApproveOlderVacations
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('fa52f87d-3785-471e-98c8-b45681c77a8a', 'timetrack Portal Approve Personal Info', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfo
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e0a54ac2-2724-4c9a-8ae3-30ce75b42f43', 'timetrack Portal Approve Personal Info Administrator', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfoAdministrator

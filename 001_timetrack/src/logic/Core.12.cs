@@ -52,12 +52,12 @@ namespace time.track.logic
 
         /// <summary>
         /// CheckMovementsParametersDto for a movement just written from the portal (employee, date and device
-        /// as text): the movement is left unapproved when its day has more movements than the employee may make.
+        /// as text): an approved movement is left unapproved when its day has more movements than the employee may make.
         /// </summary>
         public void CheckMovementsParameters(string idEmployee, string workCode, DateTime date, string idDevice, string latitude, string longitude, ScheduleDto schedule, bool approved)
         {
             Guid id = SharedUtils.GetGuid(idEmployee);
-            var movement = _logic.Database.GetMovementDtoByEmployeeAndDate(id, date);
+            var movement = approved ? _logic.Database.GetMovementDtoByEmployeeAndDate(id, date) : null;
             if (movement == null || movement.Device != SharedUtils.GetGuid(idDevice))
                 return;
             schedule = schedule ?? GetScheduleFromDate(idEmployee, date);
@@ -96,5 +96,10 @@ namespace time.track.logic
             var zone = GetZoneDtoByCoordinates(_logic.Database.GetEmployeeDto(SharedUtils.GetGuid(idEmployee)), latitude, longitude, checkHour);
             return zone.Success && zone.Data != null ? zone.Data.IdZones.ToString() : zone.ErrorMessage;
         }
+
+        /// <summary>CheckRejectedMovementsOutsideScheduleCreateMovementOnSchedule for a movement given by its ids as text (its row is read again).</summary>
+        public void CheckRejectedMovementsOutsideScheduleCreateMovementOnSchedule(string idEmployee, string idMoviments, DataTable movements) =>
+            CheckRejectedMovementsOutsideScheduleCreateMovementOnSchedule(SharedUtils.GetGuid(idEmployee), SharedUtils.GetGuid(idMoviments),
+                new List<MovementDto> { _logic.Database.GenericRepository.Get<MovementDto>(SharedUtils.GetGuid(idMoviments)) });
     }
 }

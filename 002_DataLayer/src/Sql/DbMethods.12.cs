@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Globalization;
 using Dapper;
 
@@ -172,5 +174,39 @@ namespace DataLayer.Sql
         /// <summary>Runs a batch of statements the page built, in one transaction unless told otherwise; the rows changed.</summary>
         public int ExecuteQueries(string queries, bool inTransaction = true) =>
             repository.Execute(inTransaction ? "BEGIN TRANSACTION; " + queries + " COMMIT;" : queries);
+
+        /// <summary>The employee's movements in the range still waiting for approval (by the employee's superior or the administrator).</summary>
+        public DataTable GetLastEmployeeMovimentsFromintervalToApproveAdmin(string idEmployee, DateTime startDate, DateTime endDate) =>
+            EmployeeMovements(idEmployee, startDate, endDate, " AND (m.approved = 0 OR m.approvedBySuperior = 0)");
+
+        /// <summary>Approves (or not) the movement as the administrator: approved and approved by the superior.</summary>
+        public int updateMovimentApprovedAdmin(string idMoviments, bool approved) =>
+            repository.Execute("UPDATE Moviments SET approved = @Approved, approvedBySuperior = @Approved, updatedAt = GETDATE() WHERE idMoviments = @Id",
+                new { Approved = approved, Id = Guid.Parse(idMoviments) });
+
+        /// <summary>The approvals (levelOfApproval, idEmployeesWhoApproved "id1;id2", createdAt ...) of a request, oldest first.</summary>
+        public DataTable GetApprovalsById(string idGeneral) =>
+            repository.QueryDataTable("SELECT * FROM Approvals WHERE deletedAt IS NULL AND idGeneral = @Id ORDER BY createdAt", new { Id = Guid.Parse(idGeneral) });
+
+        /// <summary>
+        /// The employees below the employee in the superiors' hierarchy (idEmployees, level): level 1 for those whose
+        /// superior he is, 2 for theirs, and so on; each employee once, at his nearest level.
+        /// </summary>
+        public DataTable GetEmployeeDescendants(string idEmployee)
+        {
+            var table = new DataTable();
+            table.Columns.Add("idEmployees", typeof(Guid));
+            table.Columns.Add("level", typeof(int));
+            var seen = new HashSet<Guid> { Guid.Parse(idEmployee) };
+            var superiors = seen.ToList();
+            for (int level = 1; superiors.Count > 0; level++)
+            {
+                superiors = repository.QueryCustom<Guid>("SELECT DISTINCT idEmployees FROM EmployeesSuperiors WHERE deletedAt IS NULL AND idEmployeesSuperior IN @Ids",
+                    new { Ids = superiors }).Where(seen.Add).ToList();
+                foreach (Guid id in superiors)
+                    table.Rows.Add(id, level);
+            }
+            return table;
+        }
     }
 }

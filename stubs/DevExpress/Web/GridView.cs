@@ -115,7 +115,9 @@ namespace DevExpress.Web
         // ---- data ----
         public override void DataBind()
         {
-            base.DataBind();
+            // The template containers are bound below with the new rows; binding the old ones again
+            // would read rows their table may no longer hold.
+            OnDataBinding(EventArgs.Empty);
             var items = H.Items(DataSource);
             var names = new List<string>();
             if (!string.IsNullOrEmpty(KeyFieldName)) names.AddRange(KeyFieldName.Split(';'));
