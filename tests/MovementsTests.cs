@@ -246,5 +246,21 @@ namespace time.track.tests
             var levels = logic.DbMethods.GetEmployeeDescendants(chain[0].IdEmployees.ToString()).Rows.Cast<System.Data.DataRow>().ToDictionary(r => (Guid)r["idEmployees"], r => (int)r["level"]);
             Assert.Equal(new[] { 1, 2 }, new[] { levels[chain[1].IdEmployees], levels[chain[2].IdEmployees] });
         }
+
+        [Fact]
+        public void ARejectedMovementBeforeTheScheduleIsReplacedAtTheEntryHour()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Core.SaveEmployeeParametersDto(new EmployeeParameterSettings { RejectedMovementsOutsideScheduleCreateMovementOnSchedule = true }, employee);
+            var hour = SharedUtils.GetMinimunDate();
+            var schedule = new ScheduleDto { Name = "Mv", EntryHour = hour.AddHours(9), ExitHour = hour.AddHours(18), StartEntryHour = hour.AddHours(8), StopExitHour = hour.AddHours(19), HourToChangeDay = hour.AddHours(4) };
+            logic.Database.GenericRepository.Insert(schedule);
+            logic.AuxiliarTables.Schedules.Add(schedule);
+            logic.Database.GenericRepository.Insert(new AiScheduleDto { IdEmployee = employee.IdEmployees, IdSchedule = schedule.IdSchedules, Date = Day.Date });
+            var early = NewMovement(logic, employee, Day.AddHours(-2), m => m.Ignored = true);
+            logic.Core.CheckRejectedMovementsOutsideScheduleCreateMovementOnSchedule(employee.IdEmployees, early.IdMoviments, new[] { early }.ToList());
+            Assert.Contains(logic.Database.GetAllMovementDto(), m => m.IdEmployee == employee.IdEmployees && m.Date == Day && m.Approved && !m.Ignored);
+        }
     }
 }

@@ -15,8 +15,8 @@
         <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
         <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" SelectedIndex="0">
             <Items>
-                <dx:ListEditItem Value="0" />
-                <dx:ListEditItem Value="1" />
+                <dx:ListEditItem Value="0" Text="All days" />
+                <dx:ListEditItem Value="1" Text="Days with drive movements" />
             </Items>
         </dx:ASPxRadioButtonList>
         <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
