@@ -146,9 +146,9 @@ namespace DataLayer.Sql
             repository.QueryDataTable("SELECT * FROM Zones WHERE deletedAt IS NULL" + (string.IsNullOrEmpty(idZones) ? "" : " AND idZones = @Id") + (onlyActive ? " AND active = 1" : "") + " ORDER BY name",
                 new { Id = Guid.TryParse(idZones, out Guid id) ? id : Guid.Empty });
 
-        /// <summary>The user (username, email, idEmployees ...).</summary>
+        /// <summary>The user (username, email, idEmployees ...); no row when the movement names no user.</summary>
         public DataTable GetUserData(string idUsers) =>
-            repository.QueryDataTable("SELECT * FROM Users WHERE idUsers = @Id", new { Id = Guid.Parse(idUsers) });
+            repository.QueryDataTable("SELECT * FROM Users WHERE idUsers = @Id", new { Id = Guid.TryParse(idUsers, out Guid id) ? id : Guid.Empty });
 
         /// <summary>Validates (closed) or invalidates the employee's work resume days in the range.</summary>
         public int UpdateWorkResumeClosedStateByDate(string idEmployee, bool closed, DateTime startDate, DateTime endDate) =>
