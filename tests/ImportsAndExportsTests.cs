@@ -4,6 +4,10 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
 using time.track.logic.Dtos;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using DataLayer.Repositories;
 
 namespace time.track.tests
 {
@@ -117,6 +121,139 @@ namespace time.track.tests
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
                 Assert.Contains("title: 'Module not purchased'", browser.Get("time/track_portal/ImportExport/" + page + ".aspx").Html);
+        }
+
+        // The SAP pages, behind the exportation module check, through the SAP calls they make: get... for the period and the
+        // employee, then generateFile... written and read back (one record a line, fields by ';').
+        private static (SAP sap, GenericRepository db, EmployeeDto employee) SapEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { Name = "Sap " + Guid.NewGuid(), Number = 7070, RhEmployeeNumber = "R" + new Random().Next(100000, 999999), Enable = true };
+            logic.Database.GenericRepository.Insert(employee);
+            return (new SAP(logic), logic.Database.GenericRepository, employee);
+        }
+
+        private static string[] Written(Action<string, DataTable> generate, DataTable rows)
+        {
+            string path = Path.GetTempFileName();
+            generate(path, rows);
+            return File.ReadAllLines(path);
+        }
+
+        private static readonly DateTime Day = new DateTime(2026, 4, 6);
+
+        [Fact]
+        public void SapIdsFileHoldsTheEmployeesNumbers()
+        {
+            var (sap, _, employee) = SapEmployee();
+            Assert.Equal(new[] { employee.RhEmployeeNumber + ";7070;" + employee.Name }, Written(sap.generateFileIDs, sap.getIDs(employee.IdEmployees.ToString())));
+        }
+
+        [Fact]
+        public void SapAbsencesFileHoldsTheApprovedAbsencesOfThePeriod()
+        {
+            var (sap, db, employee) = SapEmployee();
+            Guid reason = Guid.NewGuid();
+            db.Execute("INSERT INTO Reasons (IdReasons, Code, Name) VALUES (@Id, 'FJ', 'Justified')", new { Id = reason });
+            foreach (var (day, approved) in new[] { (Day, 1), (Day.AddDays(2), 0), (Day.AddDays(9), 1) })
+                db.Execute("INSERT INTO Absences (IdAbsences, IdEmployees, Reason, StartDate, EndDate, Approved) VALUES (@Id, @Emp, @Reason, @Day, @End, @Approved)",
+                    new { Id = Guid.NewGuid(), Emp = employee.IdEmployees, Reason = reason, Day = day, End = day.AddDays(1), Approved = approved });
+            var rows = sap.getAbsences(employee.IdEmployees.ToString(), Day, Day.AddDays(5));
+            Assert.Equal(new[] { $"{employee.RhEmployeeNumber};{employee.Name};2026-04-06;2026-04-07;Justified;FJ" }, Written(sap.generateFileAbsences, rows));
+        }
+
+        [Fact]
+        public void SapContingentsFileHoldsTheVacationDaysOfTheYear()
+        {
+            var (sap, db, employee) = SapEmployee();
+            foreach (var (day, days) in new[] { (Day, 1), (Day.AddDays(20), 2), (Day.AddYears(-1), 5) })
+                db.Execute("INSERT INTO Vacations (IdVacations, IdEmployees, StartDate, EndDate, NumberDays) VALUES (@Id, @Emp, @Day, @Day, @Days)",
+                    new { Id = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day, Days = days });
+            var rows = sap.getVacations(employee.IdEmployees.ToString(), 2026);
+            Assert.Equal(new[] { $"{employee.RhEmployeeNumber};{employee.Name};2026;3" }, Written(sap.generateFileVacations, rows));
+        }
+
+        [Fact]
+        public void SapScheduleChangesFileHoldsTheSubstitutionsOfThePeriod()
+        {
+            var (sap, db, employee) = SapEmployee();
+            Guid before = Guid.NewGuid(), after = Guid.NewGuid();
+            db.Execute("INSERT INTO Schedules (IdSchedules, Code, Name) VALUES (@B, 'M', 'Morning'), (@A, 'T', 'Afternoon')", new { B = before, A = after });
+            foreach (var day in new[] { Day, Day.AddDays(3) })
+                db.Execute("INSERT INTO SchedulesChanges (IdSchedulesChange, Date, IdEmployee, Status, idScheduleBefore, idScheduleAfter) VALUES (@Id, @Day, @Emp, 1, @B, @A)",
+                    new { Id = Guid.NewGuid(), Day = day, Emp = employee.IdEmployees, B = before, A = after });
+            var rows = sap.getChangeSchedule(employee.IdEmployees.ToString(), Day, Day.AddDays(1));
+            Assert.Equal(new[] { $"{employee.RhEmployeeNumber};{employee.Name};2026-04-06;M;T;Afternoon" }, Written(sap.generateFileChangeSchedule, rows));
+        }
+
+        [Fact]
+        public void SapScaleChangesFileHoldsTheEmployeesPlans()
+        {
+            var (sap, db, employee) = SapEmployee();
+            Guid plan = Guid.NewGuid();
+            db.Execute("INSERT INTO Profile (IdProfile, Code, Name) VALUES (@Id, 'P1', 'Plan one')", new { Id = plan });
+            db.Execute("INSERT INTO EmployeeProfile (IdEmployeeProfile, IdEmployee, IdProfile, DataInit, DataEnd) VALUES (@Id, @Emp, @Plan, @Day, @End)",
+                new { Id = Guid.NewGuid(), Emp = employee.IdEmployees, Plan = plan, Day, End = Day.AddMonths(1) });
+            var rows = Portal.NewLogic().DbMethods.GetEmployeeAllProfilesSAP(employee.IdEmployees.ToString());
+            Assert.Equal(new[] { $"{employee.RhEmployeeNumber};{employee.Name};2026-04-06;2026-05-06;P1;Plan one" }, Written(sap.generateFileChangeScale, rows));
+        }
+
+        // Extra hours, night work and presences are the work resume days with hours in their column; the night work range is whole days.
+        [Theory]
+        [InlineData("6_TrabalhoSuplementar", "02:30")]
+        [InlineData("7_TrabalhoNocturno", "01:15")]
+        [InlineData("4_presencas", "08:00")]
+        public void SapWorkResumeFilesHoldTheDaysWithHours(string file, string hours)
+        {
+            var (sap, db, employee) = SapEmployee();
+            foreach (var (day, h) in new[] { (Day, 1), (Day.AddDays(1), 0) })
+                db.Execute("INSERT INTO WorkResume (IdWorkResume, IdEmployee, Date, ExtraHours, NightWork, EfectiveWorkHours) VALUES (@Id, @Emp, @Day, @X, @N, @E)",
+                    new { Id = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day, X = Day.AddMinutes(150 * h), N = Day.AddMinutes(75 * h), E = Day.AddHours(8 * h) });
+            string id = employee.IdEmployees.ToString();
+            var jobs = new Dictionary<string, Func<string[]>> {
+                ["6_TrabalhoSuplementar"] = () => Written(sap.generateFileExtraHours, sap.getExtraHours(id, Day, Day.AddDays(2).AddSeconds(-1))),
+                ["7_TrabalhoNocturno"] = () => Written(sap.generateFileNightWork, sap.getNightWork(id, Day.AddHours(12), Day.AddDays(1))),
+                ["4_presencas"] = () => Written(sap.generateFilePresences, sap.getPresences(id, Day, Day.AddDays(2).AddSeconds(-1))) };
+            Assert.Equal(new[] { $"{employee.RhEmployeeNumber};{employee.Name};2026-04-06;{hours}" }, jobs[file]());
+        }
+
+        [Fact]
+        public void SapMovementsFileHoldsTheMovementsNotIgnored()
+        {
+            var (sap, db, employee) = SapEmployee();
+            foreach (var (time, ignored) in new[] { (Day.AddHours(9), 0), (Day.AddHours(12), 1), (Day.AddHours(17.5), 0) })
+                db.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored) VALUES (@Id, @Emp, @Time, @Ignored)",
+                    new { Id = Guid.NewGuid(), Emp = employee.IdEmployees, Time = time, Ignored = ignored });
+            var rows = sap.getMoviments(employee.IdEmployees.ToString(), Day, Day.AddDays(1).AddSeconds(-1));
+            string start = $"{employee.RhEmployeeNumber};{employee.Name};2026-04-06;";
+            Assert.Equal(new[] { start + "09:00", start + "17:30" }, Written(sap.generateFileMoviments, rows));
+        }
+
+        // The CSV: a header, then each approved absence with its days in the period, or those days' hours.
+        [Fact]
+        public void SapCsvHoldsTheAbsencesInDaysOrHours()
+        {
+            var (sap, db, employee) = SapEmployee();
+            db.Execute("INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes) VALUES (@Id, @Emp, @Day, @End, 1, 4, 0)",
+                new { Id = Guid.NewGuid(), Emp = employee.IdEmployees, Day, End = Day.AddDays(3) });
+            string id = employee.IdEmployees.ToString(), start = $"{employee.RhEmployeeNumber};{employee.Name};;;2026-04-07;";
+            var lines = Written(sap.GenerateFileAllDataToCsv, sap.GetAllDataToCsv(id, Day.AddDays(1), Day.AddDays(2), 0));
+            Assert.Equal(new[] { "rhEmployeeNumber;emplName;codereason;reasonName;date;quantity;timespan", start + "2;04:00" }, lines);
+            Assert.Equal(start + "8;04:00", Written(sap.GenerateFileAllDataToCsv, sap.GetAllDataToCsv(id, Day.AddDays(1), Day.AddDays(2), 1))[1]);
+        }
+
+        // SAPImportDepartments: a file of code;name lines is read, new codes are added and known codes renamed.
+        [Fact]
+        public void SapDepartmentsImportAddsThenRenamesByCode()
+        {
+            var (sap, db, _) = SapEmployee();
+            string a = "D" + Guid.NewGuid().ToString("N").Substring(0, 8), b = a + "B", path = Path.GetTempFileName();
+            File.WriteAllLines(path, new[] { a + ";Sales", "", b + ";Stock" });
+            Assert.Equal(2, sap.importDataTableDepartments(sap.importFileDepartments(path)));
+            File.WriteAllLines(path, new[] { a + ";Sales north" });
+            Assert.Equal(1, sap.importDataTableDepartments(sap.importFileDepartments(path)));
+            var names = db.QueryCustom<string>("SELECT Name FROM Department WHERE Code IN @Codes ORDER BY Code", new { Codes = new[] { a, b } });
+            Assert.Equal(new[] { "Sales north", "Stock" }, names);
         }
     }
 }
