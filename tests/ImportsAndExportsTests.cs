@@ -117,6 +117,7 @@ namespace time.track.tests
         [InlineData("Sirhus")]
         [InlineData("TSR")]
         [InlineData("WinGSL")]
+        [InlineData("SAPExportIds")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
