@@ -118,6 +118,7 @@ namespace time.track.tests
         [InlineData("TSR")]
         [InlineData("WinGSL")]
         [InlineData("SAPExportIds")]
+        [InlineData("SAPExportAbsences")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
