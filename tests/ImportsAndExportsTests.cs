@@ -119,6 +119,7 @@ namespace time.track.tests
         [InlineData("WinGSL")]
         [InlineData("SAPExportIds")]
         [InlineData("SAPExportAbsences")]
+        [InlineData("SAPExportChangeScale")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
