@@ -120,6 +120,7 @@ namespace time.track.tests
         [InlineData("SAPExportIds")]
         [InlineData("SAPExportAbsences")]
         [InlineData("SAPExportChangeScale")]
+        [InlineData("SAPExportChangeSchedule")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
