@@ -121,6 +121,7 @@ namespace time.track.tests
         [InlineData("SAPExportAbsences")]
         [InlineData("SAPExportChangeScale")]
         [InlineData("SAPExportChangeSchedule")]
+        [InlineData("SAPExportContingentes")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))

@@ -13,6 +13,7 @@ using DevExpress.Data;
 using System.Windows.Forms;
 using System.Web.UI.WebControls;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 
 namespace time.track_portal.ImportExport
 {
