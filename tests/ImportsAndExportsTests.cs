@@ -122,6 +122,7 @@ namespace time.track.tests
         [InlineData("SAPExportChangeScale")]
         [InlineData("SAPExportChangeSchedule")]
         [InlineData("SAPExportContingentes")]
+        [InlineData("SAPExportCsvAll")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))

@@ -8,6 +8,8 @@ using time.track.utils;
 using System.IO;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 
 namespace time.track_portal.ImportExport
