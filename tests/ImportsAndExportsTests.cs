@@ -123,6 +123,7 @@ namespace time.track.tests
         [InlineData("SAPExportChangeSchedule")]
         [InlineData("SAPExportContingentes")]
         [InlineData("SAPExportCsvAll")]
+        [InlineData("SAPExportExtraHours")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))

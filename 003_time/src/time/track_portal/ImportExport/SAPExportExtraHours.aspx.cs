@@ -13,6 +13,7 @@ using DevExpress.Data;
 using System.Windows.Forms;
 using System.Web.UI.WebControls;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 
 namespace time.track_portal.ImportExport
 {
@@ -146,9 +147,8 @@ namespace time.track_portal.ImportExport
                         // error.
                         try
                         {
-                            // The work resume row is read at the same index as the result row, not
-                            // at the first row of that day.
-                            bool aprovado = Convert.ToBoolean(workresume.Rows[i]["closed"]);
+                            // The day's own work resume row (its first) tells whether it is closed.
+                            bool aprovado = Convert.ToBoolean(workresume.Rows[0]["closed"]);
                             if (aprovado)
                             {
                                 result_com_aprovação.Rows.Add(result.Rows[i].ItemArray);
