@@ -124,6 +124,7 @@ namespace time.track.tests
         [InlineData("SAPExportContingentes")]
         [InlineData("SAPExportCsvAll")]
         [InlineData("SAPExportExtraHours")]
+        [InlineData("SAPExportMoviments")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
