@@ -125,6 +125,7 @@ namespace time.track.tests
         [InlineData("SAPExportCsvAll")]
         [InlineData("SAPExportExtraHours")]
         [InlineData("SAPExportMoviments")]
+        [InlineData("SAPExportNightWork")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
