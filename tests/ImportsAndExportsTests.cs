@@ -126,6 +126,7 @@ namespace time.track.tests
         [InlineData("SAPExportExtraHours")]
         [InlineData("SAPExportMoviments")]
         [InlineData("SAPExportNightWork")]
+        [InlineData("SAPExportPresences")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
