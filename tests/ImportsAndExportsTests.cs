@@ -127,6 +127,7 @@ namespace time.track.tests
         [InlineData("SAPExportMoviments")]
         [InlineData("SAPExportNightWork")]
         [InlineData("SAPExportPresences")]
+        [InlineData("SAPImportDepartments")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))

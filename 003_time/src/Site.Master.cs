@@ -126,6 +126,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentImportExport", Id = "SAPExportMoviments", Text = () => Resx.SAPExportMoviments, Url = "~/time/track_portal/ImportExport/SAPExportMoviments.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SAPExportNightWork", Text = () => Resx.SAPExportNightWork, Url = "~/time/track_portal/ImportExport/SAPExportNightWork.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SAPExportPresences", Text = () => Resx.SAPExportPresences, Url = "~/time/track_portal/ImportExport/SAPExportPresences.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "SAPImportDepartments", Text = () => Resx.SAPImportDepartments, Url = "~/time/track_portal/ImportExport/SAPImportDepartments.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SAGEForAccountants", Text = () => Resx.SAGE, Url = "~/time/track_portal/ImportExport/SageForAccountants.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SendysExportMoviments", Text = () => Resx.SendysExportMoviments, Url = "~/time/track_portal/ImportExport/SendysExport.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "Sicasal", Text = () => Resx.Sicasal, Url = "~/time/track_portal/ImportExport/Sicasal.aspx" },
