@@ -121,9 +121,9 @@ namespace time.track_portal.ImportExport
             DataTable result = sap.getChangeSchedule(idEmployee, ASPxDateEdit1.Date, ASPxDateEdit2.Date);
 
 
-            // Each call assigns the result directly to the session table. After the loop, the
-            // table holds whatever the last selected employee returned, including null.
-            _finalresult25 = result;
+            // The first employee's rows set the session table; the next employees' rows are added to it.
+            if (_finalresult25 == null || _finalresult25.Rows.Count == 0) _finalresult25 = result;
+            else foreach (DataRow row in result.Rows) _finalresult25.Rows.Add(row.ItemArray);
             
         }
 
