@@ -334,9 +334,9 @@ namespace time.track
                 AbsenceReportDaysViewModel day = currentRow.Days[i];
 
                 XRTableCell xrTableCellCurrentDayValue = FindControl(string.Format("xrTableCellDayValue{0}", (i + 1)), true) as XRTableCell;
-                // Only days with a non-blank value set the text and colours. The colours are HTML
-                // strings coming from the view model.
-                if (xrTableCellCurrentDayValue != null && !string.IsNullOrWhiteSpace(day.Value))
+                // Every day sets the text and colours, blank ones too, so no cell keeps the previous
+                // row's. The colours are HTML strings coming from the view model.
+                if (xrTableCellCurrentDayValue != null)
                 {
                     xrTableCellCurrentDayValue.Text = day.Value;
                     xrTableCellCurrentDayValue.BackColor = ColorTranslator.FromHtml(day.BackgroundColor);

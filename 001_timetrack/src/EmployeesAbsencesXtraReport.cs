@@ -341,9 +341,9 @@ namespace time.track
                 var day = days.Days[i];
                 var field = FindControl(string.Format("xrTableCellDayValue{0}", i + 1), true) as XRTableCell;
                 
-                // Blank or whitespace values are skipped, so their text and colours are not set
-                // for this row.
-                if (field != null && !string.IsNullOrWhiteSpace(day.Value))
+                // Every day is written, blank ones too, so a cell never keeps the previous row's text
+                // and colours.
+                if (field != null)
                 {
                     field.Text = day.Value;
                     // BackgroundColor and ForegroundColor are HTML colour strings, such as a hex

@@ -11,7 +11,7 @@ using DevExpress.XtraReports.UI;
 namespace time.track
 {
     /// <summary>Shared steps of the reports' InitializeComponent: creates the XR fields and places them.</summary>
-    internal static class ReportDesign
+    internal static partial class ReportDesign
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         public const float Width = 1131F;

@@ -23,7 +23,7 @@ namespace time.track
             var days = new[] { xrTableCell2, xrTableCell3, xrTableCell4, xrTableCell5, xrTableCell7, xrTableCell8, xrTableCell13, xrTableCell15, xrTableCell16, xrTableCell17,
                 xrTableCell18, xrTableCell20, xrTableCell21, xrTableCell22, xrTableCell33, xrTableCell56, xrTableCell57, xrTableCell58, xrTableCell59, xrTableCell60,
                 xrTableCell61, xrTableCell62, xrTableCell63, xrTableCell64, xrTableCell65, xrTableCell66, xrTableCell67, xrTableCell68, xrTableCell69, xrTableCell70, xrTableCell71 };
-            for (int i = 0; i < days.Length; i++) days[i].Text = (i + 1).ToString();
+            NumberDaysOfMonth(this, days);
             GroupHeader1.Controls.Add(Table(xrTable1, 0F, 7F, Row(xrTableRow1, xrTableCellNumber, xrTableCellName, days)));
             xrTable1.Font = new DXFont("Arial", 7F, DXFontStyle.Bold);
             xrTableCellNumber.Text = "Nº";

@@ -1215,9 +1215,8 @@ namespace Reporting
                 if(rowMov!= null && rowMov.Length > 0)
                 {
                     deviceName = rowMov[0]["deviceName"].ToString();
-                    // Guid.Parse throws on a null or empty affectation id. The exception reaches
-                    // the caller and ends the report for all employees that come after.
-                    Guid idCostCenterAffectation = Guid.Parse(rowMov[0]["idCostCenterAffectation"].ToString());
+                    // A movement with no affectation id (null or empty) finds no cost centre.
+                    Guid.TryParse(rowMov[0]["idCostCenterAffectation"].ToString(), out Guid idCostCenterAffectation);
 
 
                     Dtos.CostCenterDto costCenter = pLogic.AuxiliarTables.CostCenters.FirstOrDefault(c => c.IdCostCenter == idCostCenterAffectation);

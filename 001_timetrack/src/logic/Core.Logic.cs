@@ -14,17 +14,28 @@ namespace time.track.logic
             _logic = logic;
         }
 
-        /// <summary>The day's schedule, keyed by day: the employee's AI (or manually planned) schedule of that day, else the no-schedule day.</summary>
+        /// <summary>
+        /// The day's schedule, keyed by day: the approved schedule change (a swap between employees included) of that day,
+        /// else the employee's AI (or manually planned) schedule, else his month plan's, else the no-schedule day.
+        /// </summary>
         public Dictionary<DateTime, ScheduleDto> GetSchedulesDictionary(Guid idEmployees, DateTime startDate, DateTime endDate,
             List<EmployeeProfileSchedulesDto> scheduleProfile = null, List<ScheduleChangeDto> schedulesChanged = null, List<EmployeeScaleServiceDto> scales = null,
             List<AbsenceWithReasonDto> absences = null, List<VacationDto> vacations = null, List<ScheduleChangeRequestDto> scheduleStatus = null, List<AiScheduleDto> aiSchedules = null)
         {
             var schedules = _logic.AuxiliarTables.Schedules ?? _logic.Database.GenericRepository.GetAll<ScheduleDto>().ToList();
-            aiSchedules = (aiSchedules ?? _logic.Database.GetAiSchedulesByEmployee(new List<Guid> { idEmployees })).Where(x => x.IdEmployee == idEmployees).ToList();
+            var employeeIds = new List<Guid> { idEmployees };
+            aiSchedules = (aiSchedules ?? _logic.Database.GetAiSchedulesByEmployee(employeeIds)).Where(x => x.IdEmployee == idEmployees).ToList();
+            scheduleProfile = (scheduleProfile ?? _logic.Database.GetEmployeeProfileSchedulesListDto(employeeIds, startDate.Date, endDate)).Where(x => x.EmployeeProfile.IdEmployee == idEmployees).ToList();
+            schedulesChanged = (schedulesChanged ?? _logic.Database.GetScheduleChangeListDto(employeeIds, startDate.Date, endDate))
+                .Where(x => x.IdEmployee == idEmployees && x.Status == 1 && x.IdScheduleAfter.HasValue).OrderBy(x => x.CreatedAt).ToList();
             var result = new Dictionary<DateTime, ScheduleDto>();
             for (var day = startDate.Date; day <= endDate; day = day.AddDays(1))
             {
-                Guid idSchedule = aiSchedules.FirstOrDefault(x => x.Date.Date == day)?.IdSchedule ?? Oids.idSchedules;
+                Guid idSchedule = schedulesChanged.LastOrDefault(x => x.Date.Date == day)?.IdScheduleAfter
+                    ?? aiSchedules.FirstOrDefault(x => x.Date.Date == day)?.IdSchedule
+                    ?? scheduleProfile.FirstOrDefault(x => x.EmployeeProfile.DataInit.Date <= day && x.EmployeeProfile.DataEnd.Date >= day
+                        && x.ProfileMonthSchedule.Year == day.Year && x.ProfileMonthSchedule.Month == day.Month)?.MonthSchedule.GetDaySchedule(day.Day)
+                    ?? Oids.idSchedules;
                 var schedule = schedules.FirstOrDefault(x => x.IdSchedules == idSchedule);
                 if (schedule != null)
                     result[day] = ScheduleOfDay(schedule, day);

@@ -25,8 +25,13 @@ namespace time.track.logic
 
         public static string DateTimeToStringOnlyDate(DateTime date) => DateTimeToString(date, "dd-MM-yyyy");
 
-        /// <summary>A duration (GetMinimunDate() plus a time span) as hours and minutes, e.g. "07:30".</summary>
-        public static string DateTimeToStringOnlyHourAbbreviated(DateTime date, bool emptyWhenZero = false) => emptyWhenZero && date == GetMinimunDate() ? string.Empty : TimeSpanToHourFormat(date - GetMinimunDate());
+        /// <summary>
+        /// Hours and minutes, e.g. "07:30": of a duration (GetMinimunDate() plus a time span), or the
+        /// clock time of a later date (a movement at 08:30 gives "08:30").
+        /// </summary>
+        public static string DateTimeToStringOnlyHourAbbreviated(DateTime date, bool emptyWhenZero = false) =>
+            emptyWhenZero && date == GetMinimunDate() ? string.Empty
+            : date.Year > GetMinimunDate().Year ? DateTimeToString(date, "HH:mm") : TimeSpanToHourFormat(date - GetMinimunDate());
 
         public static string TimeSpanToHourFormat(this TimeSpan time)
         {

@@ -5,7 +5,7 @@ using time.track.Attributes;
 namespace time.track.logic.Dtos
 {
     [TableName("MonthSchedules")]
-    public class MonthScheduleDto
+    public partial class MonthScheduleDto
     {
         [Key]
         public Guid IdMonthSchedules { get; set; }

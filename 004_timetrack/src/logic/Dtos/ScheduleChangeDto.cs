@@ -5,7 +5,7 @@ using time.track.Attributes;
 namespace time.track.logic.Dtos
 {
     [TableName("SchedulesChanges")]
-    public class ScheduleChangeDto
+    public partial class ScheduleChangeDto
     {
         [Key]
         public Guid IdSchedulesChange { get; set; }

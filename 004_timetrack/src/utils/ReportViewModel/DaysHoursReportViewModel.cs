@@ -5,7 +5,7 @@ namespace time.track.utils.ReportViewModel
 {
     public class DaysHoursReportViewModel
     {
-        public List<DaysHoursReportViewModelDaysViewModel> Days { get; set; }
+        public List<DaysHoursReportViewModelDaysViewModel> Days { get; set; } = new List<DaysHoursReportViewModelDaysViewModel>();
         public string Department { get; set; }
         public Guid IdEmployee { get; set; }
         public string MinWorkHours { get; set; }
