@@ -485,6 +485,26 @@ CREATE TABLE Devices (
 );
 GO
 
+CREATE TABLE DevicesTypeBrand (
+    IdDevicesTypeBrand uniqueidentifier NOT NULL PRIMARY KEY,
+    Name nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE DevicesTypeModel (
+    IdDevicesTypeModel uniqueidentifier NOT NULL PRIMARY KEY,
+    IdDevicesTypeBrand uniqueidentifier,
+    Name nvarchar(max),
+    DeviceType bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE DocumentsType (
     Id uniqueidentifier NOT NULL PRIMARY KEY,
     Name nvarchar(max),

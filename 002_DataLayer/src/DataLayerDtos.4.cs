@@ -381,7 +381,13 @@ namespace DataLayer
 
         #region Home page
 
-        public List<NewDto> GetAllNewDto() => GenericRepository.GetAll<NewDto>().ToList();
+        /// <summary>The news, each with the name of its type (NewTypeName).</summary>
+        public List<NewDto> GetAllNewDto() =>
+            GenericRepository.QueryCustom<NewDto>(@"
+                SELECT n.IdNews, n.Description, n.IdNewsType, n.Name, t.Name AS NewTypeName, n.Start, n.Stop, n.CreatedAt, n.UpdatedAt, n.DeletedAt
+                FROM News n
+                LEFT JOIN NewsType t ON t.IdNewsType = n.IdNewsType
+                WHERE n.deletedAt IS NULL").ToList();
         public MailBoxDto GetMailBoxDto(Guid id) => GenericRepository.Get<MailBoxDto>(id);
         public bool UpdateMailBoxDto(MailBoxDto dto) => GenericRepository.Update(dto);
         public EmployeeWarningDto GetEmployeeWarningDto(Guid id) => GenericRepository.Get<EmployeeWarningDto>(id);

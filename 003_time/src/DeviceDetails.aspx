@@ -9,7 +9,7 @@
             <dx:ASPxLabel ID="ASPxLabelDeviceBrand" runat="server" />
             <dx:ASPxComboBox ID="ASPxComboBoxBrand" runat="server" OnValueChanged="ASPxComboBoxBrand_ValueChanged" AutoPostBack="true" />
             <dx:ASPxLabel ID="ASPxLabelDeviceModel" runat="server" />
-            <dx:ASPxComboBox ID="ASPxComboBoxModel" runat="server"><Columns><dx:ListBoxColumn FieldName="Reference" /><dx:ListBoxColumn FieldName="Name" /></Columns></dx:ASPxComboBox>
+            <dx:ASPxComboBox ID="ASPxComboBoxModel" runat="server" TextField="Name" ValueField="IdDevicesTypeModel" ImageUrlField="ImageUrl" ValueType="System.Guid"><Columns><dx:ListBoxColumn FieldName="Reference" /><dx:ListBoxColumn FieldName="Name" /></Columns></dx:ASPxComboBox>
             <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
             <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" />
             <dx:ASPxLabel ID="ASPxLabelLocation" runat="server" />

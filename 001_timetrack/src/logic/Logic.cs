@@ -82,13 +82,10 @@ namespace time.track.logic
             (details.TreeCostCenterList, details.TreeCostCenterTasksList) = Utils.GetCostCenterTask(this);
             details.TreeEmployeesSelectedList = details.TreeEmployeesSelectedList ?? new List<TreeDto>();
             details.IdEmployeeList = details.EmployeeList.Select(e => e.IdEmployees).ToList();
-            details.EmployeeEnabledList = details.EmployeeList.Where(e => e.Employee.Enable).ToList();
-            details.EmployeeDisabledList = details.EmployeeList.Where(e => !e.Employee.Enable).ToList();
             details.ScheduleEnabledList = details.ScheduleList.Where(x => x.Enabled).ToList();
             details.ScheduleEnabledWithoutSystemList = details.ScheduleEnabledList.Where(x => x.IdSchedules != Oids.idSchedules).ToList();
             details.ProfileList = (AuxiliarTables.Profiles ?? Database.GenericRepository.GetAll<ProfileDto>()).ToList();
-            details.ProfileEnabledList = details.ProfileList.Where(x => x.Enabled).ToList();
-            details.ProfileEnabledWithoutSystemList = details.ProfileEnabledList.Where(x => x.IdProfile != Oids.idProfile).ToList();
+            details.ScaleServiceList = Database.GenericRepository.GetAll<ScaleServiceDto>().ToList();
             details.DeviceList = (AuxiliarTables.Devices ?? Database.GenericRepository.GetAll<DeviceDto>()).ToList();
             details.DeviceEnabledList = details.DeviceList.Where(x => x.Enable).ToList();
             details.DeviceEnabledWithoutSystemList = details.DeviceEnabledList.Where(x => x.IdDevices != Oids.idDevices).ToList();

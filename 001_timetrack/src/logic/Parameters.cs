@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using time.track.logic.Dtos;
+using time.track.resources.Resources.Localization;
 
 namespace time.track.logic
 {
@@ -110,6 +111,20 @@ namespace time.track.logic
             tables.Devices = repository.GetAll<DeviceDto>().ToList();
             tables.Profiles = repository.GetAll<ProfileDto>().ToList();
             tables.BreakTypes = repository.GetAll<BreakTypeDto>().ToList();
+            tables.DeviceTypeBrands = _logic.Database.GetAllDeviceTypeBrandDto();
+            tables.DeviceTypeModels = _logic.Database.GetAllDeviceTypeModelDto();
+            tables.MovimentTypes = new List<GenericDto>
+            {
+                new GenericDto { Id = Oids.idMovimentsTypeEntryWork, Name = Resx.EntryWork },
+                new GenericDto { Id = new Guid("0570cc01-35b1-4060-a64b-dc047fcb5276"), Name = Resx.ExitToPause },
+                new GenericDto { Id = Oids.idMovimentsTypeEntryAfterBreak, Name = Resx.EntryBreak },
+                new GenericDto { Id = Oids.idMovimentsTypeExitWork, Name = Resx.ExitWork }
+            };
+            tables.VacationTypes = new List<GenericDto>
+            {
+                new GenericDto { Id = Oids.idVacationsDay, Name = Resx.Vacations },
+                new GenericDto { Id = new Guid("7e09f287-2864-4e59-9fe6-39569fce063f"), Name = Resx.Vacations + " " + Resx.HalfDay }
+            };
         }
     }
 }

@@ -41,6 +41,7 @@ public partial class Common_FormLogin : BasePageExtended
         }
         TimeTrackLogic.Logic.EmployeeDetails = new EmployeeDetailsDto { User = user };
         TimeTrackLogic.LoadParameters(true);
+        result = TimeTrackLogic.Logic.DbMethods.GetUserData(user.IdUsers.ToString());
         FormsAuthentication.SetAuthCookie(user.Username, false);
         Response.Redirect(TimeTrackLogic.Logic.EmployeeDetails.HomeUrl, false);
     }

@@ -2,7 +2,7 @@ using System;
 
 namespace time.track.logic.Dtos
 {
-    public class DeviceTypeModelDto
+    public partial class DeviceTypeModelDto
     {
         public bool DeviceType { get; set; }
         public Guid IdDevicesTypeBrand { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace time.track.logic.Dtos
 {
@@ -12,8 +13,10 @@ namespace time.track.logic.Dtos
         public List<DeviceDto> DeviceEnabledList { get; set; }
         public List<DeviceDto> DeviceEnabledWithoutSystemList { get; set; }
         public List<DeviceDto> DeviceList { get; set; }
-        public List<EmployeeAggregateDto> EmployeeDisabledList { get; set; }
-        public List<EmployeeAggregateDto> EmployeeEnabledList { get; set; }
+        /// <summary>The disabled employees of EmployeeList, as it is now (it follows a reload or a change of it).</summary>
+        public List<EmployeeAggregateDto> EmployeeDisabledList => (EmployeeList ?? new List<EmployeeAggregateDto>()).Where(e => !e.Employee.Enable).ToList();
+        /// <summary>The enabled employees of EmployeeList, as it is now.</summary>
+        public List<EmployeeAggregateDto> EmployeeEnabledList => (EmployeeList ?? new List<EmployeeAggregateDto>()).Where(e => e.Employee.Enable).ToList();
         public List<EmployeeAggregateDto> EmployeeList { get; set; }
         public List<EmployeeReportDto> EmployeeReportList { get; set; }
         public DateTime EndDateFilters { get; set; }
@@ -21,8 +24,9 @@ namespace time.track.logic.Dtos
         public string HomeUrl { get; set; }
         public Guid IdEmployee { get; set; }
         public List<Guid> IdEmployeeList { get; set; }
-        public List<ProfileDto> ProfileEnabledList { get; set; }
-        public List<ProfileDto> ProfileEnabledWithoutSystemList { get; set; }
+        /// <summary>The enabled plans of ProfileList, as it is now (a plan added or deleted there follows).</summary>
+        public List<ProfileDto> ProfileEnabledList => (ProfileList ?? new List<ProfileDto>()).Where(x => x.Enabled).ToList();
+        public List<ProfileDto> ProfileEnabledWithoutSystemList => ProfileEnabledList.Where(x => x.IdProfile != Oids.idProfile).ToList();
         public List<ProfileDto> ProfileList { get; set; }
         public List<ReasonDto> ReasonList { get; set; }
         public List<ScaleServiceDto> ScaleServiceList { get; set; }

@@ -1,6 +1,6 @@
 namespace time.track.logic.Dtos
 {
-    public class GenericDto
+    public partial class GenericDto
     {
         public string Name { get; set; }
         public int Number { get; set; }

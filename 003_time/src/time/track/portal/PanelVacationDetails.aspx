@@ -4,7 +4,7 @@
     <dx:ASPxLabel ID="ASPxLabelEmployees" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelType" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" TextField="Name" ValueField="Id" />
     <dx:ASPxLabel ID="ASPxLabelDateStart" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" AutoPostBack="true" OnDateChanged="ASPxDateEdit1_DateChanged" />
     <dx:ASPxLabel ID="ASPxLabelDateEnd" runat="server" />

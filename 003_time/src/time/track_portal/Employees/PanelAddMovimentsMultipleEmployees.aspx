@@ -6,7 +6,7 @@
             <div id="employeeTree" runat="server"><dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" /><uc:SelectionTree ID="SelectionTree" runat="server" /></div>
             <dx:ASPxLabel ID="ASPxLabelDateText" runat="server" /><dx:ASPxDateEdit ID="ASPxDateEdit" runat="server" /><br />
             <dx:ASPxLabel ID="ASPxLabelTime" runat="server" /><dx:ASPxTimeEdit ID="ASPxTimeEdit" runat="server" /><br />
-            <dx:ASPxLabel ID="ASPxLabelType" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" TextField="Name" ValueField="Number" /><br />
+            <dx:ASPxLabel ID="ASPxLabelType" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" TextField="Name" ValueField="Id" /><br />
             <dx:ASPxLabel ID="ASPxLabelWorkCode" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxWorkCode" runat="server" TextField="Name" ValueField="Code" /><br />
             <dx:ASPxLabel ID="ASPxLabelMovimentsReasons" runat="server" /><dx:ASPxComboBox ID="ASPxComboBoxMovimentsReasons" runat="server" TextField="Name" ValueField="IdMovimentsReasons" AutoPostBack="true" OnValueChanged="ASPxComboBoxMovimentsReasons_ValueChanged" /><br />
             <dx:ASPxLabel ID="ASPxLabelJustification" runat="server" /><dx:ASPxTextBox ID="ASPxTextBoxJustification" runat="server" /><br />

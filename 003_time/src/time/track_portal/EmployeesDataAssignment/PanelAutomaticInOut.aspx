@@ -17,7 +17,7 @@
             <dx:ASPxLabel ID="ASPxLabelWorkHours" runat="server"></dx:ASPxLabel><br />
             <dx:ASPxTimeEdit ID="ASPxTimeEditHours" runat="server"></dx:ASPxTimeEdit><br />
             <dx:ASPxLabel ID="ASPxLabelType" runat="server"></dx:ASPxLabel><br />
-            <dx:ASPxComboBox ID="ASPxComboBoxEditType" runat="server" TextField="Name" ValueField="Number"></dx:ASPxComboBox><br />
+            <dx:ASPxComboBox ID="ASPxComboBoxEditType" runat="server" TextField="Name" ValueField="Id"></dx:ASPxComboBox><br />
             <dx:ASPxButton ID="ButtonSave" runat="server"  OnClick="ButtonSave_Click"></dx:ASPxButton><br />
         </ContentTemplate>
     </asp:UpdatePanel>
