@@ -98,18 +98,41 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ReportEmployeesAbsencesLeavesTheNextEmployeesDaysBlank()
+        {
+            var logic = Portal.NewLogic();
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason P20", Code = "P20", Abbreviation = "P20R", Description = "p20", JustifiedAbsences = true };
+            logic.Database.GenericRepository.Insert(reason);
+            var absent = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = absent, Reason = reason.IdReasons, StartDate = new DateTime(2026, 3, 3), EndDate = new DateTime(2026, 3, 3), DateOfProccess = new DateTime(2026, 3, 3), Approved = true, ApprovedBySuperior = true });
+            var employees = new[] { absent, NewEmployee(logic) }.Select(id => new EmployeeReportDto { IdEmployees = id, Name = id.ToString() }).ToList();
+            // The page's calls after the employees are chosen: the rows, then the report (with or without the department).
+            var rows = logic.ReportsManager.Absence.GetAbsenceReport(employees, new DateTime(2026, 3, 1), new DateTime(2026, 3, 5));
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            var report = new EmployeesAbsencesXtraReport(logic);
+            report.AddData(rows, new DateTime(2026, 3, 1), new DateTime(2026, 3, 5), "Faults", false);
+            var withDepartment = new EmployeesAbsencesWithDepartmentXtraReport(logic);
+            withDepartment.AddData(rows, new DateTime(2026, 3, 1), new DateTime(2026, 3, 5), "Faults", false);
+            foreach (var html in new[] { report.ExportToHtmlString(), withDepartment.ExportToHtmlString() })
+                Assert.Single(Regex.Matches(html, ">P20R<"));
+        }
+
+        [Fact]
         public void ReportVacationsOverallShowsAVacationOfTheMonth()
         {
             var logic = Portal.NewLogic();
             var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 vac " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4401" };
             logic.Database.GenericRepository.Insert(employee);
-            var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 2);
+            var day = new DateTime(2026, 11, 30);
             logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee.IdEmployees, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Approved = true });
             using (var browser = new WebSession())
             {
-                browser.LogIn("admin", "admin").Get("time/track/ReportVacationsOverall.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "Report"));
+                browser.LogIn("admin", "admin").Get("time/track/ReportVacationsOverall.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxYear", "16"), ("ASPxComboBoxPeriod", "0"), ("ASPxComboBoxMonth", "10"), ("ASPxButtonReport", "Report"));
                 Assert.Contains(employee.Name, browser.Html);
-                Assert.DoesNotContain("There arent data", browser.Html);
+                Assert.Contains("<div>11/2026</div>", browser.Html);
+                Assert.Contains("<div>30</div>", browser.Html);
+                Assert.DoesNotContain("<div>31</div>", browser.Html);
             }
         }
 
@@ -121,6 +144,20 @@ namespace time.track.tests
                 browser.LogIn("admin", "admin").Get("time/track/portal/PanelVacationDetails.aspx").Post(("ButtonSave", "Save"));
                 Assert.Contains("Please introduce the absences reasean", browser.Html);
             }
+        }
+
+        [Fact]
+        public void PanelVacationDetailsSavesAVacationOfTheChosenType()
+        {
+            using (var browser = Admin())
+                Assert.Matches("<option value=\"\\d+\"[^>]*>\\s*Vacations\\s*<", browser.Get("time/track/portal/PanelVacationDetails.aspx").Html);
+            // The calls the page makes for its employee (chosen in EmployeesTreatment, not in the build): the chosen type's id, then the save.
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var type = logic.AuxiliarTables.VacationTypes.Single(t => t.Name == "Vacations");
+            var saved = logic.Core.CheckVacationsToAddOrEdit(null, employee, new DateTime(2026, 4, 6), new DateTime(2026, 4, 7).GetEndDay(), type.Id, "P20", "");
+            Assert.True(saved.Success, saved.ErrorMessage);
+            Assert.Equal(Oids.idVacationsDay, Assert.Single(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee }, null, null, 0)).TypeVacation);
         }
 
         [Fact]

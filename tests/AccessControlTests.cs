@@ -12,6 +12,31 @@ namespace time.track.tests
     [Collection("portal")]
     public class AccessControlTests
     {
+        static string Option(string html, string combo, string text)
+        {
+            string select = html.Substring(html.IndexOf("name=\"ctl00$MainContent$" + combo + "\""));
+            return Regex.Match(select.Substring(0, select.IndexOf("</select>")), "<option value=\"(\\d+)\"[^>]*>\\s*" + text + "\\s*<").Groups[1].Value;
+        }
+
+        [Fact]
+        public void DeviceDetailsAddsADeviceOfTheChosenBrandAndModel()
+        {
+            string name = "Door " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            using (var browser = Admin().Get("Devices/DeviceDetails.aspx"))
+            {
+                string zk = Option(browser.Html, "ASPxComboBoxBrand", "ZK");
+                browser.Post(("ASPxComboBoxBrand", zk), ("__EVENTTARGET", "ctl00$MainContent$ASPxComboBoxBrand"));
+                browser.Post(("ASPxComboBoxBrand", zk), ("ASPxComboBoxModel", Option(browser.Html, "ASPxComboBoxModel", "GRFF210")), ("ASPxTextBoxName", name),
+                    ("ASPxTextBoxIP", "10.0.0.9"), ("ASPxTextBoxPort", "4370"), ("ASPxTextBoxNumber", "7"), ("ASPxTextBoxSerialNumber", "SN7"), ("ButtonSave", "Save"));
+                Assert.Contains("Device successfully added", browser.Html);
+            }
+            var device = Portal.NewLogic().Database.GenericRepository.GetAll<DeviceDto>().Single(d => d.Name == name);
+            Assert.Equal(Oids.idDevicesTypeBrandZK, device.IdDevicesTypeBrand);
+            Assert.Equal(Oids.idDevicesTypeModelGRFF210, device.IdDevicesTypeModel);
+            using (var browser = Admin().Get("Devices/DeviceDetails.aspx?idDevice=" + device.IdDevices))
+                Assert.Matches("selected=\"selected\">\\s*GRFF210\\s*<", browser.Html);
+        }
+
         [Fact]
         public void DashboardCountPeopleAddsAManualCount()
         {

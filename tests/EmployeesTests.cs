@@ -47,11 +47,15 @@ namespace time.track.tests
         public void NewListShowsAStoredNews()
         {
             string name = "News " + Guid.NewGuid().ToString("N");
-            Assert.True(Portal.NewLogic().Database.AddNewDto(new NewDto { Name = name, Start = DateTime.Today, Stop = DateTime.Today.AddDays(7) }));
+            var logic = Portal.NewLogic();
+            var type = new NewTypeDto { Name = "Type " + name };
+            logic.Database.GenericRepository.Insert(type);
+            Assert.True(logic.Database.AddNewDto(new NewDto { Name = name, IdNewsType = type.IdNewsType, Start = DateTime.Today, Stop = DateTime.Today.AddDays(7) }));
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("News/NewList.aspx");
                 Assert.Contains(name, browser.Html);
+                Assert.Contains(">Type " + name + "<", browser.Html);
             }
         }
 
@@ -116,6 +120,66 @@ namespace time.track.tests
                 Assert.Contains("Warning deleted successfully", browser.Html);
             }
             Assert.DoesNotContain(logic.Database.GetAllWarningDto(), w => w.IdWarnings == warning.IdWarnings);
+        }
+
+        [Fact]
+        public void EmployeeListDisablingMovesTheEmployeeToTheInactive()
+        {
+            var logic = Portal.NewLogic();
+            var department = new DepartmentDto { Name = "Dep P20 " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            logic.Database.GenericRepository.Insert(department);
+            var employee = new EmployeeDto { Name = "Off P20 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = department.IdDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            var filter = ("TreeDeps$sel", department.IdDepartment.ToString());
+            string grid(WebSession page) => page.Html.Substring(page.Html.IndexOf("id=\"ctl00_MainContent_ASPxGridView1\""));
+            using (var browser = Admin())
+            {
+                browser.Get("EmployeeList.aspx").Post(filter, ("ASPxButtonConsult", "Consult"));
+                browser.Post(filter, ("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", Regex.Match(grid(browser), "CUSTOM\\|processOnServerCustomButtonDisable\\|\\d+").Value));
+                Assert.Contains("Employee disable successfully", browser.Html);
+                Assert.DoesNotContain(employee.Name, grid(browser));
+                browser.Post(filter, ("ASPxCheckBoxDisable", "on"), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains(employee.Name, grid(browser));
+            }
+        }
+
+        // Opens a panel of EmployeesDataAssignment for the employee, as its Apply does.
+        static WebSession Panel(EmployeeDto employee, string action, string panel)
+        {
+            var browser = Admin().Get("EmployeesDataAssignment.aspx");
+            browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", Option(browser.Html, action)), ("ButtonApply", "Apply"));
+            return browser.Get("time/track_portal/EmployeesDataAssignment/" + panel + ".aspx");
+        }
+
+        static string Option(string html, string text) => Regex.Match(html, "<option value=\"(\\d+)\"[^>]*>\\s*" + text + "\\s*<").Groups[1].Value;
+
+        [Fact]
+        public void PanelAutomaticInOutSavesAFixedTimeRuleOfTheChosenType()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            using (var browser = Panel(employee, "Automatic ins and outs", "PanelAutomaticInOut"))
+            {
+                browser.Post(("ASPxDateEditStartDate", "2026-03-02"), ("ASPxDateEditEndDate", "2026-03-06"), ("ASPxTimeEditHours", "17:00"), ("ASPxComboBoxEditType", Option(browser.Html, "Exit work")), ("ButtonSave", "Save"));
+                Assert.Contains("Automatic in out success", browser.Html);
+            }
+            var rule = Assert.Single(logic.Database.GenericRepository.QueryCustom<EmployeeAutomaticInOutDto>("SELECT * FROM EmployeesAutomaticInOut WHERE IdEmployee = @Id", new { Id = employee.IdEmployees }));
+            Assert.Equal(Oids.idMovimentsTypeExitWork, rule.MovimentType);
+        }
+
+        [Fact]
+        public void PanelScalesServiceAssignsTheChosenScale()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var scale = new ScaleServiceDto { Name = "Scale " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            logic.Database.GenericRepository.Insert(scale);
+            using (var browser = Panel(employee, "Service scales", "PanelScalesService"))
+            {
+                browser.Post(("ASPxComboBoxScale", Option(browser.Html, scale.Name)), ("ASPxDateEditStartDate", "2026-03-07"), ("ASPxDateEditEndDate", "2026-03-08"), ("ButtonSave", "Save"));
+                Assert.Contains("Schedules saved successfully", browser.Html);
+            }
+            Assert.Equal(scale.Id_ScalesServices, Assert.Single(logic.Database.GetScaleListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, new DateTime(2026, 3, 1), new DateTime(2026, 3, 31))).Id_ScalesServices);
         }
 
         [Fact]

@@ -52,10 +52,11 @@ namespace time.track.tests
             using (var browser = new WebSession().LogIn("admin", "admin"))
             {
                 browser.Get("time/track_portal/Employees/PanelAddMovimentsMultipleEmployees.aspx");
-                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit", "2026-02-03"), ("ASPxTimeEdit", "09:15"), ("ASPxTextBoxJustification", "P8"), ("ButtonSave", "Save"));
+                string exitWork = System.Text.RegularExpressions.Regex.Match(browser.Html, "<option value=\"(\\d+)\"[^>]*>\\s*Exit work\\s*<").Groups[1].Value;
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit", "2026-02-03"), ("ASPxTimeEdit", "09:15"), ("ASPxComboBoxType", exitWork), ("ASPxTextBoxJustification", "P8"), ("ButtonSave", "Save"));
                 Assert.DoesNotContain("Exception", browser.Html);
             }
-            Assert.Contains(logic.Database.GetAllMovementDto(), m => m.IdEmployee == employee.IdEmployees && m.Justification == "P8");
+            Assert.Contains(logic.Database.GetAllMovementDto(), m => m.IdEmployee == employee.IdEmployees && m.Justification == "P8" && m.MovimentType == Oids.idMovimentsTypeExitWork);
         }
     }
 }

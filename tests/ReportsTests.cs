@@ -205,19 +205,55 @@ namespace time.track.tests
             }
         }
 
+        // An employee with two days of 08:00 expected: 08:00 worked on the 2nd (08:30 to 16:30), 07:00 on the 3rd.
+        static EmployeeDto Worked(string name)
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = name, Number = 4243, RhEmployeeNumber = "4243", Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(employee);
+            var hours = SharedUtils.GetMinimunDate();
+            for (int worked = 8, d = 2; d <= 3; d++, worked--)
+            {
+                var day = new DateTime(2026, 3, d);
+                logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1),
+                    MinWorkHours = hours.AddHours(8), EfectiveWorkHours = hours.AddHours(worked), M1 = day.AddHours(8.5), M2 = day.AddHours(8.5 + worked) });
+            }
+            logic.Database.GenericRepository.Insert(new MovementDto { IdMoviments = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 2, 8, 30, 0) });
+            return employee;
+        }
+
+        static WebSession Report(string url, EmployeeDto employee, string start = "ASPxDateEditStartDate", string end = "ASPxDateEditEndDate") =>
+            Open(url).Post(("TreeDeps$sel", employee.IdEmployees.ToString()), (start, "2026-03-01"), (end, "2026-03-05"), ("ASPxButtonReport", "See report"));
+
         [Fact]
         public void ReportTimesheetShowsTheEmployeesDays()
         {
-            var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Timesheet P3", Number = 4243, RhEmployeeNumber = "4243", Enable = true, IdDepartment = Oids.idDepartment };
-            logic.Database.GenericRepository.Insert(employee);
-            var day = new DateTime(2026, 3, 2);
-            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1) });
-            using (var browser = Open("ReportTimesheet.aspx"))
+            using (var browser = Report("ReportTimesheet.aspx", Worked("Timesheet P3"), "ASPxDateEdit1", "ASPxDateEdit2"))
             {
-                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "Generate"));
                 Assert.Contains("Timesheet P3", browser.Html);
                 Assert.Contains("02-03-2026", browser.Html);
+                Assert.Contains("<div>08:30</div>", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportWorkingDaysMarksTheWorkedDays()
+        {
+            using (var browser = Report("ReportWorkingDays.aspx", Worked("Days P20")))
+            {
+                Assert.Contains("Days P20", browser.Html);
+                Assert.Equal(2, Regex.Matches(browser.Html, "<div>W</div>").Count);
+                Assert.Contains("<div>2 days</div>", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportWorkingHoursTotalsTheHours()
+        {
+            using (var browser = Report("time/track/ReportW_WorkingHours_Webform.aspx", Worked("Hours P20")))
+            {
+                Assert.Contains("<div>16:00</div>", browser.Html);
+                Assert.Contains("<div>15:00</div>", browser.Html);
             }
         }
 
@@ -311,6 +347,8 @@ namespace time.track.tests
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-20"), ("ASPxButtonReport", "See report"));
                 Assert.Contains("Month P7", browser.Html);
                 Assert.Contains("01-03-2026 - 20-03-2026", browser.Html);
+                Assert.Matches("Start date:</span> <input[^>]*ASPxDateEditStartDate", browser.Html);
+                Assert.Matches("End date:</span> <input[^>]*ASPxDateEditEndDate", browser.Html);
             }
         }
     }

@@ -98,6 +98,45 @@ namespace time.track.tests
             }
         }
 
+        [Fact]
+        public void HoursPerMonthShowsTheApprovedSwapAndTheMonthPlan()
+        {
+            var db = Portal.NewLogic().Database.GenericRepository;
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 4);
+            var planned = new ScheduleDto { Name = "Planned " + tag, Abbreviation = "PL" + tag, Enabled = true };
+            var swapped = new ScheduleDto { Name = "Swapped " + tag, Abbreviation = "SW" + tag, Enabled = true };
+            var employee = new EmployeeDto { Name = "Swap P20", Number = 2020, RhEmployeeNumber = "2020", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            var profile = new ProfileDto { Name = "Plan " + tag, Enabled = true };
+            db.Insert(planned); db.Insert(swapped); db.Insert(employee); db.Insert(profile);
+            // The month plan puts the planned schedule on the 11th; on the 10th it is swapped, the swap approved.
+            var month = new MonthScheduleDto { Month = 3, Year = 2026, Day11 = planned.IdSchedules };
+            db.Insert(month);
+            db.Insert(new ProfileMonthScheduleDto { IdMonthSchedules = month.IdMonthSchedules, IdProfile = profile.IdProfile, Month = 3, Year = 2026 });
+            db.Insert(new EmployeeProfileDto { IdEmployee = employee.IdEmployees, IdProfile = profile.IdProfile, DataInit = new DateTime(2026, 1, 1), DataEnd = new DateTime(2026, 12, 31) });
+            db.Insert(new AiScheduleDto { Date = new DateTime(2026, 3, 10), IdEmployee = employee.IdEmployees, IdSchedule = planned.IdSchedules });
+            db.Insert(new ScheduleChangeDto { Date = new DateTime(2026, 3, 10), IdEmployee = employee.IdEmployees, Status = 1, IdScheduleBefore = planned.IdSchedules, IdScheduleAfter = swapped.IdSchedules });
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/ReportSchedulesMonthWithTotals.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxYear", "16"), ("ASPxComboBoxMonth", "2"), ("ASPxButtonReport", "See"));
+                Assert.Matches("<td[^>]*>SW" + tag + "</td><td[^>]*>PL" + tag + "</td>", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void PanelEditMonthPlaneNoLongerListsADeletedPlan()
+        {
+            var profile = new ProfileDto { Name = "Gone " + Guid.NewGuid().ToString("N").Substring(0, 6), Enabled = true };
+            Portal.NewLogic().Database.GenericRepository.Insert(profile);
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/PanelEditMonthPlane.aspx");
+                string row = browser.Html.Split(new[] { "<tr" }, StringSplitOptions.None).First(r => r.Contains(profile.Name));
+                browser.Post(("__EVENTTARGET", Regex.Match(row, "name=\"([^\"]+ImageDeletePlane)\"").Groups[1].Value));
+                Assert.DoesNotContain(profile.Name, browser.Html);
+            }
+        }
+
         [Theory]
         [InlineData("Schedules/ReportEmployeesScheduleMonth.aspx")]
         [InlineData("Schedules/ReportEmployeesScheduleYear.aspx")]
