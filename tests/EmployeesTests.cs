@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 using time.track.logic;
 using time.track.logic.Dtos;
@@ -20,6 +24,10 @@ namespace time.track.tests
             string table = html.Substring(html.IndexOf("id=\"ctl00_MainContent_" + grid + "\""));
             return Regex.Matches(table.Substring(0, table.IndexOf(text)), "<tr>").Count - 2;
         }
+
+        // The downloaded file the page opens (window.open or cpOpenWindowUrl), read over HTTP.
+        static string Downloaded(WebSession browser) =>
+            new HttpClient().GetStringAsync(Regex.Match(browser.Html, "(http://[^'\"]+/Content/Public/Downloads/[^'\"]+)").Groups[1].Value).Result;
 
         [Fact]
         public void EmployeeListConsultShowsTheGrid()
@@ -90,6 +98,38 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void MaterialRequestDetailsSavesANewRequestsMessageUnderIt()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("MaterialRequestDetails.aspx")
+                    .Post(("ASPxTexTBoxMessage", "size 42 please"), ("ASPxButtonAddMessage", "Add"))
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxQuantity", "1"), ("ASPxMemoDescription", "boots"), ("ButtonSave", "Save"));
+                Assert.Contains("Order created successfully", browser.Html);
+            }
+            var request = logic.Database.GetMaterialRequestListDtoByEmployees(new List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).Single();
+            Assert.Equal("size 42 please", logic.Database.GetMaterialRequestMessageListDtoByMaterialRequest(request.IdMaterialRequest).Single().Message);
+        }
+
+        [Fact]
+        public void MaterialRequestDetailsDownloadsARequestsFile()
+        {
+            var logic = Portal.NewLogic();
+            var request = new MaterialRequestDto { IdEmployees = NewEmployee(logic).IdEmployees, Description = "gloves" };
+            logic.Database.AddMaterialRequestDto(request);
+            logic.Database.AddMaterialRequestFileDto(new MaterialRequestFileDto { IdMaterialRequest = request.IdMaterialRequest, FileName = "size.txt", FileBytes = Encoding.UTF8.GetBytes("size M") });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("MaterialRequestDetails.aspx?idMaterialRequest=" + request.IdMaterialRequest);
+                string button = Regex.Match(browser.Html, "name=\"([^\"]+ImageButtonDownload)\"").Groups[1].Value;
+                browser.Post(("__EVENTTARGET", button));
+                Assert.Equal("size M", Downloaded(browser));
+            }
+        }
+
+        [Fact]
         public void NewDetailsSavesANews()
         {
             var logic = Portal.NewLogic();
@@ -143,14 +183,6 @@ namespace time.track.tests
             }
         }
 
-        // Opens a panel of EmployeesDataAssignment for the employee, as its Apply does.
-        static WebSession Panel(EmployeeDto employee, string action, string panel)
-        {
-            var browser = Admin().Get("EmployeesDataAssignment.aspx");
-            browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", Option(browser.Html, action)), ("ButtonApply", "Apply"));
-            return browser.Get("time/track_portal/EmployeesDataAssignment/" + panel + ".aspx");
-        }
-
         static string Option(string html, string text) => Regex.Match(html, "<option value=\"(\\d+)\"[^>]*>\\s*" + text + "\\s*<").Groups[1].Value;
 
         [Fact]
@@ -158,7 +190,7 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
-            using (var browser = Panel(employee, "Automatic ins and outs", "PanelAutomaticInOut"))
+            using (var browser = Assign(employee, "Automatic ins and outs").Get("time/track_portal/EmployeesDataAssignment/PanelAutomaticInOut.aspx"))
             {
                 browser.Post(("ASPxDateEditStartDate", "2026-03-02"), ("ASPxDateEditEndDate", "2026-03-06"), ("ASPxTimeEditHours", "17:00"), ("ASPxComboBoxEditType", Option(browser.Html, "Exit work")), ("ButtonSave", "Save"));
                 Assert.Contains("Automatic in out success", browser.Html);
@@ -174,7 +206,7 @@ namespace time.track.tests
             var employee = NewEmployee(logic);
             var scale = new ScaleServiceDto { Name = "Scale " + Guid.NewGuid().ToString("N").Substring(0, 6) };
             logic.Database.GenericRepository.Insert(scale);
-            using (var browser = Panel(employee, "Service scales", "PanelScalesService"))
+            using (var browser = Assign(employee, "Service scales").Get("time/track_portal/EmployeesDataAssignment/PanelScalesService.aspx"))
             {
                 browser.Post(("ASPxComboBoxScale", Option(browser.Html, scale.Name)), ("ASPxDateEditStartDate", "2026-03-07"), ("ASPxDateEditEndDate", "2026-03-08"), ("ButtonSave", "Save"));
                 Assert.Contains("Schedules saved successfully", browser.Html);
@@ -182,18 +214,102 @@ namespace time.track.tests
             Assert.Equal(scale.Id_ScalesServices, Assert.Single(logic.Database.GetScaleListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, new DateTime(2026, 3, 1), new DateTime(2026, 3, 31))).Id_ScalesServices);
         }
 
-        [Fact]
-        public void EmployeesDataAssignmentOpensThePanelOfTheChosenType()
+        // Puts the employee in the session as EmployeesDataAssignment's Apply does for the action chosen.
+        static WebSession Assign(EmployeeDto employee, string action)
         {
-            NewEmployee(Portal.NewLogic());
-            using (var browser = new WebSession())
+            var browser = Admin().Get("EmployeesDataAssignment.aspx");
+            string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + action + "\\s*<").Groups[1].Value;
+            return browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+        }
+
+        [Theory]
+        [InlineData("Department", "PanelDepartments.aspx", "SelectionTree")]
+        [InlineData("City of work", "PanelWorkCity.aspx", "ASPxComboBoxWorkCity")]
+        public void EmployeesDataAssignmentOpensThePanelOfTheChosenType(string action, string panel, string control)
+        {
+            using (var browser = Assign(NewEmployee(Portal.NewLogic()), action))
             {
-                browser.LogIn("admin", "admin").Get("EmployeesDataAssignment.aspx");
-                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Department\\s*<").Groups[1].Value;
-                string shown = Regex.Match(browser.Html, "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
-                browser.Post(("ASPxGridView1$sel", shown), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
-                Assert.Contains("showPanelDepartment();", browser.Html);
+                string call = Regex.Match(browser.Html, "(showPanel\\w+)\\(\\);").Groups[1].Value;
+                string page = Regex.Match(browser.Html, "function " + call + "\\(\\) \\{ showPanel\\('[^']*', '([^']+)'").Groups[1].Value;
+                Assert.Equal("EmployeesDataAssignment/" + panel, page);
+                Assert.Contains(control, browser.Get("time/track_portal/" + page).Html);
             }
+        }
+
+        [Fact]
+        public void EmployeesDataAssignmentListsTheEmployeesOfTheDepartmentChosen()
+        {
+            var logic = Portal.NewLogic();
+            var department = new DepartmentDto { IdDepartment = Guid.NewGuid(), Name = "W22 dept", IdFather = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(department);
+            EmployeeDto inside = NewEmployee(logic), outside = NewEmployee(logic);
+            inside.IdDepartment = department.IdDepartment;
+            logic.Database.UpdateEmployeeDto(inside);
+            using (var browser = Admin().Get("EmployeesDataAssignment.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", department.IdDepartment.ToString()), ("ASPxButtonConsult", "Consult"));
+                string grid = browser.Html.Substring(browser.Html.IndexOf("ASPxGridView1\""));
+                Assert.Contains(inside.Name, grid);
+                Assert.DoesNotContain(outside.Name, grid);
+            }
+        }
+
+        [Fact]
+        public void PanelParametersSavesTheTimeZoneExtraHoursAndNightWork()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            using (var browser = Assign(employee, "Employee parameters"))
+            {
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelParameters.aspx").Post(("ASPxCheckBoxDifferentConfigs", "on"));
+                string zone = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*\\(GMT\\+01:00\\) Amsterdam").Groups[1].Value;
+                browser.Post(("ASPxCheckBoxDifferentConfigs", "on"), ("ASPxComboBoxGmtTime", zone), ("ASPxSpinEditMinExtraHoursToExport", "30"),
+                    ("ASPxTimeEditStartNightWork", "21:00"), ("ASPxTimeEditEndNightWork", "05:00"), ("ButtonSave", "Confirm"));
+            }
+            var parameters = logic.Core.GetEmployeeParametersDto(employee);
+            Assert.Equal("W. Europe Standard Time", parameters.GmtTime);
+            Assert.Equal(30, parameters.MinExtraHoursToExport);
+            Assert.Equal(new TimeSpan(21, 0, 0), parameters.ExtraHourNightShift.TimeOfDay);
+        }
+
+        [Fact]
+        public void PanelEmployeesTypeExtraHoursSavesTheRowsAsEdited()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            const string Grid = "ctl00$MainContent$ASPxGridViewEmployeesTypeExtraHours";
+            using (var browser = Assign(employee, "Overtimes type"))
+            {
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelEmployeesTypeExtraHours.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|0"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "W22"), ("$ed3", "1.5"), ("$ed4", "2"));
+                browser.Post(("__EVENTTARGET", ""), ("__EVENTARGUMENT", ""), ("ASPxCheckBoxDifferentTypeExtraHours", "on"), ("ButtonSave", "Confirm"));
+            }
+            var row = Assert.Single(logic.Database.GetEmployeeTypeExtraHourListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }), r => r.Code == "W22");
+            Assert.Equal(1.5m, row.Factor);
+        }
+
+        [Fact]
+        public void PanelDocumentsTypeAsksForATypeOfDocuments()
+        {
+            using (var browser = Assign(NewEmployee(Portal.NewLogic()), "Type of documents"))
+                Assert.Contains("Select type of documents", browser.Get("time/track_portal/EmployeesDataAssignment/PanelDocumentsType.aspx").Post(("ButtonSave", "Confirm")).Html);
+        }
+
+        [Fact]
+        public void MaterialRequestListDisapprovesOnlyTheApprovedRequest()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var requests = new[] { 1, 2 }.Select(status => new MaterialRequestDto { IdMaterialRequest = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Description = "W22", Quantity = "1", Status = status }).ToList();
+            requests.ForEach(r => logic.Database.GenericRepository.Insert(r));
+            using (var browser = Admin())
+            {
+                browser.Get("MaterialRequestList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2000-01-01"), ("ASPxDateEdit2", "2100-01-01"), ("ASPxRadioButtonList", "0"), ("ASPxButtonConsult", "Consult"));
+                var button = Assert.Single(Regex.Matches(browser.Html, "name=\"([^\"]+\\$ImageButtonDisapprove)\"").Cast<Match>());
+                browser.Post(("__EVENTTARGET", button.Groups[1].Value));
+            }
+            var statuses = logic.Database.GetMaterialRequestListDtoByEmployees(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).ToDictionary(r => r.IdMaterialRequest, r => r.Status);
+            Assert.Equal(new[] { 0, 2 }, requests.Select(r => statuses[r.IdMaterialRequest]));
         }
 
         [Fact]
@@ -230,6 +346,26 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ApproveEmployeesDataChangedApprovesOneChangeAndRefusesAnother()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P21 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, Address = "New Street", PostalCode = "2000" };
+            logic.Database.GenericRepository.Insert(employee);
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployees = employee.IdEmployees, Name = "postalCode", OldValue = "1000", Value = "2000" });
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old Street", Value = "New Street" });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/adm/ApproveEmployeesDataChanged.aspx");
+                browser.Post((Button(browser.Html, "ASPxGridView1", ">2000<", "ButtonAprovar"), "X"));
+                Assert.DoesNotContain(">2000<", browser.Html);
+                browser.Post((Button(browser.Html, "ASPxGridView1", ">New Street<", "ButtonRecusar"), "X"));
+            }
+            var saved = logic.Database.GetEmployeeDto(employee.IdEmployees);
+            Assert.Equal("Old Street", saved.Address);
+            Assert.Equal("2000", saved.PostalCode);
+        }
+
+        [Fact]
         public void WarningDetailsCreatesAWarning()
         {
             var logic = Portal.NewLogic();
@@ -243,6 +379,44 @@ namespace time.track.tests
             }
             var warning = logic.Database.GetAllWarningDto().Single(w => w.Title == title);
             Assert.Contains(logic.Database.GetWarningListDtoByEmployee(employee.IdEmployees), w => w.IdWarnings == warning.IdWarnings);
+        }
+
+        [Fact]
+        public void WarningDetailsSavesItsUploadedDocuments()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string title = "Notice " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx");
+                browser.PostFile("UploadControl", "one.txt", Encoding.UTF8.GetBytes("first"));
+                browser.PostFile("UploadControl", "two.txt", Encoding.UTF8.GetBytes("second"));
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|1"));
+                Assert.DoesNotContain("two.txt", browser.Html);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "NEW"));
+                browser.PostFile("ASPxUploadDocument", "three.txt", Encoding.UTF8.GetBytes("third"), ("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "UPDATE"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxTitle", title), ("ASPxMemo1", "Body"), ("ButtonSave", "Save"));
+            }
+            var warning = logic.Database.GetAllWarningDto().Single(w => w.Title == title);
+            var documents = logic.Database.GetWarningDocumentListDtoByWarning(warning.IdWarnings);
+            Assert.Contains(documents, d => d.DocumentName == "one.txt");
+            Assert.Contains(documents, d => d.DocumentName == "three.txt");
+        }
+
+        [Fact]
+        public void WarningDetailsDownloadsADocument()
+        {
+            var logic = Portal.NewLogic();
+            var warning = new WarningDto { Title = "Notice doc", Description = "Body", PublishDate = DateTime.Today };
+            logic.Database.AddWarningDto(warning);
+            logic.Database.AddWarningDocumentDto(new WarningDocumentDto { IdWarnings = warning.IdWarnings, DocumentName = "rules.txt", DocumentBytes = Encoding.UTF8.GetBytes("the rules") });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx?idWarning=" + warning.IdWarnings)
+                    .Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "CUSTOM|processOnServerDownloadButton|0"));
+                Assert.Equal("the rules", Downloaded(browser));
+            }
         }
 
         [Fact]
@@ -310,6 +484,26 @@ namespace time.track.tests
                 Assert.Contains("ButtonSave", browser.Html);
                 Assert.DoesNotContain("Exception", browser.Html);
             }
+        }
+
+        [Fact]
+        public void PanelDepartmentsMovesTheSelectedEmployeesToADepartment()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var department = new DepartmentDto { IdDepartment = Guid.NewGuid(), Name = "Dept " + Guid.NewGuid().ToString("N"), IdFather = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(department);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("EmployeesDataAssignment.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Department\\s*<").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelDepartments.aspx");
+                Assert.DoesNotContain("value=\"" + employee.IdEmployees + "\"", browser.Html);
+                browser.Post(("TreeDeps$sel", department.IdDepartment.ToString()), ("ButtonSave", "Confirm"));
+                Assert.Contains("Employees departament success", browser.Html);
+            }
+            Assert.Equal(department.IdDepartment, logic.Database.GetEmployeeDto(employee.IdEmployees).IdDepartment);
         }
     }
 }

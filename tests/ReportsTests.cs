@@ -35,6 +35,36 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>Behind the proof-of-life module check: the pensioners report filters suspended employees and adds the proofs due and not made; the statistics count the proofs made.</summary>
+        [Fact]
+        public void ProofOfLifeEmployeesAndStatisticsReportsBehindTheModuleCheck()
+        {
+            Logic logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            EmployeeDto suspended = NewEmployee(logic, 1), regular = NewEmployee(logic);
+            DateTime day = new DateTime(2026, 5, 4);
+            logic.Database.AddEmployeeProofOfLifeDto(new EmployeeProofOfLifeDto { IdEmployeesProofOfLifes = Guid.NewGuid(), IdEmployees = suspended.IdEmployees, DateProofOfLife = day, DateRealProofOfLife = day, DateNextProofOfLife = day.AddYears(1) });
+            logic.Database.AddEmployeeProofOfLifeDto(new EmployeeProofOfLifeDto { IdEmployeesProofOfLifes = Guid.NewGuid(), IdEmployees = regular.IdEmployees, DateProofOfLife = day.AddYears(-1), DateRealProofOfLife = day.AddYears(-1), DateNextProofOfLife = day });
+            var names = new Func<System.Data.DataTable, string[]>(t => t.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["name"]).ToArray());
+            Assert.Equal(new[] { suspended.Name }, names(logic.DbMethods.GetProofOfLifeReportEmployees(day, day.AddDays(1), 1, "", true)).Where(n => n == suspended.Name || n == regular.Name));
+            Assert.Equal(new[] { suspended.Name }, names(logic.DbMethods.GetProofOfLifeReportEmployees(day, day.AddDays(1), 0, "", false)).Where(n => n == suspended.Name || n == regular.Name));
+            Assert.Equal(new[] { regular.Name }, names(logic.DbMethods.GetProofOfLifeReportEmployees(day, day.AddDays(1), 2, "", true)).Where(n => n == suspended.Name || n == regular.Name));
+            var pensioners = new XtraReportProofOfLifeReportEmployees(logic);
+            pensioners.addData(logic.DbMethods.GetProofOfLifeReportEmployees(day, day.AddDays(1), 2, "", true), day, day, false);
+            pensioners.CreateDocument();
+            Assert.Contains(regular.Name, pensioners.ExportToHtmlString());
+
+            var statistics = logic.DbMethods.GetProofOfLifeReportStatistics(day, day.AddDays(1).AddSeconds(-1), "'" + Oids.idDepartment + "'", true);
+            Assert.Equal(day, (DateTime)statistics.Rows[0]["description"]);
+            var report = new XtraReportProofOfLifeReportStatistics(logic);
+            report.addData(statistics, day, day, false);
+            report.CreateDocument();
+            Assert.Contains("04-05-2026", report.ExportToHtmlString());
+            using (var browser = new WebSession())
+                foreach (var page in new[] { "time/track/ProofOfLifeReportEmployees.aspx", "time/track/ProofOfLifeReportStatistics.aspx" })
+                    Assert.Contains("Module not purchased", browser.LogIn("admin", "admin").Get(page).Html);
+        }
+
         [Fact]
         public void ReportEmployeesDataChangedHistoricListsAChange()
         {
@@ -114,6 +144,43 @@ namespace time.track.tests
                 browser.LogIn("admin", "admin").Get("ReportEmployeeMoviments.aspx")
                     .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-02"), ("ASPxButtonReport", "Generate"));
                 Assert.Contains("02-03-2026 08:31", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeeChangeHistoryListsTheChangesOfThePeriod()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployeesDataChanged = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old street", Value = "New street", CreatedAt = new DateTime(2026, 3, 2, 9, 15, 0) });
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployeesDataChanged = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Older street", Value = "Old street", CreatedAt = new DateTime(2026, 1, 5) });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ReportEmployeeChangeHistory.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-02"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("02-03-2026 09:15", browser.Html);
+                Assert.Contains("New street", browser.Html);
+                Assert.DoesNotContain("Older street", browser.Html);
+            }
+        }
+
+        /// <summary>The employees, employees detail, register reports and the custom export grid list the chosen employees with their data (the encrypted ones read back).</summary>
+        [Theory]
+        [InlineData("time/track/ReportEmployees.aspx", "Welder P23")]
+        [InlineData("time/track/ReportEmployeesDetail.aspx", "Main street 23")]
+        [InlineData("ReportRegisterEmployees.aspx", "03-02-2020")]
+        [InlineData("ReportEmployeesCustomExport.aspx", "Main street 23")]
+        public void EmployeeReportsListTheChosenEmployees(string page, string value)
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P23 " + Guid.NewGuid().ToString("N"), Number = 2323, Enable = true, IdDepartment = Oids.idDepartment,
+                Profession = "Welder P23", Address = CryptorEngine.Encrypt("Main street 23"), JoinDate = CryptorEngine.Encrypt("2020-02-03") };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = Open(page))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), page.Contains("Custom") ? ("ASPxButton2", "Consult") : ("ASPxButtonReport", "Generate"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains(value, browser.Html);
             }
         }
 
@@ -349,6 +416,21 @@ namespace time.track.tests
                 Assert.Contains("01-03-2026 - 20-03-2026", browser.Html);
                 Assert.Matches("Start date:</span> <input[^>]*ASPxDateEditStartDate", browser.Html);
                 Assert.Matches("End date:</span> <input[^>]*ASPxDateEditEndDate", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeesDaysClosedShowsNoRowsForAPeriodWithoutData()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 2), Closed = true });
+            (string, string)[] consult(string month) => new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", month + "-01"), ("ASPxDateEditEndDate", month + "-28"), ("ASPxButton2", "Consult") };
+            string grid(WebSession b) => b.Html.Substring(b.Html.IndexOf("ASPxGridView1\""));
+            using (var browser = Admin().Get("ReportEmployeesDaysClosed.aspx"))
+            {
+                Assert.Contains(employee.Name, grid(browser.Post(consult("2026-03"))));
+                Assert.DoesNotContain(employee.Name, grid(browser.Post(consult("2025-03"))));
             }
         }
     }

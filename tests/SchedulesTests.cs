@@ -49,6 +49,29 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ScheduleDetailsEditsAPlanWithABreakInPlace()
+        {
+            string name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            const string Grid = "ctl00$MainContent$ASPxGridView1";
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/ScheduleDetails.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
+                browser.Post(("ASPxGridView1$ed1", "12:00"), ("ASPxGridView1$ed2", "13:00"), ("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"));
+                browser.Post(("ASPxTextBoxName", name), ("ASPxTextBoxAbrev", "PB"), ("ASPxTimeEditEntryHour", "08:00"), ("ASPxTimeEditExitHour", "17:00"), ("ButtonSave", "Save"));
+                var plan = Portal.NewLogic().Database.GetAllScheduleDto().Single(s => s.Name == name);
+                browser.Get("Schedules/ScheduleDetails.aspx?idSchedule=" + plan.IdSchedules);
+                Assert.Contains("action=\"/Schedules/ScheduleDetails.aspx?idSchedule=" + plan.IdSchedules + "\"", browser.Html);
+                string red = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Red\\s*<").Groups[1].Value;
+                browser.Post(("ASPxTextBoxName", name + " edited"), ("ASPxComboBoxColor", red), ("ButtonSave", "Save"));
+                Assert.Contains("Daily plan changed successfully", browser.Html);
+                var edited = Portal.NewLogic().Database.GetAllScheduleDto().Single(s => s.IdSchedules == plan.IdSchedules);
+                Assert.Equal(name + " edited", edited.Name);
+                Assert.Equal("Red", edited.Color);
+                Assert.Single(Portal.NewLogic().Database.GetBreakListDtoBySchedule(plan.IdSchedules));
+            }
+        }
+
+        [Fact]
         public void AiScheduleListRefusesWithoutItsModule()
         {
             using (var browser = Admin())
@@ -147,6 +170,28 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ReportEmployeesChangesListsTheScheduleChangesOfThePeriod()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var before = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Before " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "B", Enabled = true };
+            var after = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "After " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "A", Enabled = true };
+            logic.Database.AddScheduleDto(before);
+            logic.Database.AddScheduleDto(after);
+            foreach (var (day, status) in new[] { (new DateTime(2026, 4, 7), 1), (new DateTime(2026, 5, 7), 0) })
+                logic.Database.GenericRepository.Execute("INSERT INTO SchedulesChanges (IdSchedulesChange, Date, IdEmployee, Status, idScheduleBefore, idScheduleAfter) VALUES (@Id, @Day, @Employee, @Status, @Before, @After)",
+                    new { Id = Guid.NewGuid(), Day = day, Employee = employee.IdEmployees, Status = status, Before = before.IdSchedules, After = after.IdSchedules });
+            using (var browser = Admin().Get("time/track/ReportEmployeesChanges.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-01"), ("ASPxDateEditEndDate", "2026-04-30"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("07-04-2026", browser.Html);
+                Assert.Contains(after.Name, browser.Html);
+                Assert.Contains("Approved", browser.Html);
+                Assert.DoesNotContain("07-05-2026", browser.Html);
+            }
+        }
+
+        [Fact]
         public void ChangeWorkPlaneRecordsAChangeOfTheDaysSchedule()
         {
             var logic = Portal.NewLogic();
@@ -180,6 +225,48 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void PanelAddMonthScaleSecondSaveUpdatesThePlan()
+        {
+            string name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/PanelAddMonthScale.aspx").Post(("ASPxTextBox1", name), ("ASPxTextBox3", "M1"), ("ButtonSave", "Save"));
+                Assert.Contains("Monthly plan successfully added", browser.Html);
+                browser.Post(("ASPxTextBox1", name + " renamed"), ("ASPxTextBox3", "M2"), ("ButtonSave", "Save"));
+                Assert.Contains("Monthly plan successfully changed", browser.Html);
+            }
+            var plan = Portal.NewLogic().Database.GenericRepository.GetAll<ProfileDto>().Single(p => p.Name.StartsWith(name));
+            Assert.Equal("M2", plan.Code);
+        }
+
+        static void DeletePlan(WebSession browser, ProfileDto plan)
+        {
+            string button = Regex.Match(browser.Html, plan.Name + "(?:(?!</tr>).)*?name=\"([^\"]+ImageDeletePlane)\"", RegexOptions.Singleline).Groups[1].Value;
+            browser.Post(("__EVENTTARGET", button));
+        }
+
+        [Fact]
+        public void PanelEditMonthPlaneDeletesAPlanButNotOneInUse()
+        {
+            var logic = Portal.NewLogic();
+            var free = new ProfileDto { Name = "Plan free " + Guid.NewGuid().ToString("N"), Enabled = true };
+            var used = new ProfileDto { Name = "Plan used " + Guid.NewGuid().ToString("N"), Enabled = true };
+            logic.Database.AddProfileDto(free);
+            logic.Database.AddProfileDto(used);
+            logic.Database.AddEmployeeProfileDto(new EmployeeProfileDto { IdEmployee = Guid.NewGuid(), IdProfile = used.IdProfile, DataInit = DateTime.Today, DataEnd = DateTime.Today });
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/PanelEditMonthPlane.aspx");
+                DeletePlan(browser, used);
+                Assert.Contains("cannot be eliminated because it is being used", browser.Html);
+                DeletePlan(browser, free);
+            }
+            var plans = logic.Database.GenericRepository.GetAll<ProfileDto>().ToList();
+            Assert.Contains(plans, p => p.IdProfile == used.IdProfile);
+            Assert.DoesNotContain(plans, p => p.IdProfile == free.IdProfile);
+        }
+
+        [Fact]
         public void SchedulesAreSwappedBetweenEmployees()
         {
             var logic = Portal.NewLogic();
@@ -201,6 +288,22 @@ namespace time.track.tests
                 browser.Post(form("ButtonSave")).Post(form("ASPxButtonConsult"));
                 Assert.True(browser.Html.IndexOf(names[1]) >= 0 && browser.Html.IndexOf(names[1]) < browser.Html.IndexOf(names[0]));
             }
+        }
+
+        [Fact]
+        public void SchedulesChangesListDisapprovesAnApprovedChange()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            Guid plan = logic.Database.GetAllScheduleDto()[0].IdSchedules, change = Guid.NewGuid();
+            logic.Database.GenericRepository.Execute("INSERT INTO SchedulesChanges (IdSchedulesChange, Date, IdEmployee, Status, idScheduleBefore, idScheduleAfter) VALUES (@change, @date, @employee, 1, @plan, @plan)",
+                new { change, date = new DateTime(2026, 4, 7, 12, 0, 0), employee = employee.IdEmployees, plan });
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/SchedulesChangesList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-07"), ("ASPxDateEditEndDate", "2026-04-07"), ("ASPxButtonConsult", "Consult"));
+                browser.Post(("__EVENTTARGET", Regex.Match(browser.Html, "name=\"([^\"]+\\$ImageButtonDisapprove)\"").Groups[1].Value));
+            }
+            Assert.Equal(0, logic.Database.GenericRepository.QueryCustom<int>("SELECT Status FROM SchedulesChanges WHERE IdSchedulesChange = @change", new { change }).Single());
         }
     }
 }

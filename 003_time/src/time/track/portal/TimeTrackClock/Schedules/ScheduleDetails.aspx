@@ -21,9 +21,9 @@
     <dx:ASPxLabel ID="ASPxLabelAbrev" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxAbrev" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelWorkHours2" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxColor" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxColor" runat="server" TextField="Name" ValueField="Name" />
     <dx:ASPxLabel ID="ASPxLabelTextColor" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxTextColor" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxTextColor" runat="server" TextField="Name" ValueField="Name" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxCountAsNightHours" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRestWeek" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRestRequired" runat="server" />
@@ -69,6 +69,6 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxIgnorePause" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelNotDiscount" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditNotDiscountBreakIfWorkLessThan" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdBreaks" OnRowValidating="ASPxGridView1_RowValidating" OnRowInserting="ASPxGridView1_RowInserting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowDeleting="ASPxGridView1_RowDeleting" OnInitNewRow="ASPxGridView1_InitNewRow"><Columns><dx:GridViewCommandColumn ShowEditButton="true" ShowDeleteButton="true" ShowNewButtonInHeader="true"><CustomButtons><dx:GridViewCommandColumnCustomButton ID="deleteButton" /></CustomButtons></dx:GridViewCommandColumn><dx:GridViewDataTextColumn FieldName="EntryHour" /><dx:GridViewDataTextColumn FieldName="ExitHour" /><dx:GridViewDataTextColumn FieldName="BreakType" /><dx:GridViewDataTextColumn FieldName="Duration" /><dx:GridViewDataTextColumn FieldName="StartExitHour" /><dx:GridViewDataTextColumn FieldName="CountToRemoveLunchHour" /><dx:GridViewDataTextColumn FieldName="ProccessTimeAndMovs" /></Columns></dx:ASPxGridView>
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdBreaks" OnRowValidating="ASPxGridView1_RowValidating" OnRowInserting="ASPxGridView1_RowInserting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowDeleting="ASPxGridView1_RowDeleting" OnInitNewRow="ASPxGridView1_InitNewRow"><Columns><dx:GridViewCommandColumn ShowSelectCheckbox="true" ShowEditButton="true" ShowDeleteButton="true" ShowNewButtonInHeader="true" /><dx:GridViewDataTextColumn FieldName="EntryHour" /><dx:GridViewDataTextColumn FieldName="ExitHour" /><dx:GridViewDataTextColumn FieldName="BreakType" /><dx:GridViewDataTextColumn FieldName="Duration" /><dx:GridViewDataTextColumn FieldName="StartExitHour" /><dx:GridViewDataTextColumn FieldName="CountToRemoveLunchHour" /><dx:GridViewDataTextColumn FieldName="ProccessTimeAndMovs" /></Columns></dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteBreak" runat="server" OnClick="ASPxButtonDelete_Click" />
 </asp:Content>
