@@ -502,6 +502,9 @@ namespace time.track.tests
                 Assert.DoesNotContain("value=\"" + employee.IdEmployees + "\"", browser.Html);
                 browser.Post(("TreeDeps$sel", department.IdDepartment.ToString()), ("ButtonSave", "Confirm"));
                 Assert.Contains("Employees departament success", browser.Html);
+                // The assignment grid lists the employee under the new department.
+                browser.Get("EmployeesDataAssignment.aspx").Post(("TreeDeps$sel", department.IdDepartment.ToString()), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains(employee.Name, browser.Html.Substring(browser.Html.IndexOf("ASPxGridView1\"")));
             }
             Assert.Equal(department.IdDepartment, logic.Database.GetEmployeeDto(employee.IdEmployees).IdDepartment);
         }
