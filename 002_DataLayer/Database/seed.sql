@@ -4,6 +4,76 @@
 
 INSERT INTO AcademicDegree (IdAcademicDegree, Name, CreatedAt) VALUES ('368c5612-f63a-4bb1-bd30-bf156334ccb5', 'AcademicDegree', GETDATE()); -- idAcademicDegree
 GO
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('117bf661-7520-4a86-9ddb-2ce52c194a50', 'AccessOnUnauthorizedDoors', GETDATE()); -- idAlertsTypeAccessOnUnauthorizedDoors
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('d006d831-d78b-4e33-a8c7-ebbaaea4ce8b', 'Annuity', GETDATE()); -- idAlertsTypeAnnuity
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('2ea3e849-a329-4c20-a451-b0005aa203b7', 'ApproveAbences', GETDATE()); -- idAlertsTypeApproveAbences
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('9b2888f4-b719-4c9c-9201-3964eab4e3e6', 'ApproveMoviments', GETDATE()); -- idAlertsTypeApproveMoviments
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('48dedf33-5a46-4842-a112-01c15a3f46bb', 'ApproveVacations', GETDATE()); -- idAlertsTypeApproveVacations
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('f2c5c798-6c3f-45f2-b943-00db280ca1a1', 'ApprovedRejectedInfo', GETDATE()); -- idAlertsTypeApprovedRejectedInfo
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('57f0f488-8f82-4854-a751-95a0f4a0bfdf', 'Birthday', GETDATE()); -- idAlertsTypeBirthday
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('bb9d13a6-b7c5-4825-9b03-7b8e7b163978', 'ConsecutiveFaults', GETDATE()); -- idAlertsTypeConsecutiveFaults
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('b726c0c9-7106-4868-a7eb-2afe229800e8', 'ConsecutivesLates', GETDATE()); -- idAlertsTypeConsecutivesLates
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('7d9c2171-d9c2-4227-bcdd-7f2eb4226073', 'CountPeopleMaximunPeople', GETDATE()); -- idAlertsTypeCountPeopleMaximunPeople
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('52f8497d-44e2-4de6-a903-37ab4b50f5d0', 'CountPeopleMinimunPeople', GETDATE()); -- idAlertsTypeCountPeopleMinimunPeople
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('d3359061-4475-4844-b283-e993844c2181', 'DayExtraHours', GETDATE()); -- idAlertsTypeDayExtraHours
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('eaa28baa-c5c2-4cec-b910-4c0ba41d4f26', 'DocumentsEnding', GETDATE()); -- idAlertsTypeDocumentsEnding
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('83ea6de5-4088-4ceb-927d-86f4b920657b', 'DocumentsNotFilled', GETDATE()); -- idAlertsTypeDocumentsNotFilled
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('a09ef9a1-0b2a-45eb-a11d-9d55572efee1', 'EmployeesVacationsFaults', GETDATE()); -- idAlertsTypeEmployeesVacationsFaults
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('e14cb1e4-6821-4bee-9a8e-13a034928f3f', 'EntryExitDependencies', GETDATE()); -- idAlertsTypeEntryExitDependencies
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ebe8473f-867c-4997-9645-d0b0967db39c', 'ExpensesApprovedRejected', GETDATE()); -- idAlertsTypeExpensesApprovedRejected
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('33ccef72-0d01-4c79-9b31-3eb836dec163', 'ExpensesRequest', GETDATE()); -- idAlertsTypeExpensesRequest
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('e8cb6aad-1922-4029-8eb4-83659bf308ae', 'FixedScheduleFailure', GETDATE()); -- idAlertsTypeFixedScheduleFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('afdca9cf-dfab-4c7f-8f21-ed7a48dc9f44', 'HomeYears', GETDATE()); -- idAlertsTypeHomeYears
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('dd72cd0b-353c-4110-bf8f-29d1b2a234a3', 'ImmediateLate', GETDATE()); -- idAlertsTypeImmediateLate
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('7e049882-85fa-4e73-a2fb-390930d5485e', 'ImmediateMovimentFailure', GETDATE()); -- idAlertsTypeImmediateMovimentFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('a3fe3ecf-7649-4f4b-818d-d80998b36fc2', 'ImmediateWhenMissingMovementsOnSchedule', GETDATE()); -- idAlertsTypeImmediateWhenMissingMovementsOnSchedule
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('6a9777b3-713e-4b94-8cd3-302b3d842d8e', 'ImmediateWhenMovementsOutsideSchedule', GETDATE()); -- idAlertsTypeImmediateWhenMovementsOutsideSchedule
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('3cefc59e-e9cc-4b5a-878c-afd2b2b0bd37', 'InfoOfSchedule', GETDATE()); -- idAlertsTypeInfoOfSchedule
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('35e196ca-cef1-40d8-8bac-7bfee55f1de2', 'Late', GETDATE()); -- idAlertsTypeLate
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('d89ec389-8b36-4056-bf5e-8555b0487081', 'LateLimite', GETDATE()); -- idAlertsTypeLateLimite
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('c843159b-7162-46b3-93fa-6620b5e95190', 'MarkAbsences', GETDATE()); -- idAlertsTypeMarkAbsences
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('6534b33a-e945-432a-90fa-645669c3eb03', 'MarkMoviments', GETDATE()); -- idAlertsTypeMarkMoviments
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('520c60be-a294-4a5d-a37a-e2b20fafb567', 'MarkVacations', GETDATE()); -- idAlertsTypeMarkVacations
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('22c38e64-2cd3-4ab3-8bf6-970ec38be291', 'MonthExtraHours', GETDATE()); -- idAlertsTypeMonthExtraHours
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('2888ab09-211e-4188-9d57-168d02b46f67', 'MonthFaults', GETDATE()); -- idAlertsTypeMonthFaults
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('58540cd8-d090-412b-ae0a-bdf660b844fd', 'MonthLate', GETDATE()); -- idAlertsTypeMonthLate
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('951e5d44-08dc-4fd6-a5d8-82656822c798', 'MonthlyPayment', GETDATE()); -- idAlertsTypeMonthlyPayment
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('04090382-3c7f-4dd2-bd99-c18b04f37e9f', 'MovementsTasksToBeApproved', GETDATE()); -- idAlertsTypeMovementsTasksToBeApproved
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ef2cf4dc-e694-46ac-9b0d-2623d0999917', 'MovementsWithReasons', GETDATE()); -- idAlertsTypeMovementsWithReasons
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('cea17648-5f64-4c5a-a6f6-f05b30cbf141', 'MovimentFailure', GETDATE()); -- idAlertsTypeMovimentFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ddfac2f8-a0d3-4ebf-a076-4a14a381b99e', 'MovimentMissing', GETDATE()); -- idAlertsTypeMovimentMissing
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('e8999105-dead-4fc4-9ca2-7045b48e9b5e', 'NetworkFailure', GETDATE()); -- idAlertsTypeNetworkFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('d8a8c279-5769-423f-87ab-c995115a0a7f', 'NoMovementsUntilEntryTolerance', GETDATE()); -- idAlertsTypeNoMovementsUntilEntryTolerance
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('c960a5c0-26a2-4882-89ff-32b2596a0217', 'PackageHoursAvailable', GETDATE()); -- idAlertsTypePackageHoursAvailable
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('beb9c192-58c7-4c57-8019-559fc1eacf98', 'PortalWarnings', GETDATE()); -- idAlertsTypePortalWarnings
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('0f37f41c-4f86-46d1-9cc0-236f13e1b862', 'ProofOfLifeApproachingDate', GETDATE()); -- idAlertsTypeProofOfLifeApproachingDate
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('4464b6c6-c8f9-4eb2-89ce-f8fca5df4efe', 'ProofOfLifeSuccess', GETDATE()); -- idAlertsTypeProofOfLifeSuccess
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('2f3cd1a6-6956-447d-8fe6-229633d7ca68', 'ProofOfLifeSuspended', GETDATE()); -- idAlertsTypeProofOfLifeSuspended
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('a7799503-cf01-478a-8dc7-ac93f96ca92d', 'Reactivation', GETDATE()); -- idAlertsTypeReactivation
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('52fdf689-55b1-4ea1-95c0-a7d57afd3355', 'ReportsAvailaible', GETDATE()); -- idAlertsTypeReportsAvailaible
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('5aceb96b-a591-41a1-ab3c-f7ceabbe00ca', 'ScheduleFailure', GETDATE()); -- idAlertsTypeScheduleFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('4b1bc222-b131-4e10-bc0b-7dad92a3bc94', 'SchedulesChangesApproved', GETDATE()); -- idAlertsTypeSchedulesChangesApproved
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('8eac2e5a-8c01-4b4f-aa51-5fcfa9416a03', 'SchedulesChangesDeleted', GETDATE()); -- idAlertsTypeSchedulesChangesDeleted
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('bc9ba7ae-04b9-4122-8763-3a143e79758f', 'SchedulesChangesEmployeesApproved', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesApproved
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('35d0ec31-8b8d-4543-9acf-49e3ff81aad3', 'SchedulesChangesEmployeesApprovedByEmployee', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesApprovedByEmployee
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ff4e24d3-fe1b-4f72-8e4b-2ea838b73b5a', 'SchedulesChangesEmployeesDeleted', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesDeleted
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('39a8f67e-a95e-4a13-aa83-3fb0442d3286', 'SchedulesChangesEmployeesRejected', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesRejected
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('3449004a-ad31-44cf-9742-7426f0a7a6f1', 'SchedulesChangesEmployeesRejectedByEmployee', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesRejectedByEmployee
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('87f2275a-727c-453f-a1c8-8f5635f11b81', 'SchedulesChangesEmployeesRequest', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesRequest
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('a048a446-694c-4a9e-beef-35e5e20925ea', 'SchedulesChangesRejected', GETDATE()); -- idAlertsTypeSchedulesChangesRejected
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('55a44736-7376-4365-a9ef-9fb4c57cb512', 'SchedulesChangesRequest', GETDATE()); -- idAlertsTypeSchedulesChangesRequest
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('b89fefc4-88ab-4590-be66-746113677765', 'Temperature', GETDATE()); -- idAlertsTypeTemperature
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('f1512dd9-ece7-4a5c-bd23-3a9b51afb0f9', 'TravelBreakDaysWithoutBreak', GETDATE()); -- idAlertsTypeTravelBreakDaysWithoutBreak
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('5a00bd38-9a35-4853-8cf8-4da96665c304', 'TravelBreakOutsideHomeArea', GETDATE()); -- idAlertsTypeTravelBreakOutsideHomeArea
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('09164e62-7d46-4b9c-9e46-b0ae8d6a6979', 'TravelBreakYearLimit', GETDATE()); -- idAlertsTypeTravelBreakYearLimit
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('08d8268f-7d1f-4cc5-9380-0238302a9f21', 'UnmarkVacations', GETDATE()); -- idAlertsTypeUnmarkVacations
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ed7ff49a-84e4-47e9-b4d9-3c839d270c21', 'UntrainedDays', GETDATE()); -- idAlertsTypeUntrainedDays
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('b3cdfad2-33f0-419f-b63e-65f88450dc6f', 'VacationsExceeded', GETDATE()); -- idAlertsTypeVacationsExceeded
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('628cfe22-6583-4959-967a-78f5eefda20f', 'VisitorRegister', GETDATE()); -- idAlertsTypeVisitorRegister
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('1ac5f880-7846-4e01-a222-b523a8d4a6ca', 'WeekScheduleFailure', GETDATE()); -- idAlertsTypeWeekScheduleFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('3cb89faa-a7ea-4d77-a611-f351f9da5297', 'YearExtraHours', GETDATE()); -- idAlertsTypeYearExtraHours
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('0bfcaf0d-9635-438a-ad07-d30e1b583d16', 'YearFaults', GETDATE()); -- idAlertsTypeYearFaults
+GO
 INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('2651fc27-3a15-446d-8b5f-9d1e14e61e2d', 'BreakType', GETDATE()); -- idBreakType
 INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('2511dd2f-3612-46a0-ad08-b485528a0b4c', 'Dinner', GETDATE()); -- idBreakTypeDinner
 INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('81941ab1-68f3-4100-95f7-8a92541ba7d0', 'Lunch', GETDATE()); -- idBreakTypeLunch
@@ -163,6 +233,7 @@ INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('0aef434f-daab-4000
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3c0cdc69-0a61-4281-9791-86b037f5756e', 'timetrack Portal Approve Absences', GETDATE()); -- idFunctionstimetrackPortalApproveAbsences
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dfa56c14-7944-4b99-bad3-8ebfc0d8f6d5', 'timetrack Portal Approve Drive Hour', GETDATE()); -- idFunctionstimetrackPortalApproveDriveHour
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('095834b5-bfcd-45ad-818b-07a6254df74d', 'timetrack Portal Approve Moviments', GETDATE()); -- idFunctionstimetrackPortalApproveMoviments
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('66ab753a-cdd0-42e3-97d9-4e7a5bca489c', 'timetrack Portal Approve Moviments Admin', GETDATE()); -- idFunctionstimetrackPortalApproveMovimentsAdmin
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('4db7e0f5-1d8a-49c2-a2a2-b97ee1432d58', 'timetrack Portal Approve Older Vacations', GETDATE()); -- idFunctionstimetrackPortalApproveOlderVacations
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('fa52f87d-3785-471e-98c8-b45681c77a8a', 'timetrack Portal Approve Personal Info', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfo
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e0a54ac2-2724-4c9a-8ae3-30ce75b42f43', 'timetrack Portal Approve Personal Info Administrator', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfoAdministrator
@@ -365,4 +436,10 @@ INSERT INTO Users (IdUsers, CreatedAt, Username, Password, IdEmployees) VALUES (
 GO
 INSERT INTO FunctionsRoles (IdFunctionsRoles, IdFunctions, IdRoles, CreatedAt) SELECT NEWID(), IdFunctions, '7051c0df-5bc8-4001-8225-552d0541e5b9', GETDATE() FROM Functions;
 INSERT INTO UsersRoles (IdUsersRoles, idUsers, idRoles, CreatedAt) SELECT NEWID(), '4a4ba34f-3395-4544-843c-db227dd9c1fb', '7051c0df-5bc8-4001-8225-552d0541e5b9', GETDATE();
+GO
+-- The SMTP settings point at the mail server stand-in (stubs/Smtp, port SMTP_PORT, default 2525).
+INSERT INTO Parameters (name, value) VALUES ('SmtpServer', '127.0.0.1');
+INSERT INTO Parameters (name, value) VALUES ('SmtpPort', '2525');
+INSERT INTO Parameters (name, value) VALUES ('SmtpEmail', 'timetrack@localhost');
+INSERT INTO Parameters (name, value) VALUES ('SmtpName', 'TimeTrack');
 GO

@@ -56,7 +56,7 @@ namespace time.track.logic
         /// <summary>Writes the parameters that differ between the current and the edited settings.</summary>
         public void SaveParameters(ParameterSettings current, ParameterSettings edited)
         {
-            foreach (var property in typeof(ParameterSettings).GetProperties().Where(p => p.Name != nameof(ParameterSettings.CompanyLogoImage)))
+            foreach (var property in typeof(ParameterSettings).GetProperties().Where(p => p.CanWrite && !typeof(Image).IsAssignableFrom(p.PropertyType)))
             {
                 string value = TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(property.GetValue(edited));
                 if (current != null && value == TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(property.GetValue(current)))
@@ -124,6 +124,16 @@ namespace time.track.logic
             {
                 new GenericDto { Id = Oids.idVacationsDay, Name = Resx.Vacations },
                 new GenericDto { Id = new Guid("7e09f287-2864-4e59-9fe6-39569fce063f"), Name = Resx.Vacations + " " + Resx.HalfDay }
+            };
+            tables.AlertsTypes = _logic.Database.GetAlertsTypeListDto();
+            // The placeholders the alerts' e-mail templates may hold, with what each stands for.
+            tables.AlertsEmailTemplates = new List<GenericDto>
+            {
+                new GenericDto { Name = "%employeeName%", Value = time.track.resources.Resources.Localization.Resx.Name },
+                new GenericDto { Name = "%employeeNumber%", Value = time.track.resources.Resources.Localization.Resx.Number },
+                new GenericDto { Name = "%occurrenceDate%", Value = time.track.resources.Resources.Localization.Resx.Date },
+                new GenericDto { Name = "%approvedDeleted%", Value = time.track.resources.Resources.Localization.Resx.AprovedRejected },
+                new GenericDto { Name = "%deviceName%", Value = time.track.resources.Resources.Localization.Resx.Device },
             };
         }
     }

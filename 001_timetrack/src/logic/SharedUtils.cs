@@ -25,13 +25,9 @@ namespace time.track.logic
 
         public static string DateTimeToStringOnlyDate(DateTime date) => DateTimeToString(date, "dd-MM-yyyy");
 
-        /// <summary>
-        /// Hours and minutes, e.g. "07:30": of a duration (GetMinimunDate() plus a time span), or the
-        /// clock time of a later date (a movement at 08:30 gives "08:30").
-        /// </summary>
-        public static string DateTimeToStringOnlyHourAbbreviated(DateTime date, bool emptyWhenZero = false) =>
-            emptyWhenZero && date == GetMinimunDate() ? string.Empty
-            : date.Year > GetMinimunDate().Year ? DateTimeToString(date, "HH:mm") : TimeSpanToHourFormat(date - GetMinimunDate());
+        /// <summary>A duration (GetMinimunDate() plus a time span) as hours and minutes, e.g. "07:30"; a clock time (another year) as HH:mm.</summary>
+        public static string DateTimeToStringOnlyHourAbbreviated(DateTime date, bool emptyWhenZero = false) => emptyWhenZero && date == GetMinimunDate() ? string.Empty
+            : date.Year == GetMinimunDate().Year ? TimeSpanToHourFormat(date - GetMinimunDate()) : date.ToString("HH:mm");
 
         public static string TimeSpanToHourFormat(this TimeSpan time)
         {

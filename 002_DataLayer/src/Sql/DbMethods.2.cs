@@ -35,12 +35,12 @@ namespace DataLayer.Sql
         private static List<Guid> IdList(string idEmployees) =>
             (idEmployees ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList();
 
-        /// <summary>Movements of the listed employees in the range, with number, rhEmployeeNumber, name and the device code.</summary>
+        /// <summary>Movements of the listed employees in the range, with number, rhEmployeeNumber, name and the device's number (code).</summary>
         public DataTable GetEmployeesMovimentsFromInterval(string idEmployees, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.number, e.rhEmployeeNumber, e.name AS emplName, dv.code
+                SELECT m.*, e.number, e.rhEmployeeNumber, e.name AS emplName, dv.number AS code
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 LEFT JOIN Devices dv ON dv.idDevices = m.device
@@ -131,12 +131,12 @@ namespace DataLayer.Sql
                 ORDER BY e.number, a.startDate", new { Ids = IdList(idEmployees), Start = startDate, End = endDate });
         }
 
-        /// <summary>The employee's movements with a work code in the range, with rhEmployeeNumber.</summary>
+        /// <summary>The employee's movements with a work code in the range, with rhEmployeeNumber and the name of the task of that code (taskName).</summary>
         public DataTable GetLastEmployeeMovimentsWorkCodeFrominterval(string idEmployee, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.rhEmployeeNumber
+                SELECT m.*, e.rhEmployeeNumber, (SELECT MAX(t.name) FROM TaskManagement t WHERE t.code = m.workcode AND t.deletedAt IS NULL) AS taskName
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee = @IdEmployee
@@ -147,13 +147,14 @@ namespace DataLayer.Sql
 
         /// <summary>
         /// The employee's vacation days in the range, in the column order Meta4 joins them by:
-        /// idEmployees, idVacations, startDate, endDate, observations, number, rhEmployeeNumber, emplName, depName, count, old.
+        /// idEmployees, idVacations, startDate, endDate, observations, number, emplName, depName, count, old;
+        /// then rhEmployeeNumber and numberDays (read by the Sage and SiRHus exports).
         /// </summary>
         public DataTable GetEmployeeDatePeriodVacations(string idEmployee, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT v.idEmployees, v.idVacations, v.startDate, v.endDate, v.observations, e.number, e.rhEmployeeNumber, e.name AS emplName, d.name AS depName, 0 AS count, CASE WHEN v.old = 1 THEN 1 ELSE 0 END AS old
+                SELECT v.idEmployees, v.idVacations, v.startDate, v.endDate, v.observations, e.number, e.name AS emplName, d.name AS depName, 0 AS count, CASE WHEN v.old = 1 THEN 1 ELSE 0 END AS old, e.rhEmployeeNumber, v.numberDays
                 FROM Vacations v
                 INNER JOIN Employees e ON e.idEmployees = v.idEmployees
                 LEFT JOIN Department d ON d.idDepartment = e.idDepartment
@@ -161,16 +162,16 @@ namespace DataLayer.Sql
                 ORDER BY v.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
         }
 
-        /// <summary>Movements of the listed employees in the range, with number, deviceName and mtName (left for the caller to name).</summary>
+        /// <summary>Movements (not ignored) of the listed employees in the range, with the MovementColumns.</summary>
         public DataTable GetMovimentsFromIntervalByEmp(List<string> idEmployees, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.number, dv.name AS deviceName, '' AS mtName
+                SELECT " + MovementColumns + @"
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 LEFT JOIN Devices dv ON dv.idDevices = m.device
-                WHERE m.deletedAt IS NULL AND m.idEmployee IN @Ids
+                WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee IN @Ids
                   AND m.date BETWEEN @Start AND @End
                 ORDER BY e.number, m.date", new { Ids = idEmployees.Select(Guid.Parse).ToList(), Start = startDate, End = endDate });
         }
@@ -187,7 +188,7 @@ namespace DataLayer.Sql
 
         /// <summary>Inserts the task when idTaskManagement is "-1" (or not an id), else updates it; its id, or "-1" when not saved. Further values callers pass after idEmployees are not stored.</summary>
         public string AddOrUpdateTaskManagement(string idTaskManagement, string code, string name, string idTaskManagementProfile, int active, string barcodeNumber, string idParent, string idMachines, string idTaskManagementUnits,
-            int minNumberEmployees, int maxNumberEmployees, int taskManagementIndexType, int taskManagementIndexValue, string idCostCenter, string nameDevice, string observations, DateTime expectedHours,
+            int minNumberEmployees, int maxNumberEmployees, int taskManagementIndexType, double taskManagementIndexValue, string idCostCenter, string nameDevice, string observations, DateTime expectedHours,
             string card, string iconName, byte[] iconBytes, string codeAuxiliar, string idEmployees = "", params object[] unused)
         {
             bool isNew = !Guid.TryParse(idTaskManagement, out Guid id);
