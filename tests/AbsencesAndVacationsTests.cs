@@ -186,15 +186,25 @@ namespace time.track.tests
         [Fact]
         public void PanelVacationDetailsSavesAVacationOfTheChosenType()
         {
-            using (var browser = Admin())
-                Assert.Matches("<option value=\"\\d+\"[^>]*>\\s*Vacations\\s*<", browser.Get("time/track/portal/PanelVacationDetails.aspx").Html);
-            // The calls the page makes for its employee (chosen in EmployeesTreatment, not in the build): the chosen type's id, then the save.
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
-            var type = logic.AuxiliarTables.VacationTypes.Single(t => t.Name == "Vacations");
-            var saved = logic.Core.CheckVacationsToAddOrEdit(null, employee, new DateTime(2026, 4, 6), new DateTime(2026, 4, 7).GetEndDay(), type.Id, "P20", "");
-            Assert.True(saved.Success, saved.ErrorMessage);
-            Assert.Equal(Oids.idVacationsDay, Assert.Single(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee }, null, null, 0)).TypeVacation);
+            DateTime day = new DateTime(2026, 4, 6), none = SharedUtils.GetMinimunDate();
+            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(), ExtraHoursManualValue = none, EfectiveWorkHoursManualValue = none });
+            var selected = ("TreeDeps$sel", employee.ToString());
+            using (var browser = Admin())
+            {
+                // The employee's day in EmployeesTreatment opens his vacations; New opens the details.
+                browser.Get("EmployeesTreatment.aspx").Post(selected, ("ASPxDateEdit1", "2026-04-06"), ("ASPxDateEdit2", "2026-04-06"), ("ASPxButtonConsult", "Consult"));
+                browser.Post(selected, ("__EVENTTARGET", Regex.Match(browser.Html, "ctl00\\$[^&'\"]*\\$LinkButtonvacations").Value));
+                Assert.Contains("showPanelVacations();", browser.Html);
+                browser.Get("time/track/portal/PanelVacationList.aspx").Post(("ButtonNew", "New"));
+                browser.Get("time/track/portal/PanelVacationDetails.aspx");
+                string type = Regex.Match(browser.Html, "<option value=\"(\\d+)\"[^>]*>\\s*Vacations\\s*<").Groups[1].Value;
+                browser.Post(("ASPxComboBoxType", type), ("ASPxDateEditStartDate", "2026-04-06"), ("ASPxDateEditEndDate", "2026-04-07"), ("ButtonSave", "Save"));
+                Assert.Contains("There where added", browser.Html);
+            }
+            var vacation = Assert.Single(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee }, null, null, 0));
+            Assert.Equal((Oids.idVacationsDay, 2f), (vacation.TypeVacation, vacation.NumberDays));
         }
 
         [Fact]
