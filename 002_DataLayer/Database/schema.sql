@@ -507,6 +507,26 @@ CREATE TABLE Devices (
 );
 GO
 
+CREATE TABLE DevicesTypeBrand (
+    IdDevicesTypeBrand uniqueidentifier NOT NULL PRIMARY KEY,
+    Name nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE DevicesTypeModel (
+    IdDevicesTypeModel uniqueidentifier NOT NULL PRIMARY KEY,
+    IdDevicesTypeBrand uniqueidentifier,
+    Name nvarchar(max),
+    DeviceType bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE DocumentsType (
     Id uniqueidentifier NOT NULL PRIMARY KEY,
     Name nvarchar(max),
@@ -1102,37 +1122,37 @@ CREATE TABLE MonthSchedules (
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime,
-    day1 nvarchar(max),
-    day2 nvarchar(max),
-    day3 nvarchar(max),
-    day4 nvarchar(max),
-    day5 nvarchar(max),
-    day6 nvarchar(max),
-    day7 nvarchar(max),
-    day8 nvarchar(max),
-    day9 nvarchar(max),
-    day10 nvarchar(max),
-    day11 nvarchar(max),
-    day12 nvarchar(max),
-    day13 nvarchar(max),
-    day14 nvarchar(max),
-    day15 nvarchar(max),
-    day16 nvarchar(max),
-    day17 nvarchar(max),
-    day18 nvarchar(max),
-    day19 nvarchar(max),
-    day20 nvarchar(max),
-    day21 nvarchar(max),
-    day22 nvarchar(max),
-    day23 nvarchar(max),
-    day24 nvarchar(max),
-    day25 nvarchar(max),
-    day26 nvarchar(max),
-    day27 nvarchar(max),
-    day28 nvarchar(max),
-    day29 nvarchar(max),
-    day30 nvarchar(max),
-    day31 nvarchar(max)
+    day1 uniqueidentifier,
+    day2 uniqueidentifier,
+    day3 uniqueidentifier,
+    day4 uniqueidentifier,
+    day5 uniqueidentifier,
+    day6 uniqueidentifier,
+    day7 uniqueidentifier,
+    day8 uniqueidentifier,
+    day9 uniqueidentifier,
+    day10 uniqueidentifier,
+    day11 uniqueidentifier,
+    day12 uniqueidentifier,
+    day13 uniqueidentifier,
+    day14 uniqueidentifier,
+    day15 uniqueidentifier,
+    day16 uniqueidentifier,
+    day17 uniqueidentifier,
+    day18 uniqueidentifier,
+    day19 uniqueidentifier,
+    day20 uniqueidentifier,
+    day21 uniqueidentifier,
+    day22 uniqueidentifier,
+    day23 uniqueidentifier,
+    day24 uniqueidentifier,
+    day25 uniqueidentifier,
+    day26 uniqueidentifier,
+    day27 uniqueidentifier,
+    day28 uniqueidentifier,
+    day29 uniqueidentifier,
+    day30 uniqueidentifier,
+    day31 uniqueidentifier
 );
 GO
 
