@@ -193,5 +193,31 @@ namespace time.track.tests
                 Assert.DoesNotContain("7007|", browser.Html);
             }
         }
+
+        /// <summary>An employee, a device in a new access zone of capacity 10, and the employee's access movements on that device at the given times.</summary>
+        static (EmployeeDto employee, Guid device, Guid zone, string name) AccessMovements(Logic logic, params DateTime[] dates)
+        {
+            var employee = NewEmployee(logic);
+            Guid zone = Guid.NewGuid(), device = Guid.NewGuid();
+            string name = "Door " + zone.ToString("N").Substring(0, 8);
+            logic.Database.GenericRepository.Execute("INSERT INTO AccessZones (IdAccessZones, Name, Enable, MaxCapacity) VALUES (@zone, @name, 1, 10); INSERT INTO Devices (IdDevices, Name, Enable, IsAccessDevice) VALUES (@device, @name, 1, 1); INSERT INTO AccessZonesDevices (IdAccessZonesDevices, IdAccessZones, IdDevices) VALUES (@link, @zone, @device)", new { zone, device, name, link = Guid.NewGuid() });
+            foreach (var date in dates)
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, IsAccessMoviment) VALUES (@id, @e, @date, @device, 1)", new { id = Guid.NewGuid(), e = employee.IdEmployees, date, device });
+            return (employee, device, zone, name);
+        }
+
+        [Fact]
+        public void ReportAccessMovementsListsTheMovementsWithTheirZone()
+        {
+            var (employee, _, _, name) = AccessMovements(Portal.NewLogic(), new DateTime(2026, 3, 4, 8, 15, 0), new DateTime(2026, 3, 9, 8, 0, 0));
+            using (var browser = Open("ReportAccessMovements.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + employee.Name + "<", browser.Html);
+                Assert.Contains("04-03-2026 08:15:00", browser.Html);
+                Assert.Equal(2, Regex.Matches(browser.Html, ">" + name + "<").Count);
+                Assert.DoesNotContain("09-03-2026", browser.Html);
+            }
+        }
     }
 }

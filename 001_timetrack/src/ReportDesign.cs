@@ -16,10 +16,11 @@ namespace time.track
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         public const float Width = 1131F;
 
-        /// <summary>Creates every unset band, control and style field of the report, named after the field; A4 landscape.</summary>
+        /// <summary>Creates every unset band, control and style field of the report and of the reports it derives from, named after the field; A4 landscape.</summary>
         public static void Create(XtraReport report)
         {
-            foreach (var f in report.GetType().GetFields(Fields))
+            for (var t = report.GetType(); t != typeof(XtraReport); t = t.BaseType)
+            foreach (var f in t.GetFields(Fields | BindingFlags.DeclaredOnly))
             {
                 if (f.GetValue(report) != null) continue;
                 if (typeof(XRControl).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)

@@ -21,14 +21,14 @@ namespace time.track
         public XRLabel xrLabelReportTitle;
         private XRLabel xrLabelPeriod;
         private XRTable xrTable1;
-        private XRTableRow xrTableRow1;
+        protected XRTableRow xrTableRow1;
         private XRTableCell xrTableCellNumber;
         private XRTableCell xrTableCellName;
         private XRTableCell xrTableCellDepartment;
         private XRTableCell xrTableCellDate;
         private XRTableCell xrTableCellDevice;
         private XRTable xrTable2;
-        private XRTableRow xrTableRow2;
+        protected XRTableRow xrTableRow2;
         private XRTableCell xrTableCellNumberValue;
         private XRTableCell xrTableCellNameValue;
         private XRTableCell xrTableCellDepartmentValue;

@@ -8,6 +8,7 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using SharedUtils = time.track.logic.SharedUtils;
+using Shared = time.track.utils.Shared;
 
 public partial class ReportAccessMovements : BasePageExtended {
     protected void Page_Load(object sender, EventArgs e) {

@@ -1,6 +1,15 @@
+using System;
+
 namespace time.track.logic.Dtos
 {
     public class ReportAccessMovementsDto
     {
+        public Guid IdEmployees { get; set; }
+        public int Number { get; set; }
+        public string Name { get; set; }
+        public string DepartmentName { get; set; }
+        public DateTime Date { get; set; }
+        public string DeviceName { get; set; }
+        public string ZoneName { get; set; }
     }
 }
