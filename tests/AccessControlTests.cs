@@ -219,5 +219,24 @@ namespace time.track.tests
                 Assert.DoesNotContain("09-03-2026", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportAccessEvacuationListsWhoseLastMovementIsOnTheDevice()
+        {
+            var logic = Portal.NewLogic();
+            var (inside, device, _, name) = AccessMovements(logic, DateTime.Now.AddMinutes(-30));
+            var (left, _, _, _) = AccessMovements(logic, DateTime.Now.AddMinutes(-20));
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, IsAccessMoviment) VALUES (@id, @e, @date, @device, 1)", new { id = Guid.NewGuid(), e = left.IdEmployees, date = DateTime.Now.AddMinutes(-40), device });
+            using (var browser = Open("ReportAccessEvacuation.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("TreeDeps$sel", inside.IdEmployees.ToString()), ("ASPxButtonReport", "See report"));
+                Assert.Contains("You must select a device", browser.Html);
+                browser.Post(("TreeDeps$sel", left.IdEmployees.ToString()), ("listBox", index), ("ASPxButtonReport", "See report"));
+                Assert.Contains("There arent data", browser.Html);
+                browser.Post(("TreeDeps$sel", inside.IdEmployees.ToString()), ("listBox", index), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + inside.Name + "<", browser.Html);
+            }
+        }
     }
 }

@@ -19,7 +19,7 @@ namespace time.track
         private XRPictureBox xrPictureBox1;
         public XRLabel xrLabel_report;
         public XRLabel xrLabelReportTitle;
-        private XRLabel xrLabelPeriod;
+        protected XRLabel xrLabelPeriod;
         private XRTable xrTable1;
         protected XRTableRow xrTableRow1;
         private XRTableCell xrTableCellNumber;

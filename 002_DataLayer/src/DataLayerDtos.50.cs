@@ -23,6 +23,25 @@ namespace DataLayer
                 WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.IdEmployee IN @Ids AND m.Date BETWEEN @Start AND @End
                 ORDER BY e.Number, m.Date", new { Ids = idEmployees, Start = start, End = end }).ToList();
 
+        /// <summary>
+        /// Who is inside: each employee (and, when asked, each visitor) whose last access movement in the range was
+        /// on one of the devices, with that movement; a visitor's movements carry his IdVisitors as the employee.
+        /// </summary>
+        public List<ReportAccessEvacuationDto> GetReportAccessEvacuationListDto(List<Guid> idEmployees, DateTime start, DateTime end, List<Guid> idDevices, bool includeVisitors) =>
+            GenericRepository.QueryCustom<ReportAccessEvacuationDto>(@"
+                SET DATEFORMAT ymd;
+                SELECT m.IdEmployee AS IdEmployees, COALESCE(e.Number, v.Number) AS Number, COALESCE(e.Name, v.Name) AS Name,
+                       COALESCE(d.Name, CASE WHEN v.IdVisitors IS NULL THEN NULL ELSE @Visitors END) AS DepartmentName, m.Date, dv.Name AS DeviceName
+                FROM Moviments m
+                LEFT JOIN Employees e ON e.IdEmployees = m.IdEmployee
+                LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                LEFT JOIN Visitors v ON v.IdVisitors = m.IdEmployee
+                LEFT JOIN Devices dv ON dv.IdDevices = m.Device
+                WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.Device IN @Devices AND m.Date BETWEEN @Start AND @End
+                  AND (m.IdEmployee IN @Ids" + (includeVisitors ? " OR v.IdVisitors IS NOT NULL" : "") + @")
+                  AND m.Date = (SELECT MAX(l.Date) FROM Moviments l WHERE l.IdEmployee = m.IdEmployee AND l.DeletedAt IS NULL AND l.IsAccessMoviment = 1 AND l.Date BETWEEN @Start AND @End)
+                ORDER BY Name", new { Ids = idEmployees, Start = start, End = end, Devices = idDevices, Visitors = time.track.resources.Resources.Localization.Resx.Visitors }).ToList();
+
         #endregion
     }
 }

@@ -8,6 +8,7 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 
 public partial class ReportAccessEvacuation : BasePageExtended {
     protected void Page_Load(object sender, EventArgs e) {

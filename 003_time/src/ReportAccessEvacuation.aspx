@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="ReportAccessEvacuation" MasterPageFile="~/Site.Master" %>
+<%@ Register Src="~/UserControls/SelectionTree.ascx" TagPrefix="uc" TagName="SelectionTree" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+    <h1><dx:ASPxImage ID="PageHeaderImage" runat="server" /> <dx:ASPxLabel ID="PageHeaderLabel" runat="server" /></h1>
+    <dx:ASPxLabel ID="ASPxLabelEmployee" runat="server" /> <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelDevices" runat="server" />
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEdit1" runat="server">
+        <DropDownWindowTemplate>
+            <dx:ASPxListBox ID="listBox" runat="server" SelectionMode="CheckColumn" ValueField="IdDevices" TextField="Name" />
+        </DropDownWindowTemplate>
+    </dx:ASPxDropDownEdit>
+    <dx:ASPxCheckBox ID="ASPxCheckBoxIncludeVisitors" runat="server" Text="Visitors" />
+    <dx:ASPxButton ID="ASPxButtonReport" runat="server" OnClick="ButtonGenerateReport_Click" />
+    <dx:ASPxWebDocumentViewer ID="ASPxWebDocumentViewer1" runat="server" />
+    </ContentTemplate></asp:UpdatePanel>
+</asp:Content>
