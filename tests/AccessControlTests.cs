@@ -238,5 +238,19 @@ namespace time.track.tests
                 Assert.Contains(">" + inside.Name + "<", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportAccessDeviceMovementsListsTheDevicesMovements()
+        {
+            var (employee, _, _, name) = AccessMovements(Portal.NewLogic(), new DateTime(2026, 3, 4, 8, 15, 0), new DateTime(2026, 3, 4, 17, 45, 0), new DateTime(2026, 3, 9, 8, 0, 0));
+            using (var browser = Open("ReportAccessDeviceMovements.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("listBox", index), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Equal(2, Regex.Matches(browser.Html, ">" + employee.Name + "<").Count);
+                Assert.Contains("04-03-2026 17:45:00", browser.Html);
+                Assert.DoesNotContain("09-03-2026", browser.Html);
+            }
+        }
     }
 }

@@ -42,6 +42,19 @@ namespace DataLayer
                   AND m.Date = (SELECT MAX(l.Date) FROM Moviments l WHERE l.IdEmployee = m.IdEmployee AND l.DeletedAt IS NULL AND l.IsAccessMoviment = 1 AND l.Date BETWEEN @Start AND @End)
                 ORDER BY Name", new { Ids = idEmployees, Start = start, End = end, Devices = idDevices, Visitors = time.track.resources.Resources.Localization.Resx.Visitors }).ToList();
 
+        /// <summary>The access movements made on the devices in the range, of employees and visitors, by device and date.</summary>
+        public List<ReportAccessDeviceMovementsDto> GetReportAccessDeviceMovementsListDto(List<Guid> idDevices, DateTime start, DateTime end) =>
+            GenericRepository.QueryCustom<ReportAccessDeviceMovementsDto>(@"
+                SET DATEFORMAT ymd;
+                SELECT dv.IdDevices, dv.Name AS DeviceName, COALESCE(e.Number, v.Number) AS Number, COALESCE(e.Name, v.Name) AS Name, d.Name AS DepartmentName, m.Date
+                FROM Moviments m
+                INNER JOIN Devices dv ON dv.IdDevices = m.Device
+                LEFT JOIN Employees e ON e.IdEmployees = m.IdEmployee
+                LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                LEFT JOIN Visitors v ON v.IdVisitors = m.IdEmployee
+                WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.Device IN @Devices AND m.Date BETWEEN @Start AND @End
+                ORDER BY dv.Name, m.Date", new { Devices = idDevices, Start = start, End = end }).ToList();
+
         #endregion
     }
 }
