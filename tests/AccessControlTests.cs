@@ -252,5 +252,19 @@ namespace time.track.tests
                 Assert.DoesNotContain("09-03-2026", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportAccessDeviceHourCountsTheAccessesOfEachHour()
+        {
+            var (_, _, _, name) = AccessMovements(Portal.NewLogic(), new DateTime(2026, 3, 4, 8, 15, 0), new DateTime(2026, 3, 4, 8, 45, 0), new DateTime(2026, 3, 4, 17, 5, 0));
+            using (var browser = Open("ReportAccessDeviceHour.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("listBox", index), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxRadioButtonList", "2"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("There arent data", browser.Html);
+                browser.Post(("listBox", index), ("ASPxRadioButtonList", "1"), ("ASPxButtonReport", "See report"));
+                Assert.Matches(">" + name + "<.*?>04-03-2026<(.*?>0<){8}.*?>2<(.*?>0<){8}.*?>1<(.*?>0<){6}.*?>3<", browser.Html);
+            }
+        }
     }
 }

@@ -55,6 +55,29 @@ namespace DataLayer
                 WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.Device IN @Devices AND m.Date BETWEEN @Start AND @End
                 ORDER BY dv.Name, m.Date", new { Devices = idDevices, Start = start, End = end }).ToList();
 
+        /// <summary>
+        /// The access movements on the devices counted per device, day and hour of the day (H0..H23) and in all;
+        /// filter 1 counts only employees' movements, 2 only visitors', any other value all of them.
+        /// </summary>
+        public List<ReportAccessDeviceHourDto> GetReportAccessDeviceHourListDto(List<Guid> idDevices, DateTime start, DateTime end, int filter)
+        {
+            var rows = GenericRepository.QueryCustom<ReportAccessDeviceMovementsDto>(@"
+                SET DATEFORMAT ymd;
+                SELECT dv.IdDevices, dv.Name AS DeviceName, m.Date
+                FROM Moviments m
+                INNER JOIN Devices dv ON dv.IdDevices = m.Device
+                WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.Device IN @Devices AND m.Date BETWEEN @Start AND @End" +
+                (filter == 1 ? " AND m.IdEmployee IN (SELECT IdEmployees FROM Employees)" : filter == 2 ? " AND m.IdEmployee IN (SELECT IdVisitors FROM Visitors)" : ""),
+                new { Devices = idDevices, Start = start, End = end });
+            return rows.GroupBy(r => new { r.DeviceName, r.Date.Date }).OrderBy(g => g.Key.DeviceName).ThenBy(g => g.Key.Date).Select(g =>
+            {
+                var dto = new ReportAccessDeviceHourDto { DeviceName = g.Key.DeviceName, Date = g.Key.Date, Total = g.Count() };
+                foreach (var hour in g.GroupBy(r => r.Date.Hour))
+                    typeof(ReportAccessDeviceHourDto).GetProperty("H" + hour.Key).SetValue(dto, hour.Count());
+                return dto;
+            }).ToList();
+        }
+
         #endregion
     }
 }

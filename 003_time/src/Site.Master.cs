@@ -60,6 +60,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentReports", Id = "ReportAccessMovements", Text = () => Resx.Movements, Url = "~/ReportAccessMovements.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsMovements },
         new MenuItem { Parent = "ParentReports", Id = "ReportAccessEvacuation", Text = () => Resx.Evacuation, Url = "~/ReportAccessEvacuation.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsDevicessAccess },
         new MenuItem { Parent = "ParentReports", Id = "ReportAccessDeviceMovements", Text = () => Resx.DevicesAccesses, Url = "~/ReportAccessDeviceMovements.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsDevicessAccess },
+        new MenuItem { Parent = "ParentReports", Id = "ReportAccessDeviceHour", Text = () => Resx.DailyAccesses, Url = "~/ReportAccessDeviceHour.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsDevicessAccess },
         new MenuItem { Parent = "ParentReports", Id = "ReportAccessEmployeesTime", Text = () => Resx.AccessTimes, Url = "~/ReportAccessEmployeesTime.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsDevicessAccess },
         new MenuItem { Parent = "ParentCountPeople", Id = "CountPeopleDashboard", Text = () => Resx.Dashboard, Url = "~/DashboardCountPeople.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleDashboard },
         new MenuItem { Parent = "DashboardBI", Id = "DashboardBI", Text = () => Resx.Dashboard, Url = "~/DashboardBI.aspx" },
