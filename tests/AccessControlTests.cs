@@ -266,5 +266,20 @@ namespace time.track.tests
                 Assert.Matches(">" + name + "<.*?>04-03-2026<(.*?>0<){8}.*?>2<(.*?>0<){8}.*?>1<(.*?>0<){6}.*?>3<", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportDeviceMovimentsListsTheMovementsOfTheDevice()
+        {
+            var (employee, _, _, name) = AccessMovements(Portal.NewLogic(), new DateTime(2026, 3, 4, 8, 15, 0), new DateTime(2026, 3, 9, 8, 0, 0));
+            using (var browser = Open("time/track/ReportDeviceMoviments.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("You must select a device", browser.Html);
+                browser.Post(("listBox", index), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + name + "<.*?>" + employee.Name + "<.*?>04-03-2026 08:15:00<", browser.Html);
+                Assert.DoesNotContain("09-03-2026", browser.Html);
+            }
+        }
     }
 }

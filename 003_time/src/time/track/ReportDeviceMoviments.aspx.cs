@@ -4,8 +4,9 @@ using DevExpress.XtraReports.Web;
 using System;
 using System.Data;
 using time.track.logic;
-using time.track.resources.Resources;
+using Localization = time.track.resources.Resources.Localization;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 
 namespace time.track
 {
