@@ -281,5 +281,38 @@ namespace time.track.tests
                 Assert.DoesNotContain("09-03-2026", browser.Html);
             }
         }
+
+        /// <summary>A zone's device with the people it counted: 3 and 2 entries at 8h, 4 entries and 1 exit at 17h.</summary>
+        static (Guid zone, string name) CountedPeople(Logic logic)
+        {
+            var (_, device, zone, name) = AccessMovements(logic);
+            foreach (var (hour, entries, exits) in new[] { (8.1, 3, 0), (8.7, 2, 0), (17.0, 4, 1) })
+                logic.Database.AddCountPeopleManualValueDto(new CountPeopleManualValueDto { IdCountPeopleManualValues = Guid.NewGuid(), IdDevices = device, Date = DateTime.Today.AddHours(hour), NumberEntries = entries, NumberExits = exits });
+            return (zone, name);
+        }
+
+        [Fact]
+        public void ReportCountPeopleCountsTheEntriesOfEachHour()
+        {
+            var (_, name) = CountedPeople(Portal.NewLogic());
+            using (var browser = Open("time/track/ReportCountPeople.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("listBox", index), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + name + "<(.*?>0<){8}.*?>5<(.*?>0<){8}.*?>4<(.*?>0<){6}.*?>9<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportCountPeopleByAccessZoneCountsTheExitsOfTheZonesDays()
+        {
+            var (zone, name) = CountedPeople(Portal.NewLogic());
+            using (var browser = Open("time/track/ReportCountPeopleByAccessZone.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + name).Groups[1].Value;
+                browser.Post(("ASPxComboBoxAccessZones", index), ("ASPxRadioButtonList", "1"), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + name + "<(.*?>0<){17}.*?>1<(.*?>0<){6}.*?>1<", browser.Html);
+            }
+        }
     }
 }

@@ -12,9 +12,7 @@ namespace time.track
         public XtraReportAccessDeviceHour(Logic logic) : base(logic)
         {
             xrLabelReportTitle.Text = Resx.DailyAccesses;
-            Columns(new[] { (Resx.Device, "[DeviceName]", (string)null), (Resx.Date, "[Date]", "{0:dd-MM-yyyy}") }
-                .Concat(Enumerable.Range(0, 24).Select(h => (h + "h", "[H" + h + "]", (string)null)))
-                .Concat(new[] { (Resx.Total, "[Total]", (string)null) }).ToArray());
+            Columns(new[] { (Resx.Device, "[DeviceName]", (string)null), (Resx.Date, "[Date]", "{0:dd-MM-yyyy}") }.Concat(HourColumns()).ToArray());
         }
 
         public void addReportData(List<ReportAccessDeviceHourDto> data, string period, bool brandConfig)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraReports.UI;
 
@@ -13,5 +14,9 @@ namespace time.track
             xrTableRow1.Cells.AddRange(columns.Select(c => new XRTableCell { Text = c.caption }).ToArray());
             xrTableRow2.Cells.AddRange(columns.Select(c => new XRTableCell { Text = c.field, TextFormatString = c.format }).ToArray());
         }
+
+        /// <summary>The columns H0..H23 (captioned 0h..23h) and Total of the reports that count per hour of the day.</summary>
+        protected static IEnumerable<(string caption, string field, string format)> HourColumns() =>
+            Enumerable.Range(0, 24).Select(h => (h + "h", "[H" + h + "]", (string)null)).Concat(new[] { (time.track.resources.Resources.Localization.Resx.Total, "[Total]", (string)null) });
     }
 }

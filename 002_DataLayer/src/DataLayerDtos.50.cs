@@ -72,11 +72,36 @@ namespace DataLayer
             return rows.GroupBy(r => new { r.DeviceName, r.Date.Date }).OrderBy(g => g.Key.DeviceName).ThenBy(g => g.Key.Date).Select(g =>
             {
                 var dto = new ReportAccessDeviceHourDto { DeviceName = g.Key.DeviceName, Date = g.Key.Date, Total = g.Count() };
-                foreach (var hour in g.GroupBy(r => r.Date.Hour))
-                    typeof(ReportAccessDeviceHourDto).GetProperty("H" + hour.Key).SetValue(dto, hour.Count());
-                return dto;
+                return PerHour(dto, g.Select(r => (r.Date, 1)));
             }).ToList();
         }
+
+        /// <summary>Sets the dto's H0..H23 to the sums of the values at each hour of the day.</summary>
+        private static T PerHour<T>(T dto, IEnumerable<(DateTime date, int value)> values)
+        {
+            foreach (var hour in values.GroupBy(v => v.date.Hour))
+                typeof(T).GetProperty("H" + hour.Key).SetValue(dto, hour.Sum(v => v.value));
+            return dto;
+        }
+
+        /// <summary>The people counted on the devices (manual counter values) in the range: filter 0 the entries, 1 the exits.</summary>
+        private List<(Guid IdDevices, string DeviceName, DateTime Date, int Value)> CountPeopleValues(List<Guid> idDevices, DateTime start, DateTime end, int filter) =>
+            GenericRepository.QueryCustom<(Guid, string, DateTime, int)>(@"
+                SET DATEFORMAT ymd;
+                SELECT c.IdDevices, d.Name, c.Date, " + (filter == 1 ? "c.NumberExits" : "c.NumberEntries") + @"
+                FROM CountPeopleManualValues c INNER JOIN Devices d ON d.IdDevices = c.IdDevices
+                WHERE c.DeletedAt IS NULL AND c.IdDevices IN @Devices AND c.Date BETWEEN @Start AND @End
+                ORDER BY d.Name, c.Date", new { Devices = idDevices, Start = start, End = end }).ToList();
+
+        /// <summary>The people counted per device and hour of the day over the range (filter 0 entries, 1 exits), with their total.</summary>
+        public List<ReportCountPeopleDto> GetReportCountPeopleListDto(List<Guid> idDevices, DateTime start, DateTime end, int filter) =>
+            CountPeopleValues(idDevices, start, end, filter).GroupBy(v => v.DeviceName)
+                .Select(g => PerHour(new ReportCountPeopleDto { DeviceName = g.Key, Total = g.Sum(v => v.Value) }, g.Select(v => (v.Date, v.Value)))).ToList();
+
+        /// <summary>The people counted on all the devices per day and hour of the day (filter 0 entries, 1 exits), a row a day with its total.</summary>
+        public List<ReportCountPeopleDto> GetReportCountPeopleByDayListDto(List<Guid> idDevices, DateTime start, DateTime end, int filter) =>
+            CountPeopleValues(idDevices, start, end, filter).GroupBy(v => v.Date.Date).OrderBy(g => g.Key)
+                .Select(g => PerHour(new ReportCountPeopleDto { DeviceName = g.Key.ToString("yyyy-MM-dd"), Total = g.Sum(v => v.Value) }, g.Select(v => (v.Date, v.Value)))).ToList();
 
         #endregion
     }

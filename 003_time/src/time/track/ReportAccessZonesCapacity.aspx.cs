@@ -10,6 +10,7 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using SharedUtils = time.track.logic.SharedUtils;
+using Shared = time.track.utils.Shared;
 
 namespace time.track
 {

@@ -11,6 +11,7 @@ using time.track.resources.Resources.Localization;
 using time.track.utils;
 using DevExpress.XtraReports.Web;
 using SharedUtils = time.track.logic.SharedUtils;
+using Shared = time.track.utils.Shared;
 
 namespace time.track
 {
