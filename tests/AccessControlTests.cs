@@ -282,11 +282,11 @@ namespace time.track.tests
             }
         }
 
-        /// <summary>A zone's device with the people it counted: 3 and 2 entries at 8h, 4 entries and 1 exit at 17h.</summary>
+        /// <summary>A zone's device with the people it counted today (its counters run up through the day): 3 and 2 entries at 8h, 4 entries and 1 exit at 17h.</summary>
         static (Guid zone, string name) CountedPeople(Logic logic)
         {
             var (_, device, zone, name) = AccessMovements(logic);
-            foreach (var (hour, entries, exits) in new[] { (8.1, 3, 0), (8.7, 2, 0), (17.0, 4, 1) })
+            foreach (var (hour, entries, exits) in new[] { (8.1, 3, 0), (8.7, 5, 0), (17.0, 9, 1) })
                 logic.Database.AddCountPeopleManualValueDto(new CountPeopleManualValueDto { IdCountPeopleManualValues = Guid.NewGuid(), IdDevices = device, Date = DateTime.Today.AddHours(hour), NumberEntries = entries, NumberExits = exits });
             return (zone, name);
         }
@@ -312,6 +312,20 @@ namespace time.track.tests
                 string index = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + name).Groups[1].Value;
                 browser.Post(("ASPxComboBoxAccessZones", index), ("ASPxRadioButtonList", "1"), ("ASPxButtonReport", "Generate"));
                 Assert.Matches(">" + name + "<(.*?>0<){17}.*?>1<(.*?>0<){6}.*?>1<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccessZonesCapacityShowsThePeopleInsideTheZone()
+        {
+            var (_, name) = CountedPeople(Portal.NewLogic());
+            using (var browser = Open("time/track/ReportAccessZonesCapacity.aspx"))
+            {
+                browser.Post(("ASPxButtonReport", "Generate"));
+                Assert.Contains("Tem de escolher uma zona", browser.Html);
+                string index = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + name).Groups[1].Value;
+                browser.Post(("ASPxComboBoxAccessZones", index), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + name + "<.*?08:06:00<.*?08:42:00<.*?>3<.*?>10<.*?>Free<.*?>8<.*?>10<.*?>Free<", browser.Html);
             }
         }
     }

@@ -84,14 +84,19 @@ namespace DataLayer
             return dto;
         }
 
-        /// <summary>The people counted on the devices (manual counter values) in the range: filter 0 the entries, 1 the exits.</summary>
+        /// <summary>
+        /// The people counted on the devices in the range (filter 0 the entries, 1 the exits): a device's counter values
+        /// run up through its day, so each value counts the people since the device's previous value of that day.
+        /// </summary>
         private List<(Guid IdDevices, string DeviceName, DateTime Date, int Value)> CountPeopleValues(List<Guid> idDevices, DateTime start, DateTime end, int filter) =>
             GenericRepository.QueryCustom<(Guid, string, DateTime, int)>(@"
                 SET DATEFORMAT ymd;
                 SELECT c.IdDevices, d.Name, c.Date, " + (filter == 1 ? "c.NumberExits" : "c.NumberEntries") + @"
                 FROM CountPeopleManualValues c INNER JOIN Devices d ON d.IdDevices = c.IdDevices
                 WHERE c.DeletedAt IS NULL AND c.IdDevices IN @Devices AND c.Date BETWEEN @Start AND @End
-                ORDER BY d.Name, c.Date", new { Devices = idDevices, Start = start, End = end }).ToList();
+                ORDER BY d.Name, c.Date", new { Devices = idDevices, Start = start, End = end })
+            .GroupBy(v => new { v.Item1, v.Item3.Date })
+            .SelectMany(day => day.Select((v, i) => (v.Item1, v.Item2, v.Item3, v.Item4 - (i == 0 ? 0 : day.ElementAt(i - 1).Item4)))).ToList();
 
         /// <summary>The people counted per device and hour of the day over the range (filter 0 entries, 1 exits), with their total.</summary>
         public List<ReportCountPeopleDto> GetReportCountPeopleListDto(List<Guid> idDevices, DateTime start, DateTime end, int filter) =>
@@ -102,6 +107,42 @@ namespace DataLayer
         public List<ReportCountPeopleDto> GetReportCountPeopleByDayListDto(List<Guid> idDevices, DateTime start, DateTime end, int filter) =>
             CountPeopleValues(idDevices, start, end, filter).GroupBy(v => v.Date.Date).OrderBy(g => g.Key)
                 .Select(g => PerHour(new ReportCountPeopleDto { DeviceName = g.Key.ToString("yyyy-MM-dd"), Total = g.Sum(v => v.Value) }, g.Select(v => (v.Date, v.Value)))).ToList();
+
+        /// <summary>
+        /// The zones' occupation through the range: a row at each counter value of a zone's device, the people inside
+        /// (the day's entries less exits of all the zone's devices so far) against the zone's capacity, until the next
+        /// value; status 1 (full) once the people inside reach the capacity, else 0 (free).
+        /// </summary>
+        public List<ReportAccessZonesCapacityDto> GetReportAccessZonesCapacityListDto(List<Guid> idAccessZones, DateTime start, DateTime end)
+        {
+            var values = GenericRepository.QueryCustom<(string, int, Guid, DateTime, int, int)>(@"
+                SET DATEFORMAT ymd;
+                SELECT az.Name, az.MaxCapacity, c.IdDevices, c.Date, c.NumberEntries, c.NumberExits
+                FROM CountPeopleManualValues c
+                INNER JOIN AccessZonesDevices azd ON azd.IdDevices = c.IdDevices AND azd.DeletedAt IS NULL
+                INNER JOIN AccessZones az ON az.IdAccessZones = azd.IdAccessZones
+                WHERE c.DeletedAt IS NULL AND azd.IdAccessZones IN @Zones AND c.Date >= @Start AND c.Date < @End
+                ORDER BY az.Name, c.Date", new { Zones = idAccessZones, Start = start, End = end }).ToList();
+            var rows = new List<ReportAccessZonesCapacityDto>();
+            foreach (var day in values.GroupBy(v => new { v.Item1, v.Item4.Date }))
+            {
+                var inside = new Dictionary<Guid, int>();
+                foreach (var v in day)
+                {
+                    inside[v.Item3] = v.Item5 - v.Item6;
+                    int people = inside.Values.Sum();
+                    if (rows.Count > 0 && rows[rows.Count - 1].Name == v.Item1 && rows[rows.Count - 1].CreatedAt.Date == v.Item4.Date)
+                        rows[rows.Count - 1].UpdatedAt = v.Item4;
+                    rows.Add(new ReportAccessZonesCapacityDto
+                    {
+                        Name = v.Item1, ActualMaxCapacity = v.Item2, ActualCapacity = people, CreatedAt = v.Item4, UpdatedAt = v.Item4,
+                        Status = people >= v.Item2 ? 1 : 0,
+                        StatusText = people >= v.Item2 ? time.track.resources.Resources.Localization.Resx.Full : time.track.resources.Resources.Localization.Resx.Free
+                    });
+                }
+            }
+            return rows;
+        }
 
         #endregion
     }

@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="time.track.ReportAccessZonesCapacity" MasterPageFile="~/Site.Master" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+    <h1><dx:ASPxImage ID="PageHeaderImage" runat="server" /> <dx:ASPxLabel ID="Label28" runat="server" /></h1>
+    <dx:ASPxLabel ID="ASPxLabelAccessZones" runat="server" Text="Zone:" /> <dx:ASPxComboBox ID="ASPxComboBoxAccessZones" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelStart" runat="server" /> <dx:ASPxDateEdit ID="ASPxDateEditStart" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelEnd" runat="server" /> <dx:ASPxDateEdit ID="ASPxDateEditEnd" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonReport" runat="server" OnClick="ButtonGenerateReport_Click" />
+    <dx:ASPxWebDocumentViewer ID="ASPxWebDocumentViewer1" runat="server" />
+    </ContentTemplate></asp:UpdatePanel>
+</asp:Content>
