@@ -199,7 +199,7 @@ namespace time.track.tests
         {
             var employee = NewEmployee(logic);
             Guid zone = Guid.NewGuid(), device = Guid.NewGuid();
-            string name = "Door " + zone.ToString("N").Substring(0, 8);
+            string name = "Zz door " + zone.ToString("N").Substring(0, 8);
             logic.Database.GenericRepository.Execute("INSERT INTO AccessZones (IdAccessZones, Name, Enable, MaxCapacity) VALUES (@zone, @name, 1, 10); INSERT INTO Devices (IdDevices, Name, Enable, IsAccessDevice) VALUES (@device, @name, 1, 1); INSERT INTO AccessZonesDevices (IdAccessZonesDevices, IdAccessZones, IdDevices) VALUES (@link, @zone, @device)", new { zone, device, name, link = Guid.NewGuid() });
             foreach (var date in dates)
                 logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, IsAccessMoviment) VALUES (@id, @e, @date, @device, 1)", new { id = Guid.NewGuid(), e = employee.IdEmployees, date, device });
@@ -326,6 +326,45 @@ namespace time.track.tests
                 string index = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + name).Groups[1].Value;
                 browser.Post(("ASPxComboBoxAccessZones", index), ("ASPxButtonReport", "Generate"));
                 Assert.Matches(">" + name + "<.*?08:06:00<.*?08:42:00<.*?>3<.*?>10<.*?>Free<.*?>8<.*?>10<.*?>Free<", browser.Html);
+            }
+        }
+
+        /// <summary>An active zone and an employee's movements in it at 8:00, 12:30 and 14:00 of a day.</summary>
+        static (EmployeeDto employee, string zone) ZoneMovements(Logic logic)
+        {
+            var employee = NewEmployee(logic);
+            Guid zone = Guid.NewGuid();
+            string name = "Zone " + zone.ToString("N").Substring(0, 8);
+            logic.Database.GenericRepository.Execute("INSERT INTO Zones (IdZones, Name, Active) VALUES (@zone, @name, 1)", new { zone, name });
+            foreach (var hour in new[] { 8, 12.5, 14 })
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, IdZones) VALUES (@id, @e, @date, @zone)", new { id = Guid.NewGuid(), e = employee.IdEmployees, date = new DateTime(2026, 3, 4).AddHours(hour), zone });
+            return (employee, name);
+        }
+
+        [Fact]
+        public void ReportMovementsByZoneListsTheZonesMovements()
+        {
+            var (employee, zone) = ZoneMovements(Portal.NewLogic());
+            using (var browser = Open("time/track/ReportMovementsByZone.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + zone).Groups[1].Value;
+                browser.Post(("listBox", index), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "Generate"));
+                Assert.Equal(3, Regex.Matches(browser.Html, ">" + employee.Name + "<").Count);
+                Assert.Matches(">" + zone + "<.*?>04-03-2026 12:30:00<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccumulatedPerZoneSumsTheTimeOfEachPairOfMovements()
+        {
+            var (employee, zone) = ZoneMovements(Portal.NewLogic());
+            using (var browser = Open("ReportAccumulatedPerZone.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + zone).Groups[1].Value;
+                browser.Post(("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("You must select a device", browser.Html);
+                browser.Post(("listBox", index), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + employee.Name + "<.*?>" + zone + "<.*?>4:30<", browser.Html);
             }
         }
     }

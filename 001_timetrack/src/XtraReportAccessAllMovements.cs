@@ -19,8 +19,7 @@ namespace time.track
 
         public void addData(List<ReportAccessMovementsDto> data, DateTime start, DateTime end, bool brandConfig)
         {
-            addReportData(null, start.ToString("yyyy-MM-dd") + " - " + end.ToString("yyyy-MM-dd"), brandConfig);
-            DataSource = data;
+            addRows(data, start, end, brandConfig);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraReports.UI;
@@ -13,6 +14,13 @@ namespace time.track
             xrTableRow2.Cells.Clear();
             xrTableRow1.Cells.AddRange(columns.Select(c => new XRTableCell { Text = c.caption }).ToArray());
             xrTableRow2.Cells.AddRange(columns.Select(c => new XRTableCell { Text = c.field, TextFormatString = c.format }).ToArray());
+        }
+
+        /// <summary>Shows the rows over the period from start to end.</summary>
+        protected void addRows(object data, DateTime start, DateTime end, bool brandConfig)
+        {
+            addReportData(null, start.ToString("yyyy-MM-dd") + " - " + end.ToString("yyyy-MM-dd"), brandConfig);
+            DataSource = data;
         }
 
         /// <summary>The columns H0..H23 (captioned 0h..23h) and Total of the reports that count per hour of the day.</summary>

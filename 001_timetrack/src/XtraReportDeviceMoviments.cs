@@ -17,8 +17,7 @@ namespace time.track
 
         public void addData(DataTable data, DateTime start, DateTime end, bool brandConfig)
         {
-            addReportData(null, start.ToString("yyyy-MM-dd") + " - " + end.ToString("yyyy-MM-dd"), brandConfig);
-            DataSource = data;
+            addRows(data, start, end, brandConfig);
         }
     }
 }

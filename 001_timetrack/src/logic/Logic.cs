@@ -41,7 +41,7 @@ namespace time.track.logic
             Parameters = new Parameters(this);
             ReportsManager = new ReportsManager(this);
             if (checkDatabase && string.IsNullOrEmpty(Database.ConnectionString))
-                Shared.Log.Warn((useCloud ? clientId + " " : "") + "No database connection string");
+                time.track.logic.Shared.Log.Warn((useCloud ? clientId + " " : "") + "No database connection string");
         }
 
         /// <summary>Reads the parameters from the database.</summary>
@@ -111,7 +111,7 @@ namespace time.track.logic
 
         public void LogExceptions(string message, Exception ex, string methodName)
         {
-            Shared.Log.Error((UseCloud ? ClientId + " " : "") + methodName + " " + message, ex);
+            time.track.logic.Shared.Log.Error((UseCloud ? ClientId + " " : "") + methodName + " " + message, ex);
         }
     }
 }

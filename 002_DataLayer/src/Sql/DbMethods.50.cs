@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 
 namespace DataLayer.Sql
@@ -19,5 +20,22 @@ namespace DataLayer.Sql
                 LEFT JOIN Department d ON d.idDepartment = e.idDepartment
                 WHERE m.deletedAt IS NULL AND m.device IN @Devices AND m.date BETWEEN @Start AND @End
                 ORDER BY " + (orderByDevice ? "dv.name, m.date" : "m.date"), new { Devices = IdList(idDevices), Start = startDate, End = endDate });
+
+        /// <summary>The zones (idZones, name, startHour, endHour, active) by name: only the listed ones ("'id1','id2'") when given, only the active ones when asked.</summary>
+        public DataTable GetZones(string idZones = "", bool onlyActive = false) =>
+            repository.QueryDataTable("SELECT idZones, name, startHour, endHour, active FROM Zones WHERE deletedAt IS NULL" +
+                (onlyActive ? " AND active = 1" : "") + (string.IsNullOrEmpty(idZones) ? "" : " AND idZones IN @Ids") + " ORDER BY name", new { Ids = IdList(idZones) });
+
+        /// <summary>The movements made in the zones in the range, with the zone's and device's names and the employee's number and name, by employee and date.</summary>
+        public DataTable GetMovimentsFromZones(List<Guid> idZones, DateTime startDate, DateTime endDate) =>
+            repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT m.idZones, z.name AS zone, e.idEmployees, e.number, e.name, m.date, dv.name AS deviceName
+                FROM Moviments m
+                INNER JOIN Zones z ON z.idZones = m.idZones
+                INNER JOIN Employees e ON e.idEmployees = m.idEmployee
+                LEFT JOIN Devices dv ON dv.idDevices = m.device
+                WHERE m.deletedAt IS NULL AND m.idZones IN @Zones AND m.date BETWEEN @Start AND @End
+                ORDER BY e.number, m.date", new { Zones = idZones, Start = startDate, End = endDate });
     }
 }
