@@ -69,6 +69,8 @@ namespace time.track.tests
         [InlineData("TaskManagement/SectorsDetails.aspx")]
         [InlineData("AccessControl/VisitorList.aspx")]
         [InlineData("time/track/portal/LogosPortal/ReturnCard.aspx")]
+        [InlineData("DashTemperature.aspx")]
+        [InlineData("TemperatureReport.aspx")]
         public void LicensedModulePageRefusesWithoutTheModule(string url)
         {
             using (var browser = new WebSession())
@@ -366,6 +368,22 @@ namespace time.track.tests
                 browser.Post(("listBox", index), ("ASPxButtonReport", "Generate"));
                 Assert.Matches(">" + employee.Name + "<.*?>" + zone + "<.*?>4:30<", browser.Html);
             }
+        }
+
+        /// <summary>Behind the temperature module's check: the readings recorded with the movements, elevated from 37.5, each and as an employee's totals.</summary>
+        [Fact]
+        public void TemperatureRecordsAreSplitAtTheElevatedTemperatureAndTotalled()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var day = new DateTime(2026, 2, 3);
+            foreach (var (hour, temperature) in new[] { (8, 36.6), (13, 38.2), (17, 37.5) })
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Temperature) VALUES (@id, @e, @date, @temperature)", new { id = Guid.NewGuid(), e = employee.IdEmployees, date = day.AddHours(hour), temperature });
+            var elevated = logic.DbMethods.GetTemperatureRecord(1, day, day.AddDays(1)).Rows.Cast<System.Data.DataRow>().Where(r => (string)r["name"] == employee.Name);
+            Assert.Equal(new[] { 38.2, 37.5 }, elevated.Select(r => Convert.ToDouble(r["temperature"])));
+            var totals = logic.DbMethods.GetTemperatureRecord(5, day, day.AddDays(1));
+            var normal = totals.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["name"] == employee.Name);
+            Assert.Equal((1, 36.6), (Convert.ToInt32(normal["readings"]), Convert.ToDouble(normal["maxTemperature"])));
         }
     }
 }

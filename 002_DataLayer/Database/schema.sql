@@ -1156,6 +1156,7 @@ CREATE TABLE Moviments (
     Photo nvarchar(max),
     SentToEticadata bit,
     StreetName nvarchar(max),
+    Temperature float,
     WorkCode nvarchar(max),
     Year int,
     CreatedAt datetime,

@@ -68,6 +68,8 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentCountPeople", Id = "ReportCountPeople", Text = () => Resx.CountEntriesExits, Url = "~/time/track/ReportCountPeople.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleReportCountPeople },
         new MenuItem { Parent = "ParentCountPeople", Id = "ReportCountPeopleByAccessZone", Text = () => Resx.CountByZone, Url = "~/time/track/ReportCountPeopleByAccessZone.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleReportCountPeopleByAccessZone },
         new MenuItem { Parent = "ParentCountPeople", Id = "ReportAccessZonesCapacity", Text = () => Resx.LotationControl, Url = "~/time/track/ReportAccessZonesCapacity.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleReportAccessZonesCapacity },
+        new MenuItem { Parent = "ParentTemperature", Id = "TemperatureDashboard", Text = () => Resx.TemperatureDashboard, Url = "~/DashTemperature.aspx" },
+        new MenuItem { Parent = "ParentTemperature", Id = "TemperatureReport", Text = () => Resx.TemperatureReport, Url = "~/TemperatureReport.aspx" },
         new MenuItem { Parent = "DashboardBI", Id = "DashboardBI", Text = () => Resx.Dashboard, Url = "~/DashboardBI.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "Employees", Text = () => Resx.Employees, Url = "~/EmployeeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesRead },
         new MenuItem { Parent = "ParentEmployees", Id = "Contacts", Text = () => Resx.Contacts, Url = "~/ContactsList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalContactList },
