@@ -94,6 +94,8 @@ namespace time.track.tests
         [InlineData("TaskManagement/SectorsDetails.aspx")]
         [InlineData("AccessControl/VisitorList.aspx")]
         [InlineData("time/track/portal/LogosPortal/ReturnCard.aspx")]
+        [InlineData("DashTemperature.aspx")]
+        [InlineData("TemperatureReport.aspx")]
         public void LicensedModulePageRefusesWithoutTheModule(string url)
         {
             using (var browser = new WebSession())
@@ -373,6 +375,196 @@ namespace time.track.tests
                 Assert.Contains("Daily schedule deleted successfully", browser.Html);
                 Assert.DoesNotContain(schedule.Name, browser.Html);
             }
+        }
+
+        /// <summary>An employee, a device in a new access zone of capacity 10, and the employee's access movements on that device at the given times.</summary>
+        static (EmployeeDto employee, Guid device, Guid zone, string name) AccessMovements(Logic logic, params DateTime[] dates)
+        {
+            var employee = NewEmployee(logic);
+            Guid zone = Guid.NewGuid(), device = Guid.NewGuid();
+            string name = "Zz door " + zone.ToString("N").Substring(0, 8);
+            logic.Database.GenericRepository.Execute("INSERT INTO AccessZones (IdAccessZones, Name, Enable, MaxCapacity) VALUES (@zone, @name, 1, 10); INSERT INTO Devices (IdDevices, Name, Enable, IsAccessDevice) VALUES (@device, @name, 1, 1); INSERT INTO AccessZonesDevices (IdAccessZonesDevices, IdAccessZones, IdDevices) VALUES (@link, @zone, @device)", new { zone, device, name, link = Guid.NewGuid() });
+            foreach (var date in dates)
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, IsAccessMoviment) VALUES (@id, @e, @date, @device, 1)", new { id = Guid.NewGuid(), e = employee.IdEmployees, date, device });
+            return (employee, device, zone, name);
+        }
+
+        [Fact]
+        public void ReportAccessMovementsListsTheMovementsWithTheirZone()
+        {
+            var (employee, _, _, name) = AccessMovements(Portal.NewLogic(), new DateTime(2026, 3, 4, 8, 15, 0), new DateTime(2026, 3, 9, 8, 0, 0));
+            using (var browser = Open("ReportAccessMovements.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + employee.Name + "<", browser.Html);
+                Assert.Contains("04-03-2026 08:15:00", browser.Html);
+                Assert.Equal(2, Regex.Matches(browser.Html, ">" + name + "<").Count);
+                Assert.DoesNotContain("09-03-2026", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccessEvacuationListsWhoseLastMovementIsOnTheDevice()
+        {
+            var logic = Portal.NewLogic();
+            var (inside, device, _, name) = AccessMovements(logic, DateTime.Now.AddMinutes(-30));
+            var (left, _, _, _) = AccessMovements(logic, DateTime.Now.AddMinutes(-20));
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, IsAccessMoviment) VALUES (@id, @e, @date, @device, 1)", new { id = Guid.NewGuid(), e = left.IdEmployees, date = DateTime.Now.AddMinutes(-40), device });
+            using (var browser = Open("ReportAccessEvacuation.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("TreeDeps$sel", inside.IdEmployees.ToString()), ("ASPxButtonReport", "See report"));
+                Assert.Contains("You must select a device", browser.Html);
+                browser.Post(("TreeDeps$sel", left.IdEmployees.ToString()), ("listBox", index), ("ASPxButtonReport", "See report"));
+                Assert.Contains("There arent data", browser.Html);
+                browser.Post(("TreeDeps$sel", inside.IdEmployees.ToString()), ("listBox", index), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">" + inside.Name + "<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccessDeviceMovementsListsTheDevicesMovements()
+        {
+            var (employee, _, _, name) = AccessMovements(Portal.NewLogic(), new DateTime(2026, 3, 4, 8, 15, 0), new DateTime(2026, 3, 4, 17, 45, 0), new DateTime(2026, 3, 9, 8, 0, 0));
+            using (var browser = Open("ReportAccessDeviceMovements.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("listBox", index), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Equal(2, Regex.Matches(browser.Html, ">" + employee.Name + "<").Count);
+                Assert.Contains("04-03-2026 17:45:00", browser.Html);
+                Assert.DoesNotContain("09-03-2026", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccessDeviceHourCountsTheAccessesOfEachHour()
+        {
+            var (_, _, _, name) = AccessMovements(Portal.NewLogic(), new DateTime(2026, 3, 4, 8, 15, 0), new DateTime(2026, 3, 4, 8, 45, 0), new DateTime(2026, 3, 4, 17, 5, 0));
+            using (var browser = Open("ReportAccessDeviceHour.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("listBox", index), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxRadioButtonList", "2"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("There arent data", browser.Html);
+                browser.Post(("listBox", index), ("ASPxRadioButtonList", "1"), ("ASPxButtonReport", "See report"));
+                Assert.Matches(">" + name + "<.*?>04-03-2026<(.*?>0<){8}.*?>2<(.*?>0<){8}.*?>1<(.*?>0<){6}.*?>3<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportDeviceMovimentsListsTheMovementsOfTheDevice()
+        {
+            var (employee, _, _, name) = AccessMovements(Portal.NewLogic(), new DateTime(2026, 3, 4, 8, 15, 0), new DateTime(2026, 3, 9, 8, 0, 0));
+            using (var browser = Open("time/track/ReportDeviceMoviments.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("You must select a device", browser.Html);
+                browser.Post(("listBox", index), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + name + "<.*?>" + employee.Name + "<.*?>04-03-2026 08:15:00<", browser.Html);
+                Assert.DoesNotContain("09-03-2026", browser.Html);
+            }
+        }
+
+        /// <summary>A zone's device with the people it counted today (its counters run up through the day): 3 and 2 entries at 8h, 4 entries and 1 exit at 17h.</summary>
+        static (Guid zone, string name) CountedPeople(Logic logic)
+        {
+            var (_, device, zone, name) = AccessMovements(logic);
+            foreach (var (hour, entries, exits) in new[] { (8.1, 3, 0), (8.7, 5, 0), (17.0, 9, 1) })
+                logic.Database.AddCountPeopleManualValueDto(new CountPeopleManualValueDto { IdCountPeopleManualValues = Guid.NewGuid(), IdDevices = device, Date = DateTime.Today.AddHours(hour), NumberEntries = entries, NumberExits = exits });
+            return (zone, name);
+        }
+
+        [Fact]
+        public void ReportCountPeopleCountsTheEntriesOfEachHour()
+        {
+            var (_, name) = CountedPeople(Portal.NewLogic());
+            using (var browser = Open("time/track/ReportCountPeople.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("listBox", index), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + name + "<(.*?>0<){8}.*?>5<(.*?>0<){8}.*?>4<(.*?>0<){6}.*?>9<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportCountPeopleByAccessZoneCountsTheExitsOfTheZonesDays()
+        {
+            var (zone, name) = CountedPeople(Portal.NewLogic());
+            using (var browser = Open("time/track/ReportCountPeopleByAccessZone.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + name).Groups[1].Value;
+                browser.Post(("ASPxComboBoxAccessZones", index), ("ASPxRadioButtonList", "1"), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + name + "<(.*?>0<){17}.*?>1<(.*?>0<){6}.*?>1<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccessZonesCapacityShowsThePeopleInsideTheZone()
+        {
+            var (_, name) = CountedPeople(Portal.NewLogic());
+            using (var browser = Open("time/track/ReportAccessZonesCapacity.aspx"))
+            {
+                browser.Post(("ASPxButtonReport", "Generate"));
+                Assert.Contains("Tem de escolher uma zona", browser.Html);
+                string index = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + name).Groups[1].Value;
+                browser.Post(("ASPxComboBoxAccessZones", index), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + name + "<.*?08:06:00<.*?08:42:00<.*?>3<.*?>10<.*?>Free<.*?>8<.*?>10<.*?>Free<", browser.Html);
+            }
+        }
+
+        /// <summary>An active zone and an employee's movements in it at 8:00, 12:30 and 14:00 of a day.</summary>
+        static (EmployeeDto employee, string zone) ZoneMovements(Logic logic)
+        {
+            var employee = NewEmployee(logic);
+            Guid zone = Guid.NewGuid();
+            string name = "Zone " + zone.ToString("N").Substring(0, 8);
+            logic.Database.GenericRepository.Execute("INSERT INTO Zones (IdZones, Name, Active) VALUES (@zone, @name, 1)", new { zone, name });
+            foreach (var hour in new[] { 8, 12.5, 14 })
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, IdZones) VALUES (@id, @e, @date, @zone)", new { id = Guid.NewGuid(), e = employee.IdEmployees, date = new DateTime(2026, 3, 4).AddHours(hour), zone });
+            return (employee, name);
+        }
+
+        [Fact]
+        public void ReportMovementsByZoneListsTheZonesMovements()
+        {
+            var (employee, zone) = ZoneMovements(Portal.NewLogic());
+            using (var browser = Open("time/track/ReportMovementsByZone.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + zone).Groups[1].Value;
+                browser.Post(("listBox", index), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "Generate"));
+                Assert.Equal(3, Regex.Matches(browser.Html, ">" + employee.Name + "<").Count);
+                Assert.Matches(">" + zone + "<.*?>04-03-2026 12:30:00<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportAccumulatedPerZoneSumsTheTimeOfEachPairOfMovements()
+        {
+            var (employee, zone) = ZoneMovements(Portal.NewLogic());
+            using (var browser = Open("ReportAccumulatedPerZone.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + zone).Groups[1].Value;
+                browser.Post(("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("You must select a device", browser.Html);
+                browser.Post(("listBox", index), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(">" + employee.Name + "<.*?>" + zone + "<.*?>4:30<", browser.Html);
+            }
+        }
+
+        /// <summary>Behind the temperature module's check: the readings recorded with the movements, elevated from 37.5, each and as an employee's totals.</summary>
+        [Fact]
+        public void TemperatureRecordsAreSplitAtTheElevatedTemperatureAndTotalled()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var day = new DateTime(2026, 2, 3);
+            foreach (var (hour, temperature) in new[] { (8, 36.6), (13, 38.2), (17, 37.5) })
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Temperature) VALUES (@id, @e, @date, @temperature)", new { id = Guid.NewGuid(), e = employee.IdEmployees, date = day.AddHours(hour), temperature });
+            var elevated = logic.DbMethods.GetTemperatureRecord(1, day, day.AddDays(1)).Rows.Cast<System.Data.DataRow>().Where(r => (string)r["name"] == employee.Name);
+            Assert.Equal(new[] { 38.2, 37.5 }, elevated.Select(r => Convert.ToDouble(r["temperature"])));
+            var totals = logic.DbMethods.GetTemperatureRecord(5, day, day.AddDays(1));
+            var normal = totals.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["name"] == employee.Name);
+            Assert.Equal((1, 36.6), (Convert.ToInt32(normal["readings"]), Convert.ToDouble(normal["maxTemperature"])));
         }
     }
 }

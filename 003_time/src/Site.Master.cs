@@ -57,8 +57,19 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentReports", Id = "ReportMonthlySummary", Text = () => Resx.ReportMonthlySummary, Url = "~/time/track/ReportEmployeesMonthWorkResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMonthResume },
         new MenuItem { Parent = "ParentReports", Id = "ReportAccessEmployeeDetails", Text = () => Resx.IndividualDetails, Url = "~/ReportAccessEmployeeDetails.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsEmployeesDetails },
         new MenuItem { Parent = "ParentReports", Id = "ReportAccessEmployeeMovements", Text = () => Resx.HitsEmployees, Url = "~/ReportAccessEmployeeMovements.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsEmployeessAccess },
+        new MenuItem { Parent = "ParentReports", Id = "ReportAccessMovements", Text = () => Resx.Movements, Url = "~/ReportAccessMovements.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsMovements },
+        new MenuItem { Parent = "ParentReports", Id = "ReportAccessEvacuation", Text = () => Resx.Evacuation, Url = "~/ReportAccessEvacuation.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsDevicessAccess },
+        new MenuItem { Parent = "ParentReports", Id = "ReportAccessDeviceMovements", Text = () => Resx.DevicesAccesses, Url = "~/ReportAccessDeviceMovements.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsDevicessAccess },
+        new MenuItem { Parent = "ParentReports", Id = "ReportAccessDeviceHour", Text = () => Resx.DailyAccesses, Url = "~/ReportAccessDeviceHour.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsDevicessAccess },
+        new MenuItem { Parent = "ParentReports", Id = "ReportMovementsByZone", Text = () => Resx.MovementsByZone, Url = "~/time/track/ReportMovementsByZone.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsAccumulatedPerWeek },
+        new MenuItem { Parent = "ParentReports", Id = "ReportAccumulatedPerZone", Text = () => Resx.ReportAccumulatedPerZone, Url = "~/ReportAccumulatedPerZone.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsAccumulatedPerWeek },
         new MenuItem { Parent = "ParentReports", Id = "ReportAccessEmployeesTime", Text = () => Resx.AccessTimes, Url = "~/ReportAccessEmployeesTime.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessReportsDevicessAccess },
         new MenuItem { Parent = "ParentCountPeople", Id = "CountPeopleDashboard", Text = () => Resx.Dashboard, Url = "~/DashboardCountPeople.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleDashboard },
+        new MenuItem { Parent = "ParentCountPeople", Id = "ReportCountPeople", Text = () => Resx.CountEntriesExits, Url = "~/time/track/ReportCountPeople.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleReportCountPeople },
+        new MenuItem { Parent = "ParentCountPeople", Id = "ReportCountPeopleByAccessZone", Text = () => Resx.CountByZone, Url = "~/time/track/ReportCountPeopleByAccessZone.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleReportCountPeopleByAccessZone },
+        new MenuItem { Parent = "ParentCountPeople", Id = "ReportAccessZonesCapacity", Text = () => Resx.LotationControl, Url = "~/time/track/ReportAccessZonesCapacity.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleReportAccessZonesCapacity },
+        new MenuItem { Parent = "ParentTemperature", Id = "TemperatureDashboard", Text = () => Resx.TemperatureDashboard, Url = "~/DashTemperature.aspx" },
+        new MenuItem { Parent = "ParentTemperature", Id = "TemperatureReport", Text = () => Resx.TemperatureReport, Url = "~/TemperatureReport.aspx" },
         new MenuItem { Parent = "DashboardBI", Id = "DashboardBI", Text = () => Resx.Dashboard, Url = "~/DashboardBI.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "Employees", Text = () => Resx.Employees, Url = "~/EmployeeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesRead },
         new MenuItem { Parent = "ParentEmployees", Id = "Contacts", Text = () => Resx.Contacts, Url = "~/ContactsList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalContactList },
@@ -104,6 +115,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentDevices", Id = "Devices", Text = () => Resx.Devices, Url = "~/Devices/DeviceList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsDevicesRead },
         new MenuItem { Parent = "ParentDevices", Id = "AuthenticationPath", Text = () => Resx.AuthenticationProcess, Url = "~/Devices/AuthenticationPathList.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessAuthenticationPath },
         new MenuItem { Parent = "ParentDevices", Id = "EmployeesOnDevices", Text = () => Resx.EmployeesOnDevices, Url = "~/Devices/EmployeesDeviceSync.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalDevicesSync },
+        new MenuItem { Parent = "ParentDevices", Id = "DevicesMovements", Text = () => Resx.DevicesMovements, Url = "~/time/track/ReportDeviceMoviments.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsAccumulatedPerWeek },
         new MenuItem { Parent = "ParentDevices", Id = "Comms", Text = () => Resx.Comms, Url = "~/Devices/EmployeesDeviceComms.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalDevicesSync },
         new MenuItem { Parent = "ParentDevices", Id = "AccessMovements", Text = () => Resx.AccessMovements, Url = "~/time/track/ReportAccessMoviments_Index.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },
         new MenuItem { Parent = "ParentImportExport", Id = "ParentImportExport", Text = () => Resx.ImportExport, Url = "~/DashboardImportExport.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalImportExport },
@@ -194,7 +206,7 @@ public partial class Site : MasterPage
 
     protected string MenuHtml()
     {
-        var logic = (Session["timeTrackLogic"] as TimeTrack)?.Logic;
+        var logic = (Session["timeTrackLogic"] as TimeLogic.TimeTrack)?.Logic;
         string activeParent = Session["ActiveParentMenuItemId"] as string, activeChild = Session["ActiveChildMenuItemId"] as string;
         var html = new System.Text.StringBuilder();
         foreach (var parent in Parents)
