@@ -266,5 +266,24 @@ namespace time.track.tests
             }
             Assert.Equal(0, logic.Database.GenericRepository.QueryCustom<int>("SELECT Status FROM SchedulesChanges WHERE IdSchedulesChange = @change", new { change }).Single());
         }
+
+        [Fact]
+        public void ReportEmployeesSchedulesListsTheDaysWithTheirSchedule()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Day " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "DS", Enabled = true, EntryHour = new DateTime(1900, 1, 1, 8, 30, 0), ExitHour = new DateTime(1900, 1, 1, 17, 15, 0) };
+            logic.Database.AddScheduleDto(plan);
+            foreach (var day in new[] { new DateTime(2026, 4, 6), new DateTime(2026, 4, 8), new DateTime(2026, 5, 6) })
+                logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = day, IdEmployee = employee.IdEmployees, IdSchedule = plan.IdSchedules });
+            using (var browser = Admin().Get("time/track/ReportEmployeesSchedules.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButtonReport", "Generate"));
+                Assert.Equal(2, Regex.Matches(browser.Html, "DS - " + plan.Name).Count);
+                Assert.Contains("08-04-2026", browser.Html);
+                Assert.Contains("17:15", browser.Html);
+                Assert.DoesNotContain("06-05-2026", browser.Html);
+            }
+        }
     }
 }
