@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
@@ -284,6 +285,45 @@ namespace time.track.tests
                 Assert.Contains("17:15", browser.Html);
                 Assert.DoesNotContain("06-05-2026", browser.Html);
             }
+        }
+
+        [Fact]
+        public void ReportEmployeesWeekSchedulesShowsTheWeeksHoursPerDay()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var h = new DateTime(1900, 1, 1);
+            foreach (var (day, worked) in new[] { (new DateTime(2026, 4, 6), 7.5), (new DateTime(2026, 4, 8), 8.75), (new DateTime(2026, 4, 14), 3.0) })
+                logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, EfectiveWorkHours = h.AddHours(worked), MinWorkHours = h.AddHours(8) });
+            using (var browser = Admin().Get("time/track/ReportEmployeesWeekSchedules.aspx"))
+            {
+                browser.Post(("ASPxComboBoxYear", "16"), ("ASPxComboBoxMonth", "3"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxWeek", "1"), ("ASPxButtonReport", "See"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains("07:30", browser.Html);
+                Assert.Contains("08:45", browser.Html);
+                Assert.Contains("16:15", browser.Html);
+                Assert.Contains("00:15", browser.Html);
+                Assert.DoesNotContain("03:00", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeesScheduleIsRefusedWithoutTheScalesModuleAndItsWeekHasEachDaysSchedule()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ReportEmployeesSchedule.aspx").Html);
+            var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Week plan", Abbreviation = "WK", Enabled = true, EntryHour = new DateTime(1900, 1, 1, 9, 0, 0), ExitHour = new DateTime(1900, 1, 1, 18, 0, 0) };
+            Portal.NewLogic().Database.AddScheduleDto(plan);
+            var logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = new DateTime(2026, 4, 7), IdEmployee = employee.IdEmployees, IdSchedule = plan.IdSchedules });
+            var report = new time.track.logic.Reporting.ScheduleReport(logic).GetScheduleByWeekReport(new List<EmployeeReportDto> { new EmployeeReportDto { IdEmployees = employee.IdEmployees, Name = employee.Name } }, new DateTime(2026, 4, 6), new DateTime(2026, 4, 12));
+            var document = new EmployeesSchedulesXtraReport(logic);
+            document.AddData(report, "6 a 12", 2026, false);
+            document.CreateDocument();
+            Assert.Contains("WK - 09:00 - 18:00", document.ExportToHtmlString());
         }
     }
 }

@@ -1,0 +1,20 @@
+using time.track.logic;
+using time.track.resources.Resources.Localization;
+using time.track.utils.ReportViewModel;
+
+namespace time.track
+{
+    /// <summary>Weekly scale: each employee's schedule on each day of the week.</summary>
+    public class EmployeesSchedulesXtraReport : WeekColumnsXtraReport
+    {
+        public EmployeesSchedulesXtraReport(Logic logic) : base(logic, withDepartment: false, withTotals: false)
+        {
+        }
+
+        public void AddData(ScheduleByWeekViewModel data, string week, int year, bool brandConfig)
+        {
+            var h = data.ScheduleByWeekHeader;
+            Fill(data.ScheduleByWeekData, new[] { h.MondayValue, h.TuesdayValue, h.WednesdayValue, h.ThursdayValue, h.FridayValue, h.SaturdayValue, h.SundayValue }, Resx.ReportWeeklyScale, week, year, brandConfig);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+public partial class ReportEmployeesSchedule
+{
+    protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+    protected global::DevExpress.Web.ASPxImage PageHeaderImage;
+    protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+    protected global::DevExpress.Web.ASPxLabel ASPxLabelDepartment;
+    protected SelectionTree SelectionTree;
+    protected global::DevExpress.Web.ASPxLabel ASPxLabelYear;
+    protected global::DevExpress.Web.ASPxComboBox ASPxComboBoxYear;
+    protected global::DevExpress.Web.ASPxLabel ASPxLabelMonth;
+    protected global::DevExpress.Web.ASPxComboBox ASPxComboBoxMonth;
+    protected global::DevExpress.Web.ASPxLabel ASPxLabelWeek;
+    protected global::DevExpress.Web.ASPxComboBox ASPxComboBoxWeek;
+    protected global::DevExpress.Web.ASPxButton ASPxButtonReport;
+    protected global::DevExpress.XtraReports.Web.ASPxWebDocumentViewer ASPxWebDocumentViewer1;
+}
