@@ -325,5 +325,28 @@ namespace time.track.tests
             document.CreateDocument();
             Assert.Contains("WK - 09:00 - 18:00", document.ExportToHtmlString());
         }
+
+        [Fact]
+        public void ReportEmployeesScalesListsTheScalesOfThePeriod()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var names = new[] { "Night " + Guid.NewGuid().ToString("N").Substring(0, 6), "Day " + Guid.NewGuid().ToString("N").Substring(0, 6), "Old " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            var periods = new[] { (new DateTime(2026, 4, 1), new DateTime(2026, 4, 15)), (new DateTime(2026, 4, 16), new DateTime(2026, 6, 30)), (new DateTime(2026, 1, 1), new DateTime(2026, 3, 31)) };
+            for (int i = 0; i < 3; i++)
+            {
+                var scale = Guid.NewGuid();
+                logic.Database.GenericRepository.Execute("INSERT INTO ScalesServices (Id_ScalesServices, Name) VALUES (@scale, @name)", new { scale, name = names[i] });
+                logic.Database.GenericRepository.Insert(new EmployeeScaleServiceDto { IdEmployeesScaleServices = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Id_ScalesServices = scale, StartDate = periods[i].Item1, EndDate = periods[i].Item2 });
+            }
+            using (var browser = Admin().Get("time/track/ReportEmployeesScales.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-01"), ("ASPxDateEditEndDate", "2026-04-30"), ("ASPxButtonReport", "See"));
+                Assert.Contains(names[0], browser.Html);
+                Assert.Contains("16-04-2026", browser.Html);
+                Assert.Contains("30-06-2026", browser.Html);
+                Assert.DoesNotContain(names[2], browser.Html);
+            }
+        }
     }
 }

@@ -6,6 +6,7 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
+using Resources = time.track.resources.Resources;
 using time.track.logic.Dtos;
 using time.track.utils;
 using ReportViewModel = time.track.utils.ReportViewModel;
