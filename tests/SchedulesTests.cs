@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
@@ -347,6 +348,34 @@ namespace time.track.tests
                 Assert.Contains("30-06-2026", browser.Html);
                 Assert.DoesNotContain(names[2], browser.Html);
             }
+        }
+
+        static EmployeeDto EmployeeWithDays(Logic logic, params (DateTime day, double expected, double worked)[] days)
+        {
+            var employee = NewEmployee(logic);
+            var h = new DateTime(1900, 1, 1);
+            foreach (var (day, expected, worked) in days)
+                logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, MinWorkHours = h.AddHours(expected), EfectiveWorkHours = h.AddHours(worked), M1 = day.AddHours(8), M2 = day.AddHours(8 + worked) });
+            return employee;
+        }
+
+        [Fact]
+        public void ReportBalanceGivesEachEmployeesBalanceOfThePeriod()
+        {
+            var logic = Portal.NewLogic();
+            var employee = EmployeeWithDays(logic, (new DateTime(2026, 4, 6), 8, 7.5), (new DateTime(2026, 4, 7), 8, 9), (new DateTime(2026, 3, 2), 8, 2));
+            using (var browser = Admin().Get("ReportBalance.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxCheckBoxUseFilterDate", "on"), ("ASPxButtonReport", "See"));
+                Assert.Contains("16:30", browser.Html);
+                Assert.Contains("00:30", browser.Html);
+                Assert.Contains("15:30", browser.Html);
+                Assert.DoesNotContain("02-03-2026", browser.Html);
+            }
+            DataTable days = null, employees = null;
+            Reporting.logicReportBalance.ConsultData(logic, "'" + employee.IdEmployees + "'", new DateTime(2026, 4, 1), new DateTime(2026, 4, 30, 23, 59, 59), true, true, ref days, ref employees, false);
+            Assert.Equal(3, days.Rows.Count);
+            Assert.Equal("-05:30", employees.Rows[0]["balance"]);
         }
     }
 }
