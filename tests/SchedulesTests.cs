@@ -377,5 +377,19 @@ namespace time.track.tests
             Assert.Equal(3, days.Rows.Count);
             Assert.Equal("-05:30", employees.Rows[0]["balance"]);
         }
+
+        [Fact]
+        public void ReportAccumulatedPerWeekSumsEachWeekAndAccumulatesTheBalance()
+        {
+            var logic = Portal.NewLogic();
+            var employee = EmployeeWithDays(logic, (new DateTime(2026, 4, 6), 8, 9), (new DateTime(2026, 4, 8), 8, 8.5), (new DateTime(2026, 4, 13), 8, 6));
+            using (var browser = Admin().Get("ReportAccumulatedPerWeek.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButtonReport", "See"));
+                string text = Regex.Replace(browser.Html, "<[^>]+>", " ");
+                Assert.Matches(@"15\s+06-04-2026\s+08-04-2026\s+16:00\s+17:30\s+01:30\s+01:30", text);
+                Assert.Matches(@"16\s+13-04-2026\s+13-04-2026\s+08:00\s+06:00\s+-02:00\s+-00:30", text);
+            }
+        }
     }
 }

@@ -53,6 +53,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentReports", Id = "ReportWorkingHours", Text = () => Resx.ReportWorkingHours, Url = "~/time/track/ReportW_WorkingHours_Webform.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsWorkHours },
         new MenuItem { Parent = "ParentReports", Id = "WeekReport", Text = () => Resx.WeekReport, Url = "~/time/track/ReportEmployeesWeekSchedules.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsWeekScale },
         new MenuItem { Parent = "ParentReports", Id = "ReportBalance", Text = () => Resx.ReportBalance, Url = "~/ReportBalance.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsBalance },
+        new MenuItem { Parent = "ParentReports", Id = "ReportAccumulatedPerWeek", Text = () => Resx.ReportAccumulatedPerWeek, Url = "~/ReportAccumulatedPerWeek.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsAccumulatedPerWeek },
         new MenuItem { Parent = "ParentReports", Id = "ReportSystemAudit", Text = () => Resx.Audit, Url = "~/ReportSystemAudit.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsAudit },
         new MenuItem { Parent = "ParentReports", Id = "ReportSGACustomExcel", Text = () => Resx.CustomExport, Url = "~/ReportSGACustomExcel.aspx" },
         new MenuItem { Parent = "ParentReports", Id = "ReportTimesheet", Text = () => Resx.Timesheet, Url = "~/ReportTimesheet.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportTimeSheet },
