@@ -391,5 +391,23 @@ namespace time.track.tests
                 Assert.Matches(@"16\s+13-04-2026\s+13-04-2026\s+08:00\s+06:00\s+-02:00\s+-00:30", text);
             }
         }
+
+        [Fact]
+        public void ReportMealAllowanceDiscountsTheDaysOfAbsencesThatDiscountIt()
+        {
+            var logic = Portal.NewLogic();
+            var employee = EmployeeWithDays(logic, (new DateTime(2026, 4, 6), 8, 8), (new DateTime(2026, 4, 7), 8, 4), (new DateTime(2026, 4, 8), 8, 5), (new DateTime(2026, 4, 9), 8, 0));
+            foreach (var (day, discounts) in new[] { (new DateTime(2026, 4, 7), true), (new DateTime(2026, 4, 8), false) })
+            {
+                var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Meal " + discounts, Code = "M", Abbreviation = "M", Description = "m", DiscountMealAllowance = discounts };
+                logic.Database.GenericRepository.Insert(reason);
+                logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Reason = reason.IdReasons, StartDate = day.AddHours(9), EndDate = day.AddHours(13), DateOfProccess = day, Approved = true, ApprovedBySuperior = true });
+            }
+            using (var browser = Admin().Get("ReportMealAllowance.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-01"), ("ASPxDateEditEndDate", "2026-04-30"), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(employee.Name + @"\s+\S*\s+3\s+1\s+2\s", Regex.Replace(browser.Html, "<[^>]+>", " "));
+            }
+        }
     }
 }

@@ -70,6 +70,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentEmployees", Id = "Subordinate", Text = () => Resx.Subordinate, Url = "~/ReportEmployeesSubordinate.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "DaysClosed", Text = () => Resx.DaysClosed, Url = "~/ReportEmployeesDaysClosed.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "ReportSummaryEmployees", Text = () => Resx.ReportSummaryEmployees, Url = "~/time/track/ReportEmployeesSchedules.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsEmployeesResume },
+        new MenuItem { Parent = "ParentEmployees", Id = "MealAllowance", Text = () => Resx.MealAllowance, Url = "~/ReportMealAllowance.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },
         new MenuItem { Parent = "ParentEmployees", Id = "ReportMoviments", Text = () => Resx.ReportMoviments, Url = "~/ReportEmployeeMoviments.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },
         new MenuItem { Parent = "ParentEmployees", Id = "AccumulatedTraining", Text = () => Resx.AccumulatedTraining, Url = "~/ReportTraining.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },
         new MenuItem { Parent = "ParentEmployees", Id = "ProfessionalCategory", Text = () => Resx.ProfessionalCategory, Url = "~/ReportCareerFunction.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportsMoviments },

@@ -21,5 +21,30 @@ namespace time.track.logic.Reporting
                     });
             return result;
         }
+
+        /// <summary>
+        /// Each employee's meal allowance in the range: the days with effective work, less those with an approved absence
+        /// whose reason discounts the meal allowance; employees without worked days are left out.
+        /// </summary>
+        public MealAllowanceReportViewModel GetMealAllowanceReport(List<Guid> idEmployees, DateTime startDate, DateTime endDate)
+        {
+            var result = new MealAllowanceReportViewModel { Rows = new List<MealAllowanceRowViewModel>() };
+            if (idEmployees == null || idEmployees.Count == 0)
+                return result;
+            var days = pLogic.Database.GetWorkResumeListDto(idEmployees, startDate.Date, endDate.GetEndDay()).Where(x => x.EfectiveWorkHoursTimeSpan > TimeSpan.Zero).ToList();
+            var discounting = pLogic.Database.GetAbsencesWithReasonListDto(idEmployees, startDate.Date, endDate.GetEndDay()).Where(x => x.Reason.DiscountMealAllowance).ToList();
+            foreach (var row in pLogic.Database.GetEmployeesReportRows(idEmployees, (e, department) => new { e.IdEmployees, Row = new MealAllowanceRowViewModel { Number = e.Number, Name = e.Name, DepartmentName = department } }))
+            {
+                var worked = days.Where(x => x.IdEmployee == row.IdEmployees).Select(x => x.Date.Date).Distinct().ToList();
+                if (worked.Count == 0)
+                    continue;
+                var absences = discounting.Where(x => x.Absence.IdEmployees == row.IdEmployees).ToList();
+                row.Row.WorkedDays = worked.Count;
+                row.Row.DiscountedDays = worked.Count(d => absences.Any(a => a.StartDate.Date <= d && a.EndDate >= d));
+                row.Row.MealAllowanceDays = row.Row.WorkedDays - row.Row.DiscountedDays;
+                result.Rows.Add(row.Row);
+            }
+            return result;
+        }
     }
 }
