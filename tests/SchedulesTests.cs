@@ -409,5 +409,28 @@ namespace time.track.tests
                 Assert.Matches(employee.Name + @"\s+\S*\s+3\s+1\s+2\s", Regex.Replace(browser.Html, "<[^>]+>", " "));
             }
         }
+
+        [Fact]
+        public void AccessScheduleConsultListsTheEmployeesWithAndWithoutAnAccessSchedule()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto with = NewEmployee(logic), without = NewEmployee(logic);
+            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Name = "Doors " + Guid.NewGuid().ToString("N").Substring(0, 6), Enable = true };
+            logic.Database.GenericRepository.Insert(schedule);
+            logic.Database.GenericRepository.Insert(new TimeZoneEmployeeScheduleDto { IdTimeZonesEmployeesSchedules = Guid.NewGuid(), IdEmployees = with.IdEmployees, IdTimeZones = schedule.IdAccessSchedules, StartDate = new DateTime(2026, 4, 1), EndDate = new DateTime(2026, 12, 31) });
+            using (var browser = Admin().Get("AccessScheduleConsult.aspx"))
+            {
+                Assert.Matches(with.Name + "(?:(?!</tr>).)*" + schedule.Name + "(?:(?!</tr>).)*31/12/2026", browser.Html);
+                Assert.DoesNotContain(without.Name, browser.Html);
+                browser.Post(("ASPxRadioButtonList", "1"));
+                Assert.Contains(without.Name, browser.Html);
+                Assert.DoesNotContain(with.Name, browser.Html);
+                Assert.Contains("Module not purchased", browser.Get("AccessScheduleConsult.aspx?option=1").Html);
+            }
+            var visitor = Guid.NewGuid();
+            logic.Database.GenericRepository.Execute("INSERT INTO Visitors (IdVisitors, Name, Number, Active) VALUES (@visitor, 'Visitor P60', 60, 1)", new { visitor });
+            Assert.Contains(logic.Database.GetAccessScheduleConsultListDto(3), x => x.Id == visitor);
+            Assert.DoesNotContain(logic.Database.GetAccessScheduleConsultListDto(2), x => x.Id == visitor);
+        }
     }
 }

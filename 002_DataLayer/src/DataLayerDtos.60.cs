@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using time.track.logic.Dtos;
 using time.track.utils.ReportViewModel;
 
 namespace DataLayer
@@ -14,5 +15,23 @@ namespace DataLayer
                 INNER JOIN ScalesServices s ON s.Id_ScalesServices = es.Id_ScalesServices LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
                 WHERE es.DeletedAt IS NULL AND es.IdEmployees IN @Ids AND es.StartDate <= @End AND es.EndDate >= @Start
                 ORDER BY e.Number, es.StartDate", new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
+
+        /// <summary>
+        /// The access schedules assigned, by option: 0 the employees' schedules, 1 the enabled employees without one,
+        /// 2 the visitors' schedules, 3 the active visitors without one; by name.
+        /// </summary>
+        public List<AccessScheduleConsultDto> GetAccessScheduleConsultListDto(int option)
+        {
+            bool visitors = option >= 2;
+            string people = visitors ? "SELECT IdVisitors AS Id, Number, Name FROM Visitors WHERE DeletedAt IS NULL AND Active = 1"
+                : "SELECT IdEmployees AS Id, Number, Name FROM Employees WHERE DeletedAt IS NULL AND Enable = 1";
+            string schedules = visitors ? "SELECT IdVisitors AS Id, IdTimeZones, StartDate, EndDate FROM TimeZonesVisitorsSchedules WHERE DeletedAt IS NULL"
+                : "SELECT IdEmployees AS Id, IdTimeZones, StartDate, EndDate FROM TimeZonesEmployeesSchedules WHERE DeletedAt IS NULL";
+            string query = option % 2 == 0
+                ? $@"SELECT p.Id, p.Number, p.Name, a.Name AS AccessSchedule, t.StartDate, t.EndDate FROM ({people}) p
+                    INNER JOIN ({schedules}) t ON t.Id = p.Id LEFT JOIN AccessSchedules a ON a.IdAccessSchedules = t.IdTimeZones ORDER BY p.Name, t.StartDate"
+                : $"SELECT p.Id, p.Number, p.Name FROM ({people}) p WHERE p.Id NOT IN (SELECT Id FROM ({schedules}) t) ORDER BY p.Name";
+            return GenericRepository.QueryCustom<AccessScheduleConsultDto>(query).ToList();
+        }
     }
 }
