@@ -432,5 +432,27 @@ namespace time.track.tests
             Assert.Contains(logic.Database.GetAccessScheduleConsultListDto(3), x => x.Id == visitor);
             Assert.DoesNotContain(logic.Database.GetAccessScheduleConsultListDto(2), x => x.Id == visitor);
         }
+
+        [Fact]
+        public void SchedulesChangesRequestsListAcceptsAndRefusesASwap()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto asker = NewEmployee(logic), asked = NewEmployee(logic);
+            var request = Guid.NewGuid();
+            foreach (var (id, day) in new[] { (request, new DateTime(2026, 4, 7)), (Guid.NewGuid(), new DateTime(2026, 5, 7)) })
+                logic.Database.GenericRepository.Execute("INSERT INTO SchedulesChangesRequests (IdSchedulesChangesRequests, IdEmployees1, IdEmployees2, Date) VALUES (@id, @asker, @asked, @day)", new { id, asker = asker.IdEmployees, asked = asked.IdEmployees, day });
+            (string, string)[] consult(string filter) => new[] { ("TreeDeps$sel", asker.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxRadioButtonList", filter), ("ASPxButtonConsult", "Consult") };
+            string Button(WebSession browser, string id) => Regex.Match(browser.Html, "name=\"([^\"]+\\$" + id + ")\"").Groups[1].Value;
+            using (var browser = Admin().Get("SchedulesChangesRequestsList.aspx").Post(consult("3")))
+            {
+                Assert.Matches("07/04/2026(?:(?!</tr>).)*" + asked.Name, browser.Html);
+                Assert.DoesNotContain("07/05/2026", browser.Html);
+                browser.Post(("TreeDeps$sel", asker.IdEmployees.ToString()), ("__EVENTTARGET", Button(browser, "ButtonAprovar")));
+                browser.Post(("TreeDeps$sel", asker.IdEmployees.ToString()), ("__EVENTTARGET", Button(browser, "ButtonRecusarSuperior")));
+                Assert.DoesNotContain("07/04/2026", browser.Post(consult("0")).Html);
+            }
+            var statuses = logic.Database.GenericRepository.QueryDataTable("SELECT Status, StatusSuperior FROM SchedulesChangesRequests WHERE IdSchedulesChangesRequests = @request", new { request }).Rows[0];
+            Assert.Equal(new object[] { 1, 2 }, statuses.ItemArray);
+        }
     }
 }

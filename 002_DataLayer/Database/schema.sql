@@ -1489,6 +1489,8 @@ CREATE TABLE SchedulesChangesRequests (
     IdEmployees1 uniqueidentifier,
     IdEmployees2 uniqueidentifier,
     Date datetime,
+    Status int,
+    StatusSuperior int,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime

@@ -176,6 +176,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentSettings", Id = "Profiles", Text = () => Resx.Profiles, Url = "~/Users/ProfileList.aspx" },
         new MenuItem { Parent = "ParentSchedules", Id = "SchedulesChanges", Text = () => Resx.ExchangeConsultation, Url = "~/Schedules/SchedulesChangesList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesChangesList },
         new MenuItem { Parent = "ParentSchedules", Id = "SchedulesChangesBetweenEmployees", Text = () => "Trocas entre Funcionários", Url = "~/Schedules/SchedulesChangesBetweenEmployees.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesChangesEmployees },
+        new MenuItem { Parent = "ParentSchedules", Id = "SchedulesChangesRequestsList", Text = () => "Consulta de trocas entre funcionários", Url = "~/SchedulesChangesRequestsList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalSchedulesChangesRequests },
         new MenuItem { Parent = "ParentSchedules", Id = "ChangeWorkPlane", Text = () => Resx.ChangesInTheWorkPlan, Url = "~/Schedules/ChangeWorkPlane.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalChangeWorkPlan },
         new MenuItem { Parent = "ParentSettings", Id = "ChangePassword", Text = () => Resx.ChangePassword, Url = "~/Common/EditAcount.aspx" },
     };
