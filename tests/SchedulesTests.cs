@@ -454,5 +454,16 @@ namespace time.track.tests
             var statuses = logic.Database.GenericRepository.QueryDataTable("SELECT Status, StatusSuperior FROM SchedulesChangesRequests WHERE IdSchedulesChangesRequests = @request", new { request }).Rows[0];
             Assert.Equal(new object[] { 1, 2 }, statuses.ItemArray);
         }
+
+        [Fact]
+        public void ScheduleSequenceApplyIsRefusedWithoutTheScalesModuleAndKnowsTheHolidays()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ScheduleSequenceApply.aspx").Html);
+            var logic = Portal.NewLogic();
+            logic.Database.GenericRepository.Execute("INSERT INTO Holidays (idHolidays, date) VALUES (@id, @day)", new { id = Guid.NewGuid(), day = new DateTime(2031, 6, 10) });
+            Assert.True(logic.IsHoliday(10, 6, 2031));
+            Assert.False(logic.IsHoliday(11, 6, 2031));
+        }
     }
 }

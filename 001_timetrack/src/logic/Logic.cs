@@ -12,7 +12,7 @@ namespace time.track.logic
     /// <summary>
     /// Entry point of the logic layer for one client: database access, parameters, logged user details and core rules.
     /// </summary>
-    public class Logic
+    public partial class Logic
     {
         public string ClientId { get; }
         public bool UseCloud { get; }

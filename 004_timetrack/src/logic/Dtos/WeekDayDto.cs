@@ -4,7 +4,7 @@ using time.track.resources.Resources.Localization;
 
 namespace time.track.logic.Dtos
 {
-    public class WeekDayDto
+    public partial class WeekDayDto
     {
         [Key]
         public int Id { get; set; } = 1;
