@@ -465,5 +465,29 @@ namespace time.track.tests
             Assert.True(logic.IsHoliday(10, 6, 2031));
             Assert.False(logic.IsHoliday(11, 6, 2031));
         }
+
+        [Fact]
+        public void ScaleServiceDetailsIsRefusedWithoutItsModuleAndSavesOnlyTheEditedSchedulesAndRules()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ScaleServiceDetails.aspx").Html);
+            var db = Portal.NewLogic().Database;
+            var service = new ScaleServiceDto { Name = "Service P60" };
+            db.AddScaleServiceDto(service);
+            var kept = new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid(), Seg = true, NumberOfEmpl = 2, Id_ScalesServices = service.Id_ScalesServices };
+            var dropped = new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid(), Id_ScalesServices = service.Id_ScalesServices };
+            db.AddScaleServiceScheduleDto(kept);
+            db.AddScaleServiceScheduleDto(dropped);
+            db.AddScaleServiceRuleDto(new ScaleServiceRuleDto { IdScalesRules = Guid.NewGuid(), Restriction1 = "1", IdScalesServices = service.Id_ScalesServices });
+            var edited = db.GetScaleServiceScheduleListDtoByScaleService(service.Id_ScalesServices).Where(x => x.IdScalesServicesSchedules == kept.IdScalesServicesSchedules).ToList();
+            edited[0].NumberOfEmpl = 5;
+            edited.Add(new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid() });
+            var schedules = time.track.utils.ScaleServiceDiffUtils.DiffSchedules(db.GetScaleServiceScheduleListDtoByScaleService(service.Id_ScalesServices), edited);
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { schedules.ToInsert.Count, schedules.ToUpdate.Count, schedules.ToDelete.Count });
+            Assert.Equal(dropped.IdScalesServicesSchedules, schedules.ToDelete[0].IdScalesServicesSchedules);
+            var rules = db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices);
+            Assert.Single(rules);
+            Assert.Empty(time.track.utils.ScaleServiceDiffUtils.DiffRules(rules, db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices)).ToUpdate);
+        }
     }
 }

@@ -33,5 +33,13 @@ namespace DataLayer
                 : $"SELECT p.Id, p.Number, p.Name FROM ({people}) p WHERE p.Id NOT IN (SELECT Id FROM ({schedules}) t) ORDER BY p.Name";
             return GenericRepository.QueryCustom<AccessScheduleConsultDto>(query).ToList();
         }
+
+        /// <summary>The service scale's schedules (not deleted).</summary>
+        public List<ScaleServiceScheduleDto> GetScaleServiceScheduleListDtoByScaleService(Guid idScalesServices) =>
+            GenericRepository.QueryCustom<ScaleServiceScheduleDto>($"SELECT * FROM {Table<ScaleServiceScheduleDto>()} WHERE DeletedAt IS NULL AND Id_ScalesServices = @Id ORDER BY CreatedAt", new { Id = idScalesServices }).ToList();
+
+        /// <summary>The service scale's rules (not deleted).</summary>
+        public List<ScaleServiceRuleDto> GetScaleServiceRuleListDtoByScaleService(Guid idScalesServices) =>
+            GenericRepository.QueryCustom<ScaleServiceRuleDto>($"SELECT * FROM {Table<ScaleServiceRuleDto>()} WHERE DeletedAt IS NULL AND IdScalesServices = @Id ORDER BY CreatedAt", new { Id = idScalesServices }).ToList();
     }
 }

@@ -166,6 +166,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentSchedules", Id = "ReportEmployeesScales", Text = () => Resx.Scales, Url = "~/time/track/ReportEmployeesScales.aspx" },
         new MenuItem { Parent = "ParentSchedules", Id = "ScheduleSequenceList", Text = () => Resx.SequentialScales, Url = "~/SequentialScales/ScheduleSequenceList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConsultSequentialScales },
         new MenuItem { Parent = "ParentSchedules", Id = "ScheduleSequenceApply", Text = () => Resx.ApplySequentialScales, Url = "~/ScheduleSequenceApply.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApplySequentialScales },
+        new MenuItem { Parent = "ParentSchedules", Id = "Services", Text = () => Resx.Services, Url = "~/ScaleServiceDetails.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalServiceScales },
         new MenuItem { Parent = "ParentSettings", Id = "Alerts", Text = () => Resx.Alerts, Url = "~/Alerts/AlertList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsAlertsRead },
         new MenuItem { Parent = "ParentSettings", Id = "Buzzer", Text = () => Resx.Buzzer, Url = "~/Configurations/AlarmList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsBuzzerRead },
         new MenuItem { Parent = "ParentSettings", Id = "Departments", Text = () => Resx.Departments, Url = "~/Configurations/DepartmentList.aspx" },

@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace time.track.logic.Dtos
 {
     [TableName("ScalesServicesRules")]
-    public class ScaleServiceRuleDto
+    public partial class ScaleServiceRuleDto
     {
         [Key]
         public Guid IdScalesServicesRules { get; set; }

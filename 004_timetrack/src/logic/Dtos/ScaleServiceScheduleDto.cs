@@ -5,7 +5,7 @@ using time.track.Attributes;
 namespace time.track.logic.Dtos
 {
     [TableName("ScalesServicesSchedules")]
-    public class ScaleServiceScheduleDto
+    public partial class ScaleServiceScheduleDto
     {
         [Key]
         public Guid IdScalesServicesSchedules { get; set; }
