@@ -489,5 +489,32 @@ namespace time.track.tests
             Assert.Single(rules);
             Assert.Empty(time.track.utils.ScaleServiceDiffUtils.DiffRules(rules, db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices)).ToUpdate);
         }
+
+        [Fact]
+        public void AssignScheduleGivesEmployeesAnAccessScheduleOnTheChosenDoorsAndSendsThem()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Assigned P60", Number = 6060, Enable = true, IdDepartment = Oids.idDepartment };
+            var inbio = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "Inbio " + Guid.NewGuid().ToString("N"), Enable = true, Type = Oids.idDevicesTypeZKInbio, IdDevicesTypeModel = Oids.idDevicesTypeModelAS260 };
+            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Name = "Doors P60 " + Guid.NewGuid().ToString("N").Substring(0, 6), Enable = true };
+            logic.Database.GenericRepository.Insert(employee);
+            logic.Database.GenericRepository.Insert(inbio);
+            logic.Database.GenericRepository.Insert(schedule);
+            using (var browser = Admin().Get("AssignScheduleToEmployeesGroupsVisitors.aspx"))
+            {
+                string door(int n) => Regex.Match(browser.Html, "value=\"(\\d+)\"[^>]*/> " + inbio.Name + " - " + n).Groups[1].Value;
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + schedule.Name).Groups[1].Value;
+                (string, string)[] form(DateTime start, string button) => new[] { ("ASPxDropDownEdit1$listBox", door(2)), ("ASPxGridView1$sel", employee.IdEmployees.ToString()),
+                    ("ASPxComboBoxSchedule", option), ("ASPxDateEditStartDate", start.ToString("yyyy-MM-dd")), ("ASPxDateEditEndDate", DateTime.Today.ToString("yyyy-MM-dd")), (button, "Save") };
+                browser.Post(form(DateTime.Today.AddDays(-1), "ButtonSave"));
+                Assert.Contains("Starting date cannot be prior", browser.Html);
+                browser.Post(form(DateTime.Today, "ButtonSaveAndSync"));
+                Assert.Contains("Process finished", browser.Html);
+            }
+            var row = logic.Database.GenericRepository.QueryCustom<TimeZoneEmployeeScheduleDto>("SELECT * FROM TimeZonesEmployeesSchedules WHERE IdEmployees = @id", new { id = employee.IdEmployees }).Single();
+            Assert.Equal((schedule.IdAccessSchedules, inbio.IdDevices, 2), (row.IdTimeZones, row.IdDevices, row.DoorsInBio));
+            Assert.Equal(3, SharedUtils.BuildDoorsInbioList(logic.GetDeviceWithInbioDtos().Where(x => x.IdDevices == inbio.IdDevices).ToList()).Single().DoorsInbio);
+            Assert.StartsWith("6060|", logic.Database.GenericRepository.QueryCustom<string>("SELECT Parameters FROM CommandsDevices WHERE IdDevices = @id", new { id = inbio.IdDevices }).Single());
+        }
     }
 }

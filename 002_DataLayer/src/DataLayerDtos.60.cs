@@ -41,5 +41,9 @@ namespace DataLayer
         /// <summary>The service scale's rules (not deleted).</summary>
         public List<ScaleServiceRuleDto> GetScaleServiceRuleListDtoByScaleService(Guid idScalesServices) =>
             GenericRepository.QueryCustom<ScaleServiceRuleDto>($"SELECT * FROM {Table<ScaleServiceRuleDto>()} WHERE DeletedAt IS NULL AND IdScalesServices = @Id ORDER BY CreatedAt", new { Id = idScalesServices }).ToList();
+
+        public bool AddTimeZoneEmployeeScheduleDto(TimeZoneEmployeeScheduleDto dto) => GenericRepository.Insert(dto);
+        public bool AddTimeZoneGroupScheduleDto(TimeZoneGroupScheduleDto dto) => GenericRepository.Insert(dto);
+        public bool AddTimeZoneVisitorScheduleDto(TimeZoneVisitorScheduleDto dto) => GenericRepository.Insert(dto);
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using time.track.logic.Dtos;
 
 namespace time.track.logic
 {
@@ -6,5 +9,26 @@ namespace time.track.logic
     {
         /// <summary>Whether the day (day, month, year) is a holiday (Holidays).</summary>
         public bool IsHoliday(int day, int month, int year) => Core.VerifyHolidays(new DateTime(year, month, day), Guid.Empty);
+
+        /// <summary>
+        /// The enabled devices by name, an InBio controller once per door (AS-460 four doors, AS-260 two, the others one),
+        /// each door with its bit (1, 2, 4, 8) in DoorsInbio.
+        /// </summary>
+        public List<DeviceWithInbioDto> GetDeviceWithInbioDtos()
+        {
+            var result = new List<DeviceWithInbioDto>();
+            foreach (var device in Database.GenericRepository.GetAll<DeviceDto>().Where(d => d.Enable && d.DeletedAt == null).OrderBy(d => d.Name))
+            {
+                if (device.Type != Oids.idDevicesTypeZKInbio)
+                {
+                    result.Add(new DeviceWithInbioDto { Id = device.IdDevices.ToString(), IdDevices = device.IdDevices, Name = device.Name });
+                    continue;
+                }
+                int doors = device.IdDevicesTypeModel == Oids.idDevicesTypeModelAS460 ? 4 : device.IdDevicesTypeModel == Oids.idDevicesTypeModelAS260 ? 2 : 1;
+                for (int door = 1; door <= doors; door++)
+                    result.Add(new DeviceWithInbioDto { Id = device.IdDevices + "|" + (1 << (door - 1)), IdDevices = device.IdDevices, Name = device.Name + " - " + door, DoorsInbio = 1 << (door - 1) });
+            }
+            return result;
+        }
     }
 }

@@ -1,6 +1,6 @@
 namespace time.track.logic.Dtos
 {
-    public class DeviceWithInbioDto
+    public partial class DeviceWithInbioDto
     {
         public string Id { get; set; }
     }
