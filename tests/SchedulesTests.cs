@@ -516,5 +516,23 @@ namespace time.track.tests
             Assert.Equal(3, SharedUtils.BuildDoorsInbioList(logic.GetDeviceWithInbioDtos().Where(x => x.IdDevices == inbio.IdDevices).ToList()).Single().DoorsInbio);
             Assert.StartsWith("6060|", logic.Database.GenericRepository.QueryCustom<string>("SELECT Parameters FROM CommandsDevices WHERE IdDevices = @id", new { id = inbio.IdDevices }).Single());
         }
+
+        [Fact]
+        public void ReportExpensesByEmployeesListsEachEmployeesExpensesOfTheStatusWithTheirTotal()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            foreach (var (day, text, value, status) in new[] { (new DateTime(2026, 4, 6), "Train ticket", 12.5, 1), (new DateTime(2026, 4, 9), "Hotel night", 80.0, 1), (new DateTime(2026, 4, 10), "Taxi refused", 30.0, 2), (new DateTime(2026, 5, 2), "Lunch May", 9.0, 1) })
+                logic.Database.GenericRepository.Execute("INSERT INTO Expenses (IdExpenses, IdEmployees, Date, Description, Value, Status) VALUES (@id, @employee, @day, @text, @value, @status)",
+                    new { id = Guid.NewGuid(), employee = employee.IdEmployees, day, text, value, status });
+            using (var browser = Admin().Get("ReportExpensesByEmployees.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-01"), ("ASPxDateEditEndDate", "2026-04-30"), ("ASPxRadioButtonList", "1"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("Hotel night", browser.Html);
+                Assert.Contains("92.50", browser.Html.Replace(",", "."));
+                Assert.DoesNotContain("Taxi refused", browser.Html);
+                Assert.DoesNotContain("Lunch May", browser.Html);
+            }
+        }
     }
 }

@@ -823,6 +823,20 @@ CREATE TABLE EmployeeWarnings (
 );
 GO
 
+CREATE TABLE Expenses (
+    IdExpenses uniqueidentifier NOT NULL PRIMARY KEY,
+    IdEmployees uniqueidentifier,
+    Date datetime,
+    Description nvarchar(max),
+    Value float,
+    Status int,
+    ApprovalDate datetime,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE ExtraHours (
     IdExtraHours uniqueidentifier NOT NULL PRIMARY KEY,
     IdEmployee uniqueidentifier,

@@ -45,5 +45,11 @@ namespace DataLayer
         public bool AddTimeZoneEmployeeScheduleDto(TimeZoneEmployeeScheduleDto dto) => GenericRepository.Insert(dto);
         public bool AddTimeZoneGroupScheduleDto(TimeZoneGroupScheduleDto dto) => GenericRepository.Insert(dto);
         public bool AddTimeZoneVisitorScheduleDto(TimeZoneVisitorScheduleDto dto) => GenericRepository.Insert(dto);
+
+        /// <summary>The employees' expenses dated in the range, by date; with a status of 0 to 2 (pending, approved, refused) only those in it.</summary>
+        public List<ExpenseWithApprovalsDto> GetExpenseListDto(List<Guid> idEmployees, DateTime startDate, DateTime endDate, int status) =>
+            GenericRepository.QueryCustom<ExpenseWithApprovalsDto>(@"SELECT IdExpenses, IdEmployees, Date, Description, Value, ISNULL(Status, 0) AS Status, ApprovalDate FROM Expenses
+                WHERE DeletedAt IS NULL AND IdEmployees IN @Ids AND Date BETWEEN @Start AND @End" + (status >= 0 && status <= 2 ? " AND ISNULL(Status, 0) = @Status" : "") + " ORDER BY Date",
+                new { Ids = idEmployees, Start = startDate, End = endDate, Status = status }).ToList();
     }
 }
