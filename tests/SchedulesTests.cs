@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
@@ -387,6 +389,272 @@ namespace time.track.tests
                 browser.Post(("__EVENTTARGET", Regex.Match(browser.Html, "name=\"([^\"]+\\$ImageButtonDisapprove)\"").Groups[1].Value));
             }
             Assert.Equal(0, logic.Database.GenericRepository.QueryCustom<int>("SELECT Status FROM SchedulesChanges WHERE IdSchedulesChange = @change", new { change }).Single());
+        }
+
+        [Fact]
+        public void ReportEmployeesSchedulesListsTheDaysWithTheirSchedule()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Day " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "DS", Enabled = true, EntryHour = new DateTime(1900, 1, 1, 8, 30, 0), ExitHour = new DateTime(1900, 1, 1, 17, 15, 0) };
+            logic.Database.AddScheduleDto(plan);
+            foreach (var day in new[] { new DateTime(2026, 4, 6), new DateTime(2026, 4, 8), new DateTime(2026, 5, 6) })
+                logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = day, IdEmployee = employee.IdEmployees, IdSchedule = plan.IdSchedules });
+            using (var browser = Admin().Get("time/track/ReportEmployeesSchedules.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButtonReport", "Generate"));
+                Assert.Equal(2, Regex.Matches(browser.Html, "DS - " + plan.Name).Count);
+                Assert.Contains("08-04-2026", browser.Html);
+                Assert.Contains("17:15", browser.Html);
+                Assert.DoesNotContain("06-05-2026", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeesWeekSchedulesShowsTheWeeksHoursPerDay()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var h = new DateTime(1900, 1, 1);
+            foreach (var (day, worked) in new[] { (new DateTime(2026, 4, 6), 7.5), (new DateTime(2026, 4, 8), 8.75), (new DateTime(2026, 4, 14), 3.0) })
+                logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, EfectiveWorkHours = h.AddHours(worked), MinWorkHours = h.AddHours(8) });
+            using (var browser = Admin().Get("time/track/ReportEmployeesWeekSchedules.aspx"))
+            {
+                browser.Post(("ASPxComboBoxYear", "16"), ("ASPxComboBoxMonth", "3"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxWeek", "1"), ("ASPxButtonReport", "See"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains("07:30", browser.Html);
+                Assert.Contains("08:45", browser.Html);
+                Assert.Contains("16:15", browser.Html);
+                Assert.Contains("00:15", browser.Html);
+                Assert.DoesNotContain("03:00", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeesScheduleIsRefusedWithoutTheScalesModuleAndItsWeekHasEachDaysSchedule()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ReportEmployeesSchedule.aspx").Html);
+            var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Week plan", Abbreviation = "WK", Enabled = true, EntryHour = new DateTime(1900, 1, 1, 9, 0, 0), ExitHour = new DateTime(1900, 1, 1, 18, 0, 0) };
+            Portal.NewLogic().Database.AddScheduleDto(plan);
+            var logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            var employee = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = new DateTime(2026, 4, 7), IdEmployee = employee.IdEmployees, IdSchedule = plan.IdSchedules });
+            var report = new time.track.logic.Reporting.ScheduleReport(logic).GetScheduleByWeekReport(new List<EmployeeReportDto> { new EmployeeReportDto { IdEmployees = employee.IdEmployees, Name = employee.Name } }, new DateTime(2026, 4, 6), new DateTime(2026, 4, 12));
+            var document = new EmployeesSchedulesXtraReport(logic);
+            document.AddData(report, "6 a 12", 2026, false);
+            document.CreateDocument();
+            Assert.Contains("WK - 09:00 - 18:00", document.ExportToHtmlString());
+        }
+
+        [Fact]
+        public void ReportEmployeesScalesListsTheScalesOfThePeriod()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var names = new[] { "Night " + Guid.NewGuid().ToString("N").Substring(0, 6), "Day " + Guid.NewGuid().ToString("N").Substring(0, 6), "Old " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            var periods = new[] { (new DateTime(2026, 4, 1), new DateTime(2026, 4, 15)), (new DateTime(2026, 4, 16), new DateTime(2026, 6, 30)), (new DateTime(2026, 1, 1), new DateTime(2026, 3, 31)) };
+            for (int i = 0; i < 3; i++)
+            {
+                var scale = Guid.NewGuid();
+                logic.Database.GenericRepository.Execute("INSERT INTO ScalesServices (Id_ScalesServices, Name) VALUES (@scale, @name)", new { scale, name = names[i] });
+                logic.Database.GenericRepository.Insert(new EmployeeScaleServiceDto { IdEmployeesScaleServices = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Id_ScalesServices = scale, StartDate = periods[i].Item1, EndDate = periods[i].Item2 });
+            }
+            using (var browser = Admin().Get("time/track/ReportEmployeesScales.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-01"), ("ASPxDateEditEndDate", "2026-04-30"), ("ASPxButtonReport", "See"));
+                Assert.Contains(names[0], browser.Html);
+                Assert.Contains("16-04-2026", browser.Html);
+                Assert.Contains("30-06-2026", browser.Html);
+                Assert.DoesNotContain(names[2], browser.Html);
+            }
+        }
+
+        static EmployeeDto EmployeeWithDays(Logic logic, params (DateTime day, double expected, double worked)[] days)
+        {
+            var employee = NewEmployee(logic);
+            var h = new DateTime(1900, 1, 1);
+            foreach (var (day, expected, worked) in days)
+                logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, MinWorkHours = h.AddHours(expected), EfectiveWorkHours = h.AddHours(worked), M1 = day.AddHours(8), M2 = day.AddHours(8 + worked) });
+            return employee;
+        }
+
+        [Fact]
+        public void ReportBalanceGivesEachEmployeesBalanceOfThePeriod()
+        {
+            var logic = Portal.NewLogic();
+            var employee = EmployeeWithDays(logic, (new DateTime(2026, 4, 6), 8, 7.5), (new DateTime(2026, 4, 7), 8, 9), (new DateTime(2026, 3, 2), 8, 2));
+            using (var browser = Admin().Get("ReportBalance.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxCheckBoxUseFilterDate", "on"), ("ASPxButtonReport", "See"));
+                Assert.Contains("16:30", browser.Html);
+                Assert.Contains("00:30", browser.Html);
+                Assert.Contains("15:30", browser.Html);
+                Assert.DoesNotContain("02-03-2026", browser.Html);
+            }
+            DataTable days = null, employees = null;
+            Reporting.logicReportBalance.ConsultData(logic, "'" + employee.IdEmployees + "'", new DateTime(2026, 4, 1), new DateTime(2026, 4, 30, 23, 59, 59), true, true, ref days, ref employees, false);
+            Assert.Equal(3, days.Rows.Count);
+            Assert.Equal("-05:30", employees.Rows[0]["balance"]);
+        }
+
+        [Fact]
+        public void ReportAccumulatedPerWeekSumsEachWeekAndAccumulatesTheBalance()
+        {
+            var logic = Portal.NewLogic();
+            var employee = EmployeeWithDays(logic, (new DateTime(2026, 4, 6), 8, 9), (new DateTime(2026, 4, 8), 8, 8.5), (new DateTime(2026, 4, 13), 8, 6));
+            using (var browser = Admin().Get("ReportAccumulatedPerWeek.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButtonReport", "See"));
+                string text = Regex.Replace(browser.Html, "<[^>]+>", " ");
+                Assert.Matches(@"15\s+06-04-2026\s+08-04-2026\s+16:00\s+17:30\s+01:30\s+01:30", text);
+                Assert.Matches(@"16\s+13-04-2026\s+13-04-2026\s+08:00\s+06:00\s+-02:00\s+-00:30", text);
+            }
+        }
+
+        [Fact]
+        public void ReportMealAllowanceDiscountsTheDaysOfAbsencesThatDiscountIt()
+        {
+            var logic = Portal.NewLogic();
+            var employee = EmployeeWithDays(logic, (new DateTime(2026, 4, 6), 8, 8), (new DateTime(2026, 4, 7), 8, 4), (new DateTime(2026, 4, 8), 8, 5), (new DateTime(2026, 4, 9), 8, 0));
+            foreach (var (day, discounts) in new[] { (new DateTime(2026, 4, 7), true), (new DateTime(2026, 4, 8), false) })
+            {
+                var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Meal " + discounts, Code = "M", Abbreviation = "M", Description = "m", DiscountMealAllowance = discounts };
+                logic.Database.GenericRepository.Insert(reason);
+                logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Reason = reason.IdReasons, StartDate = day.AddHours(9), EndDate = day.AddHours(13), DateOfProccess = day, Approved = true, ApprovedBySuperior = true });
+            }
+            using (var browser = Admin().Get("ReportMealAllowance.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-01"), ("ASPxDateEditEndDate", "2026-04-30"), ("ASPxButtonReport", "Generate"));
+                Assert.Matches(employee.Name + @"\s+\S*\s+3\s+1\s+2\s", Regex.Replace(browser.Html, "<[^>]+>", " "));
+            }
+        }
+
+        [Fact]
+        public void AccessScheduleConsultListsTheEmployeesWithAndWithoutAnAccessSchedule()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto with = NewEmployee(logic), without = NewEmployee(logic);
+            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Name = "Doors " + Guid.NewGuid().ToString("N").Substring(0, 6), Enable = true };
+            logic.Database.GenericRepository.Insert(schedule);
+            logic.Database.GenericRepository.Insert(new TimeZoneEmployeeScheduleDto { IdTimeZonesEmployeesSchedules = Guid.NewGuid(), IdEmployees = with.IdEmployees, IdTimeZones = schedule.IdAccessSchedules, StartDate = new DateTime(2026, 4, 1), EndDate = new DateTime(2026, 12, 31) });
+            using (var browser = Admin().Get("AccessScheduleConsult.aspx"))
+            {
+                Assert.Matches(with.Name + "(?:(?!</tr>).)*" + schedule.Name + "(?:(?!</tr>).)*31/12/2026", browser.Html);
+                Assert.DoesNotContain(without.Name, browser.Html);
+                browser.Post(("ASPxRadioButtonList", "1"));
+                Assert.Contains(without.Name, browser.Html);
+                Assert.DoesNotContain(with.Name, browser.Html);
+                Assert.Contains("Module not purchased", browser.Get("AccessScheduleConsult.aspx?option=1").Html);
+            }
+            var visitor = Guid.NewGuid();
+            logic.Database.GenericRepository.Execute("INSERT INTO Visitors (IdVisitors, Name, Number, Active) VALUES (@visitor, 'Visitor P60', 60, 1)", new { visitor });
+            Assert.Contains(logic.Database.GetAccessScheduleConsultListDto(3), x => x.Id == visitor);
+            Assert.DoesNotContain(logic.Database.GetAccessScheduleConsultListDto(2), x => x.Id == visitor);
+        }
+
+        [Fact]
+        public void SchedulesChangesRequestsListAcceptsAndRefusesASwap()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto asker = NewEmployee(logic), asked = NewEmployee(logic);
+            var request = Guid.NewGuid();
+            foreach (var (id, day) in new[] { (request, new DateTime(2026, 4, 7)), (Guid.NewGuid(), new DateTime(2026, 5, 7)) })
+                logic.Database.GenericRepository.Execute("INSERT INTO SchedulesChangesRequests (IdSchedulesChangesRequests, IdEmployees1, IdEmployees2, Date) VALUES (@id, @asker, @asked, @day)", new { id, asker = asker.IdEmployees, asked = asked.IdEmployees, day });
+            (string, string)[] consult(string filter) => new[] { ("TreeDeps$sel", asker.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxRadioButtonList", filter), ("ASPxButtonConsult", "Consult") };
+            string Button(WebSession browser, string id) => Regex.Match(browser.Html, "name=\"([^\"]+\\$" + id + ")\"").Groups[1].Value;
+            using (var browser = Admin().Get("SchedulesChangesRequestsList.aspx").Post(consult("3")))
+            {
+                Assert.Matches("07/04/2026(?:(?!</tr>).)*" + asked.Name, browser.Html);
+                Assert.DoesNotContain("07/05/2026", browser.Html);
+                browser.Post(("TreeDeps$sel", asker.IdEmployees.ToString()), ("__EVENTTARGET", Button(browser, "ButtonAprovar")));
+                browser.Post(("TreeDeps$sel", asker.IdEmployees.ToString()), ("__EVENTTARGET", Button(browser, "ButtonRecusarSuperior")));
+                Assert.DoesNotContain("07/04/2026", browser.Post(consult("0")).Html);
+            }
+            var statuses = logic.Database.GenericRepository.QueryDataTable("SELECT Status, StatusSuperior FROM SchedulesChangesRequests WHERE IdSchedulesChangesRequests = @request", new { request }).Rows[0];
+            Assert.Equal(new object[] { 1, 2 }, statuses.ItemArray);
+        }
+
+        [Fact]
+        public void ScheduleSequenceApplyIsRefusedWithoutTheScalesModuleAndKnowsTheHolidays()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ScheduleSequenceApply.aspx").Html);
+            var logic = Portal.NewLogic();
+            logic.Database.GenericRepository.Execute("INSERT INTO Holidays (idHolidays, date) VALUES (@id, @day)", new { id = Guid.NewGuid(), day = new DateTime(2031, 6, 10) });
+            Assert.True(logic.IsHoliday(10, 6, 2031));
+            Assert.False(logic.IsHoliday(11, 6, 2031));
+        }
+
+        [Fact]
+        public void ScaleServiceDetailsIsRefusedWithoutItsModuleAndSavesOnlyTheEditedSchedulesAndRules()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ScaleServiceDetails.aspx").Html);
+            var db = Portal.NewLogic().Database;
+            var service = new ScaleServiceDto { Name = "Service P60" };
+            db.AddScaleServiceDto(service);
+            var kept = new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid(), Seg = true, NumberOfEmpl = 2, Id_ScalesServices = service.Id_ScalesServices };
+            var dropped = new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid(), Id_ScalesServices = service.Id_ScalesServices };
+            db.AddScaleServiceScheduleDto(kept);
+            db.AddScaleServiceScheduleDto(dropped);
+            db.AddScaleServiceRuleDto(new ScaleServiceRuleDto { IdScalesRules = Guid.NewGuid(), Restriction1 = "1", IdScalesServices = service.Id_ScalesServices });
+            var edited = db.GetScaleServiceScheduleListDtoByScaleService(service.Id_ScalesServices).Where(x => x.IdScalesServicesSchedules == kept.IdScalesServicesSchedules).ToList();
+            edited[0].NumberOfEmpl = 5;
+            edited.Add(new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid() });
+            var schedules = time.track.utils.ScaleServiceDiffUtils.DiffSchedules(db.GetScaleServiceScheduleListDtoByScaleService(service.Id_ScalesServices), edited);
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { schedules.ToInsert.Count, schedules.ToUpdate.Count, schedules.ToDelete.Count });
+            Assert.Equal(dropped.IdScalesServicesSchedules, schedules.ToDelete[0].IdScalesServicesSchedules);
+            var rules = db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices);
+            Assert.Single(rules);
+            Assert.Empty(time.track.utils.ScaleServiceDiffUtils.DiffRules(rules, db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices)).ToUpdate);
+        }
+
+        [Fact]
+        public void AssignScheduleGivesEmployeesAnAccessScheduleOnTheChosenDoorsAndSendsThem()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Assigned P60", Number = 6060, Enable = true, IdDepartment = Oids.idDepartment };
+            var inbio = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "Inbio " + Guid.NewGuid().ToString("N"), Enable = true, Type = Oids.idDevicesTypeZKInbio, IdDevicesTypeModel = Oids.idDevicesTypeModelAS260 };
+            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Name = "Doors P60 " + Guid.NewGuid().ToString("N").Substring(0, 6), Enable = true };
+            logic.Database.GenericRepository.Insert(employee);
+            logic.Database.GenericRepository.Insert(inbio);
+            logic.Database.GenericRepository.Insert(schedule);
+            using (var browser = Admin().Get("AssignScheduleToEmployeesGroupsVisitors.aspx"))
+            {
+                string door(int n) => Regex.Match(browser.Html, "value=\"(\\d+)\"[^>]*/> " + inbio.Name + " - " + n).Groups[1].Value;
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + schedule.Name).Groups[1].Value;
+                (string, string)[] form(DateTime start, string button) => new[] { ("ASPxDropDownEdit1$listBox", door(2)), ("ASPxGridView1$sel", employee.IdEmployees.ToString()),
+                    ("ASPxComboBoxSchedule", option), ("ASPxDateEditStartDate", start.ToString("yyyy-MM-dd")), ("ASPxDateEditEndDate", DateTime.Today.ToString("yyyy-MM-dd")), (button, "Save") };
+                browser.Post(form(DateTime.Today.AddDays(-1), "ButtonSave"));
+                Assert.Contains("Starting date cannot be prior", browser.Html);
+                browser.Post(form(DateTime.Today, "ButtonSaveAndSync"));
+                Assert.Contains("Process finished", browser.Html);
+            }
+            var row = logic.Database.GenericRepository.QueryCustom<TimeZoneEmployeeScheduleDto>("SELECT * FROM TimeZonesEmployeesSchedules WHERE IdEmployees = @id", new { id = employee.IdEmployees }).Single();
+            Assert.Equal((schedule.IdAccessSchedules, inbio.IdDevices, 2), (row.IdTimeZones, row.IdDevices, row.DoorsInBio));
+            Assert.Equal(3, SharedUtils.BuildDoorsInbioList(logic.GetDeviceWithInbioDtos().Where(x => x.IdDevices == inbio.IdDevices).ToList()).Single().DoorsInbio);
+            Assert.StartsWith("6060|", logic.Database.GenericRepository.QueryCustom<string>("SELECT Parameters FROM CommandsDevices WHERE IdDevices = @id", new { id = inbio.IdDevices }).Single());
+        }
+
+        [Fact]
+        public void ReportExpensesByEmployeesListsEachEmployeesExpensesOfTheStatusWithTheirTotal()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            foreach (var (day, text, value, status) in new[] { (new DateTime(2026, 4, 6), "Train ticket", 12.5, 1), (new DateTime(2026, 4, 9), "Hotel night", 80.0, 1), (new DateTime(2026, 4, 10), "Taxi refused", 30.0, 2), (new DateTime(2026, 5, 2), "Lunch May", 9.0, 1) })
+                logic.Database.GenericRepository.Execute("INSERT INTO Expenses (IdExpenses, IdEmployees, Date, Description, Value, Status) VALUES (@id, @employee, @day, @text, @value, @status)",
+                    new { id = Guid.NewGuid(), employee = employee.IdEmployees, day, text, value, status });
+            using (var browser = Admin().Get("ReportExpensesByEmployees.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-04-01"), ("ASPxDateEditEndDate", "2026-04-30"), ("ASPxRadioButtonList", "1"), ("ASPxButtonReport", "Generate"));
+                Assert.Contains("Hotel night", browser.Html);
+                Assert.Contains("92.50", browser.Html.Replace(",", "."));
+                Assert.DoesNotContain("Taxi refused", browser.Html);
+                Assert.DoesNotContain("Lunch May", browser.Html);
+            }
         }
     }
 }

@@ -867,6 +867,20 @@ CREATE TABLE EmployeeWarnings (
 );
 GO
 
+CREATE TABLE Expenses (
+    IdExpenses uniqueidentifier NOT NULL PRIMARY KEY,
+    IdEmployees uniqueidentifier,
+    Date datetime,
+    Description nvarchar(max),
+    Value float,
+    Status int,
+    ApprovalDate datetime,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE ExtraHours (
     IdExtraHours uniqueidentifier NOT NULL PRIMARY KEY,
     IdEmployee uniqueidentifier,
@@ -1434,6 +1448,7 @@ CREATE TABLE ScalesServicesRules (
     IdScalesServicesRules uniqueidentifier NOT NULL PRIMARY KEY,
     BackColor nvarchar(max),
     IdScalesRules uniqueidentifier,
+    IdScalesServices uniqueidentifier,
     Restriction1 nvarchar(max),
     Restriction2 nvarchar(max),
     TextColor nvarchar(max),
@@ -1448,6 +1463,7 @@ CREATE TABLE ScalesServicesSchedules (
     Dom bit,
     Fer bit,
     IdSchedules uniqueidentifier,
+    Id_ScalesServices uniqueidentifier,
     NumberOfEmpl int,
     NumberOfHoursCompensation int,
     Qua bit,
@@ -1534,6 +1550,8 @@ CREATE TABLE SchedulesChangesRequests (
     IdEmployees1 uniqueidentifier,
     IdEmployees2 uniqueidentifier,
     Date datetime,
+    Status int,
+    StatusSuperior int,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime

@@ -2,7 +2,7 @@ using System;
 
 namespace time.track.logic.Dtos
 {
-    public class DeviceWithInbioDto
+    public partial class DeviceWithInbioDto
     {
         public string Id { get; set; }
         public Guid IdDevices { get; set; }
