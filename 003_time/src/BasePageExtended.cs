@@ -64,9 +64,9 @@ public partial class BasePageExtended : BasePage
     #region ==== CORE SYSTEM SESSIONS ====
 
     // Lógica principal do TimeTrack
-    public TimeTrack TimeTrackLogic
+    public TimeLogic.TimeTrack TimeTrackLogic
     {
-        get => GetSessionValue<TimeTrack>("timeTrackLogic");
+        get => GetSessionValue<TimeLogic.TimeTrack>("timeTrackLogic");
         set => SetSessionValue("timeTrackLogic", value);
     }
 
@@ -2395,7 +2395,7 @@ public partial class BasePageExtended : BasePage
     {
         Log.Debug("initialize APP");
         var dir = Server.MapPath("~");
-        TimeTrackLogic = new TimeTrack(dir, System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(), clientId, true);
+        TimeTrackLogic = new TimeLogic.TimeTrack(dir, System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(), clientId, true);
         // A null Logic means no usable database configuration. The redirect passes false so the
         // alert script registered just before is still rendered.
         if (TimeTrackLogic.Logic == null)

@@ -86,7 +86,7 @@ public partial class Popups : System.Web.UI.MasterPage
 
         try
         {
-            TimeTrack TimeTrackLogic = (TimeTrack)Session["timeTrackLogic"];
+            TimeLogic.TimeTrack TimeTrackLogic = (TimeLogic.TimeTrack)Session["timeTrackLogic"];
 
             // The brand literals are set before the null check below, so a session with incomplete
             // details still shows the right brand.

@@ -72,7 +72,7 @@ public partial class Public : System.Web.UI.MasterPage
 
         try
         {
-            TimeTrack TimeTrackLogic = (TimeTrack)Session["timeTrackLogic"];
+            TimeLogic.TimeTrack TimeTrackLogic = (TimeLogic.TimeTrack)Session["timeTrackLogic"];
 
             LiteralBrandAccess.Visible = TimeTrackLogic.AccessBrand;
             LiteralBrandNexus.Visible = TimeTrackLogic.NexusBrand;

@@ -172,7 +172,7 @@ public partial class Site : MasterPage
 
     protected string MenuHtml()
     {
-        var logic = (Session["timeTrackLogic"] as TimeTrack)?.Logic;
+        var logic = (Session["timeTrackLogic"] as TimeLogic.TimeTrack)?.Logic;
         string activeParent = Session["ActiveParentMenuItemId"] as string, activeChild = Session["ActiveChildMenuItemId"] as string;
         var html = new System.Text.StringBuilder();
         foreach (var parent in Parents)

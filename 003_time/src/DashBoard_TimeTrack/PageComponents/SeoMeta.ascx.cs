@@ -51,13 +51,13 @@ namespace DashBoard_TimeTrack.PageComponents
         /// Reads the logic object the session stores under "timeTrackLogic"; any failure (no page,
         /// no session, wrong type) yields null instead of throwing.
         /// </summary>
-        private TimeTrack TimeTrackLogic
+        private TimeLogic.TimeTrack TimeTrackLogic
         {
             get
             {
                 try
                 {
-                    return (TimeTrack)Page?.Session["timeTrackLogic"];
+                    return (TimeLogic.TimeTrack)Page?.Session["timeTrackLogic"];
                 }
                 catch
                 {

@@ -16,7 +16,7 @@ namespace time.track_portal.Common
     /// </summary>
     public class DashboardSource
     {
-        private static Logic Logic => (HttpContext.Current?.Session?["timeTrackLogic"] as TimeTrack)?.Logic;
+        private static Logic Logic => (HttpContext.Current?.Session?["timeTrackLogic"] as TimeLogic.TimeTrack)?.Logic;
 
         private readonly Guid idEmployee;
 
