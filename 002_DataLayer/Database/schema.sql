@@ -1660,7 +1660,7 @@ CREATE TABLE TaskManagement (
     IdTaskManagementUnits uniqueidentifier,
     MinNumberEmployees int,
     MaxNumberEmployees int,
-    TaskManagementIndexValue int,
+    TaskManagementIndexValue float,
     IdCostCenter uniqueidentifier,
     NameDevice nvarchar(max),
     Observations nvarchar(max),
@@ -1670,6 +1670,44 @@ CREATE TABLE TaskManagement (
     IconBytes varbinary(max),
     CodeAuxiliar nvarchar(max),
     IdEmployees nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE TaskManagementSectors (
+    IdTaskManagementSectors uniqueidentifier NOT NULL PRIMARY KEY,
+    IdTaskManagement uniqueidentifier,
+    IdSectors uniqueidentifier,
+    Position int,
+    Done bit,
+    DateDone datetime,
+    Active bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE TaskManagementEmployeesOrMachinesMovements (
+    IdTaskManagementEmployeesOrMachinesMovements uniqueidentifier NOT NULL PRIMARY KEY,
+    IdTaskManagement uniqueidentifier,
+    IdEmployees uniqueidentifier,
+    IdMachines uniqueidentifier,
+    IdSectors uniqueidentifier,
+    IdEmployeesStart uniqueidentifier,
+    IdEmployeesEnd uniqueidentifier,
+    StartDate datetime,
+    EndDate datetime,
+    Done bit,
+    Approved bit,
+    FromDevice bit,
+    NormalHours datetime,
+    ExtraHours datetime,
+    BreakHours datetime,
+    DriveHours datetime,
+    Observations nvarchar(max),
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime
@@ -1814,7 +1852,20 @@ CREATE TABLE Users (
     UpdatedAt datetime,
     DeletedAt datetime,
     usernameAD nvarchar(max),
-    idVisitors uniqueidentifier
+    idVisitors uniqueidentifier,
+    AllSectorsAvailable bit,
+    ShowAllSectorOnSectorsAddMovements bit,
+    NotAppearOnSectorsAddMovements bit
+);
+GO
+
+CREATE TABLE UsersSectors (
+    IdUsersSectors uniqueidentifier NOT NULL PRIMARY KEY,
+    IdUsers uniqueidentifier,
+    IdSectors uniqueidentifier,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
 );
 GO
 

@@ -187,7 +187,7 @@ namespace DataLayer.Sql
 
         /// <summary>Inserts the task when idTaskManagement is "-1" (or not an id), else updates it; its id, or "-1" when not saved. Further values callers pass after idEmployees are not stored.</summary>
         public string AddOrUpdateTaskManagement(string idTaskManagement, string code, string name, string idTaskManagementProfile, int active, string barcodeNumber, string idParent, string idMachines, string idTaskManagementUnits,
-            int minNumberEmployees, int maxNumberEmployees, int taskManagementIndexType, int taskManagementIndexValue, string idCostCenter, string nameDevice, string observations, DateTime expectedHours,
+            int minNumberEmployees, int maxNumberEmployees, int taskManagementIndexType, double taskManagementIndexValue, string idCostCenter, string nameDevice, string observations, DateTime expectedHours,
             string card, string iconName, byte[] iconBytes, string codeAuxiliar, string idEmployees = "", params object[] unused)
         {
             bool isNew = !Guid.TryParse(idTaskManagement, out Guid id);

@@ -5,7 +5,7 @@ using time.track.Attributes;
 namespace time.track.logic.Dtos
 {
     [TableName("Users")]
-    public class UserDto
+    public partial class UserDto
     {
         [Key]
         public Guid IdUsers { get; set; }
