@@ -54,5 +54,76 @@ namespace time.track.tests
             Assert.Equal("4006381333931", Utils.calculateBarcodeCheckDigit("400638133393"));
             Assert.Equal("0000000000116", Utils.calculateBarcodeCheckDigit("000000000011"));
         }
+
+        // A sector with a machine, a task going through it, and an employee whose user works in it.
+        private static (DataLayer.Sql.DbMethods db, string sector, string task, string machine, EmployeeDto employee) NewSectorWithTask(Logic logic)
+        {
+            var db = logic.DbMethods;
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            string sector = db.AddOrUpdateSectors("-1", 8, "S " + tag, true, false, "S8"), machine = db.AddOrUpdateMachines("-1", "4", "M " + tag, "0", 1, "M", "", "", "", null, false);
+            string task = db.AddOrUpdateTaskManagement("-1", "8" + tag, "Paint " + tag, "", 1, "", "", "", "", 1, 2, 0, 0, "", "", "", DateTime.Now, "", "", null, "");
+            db.AddSectorsMachines(sector, machine);
+            db.AddTaskManagementSectors(task, sector, 0, false, true);
+            EmployeeDto employee = NewEmployee(logic);
+            var user = new UserDto { IdUsers = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Username = tag };
+            logic.Database.GenericRepository.Insert(user);
+            logic.Database.GenericRepository.Execute("INSERT INTO UsersSectors (IdUsersSectors, IdUsers, IdSectors) VALUES (@key, @user, @sector)", new { key = Guid.NewGuid(), user = user.IdUsers, sector = Guid.Parse(sector) });
+            return (db, sector, task, machine, employee);
+        }
+
+        private static string[] GridRows(DataLayer.Sql.DbMethods db, string sector, bool movementsDone, bool tasksDone) =>
+            db.GetTaskManagementSectorsGridInformation(sector, "", "", movementsDone, tasksDone).Rows.Cast<DataRow>().Select(r => r["type"] + " " + r["employee"] + " " + r["done"]).ToArray();
+
+        /// <summary>Behind the module check, SectorsAddMovements: the sector's tasks, free machines and employees, and one movement per machine and employee with its normal hours.</summary>
+        [Fact]
+        public void SectorsAddMovementsAddsAMovementPerMachineAndEmployeeBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("TaskManagement/SectorsAddMovements.aspx").Html);
+            var logic = NewLogic();
+            var (db, sector, task, machine, employee) = NewSectorWithTask(logic);
+            Assert.Equal(task, db.GetTasksInSector(sector).Rows[0]["idTaskManagement"].ToString());
+            Assert.Equal(machine, db.GetMachinesBySectorAvailable(sector).Rows[0]["idMachines"].ToString());
+            Assert.Equal(employee.Name, db.GetAllEmployeesByUserAndSector(Oids.idUsers.ToString(), sector, true).Rows[0]["name"]);
+            DateTime day = new DateTime(2026, 3, 2), hours = new DateTime(2000, 1, 1);
+            foreach (var (idEmployee, idMachine) in new[] { ("", machine), (employee.IdEmployees.ToString(), "") })
+                db.InsertTaskManagementEmployeesOrMachinesMovements(task, idEmployee, idMachine, sector, "", "", day.AddHours(8), day.AddHours(12.5), "true", false, false, hours.AddMinutes(30), hours.AddHours(1), hours, "");
+            Assert.Equal(new[] { "0  False", "1 " + db.getMachineById(machine).Rows[0]["name"] + " True", "1 " + employee.Name + " True" }, GridRows(db, sector, true, false).OrderBy(r => r));
+            var movement = logic.Database.GenericRepository.QueryDataTable("SELECT normalHours FROM TaskManagementEmployeesOrMachinesMovements WHERE idEmployees = @id", new { id = employee.IdEmployees });
+            Assert.Equal(new DateTime(2000, 1, 1, 3, 0, 0), movement.Rows[0][0]);
+        }
+
+        /// <summary>Behind the module check, SectorsMovements: a sector's task and its open movement; closing the movement frees the employee, and only then the task can be finished there.</summary>
+        [Fact]
+        public void SectorsMovementsClosesAMovementAndFinishesTheTaskBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("TaskManagement/SectorsMovements.aspx").Html);
+            var (db, sector, task, machine, employee) = NewSectorWithTask(NewLogic());
+            string id = employee.IdEmployees.ToString();
+            string movement = db.InsertTaskManagementEmployeesOrMachinesMovements(task, id, "", sector, id, "", DateTime.Now.AddHours(-1), DateTime.Now, "false", false, false, DateTime.Today, DateTime.Today, DateTime.Today, "");
+            Assert.Equal(new[] { "0  False", "1 " + employee.Name + " False" }, GridRows(db, sector, false, false));
+            Assert.True(db.CheckIfTaskHasOpenMovements(sector, task));
+            Assert.Empty(db.GetEmployeesBySectorAvailable("", id).Rows);
+
+            db.UpdateTaskManagementEmployeesOrMachinesMovementsDone(movement, id, DateTime.Now, false);
+            Assert.Equal(new[] { "0  False" }, GridRows(db, sector, false, false));
+            Assert.False(db.CheckIfTaskHasOpenMovements(sector, task));
+            Assert.Single(db.GetEmployeesBySectorAvailable(sector, id).Rows);
+            db.FinishTaskManagementSectors(task, sector);
+            Assert.Empty(GridRows(db, sector, true, false));
+            Assert.Equal(new[] { "0  True", "1 " + employee.Name + " True" }, GridRows(db, sector, true, true));
+            Assert.Empty(db.GetTasksInSector(sector).Rows);
+        }
+
+        [Fact]
+        public void SectorEmployeesLeaveOutUsersMarkedNotToAppear()
+        {
+            var logic = NewLogic();
+            var (db, sector, task, machine, employee) = NewSectorWithTask(logic);
+            logic.Database.GenericRepository.Execute("UPDATE Users SET NotAppearOnSectorsAddMovements = 1 WHERE IdEmployees = @id", new { id = employee.IdEmployees });
+            Assert.Empty(db.GetAllEmployeesByUserAndSector(Oids.idUsers.ToString(), sector, true).Rows);
+            Assert.Single(db.GetAllEmployeesByUserAndSector(Oids.idUsers.ToString(), sector, false).Rows);
+        }
     }
 }

@@ -42,5 +42,103 @@ namespace DataLayer.Sql
                 new { now = DateTime.Now, task = Guid.Parse(idTaskManagement), sector = Guid.Parse(idSectors) });
 
         #endregion
+
+        #region Sectors movements
+
+        /// <summary>The sectors linked to the user (UsersSectors), by number.</summary>
+        public DataTable GetUsersSectors(string idUsers) =>
+            repository.QueryDataTable(@"SELECT s.* FROM Sectors s INNER JOIN UsersSectors us ON us.idSectors = s.idSectors
+                WHERE s.deletedAt IS NULL AND us.deletedAt IS NULL AND us.idUsers = @id ORDER BY s.number", new { id = Guid.Parse(idUsers) });
+
+        /// <summary>The active tasks (idTaskManagement, code, name) that go through the sector and are not finished there, by code.</summary>
+        public DataTable GetTasksInSector(string idSectors) =>
+            repository.QueryDataTable(@"SELECT t.idTaskManagement, t.code, t.name FROM TaskManagement t INNER JOIN TaskManagementSectors ts ON ts.idTaskManagement = t.idTaskManagement
+                WHERE t.deletedAt IS NULL AND ts.deletedAt IS NULL AND t.active = 1 AND ts.done = 0 AND ts.idSectors = @id ORDER BY t.code", new { id = Guid.Parse(idSectors) });
+
+        /// <summary>The sector's active machines (idMachines, code, name) with no open movement, by name.</summary>
+        public DataTable GetMachinesBySectorAvailable(string idSectors) =>
+            repository.QueryDataTable(@"SELECT m.idMachines, m.code, m.name FROM Machines m INNER JOIN SectorsMachines sm ON sm.idMachines = m.idMachines
+                WHERE m.deletedAt IS NULL AND sm.deletedAt IS NULL AND m.active = 1 AND sm.idSectors = @id
+                  AND NOT EXISTS (SELECT 1 FROM TaskManagementEmployeesOrMachinesMovements v WHERE v.idMachines = m.idMachines AND v.deletedAt IS NULL AND v.done = 0)
+                ORDER BY m.name", new { id = Guid.Parse(idSectors) });
+
+        /// <summary>
+        /// The enabled employees (idEmployees, number, name) whose user works in the sector (linked in UsersSectors, or with
+        /// AllSectorsAvailable), by number; when hideNotAppearing, not those whose user is marked NotAppearOnSectorsAddMovements.
+        /// idUsers is the user asking, who sees every such employee.
+        /// </summary>
+        public DataTable GetAllEmployeesByUserAndSector(string idUsers, string idSectors, bool hideNotAppearing) =>
+            repository.QueryDataTable(@"SELECT e.idEmployees, e.number, e.name FROM Employees e INNER JOIN Users u ON u.idEmployees = e.idEmployees
+                WHERE e.deletedAt IS NULL AND u.deletedAt IS NULL AND e.enable = 1
+                  AND (u.allSectorsAvailable = 1 OR EXISTS (SELECT 1 FROM UsersSectors us WHERE us.idUsers = u.idUsers AND us.idSectors = @sector AND us.deletedAt IS NULL))
+                  AND (@hide = 0 OR u.notAppearOnSectorsAddMovements IS NULL OR u.notAppearOnSectorsAddMovements = 0)
+                ORDER BY e.number", new { sector = Guid.Parse(idSectors), hide = hideNotAppearing ? 1 : 0 });
+
+        /// <summary>
+        /// Adds an employee's (idEmployees) or a machine's (idMachines) movement on the task in the sector, started and ended by the
+        /// employees given; its normal hours are the time from start to end less the extra and break hours (none when negative),
+        /// kept as a time of day on 2000-01-01 as the validation page keeps them. Its id.
+        /// </summary>
+        public string InsertTaskManagementEmployeesOrMachinesMovements(string idTaskManagement, string idEmployees, string idMachines, string idSectors, string idEmployeesStart, string idEmployeesEnd,
+            DateTime startDate, DateTime endDate, string done, bool approved, bool fromDevice, DateTime extraHours, DateTime breakHours, DateTime driveHours, string observations)
+        {
+            var id = Guid.NewGuid();
+            TimeSpan normal = endDate - startDate - extraHours.TimeOfDay - breakHours.TimeOfDay;
+            if (normal.TotalHours < 0) normal = TimeSpan.Zero;
+            repository.Execute(@"INSERT INTO TaskManagementEmployeesOrMachinesMovements (idTaskManagementEmployeesOrMachinesMovements, idTaskManagement, idEmployees, idMachines, idSectors, idEmployeesStart, idEmployeesEnd,
+                    startDate, endDate, done, approved, fromDevice, normalHours, extraHours, breakHours, driveHours, observations, createdAt)
+                VALUES (@id, @task, @employee, @machine, @sector, @start, @end, @startDate, @endDate, @done, @approved, @fromDevice, @normal, @extraHours, @breakHours, @driveHours, @observations, @now)",
+                new { id, task = Guid.Parse(idTaskManagement), employee = OptId(idEmployees), machine = OptId(idMachines), sector = Guid.Parse(idSectors), start = OptId(idEmployeesStart), end = OptId(idEmployeesEnd),
+                    startDate, endDate, done = Convert.ToBoolean(done), approved, fromDevice, normal = new DateTime(2000, 1, 1).Add(new TimeSpan(normal.Hours, normal.Minutes, normal.Seconds)),
+                    extraHours, breakHours, driveHours, observations, now = DateTime.Now });
+            return id.ToString();
+        }
+
+        /// <summary>
+        /// The sector's grid: its tasks (type 0; id of the task in the sector, done when finished there) and the movements on them
+        /// (type 1; employee or machine name as employee, done when closed), the finished ones only when asked; movements only of
+        /// the employee idEmployee, or of the departments idDepartments ("'id1','id2'"), when given. By task code, type and start.
+        /// </summary>
+        public DataTable GetTaskManagementSectorsGridInformation(string idSectors, string idDepartments, string idEmployee, bool showMovementsDone, bool showTasksDone) =>
+            repository.QueryDataTable(@"
+                SELECT ts.idTaskManagementSectors AS id, t.idTaskManagement, t.code, t.name, '' AS employee, ts.createdAt AS startDate, ts.dateDone AS endDate, 0 AS type, ts.done
+                FROM TaskManagementSectors ts INNER JOIN TaskManagement t ON t.idTaskManagement = ts.idTaskManagement
+                WHERE ts.deletedAt IS NULL AND ts.idSectors = @sector AND (@tasksDone = 1 OR ts.done = 0)
+                UNION ALL
+                SELECT v.idTaskManagementEmployeesOrMachinesMovements AS id, t.idTaskManagement, t.code, t.name, COALESCE(e.name, m.name) AS employee, v.startDate, v.endDate, 1 AS type, v.done
+                FROM TaskManagementEmployeesOrMachinesMovements v INNER JOIN TaskManagement t ON t.idTaskManagement = v.idTaskManagement
+                INNER JOIN TaskManagementSectors ts ON ts.idTaskManagement = v.idTaskManagement AND ts.idSectors = v.idSectors AND ts.deletedAt IS NULL
+                LEFT JOIN Employees e ON e.idEmployees = v.idEmployees LEFT JOIN Machines m ON m.idMachines = v.idMachines
+                WHERE v.deletedAt IS NULL AND v.idSectors = @sector AND (@tasksDone = 1 OR ts.done = 0) AND (@movementsDone = 1 OR v.done = 0)"
+                + (OptId(idEmployee) != null ? " AND v.idEmployees = @employee" : "")
+                + (IdList(idDepartments).Count > 0 ? " AND e.idDepartment IN @deps" : "") + @"
+                ORDER BY code, type, startDate",
+                new { sector = Guid.Parse(idSectors), tasksDone = showTasksDone ? 1 : 0, movementsDone = showMovementsDone ? 1 : 0, employee = OptId(idEmployee), deps = IdList(idDepartments) });
+
+        /// <summary>Whether a movement on the task in the sector is still open.</summary>
+        public bool CheckIfTaskHasOpenMovements(string idSectors, string idTaskManagement) =>
+            repository.QueryDataTable("SELECT 1 FROM TaskManagementEmployeesOrMachinesMovements WHERE deletedAt IS NULL AND done = 0 AND idSectors = @sector AND idTaskManagement = @task",
+                new { sector = Guid.Parse(idSectors), task = Guid.Parse(idTaskManagement) }).Rows.Count > 0;
+
+        /// <summary>Marks the task finished in the sector, now.</summary>
+        public int FinishTaskManagementSectors(string idTaskManagement, string idSectors) =>
+            repository.Execute("UPDATE TaskManagementSectors SET done = 1, dateDone = @now, updatedAt = @now WHERE idTaskManagement = @task AND idSectors = @sector AND deletedAt IS NULL",
+                new { now = DateTime.Now, task = Guid.Parse(idTaskManagement), sector = Guid.Parse(idSectors) });
+
+        /// <summary>Closes the movement at endDate, ended by idEmployeesEnd, approved or not.</summary>
+        public int UpdateTaskManagementEmployeesOrMachinesMovementsDone(string id, string idEmployeesEnd, DateTime endDate, bool approved) =>
+            repository.Execute("UPDATE TaskManagementEmployeesOrMachinesMovements SET done = 1, endDate = @endDate, idEmployeesEnd = @end, approved = @approved, updatedAt = @now WHERE idTaskManagementEmployeesOrMachinesMovements = @id",
+                new { endDate, end = OptId(idEmployeesEnd), approved, now = DateTime.Now, id = Guid.Parse(id) });
+
+        /// <summary>The enabled employees (idEmployees, number, name) with no open movement, only those whose user works in the sector when idSectors is one, only idEmployee when given.</summary>
+        public DataTable GetEmployeesBySectorAvailable(string idSectors, string idEmployee) =>
+            repository.QueryDataTable(@"SELECT e.idEmployees, e.number, e.name FROM Employees e
+                WHERE e.deletedAt IS NULL AND e.enable = 1 AND (@employee IS NULL OR e.idEmployees = @employee)
+                  AND (@sector IS NULL OR EXISTS (SELECT 1 FROM Users u WHERE u.idEmployees = e.idEmployees AND u.deletedAt IS NULL AND (u.allSectorsAvailable = 1
+                       OR EXISTS (SELECT 1 FROM UsersSectors us WHERE us.idUsers = u.idUsers AND us.idSectors = @sector AND us.deletedAt IS NULL))))
+                  AND NOT EXISTS (SELECT 1 FROM TaskManagementEmployeesOrMachinesMovements v WHERE v.idEmployees = e.idEmployees AND v.deletedAt IS NULL AND v.done = 0)
+                ORDER BY e.number", new { sector = OptId(idSectors), employee = OptId(idEmployee) });
+
+        #endregion
     }
 }

@@ -5,7 +5,7 @@ namespace time.track.logic.Dtos
 {
     public class TreeDto
     {
-        public Guid FatherId { get; set; }
+        public Guid? FatherId { get; set; }
         public Guid Id { get; set; }
         public string Name { get; set; }
         public string Number { get; set; }
