@@ -125,5 +125,26 @@ namespace time.track.tests
             Assert.Empty(db.GetAllEmployeesByUserAndSector(Oids.idUsers.ToString(), sector, true).Rows);
             Assert.Single(db.GetAllEmployeesByUserAndSector(Oids.idUsers.ToString(), sector, false).Rows);
         }
+
+        /// <summary>Behind the module check, SyncTasksToDevices: the ADMS device gets a queued work code for the task and for each of its machine copies, or their removal.</summary>
+        [Fact]
+        public void SyncTasksToDevicesQueuesTheWorkCodesOfATaskAndItsCopiesBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("TaskManagement/SyncTasksToDevices.aspx").Html);
+            var logic = NewLogic();
+            var db = logic.DbMethods;
+            string device = Guid.NewGuid().ToString(), code = "7" + new Random().Next(100000, 999999);
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, SerialNumber, IsAdms, Enable) VALUES (@id, 'T1', 'SN1', 1, 1)", new { id = Guid.Parse(device) });
+            string task = db.AddOrUpdateTaskManagement("-1", code, "Weld", "", 1, "", "", "", "", 1, 2, 0, 0, "", "", "", DateTime.Now, "", "", null, "");
+            db.AddOrUpdateTaskManagement("-1", code + "1", "Weld - M1", "", 1, "", task, "", "", 1, 2, 0, 0, "", "Weld M1", "", DateTime.Now, "", "", null, "");
+            Assert.True(Convert.ToBoolean(db.getDevicesById(device).Rows[0]["isAdms"]));
+            db.AddWorkCodeToDevice(code, "Weld", "SN1", device, Oids.idUsers.ToString());
+            foreach (DataRow child in db.getTaskManagementChildrens(task).Rows)
+                db.AddWorkCodeToDevice(child["code"].ToString(), child["nameDevice"].ToString(), "SN1", device, Oids.idUsers.ToString());
+            db.DeleteWorkCodeFromDevice(code, "SN1", device, Oids.idUsers.ToString());
+            var commands = db.GetCommands(0, DateTime.Today, DateTime.Now.AddMinutes(1), device, "", false, "", "").Rows.Cast<DataRow>().Select(r => r["idCommands"] + " " + r["parameters"]);
+            Assert.Equal(new[] { Oids.idCommandsSendWorkCode + " " + code + "1|Weld M1", Oids.idCommandsSendWorkCode + " " + code + "|Weld", Oids.idCommandsDeleteWorkCode + " " + code }.OrderBy(c => c), commands.OrderBy(c => c));
+        }
     }
 }

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using time.track.logic;
-using time.track.resources;
+using Resources = time.track.resources.Resources;
 using time.track.utils;
 using Shared = time.track.utils.Shared;
 

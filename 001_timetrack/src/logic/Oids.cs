@@ -5,7 +5,7 @@ namespace time.track.logic
     /// <summary>
     /// Fixed ids of the rows the code names (functions, types, system rows); the database seed uses the same values.
     /// </summary>
-    public static class Oids
+    public static partial class Oids
     {
         public static readonly Guid DefaultCompanyPhoto = new Guid("7a3c0e85-5902-42f5-ba9e-ada4ebfbabee");
         public static readonly Guid idAcademicDegree = new Guid("368c5612-f63a-4bb1-bd30-bf156334ccb5");

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using time.track.logic;
+using time.track.logic.Dtos;
 
 namespace DataLayer.Sql
 {
@@ -138,6 +140,23 @@ namespace DataLayer.Sql
                        OR EXISTS (SELECT 1 FROM UsersSectors us WHERE us.idUsers = u.idUsers AND us.idSectors = @sector AND us.deletedAt IS NULL))))
                   AND NOT EXISTS (SELECT 1 FROM TaskManagementEmployeesOrMachinesMovements v WHERE v.idEmployees = e.idEmployees AND v.deletedAt IS NULL AND v.done = 0)
                 ORDER BY e.number", new { sector = OptId(idSectors), employee = OptId(idEmployee) });
+
+        #endregion
+
+        #region Devices
+
+        public DataTable getDevicesById(string idDevices) =>
+            repository.QueryDataTable("SELECT * FROM Devices WHERE idDevices = @id", new { id = Guid.Parse(idDevices) });
+
+        /// <summary>Queues for the device (idDevices; serialNumber names it to the user asking, idUsers) the command storing the work code with its description ("code|description").</summary>
+        public bool AddWorkCodeToDevice(string code, string description, string serialNumber, string idDevices, string idUsers) =>
+            repository.Insert(new CommandsDeviceDto { IdCommandsDevices = Guid.NewGuid(), IdDevices = Guid.Parse(idDevices), IdCommands = Oids.idCommandsSendWorkCode,
+                Description = string.Format("Enviar código de trabalho {0} para o terminal {1}", code, serialNumber), Parameters = code + "|" + description });
+
+        /// <summary>Queues for the device the command removing the work code (parameters: the code).</summary>
+        public bool DeleteWorkCodeFromDevice(string code, string serialNumber, string idDevices, string idUsers) =>
+            repository.Insert(new CommandsDeviceDto { IdCommandsDevices = Guid.NewGuid(), IdDevices = Guid.Parse(idDevices), IdCommands = Oids.idCommandsDeleteWorkCode,
+                Description = string.Format("Eliminar código de trabalho {0} do terminal {1}", code, serialNumber), Parameters = code });
 
         #endregion
     }
