@@ -146,5 +146,42 @@ namespace time.track.tests
             var commands = db.GetCommands(0, DateTime.Today, DateTime.Now.AddMinutes(1), device, "", false, "", "").Rows.Cast<DataRow>().Select(r => r["idCommands"] + " " + r["parameters"]);
             Assert.Equal(new[] { Oids.idCommandsSendWorkCode + " " + code + "1|Weld M1", Oids.idCommandsSendWorkCode + " " + code + "|Weld", Oids.idCommandsDeleteWorkCode + " " + code }.OrderBy(c => c), commands.OrderBy(c => c));
         }
+
+        /// <summary>Behind the module check, TaskManagementUnitsList: a unit added, renamed and deleted, as the list of units reads them.</summary>
+        [Fact]
+        public void TaskManagementUnitsListAddsRenamesAndDeletesAUnitBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("TaskManagement/TaskManagementUnitsList.aspx").Html);
+            var logic = NewLogic();
+            var unit = new TaskManagementUnitDto { Name = "Kg " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            Assert.True(logic.Database.AddTaskManagementUnitDto(unit));
+            unit.Name += " net";
+            logic.Database.UpdateTaskManagementUnitDto(unit);
+            Func<string[]> names = () => NewLogic().AuxiliarTables.TaskManagementUnits.Where(u => u.IdTaskManagementUnits == unit.IdTaskManagementUnits).Select(u => u.Name).ToArray();
+            Assert.Equal(new[] { unit.Name }, names());
+            logic.Database.DeleteTaskManagementUnitDto(unit.IdTaskManagementUnits);
+            Assert.Empty(names());
+        }
+
+        /// <summary>Behind the module check, TaskManagementSectorsValidationEdit: a sector's finished movement listed with its times, validated with new hours, approved (then hidden unless approved ones are shown) and deleted.</summary>
+        [Fact]
+        public void TaskManagementSectorsValidationEditValidatesApprovesAndDeletesAMovementBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("TaskManagement/TaskManagementSectorsValidationEdit.aspx?id=" + Guid.NewGuid()).Html);
+            var (db, sector, task, machine, employee) = NewSectorWithTask(NewLogic());
+            DateTime day = new DateTime(2026, 4, 6), hours = new DateTime(2000, 1, 1);
+            string id = db.InsertTaskManagementEmployeesOrMachinesMovements(task, employee.IdEmployees.ToString(), "", sector, "", "", day.AddHours(8), day.AddHours(17), "true", false, false, hours, hours.AddHours(1), hours, "");
+            Func<bool, DataRow[]> rows = approved => db.GetTaskManagementEmployeesOrMachinesMovements(sector, approved, false, day, day).Rows.Cast<DataRow>().ToArray();
+            Assert.Equal(("08:00", "17:00", "01:00", employee.Name), (rows(false)[0]["startTime"], rows(false)[0]["endTime"], rows(false)[0]["breakHoursTime"], rows(false)[0]["employee"]));
+            db.UpdateTaskManagementEmployeesOrMachinesMovementsValidation(id, day.AddHours(9), day.AddHours(17), hours.AddHours(7), hours, hours.AddHours(1), hours, "late", false);
+            Assert.Equal(("09:00", "late"), (rows(false)[0]["startTime"], rows(false)[0]["observations"]));
+            db.UpdateTaskManagementEmployeesOrMachinesMovementsApproved(id, true);
+            Assert.Empty(rows(false));
+            Assert.Single(rows(true));
+            db.DeleteTaskManagementEmployeesOrMachinesMovementsById(id);
+            Assert.Empty(rows(true));
+        }
     }
 }

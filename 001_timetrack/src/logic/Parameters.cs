@@ -94,6 +94,7 @@ namespace time.track.logic
             tables.Functions = repository.GetAll<FunctionDto>().ToList();
             tables.TypeExtraHours = repository.GetAll<TypeExtraHourDto>().ToList();
             tables.TaskManagements = repository.GetAll<TaskManagementDto>().ToList();
+            tables.TaskManagementUnits = repository.GetAll<TaskManagementUnitDto>().ToList();
             tables.CareerFunctions = repository.GetAll<CareerFunctionDto>().ToList();
             tables.NewTypes = repository.GetAll<NewTypeDto>().ToList();
             tables.AcademicDegrees = repository.GetAll<AcademicDegreeDto>().ToList();

@@ -159,5 +159,47 @@ namespace DataLayer.Sql
                 Description = string.Format("Eliminar código de trabalho {0} do terminal {1}", code, serialNumber), Parameters = code });
 
         #endregion
+
+        #region Sectors validation
+
+        /// <summary>
+        /// The sector's finished movements started in the range (whole days), the open ones too when showAll, the approved ones
+        /// too when showApproved: with task code and name, employee (or machine) name, and their times as text (startTime, endTime,
+        /// extraHoursTime, breakHoursTime, driveHoursTime, "HH:mm"), by start.
+        /// </summary>
+        public DataTable GetTaskManagementEmployeesOrMachinesMovements(string idSectors, bool showApproved, bool showAll, DateTime startDate, DateTime endDate)
+        {
+            var dt = repository.QueryDataTable(@"SET DATEFORMAT ymd;
+                SELECT v.idTaskManagementEmployeesOrMachinesMovements, v.idTaskManagement, t.code, t.name, COALESCE(e.name, m.name) AS employee, v.startDate, v.endDate,
+                       v.normalHours, v.extraHours, v.breakHours, v.driveHours, v.observations, v.approved, v.done
+                FROM TaskManagementEmployeesOrMachinesMovements v INNER JOIN TaskManagement t ON t.idTaskManagement = v.idTaskManagement
+                LEFT JOIN Employees e ON e.idEmployees = v.idEmployees LEFT JOIN Machines m ON m.idMachines = v.idMachines
+                WHERE v.deletedAt IS NULL AND v.idSectors = @sector AND v.startDate >= @start AND v.startDate < @end
+                  AND (@showAll = 1 OR v.done = 1) AND (@showApproved = 1 OR v.approved = 0)
+                ORDER BY v.startDate",
+                new { sector = Guid.Parse(idSectors), start = startDate.Date, end = endDate.Date.AddDays(1), showAll = showAll ? 1 : 0, showApproved = showApproved ? 1 : 0 });
+            foreach (var (name, from) in new[] { ("startTime", "startDate"), ("endTime", "endDate"), ("extraHoursTime", "extraHours"), ("breakHoursTime", "breakHours"), ("driveHoursTime", "driveHours") })
+            {
+                dt.Columns.Add(name, typeof(string));
+                foreach (DataRow row in dt.Rows)
+                    row[name] = row[from] == DBNull.Value ? "" : Convert.ToDateTime(row[from]).ToString("HH:mm");
+            }
+            return dt;
+        }
+
+        /// <summary>Rewrites the movement's times, observations and approval as validated.</summary>
+        public int UpdateTaskManagementEmployeesOrMachinesMovementsValidation(string id, DateTime startDate, DateTime endDate, DateTime normalHours, DateTime extraHours, DateTime breakHours, DateTime driveHours, string observations, bool approved) =>
+            repository.Execute(@"UPDATE TaskManagementEmployeesOrMachinesMovements SET startDate = @startDate, endDate = @endDate, normalHours = @normalHours, extraHours = @extraHours, breakHours = @breakHours,
+                driveHours = @driveHours, observations = @observations, approved = @approved, updatedAt = @now WHERE idTaskManagementEmployeesOrMachinesMovements = @id",
+                new { startDate, endDate, normalHours, extraHours, breakHours, driveHours, observations, approved, now = DateTime.Now, id = Guid.Parse(id) });
+
+        public int UpdateTaskManagementEmployeesOrMachinesMovementsApproved(string id, bool approved) =>
+            repository.Execute("UPDATE TaskManagementEmployeesOrMachinesMovements SET approved = @approved, updatedAt = @now WHERE idTaskManagementEmployeesOrMachinesMovements = @id",
+                new { approved, now = DateTime.Now, id = Guid.Parse(id) });
+
+        public int DeleteTaskManagementEmployeesOrMachinesMovementsById(string id) =>
+            repository.Execute("UPDATE TaskManagementEmployeesOrMachinesMovements SET deletedAt = @now WHERE idTaskManagementEmployeesOrMachinesMovements = @id", new { now = DateTime.Now, id = Guid.Parse(id) });
+
+        #endregion
     }
 }

@@ -1,6 +1,13 @@
 using log4net;
 
-using TimeTrack.Models.Shared.Constants;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Web;
+using DevExpress.Web.Data;
+using time.track.logic;
+using Resources = time.track.resources.Resources;
+using Shared = time.track.utils.Shared;
 
 namespace TimeTrack
 {

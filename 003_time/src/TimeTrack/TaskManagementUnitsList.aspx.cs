@@ -1,7 +1,13 @@
 using DevExpress.Web.Data;
 
 
-using TimeTrack.Common;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using time.track.logic;
+using time.track.logic.Dtos;
+using Resources = time.track.resources.Resources;
+using Shared = time.track.utils.Shared;
 
 namespace TimeTrack
 {
