@@ -183,5 +183,25 @@ namespace time.track.tests
             db.DeleteTaskManagementEmployeesOrMachinesMovementsById(id);
             Assert.Empty(rows(true));
         }
+
+        /// <summary>Behind the module check, the hours-per-sector and machine-hours reports: minutes of the finished movements started in the range, per task in the sector and per machine movement, costed at the machine's price.</summary>
+        [Fact]
+        public void HoursPerSectorAndMachineHoursReportsCountTheFinishedMovementsBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                foreach (var page in new[] { "ReportTaskManagementHoursPerSectors.aspx", "ReportTaskManagementMachineHoursBySector.aspx" })
+                    Assert.Contains("Module not purchased", browser.Get(page).Html);
+            var logic = NewLogic();
+            var (db, sector, task, machine, employee) = NewSectorWithTask(logic);
+            logic.Database.GenericRepository.Execute("UPDATE Machines SET Price = 30 WHERE IdMachines = @id", new { id = Guid.Parse(machine) });
+            DateTime day = new DateTime(2026, 5, 11), hours = new DateTime(2000, 1, 1);
+            foreach (var (idEmployee, idMachine, end) in new[] { (employee.IdEmployees.ToString(), "", 2.0), ("", machine, 1.5), ("", machine, 30.0) })
+                db.InsertTaskManagementEmployeesOrMachinesMovements(task, idEmployee, idMachine, sector, employee.IdEmployees.ToString(), "", day.AddHours(8), day.AddHours(8 + end), end < 24 ? "true" : "false", false, false, hours, hours, hours, "");
+            var row = db.GetSectorTime("'" + sector + "'", day, day.AddDays(1), false).Rows[0];
+            Assert.Equal((210, 45.0, false), ((int)row["totalMinutes"], (double)row["cost"], (bool)row["done"]));
+            Assert.Empty(db.GetSectorTime("'" + sector + "'", day, day.AddDays(1), true).Rows);
+            var machines = db.GetMachinesSector("'" + machine + "'", day, day.AddDays(1)).Rows[0];
+            Assert.Equal((90, 45.0, employee.Name), ((int)machines["totalMinutes"], (double)machines["cost"], machines["employeestarted"]));
+        }
     }
 }

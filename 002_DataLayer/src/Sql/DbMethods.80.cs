@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Data;
 using time.track.logic;
 using time.track.logic.Dtos;
@@ -199,6 +200,66 @@ namespace DataLayer.Sql
 
         public int DeleteTaskManagementEmployeesOrMachinesMovementsById(string id) =>
             repository.Execute("UPDATE TaskManagementEmployeesOrMachinesMovements SET deletedAt = @now WHERE idTaskManagementEmployeesOrMachinesMovements = @id", new { now = DateTime.Now, id = Guid.Parse(id) });
+
+        #endregion
+
+        #region Task-management hours reports
+
+        // The finished movements started in the range with task, sector (and whether the task is finished there), machine and its
+        // price, employee, the employees who started and ended them, and their length in whole minutes; only those of the sectors
+        // or machines listed ("'id1', 'id2'") unless the list is empty or holds the empty id ("All").
+        private DataTable FinishedMovementsMinutes(string column, string ids, DateTime startDate, DateTime endDate)
+        {
+            var list = IdList(ids);
+            var dt = repository.QueryDataTable(@"SELECT t.name AS task, s.name AS sector, ts.done, m.name AS machine, m.price, e.name AS employee,
+                       es.name AS employeestarted, ee.name AS employeeFinished, v.startDate, v.endDate
+                FROM TaskManagementEmployeesOrMachinesMovements v INNER JOIN TaskManagement t ON t.idTaskManagement = v.idTaskManagement
+                INNER JOIN Sectors s ON s.idSectors = v.idSectors
+                LEFT JOIN TaskManagementSectors ts ON ts.idTaskManagement = v.idTaskManagement AND ts.idSectors = v.idSectors AND ts.deletedAt IS NULL
+                LEFT JOIN Machines m ON m.idMachines = v.idMachines LEFT JOIN Employees e ON e.idEmployees = v.idEmployees
+                LEFT JOIN Employees es ON es.idEmployees = v.idEmployeesStart LEFT JOIN Employees ee ON ee.idEmployees = v.idEmployeesEnd
+                WHERE v.deletedAt IS NULL AND v.done = 1 AND v.startDate BETWEEN @start AND @end"
+                + (list.Count == 0 || list.Contains(Guid.Empty) ? "" : " AND v." + column + " IN @list") + " ORDER BY s.name, t.name, v.startDate",
+                new { start = startDate, end = endDate, list });
+            dt.Columns.Add("totalMinutes", typeof(int));
+            foreach (DataRow row in dt.Rows)
+                row["totalMinutes"] = row["endDate"] == DBNull.Value ? 0 : (int)(Convert.ToDateTime(row["endDate"]) - Convert.ToDateTime(row["startDate"])).TotalMinutes;
+            return dt;
+        }
+
+        /// <summary>
+        /// Minutes worked per task in each sector listed ("'id1', 'id2'"; all for the empty id) by the finished movements started in
+        /// the range: sector, task, done (finished in the sector), totalMinutes, cost (the machines' minutes at their hourly price),
+        /// numberOfTasks (1 a row); only tasks finished in the sector when onlyDone.
+        /// </summary>
+        public DataTable GetSectorTime(string idSectors, DateTime startDate, DateTime endDate, bool onlyDone)
+        {
+            var result = new DataTable();
+            foreach (var (name, type) in new[] { ("sector", typeof(string)), ("task", typeof(string)), ("done", typeof(bool)), ("totalMinutes", typeof(int)), ("cost", typeof(double)), ("numberOfTasks", typeof(int)) })
+                result.Columns.Add(name, type);
+            foreach (var g in FinishedMovementsMinutes("idSectors", idSectors, startDate, endDate).Rows.Cast<DataRow>().GroupBy(r => (r["sector"].ToString(), r["task"].ToString())))
+            {
+                bool done = g.First()["done"] != DBNull.Value && Convert.ToBoolean(g.First()["done"]);
+                if (!onlyDone || done)
+                    result.Rows.Add(g.Key.Item1, g.Key.Item2, done, g.Sum(r => (int)r["totalMinutes"]), g.Sum(r => MachineCost(r)), 1);
+            }
+            return result;
+        }
+
+        /// <summary>The finished movements of the machines listed (all for the empty id) started in the range: task, sector, machine, employeestarted, employeeFinished, totalMinutes and cost (minutes at the machine's hourly price).</summary>
+        public DataTable GetMachinesSector(string idMachines, DateTime startDate, DateTime endDate)
+        {
+            var dt = FinishedMovementsMinutes("idMachines", idMachines, startDate, endDate);
+            dt.Columns.Add("cost", typeof(double));
+            foreach (DataRow row in dt.Rows.Cast<DataRow>().Where(r => r["machine"] == DBNull.Value).ToList())
+                dt.Rows.Remove(row);
+            foreach (DataRow row in dt.Rows)
+                row["cost"] = MachineCost(row);
+            return dt;
+        }
+
+        private static double MachineCost(DataRow row) =>
+            row["price"] == DBNull.Value ? 0 : Math.Round((int)row["totalMinutes"] * Convert.ToDouble(row["price"]) / 60, 2);
 
         #endregion
     }
