@@ -184,12 +184,12 @@ namespace time.track.tests
             Assert.Empty(rows(true));
         }
 
-        /// <summary>Behind the module check, the hours-per-sector and machine-hours reports: minutes of the finished movements started in the range, per task in the sector and per machine movement, costed at the machine's price.</summary>
+        /// <summary>Behind the module check, the hours per sector, per machine and per task and sector reports: minutes of the finished movements started in the range, costed at the machine's price.</summary>
         [Fact]
-        public void HoursPerSectorAndMachineHoursReportsCountTheFinishedMovementsBehindTheModuleCheck()
+        public void SectorHoursReportsCountTheFinishedMovementsBehindTheModuleCheck()
         {
             using (var browser = Admin())
-                foreach (var page in new[] { "ReportTaskManagementHoursPerSectors.aspx", "ReportTaskManagementMachineHoursBySector.aspx" })
+                foreach (var page in new[] { "ReportTaskManagementHoursPerSectors.aspx", "ReportTaskManagementMachineHoursBySector.aspx", "ReportTaskManagementHoursPerTaskPerSectors.aspx" })
                     Assert.Contains("Module not purchased", browser.Get(page).Html);
             var logic = NewLogic();
             var (db, sector, task, machine, employee) = NewSectorWithTask(logic);
@@ -202,6 +202,8 @@ namespace time.track.tests
             Assert.Empty(db.GetSectorTime("'" + sector + "'", day, day.AddDays(1), true).Rows);
             var machines = db.GetMachinesSector("'" + machine + "'", day, day.AddDays(1)).Rows[0];
             Assert.Equal((90, 45.0, employee.Name), ((int)machines["totalMinutes"], (double)machines["cost"], machines["employeestarted"]));
+            var perTask = db.GetTaskDetailsWithSectors("'" + task + "'", day, day.AddDays(1)).Rows.Cast<DataRow>().Select(r => r["employee"] + "" + r["machine"] + " " + r["totalMinutes"] + " " + r["cost"]);
+            Assert.Equal(new[] { employee.Name + " 120 0", db.getMachineById(machine).Rows[0]["name"] + " 90 45" }.OrderBy(r => r), perTask.OrderBy(r => r));
         }
     }
 }

@@ -206,12 +206,12 @@ namespace DataLayer.Sql
         #region Task-management hours reports
 
         // The finished movements started in the range with task, sector (and whether the task is finished there), machine and its
-        // price, employee, the employees who started and ended them, and their length in whole minutes; only those of the sectors
-        // or machines listed ("'id1', 'id2'") unless the list is empty or holds the empty id ("All").
+        // price, employee (number and name), the employees who started and ended them, and their length in whole minutes; only those of the sectors
+        // (or machines, or tasks) listed ("'id1', 'id2'") unless the list is empty or holds the empty id ("All").
         private DataTable FinishedMovementsMinutes(string column, string ids, DateTime startDate, DateTime endDate)
         {
             var list = IdList(ids);
-            var dt = repository.QueryDataTable(@"SELECT t.name AS task, s.name AS sector, ts.done, m.name AS machine, m.price, e.name AS employee,
+            var dt = repository.QueryDataTable(@"SELECT t.name AS task, s.name AS sector, ts.done, m.name AS machine, m.price, e.number AS employeeNumber, e.name AS employee,
                        es.name AS employeestarted, ee.name AS employeeFinished, v.startDate, v.endDate
                 FROM TaskManagementEmployeesOrMachinesMovements v INNER JOIN TaskManagement t ON t.idTaskManagement = v.idTaskManagement
                 INNER JOIN Sectors s ON s.idSectors = v.idSectors
@@ -256,6 +256,18 @@ namespace DataLayer.Sql
             foreach (DataRow row in dt.Rows)
                 row["cost"] = MachineCost(row);
             return dt;
+        }
+
+        /// <summary>Minutes (and machine cost) of the finished movements started in the range on the tasks listed ("'id1', 'id2'"), per task, sector and employee or machine: task, sector, employeeNumber, employee, machine, totalMinutes, cost.</summary>
+        public DataTable GetTaskDetailsWithSectors(string idTasks, DateTime startDate, DateTime endDate)
+        {
+            var result = new DataTable();
+            foreach (var (name, type) in new[] { ("task", typeof(string)), ("sector", typeof(string)), ("employeeNumber", typeof(string)), ("employee", typeof(string)), ("machine", typeof(string)), ("totalMinutes", typeof(int)), ("cost", typeof(double)) })
+                result.Columns.Add(name, type);
+            foreach (var g in FinishedMovementsMinutes("idTaskManagement", idTasks, startDate, endDate).Rows.Cast<DataRow>()
+                .GroupBy(r => (r["task"].ToString(), r["sector"].ToString(), r["employeeNumber"].ToString(), r["employee"].ToString(), r["machine"].ToString())))
+                result.Rows.Add(g.Key.Item1, g.Key.Item2, g.Key.Item3, g.Key.Item4, g.Key.Item5, g.Sum(r => (int)r["totalMinutes"]), g.Sum(r => MachineCost(r)));
+            return result;
         }
 
         private static double MachineCost(DataRow row) =>
