@@ -205,5 +205,27 @@ namespace time.track.tests
             var perTask = db.GetTaskDetailsWithSectors("'" + task + "'", day, day.AddDays(1)).Rows.Cast<DataRow>().Select(r => r["employee"] + "" + r["machine"] + " " + r["totalMinutes"] + " " + r["cost"]);
             Assert.Equal(new[] { employee.Name + " 120 0", db.getMachineById(machine).Rows[0]["name"] + " 90 45" }.OrderBy(r => r), perTask.OrderBy(r => r));
         }
+
+        /// <summary>ReportTaskManagementMovements (no module check): the chosen employee's movements with a work code, in the report with the task of that code.</summary>
+        [Fact]
+        public void ReportTaskManagementMovementsListsTheMovementsOnTasks()
+        {
+            var logic = NewLogic();
+            EmployeeDto employee = NewEmployee(logic);
+            string code = "6" + new Random().Next(100000, 999999);
+            logic.DbMethods.AddOrUpdateTaskManagement("-1", code, "Pack " + code, "", 1, "", "", "", "", 1, 2, 0, 0, "", "", "", DateTime.Now, "", "", null, "");
+            DateTime day = new DateTime(2026, 6, 1);
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored, WorkCode) VALUES (@a, @e, @d1, 0, @code), (@b, @e, @d2, 0, '')",
+                new { a = Guid.NewGuid(), b = Guid.NewGuid(), e = employee.IdEmployees, d1 = day.AddHours(9), d2 = day.AddHours(10), code });
+            using (var browser = Open("ReportTaskManagementMovements.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-06-01"), ("ASPxDateEditEndDate", "2026-06-01"), ("ASPxButtonReport", "Consult"));
+                Assert.Contains("Pack " + code, browser.Html);
+                Assert.Contains("01-06-2026 09:00", browser.Html);
+                Assert.DoesNotContain("01-06-2026 10:00", browser.Html);
+                browser.Post(("ASPxDateEditStartDate", "2026-06-02"), ("ASPxDateEditEndDate", "2026-06-01"), ("ASPxButtonReport", "Consult"));
+                Assert.Contains("The start date may not exceed the end date", browser.Html);
+            }
+        }
     }
 }

@@ -144,6 +144,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentTaskManagement", Id = "HoursPerSector", Text = () => Resx.HoursPerSector, Url = "~/ReportTaskManagementHoursPerSectors.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "MachineHoursBySector", Text = () => Resx.MachineHoursBySector, Url = "~/ReportTaskManagementMachineHoursBySector.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "HoursOfTasksBySectors", Text = () => Resx.HoursOfTasksBySectors, Url = "~/ReportTaskManagementHoursPerTaskPerSectors.aspx" },
+        new MenuItem { Parent = "ParentTaskManagement", Id = "ReportTaskManagementMovements", Text = () => Resx.Movements, Url = "~/ReportTaskManagementMovements.aspx" },
         new MenuItem { Parent = "ParentTime", Id = "PackageHours", Text = () => Resx.PackageHours, Url = "~/time/track/portal/PackageHoursResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursResume },
         new MenuItem { Parent = "ParentTime", Id = "ApprovePackageHours", Text = () => Resx.ApprovePackageHours, Url = "~/time/track/portal/PackageHoursApprove.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursApprove },
         new MenuItem { Parent = "ParentTime", Id = "Exceptions", Text = () => Resx.Exceptions, Url = "~/ShowExceptions.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalExceptions },
