@@ -227,5 +227,35 @@ namespace time.track.tests
                 Assert.Contains("The start date may not exceed the end date", browser.Html);
             }
         }
+
+        /// <summary>Behind the module check, the day and task sheets: a task's movements of the day with their sector, employee and hours, normal hours stored, and the sheets over the grouped rows.</summary>
+        [Fact]
+        public void DayAndTaskSheetsReadATasksMovementsBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                foreach (var page in new[] { "ReportTaskManagementDaySheet.aspx", "ReportTaskManagementTaskSheet.aspx" })
+                    Assert.Contains("Module not purchased", browser.Get(page).Html);
+            var logic = NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            var (db, sector, task, machine, employee) = NewSectorWithTask(logic);
+            DateTime day = new DateTime(2026, 7, 6), hours = new DateTime(2000, 1, 1);
+            string id = db.InsertTaskManagementEmployeesOrMachinesMovements(task, employee.IdEmployees.ToString(), "", sector, "", "", day.AddHours(8), day.AddHours(12), "true", false, false, hours, hours, hours.AddMinutes(20), "ok");
+            var rows = db.GetTaskManagementEmployeesOrMachinesMovements("'" + task + "'", day, day.AddDays(1).AddSeconds(-1));
+            var row = rows.Rows[0];
+            Assert.Equal(("06-07-2026", employee.Name, new DateTime(2000, 1, 1, 4, 0, 0), new DateTime(2000, 1, 1, 0, 20, 0)), (row["day"], row["employee"], row["normalHours"], row["driveHours"]));
+            Assert.Empty(db.GetTaskManagementEmployeesOrMachinesMovements("'" + task + "'", day.AddDays(1), day.AddDays(2)).Rows);
+            db.UpdateTaskManagementEmployeesOrMachinesMovementsNormalHours(id, hours.AddHours(3));
+            Assert.Equal(hours.AddHours(3), db.GetTaskManagementEmployeesOrMachinesMovements("'" + task + "'", day, day.AddDays(1)).Rows[0]["normalHours"]);
+            var sheet = new DataTable();
+            foreach (var column in new[] { "day", "task", "name", "sector", "employee", "totalNormalHours" })
+                sheet.Columns.Add(column);
+            sheet.Rows.Add(row["day"], row["code"], row["name"], row["sector"], row["employee"], "03:00");
+            foreach (var report in new DevExpress.XtraReports.UI.XtraReport[] { new XtraReportTaskManagementDaySheet(logic), new XtraReportTaskManagementTaskSheet(logic) })
+            {
+                ((XtraReportTaskManagementDaySheet)report).addData(sheet, rows, false);
+                report.CreateDocument();
+                Assert.Contains(employee.Name, report.ExportToHtmlString());
+            }
+        }
     }
 }

@@ -188,6 +188,32 @@ namespace DataLayer.Sql
             return dt;
         }
 
+        /// <summary>
+        /// The movements started in the range on the tasks listed ("'id1', 'id2'"), by day, task code and start: their id, day
+        /// ("dd-MM-yyyy"), task code, codeAuxiliar, name and observations (taskObservations), sector, employee (or machine) name,
+        /// start and end, normal, extra, break and drive hours and observations.
+        /// </summary>
+        public DataTable GetTaskManagementEmployeesOrMachinesMovements(string idTasks, DateTime startDate, DateTime endDate)
+        {
+            var dt = repository.QueryDataTable(@"SET DATEFORMAT ymd;
+                SELECT v.idTaskManagementEmployeesOrMachinesMovements, t.code, t.codeAuxiliar, t.name, t.observations AS taskObservations, s.name AS sector,
+                       COALESCE(e.name, m.name) AS employee, v.startDate, v.endDate, v.normalHours, v.extraHours, v.breakHours, v.driveHours, v.observations
+                FROM TaskManagementEmployeesOrMachinesMovements v INNER JOIN TaskManagement t ON t.idTaskManagement = v.idTaskManagement
+                INNER JOIN Sectors s ON s.idSectors = v.idSectors
+                LEFT JOIN Employees e ON e.idEmployees = v.idEmployees LEFT JOIN Machines m ON m.idMachines = v.idMachines
+                WHERE v.deletedAt IS NULL AND v.idTaskManagement IN @tasks AND v.startDate BETWEEN @start AND @end
+                ORDER BY v.startDate, t.code", new { tasks = IdList(idTasks), start = startDate, end = endDate });
+            dt.Columns.Add("day", typeof(string)).SetOrdinal(1);
+            foreach (DataRow row in dt.Rows)
+                row["day"] = Convert.ToDateTime(row["startDate"]).ToString("dd-MM-yyyy");
+            return dt;
+        }
+
+        /// <summary>Stores the movement's normal hours (a time of day on 2000-01-01).</summary>
+        public int UpdateTaskManagementEmployeesOrMachinesMovementsNormalHours(string id, DateTime normalHours) =>
+            repository.Execute("UPDATE TaskManagementEmployeesOrMachinesMovements SET normalHours = @normalHours, updatedAt = @now WHERE idTaskManagementEmployeesOrMachinesMovements = @id",
+                new { normalHours, now = DateTime.Now, id = Guid.Parse(id) });
+
         /// <summary>Rewrites the movement's times, observations and approval as validated.</summary>
         public int UpdateTaskManagementEmployeesOrMachinesMovementsValidation(string id, DateTime startDate, DateTime endDate, DateTime normalHours, DateTime extraHours, DateTime breakHours, DateTime driveHours, string observations, bool approved) =>
             repository.Execute(@"UPDATE TaskManagementEmployeesOrMachinesMovements SET startDate = @startDate, endDate = @endDate, normalHours = @normalHours, extraHours = @extraHours, breakHours = @breakHours,

@@ -1,0 +1,10 @@
+public partial class ReportTaskManagementTaskSheet
+{
+    protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+    protected global::DevExpress.Web.ASPxLabel ASPxLabelDep;
+    protected global::SelectionTree SelectionTree;
+    protected global::DevExpress.Web.ASPxDateEdit ASPxDateEditStartDate;
+    protected global::DevExpress.Web.ASPxDateEdit ASPxDateEditEndDate;
+    protected global::DevExpress.Web.ASPxButton ASPxButtonReport;
+    protected global::DevExpress.XtraReports.Web.ASPxWebDocumentViewer ASPxWebDocumentViewer1;
+}
