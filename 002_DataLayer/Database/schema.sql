@@ -1723,7 +1723,7 @@ CREATE TABLE TaskManagement (
     IdTaskManagementUnits uniqueidentifier,
     MinNumberEmployees int,
     MaxNumberEmployees int,
-    TaskManagementIndexValue int,
+    TaskManagementIndexValue float,
     IdCostCenter uniqueidentifier,
     NameDevice nvarchar(max),
     Observations nvarchar(max),
@@ -1733,6 +1733,44 @@ CREATE TABLE TaskManagement (
     IconBytes varbinary(max),
     CodeAuxiliar nvarchar(max),
     IdEmployees nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE TaskManagementSectors (
+    IdTaskManagementSectors uniqueidentifier NOT NULL PRIMARY KEY,
+    IdTaskManagement uniqueidentifier,
+    IdSectors uniqueidentifier,
+    Position int,
+    Done bit,
+    DateDone datetime,
+    Active bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE TaskManagementEmployeesOrMachinesMovements (
+    IdTaskManagementEmployeesOrMachinesMovements uniqueidentifier NOT NULL PRIMARY KEY,
+    IdTaskManagement uniqueidentifier,
+    IdEmployees uniqueidentifier,
+    IdMachines uniqueidentifier,
+    IdSectors uniqueidentifier,
+    IdEmployeesStart uniqueidentifier,
+    IdEmployeesEnd uniqueidentifier,
+    StartDate datetime,
+    EndDate datetime,
+    Done bit,
+    Approved bit,
+    FromDevice bit,
+    NormalHours datetime,
+    ExtraHours datetime,
+    BreakHours datetime,
+    DriveHours datetime,
+    Observations nvarchar(max),
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime
@@ -1878,7 +1916,20 @@ CREATE TABLE Users (
     UpdatedAt datetime,
     DeletedAt datetime,
     usernameAD nvarchar(max),
-    idVisitors uniqueidentifier
+    idVisitors uniqueidentifier,
+    AllSectorsAvailable bit,
+    ShowAllSectorOnSectorsAddMovements bit,
+    NotAppearOnSectorsAddMovements bit
+);
+GO
+
+CREATE TABLE UsersSectors (
+    IdUsersSectors uniqueidentifier NOT NULL PRIMARY KEY,
+    IdUsers uniqueidentifier,
+    IdSectors uniqueidentifier,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
 );
 GO
 
