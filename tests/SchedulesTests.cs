@@ -13,10 +13,11 @@ namespace time.track.tests
     [Collection("portal")]
     public class SchedulesTests
     {
+        /// <summary>The grid shows ten rows a page by name: the plan's name sorts first.</summary>
         [Fact]
         public void ScheduleListShowsAndDeletesADailyPlan()
         {
-            string name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string name = "0 Plan " + Guid.NewGuid().ToString("N").Substring(0, 6);
             Portal.NewLogic().Database.AddScheduleDto(new ScheduleDto { Name = name, Abbreviation = "P5" });
             using (var browser = Admin())
             {
