@@ -15,6 +15,8 @@ using time.track.logic;
 using time.track.logic.Dtos;
 using time.track.portal;
 using time.track.utils.ReportViewModel;
+using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class ReportVacacions : BasePageExtended
 {

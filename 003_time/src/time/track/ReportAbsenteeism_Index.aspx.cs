@@ -8,6 +8,8 @@ using time.track.resources.Resources;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;
 using Reporting;
+using time.track.logic;
+using Resources = time.track.resources.Resources;
 using System.Web.UI.WebControls;
 
 namespace time.track

@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.Linq;
 using time.track.logic;
 using time.track.resources.Resources;
+using Localization = time.track.resources.Resources.Localization;
+using SharedUtils = time.track.logic.SharedUtils;
 using time.track.utils;
 using time.track.utils.ReportViewModel;
 

@@ -8,6 +8,7 @@ using time.track.logic.Dtos;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using ReportViewModel = time.track.utils.ReportViewModel;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track
 {

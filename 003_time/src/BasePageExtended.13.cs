@@ -1,0 +1,5 @@
+/// <summary>The base page's members in the forms the absence and vacation pages call them.</summary>
+public partial class BasePageExtended
+{
+    protected void SetSessionValue<T>(string key, T value) => SetSessionValue(key, (object)value);
+}

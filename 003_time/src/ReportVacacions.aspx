@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="ReportVacacions" MasterPageFile="~/Site.Master" %>
+<%@ Register Src="~/UserControls/SelectionTree.ascx" TagPrefix="uc" TagName="SelectionTree" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <h1><dx:ASPxLabel ID="PageHeaderLabel" runat="server" /></h1>
+    <dx:ASPxLabel ID="ASPxLabel1" runat="server" /> <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelYear" runat="server" /> <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" TextField="DisplayName" ValueField="Year" ValueType="System.Int32" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxShowPeriodTotal" runat="server" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxGroupConsecutivePeriods" runat="server" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxGroupByDepartment" runat="server" Text="Group by department" />
+    <dx:ASPxButton ID="ASPxButtonReport" runat="server" OnClick="Button1_Click" />
+    <dx:ASPxWebDocumentViewer ID="ASPxWebDocumentViewer1" runat="server" />
+    </ContentTemplate></asp:UpdatePanel>
+</asp:Content>

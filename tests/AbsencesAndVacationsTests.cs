@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using time.track.logic;
+using time.track.logic.Dtos;
+using Xunit;
+
+namespace time.track.tests
+{
+    [Collection("portal")]
+    public class AbsencesAndVacationsTests
+    {
+        static readonly int Year = DateTime.Now.Year;
+        /// <summary>The first Thursday of March: Thursday, Friday and the Monday after are three working days over a weekend.</summary>
+        static readonly DateTime Thursday = new DateTime(Year, 3, 1).AddDays(((int)DayOfWeek.Thursday - (int)new DateTime(Year, 3, 1).DayOfWeek + 7) % 7);
+
+        static EmployeeDto NewEmployee(Logic logic)
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "AV " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, Number = 1318 };
+            logic.Database.GenericRepository.Insert(employee);
+            return employee;
+        }
+
+        static ReasonDto NewReason(Logic logic, bool justified)
+        {
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "AV reason " + Guid.NewGuid().ToString("N").Substring(0, 8), Code = "AV", CountAbsenteeism = 1, JustifiedAbsences = justified };
+            logic.Database.GenericRepository.Insert(reason);
+            return reason;
+        }
+
+        static void AddAbsence(Logic logic, Guid employee, Guid reason, DateTime start, DateTime end, bool approved = true) =>
+            logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee, Reason = reason, StartDate = start, EndDate = end, DateOfProccess = start, Hours = 8, Approved = approved, ApprovedBySuperior = approved });
+
+        static void AddVacations(Logic logic, Guid employee, bool approved, params DateTime[] days)
+        {
+            foreach (var day in days)
+                logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Approved = approved, ApprovedBySuperior = approved });
+        }
+
+        /// <summary>The texts of the report's cells from the one holding first on, joined by "|".</summary>
+        static string Cells(string html, string first, int count) =>
+            string.Join("|", Regex.Matches(html.Substring(Math.Max(0, html.IndexOf("<div>" + first + "</div>"))), "<div>([^<]*)</div>").Cast<Match>().Take(count).Select(m => m.Groups[1].Value));
+
+        static WebSession Open(string path)
+        {
+            var browser = new WebSession();
+            browser.LogIn("admin", "admin").Get(path);
+            return browser;
+        }
+
+        [Fact]
+        public void ReportVacacionsShowsTheYearsPeriodsGroupedOverTheWeekend()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            AddVacations(logic, employee.IdEmployees, true, Thursday, Thursday.AddDays(1), Thursday.AddDays(4));
+            using (var browser = Open("ReportVacacions.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxCheckBoxShowPeriodTotal", "on"), ("ASPxCheckBoxGroupConsecutivePeriods", "on"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains(Thursday.ToString("dd-MM") + " - " + Thursday.AddDays(4).ToString("dd-MM") + " (3)", browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxCheckBoxGroupByDepartment", "on"), ("ASPxButtonReport", "See report"));
+                Assert.Equal("Department|1318|" + employee.Name, Cells(browser.Html, "Department", 3));
+            }
+        }
+
+        [Fact]
+        public void VacationPeriodsSplitOnWorkingDaysAndCountOnlyApprovedDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            AddVacations(logic, employee.IdEmployees, true, Thursday, Thursday.AddDays(1), Thursday.AddDays(4), Thursday.AddDays(6));
+            AddVacations(logic, employee.IdEmployees, false, Thursday.AddDays(7));
+            var row = new logic.Reporting.AbsenceReport(logic).GetVacationReport(new List<EmployeeReportDto> { new EmployeeReportDto { IdEmployees = employee.IdEmployees, Name = employee.Name } }, Year, false, false)[0];
+            string dm(int days) => Thursday.AddDays(days).ToString("dd-MM");
+            Assert.Equal(dm(0) + " - " + dm(1) + "; " + dm(4) + "; " + dm(6), row.Periods);
+            Assert.Equal(4, row.Days);
+            Assert.Equal(row.Total - 4, row.Remaining);
+        }
+
+        [Fact]
+        public void ReportVacationsResumeShowsUsedPendingAndBalance()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.AddVacationResumeDto(new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Year = Year, Total = 22, Older = 3, ManualyClassified = true });
+            AddVacations(logic, employee.IdEmployees, true, Thursday, Thursday.AddDays(1));
+            AddVacations(logic, employee.IdEmployees, false, Thursday.AddDays(4));
+            using (var browser = Open("time/track/ReportVacationsResume.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "See report"));
+                Assert.Equal(employee.Name + "|3|22|2|1|23", Cells(browser.Html, employee.Name, 6));
+            }
+        }
+
+        [Fact]
+        public void ReportAbsenteeismCountsJustifiedAndUnjustifiedDaysAndTheIndex()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            AddAbsence(logic, employee.IdEmployees, NewReason(logic, true).IdReasons, Thursday, Thursday.AddDays(1));
+            AddAbsence(logic, employee.IdEmployees, NewReason(logic, false).IdReasons, Thursday.AddDays(4), Thursday.AddDays(4));
+            AddAbsence(logic, employee.IdEmployees, NewReason(logic, false).IdReasons, Thursday.AddDays(5), Thursday.AddDays(5), approved: false);
+            using (var browser = Open("time/track/ReportAbsenteeism_Index.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", Thursday.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", Thursday.AddDays(9).ToString("yyyy-MM-dd")), ("ASPxButtonReport", "See report"));
+                Assert.Equal(employee.Name + "|Department|2|1|3|30,00", Cells(browser.Html, employee.Name, 6));
+                browser.Post(("ASPxDateEdit1", Thursday.AddDays(9).ToString("yyyy-MM-dd")), ("ASPxDateEdit2", Thursday.ToString("yyyy-MM-dd")), ("ASPxButtonReport", "See report"));
+                Assert.Contains("The start date may not exceed the end date", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeesAbsencesTypesShowsTheChosenReasonsDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            ReasonDto chosen = NewReason(logic, true), other = NewReason(logic, true);
+            AddAbsence(logic, employee.IdEmployees, chosen.IdReasons, Thursday, Thursday.AddDays(1));
+            AddAbsence(logic, employee.IdEmployees, other.IdReasons, Thursday.AddDays(4), Thursday.AddDays(4));
+            using (var browser = Open("time/track/ReportEmployeesAbsencesTypes.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + chosen.Name).Groups[1].Value;
+                var dates = new[] { ("ASPxDateEdit1", Thursday.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", Thursday.AddDays(9).ToString("yyyy-MM-dd")) };
+                browser.Post(dates[0], dates[1], ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "See report"));
+                Assert.Contains("Tem de escolher pelo menos um motivo", browser.Html);
+                browser.Post(dates[0], dates[1], ("TreeDeps$sel", employee.IdEmployees.ToString()), ("listBox", index), ("ASPxCheckBoxShowDays", "on"), ("ASPxButtonReport", "See report"));
+                Assert.Equal(chosen.Name + "|2|16:00|" + Thursday.ToString("dd-MM-yyyy") + ", " + Thursday.AddDays(1).ToString("dd-MM-yyyy"), Cells(browser.Html, chosen.Name, 4));
+                Assert.DoesNotContain("<div>" + other.Name + "</div>", browser.Html);
+            }
+        }
+    }
+}
