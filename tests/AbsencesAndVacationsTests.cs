@@ -130,5 +130,26 @@ namespace time.track.tests
                 Assert.DoesNotContain("<div>" + other.Name + "</div>", browser.Html);
             }
         }
+
+        [Fact]
+        public void WorkFlowAprovVacApprovesThenRefusesTheYearsVacations()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            logic.Database.AddVacationResumeDto(new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Year = Year, Total = 22, Older = 3 });
+            AddVacations(logic, employee.IdEmployees, false, Thursday, Thursday.AddDays(1));
+            using (var browser = Open("WorkFlow_AprovVac.aspx"))
+            {
+                browser.Post(("ASPxButtonConsult", "Consult"));
+                Assert.Contains("You must select at least one employee", browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonConsult", "Consult"));
+                Assert.Matches(employee.Name + "</td><td>[^<]*</td><td>22</td><td>0</td><td>2<", browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonApp", "OK"));
+                Assert.Matches(employee.Name + "</td><td>[^<]*</td><td>22</td><td>2</td><td>0<", browser.Html);
+                Assert.All(logic.Database.GetVacationListDto(new List<Guid> { employee.IdEmployees }, Thursday, Thursday.AddDays(2), 0), v => Assert.True(v.Approved && v.ApprovedBySuperior));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonNotApp", "X"));
+                Assert.Matches(employee.Name + "</td><td>[^<]*</td><td>22</td><td>0</td><td>2<", browser.Html);
+            }
+        }
     }
 }

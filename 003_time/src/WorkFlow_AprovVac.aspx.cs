@@ -4,6 +4,7 @@ using time.track.logic;
 using time.track.resources.Resources;
 using System.Data;
 using time.track.logic.Properties;
+using Resources = time.track.resources.Resources;
 using DevExpress.Web;
 using time.track.resources.Resources.Localization;
 
