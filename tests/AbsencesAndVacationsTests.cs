@@ -42,6 +42,16 @@ namespace time.track.tests
         static string Cells(string html, string first, int count) =>
             string.Join("|", Regex.Matches(html.Substring(Math.Max(0, html.IndexOf("<div>" + first + "</div>"))), "<div>([^<]*)</div>").Cast<Match>().Take(count).Select(m => m.Groups[1].Value));
 
+        static string Option(string html, string text) => Regex.Match(html, "<option value=\"(\\d+)\"[^>]*>\\s*" + text + "\\s*<").Groups[1].Value;
+
+        static List<AbsenceDto> Absences(Logic logic, Guid employee) =>
+            logic.Database.GenericRepository.QueryCustom<AbsenceDto>("SELECT * FROM Absences WHERE deletedAt IS NULL AND idEmployees = @employee ORDER BY startDate", new { employee }).ToList();
+
+        /// <summary>Posts FormNewAbsences' form for the employee, reason and days (from Thursday), whole days.</summary>
+        static WebSession SaveAbsence(WebSession browser, Guid employee, ReasonDto reason, int first, int last) =>
+            browser.Post(("TreeDeps$sel", employee.ToString()), ("ASPxComboBoxMotivo", Option(browser.Html, reason.Name)), ("ASPxDateEdit1", Thursday.AddDays(first).ToString("yyyy-MM-dd")),
+                ("ASPxDateEdit2", Thursday.AddDays(last).ToString("yyyy-MM-dd")), ("ASPxTimeEditStart", "00:00"), ("ASPxTimeEditEnd", "23:59"), ("ButtonSave", "Save"));
+
         static WebSession Open(string path)
         {
             var browser = new WebSession();
@@ -150,6 +160,71 @@ namespace time.track.tests
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonNotApp", "X"));
                 Assert.Matches(employee.Name + "</td><td>[^<]*</td><td>22</td><td>0</td><td>2<", browser.Html);
             }
+        }
+
+        [Fact]
+        public void FormNewAbsencesWritesADayAbsenceEachDayAndEditsIt()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            ReasonDto reason = NewReason(logic, true), other = NewReason(logic, true);
+            reason.CalendarDays = other.CalendarDays = 1;
+            reason.MaxDuration = 3;
+            logic.Database.GenericRepository.Update(reason);
+            logic.Database.GenericRepository.Update(other);
+            using (var browser = Open("FormNewAbsences.aspx"))
+            {
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 2);
+                Assert.Contains("The employees absence has been added", browser.Html);
+                Assert.Equal(new[] { 0, 1, 2 }.Select(d => Thursday.AddDays(d)), Absences(logic, employee.IdEmployees).Select(a => a.StartDate.Date));
+                browser.Get("FormNewAbsences.aspx?idAbsence=" + Absences(logic, employee.IdEmployees)[1].IdAbsences);
+                Assert.Matches("selected=\"selected\">\\s*" + reason.Name + "\\s*<", browser.Html);
+                SaveAbsence(browser, employee.IdEmployees, other, 1, 1);
+                Assert.Contains("Employee absence updated", browser.Html);
+            }
+            Assert.Equal(new[] { reason.IdReasons, other.IdReasons, reason.IdReasons }, Absences(logic, employee.IdEmployees).Select(a => a.Reason));
+        }
+
+        [Fact]
+        public void FormNewAbsencesRefusesTooManyDaysAndADayAlreadyAbsent()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var reason = NewReason(logic, true);
+            reason.CalendarDays = 1;
+            reason.MaxDuration = 2;
+            logic.Database.GenericRepository.Update(reason);
+            using (var browser = Open("FormNewAbsences.aspx"))
+            {
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 2);
+                Assert.Contains("Have selected more days than allowed", browser.Html);
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 1);
+                SaveAbsence(browser, employee.IdEmployees, reason, 1, 1);
+                Assert.Contains("Already scheduled absences for this date", browser.Html);
+            }
+            Assert.Equal(2, Absences(logic, employee.IdEmployees).Count);
+        }
+
+        [Fact]
+        public void FormNewAbsencesKeepsTheReasonsContingentAndStoresItsUse()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var reason = NewReason(logic, true);
+            reason.CalendarDays = reason.NeedContingent = 1;
+            logic.Database.GenericRepository.Update(reason);
+            var contingent = new ContingentDto { IdContingent = Guid.NewGuid(), Name = "AV two days", FixedValue = 2, Period = 0, DaysOrHours = 0 };
+            logic.Database.GenericRepository.Insert(contingent);
+            logic.Database.GenericRepository.Insert(new ReasonContingentDto { IdReasonsContingent = Guid.NewGuid(), IdContingent = contingent.IdContingent, IdReasons = reason.IdReasons });
+            using (var browser = Open("FormNewAbsences.aspx"))
+            {
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 1);
+                SaveAbsence(browser, employee.IdEmployees, reason, 4, 4);
+                Assert.Contains("The absence exceeds the contingent: AV two days", browser.Html);
+            }
+            Assert.Equal(2, Absences(logic, employee.IdEmployees).Count);
+            var used = logic.Database.GenericRepository.QueryCustom<EmployeeContingentDto>("SELECT * FROM EmployeesContingent WHERE DeletedAt IS NULL AND IdEmployee = @IdEmployees", employee).Single();
+            Assert.Equal((2.0, 2.0, new DateTime(Year, 3, 1)), (used.Value, used.Used, used.StartDate));
         }
     }
 }

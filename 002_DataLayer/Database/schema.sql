@@ -688,6 +688,20 @@ CREATE TABLE EmployeesMonthBalances (
 );
 GO
 
+CREATE TABLE EmployeesContingent (
+    IdEmployeesContingent uniqueidentifier NOT NULL PRIMARY KEY,
+    IdEmployee uniqueidentifier,
+    IdContingent uniqueidentifier,
+    StartDate datetime,
+    EndDate datetime,
+    Value float,
+    Used float,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE EmployeesNotAllowVacations (
     IdEmployeesNotAllowVacations uniqueidentifier NOT NULL PRIMARY KEY,
     EndDate datetime,
