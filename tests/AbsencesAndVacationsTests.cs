@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
 using time.track.logic.Dtos;
+using SharedUtils = time.track.logic.SharedUtils;
 using Xunit;
 
 namespace time.track.tests
@@ -51,6 +52,16 @@ namespace time.track.tests
         static WebSession SaveAbsence(WebSession browser, Guid employee, ReasonDto reason, int first, int last) =>
             browser.Post(("TreeDeps$sel", employee.ToString()), ("ASPxComboBoxMotivo", Option(browser.Html, reason.Name)), ("ASPxDateEdit1", Thursday.AddDays(first).ToString("yyyy-MM-dd")),
                 ("ASPxDateEdit2", Thursday.AddDays(last).ToString("yyyy-MM-dd")), ("ASPxTimeEditStart", "00:00"), ("ASPxTimeEditEnd", "23:59"), ("ButtonSave", "Save"));
+
+        /// <summary>Opens EmployeesTreatment on the employee's day (a work resume) and clicks the day's link to the given panel.</summary>
+        static WebSession OpenPanel(Logic logic, Guid employee, DateTime day, string link)
+        {
+            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
+                ExtraHoursManualValue = SharedUtils.GetMinimunDate(), EfectiveWorkHoursManualValue = SharedUtils.GetMinimunDate() });
+            var selected = ("TreeDeps$sel", employee.ToString());
+            var browser = Open("EmployeesTreatment.aspx").Post(selected, ("ASPxDateEdit1", day.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", day.ToString("yyyy-MM-dd")), ("ASPxButtonConsult", "Consult"));
+            return browser.Post(selected, ("__EVENTTARGET", Regex.Match(browser.Html, "__doPostBack\\(&#39;([^&]*" + link + ")&#39;").Groups[1].Value));
+        }
 
         static WebSession Open(string path)
         {
@@ -225,6 +236,75 @@ namespace time.track.tests
             Assert.Equal(2, Absences(logic, employee.IdEmployees).Count);
             var used = logic.Database.GenericRepository.QueryCustom<EmployeeContingentDto>("SELECT * FROM EmployeesContingent WHERE DeletedAt IS NULL AND IdEmployee = @IdEmployees", employee).Single();
             Assert.Equal((2.0, 2.0, new DateTime(Year, 3, 1)), (used.Value, used.Used, used.StartDate));
+        }
+
+        [Fact]
+        public void PanelAbsenceListListsTheDaysAbsencesChangesTheReasonAndDeletes()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            ReasonDto reason = NewReason(logic, true), other = NewReason(logic, true);
+            AddAbsence(logic, employee.IdEmployees, reason.IdReasons, Thursday, Thursday.GetEndDay());
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
+            {
+                browser.Get("PanelAbsenceList.aspx");
+                Assert.Contains(reason.Name, browser.Html);
+                const string Grid = "ctl00$MainContent$ASPxGridView1";
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|0"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", Option(browser.Html, other.Name)));
+                var changed = Absences(logic, employee.IdEmployees).Single();
+                Assert.Equal(other.IdReasons, changed.Reason);
+                Assert.Contains("de " + reason.Name + " para " + other.Name, changed.Comments);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|0"));
+                Assert.Contains("No data", browser.Html);
+            }
+            Assert.Empty(Absences(logic, employee.IdEmployees));
+        }
+
+        [Fact]
+        public void PanelAbsenceDetailsAddsAnAbsenceToTheDay()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var reason = NewReason(logic, true);
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
+            {
+                browser.Get("PanelAbsenceList.aspx").Post(("ButtonNew", "New"));
+                browser.Get("time/track/portal/PanelAbsenceDetails.aspx");
+                var form = new[] { ("ASPxComboBoxMotivo", Option(browser.Html, reason.Name)), ("ASPxDateEdit1", Thursday.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", Thursday.ToString("yyyy-MM-dd")),
+                    ("ASPxTimeEditStartHour", "11:00"), ("ASPxTimeEditEndHour", "09:00"), ("ButtonSave", "Save") };
+                Assert.Contains("The start date is greater than the end date", browser.Post(form).Html);
+                form[3] = ("ASPxTimeEditStartHour", "08:30");
+                Assert.Contains("Absences not been added to the employee", browser.Post(form).Html);
+                Assert.Contains("There where added", browser.Post(form.Append(("ASPxCheckBoxDaysFollow", "on")).ToArray()).Html);
+            }
+            var absence = Absences(logic, employee.IdEmployees).Single();
+            Assert.Equal((reason.IdReasons, Thursday.AddHours(8.5), 0, 30), (absence.Reason, absence.StartDate, absence.Hours, absence.Minutes));
+        }
+
+        [Fact]
+        public void PanelApprovalListApprovesTheDaysAbsenceAndVacation()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var reason = NewReason(logic, true);
+            AddAbsence(logic, employee.IdEmployees, reason.IdReasons, Thursday, Thursday.GetEndDay(), approved: false);
+            var absence = Absences(logic, employee.IdEmployees).Single();
+            AddVacations(logic, employee.IdEmployees, false, Thursday);
+            var vacation = logic.Database.GetVacationListDto(new List<Guid> { employee.IdEmployees }, Thursday, Thursday.GetEndDay(), 0).Single();
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonapprovals"))
+            {
+                browser.Get("PanelApprovalList.aspx").Post(("ASPxButtonApproveSelectedAbsences", "OK"));
+                Assert.Contains("You must choose the absences to approve", browser.Html);
+                Assert.Contains(reason.Name, browser.Html);
+                browser.Post(("ASPxGridViewAbsences$sel", absence.IdAbsences.ToString()), ("ASPxButtonApproveSelectedAbsences", "OK"));
+                Assert.Contains("Approval completed approved 1 New absences", browser.Html);
+                browser.Post(("ASPxGridViewVacations$sel", vacation.IdVacations.ToString()), ("SendB", "P13 ok"), ("ASPxButtonApproveSelectedVacations", "OK"));
+            }
+            Assert.Equal((true, "P13 ok"), logic.Database.GetVacationListDto(new List<Guid> { employee.IdEmployees }, Thursday, Thursday.GetEndDay(), 0).Select(v => (v.Approved, v.Observations)).Single());
+            absence = Absences(logic, employee.IdEmployees).Single();
+            Assert.True(absence.Approved);
+            Assert.Equal("Ausência aprovada ", absence.Justify);
         }
     }
 }

@@ -3,10 +3,10 @@
 <%@ Register Src="~/UserControls/GenericExport.ascx" TagPrefix="uc" TagName="GenericExport" %>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <script>
-        function showPanel() { window.location = '<%= ResolveUrl("~/ApproveAbsencesAdmin.aspx") %>'; }
+        function showPanel() { window.location = '<%= ResolveUrl("~/PanelAbsenceList.aspx") %>'; }
         function showPanelVacations() { window.location = '<%= ResolveUrl("~/time/track/portal/PanelVacationList.aspx") %>'; }
         function showPanelMoviments() { window.location = '<%= ResolveUrl("~/time/track_portal/Employees/PanelAddMovimentsMultipleEmployees.aspx") %>'; }
-        function showPanelApprovals() { window.location = '<%= ResolveUrl("~/ApproveAbsencesAdmin.aspx") %>'; }
+        function showPanelApprovals() { window.location = '<%= ResolveUrl("~/PanelApprovalList.aspx") %>'; }
     </script>
     <asp:UpdatePanel ID="UpdatePanel1" runat="server">
         <ContentTemplate>

@@ -9,6 +9,8 @@ using time.track.logic.Dtos;
 using time.track.resources;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public class PanelAbsenceList : BasePageExtended
 {

@@ -11,6 +11,8 @@ using log4net;
 using time.track.utils;
 using time.track.logic;
 using time.track.logic.Dtos;
+using Shared = time.track.utils.Shared;
+using SharedUtils = time.track.logic.SharedUtils;
 
 public partial class PanelApprovalList : BasePageExtended
 {

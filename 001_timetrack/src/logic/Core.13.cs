@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using time.track.logic.Dtos;
+using time.track.utils.Enums;
 using Localization = time.track.resources.Resources.Localization;
 
 namespace time.track.logic
@@ -21,6 +22,10 @@ namespace time.track.logic
         /// <summary>CheckApprovedOrNot for a request being made (not an approval of it), ids as text.</summary>
         public bool CheckApprovedOrNot(string type, string idGeneral, string idEmployeeMakesRequest, string idEmployeeForWichIsRequest, bool automaticApproval, bool insert) =>
             CheckApprovedOrNot(type, idGeneral, idEmployeeMakesRequest, idEmployeeForWichIsRequest, automaticApproval, insert, false);
+
+        /// <summary>CheckApprovedOrNot for a request that already exists (not an insert) and is being approved.</summary>
+        public bool CheckApprovedOrNot(string type, Guid idGeneral, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, bool automaticApproval) =>
+            CheckApprovedOrNot(type, idGeneral, idEmployeeMakesRequest, idEmployeeForWichIsRequest, automaticApproval, false, true);
 
         /// <summary>RecalcData over the range; the day's schedule and work resume, when the caller has them, are read again per day.</summary>
         public void RecalcData(List<Guid> idEmployees, string idEmployee, DateTime startDate, DateTime endDate, bool fromMovement, ScheduleDto schedule, WorkResumeDto workResume) =>
@@ -175,5 +180,54 @@ namespace time.track.logic
                 _logic.Database.GenericRepository.Execute("UPDATE EmployeesContingent SET DeletedAt = GETDATE() WHERE DeletedAt IS NULL AND IdEmployee = @IdEmployee AND IdContingent = @IdContingent AND StartDate = @Start",
                     new { IdEmployee = SharedUtils.GetGuid(idEmployee), IdContingent = contingent.IdContingent, Start = start });
         }
+
+        /// <summary>
+        /// Adds (a new or missing absence) or edits the employee's absence of the reason over the period, as the absence
+        /// form does: the start after the end, a day already absent (when adding) or the reason's contingent refuse it;
+        /// the reason's limits, a validated day or a failed write come back as the error. areAllDays counts every day of the
+        /// period, not only the days with a schedule; fileName (the justification document's name) is kept as the
+        /// absence's justification. Approvers are alerted when the absence is not approved at once.
+        /// </summary>
+        public ResultDto<AbsenceDto> CheckAbsencesToAddOrEdit(AbsenceDto absence, Guid idEmployee, DateTime start, DateTime end, Guid idReason, string observations, bool areAllDays, string fileName, string portalUrl)
+        {
+            if (start > end)
+                return Refuse(ErrorType.Generic, Localization.Resx.TheStartDateIsGreaterThanTheEndDate);
+            bool insert = absence == null || absence.IsNew;
+            var reason = _logic.AuxiliarTables.Reasons?.FirstOrDefault(x => x.IdReasons == idReason);
+            bool allDays = areAllDays || reason?.CalendarDays == 1;
+            if (insert && _logic.DbMethods.GetEmployeeDatePeriodAbsences(idEmployee.ToString(), start, end).Rows.Count > 0)
+                return Refuse(ErrorType.CustomPanel, Localization.Resx.AlreadyScheduledAbsencesForThisDate);
+            string idAbsence = insert ? "" : absence.IdAbsences.ToString();
+            string contingent = CheckReasonsContingent(idEmployee.ToString(), "", idReason.ToString(), start, end, allDays, insert, !insert && absence.Reason != idReason, idAbsence);
+            if (contingent != "")
+                return Refuse(ErrorType.MaxAbsencesDaysPerMonthExceeded, contingent);
+
+            Guid me = _logic.EmployeeDetails.Employee.IdEmployees;
+            bool approved = CheckApprovedOrNot("absences", insert ? Guid.Empty : absence.IdAbsences, me, idEmployee, _logic.EmployeeDetails.User.AutomaticApproval, insert, false, idReason);
+            bool approvedBySuperior = !_logic.Parameters.ParametersDto.NeedApprovedBySuperior || _logic.EmployeeDetails.User.AdminApprovalBool;
+            List<Guid> ids = null;
+            var result = ProcessAbsencesToDB(idEmployee, start, end, idReason, observations, approved, insert, insert ? Guid.Empty : absence.IdAbsences, allDays, "", approvedBySuperior, idEmployee != me, ref ids, fileName, "Portal");
+            if (result.Count == 0)
+                return Refuse(ErrorType.Generic, Localization.Resx.AbsencesNotBeenAddedToTheEmployee + " " + Localization.Resx.ThisMayNotHaveSetSchedulesForDaySInQuestion);
+            foreach (var (code, type, message) in new[] {
+                (-2, ErrorType.OutOfBounds, Localization.Resx.NotHaveTheMinimumNumberOfDaysSelectedToUseThisAbsence),
+                (-3, ErrorType.OutOfBounds, Localization.Resx.HaveSelectedMoreDaysThanAllowedToBeAbleToUseThisAbsenceReason),
+                (-4, ErrorType.OutOfBounds, Localization.Resx.DoNotHaveTheMinimumTimeSelectedSoYouCanUseThisAbsenceRatio),
+                (-5, ErrorType.OutOfBounds, Localization.Resx.SelectedLongerThanAllowedToBeAbleToUseThisAbsenceRatio),
+                (-6, ErrorType.DayIsValidated, Localization.Resx.ValidatedDayItIsNotPossibleToMakeChanges),
+                (-1, ErrorType.ErrorSavingToDataBase, insert ? Localization.Resx.ErrorInsertingTheEmployeesAbsence : Localization.Resx.ErrorUpdatingTheAbsenceOfTheEmployee) })
+                if (result.Contains(code))
+                    return Refuse(type, message);
+
+            if (!approved)
+                foreach (var alert in new[] { "a09ef9a1-0b2a-45eb-a11d-9d55572efee1", "c843159b-7162-46b3-93fa-6620b5e95190" })
+                    needToSendAlert(idEmployee.ToString(), alert, start, "", "", "", "", "", (ids.Count > 0 ? ids[0] : absence.IdAbsences).ToString(), "",
+                        "AbsencesVacations/FormConsultAbsences.aspx?idEmployee=" + idEmployee + "&date=" + start.ToString("yyyy-MM-dd"), "", portalUrl, Localization.Resx.Absence, reason?.Name ?? "");
+            if (_logic.Parameters.ParametersDto.AutomaticRecalcData)
+                RecalcData(null, idEmployee.ToString(), start, end);
+            return new ResultDto<AbsenceDto> { Success = true, Data = insert ? _logic.Database.GenericRepository.Get<AbsenceDto>(ids.FirstOrDefault()) : absence };
+        }
+
+        private static ResultDto<AbsenceDto> Refuse(ErrorType type, string message) => new ResultDto<AbsenceDto> { ErrorType = type, ErrorMessage = message };
     }
 }

@@ -1,8 +1,9 @@
 using System;
+using time.track.utils.ViewModels;
 
 namespace time.track.logic.Dtos
 {
-    public class AbsenceWithReasonDto
+    public class AbsenceWithReasonDto : IHasEmployeeDisplayInfo
     {
         public AbsenceDto Absence { get; set; }
         public ReasonDto Reason { get; set; }
@@ -10,7 +11,11 @@ namespace time.track.logic.Dtos
         public DateTime EndDate => Absence.EndDate;
         public Guid IdReasons => Absence.Reason;
         public Guid IdAbsences => Absence.IdAbsences;
-        public Guid IdEmployee => Absence.IdEmployees;
+        public Guid IdEmployee { get => Absence.IdEmployees; set => Absence.IdEmployees = value; }
+        public string Name { get; set; }
+        public string PhotoUrl { get; set; }
+        public int Number { get; set; }
+        public string DepartmentName { get; set; }
         public string ReasonName => Reason?.Name;
     }
 }

@@ -13,6 +13,7 @@ using Shared = time.track.utils.Shared;
 using TimeTrackLogic = time.track.logic.Logic;
 using time.track.utils.Enums;
 using DevExpress.Web;
+using Resources = time.track.resources;
 
 
 namespace time.track.portal
