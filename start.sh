@@ -1,11 +1,12 @@
 #!/bin/bash
 # Starts the portal on http://127.0.0.1:8080/: the database stand-in, fastcgi-mono-server4 on
 # 127.0.0.1:9000 with the web root 003_time/src, and nginx in front of it.
-# "./start.sh stop" stops what it started. PORTAL_PORT, FASTCGI_PORT and PGPORT move it to other ports
-# (one instance a checkout).
+# "./start.sh stop" stops what it started. PORTAL_PORT, FASTCGI_PORT, PGPORT and SMTP_PORT move it to other ports
+# (one instance a checkout); WEB_ROOT serves another copy of the web root (the tests serve their own).
 set -e
 PORTAL_PORT=${PORTAL_PORT:-8080}
 FASTCGI_PORT=${FASTCGI_PORT:-9000}
+SMTP_PORT=${SMTP_PORT:-2525}
 export PGPORT=${PGPORT:-5433}
 cd "$(dirname "$0")"
 root=$(pwd)
@@ -15,23 +16,31 @@ stop() {
   [ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
   [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true
   [ -f "$run/licence.pid" ] && kill "$(cat "$run/licence.pid")" 2>/dev/null || true
-  rm -f "$run/nginx.pid" "$run/fastcgi.pid" "$run/licence.pid"
+  [ -f "$run/smtp.pid" ] && kill "$(cat "$run/smtp.pid")" 2>/dev/null || true
+  rm -f "$run/nginx.pid" "$run/fastcgi.pid" "$run/licence.pid" "$run/smtp.pid"
   [ ! -f stubs/SqlServer/start-db.sh ] || bash stubs/SqlServer/start-db.sh stop || true
 }
 if [ "$1" = stop ]; then stop; exit 0; fi
 stop
 [ -f 003_time/src/bin/time.track.portal.dll ] || dotnet build time.track.sln
-[ -d 003_time/src/node_modules/sweetalert2 ] || (cd 003_time/src && npm ci --silent)
+web=${WEB_ROOT:-$root/003_time/src}
+[ -d "$web/node_modules/sweetalert2" ] || (cd "$web" && npm ci --silent)
 bash stubs/SqlServer/start-db.sh
 nohup python3 stubs/LicenceServer/licence_server.py 8091 > "$run/licence.log" 2>&1 &
 echo $! > "$run/licence.pid"
+# The mail server stand-in: the messages the portal sends are kept in run/mail.
+nohup python3 stubs/Smtp/smtp_server.py $SMTP_PORT "$run/mail" > "$run/smtp.log" 2>&1 &
+echo $! > "$run/smtp.pid"
 # The database setting, written as FormDatabase writes it (Globals.Encode).
-web=$root/003_time/src
 if [ ! -f "$web/AppDatabase.txt" ]; then
   echo "print(time.track.logic.Globals.Encode(\"False|Data Source=127.0.0.1,$PGPORT;Initial Catalog=timetrack;User ID=postgres;Password=|False|$web|PT\", \"$web\"));" \
     | csharp -r:"$web/bin/time.track.logic.dll" > "$web/AppDatabase.txt"
 fi
 export MONO_IOMAP=all
+# The code builds its picture and download folders as "<web root>/\Content/..." (a Windows separator);
+# MONO_IOMAP maps that for managed file access only, so this link lets native code (libgdiplus's
+# Image.Save of an uploaded logo or photo) reach the same folder.
+[ -e "$web/\\Content" ] || ln -s Content "$web/\\Content"
 nohup fastcgi-mono-server4 --socket=tcp:127.0.0.1:$FASTCGI_PORT --applications=/:"$web" \
   > "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"

@@ -1,24 +1,466 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 using time.track.logic;
 using time.track.logic.Dtos;
 using Xunit;
+using static time.track.tests.Portal;
 
 namespace time.track.tests
 {
     [Collection("portal")]
     public class EmployeesTests
     {
-        private static WebSession Admin() => new WebSession().LogIn("admin", "admin");
+        static string Button(string html, string grid, string text, string button) =>
+            Regex.Match(html, "name=\"([^\"]+\\$r" + Row(html, grid, text) + "c\\d+\\$" + button + ")\"").Groups[1].Value;
 
-        /// <summary>An employee the admin sees in the selection tree (the tree is loaded at login).</summary>
-        private static EmployeeDto NewEmployee(Logic logic, string name, int number)
+        // The grid row (from 0) showing text, and the name of a template button in it.
+        static int Row(string html, string grid, string text)
         {
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = name, Number = number, Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            string table = html.Substring(html.IndexOf("id=\"ctl00_MainContent_" + grid + "\""));
+            return Regex.Matches(table.Substring(0, table.IndexOf(text)), "<tr>").Count - 2;
+        }
+
+        // The downloaded file the page opens (window.open or cpOpenWindowUrl), read over HTTP.
+        static string Downloaded(WebSession browser) =>
+            new HttpClient().GetStringAsync(Regex.Match(browser.Html, "(http://[^'\"]+/Content/Public/Downloads/[^'\"]+)").Groups[1].Value).Result;
+
+        [Fact]
+        public void EmployeeListConsultShowsTheGrid()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("EmployeeList.aspx").Post(("ASPxButtonConsult", "Consult"));
+                Assert.Contains("Show inactive users", browser.Html);
+                Assert.Contains("DepartmentName", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ContactsListConsultShowsTheGrid()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("ContactsList.aspx").Post(("ASPxButtonConsult", "Consult"));
+                Assert.Contains("Contacts", browser.Html);
+                Assert.Contains("Mobile", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void NewListShowsAStoredNews()
+        {
+            string name = "News " + Guid.NewGuid().ToString("N");
+            Assert.True(Portal.NewLogic().Database.AddNewDto(new NewDto { Name = name, Start = DateTime.Today, Stop = DateTime.Today.AddDays(7) }));
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("News/NewList.aspx");
+                Assert.Contains(name, browser.Html);
+            }
+        }
+
+        // Behind the proof of life check: the dashboard's document links mark the employee's copy downloaded, then read.
+        [Fact]
+        public void ProofOfLifeDashboardMarksADocumentDownloadedAndRead()
+        {
+            var logic = Portal.NewLogic();
+            var copy = new WarningDocumentEmployeeDto { Id = Guid.NewGuid(), IdWarningsDocuments = Guid.NewGuid(), IdEmployees = NewEmployee(logic).IdEmployees, DateDownload = DateTime.Today, DateReaded = DateTime.Today };
+            logic.Database.GenericRepository.Insert(copy);
+            Assert.Equal(1, logic.DbMethods.UpdateWarningsDocumentsEmployeesDownload(copy.Id.ToString()));
+            Assert.Equal(1, logic.DbMethods.UpdateWarningsDocumentsEmployeesReaded(copy.Id.ToString()));
+            var stored = logic.Database.GenericRepository.Get<WarningDocumentEmployeeDto>(copy.Id);
+            Assert.Equal((true, true, DateTime.Today), (stored.Download, stored.Readed, stored.DateReaded.Date));
+        }
+
+        [Fact]
+        public void ProofOfLifeDashboardIsRefusedWithoutTheModule()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Common/ProofOfLifeDashboard.aspx");
+                Assert.Contains("Module not purchased", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void MaterialRequestIsCreatedListedAndApproved()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string description = "boots " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("MaterialRequestDetails.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxQuantity", "2"), ("ASPxMemoDescription", description), ("ButtonSave", "Save"));
+                Assert.Contains("Order created successfully", browser.Html);
+                browser.Get("MaterialRequestList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2000-01-01"), ("ASPxDateEdit2", "2100-01-01"), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains(employee.Name, browser.Html);
+                browser.Post(("__EVENTTARGET", Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonAprovar")));
+            }
+            var request = logic.Database.GetMaterialRequestListDtoByEmployees(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).Single();
+            Assert.Equal(description, request.Description);
+            Assert.Equal(1, request.Status);
+        }
+
+        [Fact]
+        public void MaterialRequestDetailsSavesANewRequestsMessageUnderIt()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("MaterialRequestDetails.aspx")
+                    .Post(("ASPxTexTBoxMessage", "size 42 please"), ("ASPxButtonAddMessage", "Add"))
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxQuantity", "1"), ("ASPxMemoDescription", "boots"), ("ButtonSave", "Save"));
+                Assert.Contains("Order created successfully", browser.Html);
+            }
+            var request = logic.Database.GetMaterialRequestListDtoByEmployees(new List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).Single();
+            Assert.Equal("size 42 please", logic.Database.GetMaterialRequestMessageListDtoByMaterialRequest(request.IdMaterialRequest).Single().Message);
+        }
+
+        [Fact]
+        public void MaterialRequestDetailsDownloadsARequestsFile()
+        {
+            var logic = Portal.NewLogic();
+            var request = new MaterialRequestDto { IdEmployees = NewEmployee(logic).IdEmployees, Description = "gloves" };
+            logic.Database.AddMaterialRequestDto(request);
+            logic.Database.AddMaterialRequestFileDto(new MaterialRequestFileDto { IdMaterialRequest = request.IdMaterialRequest, FileName = "size.txt", FileBytes = Encoding.UTF8.GetBytes("size M") });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("MaterialRequestDetails.aspx?idMaterialRequest=" + request.IdMaterialRequest);
+                string button = Regex.Match(browser.Html, "name=\"([^\"]+ImageButtonDownload)\"").Groups[1].Value;
+                browser.Post(("__EVENTTARGET", button));
+                Assert.Equal("size M", Downloaded(browser));
+            }
+        }
+
+        [Fact]
+        public void NewDetailsSavesANews()
+        {
+            var logic = Portal.NewLogic();
+            var type = new NewTypeDto { IdNewsType = Guid.NewGuid(), Name = "Type " + Guid.NewGuid().ToString("N") };
+            logic.Database.GenericRepository.Insert(type);
+            string name = "News " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("News/NewDetails.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + type.Name).Groups[1].Value;
+                browser.Post(("ASPxTextBoxName", name), ("ASPxComboBoxType", option), ("ASPxDateEditStart", "2026-01-01"), ("ASPxDateEditStop", "2026-01-31"), ("ButtonSave", "Save"));
+                Assert.Contains("News added successfully", browser.Html);
+            }
+            Assert.Contains(logic.Database.GetAllNewDto(), n => n.Name == name && n.IdNewsType == type.IdNewsType);
+        }
+
+        [Fact]
+        public void WarningListDeletesAWarning()
+        {
+            var logic = Portal.NewLogic();
+            var warning = new WarningDto { IdWarnings = Guid.NewGuid(), Title = "Warning " + Guid.NewGuid().ToString("N"), PublishDate = DateTime.Today };
+            logic.Database.AddWarningDto(warning);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningList.aspx");
+                Assert.Contains(warning.Title, browser.Html);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridViewWarnings"), ("__EVENTARGUMENT", "DELETE|" + Row(browser.Html, "ASPxGridViewWarnings", warning.Title)));
+                Assert.Contains("Warning deleted successfully", browser.Html);
+            }
+            Assert.DoesNotContain(logic.Database.GetAllWarningDto(), w => w.IdWarnings == warning.IdWarnings);
+        }
+
+        // Puts the employee in the session as EmployeesDataAssignment's Apply does for the action chosen.
+        static WebSession Assign(EmployeeDto employee, string action)
+        {
+            var browser = Admin().Get("EmployeesDataAssignment.aspx");
+            string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + action + "\\s*<").Groups[1].Value;
+            return browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+        }
+
+        [Theory]
+        [InlineData("Department", "PanelDepartments.aspx", "SelectionTree")]
+        [InlineData("City of work", "PanelWorkCity.aspx", "ASPxComboBoxWorkCity")]
+        public void EmployeesDataAssignmentOpensThePanelOfTheChosenType(string action, string panel, string control)
+        {
+            using (var browser = Assign(NewEmployee(Portal.NewLogic()), action))
+            {
+                string call = Regex.Match(browser.Html, "(showPanel\\w+)\\(\\);").Groups[1].Value;
+                string page = Regex.Match(browser.Html, "function " + call + "\\(\\) \\{ showPanel\\('[^']*', '([^']+)'").Groups[1].Value;
+                Assert.Equal("EmployeesDataAssignment/" + panel, page);
+                Assert.Contains(control, browser.Get("time/track_portal/" + page).Html);
+            }
+        }
+
+        [Fact]
+        public void EmployeesDataAssignmentListsTheEmployeesOfTheDepartmentChosen()
+        {
+            var logic = Portal.NewLogic();
+            var department = new DepartmentDto { IdDepartment = Guid.NewGuid(), Name = "W22 dept", IdFather = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(department);
+            EmployeeDto inside = NewEmployee(logic), outside = NewEmployee(logic);
+            inside.IdDepartment = department.IdDepartment;
+            logic.Database.UpdateEmployeeDto(inside);
+            using (var browser = Admin().Get("EmployeesDataAssignment.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", department.IdDepartment.ToString()), ("ASPxButtonConsult", "Consult"));
+                string grid = browser.Html.Substring(browser.Html.IndexOf("ASPxGridView1\""));
+                Assert.Contains(inside.Name, grid);
+                Assert.DoesNotContain(outside.Name, grid);
+            }
+        }
+
+        [Fact]
+        public void PanelParametersSavesTheTimeZoneExtraHoursAndNightWork()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            using (var browser = Assign(employee, "Employee parameters"))
+            {
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelParameters.aspx").Post(("ASPxCheckBoxDifferentConfigs", "on"));
+                string zone = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*\\(GMT\\+01:00\\) Amsterdam").Groups[1].Value;
+                browser.Post(("ASPxCheckBoxDifferentConfigs", "on"), ("ASPxComboBoxGmtTime", zone), ("ASPxSpinEditMinExtraHoursToExport", "30"),
+                    ("ASPxTimeEditStartNightWork", "21:00"), ("ASPxTimeEditEndNightWork", "05:00"), ("ButtonSave", "Confirm"));
+            }
+            var parameters = logic.Core.GetEmployeeParametersDto(employee);
+            Assert.Equal("W. Europe Standard Time", parameters.GmtTime);
+            Assert.Equal(30, parameters.MinExtraHoursToExport);
+            Assert.Equal(new TimeSpan(21, 0, 0), parameters.ExtraHourNightShift.TimeOfDay);
+        }
+
+        [Fact]
+        public void PanelEmployeesTypeExtraHoursSavesTheRowsAsEdited()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            const string Grid = "ctl00$MainContent$ASPxGridViewEmployeesTypeExtraHours";
+            using (var browser = Assign(employee, "Overtimes type"))
+            {
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelEmployeesTypeExtraHours.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|0"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "W22"), ("$ed3", "1.5"), ("$ed4", "2"));
+                browser.Post(("__EVENTTARGET", ""), ("__EVENTARGUMENT", ""), ("ASPxCheckBoxDifferentTypeExtraHours", "on"), ("ButtonSave", "Confirm"));
+            }
+            var row = Assert.Single(logic.Database.GetEmployeeTypeExtraHourListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }), r => r.Code == "W22");
+            Assert.Equal(1.5m, row.Factor);
+        }
+
+        [Fact]
+        public void PanelDocumentsTypeAsksForATypeOfDocuments()
+        {
+            using (var browser = Assign(NewEmployee(Portal.NewLogic()), "Type of documents"))
+                Assert.Contains("Select type of documents", browser.Get("time/track_portal/EmployeesDataAssignment/PanelDocumentsType.aspx").Post(("ButtonSave", "Confirm")).Html);
+        }
+
+        [Fact]
+        public void MaterialRequestListDisapprovesOnlyTheApprovedRequest()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var requests = new[] { 1, 2 }.Select(status => new MaterialRequestDto { IdMaterialRequest = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Description = "W22", Quantity = "1", Status = status }).ToList();
+            requests.ForEach(r => logic.Database.GenericRepository.Insert(r));
+            using (var browser = Admin())
+            {
+                browser.Get("MaterialRequestList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2000-01-01"), ("ASPxDateEdit2", "2100-01-01"), ("ASPxRadioButtonList", "0"), ("ASPxButtonConsult", "Consult"));
+                var button = Assert.Single(Regex.Matches(browser.Html, "name=\"([^\"]+\\$ImageButtonDisapprove)\"").Cast<Match>());
+                browser.Post(("__EVENTTARGET", button.Groups[1].Value));
+            }
+            var statuses = logic.Database.GetMaterialRequestListDtoByEmployees(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, DateTime.MinValue, DateTime.MaxValue, -1).ToDictionary(r => r.IdMaterialRequest, r => r.Status);
+            Assert.Equal(new[] { 0, 2 }, requests.Select(r => statuses[r.IdMaterialRequest]));
+        }
+
+        [Fact]
+        public void ApproveEmployeesEnablesANewEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, 1);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/ApproveEmployees.aspx");
+                string approve = Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonAprovar");
+                browser.Post((approve, "OK"));
+            }
+            var approved = logic.Database.GetEmployeeDto(employee.IdEmployees);
+            Assert.True(approved.Enable);
+            Assert.Equal(0, approved.TypeOfApproval);
+        }
+
+        [Fact]
+        public void ApproveEmployeesDataChangedRejectionRevertsTheEmployee()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var change = new EmployeeDataChangedDto { IdEmployeesDataChanged = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old Street", Value = "Old Street" };
+            logic.Database.GenericRepository.Insert(change);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/adm/ApproveEmployeesDataChanged.aspx");
+                Assert.Contains(employee.Name, browser.Html);
+                string refuse = Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonRecusar");
+                browser.Post((refuse, "X"));
+            }
+            Assert.Equal("Old Street", logic.Database.GetEmployeeDto(employee.IdEmployees).Address);
+        }
+
+        [Fact]
+        public void ApproveEmployeesDataChangedApprovesOneChangeAndRefusesAnother()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P21 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, Address = "New Street", PostalCode = "2000" };
             logic.Database.GenericRepository.Insert(employee);
-            return employee;
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployees = employee.IdEmployees, Name = "postalCode", OldValue = "1000", Value = "2000" });
+            logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old Street", Value = "New Street" });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/adm/ApproveEmployeesDataChanged.aspx");
+                browser.Post((Button(browser.Html, "ASPxGridView1", ">2000<", "ButtonAprovar"), "X"));
+                Assert.DoesNotContain(">2000<", browser.Html);
+                browser.Post((Button(browser.Html, "ASPxGridView1", ">New Street<", "ButtonRecusar"), "X"));
+            }
+            var saved = logic.Database.GetEmployeeDto(employee.IdEmployees);
+            Assert.Equal("Old Street", saved.Address);
+            Assert.Equal("2000", saved.PostalCode);
+        }
+
+        [Fact]
+        public void WarningDetailsCreatesAWarning()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string title = "Notice " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxTitle", title), ("ASPxMemo1", "Body"), ("ButtonSave", "Save"));
+                Assert.Contains("Notice will come into force on the day", browser.Html);
+            }
+            var warning = logic.Database.GetAllWarningDto().Single(w => w.Title == title);
+            Assert.Contains(logic.Database.GetWarningListDtoByEmployee(employee.IdEmployees), w => w.IdWarnings == warning.IdWarnings);
+        }
+
+        [Fact]
+        public void WarningDetailsSavesItsUploadedDocuments()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            string title = "Notice " + Guid.NewGuid().ToString("N");
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx");
+                browser.PostFile("UploadControl", "one.txt", Encoding.UTF8.GetBytes("first"));
+                browser.PostFile("UploadControl", "two.txt", Encoding.UTF8.GetBytes("second"));
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|1"));
+                Assert.DoesNotContain("two.txt", browser.Html);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "NEW"));
+                browser.PostFile("ASPxUploadDocument", "three.txt", Encoding.UTF8.GetBytes("third"), ("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "UPDATE"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxTitle", title), ("ASPxMemo1", "Body"), ("ButtonSave", "Save"));
+            }
+            var warning = logic.Database.GetAllWarningDto().Single(w => w.Title == title);
+            var documents = logic.Database.GetWarningDocumentListDtoByWarning(warning.IdWarnings);
+            Assert.Contains(documents, d => d.DocumentName == "one.txt");
+            Assert.Contains(documents, d => d.DocumentName == "three.txt");
+        }
+
+        [Fact]
+        public void WarningDetailsDownloadsADocument()
+        {
+            var logic = Portal.NewLogic();
+            var warning = new WarningDto { Title = "Notice doc", Description = "Body", PublishDate = DateTime.Today };
+            logic.Database.AddWarningDto(warning);
+            logic.Database.AddWarningDocumentDto(new WarningDocumentDto { IdWarnings = warning.IdWarnings, DocumentName = "rules.txt", DocumentBytes = Encoding.UTF8.GetBytes("the rules") });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx?idWarning=" + warning.IdWarnings)
+                    .Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "CUSTOM|processOnServerDownloadButton|0"));
+                Assert.Equal("the rules", Downloaded(browser));
+            }
+        }
+
+        [Fact]
+        public void MailBoxMarksAMessageRead()
+        {
+            var logic = Portal.NewLogic();
+            var message = new MailBoxDto { IdMailBox = Guid.NewGuid(), IdEmployees = new Guid("eb4c28d1-77e4-4cb6-948e-37f10eecbe9a") };
+            logic.Database.GenericRepository.Insert(message);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/MailBox.aspx");
+                var button = System.Text.RegularExpressions.Regex.Match(browser.Html, "name=\"([^\"]*ButtonReaded)\"").Groups[1].Value;
+                Assert.NotEmpty(button);
+                browser.Post(("__EVENTTARGET", button));
+            }
+            Assert.Equal(1, logic.Database.GetMailBoxDto(message.IdMailBox).Readed);
+        }
+
+        [Fact]
+        public void AlertListShowsAndDeletesAnAlert()
+        {
+            string name = "Alert " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Portal.NewLogic().Database.AddAlertDto(new AlertDto { IdAlerts = Guid.NewGuid(), Name = name, Date = DateTime.Today, Time = "10:00" });
+            using (var browser = Admin())
+            {
+                browser.Get("Alerts/AlertList.aspx");
+                string row = Regex.Match(browser.Html, "DELETE\\|(\\d+)&#39;(?:(?!</tr>).)*?" + name, RegexOptions.Singleline).Groups[1].Value;
+                Assert.NotEqual("", row);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
+                Assert.Contains("Alert deleted successfully", browser.Html);
+                Assert.DoesNotContain(Portal.NewLogic().Database.GetAllAlertDto(), a => a.Name == name);
+            }
+        }
+
+        // The panels act on the employees that EmployeesDataAssignment.aspx puts in the session; here each opens for the signed-in user.
+        [Theory]
+        [InlineData("PanelAiSchedule", "ASPxListBoxSchedule")]
+        [InlineData("PanelAutomaticInOut", "listBoxDaysToRepeat")]
+        [InlineData("PanelCompetences", "ASPxComboBoxSkill")]
+        [InlineData("PanelDepartments", "SelectionTree")]
+        [InlineData("PanelDocumentsType", "listBoxDocumentsType")]
+        [InlineData("PanelEmployeesTypeExtraHours", "ASPxGridViewEmployeesTypeExtraHours")]
+        [InlineData("PanelGender", "ASPxRadioButtonListGender")]
+        [InlineData("PanelLeaders", "ASPxListBoxTypeOfLevel")]
+        [InlineData("PanelMaritalStatus", "ASPxRadioButtonListMaritalStatus")]
+        [InlineData("PanelPackageHours", "packagePos")]
+        [InlineData("PanelParameters", "ASPxComboBoxGmtTime")]
+        [InlineData("PanelProfessionalCategory", "ASPxComboBoxCareerFunction")]
+        [InlineData("PanelProofOfLife", "ASPxDateEditDateNextProofOfLife")]
+        [InlineData("PanelScalesService", "ASPxComboBoxScale")]
+        [InlineData("PanelSchedules", "ASPxComboBoxSchedule")]
+        [InlineData("PanelTasks", "listBoxTasks")]
+        [InlineData("PanelTraining", "ASPxTextBoxName")]
+        [InlineData("PanelVacations", "ASPxComboBoxYear")]
+        [InlineData("PanelVacationsNotAllowed", "ASPxDateEditEndDate")]
+        [InlineData("PanelVacationsCreate", "ASPxDateEditEndDate")]
+        [InlineData("PanelWorkCity", "ASPxComboBoxWorkCity")]
+        [InlineData("PanelZones", "listBoxZones")]
+        public void PanelOpens(string page, string control)
+        {
+            using (var browser = new WebSession().LogIn("admin", "admin"))
+            {
+                browser.Get("time/track_portal/EmployeesDataAssignment/" + page + ".aspx");
+                Assert.Contains(control, browser.Html);
+                Assert.Contains("ButtonSave", browser.Html);
+                Assert.DoesNotContain("Exception", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void PanelDepartmentsMovesTheSelectedEmployeesToADepartment()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var department = new DepartmentDto { IdDepartment = Guid.NewGuid(), Name = "Dept " + Guid.NewGuid().ToString("N"), IdFather = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(department);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("EmployeesDataAssignment.aspx");
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*Department\\s*<").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxAction", option), ("ButtonApply", "Apply"));
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelDepartments.aspx");
+                Assert.DoesNotContain("value=\"" + employee.IdEmployees + "\"", browser.Html);
+                browser.Post(("TreeDeps$sel", department.IdDepartment.ToString()), ("ButtonSave", "Confirm"));
+                Assert.Contains("Employees departament success", browser.Html);
+            }
+            Assert.Equal(department.IdDepartment, logic.Database.GetEmployeeDto(employee.IdEmployees).IdDepartment);
         }
 
         private static string Grid(WebSession browser, string id = "ASPxGridView1") => browser.Html.Substring(browser.Html.IndexOf(id + "\""));
@@ -166,6 +608,46 @@ namespace time.track.tests
                 Assert.Contains("Validated day it is not possible to make changes", browser.Html);
                 Assert.Equal("Checked P11", logic.Database.GetWorkResumeListDto(new List<Guid> { employee.IdEmployees }, day, day.GetEndDay()).Single().Observations);
             }
+        }
+
+        /// <summary>An employee edited on the form is found in the employee list; the required number and name are refused when empty.</summary>
+        [Fact]
+        public void EmployeeDetailsEditsAnEmployeeFoundInTheList()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, "Edited P11", 1109);
+            using (var browser = Admin())
+            {
+                browser.Get("EmployeeDetails.aspx?idEmployee=" + employee.IdEmployees);
+                Assert.Contains("value=\"Edited P11\"", browser.Html);
+                Assert.Equal("Name is required", Alert(browser.Post(("ASPxTextBoxName", " "), ("ButtonSave", "Save"))));
+                Assert.Equal("Number employee is required", Alert(browser.Post(("ASPxTextBoxNumber", ""), ("ButtonSave", "Save"))));
+                browser.Post(("ASPxTextBoxNumber", "1110"), ("ASPxTextBoxName", "Renamed P11"), ("ASPxTextBoxPersonalEmail", "p11@example.com"), ("ButtonSave", "Save"));
+                Assert.Equal("Data saved successfully", Alert(browser));
+                Assert.Contains("Renamed P11", browser.Get("EmployeeList.aspx").Html);
+            }
+            var saved = logic.Database.GetEmployeeDto(employee.IdEmployees);
+            Assert.Equal((1110, "p11@example.com"), (saved.Number, saved.PersonalEmailDecrypt));
+        }
+
+        /// <summary>
+        /// The licence stand-in allows no users, so a new employee is refused on the form; the data-layer call the form makes
+        /// after that check adds one that the employee list then shows, and it counts against the limit.
+        /// </summary>
+        [Fact]
+        public void EmployeeDetailsRefusesANewEmployeeOverTheUsersLimit()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("EmployeeDetails.aspx").Post(("ASPxTextBoxNumber", "1111"), ("ASPxTextBoxName", "New P11"), ("ButtonSave", "Save"));
+                Assert.Equal("This license has reached the limit of allowed employees can not add more", Alert(browser));
+            }
+            var logic = Portal.NewLogic();
+            int count = logic.DbMethods.getEmployeesCount();
+            Assert.True(logic.Database.AddEmployeeDto(new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 1111, Name = "Created P11", Enable = true, IdDepartment = Oids.idDepartment }));
+            Assert.Equal(count + 1, logic.DbMethods.getEmployeesCount());
+            using (var browser = Admin())
+                Assert.Contains("Created P11", browser.Get("EmployeeList.aspx").Html);
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using time.track.logic;
+using time.track.logic.Dtos;
 using Xunit;
 
 namespace time.track.tests
@@ -21,15 +22,20 @@ namespace time.track.tests
         public static readonly string ConnectionString = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("PGPORT") ?? "5433") + ";Initial Catalog=timetrack;User ID=postgres;Password=";
         public static readonly string Root = FindRoot();
 
+        /// <summary>The test run's own copy of the web root, with the test-only page that opens the session behind the login's licence checks.</summary>
+        public static readonly string Web = Path.Combine(Path.GetTempPath(), "timetrack-web-" + Guid.NewGuid().ToString("N"));
+
         public Portal()
         {
+            Run("cp -a 003_time/src " + Web + " && rm -f " + Web + "/AppDatabase.txt && cp tests/TestLogin.aspx " + Web + "/");
+            Environment.SetEnvironmentVariable("WEB_ROOT", Web);
             Run("./start.sh");
-            using (var client = new HttpClient())
+            using (var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
                 for (int i = 0; i < 120; i++)
                 {
                     try
                     {
-                        if (client.GetAsync(Url + "Common/FormLogin.aspx").Result.IsSuccessStatusCode) return;
+                        if ((int)client.GetAsync(Url + "Common/FormLogin.aspx").Result.StatusCode < 500) return;
                     }
                     catch (AggregateException) { }
                     System.Threading.Thread.Sleep(1000);
@@ -37,7 +43,7 @@ namespace time.track.tests
             throw new Exception("The portal did not start");
         }
 
-        public void Dispose() => Run("./start.sh stop");
+        public void Dispose() => Run("./start.sh stop && rm -rf " + Web);
 
         /// <summary>The logic over the database as TimeTrack makes it, with its parameters and tables loaded.</summary>
         public static Logic NewLogic()
@@ -47,6 +53,37 @@ namespace time.track.tests
             logic.Parameters.LoadAuxiliarParameters();
             return logic;
         }
+
+        internal static EmployeeDto NewEmployee(Logic logic, int typeOfApproval = 0)
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = typeOfApproval == 0, IdDepartment = Oids.idDepartment, TypeOfApproval = typeOfApproval, RhEmployeeNumber = "7" };
+            logic.Database.GenericRepository.Insert(employee);
+            return employee;
+        }
+
+        /// <summary>An employee the admin sees in the selection tree (the tree is loaded at login).</summary>
+        internal static EmployeeDto NewEmployee(Logic logic, string name, int number)
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = name, Number = number, Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            return employee;
+        }
+
+        internal static WebSession Open(string path)
+        {
+            var browser = new WebSession();
+            browser.LogIn("admin", "admin");
+            return browser.Get(path);
+        }
+
+        internal static WebSession Consult(string url, Guid employee)
+        {
+            var browser = new WebSession();
+            browser.LogIn("admin", "admin").Get(url).Post(("TreeDeps$sel", employee.ToString()), ("ASPxButton2", "Consult"));
+            return browser;
+        }
+
+        internal static WebSession Admin() => new WebSession().LogIn("admin", "admin");
 
         private static void Run(string command)
         {
@@ -73,21 +110,59 @@ namespace time.track.tests
         public WebSession Get(string path) => Read(client.GetAsync(path).Result);
 
         /// <summary>Posts the current page's form: its hidden fields and the inputs whose names end as given.</summary>
-        public WebSession Post(params (string name, string value)[] inputs)
+        public WebSession Post(params (string name, string value)[] inputs) =>
+            Read(client.PostAsync(Address, new StringContent(string.Join("&", Fields(inputs).Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value))),
+                System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result);
+
+        /// <summary>Posts the current page's form as multipart: its hidden fields, the inputs and one file in the upload input whose name ends as given.</summary>
+        public WebSession PostFile(string upload, string fileName, byte[] body, params (string name, string value)[] inputs)
         {
-            var fields = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
-            var names = Regex.Matches(Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
-            foreach (var (name, value) in inputs)
-                fields[names.First(n => n.EndsWith(name))] = value;
-            return Read(client.PostAsync(Address, new FormUrlEncodedContent(fields)).Result);
+            var form = new MultipartFormDataContent();
+            foreach (var field in Fields(inputs))
+                form.Add(new StringContent(field.Value), field.Key);
+            form.Add(new ByteArrayContent(body), Name(upload), fileName);
+            return Read(client.PostAsync(Address, form).Result);
         }
+
+        /// <summary>
+        /// The form's fields as a browser posts them (hidden and text inputs, checked boxes, selected options, text areas),
+        /// each input given replacing the fields of its name; a null value posts none (a box unticked).
+        /// </summary>
+        private List<KeyValuePair<string, string>> Fields((string name, string value)[] inputs)
+        {
+            var fields = new List<KeyValuePair<string, string>>();
+            foreach (var input in Regex.Matches(Html, "<input [^>]*>").Cast<Match>().Select(m => Attributes(m.Value)))
+            {
+                input.TryGetValue("type", out string type);
+                if (!input.ContainsKey("name") || input.ContainsKey("disabled") || new[] { "submit", "button", "file", "image" }.Contains(type)) continue;
+                if ((type == "checkbox" || type == "radio") && !input.ContainsKey("checked")) continue;
+                fields.Add(new KeyValuePair<string, string>(input["name"], input.TryGetValue("value", out string value) ? value : ""));
+            }
+            foreach (Match select in Regex.Matches(Html, "<select [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+                foreach (Match selected in Regex.Matches(select.Groups[2].Value, "<option value=\"([^\"]*)\" selected"))
+                    fields.Add(new KeyValuePair<string, string>(select.Groups[1].Value, selected.Groups[1].Value));
+            foreach (Match area in Regex.Matches(Html, "<textarea [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+                fields.Add(new KeyValuePair<string, string>(area.Groups[1].Value, WebUtility.HtmlDecode(area.Groups[2].Value.TrimStart('\r', '\n'))));
+            foreach (var (name, value) in inputs)
+            {
+                string key = Name(name);
+                fields.RemoveAll(f => f.Key == key);
+                if (value != null) fields.Add(new KeyValuePair<string, string>(key, value));
+            }
+            return fields;
+        }
+
+        private static Dictionary<string, string> Attributes(string tag) =>
+            Regex.Matches(tag, "([\\w-]+)=\"([^\"]*)\"").Cast<Match>().GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => WebUtility.HtmlDecode(g.First().Groups[2].Value));
+
+        private string Name(string end) => Regex.Matches(Html, "name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).First(n => n.EndsWith(end));
 
         public string PostJson(string path, string json) =>
             client.PostAsync(path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
 
+        /// <summary>Opens the session behind the login's licence checks (the test run's TestLogin.aspx).</summary>
         public WebSession LogIn(string login, string password) =>
-            Get("Common/FormLogin.aspx").Post(("TextBoxLogin", login), ("TextBoxPassword", password), ("ButtonLogin", "Login"));
+            Get("TestLogin.aspx?login=" + Uri.EscapeDataString(login) + "&password=" + Uri.EscapeDataString(password));
 
         private WebSession Read(HttpResponseMessage response)
         {

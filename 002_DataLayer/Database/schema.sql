@@ -304,8 +304,6 @@ CREATE TABLE Breaks (
     EntryHour datetime,
     ExitHour datetime,
     IdSchedules uniqueidentifier,
-    IsDeleted bit,
-    IsNew bit,
     ProccessTimeAndMovs bit,
     StartEntryHour datetime,
     StartEntryHourDate datetime,
@@ -1837,7 +1835,8 @@ CREATE TABLE TypeExtraHoursByCountry (
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime,
-    idCountry uniqueidentifier
+    idCountry uniqueidentifier,
+    IdTypeExtraHours uniqueidentifier
 );
 GO
 
@@ -2033,7 +2032,6 @@ CREATE TABLE WarningsDocuments (
     DocumentBytes varbinary(max),
     DocumentName nvarchar(max),
     IdWarnings uniqueidentifier,
-    IsDeleted bit,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime

@@ -2,6 +2,4 @@
 public partial class BasePageExtended
 {
     public DataLayer.Sql.DbMethods DbMethods => TimeTrackLogic?.Logic?.DbMethods;
-
-    protected void SetSessionValue<T>(string key, T value) => SetSessionValue(key, (object)value);
 }

@@ -23,14 +23,6 @@ namespace time.track.logic
         public bool CheckApprovedOrNot(string type, string idGeneral, string idEmployeeMakesRequest, string idEmployeeForWichIsRequest, bool automaticApproval, bool insert) =>
             CheckApprovedOrNot(type, idGeneral, idEmployeeMakesRequest, idEmployeeForWichIsRequest, automaticApproval, insert, false);
 
-        /// <summary>CheckApprovedOrNot for a request that already exists (not an insert) and is being approved.</summary>
-        public bool CheckApprovedOrNot(string type, Guid idGeneral, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, bool automaticApproval) =>
-            CheckApprovedOrNot(type, idGeneral, idEmployeeMakesRequest, idEmployeeForWichIsRequest, automaticApproval, false, true);
-
-        /// <summary>RecalcData over the range; the day's schedule and work resume, when the caller has them, are read again per day.</summary>
-        public void RecalcData(List<Guid> idEmployees, string idEmployee, DateTime startDate, DateTime endDate, bool fromMovement, ScheduleDto schedule, WorkResumeDto workResume) =>
-            RecalcData(idEmployees, idEmployee, startDate, endDate, fromMovement);
-
         /// <summary>
         /// Writes an absence of the reason for each day of the period (every day for a calendar reason, else the days the
         /// employee has a schedule), or, when editing, the absence idAbsence. The reason's limits come first: fewer days

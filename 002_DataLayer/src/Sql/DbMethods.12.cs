@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Globalization;
 using Dapper;
 
@@ -47,10 +49,14 @@ namespace DataLayer.Sql
                 ORDER BY m.date", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
         }
 
-        // The movement columns the movement pages read, with the employee (name, idEmployees) and the device name.
+        // The movement columns the movement pages read: the employee (name, number, idEmployees), the device name,
+        // the "latitude, longitude" text (coordinates) and mtName for the page to fill.
+        private const string MovementColumns = @"m.*, e.name, e.number, e.idEmployees, dv.name AS deviceName, '' AS mtName,
+                       CASE WHEN m.latitude IS NULL OR m.longitude IS NULL THEN '' ELSE CONCAT(m.latitude, ', ', m.longitude) END AS coordinates";
+
         private const string MovementsWithEmployee = @"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.name, e.number, e.idEmployees, dv.name AS deviceName
+                SELECT " + MovementColumns + @"
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 LEFT JOIN Devices dv ON dv.idDevices = m.device
@@ -79,7 +85,7 @@ namespace DataLayer.Sql
         public DataTable GetLastEmployeeMovimentsFrominterval(string idEmployee, DateTime startDate, DateTime endDate, bool onlyNotIgnored) =>
             repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, e.name, e.number, e.idEmployees, dv.name AS deviceName
+                SELECT " + MovementColumns + @"
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 LEFT JOIN Devices dv ON dv.idDevices = m.device
@@ -140,9 +146,9 @@ namespace DataLayer.Sql
             repository.QueryDataTable("SELECT * FROM Zones WHERE deletedAt IS NULL" + (string.IsNullOrEmpty(idZones) ? "" : " AND idZones = @Id") + (onlyActive ? " AND active = 1" : "") + " ORDER BY name",
                 new { Id = Guid.TryParse(idZones, out Guid id) ? id : Guid.Empty });
 
-        /// <summary>The user (username, email, idEmployees ...).</summary>
+        /// <summary>The user (username, email, idEmployees ...); no row when the movement names no user.</summary>
         public DataTable GetUserData(string idUsers) =>
-            repository.QueryDataTable("SELECT * FROM Users WHERE idUsers = @Id", new { Id = Guid.Parse(idUsers) });
+            repository.QueryDataTable("SELECT * FROM Users WHERE idUsers = @Id", new { Id = Guid.TryParse(idUsers, out Guid id) ? id : Guid.Empty });
 
         /// <summary>Validates (closed) or invalidates the employee's work resume days in the range.</summary>
         public int UpdateWorkResumeClosedStateByDate(string idEmployee, bool closed, DateTime startDate, DateTime endDate) =>
@@ -158,5 +164,49 @@ namespace DataLayer.Sql
         public int UpdateMovimentsManualyClassifiedByEmployeeAndDate(string idEmployee, bool manualyClassified, DateTime startDate, DateTime endDate) =>
             repository.Execute("SET DATEFORMAT ymd; UPDATE Moviments SET manualyClassified = @State, updatedAt = GETDATE() WHERE deletedAt IS NULL AND idEmployee = @IdEmployee AND date BETWEEN @Start AND @End",
                 new { State = manualyClassified, IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
+
+        /// <summary>The users other than the one given, with the name of their employee (name).</summary>
+        public DataTable getAllUsers(string idUsersExcluded) =>
+            repository.QueryDataTable(@"
+                SELECT u.*, e.name FROM Users u LEFT JOIN Employees e ON e.idEmployees = u.idEmployees
+                WHERE u.deletedAt IS NULL AND u.idUsers <> @Id ORDER BY u.username", new { Id = Guid.Parse(idUsersExcluded) });
+
+        /// <summary>Runs a batch of statements the page built, in one transaction unless told otherwise; the rows changed.</summary>
+        public int ExecuteQueries(string queries, bool inTransaction = true) =>
+            repository.Execute(inTransaction ? "BEGIN TRANSACTION; " + queries + " COMMIT;" : queries);
+
+        /// <summary>The employee's movements in the range still waiting for approval (by the employee's superior or the administrator).</summary>
+        public DataTable GetLastEmployeeMovimentsFromintervalToApproveAdmin(string idEmployee, DateTime startDate, DateTime endDate) =>
+            EmployeeMovements(idEmployee, startDate, endDate, " AND (m.approved = 0 OR m.approvedBySuperior = 0)");
+
+        /// <summary>Approves (or not) the movement as the administrator: approved and approved by the superior.</summary>
+        public int updateMovimentApprovedAdmin(string idMoviments, bool approved) =>
+            repository.Execute("UPDATE Moviments SET approved = @Approved, approvedBySuperior = @Approved, updatedAt = GETDATE() WHERE idMoviments = @Id",
+                new { Approved = approved, Id = Guid.Parse(idMoviments) });
+
+        /// <summary>The approvals (levelOfApproval, idEmployeesWhoApproved "id1;id2", createdAt ...) of a request, oldest first.</summary>
+        public DataTable GetApprovalsById(string idGeneral) =>
+            repository.QueryDataTable("SELECT * FROM Approvals WHERE deletedAt IS NULL AND idGeneral = @Id ORDER BY createdAt", new { Id = Guid.Parse(idGeneral) });
+
+        /// <summary>
+        /// The employees below the employee in the superiors' hierarchy (idEmployees, level): level 1 for those whose
+        /// superior he is, 2 for theirs, and so on; each employee once, at his nearest level.
+        /// </summary>
+        public DataTable GetEmployeeDescendants(string idEmployee)
+        {
+            var table = new DataTable();
+            table.Columns.Add("idEmployees", typeof(Guid));
+            table.Columns.Add("level", typeof(int));
+            var seen = new HashSet<Guid> { Guid.Parse(idEmployee) };
+            var superiors = seen.ToList();
+            for (int level = 1; superiors.Count > 0; level++)
+            {
+                superiors = repository.QueryCustom<Guid>("SELECT DISTINCT idEmployees FROM EmployeesSuperiors WHERE deletedAt IS NULL AND idEmployeesSuperior IN @Ids",
+                    new { Ids = superiors }).Where(seen.Add).ToList();
+                foreach (Guid id in superiors)
+                    table.Rows.Add(id, level);
+            }
+            return table;
+        }
     }
 }

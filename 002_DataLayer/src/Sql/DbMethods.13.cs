@@ -26,10 +26,6 @@ namespace DataLayer.Sql
         public int deleteJustificationFromDatabase(string idAbsencesJustification) =>
             repository.Execute("UPDATE AbsencesJustification SET deletedAt = GETDATE() WHERE idAbsencesJustification = @Id", new { Id = IdOf(idAbsencesJustification) });
 
-        /// <summary>The approval record of a request (the request's id: absence, vacation ...).</summary>
-        public DataTable GetApprovalsById(string idGeneral) =>
-            repository.QueryDataTable("SELECT * FROM Approvals WHERE deletedAt IS NULL AND idGeneral = @Id", new { Id = IdOf(idGeneral) });
-
         public int DeleteApprovals(string idApprovals) =>
             repository.Execute("UPDATE Approvals SET deletedAt = GETDATE() WHERE idApprovals = @Id", new { Id = IdOf(idApprovals) });
 

@@ -18,7 +18,7 @@ namespace time.track.utils.Enums
     {
         All,
         Department,
-        department,
+        department = Department,
         Employee,
         // The employee nodes too (AlertDetails names them so).
         Employees = Employee,

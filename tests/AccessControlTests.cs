@@ -1,0 +1,353 @@
+using System;
+using time.track.logic;
+using time.track.logic.Dtos;
+using Xunit;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Collections.Generic;
+using static time.track.tests.Portal;
+
+namespace time.track.tests
+{
+    [Collection("portal")]
+    public class AccessControlTests
+    {
+        [Fact]
+        public void DashboardCountPeopleAddsAManualCount()
+        {
+            var logic = Portal.NewLogic();
+            var zone = Guid.NewGuid();
+            var device = Guid.NewGuid();
+            string name = "P3 " + zone.ToString("N").Substring(0, 6);
+            logic.Database.GenericRepository.Execute("INSERT INTO AccessZones (IdAccessZones, Name, Enable, MaxCapacity) VALUES (@zone, @name, 1, 10); INSERT INTO Devices (IdDevices, Name, Enable) VALUES (@device, @name, 1); INSERT INTO AccessZonesDevices (IdAccessZonesDevices, IdAccessZones, IdDevices) VALUES (@link, @zone, @device)", new { zone, device, name, link = Guid.NewGuid() });
+            using (var browser = Open("DashboardCountPeople.aspx"))
+            {
+                string zoneIndex = System.Text.RegularExpressions.Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                string deviceIndex = System.Text.RegularExpressions.Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + name).Groups[1].Value;
+                browser.Post(("listBox", zoneIndex), ("ASPxComboBoxDevice", deviceIndex), ("ASPxSpinEditnumberEntries", "7"), ("ASPxSpinEditnumberExits", "2"), ("ASPxButtonManualValues", "Add"));
+                Assert.Contains("Successfully added", browser.Html);
+                Assert.Contains(">000005<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void AlarmDetailsAddsABuzzer()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/AlarmDetails.aspx").Post(("ASPxTextBoxName", "Bell P5"), ("ButtonSave", "Save"));
+                Assert.Contains("Buzzer added successfully", browser.Html);
+                Assert.Contains(Portal.NewLogic().Database.GetAllAlarmDto(), a => a.Name == "Bell P5");
+            }
+        }
+
+        [Fact]
+        public void AlarmListDeletesABuzzer()
+        {
+            string name = "Bell " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Portal.NewLogic().Database.AddAlarmDto(new AlarmDto { Name = name, TimeDateTime = DateTime.Now, Date = DateTime.Today });
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/AlarmList.aspx");
+                string row = Regex.Match(browser.Html, "DELETE\\|(\\d+)&#39;(?:(?!</tr>).)*?" + name, RegexOptions.Singleline).Groups[1].Value;
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
+                Assert.Contains("Alarm successfully deleted", browser.Html);
+                Assert.DoesNotContain(name, browser.Html);
+            }
+        }
+
+        // Pages of licensed modules (sport, task management, visitors): the licence server refuses, so each page refuses.
+        [Theory]
+        [InlineData("AccessControl/SportClassList.aspx")]
+        [InlineData("AccessControl/SportClassDetails.aspx")]
+        [InlineData("AccessControl/SportTeamClassList.aspx")]
+        [InlineData("AccessControl/SportTeamClassDetails.aspx")]
+        [InlineData("TaskManagement/MachinesList.aspx")]
+        [InlineData("TaskManagement/MachinesDetails.aspx")]
+        [InlineData("TaskManagement/Sectors.aspx")]
+        [InlineData("TaskManagement/TaskManagementList.aspx")]
+        [InlineData("TaskManagement/SectorsDetails.aspx")]
+        [InlineData("AccessControl/VisitorList.aspx")]
+        [InlineData("time/track/portal/LogosPortal/ReturnCard.aspx")]
+        public void LicensedModulePageRefusesWithoutTheModule(string url)
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get(url);
+                Assert.Equal("/" + url, browser.Address.AbsolutePath);
+                Assert.Contains("Module not purchased", browser.Html);
+            }
+        }
+
+        // Behind the sport check: SportClassDetails saves a class, SportClassList lists, updates and deletes it.
+        [Fact]
+        public void SportClassIsSavedListedUpdatedAndDeleted()
+        {
+            var database = Portal.NewLogic().Database;
+            var zone = database.GetAllAccessZoneDto(true).FirstOrDefault()?.IdAccessZones ?? Guid.NewGuid();
+            var sport = new SportClassDto { Name = "Class P30 " + Guid.NewGuid().ToString("N"), Code = "C30", Enable = true, IdAccessZones = zone, DaysWeek = "1;3", MaxUsers = 12, Start = new DateTime(2000, 1, 1, 9, 0, 0), Stop = new DateTime(2000, 1, 1, 10, 0, 0) };
+            Assert.True(database.AddSportClassDto(sport));
+            var stored = database.GetAllSportClassDto(false).Single(c => c.Name == sport.Name);
+            Assert.Equal("1;3", stored.DaysWeek);
+            stored.Enable = false;
+            Assert.True(database.UpdateSportClassDto(stored));
+            Assert.DoesNotContain(database.GetAllSportClassDto(true), c => c.Name == sport.Name);
+            database.DeleteSportClassDto(stored.IdSportClasses);
+            Assert.DoesNotContain(database.GetAllSportClassDto(false), c => c.Name == sport.Name);
+        }
+
+        // Behind the sport check: SportTeamClassDetails saves a team with a line of classes per weekday, SportTeamClassList lists it.
+        [Fact]
+        public void SportTeamClassIsSavedWithItsWeekOfClasses()
+        {
+            var database = Portal.NewLogic().Database;
+            var sport = new SportClassDto { Name = "Class P30 " + Guid.NewGuid().ToString("N"), Enable = true, Start = DateTime.Today, Stop = DateTime.Today };
+            database.AddSportClassDto(sport);
+            var team = new SportTeamClassDto { Name = "Team P30 " + Guid.NewGuid().ToString("N"), Code = "T30", Enable = true };
+            Assert.True(database.AddSportTeamClassDto(team));
+            Assert.True(database.AddSportTeamClassSportClassDto(new SportTeamClassSportClassDto { IdSportTeamClasses = team.IdSportTeamClasses, Mon = sport.IdSportClasses, Thu = sport.IdSportClasses }));
+            Assert.Contains(database.GetAllSportTeamClassDto(true), t => t.Name == team.Name);
+            var line = database.GetSportTeamClassSportClassListDtoBySportTeamClass(team.IdSportTeamClasses).Single();
+            Assert.Equal(sport.IdSportClasses, line.Mon);
+            Assert.Null(line.Tue);
+        }
+
+        // Behind the task management check: MachinesDetails adds a machine, MachinesList lists and disables it.
+        [Fact]
+        public void MachineIsSavedListedAndDisabled()
+        {
+            var db = Portal.NewLogic().DbMethods;
+            string code = "M" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string id = db.AddOrUpdateMachines("-1", code, "Machine P30", "12,5", 1, "Dev", "777", "SN30", "", null, true);
+            Assert.Equal(12.5m, Convert.ToDecimal(db.getMachineById(id).Rows[0]["price"]));
+            Assert.Equal(0, db.deleteMachine(id, 0));
+            var row = db.getAllMachines().Select("code = '" + code + "'").Single();
+            Assert.Equal("0", row["active"].ToString());
+        }
+
+        // Behind the task management check: SectorsDetails saves a sector with a machine and a sector it depends on, Sectors disables it.
+        [Fact]
+        public void SectorIsSavedWithItsMachineAndDependency()
+        {
+            var db = Portal.NewLogic().DbMethods;
+            int number = new Random().Next(100000, 999999);
+            string machine = db.AddOrUpdateMachines("-1", "S" + number, "Machine P30", "1", 1, "", "", "", "", null, false);
+            string main = db.AddOrUpdateSectors("-1", number, "Main P30", true, false, "SM");
+            string sector = db.AddOrUpdateSectors("-1", number + 1, "Sector P30", true, true, "S30");
+            db.AddSectorsMachines(sector, machine);
+            db.AddSectorsDependent(main, sector);
+            Assert.Equal("Sector P30", db.GetSectors("", number + 1).Rows[0]["name"]);
+            Assert.Equal(Guid.Parse(machine), db.GetSectorsMachines(sector).Rows[0]["idMachines"]);
+            Assert.Equal(Guid.Parse(main), db.GetSectorsDependent(sector).Rows[0]["idSectorsMain"]);
+            Assert.DoesNotContain(db.GetMachinesNotInSectors(main).Rows.Cast<System.Data.DataRow>(), r => r["idMachines"].ToString() == machine);
+            Assert.Equal(1, db.UpdateSectorsActiveState(sector, false));
+            Assert.Equal(false, db.GetSectors(sector, -1).Rows[0]["active"]);
+        }
+
+        // Behind the task management check: TaskManagementList lists the tasks and disables one.
+        [Fact]
+        public void TaskManagementListDisablesATask()
+        {
+            var db = Portal.NewLogic().DbMethods;
+            string code = new Random().Next(100000, 999999).ToString();
+            db.AddOrUpdateTaskManagement("-1", code, "Task P30", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task P30", "", DateTime.Today, "", "", null, "");
+            string id = db.getAllTaskManagement(code, false, "", true).Rows[0]["idTaskManagement"].ToString();
+            Assert.Equal(0, db.deleteTaskManagement(id, 0));
+            Assert.Empty(db.getAllTaskManagement(code, false, "", true).Rows);
+            Assert.Single(db.getAllTaskManagement(code, true, "", true).Rows);
+        }
+
+        [Fact]
+        public void VisitorsDeviceSyncAsksForADeviceBeforeSending()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AccessControl/VisitorsDeviceSync.aspx");
+                Assert.Contains("Send to terminals", browser.Html);
+                browser.Post(("Button1", "Synchronize"));
+                Assert.Contains("You must select a device", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void AccessSchedulesListAddsAScheduleRow()
+        {
+            const string Grid = "ctl00$MainContent$ASPxGridView1";
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AccessControl/AccessSchedulesList.aspx");
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "AS6"), ("$ed2", "Schedule P6"), ("$ed4", "08:00"), ("$ed5", "12:00"));
+                Assert.Contains("Schedule P6", browser.Html);
+                Assert.Contains("12:00", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void AccessZoneDetailsSavesAZoneTheListShows()
+        {
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AccessControl/AccessZoneDetails.aspx");
+                browser.Post(("ASPxTextBoxName", "Zone P6"), ("ASPxTextBoxCode", "ZP6"), ("ASPxSpinEditMaxCapacity", "12"), ("ButtonSave", "Save"));
+                Assert.Contains("Successfully added", browser.Html);
+                browser.Get("AccessControl/AccessZoneList.aspx");
+                Assert.Contains("Zone P6", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void AccessZoneDetailsUntickingADeviceDropsItsLink()
+        {
+            var logic = Portal.NewLogic();
+            var zone = new AccessZoneDto { Name = "Zone " + Guid.NewGuid().ToString("N") };
+            var device = new DeviceDto { Name = "Door " + Guid.NewGuid().ToString("N"), Enable = true };
+            logic.Database.AddAccessZoneDto(zone);
+            logic.Database.GenericRepository.Insert(device);
+            logic.Database.AddAccessZoneDeviceDto(new AccessZoneDeviceDto { IdAccessZones = zone.IdAccessZones, IdDevices = device.IdDevices });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AccessControl/AccessZoneDetails.aspx?id=" + zone.IdAccessZones).Post(("listBoxDevices", null), ("ButtonSave", "Save"));
+                Assert.Contains("Update successfully", browser.Html);
+            }
+            Assert.Empty(logic.Database.GetAccessZoneDeviceListDtoByAccessZone(zone.IdAccessZones));
+            Assert.NotNull(logic.Database.GetAccessZoneDto(zone.IdAccessZones));
+        }
+
+        [Fact]
+        public void ReturnCardOfAccessControlReturnsTheVisitorsCard()
+        {
+            var database = Portal.NewLogic().Database;
+            var requisition = new VisitorCardRequisitionDto { CardNumber = "CARD-P6" };
+            database.GenericRepository.Insert(requisition);
+            database.GenericRepository.Insert(new VisitorDto { Name = "Visitor P6", Number = 6606, Active = true, IdVisitorCardRequisition = requisition.IdVisitorCardRequisition });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("time/track/portal/LogosPortal/ReturnCard.aspx?option=3");
+                browser.Post(("ASPxTextBoxCardNumber", "CARD-P6"), ("ASPxButtonConsult", "Consult"));
+                Assert.Contains("6606", browser.Html);
+                browser.Post(("ASPxButtonReturn", "Return"));
+                Assert.Contains("Return completed successfully", browser.Html);
+            }
+            Assert.NotNull(database.GetVisitorCardRequisitionDto(requisition.IdVisitorCardRequisition).ReturnDate);
+        }
+
+        [Fact]
+        public void VisitorListOfAccessControlDeactivatesAVisitor()
+        {
+            var database = Portal.NewLogic().Database;
+            database.GenericRepository.Insert(new VisitorDto { Name = "Visitor list P6", Number = 6607, Active = true });
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("VisitorList.aspx?option=3");
+                int row = browser.Html.Split(new[] { "<tr" }, System.StringSplitOptions.None).Skip(2).ToList().FindIndex(r => r.Contains("Visitor list P6"));
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "CUSTOM|processOnServerCustomButtonDisable|" + row));
+                Assert.Contains("Visitor deactivated", browser.Html);
+                Assert.DoesNotContain("Visitor list P6", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void AssignGroupPutsTheSelectedEmployeeInTheGroup()
+        {
+            var logic = Portal.NewLogic();
+            var group = new GroupDto { Code = "G6", Name = "Group P6 " + Guid.NewGuid().ToString("N") };
+            logic.Database.GenericRepository.Insert(group);
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "0 P6 employee", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "66" };
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("AccessControl/AssignGroupToEmployeesVisitors.aspx");
+                Assert.Contains(employee.Name, browser.Html);
+                string option = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + group.Name).Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxGroup", option), ("ButtonSave", "Save"));
+                Assert.Contains("Group successfully added", browser.Html);
+            }
+            Assert.Equal(group.IdGroups, logic.Database.GetGroupEmployeeListDto(new List<Guid> { employee.IdEmployees }).Single().IdGroups);
+        }
+
+        // Behind the visitors/sport check (option 1 or 2): AssignGroupToEmployeesVisitors puts the chosen visitor in a group, then moves him to another.
+        [Fact]
+        public void AssignGroupPutsTheVisitorInTheGroupAndMovesHim()
+        {
+            var database = Portal.NewLogic().Database;
+            GroupDto first = new GroupDto { Code = "G30", Name = "Group P30 " + Guid.NewGuid().ToString("N") }, second = new GroupDto { Code = "G31", Name = "Group P31 " + Guid.NewGuid().ToString("N") };
+            database.GenericRepository.Insert(first);
+            database.GenericRepository.Insert(second);
+            var visitor = new VisitorDto { Name = "Visitor P30 " + Guid.NewGuid().ToString("N"), Number = 3030, Active = true };
+            database.GenericRepository.Insert(visitor);
+            Assert.Contains(database.GetAllVisitorDto(true), v => v.Name == visitor.Name);
+            var ids = new List<Guid> { visitor.IdVisitors };
+            Assert.True(database.AddGroupVisitorDto(new GroupVisitorDto { IdVisitors = visitor.IdVisitors, IdGroups = first.IdGroups }));
+            var link = database.GetGroupVisitorListDto(ids).Single();
+            link.IdGroups = second.IdGroups;
+            Assert.True(database.UpdateGroupVisitorDto(link));
+            Assert.Equal(second.IdGroups, database.GetGroupVisitorListDto(ids).Single().IdGroups);
+        }
+
+        /// <summary>Sends an employee to a device, then finds and deletes the queued command on the comms page.</summary>
+        [Fact]
+        public void EmployeesDeviceSyncQueuesACommandThatCommsListsAndDeletes()
+        {
+            var logic = Portal.NewLogic();
+            var device = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "Device " + Guid.NewGuid().ToString("N"), Enable = true };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Employee P7", Number = 7007, Enable = true, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(device);
+            logic.Database.GenericRepository.Insert(employee);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Devices/EmployeesDeviceSync.aspx");
+                var index = Regex.Match(browser.Html, "value=\"(\\d+)\" /> " + device.Name).Groups[1].Value;
+                browser.Post(("ASPxDropDownEdit1$listBox", index), ("ASPxGridView1$sel", employee.IdEmployees.ToString()), ("Button1", "Sync"));
+                Assert.Contains("Process finished", browser.Html);
+
+                browser.Get("Devices/EmployeesDeviceComms.aspx").Post(("ASPxDropDownEdit1$listBox", index), ("ButtonImport", "Consult"));
+                Assert.Contains("7007|", browser.Html);
+                var command = Regex.Match(browser.Html, "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
+                browser.Post(("ASPxGridView1$sel", command), ("ASPxButtonDeleteSelected", "Delete"));
+                Assert.DoesNotContain("7007|", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void DeviceListShowsTheDevicesDeviceDetailsReturnsTo()
+        {
+            var device = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "W22 device " + Guid.NewGuid().ToString("N"), Number = 22, Enable = true };
+            Portal.NewLogic().Database.GenericRepository.Insert(device);
+            using (var browser = Admin())
+            {
+                browser.Get("Devices/DeviceDetails.aspx").Post(("ButtonBack", "Return"));
+                Assert.EndsWith("/Devices/DeviceList.aspx", browser.Address.AbsolutePath);
+                Assert.Contains("DeviceDetails.aspx?idDevice=" + device.IdDevices + "'>" + device.Name + "</a>", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void AuthenticationPathDetailsSavesAPathTheListShows()
+        {
+            var database = Portal.NewLogic().Database;
+            int before = database.GetAllAuthenticationPathDto().Count;
+            using (var browser = Admin())
+            {
+                browser.Get("Devices/AuthenticationPathList.aspx").Post(("ButtonNew", "New"));
+                browser.Post(("ButtonSave", "Save"));
+                Assert.Contains("window.location = 'AuthenticationPathList.aspx'", browser.Html);
+                Assert.Equal(before + 1, Regex.Matches(browser.Get("Devices/AuthenticationPathList.aspx").Html, "DELETE\\|").Count);
+            }
+            Assert.Equal(before + 1, database.GetAllAuthenticationPathDto().Count);
+        }
+
+        [Fact]
+        public void AccessSchedulesListSaysTheDailySchedulesWereDeleted()
+        {
+            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Code = "W22", Name = "W22 access " + Guid.NewGuid().ToString("N"), Enable = true };
+            Portal.NewLogic().Database.GenericRepository.Insert(schedule);
+            using (var browser = Admin().Get("AccessControl/AccessSchedulesList.aspx"))
+            {
+                browser.Post(("ASPxGridView1$sel", schedule.IdAccessSchedules.ToString()), ("ASPxButtonDelete", "Delete"));
+                Assert.Contains("Daily schedule deleted successfully", browser.Html);
+                Assert.DoesNotContain(schedule.Name, browser.Html);
+            }
+        }
+    }
+}
