@@ -3,6 +3,8 @@ using System.Linq;
 using time.track.logic;
 using time.track.logic.Dtos;
 using Xunit;
+using SharedUtils = time.track.logic.SharedUtils;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using static time.track.tests.Portal;
 
@@ -244,6 +246,301 @@ namespace time.track.tests
             }
             var vacation = Assert.Single(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, null, null, 0));
             Assert.Equal(3, vacation.NumberDays);
+        }
+
+        static readonly int Year = DateTime.Now.Year;
+        /// <summary>The first Thursday of March: Thursday, Friday and the Monday after are three working days over a weekend.</summary>
+        static readonly DateTime Thursday = new DateTime(Year, 3, 1).AddDays(((int)DayOfWeek.Thursday - (int)new DateTime(Year, 3, 1).DayOfWeek + 7) % 7);
+
+        static EmployeeDto AddEmployee(Logic logic)
+        {
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "AV " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, Number = 1318 };
+            logic.Database.GenericRepository.Insert(employee);
+            return employee;
+        }
+
+        static ReasonDto NewReason(Logic logic, bool justified)
+        {
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "AV reason " + Guid.NewGuid().ToString("N").Substring(0, 8), Code = "AV", CountAbsenteeism = 1, JustifiedAbsences = justified };
+            logic.Database.GenericRepository.Insert(reason);
+            return reason;
+        }
+
+        static void AddAbsence(Logic logic, Guid employee, Guid reason, DateTime start, DateTime end, bool approved = true) =>
+            logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee, Reason = reason, StartDate = start, EndDate = end, DateOfProccess = start, Hours = 8, Approved = approved, ApprovedBySuperior = approved });
+
+        static void AddVacations(Logic logic, Guid employee, bool approved, params DateTime[] days)
+        {
+            foreach (var day in days)
+                logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Approved = approved, ApprovedBySuperior = approved });
+        }
+
+        /// <summary>The texts of the report's cells from the one holding first on, joined by "|".</summary>
+        static string Cells(string html, string first, int count) =>
+            string.Join("|", Regex.Matches(html.Substring(Math.Max(0, html.IndexOf("<div>" + first + "</div>"))), "<div>([^<]*)</div>").Cast<Match>().Take(count).Select(m => m.Groups[1].Value));
+
+        static string Option(string html, string text) => Regex.Match(html, "<option value=\"(\\d+)\"[^>]*>\\s*" + text + "\\s*<").Groups[1].Value;
+
+        static List<AbsenceDto> Absences(Logic logic, Guid employee) =>
+            logic.Database.GenericRepository.QueryCustom<AbsenceDto>("SELECT * FROM Absences WHERE deletedAt IS NULL AND idEmployees = @employee ORDER BY startDate", new { employee }).ToList();
+
+        /// <summary>Posts FormNewAbsences' form for the employee, reason and days (from Thursday), whole days.</summary>
+        static WebSession SaveAbsence(WebSession browser, Guid employee, ReasonDto reason, int first, int last) =>
+            browser.Post(("TreeDeps$sel", employee.ToString()), ("ASPxComboBoxMotivo", Option(browser.Html, reason.Name)), ("ASPxDateEdit1", Thursday.AddDays(first).ToString("yyyy-MM-dd")),
+                ("ASPxDateEdit2", Thursday.AddDays(last).ToString("yyyy-MM-dd")), ("ASPxTimeEditStart", "00:00"), ("ASPxTimeEditEnd", "23:59"), ("ButtonSave", "Save"));
+
+        /// <summary>Opens EmployeesTreatment on the employee's day (a work resume) and clicks the day's link to the given panel.</summary>
+        static WebSession OpenPanel(Logic logic, Guid employee, DateTime day, string link)
+        {
+            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
+                ExtraHoursManualValue = SharedUtils.GetMinimunDate(), EfectiveWorkHoursManualValue = SharedUtils.GetMinimunDate() });
+            var selected = ("TreeDeps$sel", employee.ToString());
+            var browser = Open("EmployeesTreatment.aspx").Post(selected, ("ASPxDateEdit1", day.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", day.ToString("yyyy-MM-dd")), ("ASPxButtonConsult", "Consult"));
+            return browser.Post(selected, ("__EVENTTARGET", Regex.Match(browser.Html, "__doPostBack\\(&#39;([^&]*" + link + ")&#39;").Groups[1].Value));
+        }
+
+        static WebSession Open(string path)
+        {
+            var browser = new WebSession();
+            browser.LogIn("admin", "admin").Get(path);
+            return browser;
+        }
+
+        [Fact]
+        public void ReportVacacionsShowsTheYearsPeriodsGroupedOverTheWeekend()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            AddVacations(logic, employee.IdEmployees, true, Thursday, Thursday.AddDays(1), Thursday.AddDays(4));
+            using (var browser = Open("ReportVacacions.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxCheckBoxShowPeriodTotal", "on"), ("ASPxCheckBoxGroupConsecutivePeriods", "on"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(employee.Name, browser.Html);
+                Assert.Contains(Thursday.ToString("dd-MM") + " - " + Thursday.AddDays(4).ToString("dd-MM") + " (3)", browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxCheckBoxGroupByDepartment", "on"), ("ASPxButtonReport", "See report"));
+                Assert.Equal("Department|1318|" + employee.Name, Cells(browser.Html, "Department", 3));
+            }
+        }
+
+        [Fact]
+        public void VacationPeriodsSplitOnWorkingDaysAndCountOnlyApprovedDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            AddVacations(logic, employee.IdEmployees, true, Thursday, Thursday.AddDays(1), Thursday.AddDays(4), Thursday.AddDays(6));
+            AddVacations(logic, employee.IdEmployees, false, Thursday.AddDays(7));
+            var row = new logic.Reporting.AbsenceReport(logic).GetVacationReport(new List<EmployeeReportDto> { new EmployeeReportDto { IdEmployees = employee.IdEmployees, Name = employee.Name } }, Year, false, false)[0];
+            string dm(int days) => Thursday.AddDays(days).ToString("dd-MM");
+            Assert.Equal(dm(0) + " - " + dm(1) + "; " + dm(4) + "; " + dm(6), row.Periods);
+            Assert.Equal(4, row.Days);
+            Assert.Equal(row.Total - 4, row.Remaining);
+        }
+
+        [Fact]
+        public void ReportVacationsResumeShowsUsedPendingAndBalance()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            logic.Database.AddVacationResumeDto(new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Year = Year, Total = 22, Older = 3, ManualyClassified = true });
+            AddVacations(logic, employee.IdEmployees, true, Thursday, Thursday.AddDays(1));
+            AddVacations(logic, employee.IdEmployees, false, Thursday.AddDays(4));
+            using (var browser = Open("time/track/ReportVacationsResume.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "See report"));
+                Assert.Equal(employee.Name + "|3|22|2|1|23", Cells(browser.Html, employee.Name, 6));
+            }
+        }
+
+        [Fact]
+        public void ReportAbsenteeismCountsJustifiedAndUnjustifiedDaysAndTheIndex()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            AddAbsence(logic, employee.IdEmployees, NewReason(logic, true).IdReasons, Thursday, Thursday.AddDays(1));
+            AddAbsence(logic, employee.IdEmployees, NewReason(logic, false).IdReasons, Thursday.AddDays(4), Thursday.AddDays(4));
+            AddAbsence(logic, employee.IdEmployees, NewReason(logic, false).IdReasons, Thursday.AddDays(5), Thursday.AddDays(5), approved: false);
+            using (var browser = Open("time/track/ReportAbsenteeism_Index.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", Thursday.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", Thursday.AddDays(9).ToString("yyyy-MM-dd")), ("ASPxButtonReport", "See report"));
+                Assert.Equal(employee.Name + "|Department|2|1|3|30,00", Cells(browser.Html, employee.Name, 6));
+                browser.Post(("ASPxDateEdit1", Thursday.AddDays(9).ToString("yyyy-MM-dd")), ("ASPxDateEdit2", Thursday.ToString("yyyy-MM-dd")), ("ASPxButtonReport", "See report"));
+                Assert.Contains("The start date may not exceed the end date", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void ReportEmployeesAbsencesTypesShowsTheChosenReasonsDays()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            ReasonDto chosen = NewReason(logic, true), other = NewReason(logic, true);
+            AddAbsence(logic, employee.IdEmployees, chosen.IdReasons, Thursday, Thursday.AddDays(1));
+            AddAbsence(logic, employee.IdEmployees, other.IdReasons, Thursday.AddDays(4), Thursday.AddDays(4));
+            using (var browser = Open("time/track/ReportEmployeesAbsencesTypes.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + chosen.Name).Groups[1].Value;
+                var dates = new[] { ("ASPxDateEdit1", Thursday.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", Thursday.AddDays(9).ToString("yyyy-MM-dd")) };
+                browser.Post(dates[0], dates[1], ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "See report"));
+                Assert.Contains("Tem de escolher pelo menos um motivo", browser.Html);
+                browser.Post(dates[0], dates[1], ("TreeDeps$sel", employee.IdEmployees.ToString()), ("listBox", index), ("ASPxCheckBoxShowDays", "on"), ("ASPxButtonReport", "See report"));
+                Assert.Equal(chosen.Name + "|2|16:00|" + Thursday.ToString("dd-MM-yyyy") + ", " + Thursday.AddDays(1).ToString("dd-MM-yyyy"), Cells(browser.Html, chosen.Name, 4));
+                Assert.DoesNotContain("<div>" + other.Name + "</div>", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void WorkFlowAprovVacApprovesThenRefusesTheYearsVacations()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            logic.Database.AddVacationResumeDto(new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Year = Year, Total = 22, Older = 3 });
+            AddVacations(logic, employee.IdEmployees, false, Thursday, Thursday.AddDays(1));
+            using (var browser = Open("WorkFlow_AprovVac.aspx"))
+            {
+                browser.Post(("ASPxButtonConsult", "Consult"));
+                Assert.Contains("You must select at least one employee", browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonConsult", "Consult"));
+                Assert.Matches(employee.Name + "</td><td>[^<]*</td><td>22</td><td>0</td><td>2<", browser.Html);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonApp", "OK"));
+                Assert.Matches(employee.Name + "</td><td>[^<]*</td><td>22</td><td>2</td><td>0<", browser.Html);
+                Assert.All(logic.Database.GetVacationListDto(new List<Guid> { employee.IdEmployees }, Thursday, Thursday.AddDays(2), 0), v => Assert.True(v.Approved && v.ApprovedBySuperior));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonNotApp", "X"));
+                Assert.Matches(employee.Name + "</td><td>[^<]*</td><td>22</td><td>0</td><td>2<", browser.Html);
+            }
+        }
+
+        [Fact]
+        public void FormNewAbsencesWritesADayAbsenceEachDayAndEditsIt()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            ReasonDto reason = NewReason(logic, true), other = NewReason(logic, true);
+            reason.CalendarDays = other.CalendarDays = 1;
+            reason.MaxDuration = 3;
+            logic.Database.GenericRepository.Update(reason);
+            logic.Database.GenericRepository.Update(other);
+            using (var browser = Open("FormNewAbsences.aspx"))
+            {
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 2);
+                Assert.Contains("The employees absence has been added", browser.Html);
+                Assert.Equal(new[] { 0, 1, 2 }.Select(d => Thursday.AddDays(d)), Absences(logic, employee.IdEmployees).Select(a => a.StartDate.Date));
+                browser.Get("FormNewAbsences.aspx?idAbsence=" + Absences(logic, employee.IdEmployees)[1].IdAbsences);
+                Assert.Matches("selected=\"selected\">\\s*" + reason.Name + "\\s*<", browser.Html);
+                SaveAbsence(browser, employee.IdEmployees, other, 1, 1);
+                Assert.Contains("Employee absence updated", browser.Html);
+            }
+            Assert.Equal(new[] { reason.IdReasons, other.IdReasons, reason.IdReasons }, Absences(logic, employee.IdEmployees).Select(a => a.Reason));
+        }
+
+        [Fact]
+        public void FormNewAbsencesRefusesTooManyDaysAndADayAlreadyAbsent()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var reason = NewReason(logic, true);
+            reason.CalendarDays = 1;
+            reason.MaxDuration = 2;
+            logic.Database.GenericRepository.Update(reason);
+            using (var browser = Open("FormNewAbsences.aspx"))
+            {
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 2);
+                Assert.Contains("Have selected more days than allowed", browser.Html);
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 1);
+                SaveAbsence(browser, employee.IdEmployees, reason, 1, 1);
+                Assert.Contains("Already scheduled absences for this date", browser.Html);
+            }
+            Assert.Equal(2, Absences(logic, employee.IdEmployees).Count);
+        }
+
+        [Fact]
+        public void FormNewAbsencesKeepsTheReasonsContingentAndStoresItsUse()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var reason = NewReason(logic, true);
+            reason.CalendarDays = reason.NeedContingent = 1;
+            logic.Database.GenericRepository.Update(reason);
+            var contingent = new ContingentDto { IdContingent = Guid.NewGuid(), Name = "AV two days", FixedValue = 2, Period = 0, DaysOrHours = 0 };
+            logic.Database.GenericRepository.Insert(contingent);
+            logic.Database.GenericRepository.Insert(new ReasonContingentDto { IdReasonsContingent = Guid.NewGuid(), IdContingent = contingent.IdContingent, IdReasons = reason.IdReasons });
+            using (var browser = Open("FormNewAbsences.aspx"))
+            {
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 1);
+                SaveAbsence(browser, employee.IdEmployees, reason, 4, 4);
+                Assert.Contains("The absence exceeds the contingent: AV two days", browser.Html);
+            }
+            Assert.Equal(2, Absences(logic, employee.IdEmployees).Count);
+            var used = logic.Database.GenericRepository.QueryCustom<EmployeeContingentDto>("SELECT * FROM EmployeesContingent WHERE DeletedAt IS NULL AND IdEmployee = @IdEmployees", employee).Single();
+            Assert.Equal((2.0, 2.0, new DateTime(Year, 3, 1)), (used.Value, used.Used, used.StartDate));
+        }
+
+        [Fact]
+        public void PanelAbsenceListListsTheDaysAbsencesChangesTheReasonAndDeletes()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            ReasonDto reason = NewReason(logic, true), other = NewReason(logic, true);
+            AddAbsence(logic, employee.IdEmployees, reason.IdReasons, Thursday, Thursday.GetEndDay());
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
+            {
+                browser.Get("PanelAbsenceList.aspx");
+                Assert.Contains(reason.Name, browser.Html);
+                const string Grid = "ctl00$MainContent$ASPxGridView1";
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|0"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", Option(browser.Html, other.Name)));
+                var changed = Absences(logic, employee.IdEmployees).Single();
+                Assert.Equal(other.IdReasons, changed.Reason);
+                Assert.Contains("de " + reason.Name + " para " + other.Name, changed.Comments);
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|0"));
+                Assert.Contains("No data", browser.Html);
+            }
+            Assert.Empty(Absences(logic, employee.IdEmployees));
+        }
+
+        [Fact]
+        public void PanelAbsenceDetailsAddsAnAbsenceToTheDay()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var reason = NewReason(logic, true);
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
+            {
+                browser.Get("PanelAbsenceList.aspx").Post(("ButtonNew", "New"));
+                browser.Get("time/track/portal/PanelAbsenceDetails.aspx");
+                var form = new[] { ("ASPxComboBoxMotivo", Option(browser.Html, reason.Name)), ("ASPxDateEdit1", Thursday.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", Thursday.ToString("yyyy-MM-dd")),
+                    ("ASPxTimeEditStartHour", "11:00"), ("ASPxTimeEditEndHour", "09:00"), ("ButtonSave", "Save") };
+                Assert.Contains("The start date is greater than the end date", browser.Post(form).Html);
+                form[3] = ("ASPxTimeEditStartHour", "08:30");
+                Assert.Contains("Absences not been added to the employee", browser.Post(form).Html);
+                Assert.Contains("There where added", browser.Post(form.Append(("ASPxCheckBoxDaysFollow", "on")).ToArray()).Html);
+            }
+            var absence = Absences(logic, employee.IdEmployees).Single();
+            Assert.Equal((reason.IdReasons, Thursday.AddHours(8.5), 0, 30), (absence.Reason, absence.StartDate, absence.Hours, absence.Minutes));
+        }
+
+        [Fact]
+        public void PanelApprovalListApprovesTheDaysAbsenceAndVacation()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var reason = NewReason(logic, true);
+            AddAbsence(logic, employee.IdEmployees, reason.IdReasons, Thursday, Thursday.GetEndDay(), approved: false);
+            var absence = Absences(logic, employee.IdEmployees).Single();
+            AddVacations(logic, employee.IdEmployees, false, Thursday);
+            var vacation = logic.Database.GetVacationListDto(new List<Guid> { employee.IdEmployees }, Thursday, Thursday.GetEndDay(), 0).Single();
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonapprovals"))
+            {
+                browser.Get("PanelApprovalList.aspx").Post(("ASPxButtonApproveSelectedAbsences", "OK"));
+                Assert.Contains("You must choose the absences to approve", browser.Html);
+                Assert.Contains(reason.Name, browser.Html);
+                browser.Post(("ASPxGridViewAbsences$sel", absence.IdAbsences.ToString()), ("ASPxButtonApproveSelectedAbsences", "OK"));
+                Assert.Contains("Approval completed approved 1 New absences", browser.Html);
+                browser.Post(("ASPxGridViewVacations$sel", vacation.IdVacations.ToString()), ("SendB", "P13 ok"), ("ASPxButtonApproveSelectedVacations", "OK"));
+            }
+            Assert.Equal((true, "P13 ok"), logic.Database.GetVacationListDto(new List<Guid> { employee.IdEmployees }, Thursday, Thursday.GetEndDay(), 0).Select(v => (v.Approved, v.Observations)).Single());
+            absence = Absences(logic, employee.IdEmployees).Single();
+            Assert.True(absence.Approved);
+            Assert.Equal("Ausência aprovada ", absence.Justify);
         }
     }
 }
