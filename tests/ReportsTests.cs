@@ -395,5 +395,24 @@ namespace time.track.tests
                 Assert.DoesNotContain(employee.Name, grid(browser.Post(consult("2025-03"))));
             }
         }
+
+        [Fact]
+        public void EmployeeAccumulatedPackageHoursListsTheMonthsOfTheChosenEmployee()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto chosen = NewEmployee(logic, "Pack A " + Guid.NewGuid().ToString("N"), 9501), other = NewEmployee(logic, "Pack B " + Guid.NewGuid().ToString("N"), 9502);
+            void package(EmployeeDto e, int month, float minutes) => logic.Database.GenericRepository.Insert(new HourPackageDto { IdHoursPackage = Guid.NewGuid(), IdEmployee = e.IdEmployees, Year = 2026, Month = month, Day = new DateTime(2026, month, 1), Date = new DateTime(2026, month, 1), Balance = minutes });
+            package(chosen, 2, 150); package(chosen, 3, -45); package(chosen, 5, 600); package(other, 3, 20);
+            using (var browser = Open("EmployeeAccumulatedPackageHours.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", chosen.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-02-10"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">02-2026<", browser.Html);
+                Assert.Contains(">02:30<", browser.Html);
+                Assert.Contains(">-00:45<", browser.Html);
+                Assert.DoesNotContain(">10:00<", browser.Html);
+                Assert.DoesNotContain(other.Name + "<", browser.Html.Substring(browser.Html.IndexOf("Period:")));
+            }
+            Assert.Contains("You must select at least one employee", Open("EmployeeAccumulatedPackageHours.aspx").Post(("ASPxButtonReport", "See report")).Html);
+        }
     }
 }

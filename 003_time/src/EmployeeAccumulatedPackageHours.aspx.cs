@@ -3,6 +3,8 @@ using time.track;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using Resources = time.track.resources.Resources;
+using Shared = time.track.utils.Shared;
 
 /// <summary>
 /// Report page for monthly accumulated hour packages; the two dates are widened to whole months

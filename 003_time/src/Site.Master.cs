@@ -143,6 +143,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentTime", Id = "ApproveDrivingTime", Text = () => Resx.ApproveDrivingTime, Url = "~/time/track/portal/ApproveDriveHours.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveDriveHour },
         new MenuItem { Parent = "ParentTime", Id = "Exceptions", Text = () => Resx.Exceptions, Url = "~/ShowExceptions.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalExceptions },
         new MenuItem { Parent = "ParentTime", Id = "PackageHoursTotal", Text = () => Resx.PackageHoursTotal, Url = "~/time/track/portal/PackageHoursAvailable.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursAvailable },
+        new MenuItem { Parent = "ParentTime", Id = "AccumulatedPackageHours", Text = () => Resx.AccumulatedPackageHours, Url = "~/EmployeeAccumulatedPackageHours.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalReportEmployeeAccumulatedPackageHours },
         new MenuItem { Parent = "ParentTime", Id = "PackageHoursToJustify", Text = () => Resx.PackageHoursToJustify, Url = "~/PackageHoursToJustificationByEmployee.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalPackageHoursToJustificationByEmployee },
         new MenuItem { Parent = "ParentTime", Id = "MailBox", Text = () => Resx.MailBox, Url = "~/time/track/portal/MailBox.aspx" },
         new MenuItem { Parent = "ParentTime", Id = "TrackingRequests", Text = () => Resx.TrackingRequests, Url = "~/ConsultTrackingRequests.aspx" },

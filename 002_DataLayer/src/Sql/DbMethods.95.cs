@@ -1,0 +1,25 @@
+using System;
+using System.Data;
+
+namespace DataLayer.Sql
+{
+    public partial class DbMethods
+    {
+        /// <summary>
+        /// The monthly hour packages (Balance in minutes, Year, Month) of the listed employees ("'id1','id2'") whose month
+        /// falls between the months of startDate and endDate, with the employee's number, name and department; by number, then month.
+        /// </summary>
+        public DataTable GetAllHoursPackageFiltrerByAllEmployeesMonth(string idEmployees, DateTime startDate, DateTime endDate)
+        {
+            return repository.QueryDataTable(@"
+                SELECT e.number, e.name, d.name AS depName, h.Year, h.Month, h.Balance
+                FROM HoursPackage h
+                INNER JOIN Employees e ON e.idEmployees = h.IdEmployee
+                LEFT JOIN Department d ON d.idDepartment = e.idDepartment
+                WHERE h.DeletedAt IS NULL AND h.IdEmployee IN @Ids
+                  AND h.Year * 100 + h.Month BETWEEN @From AND @To
+                ORDER BY e.number, h.Year, h.Month",
+                new { Ids = IdList(idEmployees), From = startDate.Year * 100 + startDate.Month, To = endDate.Year * 100 + endDate.Month });
+        }
+    }
+}
