@@ -414,5 +414,40 @@ namespace time.track.tests
             }
             Assert.Contains("You must select at least one employee", Open("EmployeeAccumulatedPackageHours.aspx").Post(("ASPxButtonReport", "See report")).Html);
         }
+
+        /// <summary>Behind the package-hours module check: the day rows of a period carry the clock times, hours and package hours of each day; the totals add them up a employee.</summary>
+        [Fact]
+        public void PackageHoursDetailsAndTotalsPeriodBehindTheModuleCheck()
+        {
+            Logic logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            EmployeeDto employee = NewEmployee(logic, "Pack D " + Guid.NewGuid().ToString("N"), 9503);
+            DateTime zero = SharedUtils.GetMinimunDate();
+            foreach (var (day, package) in new[] { (new DateTime(2026, 4, 6), 30f), (new DateTime(2026, 4, 7), -15f) })
+            {
+                logic.Database.GenericRepository.Insert(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
+                    M1 = day.AddHours(9), M2 = day.AddHours(13), M3 = day.AddHours(14), M4 = day.AddHours(18.5), MinWorkHours = zero.AddHours(8), EfectiveWorkHours = zero.AddHours(8.5), LateTime = zero, ExtraHours = zero.AddMinutes(30) });
+                logic.Database.GenericRepository.Insert(new HourPackageResumeDto { IdHoursPackageResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, Day = day.Day, Month = 4, Year = 2026, Total = package, Manual = package < 0, TotalManual = -20 });
+            }
+            var ids = new System.Collections.ArrayList { employee.IdEmployees.ToString() };
+            System.Data.DataTable days = null, totals = null, employees = null;
+            Reporting.logicReportPackageHoursDetailsPeriod.ConsultData(logic, ids, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30).GetEndDay(), ref days, ref employees);
+            Assert.Equal(new[] { "06-04-2026|09:00|18:30|08:30|00:30", "07-04-2026|09:00|18:30|08:30|-00:20" },
+                days.Rows.Cast<System.Data.DataRow>().Select(r => string.Join("|", r["date"], r["movEntry1"], r["movExit2"], r["efectiveHours"], r["packageHours"])));
+            Assert.Equal(employee.Name, employees.Rows[0]["name"]);
+            Reporting.logicReportPackageHoursTotalsPeriod.ConsultData(logic, ids, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30).GetEndDay(), ref totals, ref employees);
+            Assert.Equal("2|16:00|17:00|01:00|00:10", string.Join("|", new[] { "days", "expectedHours", "efectiveHours", "extraHours", "packageHours" }.Select(c => totals.Rows[0][c])));
+            var details = new XtraReportPackageHoursDetailsPeriod(logic);
+            details.addData(employees, days, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "Company", "", false);
+            details.CreateDocument();
+            Assert.Contains("9503 - " + employee.Name, details.ExportToHtmlString());
+            var report = new XtraReportPackageHoursTotalsPeriod(logic);
+            report.addData(employees, totals, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "Company", "", false);
+            report.CreateDocument();
+            Assert.Contains(">00:10<", report.ExportToHtmlString());
+            using (var browser = new WebSession())
+                foreach (var page in new[] { "time/track/ReportPackageHoursDetailsPeriod.aspx", "time/track/ReportPackageHoursTotalsPeriod.aspx" })
+                    Assert.Contains("Module not purchased", browser.LogIn("admin", "admin").Get(page).Html);
+        }
     }
 }

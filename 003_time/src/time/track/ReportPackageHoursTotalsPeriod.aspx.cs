@@ -5,6 +5,7 @@ using DevExpress.XtraReports.Web;
 using DevExpress.XtraReports.UI;
 using time.track.logic;
 using time.track.resources;
+using Resources = time.track.resources.Resources;
 
 
 namespace time.track
