@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
@@ -448,6 +449,29 @@ namespace time.track.tests
             using (var browser = new WebSession())
                 foreach (var page in new[] { "time/track/ReportPackageHoursDetailsPeriod.aspx", "time/track/ReportPackageHoursTotalsPeriod.aspx" })
                     Assert.Contains("Module not purchased", browser.LogIn("admin", "admin").Get(page).Html);
+        }
+
+        [Fact]
+        public void DayResumeWithoutScheduleRowsTheClockedDaysFromTheMovements()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic, "Free " + Guid.NewGuid().ToString("N"), 9504);
+            DateTime day = new DateTime(2026, 4, 13);
+            foreach (DateTime time in new[] { day.AddHours(9), day.AddHours(13), day.AddHours(14), day.AddHours(18.25), day.AddDays(1).AddHours(8.5) })
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored) VALUES (@Id, @Employee, @Date, 0)", new { Id = Guid.NewGuid(), Employee = employee.IdEmployees, Date = time });
+            using (var browser = Open("time/track/ReportEmployeeDayResumeWithoutSchedule.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("9504 - " + employee.Name, browser.Html);
+                Assert.Contains(">13-04-2026<", browser.Html);
+                Assert.Contains(">18:15<", browser.Html);
+                Assert.Contains(">08:15<", browser.Html);
+                Assert.Contains(">14-04-2026<", browser.Html);
+                Assert.Contains("The start date may not exceed the end date", browser.Post(("ASPxDateEdit1", "2026-05-01"), ("ASPxButtonReport", "See report")).Html);
+            }
+            DataTable days = null, employees = null;
+            Reporting.logicReportEmployeeDayResumeWithoutSchedule.ConsultData(logic, new System.Collections.ArrayList { employee.IdEmployees.ToString() }, day, day.AddDays(2), ref days, ref employees);
+            Assert.Equal(new[] { "|00:00", "1|00:00" }, days.Rows.Cast<DataRow>().Select(r => r["hasErrors"] + "|" + r["expectedHours"]));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using time.track.logic;
 using Dtos = time.track.logic.Dtos;
@@ -18,22 +17,10 @@ namespace Reporting
     {
         public static void ConsultData(Logic pLogic, ArrayList selectedIdEmployees, DateTime searchStart, DateTime searchStop, ref DataTable result, ref DataTable selectedEmployees)
         {
-            result = new DataTable();
-            foreach (string column in new[] { "idEmployee", "number", "name", "depName", "date", "weekDayName", "weekCalc" })
-                result.Columns.Add(column, column == "number" || column == "weekCalc" ? typeof(int) : typeof(string));
-            for (int i = 1; i <= 5; i++)
-            {
-                result.Columns.Add("movEntry" + i, typeof(string));
-                result.Columns.Add("movExit" + i, typeof(string));
-            }
-            foreach (string column in new[] { "expectedHours", "efectiveHours", "extraHours", "late", "extraInfo", "absenceInfo", "hasErrors", "packageHours" })
-                result.Columns.Add(column, typeof(string));
-            foreach (string column in new[] { "HoursExpectedWork", "HoursEfectiveWork", "HoursLateTime", "HoursExtra", "HoursPackage" })
-                result.Columns.Add(column, typeof(float));
-
-            selectedEmployees = new DataTable();
-            foreach (string column in new[] { "idEmployee", "number", "name", "depName" })
-                selectedEmployees.Columns.Add(column, typeof(string));
+            result = logicReportGeneral.DayResumeTable();
+            result.Columns.Add("packageHours", typeof(string));
+            result.Columns.Add("HoursPackage", typeof(float));
+            selectedEmployees = logicReportGeneral.SelectedEmployeesTable();
 
             List<Guid> ids = selectedIdEmployees.Cast<string>().Select(Guid.Parse).ToList();
             List<Dtos.HourPackageResumeDto> packages = pLogic.Database.GetHourPackageResumeListDto(ids, searchStart.Date, searchStop);
@@ -47,37 +34,13 @@ namespace Reporting
                 foreach (DataRow day in workResume.Rows)
                 {
                     DateTime date = Convert.ToDateTime(day["date"]);
-                    List<string> moves = Enumerable.Range(1, 10).Select(i => day["m" + i]).Where(m => m is DateTime t && t.Year > 2007)
-                        .Select(m => Utils.DateTimeToStringOnlyHourAbbreviated((DateTime)m) + ((DateTime)m >= date.Date.AddDays(1) ? "*" : "")).ToList();
-                    float expected = Minutes(day["minWorkHours"]);
-                    float efective = Minutes(day[day["efectiveWorkHoursManual"] is bool manual && manual ? "efectiveWorkHoursManualValue" : "efectiveWorkHours"]);
-                    float extra = Minutes(day["extraHours"]), late = Minutes(day["lateTime"]);
+                    List<DateTime> moves = Enumerable.Range(1, 10).Select(i => day["m" + i]).OfType<DateTime>().Where(t => t.Year > 2007).ToList();
                     float package = packages.Where(p => p.IdEmployee == id && p.Date.Date == date.Date).Sum(p => p.Manual ? p.TotalManual : p.Total);
-
-                    DataRow row = result.NewRow();
-                    row["idEmployee"] = id.ToString();
-                    row["number"] = Convert.ToInt32(day["number"]);
-                    row["name"] = day["emplName"].ToString();
-                    row["depName"] = day["depName"].ToString();
-                    row["date"] = date.ToString("dd-MM-yyyy");
-                    row["weekDayName"] = Utils.GetWeekDayName(date);
-                    row["weekCalc"] = CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
-                    for (int i = 0; i < 10; i++)
-                        row[(i % 2 == 0 ? "movEntry" : "movExit") + (i / 2 + 1)] = i < moves.Count ? moves[i] : "";
-                    row["expectedHours"] = SharedUtils.MinutesToHourFormat((int)expected);
-                    row["efectiveHours"] = SharedUtils.MinutesToHourFormat((int)efective);
-                    row["extraHours"] = SharedUtils.MinutesToHourFormat((int)extra);
-                    row["late"] = SharedUtils.MinutesToHourFormat((int)late);
-                    row["extraInfo"] = day["extraHoursToDisplay"].ToString();
-                    row["absenceInfo"] = day["absenceDescription"].ToString();
-                    row["hasErrors"] = day["fault"] is bool fault && fault ? "1" : "";
+                    DataRow row = logicReportGeneral.AddDayResumeRow(result, id.ToString(), day["number"], day["emplName"].ToString(), day["depName"].ToString(), date, moves,
+                        Minutes(day["minWorkHours"]), Minutes(day[day["efectiveWorkHoursManual"] is bool manual && manual ? "efectiveWorkHoursManualValue" : "efectiveWorkHours"]),
+                        Minutes(day["extraHours"]), Minutes(day["lateTime"]), day["extraHoursToDisplay"].ToString(), day["absenceDescription"].ToString(), day["fault"] is bool fault && fault);
                     row["packageHours"] = SharedUtils.MinutesToHourFormat((int)package);
-                    row["HoursExpectedWork"] = expected;
-                    row["HoursEfectiveWork"] = efective;
-                    row["HoursLateTime"] = late;
-                    row["HoursExtra"] = extra;
                     row["HoursPackage"] = package;
-                    result.Rows.Add(row);
                 }
             }
         }

@@ -21,5 +21,18 @@ namespace DataLayer.Sql
                 ORDER BY e.number, h.Year, h.Month",
                 new { Ids = IdList(idEmployees), From = startDate.Year * 100 + startDate.Month, To = endDate.Year * 100 + endDate.Month });
         }
+
+        /// <summary>The employee's movements in the range (date), by date, with the employee's number, name (emplName) and department (depName).</summary>
+        public DataTable GetEmployeeMovimentsWithDepartmentFromInterval(string idEmployee, DateTime startDate, DateTime endDate)
+        {
+            return repository.QueryDataTable(@"
+                SET DATEFORMAT ymd;
+                SELECT m.date, e.number, e.name AS emplName, d.name AS depName
+                FROM Moviments m
+                INNER JOIN Employees e ON e.idEmployees = m.idEmployee
+                LEFT JOIN Department d ON d.idDepartment = e.idDepartment
+                WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee = @IdEmployee AND m.date BETWEEN @Start AND @End
+                ORDER BY m.date", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
+        }
     }
 }

@@ -9,6 +9,8 @@ using System.Data;
 using time.track.logic;
 using time.track.resources.Resources;
 using time.track.utils;
+using Localization = time.track.resources.Resources.Localization;
+using Shared = time.track.utils.Shared;
 
 namespace time.track
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using DevExpress.Drawing;
 using DevExpress.XtraReports.UI;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
@@ -7,10 +8,11 @@ using time.track.resources.Resources.Localization;
 namespace time.track
 {
     /// <summary>
-    /// What the package-hours reports of a period (details and totals) share: the header with logo, title, period and company,
-    /// the footer, the column heads given by each report and addData.
+    /// What the reports of employees' days over a period share (day resume without schedule, package hours in detail and in
+    /// totals): the header with logo, title, period and company, the footer, the column heads given by each report, the group
+    /// an employee with its day rows, and addData.
     /// </summary>
-    public class XtraReportPackageHoursPeriod : XtraReport
+    public class XtraReportDayResumePeriod : XtraReport
     {
         protected readonly Logic _logic;
         protected TopMarginBand TopMargin;
@@ -34,8 +36,15 @@ namespace time.track
         protected XRLabel xrLabel2;
         protected XRLabel xrLabelUsername;
         protected XRPageInfo xrPageInfo;
+        protected GroupHeaderBand GroupHeader1;
+        protected XRLabel xrLabelEmployee;
+        // The column heads and the day's cells; each report uses as many as its columns.
+        protected XRTableCell xrTableCellHead1, xrTableCellHead2, xrTableCellHead3, xrTableCellHead4, xrTableCellHead5, xrTableCellHead6, xrTableCellHead7,
+            xrTableCellHead8, xrTableCellHead9, xrTableCellHead10, xrTableCellHead11, xrTableCellHead12, xrTableCellHead13;
+        protected XRTableCell xrTableCellValue1, xrTableCellValue2, xrTableCellValue3, xrTableCellValue4, xrTableCellValue5, xrTableCellValue6, xrTableCellValue7,
+            xrTableCellValue8, xrTableCellValue9, xrTableCellValue10, xrTableCellValue11, xrTableCellValue12, xrTableCellValue13;
 
-        protected XtraReportPackageHoursPeriod(Logic logic)
+        protected XtraReportDayResumePeriod(Logic logic)
         {
             _logic = logic;
         }
@@ -52,11 +61,31 @@ namespace time.track
             ReportDesign.Footer(PageFooter, xrLine1, xrLabel_DateHour, xrPageInfo1, xrLine2, xrLabel2, xrLabelUsername, xrPageInfo);
         }
 
+        /// <summary>
+        /// The days grouped by employee: the group header shows the employee and the heads (the cells xrTableCellHead1...), the
+        /// detail a day with the fields in the cells xrTableCellValue1...
+        /// </summary>
+        protected void LayOutEmployeeDays(params string[] fields)
+        {
+            LayOutHeaderAndFooter();
+            GroupHeader1.GroupFields.Add(new GroupField("idEmployee"));
+            GroupHeader1.Controls.Add(ReportDesign.Put(xrLabelEmployee, 0F, 5F, 800F, 20F, "[number] - [name] ([depName])"));
+            xrLabelEmployee.Font = new DXFont("Arial", 9.75F, DXFontStyle.Bold);
+            GroupHeader1.Controls.Add(ReportDesign.Table(xrTable1, 30F, 8F, ReportDesign.Row(xrTableRow1, ReportDesign.Cells(this, "xrTableCellHead", 1, fields.Length))));
+            GroupHeader1.HeightF = 55F;
+            XRTableCell[] values = ReportDesign.Cells(this, "xrTableCellValue", 1, fields.Length);
+            for (int i = 0; i < values.Length; i++)
+                values[i].Text = "[" + fields[i] + "]";
+            Detail.Controls.Add(ReportDesign.Table(xrTable2, 0F, 8F, ReportDesign.Row(xrTableRow2, values)));
+            Detail.HeightF = 25F;
+            Bands.AddRange(new Band[] { TopMargin, ReportHeader, GroupHeader1, Detail, PageFooter, BottomMargin });
+        }
+
         /// <summary>Sets the texts once the report's InitializeComponent has made the controls; heads go to the cells xrTableCellHead1...</summary>
-        protected void SetTexts(params string[] heads)
+        protected void SetTexts(string title, params string[] heads)
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = Resx.PackageHours;
+            xrLabelReportTitle.Text = title;
             xrLabel_DateHour.Text = Resx.DateHour;
             xrLabel2.Text = Resx.User + ":";
             XRTableCell[] cells = ReportDesign.Cells(this, "xrTableCellHead", 1, heads.Length);
