@@ -473,5 +473,29 @@ namespace time.track.tests
             Reporting.logicReportEmployeeDayResumeWithoutSchedule.ConsultData(logic, new System.Collections.ArrayList { employee.IdEmployees.ToString() }, day, day.AddDays(2), ref days, ref employees);
             Assert.Equal(new[] { "|00:00", "1|00:00" }, days.Rows.Cast<DataRow>().Select(r => r["hasErrors"] + "|" + r["expectedHours"]));
         }
+
+        [Fact]
+        public void WorkSummaryAnalysisClosesAndReopensADay()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic, "Sum " + Guid.NewGuid().ToString("N"), 9505);
+            var days = new[] { new DateTime(2026, 4, 20), new DateTime(2026, 4, 21) }.Select(d => new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = d, StartOfDay = d, EndOfDay = d.GetEndDay() }).ToArray();
+            foreach (var day in days)
+                logic.Database.GenericRepository.Insert(day);
+            bool closed(string column) => (bool)logic.Database.GenericRepository.QueryDataTable("SELECT " + column + " FROM WorkResume WHERE idWorkResume = @Id", new { Id = days[0].IdWorkResume }).Rows[0][0];
+            string button(WebSession b, string id) => Regex.Match(b.Html, "name=\"([^\"]+\\$" + id + ")\"").Groups[1].Value;
+            using (var browser = Open("time/track/portal/Analysis/EmployeeWorkResumeNew.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButtonConsult", "Consult"));
+                Assert.Equal(2, Regex.Matches(browser.Html, "\\$ImageButtonApp\"").Count);
+                browser.Post(("__EVENTTARGET", button(browser, "ImageButtonApp")));
+                Assert.True(closed("closed"));
+                browser.Post(("__EVENTTARGET", button(browser, "ImageButtonclosedToEmployees")));
+                Assert.True(closed("closedToEmployees"));
+                browser.Post(("__EVENTTARGET", button(browser, "ImageButtonNotApp")));
+                Assert.False(closed("closed"));
+                Assert.Contains("The start date may not exceed the end date", browser.Post(("ASPxDateEdit1", "2026-05-01"), ("ASPxButtonConsult", "Consult")).Html);
+            }
+        }
     }
 }

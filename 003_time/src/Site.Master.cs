@@ -153,6 +153,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentTime", Id = "Statistics", Text = () => Resx.Statistics, Url = "~/StatisticsList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalStatistics },
         new MenuItem { Parent = "ParentTime", Id = "Treating", Text = () => Resx.Treating, Url = "~/EmployeesTreatment.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesTreatment },
         new MenuItem { Parent = "ParentTime", Id = "MonthSummary", Text = () => Resx.MonthSummary, Url = "~/Attendance/EmployeeWorkResume.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalMonthResume },
+        new MenuItem { Parent = "ParentTime", Id = "WorkSummary", Text = () => Resx.WorkSummary, Url = "~/time/track/portal/Analysis/EmployeeWorkResumeNew.aspx" },
         new MenuItem { Parent = "ParentTime", Id = "EditMovements", Text = () => Resx.EditMovements, Url = "~/Attendance/EmployeeMovements.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalMovimentsUpdate },
         new MenuItem { Parent = "ParentTime", Id = "ApproveMovements", Text = () => Resx.ApproveMovements, Url = "~/Employees/ApproveMoviments.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveMoviments },
         new MenuItem { Parent = "ParentTime", Id = "ApproveMovementsAdministrator", Text = () => Resx.ApproveMovementsAdministrator, Url = "~/ApproveMovimentsAdmin.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveMovimentsAdmin },

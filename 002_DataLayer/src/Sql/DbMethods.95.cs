@@ -34,5 +34,13 @@ namespace DataLayer.Sql
                 WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee = @IdEmployee AND m.date BETWEEN @Start AND @End
                 ORDER BY m.date", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
         }
+
+        /// <summary>Closes (closed true) or reopens the work resume of the given id (the day's analysis).</summary>
+        public int changeWorkResumeClosedState(string idWorkResume, bool closed) =>
+            repository.Execute("UPDATE WorkResume SET closed = @Closed, updatedAt = GETDATE() WHERE idWorkResume = @Id", new { Closed = closed, Id = Guid.Parse(idWorkResume) });
+
+        /// <summary>Closes (closedToEmployees true) or reopens the work resume of the given id to the employees.</summary>
+        public int ChangeWorkResumeClosedToEmployeesState(string idWorkResume, bool closedToEmployees) =>
+            repository.Execute("UPDATE WorkResume SET closedToEmployees = @Closed, updatedAt = GETDATE() WHERE idWorkResume = @Id", new { Closed = closedToEmployees, Id = Guid.Parse(idWorkResume) });
     }
 }

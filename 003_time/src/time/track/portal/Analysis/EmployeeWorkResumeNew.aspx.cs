@@ -4,6 +4,8 @@ using time.track.logic;
 using time.track.resources;
 using time.track.utils;
 using Shared = time.track.logic.Shared;
+using Resources = time.track.resources.Resources;
+using SharedUtils = time.track.logic.SharedUtils;
 
 namespace time.track.portal.Analysis
 {
