@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
@@ -431,6 +432,107 @@ namespace time.track.tests
             {
                 Assert.Contains(employee.Name, grid(browser.Post(consult("2026-03"))));
                 Assert.DoesNotContain(employee.Name, grid(browser.Post(consult("2025-03"))));
+            }
+        }
+
+        [Fact]
+        public void EmployeeAccumulatedPackageHoursListsTheMonthsOfTheChosenEmployee()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto chosen = NewEmployee(logic, "Pack A " + Guid.NewGuid().ToString("N"), 9501), other = NewEmployee(logic, "Pack B " + Guid.NewGuid().ToString("N"), 9502);
+            void package(EmployeeDto e, int month, float minutes) => logic.Database.GenericRepository.Insert(new HourPackageDto { IdHoursPackage = Guid.NewGuid(), IdEmployee = e.IdEmployees, Year = 2026, Month = month, Day = new DateTime(2026, month, 1), Date = new DateTime(2026, month, 1), Balance = minutes });
+            package(chosen, 2, 150); package(chosen, 3, -45); package(chosen, 5, 600); package(other, 3, 20);
+            using (var browser = Open("EmployeeAccumulatedPackageHours.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", chosen.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-02-10"), ("ASPxDateEditEndDate", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(">02-2026<", browser.Html);
+                Assert.Contains(">02:30<", browser.Html);
+                Assert.Contains(">-00:45<", browser.Html);
+                Assert.DoesNotContain(">10:00<", browser.Html);
+                Assert.DoesNotContain(other.Name + "<", browser.Html.Substring(browser.Html.IndexOf("Period:")));
+            }
+            Assert.Contains("You must select at least one employee", Open("EmployeeAccumulatedPackageHours.aspx").Post(("ASPxButtonReport", "See report")).Html);
+        }
+
+        /// <summary>Behind the package-hours module check: the day rows of a period carry the clock times, hours and package hours of each day; the totals add them up a employee.</summary>
+        [Fact]
+        public void PackageHoursDetailsAndTotalsPeriodBehindTheModuleCheck()
+        {
+            Logic logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            EmployeeDto employee = NewEmployee(logic, "Pack D " + Guid.NewGuid().ToString("N"), 9503);
+            DateTime zero = SharedUtils.GetMinimunDate();
+            foreach (var (day, package) in new[] { (new DateTime(2026, 4, 6), 30f), (new DateTime(2026, 4, 7), -15f) })
+            {
+                logic.Database.GenericRepository.Insert(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
+                    M1 = day.AddHours(9), M2 = day.AddHours(13), M3 = day.AddHours(14), M4 = day.AddHours(18.5), MinWorkHours = zero.AddHours(8), EfectiveWorkHours = zero.AddHours(8.5), LateTime = zero, ExtraHours = zero.AddMinutes(30) });
+                logic.Database.GenericRepository.Insert(new HourPackageResumeDto { IdHoursPackageResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, Day = day.Day, Month = 4, Year = 2026, Total = package, Manual = package < 0, TotalManual = -20 });
+            }
+            var ids = new System.Collections.ArrayList { employee.IdEmployees.ToString() };
+            System.Data.DataTable days = null, totals = null, employees = null;
+            Reporting.logicReportPackageHoursDetailsPeriod.ConsultData(logic, ids, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30).GetEndDay(), ref days, ref employees);
+            Assert.Equal(new[] { "06-04-2026|09:00|18:30|08:30|00:30", "07-04-2026|09:00|18:30|08:30|-00:20" },
+                days.Rows.Cast<System.Data.DataRow>().Select(r => string.Join("|", r["date"], r["movEntry1"], r["movExit2"], r["efectiveHours"], r["packageHours"])));
+            Assert.Equal(employee.Name, employees.Rows[0]["name"]);
+            Reporting.logicReportPackageHoursTotalsPeriod.ConsultData(logic, ids, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30).GetEndDay(), ref totals, ref employees);
+            Assert.Equal("2|16:00|17:00|01:00|00:10", string.Join("|", new[] { "days", "expectedHours", "efectiveHours", "extraHours", "packageHours" }.Select(c => totals.Rows[0][c])));
+            var details = new XtraReportPackageHoursDetailsPeriod(logic);
+            details.addData(employees, days, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "Company", "", false);
+            details.CreateDocument();
+            Assert.Contains("9503 - " + employee.Name, details.ExportToHtmlString());
+            var report = new XtraReportPackageHoursTotalsPeriod(logic);
+            report.addData(employees, totals, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "Company", "", false);
+            report.CreateDocument();
+            Assert.Contains(">00:10<", report.ExportToHtmlString());
+            using (var browser = new WebSession())
+                foreach (var page in new[] { "time/track/ReportPackageHoursDetailsPeriod.aspx", "time/track/ReportPackageHoursTotalsPeriod.aspx" })
+                    Assert.Contains("Module not purchased", browser.LogIn("admin", "admin").Get(page).Html);
+        }
+
+        [Fact]
+        public void DayResumeWithoutScheduleRowsTheClockedDaysFromTheMovements()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic, "Free " + Guid.NewGuid().ToString("N"), 9504);
+            DateTime day = new DateTime(2026, 4, 13);
+            foreach (DateTime time in new[] { day.AddHours(9), day.AddHours(13), day.AddHours(14), day.AddHours(18.25), day.AddDays(1).AddHours(8.5) })
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored) VALUES (@Id, @Employee, @Date, 0)", new { Id = Guid.NewGuid(), Employee = employee.IdEmployees, Date = time });
+            using (var browser = Open("time/track/ReportEmployeeDayResumeWithoutSchedule.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("9504 - " + employee.Name, browser.Html);
+                Assert.Contains(">13-04-2026<", browser.Html);
+                Assert.Contains(">18:15<", browser.Html);
+                Assert.Contains(">08:15<", browser.Html);
+                Assert.Contains(">14-04-2026<", browser.Html);
+                Assert.Contains("The start date may not exceed the end date", browser.Post(("ASPxDateEdit1", "2026-05-01"), ("ASPxButtonReport", "See report")).Html);
+            }
+            DataTable days = null, employees = null;
+            Reporting.logicReportEmployeeDayResumeWithoutSchedule.ConsultData(logic, new System.Collections.ArrayList { employee.IdEmployees.ToString() }, day, day.AddDays(2), ref days, ref employees);
+            Assert.Equal(new[] { "|00:00", "1|00:00" }, days.Rows.Cast<DataRow>().Select(r => r["hasErrors"] + "|" + r["expectedHours"]));
+        }
+
+        [Fact]
+        public void WorkSummaryAnalysisClosesAndReopensADay()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic, "Sum " + Guid.NewGuid().ToString("N"), 9505);
+            var days = new[] { new DateTime(2026, 4, 20), new DateTime(2026, 4, 21) }.Select(d => new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = d, StartOfDay = d, EndOfDay = d.GetEndDay() }).ToArray();
+            foreach (var day in days)
+                logic.Database.GenericRepository.Insert(day);
+            bool closed(string column) => (bool)logic.Database.GenericRepository.QueryDataTable("SELECT " + column + " FROM WorkResume WHERE idWorkResume = @Id", new { Id = days[0].IdWorkResume }).Rows[0][0];
+            string button(WebSession b, string id) => Regex.Match(b.Html, "name=\"([^\"]+\\$" + id + ")\"").Groups[1].Value;
+            using (var browser = Open("time/track/portal/Analysis/EmployeeWorkResumeNew.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButtonConsult", "Consult"));
+                Assert.Equal(2, Regex.Matches(browser.Html, "\\$ImageButtonApp\"").Count);
+                browser.Post(("__EVENTTARGET", button(browser, "ImageButtonApp")));
+                Assert.True(closed("closed"));
+                browser.Post(("__EVENTTARGET", button(browser, "ImageButtonclosedToEmployees")));
+                Assert.True(closed("closedToEmployees"));
+                browser.Post(("__EVENTTARGET", button(browser, "ImageButtonNotApp")));
+                Assert.False(closed("closed"));
+                Assert.Contains("The start date may not exceed the end date", browser.Post(("ASPxDateEdit1", "2026-05-01"), ("ASPxButtonConsult", "Consult")).Html);
             }
         }
     }
