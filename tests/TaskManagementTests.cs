@@ -184,12 +184,12 @@ namespace time.track.tests
             Assert.Empty(rows(true));
         }
 
-        /// <summary>Behind the module check, the hours per sector, per machine and per task and sector reports: minutes of the finished movements started in the range, costed at the machine's price.</summary>
+        /// <summary>Behind the module check, the hours per sector, per machine, per task and sector and per employee reports: minutes of the finished movements started in the range, costed at the machine's price.</summary>
         [Fact]
         public void SectorHoursReportsCountTheFinishedMovementsBehindTheModuleCheck()
         {
             using (var browser = Admin())
-                foreach (var page in new[] { "ReportTaskManagementHoursPerSectors.aspx", "ReportTaskManagementMachineHoursBySector.aspx", "ReportTaskManagementHoursPerTaskPerSectors.aspx" })
+                foreach (var page in new[] { "ReportTaskManagementHoursPerSectors.aspx", "ReportTaskManagementMachineHoursBySector.aspx", "ReportTaskManagementHoursPerTaskPerSectors.aspx", "ReportTaskManagementHoursOfEmployeesBySectors.aspx" })
                     Assert.Contains("Module not purchased", browser.Get(page).Html);
             var logic = NewLogic();
             var (db, sector, task, machine, employee) = NewSectorWithTask(logic);
@@ -204,6 +204,8 @@ namespace time.track.tests
             Assert.Equal((90, 45.0, employee.Name), ((int)machines["totalMinutes"], (double)machines["cost"], machines["employeestarted"]));
             var perTask = db.GetTaskDetailsWithSectors("'" + task + "'", day, day.AddDays(1)).Rows.Cast<DataRow>().Select(r => r["employee"] + "" + r["machine"] + " " + r["totalMinutes"] + " " + r["cost"]);
             Assert.Equal(new[] { employee.Name + " 120 0", db.getMachineById(machine).Rows[0]["name"] + " 90 45" }.OrderBy(r => r), perTask.OrderBy(r => r));
+            var perEmployee = db.GetEmployeeSector("'" + employee.IdEmployees + "'", day, day.AddDays(1)).Rows[0];
+            Assert.Equal((employee.Name, 120), (perEmployee["employee"], (int)perEmployee["totalMinutes"]));
         }
 
         /// <summary>ReportTaskManagementMovements (no module check): the chosen employee's movements with a work code, in the report with the task of that code.</summary>

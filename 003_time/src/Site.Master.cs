@@ -144,6 +144,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentTaskManagement", Id = "HoursPerSector", Text = () => Resx.HoursPerSector, Url = "~/ReportTaskManagementHoursPerSectors.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "MachineHoursBySector", Text = () => Resx.MachineHoursBySector, Url = "~/ReportTaskManagementMachineHoursBySector.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "HoursOfTasksBySectors", Text = () => Resx.HoursOfTasksBySectors, Url = "~/ReportTaskManagementHoursPerTaskPerSectors.aspx" },
+        new MenuItem { Parent = "ParentTaskManagement", Id = "HoursOfEmployeesBySectors", Text = () => Resx.HoursOfEmployeesBySectors, Url = "~/ReportTaskManagementHoursOfEmployeesBySectors.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "ReportTaskManagementMovements", Text = () => Resx.Movements, Url = "~/ReportTaskManagementMovements.aspx" },
         new MenuItem { Parent = "ParentTaskManagement", Id = "ReportTaskManagementDaySheet", Text = () => "Folha do dia", Url = "~/ReportTaskManagementDaySheet.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalTaskManagementReportTaskManagementDaySheet },
         new MenuItem { Parent = "ParentTaskManagement", Id = "ReportTaskManagementTaskSheet", Text = () => "Folha de tarefa", Url = "~/ReportTaskManagementTaskSheet.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalTaskManagementReportTaskManagementTaskSheet },

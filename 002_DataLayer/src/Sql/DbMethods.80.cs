@@ -285,13 +285,19 @@ namespace DataLayer.Sql
         }
 
         /// <summary>Minutes (and machine cost) of the finished movements started in the range on the tasks listed ("'id1', 'id2'"), per task, sector and employee or machine: task, sector, employeeNumber, employee, machine, totalMinutes, cost.</summary>
-        public DataTable GetTaskDetailsWithSectors(string idTasks, DateTime startDate, DateTime endDate)
+        public DataTable GetTaskDetailsWithSectors(string idTasks, DateTime startDate, DateTime endDate) =>
+            MinutesPerTaskSectorAndWorker(FinishedMovementsMinutes("idTaskManagement", idTasks, startDate, endDate));
+
+        /// <summary>Minutes of the finished movements started in the range of the employees listed ("'id1', 'id2'"), per task, sector and employee, as GetTaskDetailsWithSectors gives them.</summary>
+        public DataTable GetEmployeeSector(string idEmployees, DateTime startDate, DateTime endDate) =>
+            MinutesPerTaskSectorAndWorker(FinishedMovementsMinutes("idEmployees", idEmployees, startDate, endDate));
+
+        private static DataTable MinutesPerTaskSectorAndWorker(DataTable movements)
         {
             var result = new DataTable();
             foreach (var (name, type) in new[] { ("task", typeof(string)), ("sector", typeof(string)), ("employeeNumber", typeof(string)), ("employee", typeof(string)), ("machine", typeof(string)), ("totalMinutes", typeof(int)), ("cost", typeof(double)) })
                 result.Columns.Add(name, type);
-            foreach (var g in FinishedMovementsMinutes("idTaskManagement", idTasks, startDate, endDate).Rows.Cast<DataRow>()
-                .GroupBy(r => (r["task"].ToString(), r["sector"].ToString(), r["employeeNumber"].ToString(), r["employee"].ToString(), r["machine"].ToString())))
+            foreach (var g in movements.Rows.Cast<DataRow>().GroupBy(r => (r["task"].ToString(), r["sector"].ToString(), r["employeeNumber"].ToString(), r["employee"].ToString(), r["machine"].ToString())))
                 result.Rows.Add(g.Key.Item1, g.Key.Item2, g.Key.Item3, g.Key.Item4, g.Key.Item5, g.Sum(r => (int)r["totalMinutes"]), g.Sum(r => MachineCost(r)));
             return result;
         }
