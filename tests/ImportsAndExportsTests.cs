@@ -204,10 +204,66 @@ namespace time.track.tests
         [InlineData("Sirhus")]
         [InlineData("TSR")]
         [InlineData("WinGSL")]
+        [InlineData("GiafExportAbsences")]
+        [InlineData("GiafImportEmployees")]
+        [InlineData("Phc")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
                 Assert.Contains("title: 'Module not purchased'", browser.Get("time/track_portal/ImportExport/" + page + ".aspx").Html);
+        }
+    
+
+        // Behind the exportation check: GIAF exports the approved absences and the extra hours that have a code, one line each.
+        [Fact]
+        public void GiafExportWritesTheCodedAbsencesAndExtraHours()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            var day = new DateTime(2026, 6, 2, 9, 0, 0);
+            logic.Database.GenericRepository.Execute(@"INSERT INTO Reasons (IdReasons, Code) VALUES (@Reason, 'F90');
+                INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'H90', 'Extra P90'), (@Type2, '', 'No code P90');
+                INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes, Reason) VALUES (@Id, @Emp, @Day, @Day, 1, 7, 30, @Reason), (@Id2, @Emp, @Day, @Day, 0, 1, 0, @Reason);
+                INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Day, @Day, @Type, 2.5), (@Id2, @Emp, @Day, @Day, @Type2, 1)",
+                new { Reason = Guid.NewGuid(), Type = Guid.NewGuid(), Type2 = Guid.NewGuid(), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
+            var giaf = new GIAF(logic);
+            var rows = giaf.GetAbsencesAndExtraHours(employee.IdEmployees.ToString(), day.Date, day.Date.AddDays(1).AddSeconds(-1));
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GIAF" + Guid.NewGuid() + ".txt");
+            giaf.GenerateFileAbsencesAndExtraHours(path, rows);
+            Assert.Equal(new[] { "HorasFaltas;Funcionario;Data;Codigo;Duracao;Horas;Sub.Alimentacao;Sub.Turno;ExcluiEstatisticas;ExcluiProcessamento",
+                "F;7;2026-06-02;F90;1;7.50;N;N;N;N", "H;7;2026-06-02;H90;0;2.50;N;N;N;N" }, System.IO.File.ReadAllLines(path));
+        }
+
+        // Behind the exportation check: GIAF's employees file adds the new numbers and updates the known ones, in the department it names.
+        [Fact]
+        public void GiafImportAddsThenUpdatesTheEmployeesOfTheFile()
+        {
+            var logic = Portal.NewLogic();
+            int number = new Random().Next(100000, 999999);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "giaf" + number + ".txt");
+            string department = "Dep P90 " + number;
+            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", number + ";Ana P90;" + department + ";2020-03-10", (number + 1) + ";Rui P90;" + department + ";2021-01-04" });
+            var giaf = new GIAF(logic);
+            Assert.Equal(2, giaf.ImportDataTableEmployees(giaf.ImportFileEmployees(path)));
+            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", number + ";Ana Maria P90;;2020-03-10" });
+            Assert.Equal(1, giaf.ImportDataTableEmployees(giaf.ImportFileEmployees(path)));
+            var ana = logic.Database.GetEmployeeDto(Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(number).Rows.Cast<System.Data.DataRow>().Single()["idEmployees"].ToString()));
+            var rui = logic.Database.GetEmployeeDto(Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(number + 1).Rows.Cast<System.Data.DataRow>().Single()["idEmployees"].ToString()));
+            Assert.Equal(("Ana Maria P90", Oids.idDepartment, new DateTime(2020, 3, 10)), (ana.Name, ana.IdDepartment, ana.JoinDateDecrypt));
+            Assert.Equal(department, logic.DbMethods.GetDepartmentDataTableByName(department).Rows.Cast<System.Data.DataRow>().Single()["name"]);
+            Assert.Equal(Guid.Parse(logic.DbMethods.GetDepartmentDataTableByName(department).Rows.Cast<System.Data.DataRow>().Single()["idDepartment"].ToString()), rui.IdDepartment);
+            // A line that is not an employee (no number, a field missing) makes the file incoherent.
+            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", "x;Ana;;" });
+            Assert.Throws<System.IO.InvalidDataException>(() => giaf.ImportFileEmployees(path));
+        }
+
+        // Phc exports the extra hours of a day without a work resume only for the types counted by limit.
+        [Fact]
+        public void PhcTakesOnlyLimitTypesWithoutAWorkResume()
+        {
+            Assert.True(SharedUtils.IsTypeExtraHoursToIgnoreApproved(Oids.idTypeExtraHoursUntilLimit.ToString()));
+            Assert.True(SharedUtils.IsTypeExtraHoursToIgnoreApproved(Oids.idTypeExtraHoursAfterLimit.ToString()));
+            Assert.False(SharedUtils.IsTypeExtraHoursToIgnoreApproved(Oids.idTypeExtraHoursDefault.ToString()));
         }
     }
 }

@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="time.track_portal.ImportExport.Phc" MasterPageFile="~/Site.Master" %>
+<%@ Register Src="~/UserControls/SelectionTree.ascx" TagPrefix="uc" TagName="SelectionTree" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+        <ContentTemplate>
+            <h1><dx:ASPxImage ID="PageHeaderImage" runat="server" /><dx:ASPxLabel ID="PageHeaderLabel" runat="server" /></h1>
+            <dx:ASPxLabel ID="ASPxLabel2" runat="server" /><uc:SelectionTree ID="SelectionTree" runat="server" />
+            <dx:ASPxLabel ID="ASPxLabel5" runat="server" /><dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
+            <dx:ASPxLabel ID="ASPxLabel1" runat="server" /><dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
+            <dx:ASPxLabel ID="ASPxLabel3" runat="server" /><dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server" SelectedIndex="0"><Items><dx:ListEditItem Value="0" /><dx:ListEditItem Value="1" /><dx:ListEditItem Value="2" /></Items></dx:ASPxRadioButtonList>
+            <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
+            <dx:ASPxButton ID="ButtonCreate" runat="server" OnClick="ButtonCreate_Click" />
+            <dx:ASPxGridView ID="ASPxGridView1" runat="server">
+                <Columns>
+                    <dx:GridViewDataTextColumn FieldName="company" />
+                    <dx:GridViewDataTextColumn FieldName="numberEmployee" />
+                    <dx:GridViewDataTextColumn FieldName="nameEmployee" />
+                    <dx:GridViewDataTextColumn FieldName="date" />
+                    <dx:GridViewDataTextColumn FieldName="type" />
+                    <dx:GridViewDataTextColumn FieldName="quantity" />
+                    <dx:GridViewDataTextColumn FieldName="factor" />
+                    <dx:GridViewDataTextColumn FieldName="code" />
+                    <dx:GridViewDataTextColumn FieldName="codeDepartment" />
+                </Columns>
+            </dx:ASPxGridView>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</asp:Content>
