@@ -207,6 +207,7 @@ namespace time.track.tests
         [InlineData("GiafExportAbsences")]
         [InlineData("GiafImportEmployees")]
         [InlineData("Phc")]
+        [InlineData("PowerGest")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
@@ -264,6 +265,33 @@ namespace time.track.tests
             Assert.True(SharedUtils.IsTypeExtraHoursToIgnoreApproved(Oids.idTypeExtraHoursUntilLimit.ToString()));
             Assert.True(SharedUtils.IsTypeExtraHoursToIgnoreApproved(Oids.idTypeExtraHoursAfterLimit.ToString()));
             Assert.False(SharedUtils.IsTypeExtraHoursToIgnoreApproved(Oids.idTypeExtraHoursDefault.ToString()));
+        }
+    
+
+        // Behind the exportation check: PowerGest writes the coded extra hours, the late time and the break beyond the schedule's, as tabbed lines.
+        [Fact]
+        public void PowerGestWritesExtraHoursLateTimeAndLongBreaks()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            var day = new DateTime(2026, 6, 3);
+            DateTime min = SharedUtils.GetMinimunDate();
+            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'P90', 'Extra P90');
+                INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Eve, @Eve, @Type, 1.5);
+                INSERT INTO Breaks (IdBreaks, IdSchedules, Duration) VALUES (@Id, @Schedule, @HalfHour);
+                INSERT INTO WorkResume (IdWorkResume, IdEmployee, Date, IdSchedules, LateTime, M1, M2, M3, M4) VALUES (@Id, @Emp, @Day, @Schedule, @Quarter, @M1, @M2, @M3, @Eve)",
+                new { Type = Guid.NewGuid(), Id = Guid.NewGuid(), Schedule = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day, Eve = day.AddHours(18),
+                      HalfHour = min.AddMinutes(30), Quarter = min.AddMinutes(15), M1 = day.AddHours(9.25), M2 = day.AddHours(13), M3 = day.AddHours(14) });
+            var logicImportExport = new LogicImportExport(logic);
+            string id = employee.IdEmployees.ToString();
+            var rows = logicImportExport.GetData(id, day, day.AddDays(1).AddSeconds(-1), true, true, true);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PowerGest" + Guid.NewGuid() + ".txt");
+            logicImportExport.GenerateFilePowerGest(path, rows);
+            string name = employee.Name;
+            Assert.Equal(new[] { "Numero\tNome\tData\tTipo\tCodigo\tHoras", "7\t" + name + "\t2026-06-03\tHE\tP90\t1.50",
+                "7\t" + name + "\t2026-06-03\tAT\t\t0.25", "7\t" + name + "\t2026-06-03\tPA\t\t0.50" }, System.IO.File.ReadAllLines(path));
+            // The page's choices fetch one kind only: 1 breaks, 2 overtime, 3 punctuality.
+            Assert.Equal("PA", logicImportExport.GetData(id, day, day.AddDays(1).AddSeconds(-1), false, false, true).Rows.Cast<System.Data.DataRow>().Single()["Tipo"]);
         }
     }
 }

@@ -119,6 +119,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentImportExport", Id = "GerhupAbsences", Text = () => Resx.GerhupAbsences, Url = "~/time/track_portal/ImportExport/GerhupAbsences.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "META4", Text = () => Resx.META4, Url = "~/time/track_portal/ImportExport/Meta4.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "PHCfile", Text = () => Resx.PhcManagementSoftware, Url = "~/time/track_portal/ImportExport/Phc.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "PowerGest", Text = () => Resx.PowerGest, Url = "~/time/track_portal/ImportExport/PowerGest.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SAGEForAccountants", Text = () => Resx.SAGE, Url = "~/time/track_portal/ImportExport/SageForAccountants.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SendysExportMoviments", Text = () => Resx.SendysExportMoviments, Url = "~/time/track_portal/ImportExport/SendysExport.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "Sicasal", Text = () => Resx.Sicasal, Url = "~/time/track_portal/ImportExport/Sicasal.aspx" },

@@ -57,12 +57,7 @@ namespace time.track.logic
         /// <summary>Writes the rows as the GIAF file: a line of the column names, then one line per row, fields in column order separated by ";".</summary>
         public void GenerateFileAbsencesAndExtraHours(string path, DataTable rows)
         {
-            Utils.EnsureDirectoryExists(path);
-            var text = new StringBuilder();
-            text.AppendLine(string.Join(Separator.ToString(), rows.Columns.Cast<DataColumn>().Select(c => c.ColumnName)));
-            foreach (DataRow row in rows.Rows)
-                text.AppendLine(string.Join(Separator.ToString(), row.ItemArray));
-            File.WriteAllText(path, text.ToString(), Encoding.UTF8);
+            Utils.GenerateTextFile(path, rows, Separator.ToString());
         }
 
         /// <summary>The employees of a GIAF employees file, one row per line after the headers (columns Numero, Nome, Departamento, DataAdmissao).</summary>
