@@ -208,6 +208,7 @@ namespace time.track.tests
         [InlineData("GiafImportEmployees")]
         [InlineData("Phc")]
         [InlineData("PowerGest")]
+        [InlineData("SendysImport")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
@@ -292,6 +293,28 @@ namespace time.track.tests
                 "7\t" + name + "\t2026-06-03\tAT\t\t0.25", "7\t" + name + "\t2026-06-03\tPA\t\t0.50" }, System.IO.File.ReadAllLines(path));
             // The page's choices fetch one kind only: 1 breaks, 2 overtime, 3 punctuality.
             Assert.Equal("PA", logicImportExport.GetData(id, day, day.AddDays(1).AddSeconds(-1), false, false, true).Rows.Cast<System.Data.DataRow>().Single()["Tipo"]);
+        }
+    
+
+        // Behind the exportation check: Sendys reads its fixed-width lines, counts the numbers not yet known against the users limit, then adds or updates each employee.
+        [Fact]
+        public void SendysImportAddsThenUpdatesTheEmployeeOfTheNumber()
+        {
+            var logic = Portal.NewLogic();
+            int number = new Random().Next(100000, 999999);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sendys" + number + ".txt");
+            string line = "0001" + "2026" + number.ToString().PadRight(9) + "Ana Sendys".PadRight(60) + "20200310" + "        " + "A".PadRight(10) + "2026-01-01" + "01" + "admin".PadRight(19) + "02";
+            System.IO.File.WriteAllLines(path, new[] { line, "", line });
+            Assert.Equal(new object[] { line, line }, Utils.readCSVText(path).ToArray());
+            Assert.Empty(logic.DbMethods.getAllEmployeesDetails(Oids.idUsers.ToString(), true).Select("number = '" + number + "'"));
+            string id = "0";
+            foreach (string name in new[] { "Ana Sendys", "Ana Maria Sendys" })
+                id = logic.DbMethods.AddOrUpdateEmployee(number, name, 0, 0, new DateTime(2020, 3, 9), Oids.idDepartment.ToString(), "1", "1", new DateTime(), "34e64f4f-07a3-4723-a660-27a1eef32f0d", "-1", "45eebe60-f844-40e1-92d5-c1cc1527b450", new DateTime(2020, 3, 10), "56a231af-85fe-4511-aca6-8a823a0ee22a", "", "", "", "34e64f4f-07a3-4723-a660-27a1eef32f0d", "45eebe60-f844-40e1-92d5-c1cc1527b450", "", "", "", "", "", "0", "deaultMen.gif", "", "", "", "", "", true, "", id, id == "0", "88ef540a-3a00-4187-9cd8-89bd5877e692", "-1", "b556dbb3-1c92-41e6-a8b6-3b2ae5a4bc5c", "Full-Time", name.Substring(0, 8), 1, "0", "", "", 0, 0, "0", "", 0, 0, 0, "", 0, "1", 0, "", "", "", "34e64f4f-07a3-4723-a660-27a1eef32f0d", false, new DateTime(1900, 1, 1),
+                    "", "", false, false, 0, 0, 0, false, false, "", true, true, "", "623e6c22-5f51-469d-851e-818b95d5bf32", "", "", "", "", "", new DateTime(1900, 1, 1), new DateTime(1900, 1, 1), new DateTime(2100, 12, 31), new DateTime(2100, 12, 31), false, false, "",
+                    "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "");
+            var employee = logic.Database.GetEmployeeDto(Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(number).Rows.Cast<System.Data.DataRow>().Single()["idEmployees"].ToString()));
+            Assert.Equal((id, "Ana Maria Sendys", "Ana Mari", new DateTime(2020, 3, 10), true), (employee.IdEmployees.ToString(), employee.Name, employee.DeviceName, employee.JoinDateDecrypt, employee.Enable));
+            Assert.Single(logic.DbMethods.getAllEmployeesDetails(Oids.idUsers.ToString(), true, false).Select("number = '" + number + "'"));
         }
     }
 }

@@ -122,6 +122,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentImportExport", Id = "PowerGest", Text = () => Resx.PowerGest, Url = "~/time/track_portal/ImportExport/PowerGest.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SAGEForAccountants", Text = () => Resx.SAGE, Url = "~/time/track_portal/ImportExport/SageForAccountants.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SendysExportMoviments", Text = () => Resx.SendysExportMoviments, Url = "~/time/track_portal/ImportExport/SendysExport.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "SendysImportUsers", Text = () => Resx.SendysImportUsers, Url = "~/time/track_portal/ImportExport/SendysImport.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "Sicasal", Text = () => Resx.Sicasal, Url = "~/time/track_portal/ImportExport/Sicasal.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SiRHus", Text = () => Resx.SiRHus, Url = "~/time/track_portal/ImportExport/Sirhus.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "TSRExport", Text = () => Resx.TsrSoftwareIpssMisericórdias, Url = "~/time/track_portal/ImportExport/TSR.aspx" },

@@ -3,7 +3,6 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using time.track.logic.Dtos;
 
 namespace time.track.logic
@@ -64,7 +63,7 @@ namespace time.track.logic
         public DataTable ImportFileEmployees(string fileName)
         {
             var table = new DataTable();
-            string[] lines = File.ReadAllLines(fileName, Encoding.UTF8).Where(l => l.Trim() != string.Empty).ToArray();
+            string[] lines = Utils.readCSVText(fileName).Cast<string>().ToArray();
             foreach (string column in lines[0].Split(Separator))
                 table.Columns.Add(column.Trim(), typeof(string));
             foreach (string line in lines.Skip(1))

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -17,5 +18,9 @@ namespace time.track.logic
                 text.AppendLine(string.Join(separator, row.ItemArray));
             File.WriteAllText(fileName, text.ToString(), Encoding.UTF8);
         }
+
+        /// <summary>The lines of an import's text file, the empty ones left out.</summary>
+        public static ArrayList readCSVText(string fileName) =>
+            new ArrayList(File.ReadAllLines(fileName, Encoding.UTF8).Where(line => line.Trim() != string.Empty).ToArray());
     }
 }

@@ -7,6 +7,7 @@ using System.Web.UI;
 using DevExpress.Web;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
+using Resources = time.track.resources.Resources;
 using static time.track.utils.Shared;
 using static time.track.logic.Utils;
 
@@ -272,7 +273,7 @@ namespace time.track_portal.ImportExport
                 // the reported count.
                 if (TimeTrackLogic.Logic.DbMethods.AddOrUpdateEmployee(number, name, 0, 0, admissaodateTime, idSubDepartment.ToString(), "1", "1", new DateTime(), "34e64f4f-07a3-4723-a660-27a1eef32f0d", "-1", "45eebe60-f844-40e1-92d5-c1cc1527b450", demissaodateTime, "56a231af-85fe-4511-aca6-8a823a0ee22a", string.Empty, string.Empty, string.Empty, "34e64f4f-07a3-4723-a660-27a1eef32f0d", "45eebe60-f844-40e1-92d5-c1cc1527b450", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "0", "deaultMen.gif", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, true, string.Empty, idemp, isNew, "88ef540a-3a00-4187-9cd8-89bd5877e692", "-1", "b556dbb3-1c92-41e6-a8b6-3b2ae5a4bc5c", "Full-Time", shortName, 1, "0", string.Empty, string.Empty, Convert.ToInt32(TimeTrackLogic.Logic.Parameters.ParametersDto.UseHourPackage), 0, "0", string.Empty, 0, 0, 0, string.Empty, 0, "1", 0, "", "", "", "34e64f4f-07a3-4723-a660-27a1eef32f0d", TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreHolidays, new DateTime(1900, 1, 1),
                     "", "", TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreExtraHours, false, 0, 0, 0, false, false, "", true, true, "", "623e6c22-5f51-469d-851e-818b95d5bf32", "", "", "", "", "", new DateTime(1900, 1, 1), new DateTime(1900, 1, 1), new DateTime(2100, 12, 31), new DateTime(2100, 12, 31), false, false, "",
-                    "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "") != "-1")
+                    "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "") != "-1")
                 {
                     cont++;
                 }
