@@ -209,6 +209,7 @@ namespace time.track.tests
         [InlineData("Phc")]
         [InlineData("PowerGest")]
         [InlineData("SendysImport")]
+        [InlineData("Drarilin")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
@@ -315,6 +316,27 @@ namespace time.track.tests
             var employee = logic.Database.GetEmployeeDto(Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(number).Rows.Cast<System.Data.DataRow>().Single()["idEmployees"].ToString()));
             Assert.Equal((id, "Ana Maria Sendys", "Ana Mari", new DateTime(2020, 3, 10), true), (employee.IdEmployees.ToString(), employee.Name, employee.DeviceName, employee.JoinDateDecrypt, employee.Enable));
             Assert.Single(logic.DbMethods.getAllEmployeesDetails(Oids.idUsers.ToString(), true, false).Select("number = '" + number + "'"));
+        }
+    
+
+        // Behind the exportation check: Drarilin reads the movements with their type and device number, ignored ones too when asked, and the employee's latest card first.
+        [Fact]
+        public void DrarilinReadsTheMovementsWithTheirDeviceAndTheLatestCard()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            var day = new DateTime(2026, 6, 4, 8, 0, 0);
+            logic.Database.GenericRepository.Execute(@"INSERT INTO Devices (IdDevices, Name, Number) VALUES (@Device, 'Dev P90', 90);
+                INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, MovimentType, Ignored) VALUES (@Id, @Emp, @Day, @Device, @In, 0), (@Id2, @Emp, @Out, @Device, @In, 1);
+                INSERT INTO RfidCards (IdRfidCards, CardNumber) VALUES (@Id, '1193046'), (@Id2, '22');
+                INSERT INTO EmployeesRfidCards (IdEmployeesRfidCards, IdEmployees, IdRfidCards, CreatedAt) VALUES (@Id, @Emp, @Id, @Out), (@Id2, @Emp, @Id2, @Day)",
+                new { Device = Guid.NewGuid(), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day, Out = day.AddHours(9), In = new Guid("efbee471-0088-4938-b963-2d3ef7b63a55") });
+            string id = employee.IdEmployees.ToString();
+            var movements = logic.DbMethods.GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(id, day.Date, day.Date.AddDays(1), false).Rows;
+            Assert.Equal(("90", "efbee471-0088-4938-b963-2d3ef7b63a55", day), (movements[0]["deviceNumber"].ToString(), movements[0]["movimentType"].ToString(), (DateTime)movements.Cast<System.Data.DataRow>().Single()["date"]));
+            Assert.Equal(2, logic.DbMethods.GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(id, day.Date, day.Date.AddDays(1), true).Rows.Count);
+            Assert.Equal(new object[] { "1193046", "22" }, logic.DbMethods.GetEmployeeRfidCards(id, true).Rows.Cast<System.Data.DataRow>().Select(r => r["number"]).ToArray());
+            Assert.Equal("22", logic.DbMethods.GetEmployeeRfidCards(id, false).Rows[0]["number"]);
         }
     }
 }

@@ -10,6 +10,13 @@ namespace DataLayer.Sql
         public DataTable GetDepartmentDataTableByName(string name) =>
             repository.QueryDataTable("SELECT * FROM Department WHERE deletedAt IS NULL AND name = @Name", new { Name = name });
 
+        /// <summary>The employee's cards (idRfidCards, number), the latest given first when lastFirst, else the first given first.</summary>
+        public DataTable GetEmployeeRfidCards(string idEmployee, bool lastFirst) =>
+            repository.QueryDataTable(@"SELECT c.idRfidCards, c.cardNumber AS number, ec.createdAt FROM EmployeesRfidCards ec
+                INNER JOIN RfidCards c ON c.idRfidCards = ec.idRfidCards
+                WHERE ec.deletedAt IS NULL AND c.deletedAt IS NULL AND ec.idEmployees = @IdEmployee
+                ORDER BY ec.createdAt " + (lastFirst ? "DESC" : "ASC"), new { IdEmployee = Guid.Parse(idEmployee) });
+
         /// <summary>
         /// The employees with their details (idEmployees, number, rhEmployeeNumber, name ...) by number: the enabled ones,
         /// the disabled too when showDisabled, only the disabled when onlyDisabled. The imports count the file's new

@@ -115,18 +115,22 @@ namespace DataLayer.Sql
         }
 
         /// <summary>The employee's movements without a work code in the range, with the device's name and number (code) and the employee's number and rhEmployeeNumber.</summary>
-        public DataTable GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(string idEmployee, DateTime startDate, DateTime endDate)
+        public DataTable GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(string idEmployee, DateTime startDate, DateTime endDate) =>
+            GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(idEmployee, startDate, endDate, false);
+
+        /// <summary>The same, the ignored movements too when includeIgnored; the device's number also comes as deviceNumber.</summary>
+        public DataTable GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(string idEmployee, DateTime startDate, DateTime endDate, bool includeIgnored)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT m.*, dv.name AS deviceName, dv.number AS code, e.number, e.rhEmployeeNumber
+                SELECT m.*, dv.name AS deviceName, dv.number AS code, dv.number AS deviceNumber, e.number, e.rhEmployeeNumber
                 FROM Moviments m
                 LEFT JOIN Devices dv ON dv.idDevices = m.device
                 LEFT JOIN Employees e ON e.idEmployees = m.idEmployee
-                WHERE m.deletedAt IS NULL AND m.ignored = 0 AND m.idEmployee = @IdEmployee
+                WHERE m.deletedAt IS NULL AND (@IncludeIgnored = 1 OR m.ignored = 0) AND m.idEmployee = @IdEmployee
                   AND m.date BETWEEN @Start AND @End
                   AND (m.workcode IS NULL OR m.workcode = '' OR m.workcode = '0')
-                ORDER BY m.date", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
+                ORDER BY m.date", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate, IncludeIgnored = includeIgnored ? 1 : 0 });
         }
 
         /// <summary>

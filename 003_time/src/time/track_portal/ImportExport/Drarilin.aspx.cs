@@ -4,7 +4,7 @@ using System.Data;
 using System.Web.UI;
 using time.track.logic;
 using time.track.logic.Dtos;
-using time.track.resources.Resources;
+using Localization = time.track.resources.Resources.Localization;
 
 using Shared = time.track.utils.Shared;
 namespace time.track_portal.ImportExport
