@@ -224,7 +224,7 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             EmployeeDto employee = Portal.NewEmployee(logic);
             var day = new DateTime(2026, 6, 2, 9, 0, 0);
-            logic.Database.GenericRepository.Execute(@"INSERT INTO Reasons (IdReasons, Code) VALUES (@Reason, 'F90');
+            logic.Database.GenericRepository.Execute(@"INSERT INTO Reasons (IdReasons, Code, Name) VALUES (@Reason, 'F90', 'Reason F90');
                 INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'H90', 'Extra P90'), (@Type2, '', 'No code P90');
                 INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes, Reason) VALUES (@Id, @Emp, @Day, @Day, 1, 7, 30, @Reason), (@Id2, @Emp, @Day, @Day, 0, 1, 0, @Reason);
                 INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Day, @Day, @Type, 2.5), (@Id2, @Emp, @Day, @Day, @Type2, 1)",
