@@ -210,6 +210,7 @@ namespace time.track.tests
         [InlineData("PowerGest")]
         [InlineData("SendysImport")]
         [InlineData("Drarilin")]
+        [InlineData("EticadataApiImportEmployees")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
@@ -337,6 +338,24 @@ namespace time.track.tests
             Assert.Equal(2, logic.DbMethods.GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(id, day.Date, day.Date.AddDays(1), true).Rows.Count);
             Assert.Equal(new object[] { "1193046", "22" }, logic.DbMethods.GetEmployeeRfidCards(id, true).Rows.Cast<System.Data.DataRow>().Select(r => r["number"]).ToArray());
             Assert.Equal("22", logic.DbMethods.GetEmployeeRfidCards(id, false).Rows[0]["number"]);
+        }
+    
+
+        // Behind the exportation check: Eticadata's import finds a known employee by its HR number and the API's city by name, and starts a new employee's vacation resume.
+        [Fact]
+        public void EticadataImportFindsTheEmployeeByHrNumberAndTheCityByName()
+        {
+            var logic = Portal.NewLogic();
+            int rh = new Random().Next(100000, 999999);
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Ana Etica", Number = rh + 1, RhEmployeeNumber = rh.ToString(), Enable = false, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(employee);
+            logic.Database.GenericRepository.Execute("INSERT INTO City (IdCity, Name) VALUES (@Id, @Name)", new { Id = employee.IdEmployees, Name = "City " + rh });
+            Assert.Equal("Ana Etica", logic.DbMethods.GetEmployeeFromNumber(rh, false, true).Rows.Cast<System.Data.DataRow>().Single()["name"]);
+            Assert.Empty(logic.DbMethods.GetEmployeeFromNumber(rh, false, false).Rows);
+            Assert.Empty(logic.DbMethods.GetEmployeeFromNumber(rh, true, true).Rows);
+            Assert.Equal(employee.IdEmployees, logic.DbMethods.getCitiesByName("City " + rh).Rows[0]["idCity"]);
+            logic.Core.CalcVacationsResume(employee.IdEmployees.ToString(), DateTime.Now.Year);
+            Assert.Single(logic.DbMethods.GetEmployeeYearVacationsResume(employee.IdEmployees.ToString(), DateTime.Now.Year).Rows);
         }
     }
 }

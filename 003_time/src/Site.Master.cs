@@ -112,6 +112,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentImportExport", Id = "Artsoft2", Text = () => Resx.Artsoft2, Url = "~/time/track_portal/ImportExport/Artsoft2.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "CezanneHR", Text = () => Resx.CezanneHR, Url = "~/time/track_portal/ImportExport/CezanneHR.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "Drarilin", Text = () => Resx.Drarilin, Url = "~/time/track_portal/ImportExport/Drarilin.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "EticadataApiImportEmployees", Text = () => "Eticadata API - " + Resx.Employees, Url = "~/time/track_portal/ImportExport/EticadataApiImportEmployees.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "GesAutarquia", Text = () => Resx.GesAutarquia, Url = "~/GesAutarquia.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "MEDIDATA", Text = () => Resx.MEDIDATA, Url = "~/MedidataVacations.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "PrimaveraTaskManagement", Text = () => Resx.Movements, Url = "~/PrimaveraTaskManagement.aspx" },

@@ -10,6 +10,15 @@ namespace DataLayer.Sql
         public DataTable GetDepartmentDataTableByName(string name) =>
             repository.QueryDataTable("SELECT * FROM Department WHERE deletedAt IS NULL AND name = @Name", new { Name = name });
 
+        /// <summary>The employees of the number, or of the HR number (rhEmployeeNumber) when byRhEmployeeNumber; only the enabled ones when onlyEnabled.</summary>
+        public DataTable GetEmployeeFromNumber(int number, bool onlyEnabled, bool byRhEmployeeNumber) =>
+            repository.QueryDataTable("SELECT * FROM Employees WHERE deletedAt IS NULL AND (@OnlyEnabled = 0 OR enable = 1) AND "
+                + (byRhEmployeeNumber ? "rhEmployeeNumber = @Text" : "number = @Number"), new { OnlyEnabled = onlyEnabled ? 1 : 0, Number = number, Text = number.ToString() });
+
+        /// <summary>The cities of the name (idCity, name), an import's way to find the city a file or an API names.</summary>
+        public DataTable getCitiesByName(string name) =>
+            repository.QueryDataTable("SELECT * FROM City WHERE deletedAt IS NULL AND name = @Name", new { Name = name });
+
         /// <summary>The employee's cards (idRfidCards, number), the latest given first when lastFirst, else the first given first.</summary>
         public DataTable GetEmployeeRfidCards(string idEmployee, bool lastFirst) =>
             repository.QueryDataTable(@"SELECT c.idRfidCards, c.cardNumber AS number, ec.createdAt FROM EmployeesRfidCards ec

@@ -211,6 +211,7 @@ namespace time.track_portal.ImportExport
             }
 
             //fazer ciclo para inserir tabela toda
+            result = _finalresult23;
             for (int i = 0; i < result.Rows.Count; i++)
             {
                 string idEmployee = "0";
