@@ -357,5 +357,141 @@ namespace time.track.tests
             var names = db.QueryCustom<string>("SELECT Name FROM Department WHERE Code IN @Codes ORDER BY Code", new { Codes = new[] { a, b } });
             Assert.Equal(new[] { "Sales north", "Stock" }, names);
         }
+
+        // Behind the exportation check: GIAF exports the approved absences and the extra hours that have a code, one line each.
+        [Fact]
+        public void GiafExportWritesTheCodedAbsencesAndExtraHours()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            var day = new DateTime(2026, 6, 2, 9, 0, 0);
+            logic.Database.GenericRepository.Execute(@"INSERT INTO Reasons (IdReasons, Code, Name) VALUES (@Reason, 'F90', 'Reason F90');
+                INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'H90', 'Extra P90'), (@Type2, '', 'No code P90');
+                INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes, Reason) VALUES (@Id, @Emp, @Day, @Day, 1, 7, 30, @Reason), (@Id2, @Emp, @Day, @Day, 0, 1, 0, @Reason);
+                INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Day, @Day, @Type, 2.5), (@Id2, @Emp, @Day, @Day, @Type2, 1)",
+                new { Reason = Guid.NewGuid(), Type = Guid.NewGuid(), Type2 = Guid.NewGuid(), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
+            var giaf = new GIAF(logic);
+            var rows = giaf.GetAbsencesAndExtraHours(employee.IdEmployees.ToString(), day.Date, day.Date.AddDays(1).AddSeconds(-1));
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GIAF" + Guid.NewGuid() + ".txt");
+            giaf.GenerateFileAbsencesAndExtraHours(path, rows);
+            Assert.Equal(new[] { "HorasFaltas;Funcionario;Data;Codigo;Duracao;Horas;Sub.Alimentacao;Sub.Turno;ExcluiEstatisticas;ExcluiProcessamento",
+                "F;7;2026-06-02;F90;1;7.50;N;N;N;N", "H;7;2026-06-02;H90;0;2.50;N;N;N;N" }, System.IO.File.ReadAllLines(path));
+        }
+
+        // Behind the exportation check: GIAF's employees file adds the new numbers and updates the known ones, in the department it names.
+        [Fact]
+        public void GiafImportAddsThenUpdatesTheEmployeesOfTheFile()
+        {
+            var logic = Portal.NewLogic();
+            int number = new Random().Next(100000, 999999);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "giaf" + number + ".txt");
+            string department = "Dep P90 " + number;
+            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", number + ";Ana P90;" + department + ";2020-03-10", (number + 1) + ";Rui P90;" + department + ";2021-01-04" });
+            var giaf = new GIAF(logic);
+            Assert.Equal(2, giaf.ImportDataTableEmployees(giaf.ImportFileEmployees(path)));
+            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", number + ";Ana Maria P90;;2020-03-10" });
+            Assert.Equal(1, giaf.ImportDataTableEmployees(giaf.ImportFileEmployees(path)));
+            var ana = logic.Database.GetEmployeeDto(Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(number).Rows.Cast<System.Data.DataRow>().Single()["idEmployees"].ToString()));
+            var rui = logic.Database.GetEmployeeDto(Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(number + 1).Rows.Cast<System.Data.DataRow>().Single()["idEmployees"].ToString()));
+            Assert.Equal(("Ana Maria P90", Oids.idDepartment, new DateTime(2020, 3, 10)), (ana.Name, ana.IdDepartment, ana.JoinDateDecrypt));
+            Assert.Equal(department, logic.DbMethods.GetDepartmentDataTableByName(department).Rows.Cast<System.Data.DataRow>().Single()["name"]);
+            Assert.Equal(Guid.Parse(logic.DbMethods.GetDepartmentDataTableByName(department).Rows.Cast<System.Data.DataRow>().Single()["idDepartment"].ToString()), rui.IdDepartment);
+            // A line that is not an employee (no number, a field missing) makes the file incoherent.
+            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", "x;Ana;;" });
+            Assert.Throws<System.IO.InvalidDataException>(() => giaf.ImportFileEmployees(path));
+        }
+
+        // Phc exports the extra hours of a day without a work resume only for the types counted by limit.
+        [Fact]
+        public void PhcTakesOnlyLimitTypesWithoutAWorkResume()
+        {
+            Assert.True(SharedUtils.IsTypeExtraHoursToIgnoreApproved(Oids.idTypeExtraHoursUntilLimit.ToString()));
+            Assert.True(SharedUtils.IsTypeExtraHoursToIgnoreApproved(Oids.idTypeExtraHoursAfterLimit.ToString()));
+            Assert.False(SharedUtils.IsTypeExtraHoursToIgnoreApproved(Oids.idTypeExtraHoursDefault.ToString()));
+        }
+
+        // Behind the exportation check: PowerGest writes the coded extra hours, the late time and the break beyond the schedule's, as tabbed lines.
+        [Fact]
+        public void PowerGestWritesExtraHoursLateTimeAndLongBreaks()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            var day = new DateTime(2026, 6, 3);
+            DateTime min = SharedUtils.GetMinimunDate();
+            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'P90', 'Extra P90');
+                INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Eve, @Eve, @Type, 1.5);
+                INSERT INTO Breaks (IdBreaks, IdSchedules, Duration) VALUES (@Id, @Schedule, @HalfHour);
+                INSERT INTO WorkResume (IdWorkResume, IdEmployee, Date, IdSchedules, LateTime, M1, M2, M3, M4) VALUES (@Id, @Emp, @Day, @Schedule, @Quarter, @M1, @M2, @M3, @Eve)",
+                new { Type = Guid.NewGuid(), Id = Guid.NewGuid(), Schedule = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day, Eve = day.AddHours(18),
+                      HalfHour = min.AddMinutes(30), Quarter = min.AddMinutes(15), M1 = day.AddHours(9.25), M2 = day.AddHours(13), M3 = day.AddHours(14) });
+            var logicImportExport = new LogicImportExport(logic);
+            string id = employee.IdEmployees.ToString();
+            var rows = logicImportExport.GetData(id, day, day.AddDays(1).AddSeconds(-1), true, true, true);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PowerGest" + Guid.NewGuid() + ".txt");
+            logicImportExport.GenerateFilePowerGest(path, rows);
+            string name = employee.Name;
+            Assert.Equal(new[] { "Numero\tNome\tData\tTipo\tCodigo\tHoras", "7\t" + name + "\t2026-06-03\tHE\tP90\t1.50",
+                "7\t" + name + "\t2026-06-03\tAT\t\t0.25", "7\t" + name + "\t2026-06-03\tPA\t\t0.50" }, System.IO.File.ReadAllLines(path));
+            // The page's choices fetch one kind only: 1 breaks, 2 overtime, 3 punctuality.
+            Assert.Equal("PA", logicImportExport.GetData(id, day, day.AddDays(1).AddSeconds(-1), false, false, true).Rows.Cast<System.Data.DataRow>().Single()["Tipo"]);
+        }
+
+        // Behind the exportation check: Sendys reads its fixed-width lines, counts the numbers not yet known against the users limit, then adds or updates each employee.
+        [Fact]
+        public void SendysImportAddsThenUpdatesTheEmployeeOfTheNumber()
+        {
+            var logic = Portal.NewLogic();
+            int number = new Random().Next(100000, 999999);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sendys" + number + ".txt");
+            string line = "0001" + "2026" + number.ToString().PadRight(9) + "Ana Sendys".PadRight(60) + "20200310" + "        " + "A".PadRight(10) + "2026-01-01" + "01" + "admin".PadRight(19) + "02";
+            System.IO.File.WriteAllLines(path, new[] { line, "", line });
+            Assert.Equal(new object[] { line, line }, Utils.readCSVText(path).ToArray());
+            Assert.Empty(logic.DbMethods.getAllEmployeesDetails(Oids.idUsers.ToString(), true).Select("number = '" + number + "'"));
+            string id = "0";
+            foreach (string name in new[] { "Ana Sendys", "Ana Maria Sendys" })
+                id = logic.DbMethods.AddOrUpdateEmployee(number, name, 0, 0, new DateTime(2020, 3, 9), Oids.idDepartment.ToString(), "1", "1", new DateTime(), "34e64f4f-07a3-4723-a660-27a1eef32f0d", "-1", "45eebe60-f844-40e1-92d5-c1cc1527b450", new DateTime(2020, 3, 10), "56a231af-85fe-4511-aca6-8a823a0ee22a", "", "", "", "34e64f4f-07a3-4723-a660-27a1eef32f0d", "45eebe60-f844-40e1-92d5-c1cc1527b450", "", "", "", "", "", "0", "deaultMen.gif", "", "", "", "", "", true, "", id, id == "0", "88ef540a-3a00-4187-9cd8-89bd5877e692", "-1", "b556dbb3-1c92-41e6-a8b6-3b2ae5a4bc5c", "Full-Time", name.Substring(0, 8), 1, "0", "", "", 0, 0, "0", "", 0, 0, 0, "", 0, "1", 0, "", "", "", "34e64f4f-07a3-4723-a660-27a1eef32f0d", false, new DateTime(1900, 1, 1),
+                    "", "", false, false, 0, 0, 0, false, false, "", true, true, "", "623e6c22-5f51-469d-851e-818b95d5bf32", "", "", "", "", "", new DateTime(1900, 1, 1), new DateTime(1900, 1, 1), new DateTime(2100, 12, 31), new DateTime(2100, 12, 31), false, false, "",
+                    "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "");
+            var employee = logic.Database.GetEmployeeDto(Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(number).Rows.Cast<System.Data.DataRow>().Single()["idEmployees"].ToString()));
+            Assert.Equal((id, "Ana Maria Sendys", "Ana Mari", new DateTime(2020, 3, 10), true), (employee.IdEmployees.ToString(), employee.Name, employee.DeviceName, employee.JoinDateDecrypt, employee.Enable));
+            Assert.Single(logic.DbMethods.getAllEmployeesDetails(Oids.idUsers.ToString(), true, false).Select("number = '" + number + "'"));
+        }
+
+        // Behind the exportation check: Drarilin reads the movements with their type and device number, ignored ones too when asked, and the employee's latest card first.
+        [Fact]
+        public void DrarilinReadsTheMovementsWithTheirDeviceAndTheLatestCard()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            var day = new DateTime(2026, 6, 4, 8, 0, 0);
+            logic.Database.GenericRepository.Execute(@"INSERT INTO Devices (IdDevices, Name, Number) VALUES (@Device, 'Dev P90', 90);
+                INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, MovimentType, Ignored) VALUES (@Id, @Emp, @Day, @Device, @In, 0), (@Id2, @Emp, @Out, @Device, @In, 1);
+                INSERT INTO RfidCards (IdRfidCards, CardNumber) VALUES (@Id, '1193046'), (@Id2, '22');
+                INSERT INTO EmployeesRfidCards (IdEmployeesRfidCards, IdEmployees, IdRfidCards, CreatedAt) VALUES (@Id, @Emp, @Id, @Out), (@Id2, @Emp, @Id2, @Day)",
+                new { Device = Guid.NewGuid(), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day, Out = day.AddHours(9), In = new Guid("efbee471-0088-4938-b963-2d3ef7b63a55") });
+            string id = employee.IdEmployees.ToString();
+            var movements = logic.DbMethods.GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(id, day.Date, day.Date.AddDays(1), false).Rows;
+            Assert.Equal(("90", "efbee471-0088-4938-b963-2d3ef7b63a55", day), (movements[0]["deviceNumber"].ToString(), movements[0]["movimentType"].ToString(), (DateTime)movements.Cast<System.Data.DataRow>().Single()["date"]));
+            Assert.Equal(2, logic.DbMethods.GetLastEmployeeMovimentsWithoutWorkCodeFrominterval(id, day.Date, day.Date.AddDays(1), true).Rows.Count);
+            Assert.Equal(new object[] { "1193046", "22" }, logic.DbMethods.GetEmployeeRfidCards(id, true).Rows.Cast<System.Data.DataRow>().Select(r => r["number"]).ToArray());
+            Assert.Equal("22", logic.DbMethods.GetEmployeeRfidCards(id, false).Rows[0]["number"]);
+        }
+
+        // Behind the exportation check: Eticadata's import finds a known employee by its HR number and the API's city by name, and starts a new employee's vacation resume.
+        [Fact]
+        public void EticadataImportFindsTheEmployeeByHrNumberAndTheCityByName()
+        {
+            var logic = Portal.NewLogic();
+            int rh = new Random().Next(100000, 999999);
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Ana Etica", Number = rh + 1, RhEmployeeNumber = rh.ToString(), Enable = false, IdDepartment = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(employee);
+            logic.Database.GenericRepository.Execute("INSERT INTO City (IdCity, Name) VALUES (@Id, @Name)", new { Id = employee.IdEmployees, Name = "City " + rh });
+            Assert.Equal("Ana Etica", logic.DbMethods.GetEmployeeFromNumber(rh, false, true).Rows.Cast<System.Data.DataRow>().Single()["name"]);
+            Assert.Empty(logic.DbMethods.GetEmployeeFromNumber(rh, false, false).Rows);
+            Assert.Empty(logic.DbMethods.GetEmployeeFromNumber(rh, true, true).Rows);
+            Assert.Equal(employee.IdEmployees, logic.DbMethods.getCitiesByName("City " + rh).Rows[0]["idCity"]);
+            logic.Core.CalcVacationsResume(employee.IdEmployees.ToString(), DateTime.Now.Year);
+            Assert.Single(logic.DbMethods.GetEmployeeYearVacationsResume(employee.IdEmployees.ToString(), DateTime.Now.Year).Rows);
+        }
     }
 }
