@@ -71,6 +71,9 @@ namespace time.track.tests
         [InlineData("time/track/portal/LogosPortal/ReturnCard.aspx")]
         [InlineData("DashTemperature.aspx")]
         [InlineData("TemperatureReport.aspx")]
+        [InlineData("Telework/DashTelework.aspx")]
+        [InlineData("Telework/ListMovementsTelework.aspx")]
+        [InlineData("Telework/ListPicturesTelework.aspx")]
         public void LicensedModulePageRefusesWithoutTheModule(string url)
         {
             using (var browser = new WebSession())
@@ -384,6 +387,25 @@ namespace time.track.tests
             var totals = logic.DbMethods.GetTemperatureRecord(5, day, day.AddDays(1));
             var normal = totals.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["name"] == employee.Name);
             Assert.Equal((1, 36.6), (Convert.ToInt32(normal["readings"]), Convert.ToDouble(normal["maxTemperature"])));
+        }
+
+        /// <summary>Behind the telework module's check: the movements sent with pictures, their pictures, and who is working now.</summary>
+        [Fact]
+        public void TeleworkMovementsAreListedWithTheirPicturesAndTheWorkingCounted()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            Guid entry = Guid.NewGuid(), other = Guid.NewGuid();
+            int online = logic.DbMethods.GetTelewrokUsersOnline();
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, MovimentType) VALUES (@entry, @e, @d1, '47dbbf47-5a16-4c7b-85eb-f85f88e83cce'), (@other, @e, @d2, NULL); " +
+                "INSERT INTO TeleworkPictures (IdTeleworkPictures, IdMoviments, Date, ImageName, ImageBytes) VALUES (@p1, @entry, @d1, 'first', @bytes), (@p2, @entry, @d2, 'second', @bytes)",
+                new { entry, other, e = employee.IdEmployees, d1 = DateTime.Today.AddMinutes(1), d2 = DateTime.Today.AddMinutes(2), p1 = Guid.NewGuid(), p2 = Guid.NewGuid(), bytes = new byte[] { 1, 2 } });
+            var movements = logic.DbMethods.GetMovimentsTeleworkIdEmployees("'" + employee.IdEmployees + "'", DateTime.Today, DateTime.Today.AddDays(1));
+            Assert.Equal(2, Convert.ToInt32(movements.Rows.Cast<System.Data.DataRow>().Single()["totalImages"]));
+            Assert.Equal(new[] { "first", "second" }, logic.DbMethods.GetTeleworkPicturesByMovement(entry.ToString(), 0).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["imageName"]));
+            Assert.Equal("second", logic.DbMethods.GetTeleworkPicturesByMovement(entry.ToString(), 1).Rows.Cast<System.Data.DataRow>().Single()["imageName"]);
+            Assert.Equal(entry, logic.DbMethods.GetLastEmployeeMovimentsTelework(employee.IdEmployees.ToString(), 40).Rows[0]["idMoviments"]);
+            Assert.Equal(online + 1, logic.DbMethods.GetTelewrokUsersOnline());
         }
     }
 }

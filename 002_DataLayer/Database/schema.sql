@@ -1688,6 +1688,17 @@ CREATE TABLE TaskManagementUnits (
 );
 GO
 
+CREATE TABLE TeleworkPictures (
+    IdTeleworkPictures uniqueidentifier NOT NULL PRIMARY KEY,
+    IdMoviments uniqueidentifier,
+    Date datetime,
+    ImageName nvarchar(max),
+    ImageBytes varbinary(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+
 CREATE TABLE TimeZonesEmployeesSchedules (
     IdTimeZonesEmployeesSchedules uniqueidentifier NOT NULL PRIMARY KEY,
     DoorsInBio int,

@@ -70,6 +70,8 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentCountPeople", Id = "ReportAccessZonesCapacity", Text = () => Resx.LotationControl, Url = "~/time/track/ReportAccessZonesCapacity.aspx", Function = time.track.logic.Oids.idFunctionsPortalAccessCountPeopleReportAccessZonesCapacity },
         new MenuItem { Parent = "ParentTemperature", Id = "TemperatureDashboard", Text = () => Resx.TemperatureDashboard, Url = "~/DashTemperature.aspx" },
         new MenuItem { Parent = "ParentTemperature", Id = "TemperatureReport", Text = () => Resx.TemperatureReport, Url = "~/TemperatureReport.aspx" },
+        new MenuItem { Parent = "ParentTelework", Id = "DashboardTelework", Text = () => "Dashboard " + Resx.Telework, Url = "~/Telework/DashTelework.aspx" },
+        new MenuItem { Parent = "ParentTelework", Id = "Telework", Text = () => Resx.Telework, Url = "~/Telework/ListMovementsTelework.aspx" },
         new MenuItem { Parent = "DashboardBI", Id = "DashboardBI", Text = () => Resx.Dashboard, Url = "~/DashboardBI.aspx" },
         new MenuItem { Parent = "ParentEmployees", Id = "Employees", Text = () => Resx.Employees, Url = "~/EmployeeList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalEmployeesRead },
         new MenuItem { Parent = "ParentEmployees", Id = "Contacts", Text = () => Resx.Contacts, Url = "~/ContactsList.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalContactList },

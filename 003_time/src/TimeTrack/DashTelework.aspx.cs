@@ -1,7 +1,10 @@
 using log4net;
 
 
-using TimeTrack.Models.Shared.Constants;
+using System;
+using System.Data;
+using Shared = time.track.utils.Shared;
+using Resources = time.track.resources.Resources;
 
 namespace TimeTrack
 {

@@ -1,5 +1,8 @@
 
-using TimeTrack.Models.Shared.Constants;
+using System;
+using System.Data;
+using Shared = time.track.utils.Shared;
+using Resources = time.track.resources.Resources;
 
 namespace TimeTrack
 {
