@@ -407,5 +407,18 @@ namespace time.track.tests
             Assert.Equal(entry, logic.DbMethods.GetLastEmployeeMovimentsTelework(employee.IdEmployees.ToString(), 40).Rows[0]["idMoviments"]);
             Assert.Equal(online + 1, logic.DbMethods.GetTelewrokUsersOnline());
         }
+
+        [Fact]
+        public void ReportAccumulatedPerDevicePairsTheDaysMovements()
+        {
+            var day = new DateTime(2026, 3, 4);
+            var (employee, _, _, name) = AccessMovements(Portal.NewLogic(), day.AddHours(8), day.AddHours(12.5), day.AddHours(14));
+            using (var browser = Open("time/track/ReportAccumulatedPerDevice_Webform.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("listBox", index), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Matches(">" + name + "<.*?>" + employee.Name + "<.*?>2026-03-04<.*?>08:00<.*?>12:30<.*?>14:00<.*?>4:30<", browser.Html);
+            }
+        }
     }
 }

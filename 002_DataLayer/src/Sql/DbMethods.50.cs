@@ -14,7 +14,7 @@ namespace DataLayer.Sql
         public DataTable GetMovimentsFromDeviceReport(string idDevices, bool orderByDevice, DateTime startDate, DateTime endDate) =>
             repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT dv.name AS deviceName, e.number, e.name, d.name AS depName, m.date
+                SELECT dv.name AS deviceName, e.idEmployees, e.number, e.name, d.name AS depName, m.date
                 FROM Moviments m
                 INNER JOIN Devices dv ON dv.idDevices = m.device
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
