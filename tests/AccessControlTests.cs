@@ -420,5 +420,19 @@ namespace time.track.tests
                 Assert.Matches(">" + name + "<.*?>" + employee.Name + "<.*?>2026-03-04<.*?>08:00<.*?>12:30<.*?>14:00<.*?>4:30<", browser.Html);
             }
         }
+
+        [Fact]
+        public void ReportEmployeesByDeviceShowsTheSelectedEmployeesWeeks()
+        {
+            var day = new DateTime(2026, 3, 4);
+            var (employee, _, _, name) = AccessMovements(Portal.NewLogic(), day.AddHours(8), day.AddHours(12.5), day.AddHours(14));
+            using (var browser = Open("time/track/ReportEmployeesByDevice.aspx"))
+            {
+                string index = Regex.Match(browser.Html, "listBox\" value=\"(\\d+)\"[^>]*/> " + name).Groups[1].Value;
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("listBox", index), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonReport", "See report"));
+                Assert.Contains("(Movements: 3)", browser.Html);
+                Assert.Matches(">" + employee.Name + "<.*?>10 [^<]+<.*?>2026-03-04<.*?>08:00<.*?>4:30<", browser.Html);
+            }
+        }
     }
 }
