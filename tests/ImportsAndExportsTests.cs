@@ -219,6 +219,13 @@ namespace time.track.tests
         [InlineData("SAPExportNightWork")]
         [InlineData("SAPExportPresences")]
         [InlineData("SAPImportDepartments")]
+        [InlineData("GiafExportAbsences")]
+        [InlineData("GiafImportEmployees")]
+        [InlineData("Phc")]
+        [InlineData("PowerGest")]
+        [InlineData("SendysImport")]
+        [InlineData("Drarilin")]
+        [InlineData("EticadataApiImportEmployees")]
         public void PayrollExportRefusesWithoutTheModule(string page)
         {
             using (var browser = new WebSession().LogIn("admin", "admin"))
