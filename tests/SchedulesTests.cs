@@ -534,5 +534,18 @@ namespace time.track.tests
                 Assert.DoesNotContain("Lunch May", browser.Html);
             }
         }
+
+        [Theory]
+        [InlineData("time/track/ReportEmployeesSchedules.aspx", "ASPxDateEdit1", "ASPxDateEdit2", "ASPxButtonReport")]
+        [InlineData("time/track/ReportEmployeesScales.aspx", "ASPxDateEditStartDate", "ASPxDateEditEndDate", "ASPxButtonReport")]
+        [InlineData("ReportBalance.aspx", "ASPxDateEdit1", "ASPxDateEdit2", "ASPxButtonReport")]
+        [InlineData("ReportAccumulatedPerWeek.aspx", "ASPxDateEdit1", "ASPxDateEdit2", "ASPxButtonReport")]
+        [InlineData("ReportExpensesByEmployees.aspx", "ASPxDateEditStartDate", "ASPxDateEditEndDate", "ASPxButtonReport")]
+        [InlineData("SchedulesChangesRequestsList.aspx", "ASPxDateEdit1", "ASPxDateEdit2", "ASPxButtonConsult")]
+        public void ReportsRefuseAPeriodThatEndsBeforeItStarts(string page, string start, string end, string button)
+        {
+            using (var browser = Admin().Get(page))
+                Assert.Contains("may not exceed the end date", browser.Post((start, "2026-04-30"), (end, "2026-04-01"), (button, "Go")).Html);
+        }
     }
 }
