@@ -70,6 +70,43 @@ namespace time.track.tests
             Assert.True(logic.Database.GetAbsenceDto(absence.IdAbsences).Approved);
         }
 
+        // Behind the package hours check: PackageHoursToJustificationByEmployee justifies a day's package,
+        // PackageHoursApprove approves it, PackageHoursResume lists it in its range.
+        [Fact]
+        public void PackageHoursAreJustifiedApprovedAndListedInTheirRange()
+        {
+            var logic = Portal.NewLogic();
+            var ids = new System.Collections.Generic.List<Guid> { NewEmployee(logic) };
+            var day = new DateTime(2026, 8, 3);
+            logic.Database.GenericRepository.Insert(new HourPackageResumeDto { IdEmployee = ids[0], Date = day, Day = 3, Month = 8, Year = 2026, Total = 45 });
+            var pending = logic.Database.GetHourPackageResumeListDtoToJustificationByEmployee(ids).Single();
+            Assert.False(logic.Database.CheckIfDayIsLocked(ids[0], day));
+            pending.JustificationByEmployee = true;
+            Assert.True(logic.Database.UpdateHourPackageResumeDto(pending));
+            Assert.Empty(logic.Database.GetHourPackageResumeListDtoToJustificationByEmployee(ids));
+            var toApprove = logic.Database.GetHourPackageResumeListDtoToApproveByEmployees(ids, false).Single();
+            toApprove.Approved = true;
+            toApprove.IdTypeHourPackageReal = Oids.idTypeHoursPackageRealPackageHours;
+            logic.Database.UpdateHourPackageResumeDto(toApprove);
+            Assert.Empty(logic.Database.GetHourPackageResumeListDtoToApproveByEmployees(ids, false));
+            var listed = logic.Database.GetHourPackageResumeListDto(ids, day, day.AddDays(1)).Single();
+            Assert.Equal((true, true, 45f), (listed.JustificationByEmployee, listed.Approved, listed.Total));
+            Assert.Empty(logic.Database.GetHourPackageResumeListDto(ids, day.AddDays(1), day.AddDays(2)));
+        }
+
+        // Behind the package hours check: PackageHoursAvailable shows the month's stored balance, else the balance worked out for the month.
+        [Fact]
+        public void PackageHoursAvailableReadsTheMonthsBalance()
+        {
+            var logic = Portal.NewLogic();
+            Guid stored = NewEmployee(logic), computed = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new HourPackageDto { IdEmployee = stored, Balance = 90, Date = DateTime.Now, Day = DateTime.Today, Month = DateTime.Now.Month, Year = DateTime.Now.Year });
+            var packages = logic.Database.GetHourPackageListDto(new System.Collections.Generic.List<Guid> { stored, computed });
+            Assert.Equal(90f, packages.Single(x => x.Month == DateTime.Now.Month && x.Year == DateTime.Now.Year).Balance);
+            Assert.DoesNotContain(packages, x => x.IdEmployee == computed);
+            Assert.Equal(0, logic.Core.GetTotalPackageHours(computed, DateTime.Now));
+        }
+
         [Theory]
         [InlineData("PackageHoursToJustificationByEmployee.aspx")]
         [InlineData("time/track/portal/PackageHoursAvailable.aspx")]
@@ -98,18 +135,41 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ReportEmployeesAbsencesLeavesTheNextEmployeesDaysBlank()
+        {
+            var logic = Portal.NewLogic();
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason P20", Code = "P20", Abbreviation = "P20R", Description = "p20", JustifiedAbsences = true };
+            logic.Database.GenericRepository.Insert(reason);
+            var absent = NewEmployee(logic);
+            logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = absent, Reason = reason.IdReasons, StartDate = new DateTime(2026, 3, 3), EndDate = new DateTime(2026, 3, 3), DateOfProccess = new DateTime(2026, 3, 3), Approved = true, ApprovedBySuperior = true });
+            var employees = new[] { absent, NewEmployee(logic) }.Select(id => new EmployeeReportDto { IdEmployees = id, Name = id.ToString() }).ToList();
+            // The page's calls after the employees are chosen: the rows, then the report (with or without the department).
+            var rows = logic.ReportsManager.Absence.GetAbsenceReport(employees, new DateTime(2026, 3, 1), new DateTime(2026, 3, 5));
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            var report = new EmployeesAbsencesXtraReport(logic);
+            report.AddData(rows, new DateTime(2026, 3, 1), new DateTime(2026, 3, 5), "Faults", false);
+            var withDepartment = new EmployeesAbsencesWithDepartmentXtraReport(logic);
+            withDepartment.AddData(rows, new DateTime(2026, 3, 1), new DateTime(2026, 3, 5), "Faults", false);
+            foreach (var html in new[] { report.ExportToHtmlString(), withDepartment.ExportToHtmlString() })
+                Assert.Single(Regex.Matches(html, ">P20R<"));
+        }
+
+        [Fact]
         public void ReportVacationsOverallShowsAVacationOfTheMonth()
         {
             var logic = Portal.NewLogic();
             var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 vac " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4401" };
             logic.Database.GenericRepository.Insert(employee);
-            var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 2);
+            var day = new DateTime(2026, 11, 30);
             logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee.IdEmployees, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Approved = true });
             using (var browser = new WebSession())
             {
-                browser.LogIn("admin", "admin").Get("time/track/ReportVacationsOverall.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonReport", "Report"));
+                browser.LogIn("admin", "admin").Get("time/track/ReportVacationsOverall.aspx")
+                    .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxYear", "16"), ("ASPxComboBoxPeriod", "0"), ("ASPxComboBoxMonth", "10"), ("ASPxButtonReport", "Report"));
                 Assert.Contains(employee.Name, browser.Html);
-                Assert.DoesNotContain("There arent data", browser.Html);
+                Assert.Contains("<div>11/2026</div>", browser.Html);
+                Assert.Contains("<div>30</div>", browser.Html);
+                Assert.DoesNotContain("<div>31</div>", browser.Html);
             }
         }
 
@@ -121,6 +181,30 @@ namespace time.track.tests
                 browser.LogIn("admin", "admin").Get("time/track/portal/PanelVacationDetails.aspx").Post(("ButtonSave", "Save"));
                 Assert.Contains("Please introduce the absences reasean", browser.Html);
             }
+        }
+
+        [Fact]
+        public void PanelVacationDetailsSavesAVacationOfTheChosenType()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            DateTime day = new DateTime(2026, 4, 6), none = SharedUtils.GetMinimunDate();
+            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(), ExtraHoursManualValue = none, EfectiveWorkHoursManualValue = none });
+            var selected = ("TreeDeps$sel", employee.ToString());
+            using (var browser = Admin())
+            {
+                // The employee's day in EmployeesTreatment opens his vacations; New opens the details.
+                browser.Get("EmployeesTreatment.aspx").Post(selected, ("ASPxDateEdit1", "2026-04-06"), ("ASPxDateEdit2", "2026-04-06"), ("ASPxButtonConsult", "Consult"));
+                browser.Post(selected, ("__EVENTTARGET", Regex.Match(browser.Html, "ctl00\\$[^&'\"]*\\$LinkButtonvacations").Value));
+                Assert.Contains("showPanelVacations();", browser.Html);
+                browser.Get("time/track/portal/PanelVacationList.aspx").Post(("ButtonNew", "New"));
+                browser.Get("time/track/portal/PanelVacationDetails.aspx");
+                string type = Regex.Match(browser.Html, "<option value=\"(\\d+)\"[^>]*>\\s*Vacations\\s*<").Groups[1].Value;
+                browser.Post(("ASPxComboBoxType", type), ("ASPxDateEditStartDate", "2026-04-06"), ("ASPxDateEditEndDate", "2026-04-07"), ("ButtonSave", "Save"));
+                Assert.Contains("There where added", browser.Html);
+            }
+            var vacation = Assert.Single(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee }, null, null, 0));
+            Assert.Equal((Oids.idVacationsDay, 2f), (vacation.TypeVacation, vacation.NumberDays));
         }
 
         [Fact]

@@ -186,6 +186,21 @@ CREATE TABLE Alerts (
 );
 GO
 
+CREATE TABLE AlertsEmail (
+    IdAlertsEmail uniqueidentifier NOT NULL PRIMARY KEY,
+    IdEmployeesAlerts uniqueidentifier,
+    IdAlerts uniqueidentifier,
+    DateSend datetime,
+    EmailsToSend nvarchar(max),
+    SubjecToSend nvarchar(max),
+    BodyToSend nvarchar(max),
+    AttachPath nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE AlertsSMS (
     IdAlertsSMS uniqueidentifier NOT NULL PRIMARY KEY,
     CreatedAt datetime,
@@ -206,6 +221,15 @@ CREATE TABLE AlertsToSend (
     module nvarchar(max),
     createdAt datetime,
     deletedAt datetime
+);
+GO
+
+CREATE TABLE AlertsType (
+    IdAlertsType uniqueidentifier NOT NULL PRIMARY KEY,
+    Name nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
 );
 GO
 
@@ -477,6 +501,26 @@ CREATE TABLE Devices (
     TimezonePushDevices int,
     Type uniqueidentifier,
     ValueAddInSummerTime int,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE DevicesTypeBrand (
+    IdDevicesTypeBrand uniqueidentifier NOT NULL PRIMARY KEY,
+    Name nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE DevicesTypeModel (
+    IdDevicesTypeModel uniqueidentifier NOT NULL PRIMARY KEY,
+    IdDevicesTypeBrand uniqueidentifier,
+    Name nvarchar(max),
+    DeviceType bit,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime
@@ -1092,37 +1136,37 @@ CREATE TABLE MonthSchedules (
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime,
-    day1 nvarchar(max),
-    day2 nvarchar(max),
-    day3 nvarchar(max),
-    day4 nvarchar(max),
-    day5 nvarchar(max),
-    day6 nvarchar(max),
-    day7 nvarchar(max),
-    day8 nvarchar(max),
-    day9 nvarchar(max),
-    day10 nvarchar(max),
-    day11 nvarchar(max),
-    day12 nvarchar(max),
-    day13 nvarchar(max),
-    day14 nvarchar(max),
-    day15 nvarchar(max),
-    day16 nvarchar(max),
-    day17 nvarchar(max),
-    day18 nvarchar(max),
-    day19 nvarchar(max),
-    day20 nvarchar(max),
-    day21 nvarchar(max),
-    day22 nvarchar(max),
-    day23 nvarchar(max),
-    day24 nvarchar(max),
-    day25 nvarchar(max),
-    day26 nvarchar(max),
-    day27 nvarchar(max),
-    day28 nvarchar(max),
-    day29 nvarchar(max),
-    day30 nvarchar(max),
-    day31 nvarchar(max)
+    day1 uniqueidentifier,
+    day2 uniqueidentifier,
+    day3 uniqueidentifier,
+    day4 uniqueidentifier,
+    day5 uniqueidentifier,
+    day6 uniqueidentifier,
+    day7 uniqueidentifier,
+    day8 uniqueidentifier,
+    day9 uniqueidentifier,
+    day10 uniqueidentifier,
+    day11 uniqueidentifier,
+    day12 uniqueidentifier,
+    day13 uniqueidentifier,
+    day14 uniqueidentifier,
+    day15 uniqueidentifier,
+    day16 uniqueidentifier,
+    day17 uniqueidentifier,
+    day18 uniqueidentifier,
+    day19 uniqueidentifier,
+    day20 uniqueidentifier,
+    day21 uniqueidentifier,
+    day22 uniqueidentifier,
+    day23 uniqueidentifier,
+    day24 uniqueidentifier,
+    day25 uniqueidentifier,
+    day26 uniqueidentifier,
+    day27 uniqueidentifier,
+    day28 uniqueidentifier,
+    day29 uniqueidentifier,
+    day30 uniqueidentifier,
+    day31 uniqueidentifier
 );
 GO
 
@@ -1168,6 +1212,7 @@ CREATE TABLE Moviments (
     Photo nvarchar(max),
     SentToEticadata bit,
     StreetName nvarchar(max),
+    Temperature float,
     WorkCode nvarchar(max),
     Year int,
     CreatedAt datetime,
@@ -1678,7 +1723,7 @@ CREATE TABLE TaskManagement (
     IdTaskManagementUnits uniqueidentifier,
     MinNumberEmployees int,
     MaxNumberEmployees int,
-    TaskManagementIndexValue int,
+    TaskManagementIndexValue float,
     IdCostCenter uniqueidentifier,
     NameDevice nvarchar(max),
     Observations nvarchar(max),
@@ -1688,6 +1733,44 @@ CREATE TABLE TaskManagement (
     IconBytes varbinary(max),
     CodeAuxiliar nvarchar(max),
     IdEmployees nvarchar(max),
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE TaskManagementSectors (
+    IdTaskManagementSectors uniqueidentifier NOT NULL PRIMARY KEY,
+    IdTaskManagement uniqueidentifier,
+    IdSectors uniqueidentifier,
+    Position int,
+    Done bit,
+    DateDone datetime,
+    Active bit,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE TaskManagementEmployeesOrMachinesMovements (
+    IdTaskManagementEmployeesOrMachinesMovements uniqueidentifier NOT NULL PRIMARY KEY,
+    IdTaskManagement uniqueidentifier,
+    IdEmployees uniqueidentifier,
+    IdMachines uniqueidentifier,
+    IdSectors uniqueidentifier,
+    IdEmployeesStart uniqueidentifier,
+    IdEmployeesEnd uniqueidentifier,
+    StartDate datetime,
+    EndDate datetime,
+    Done bit,
+    Approved bit,
+    FromDevice bit,
+    NormalHours datetime,
+    ExtraHours datetime,
+    BreakHours datetime,
+    DriveHours datetime,
+    Observations nvarchar(max),
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime
@@ -1815,7 +1898,8 @@ CREATE TABLE TypeExtraHoursByCountry (
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime,
-    idCountry uniqueidentifier
+    idCountry uniqueidentifier,
+    IdTypeExtraHours uniqueidentifier
 );
 GO
 
@@ -1832,7 +1916,20 @@ CREATE TABLE Users (
     UpdatedAt datetime,
     DeletedAt datetime,
     usernameAD nvarchar(max),
-    idVisitors uniqueidentifier
+    idVisitors uniqueidentifier,
+    AllSectorsAvailable bit,
+    ShowAllSectorOnSectorsAddMovements bit,
+    NotAppearOnSectorsAddMovements bit
+);
+GO
+
+CREATE TABLE UsersSectors (
+    IdUsersSectors uniqueidentifier NOT NULL PRIMARY KEY,
+    IdUsers uniqueidentifier,
+    IdSectors uniqueidentifier,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
 );
 GO
 
@@ -2095,6 +2192,7 @@ CREATE TABLE WorkResume (
     NightWork datetime,
     ExtraHours datetime,
     Fault bit,
+    DriveHour bit DEFAULT 0,
     HasExceptions int,
     IdSchedules uniqueidentifier,
     IdWorkInformation uniqueidentifier,

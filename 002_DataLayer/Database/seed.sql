@@ -4,6 +4,76 @@
 
 INSERT INTO AcademicDegree (IdAcademicDegree, Name, CreatedAt) VALUES ('368c5612-f63a-4bb1-bd30-bf156334ccb5', 'AcademicDegree', GETDATE()); -- idAcademicDegree
 GO
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('117bf661-7520-4a86-9ddb-2ce52c194a50', 'AccessOnUnauthorizedDoors', GETDATE()); -- idAlertsTypeAccessOnUnauthorizedDoors
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('d006d831-d78b-4e33-a8c7-ebbaaea4ce8b', 'Annuity', GETDATE()); -- idAlertsTypeAnnuity
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('2ea3e849-a329-4c20-a451-b0005aa203b7', 'ApproveAbences', GETDATE()); -- idAlertsTypeApproveAbences
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('9b2888f4-b719-4c9c-9201-3964eab4e3e6', 'ApproveMoviments', GETDATE()); -- idAlertsTypeApproveMoviments
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('48dedf33-5a46-4842-a112-01c15a3f46bb', 'ApproveVacations', GETDATE()); -- idAlertsTypeApproveVacations
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('f2c5c798-6c3f-45f2-b943-00db280ca1a1', 'ApprovedRejectedInfo', GETDATE()); -- idAlertsTypeApprovedRejectedInfo
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('57f0f488-8f82-4854-a751-95a0f4a0bfdf', 'Birthday', GETDATE()); -- idAlertsTypeBirthday
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('bb9d13a6-b7c5-4825-9b03-7b8e7b163978', 'ConsecutiveFaults', GETDATE()); -- idAlertsTypeConsecutiveFaults
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('b726c0c9-7106-4868-a7eb-2afe229800e8', 'ConsecutivesLates', GETDATE()); -- idAlertsTypeConsecutivesLates
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('7d9c2171-d9c2-4227-bcdd-7f2eb4226073', 'CountPeopleMaximunPeople', GETDATE()); -- idAlertsTypeCountPeopleMaximunPeople
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('52f8497d-44e2-4de6-a903-37ab4b50f5d0', 'CountPeopleMinimunPeople', GETDATE()); -- idAlertsTypeCountPeopleMinimunPeople
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('d3359061-4475-4844-b283-e993844c2181', 'DayExtraHours', GETDATE()); -- idAlertsTypeDayExtraHours
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('eaa28baa-c5c2-4cec-b910-4c0ba41d4f26', 'DocumentsEnding', GETDATE()); -- idAlertsTypeDocumentsEnding
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('83ea6de5-4088-4ceb-927d-86f4b920657b', 'DocumentsNotFilled', GETDATE()); -- idAlertsTypeDocumentsNotFilled
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('a09ef9a1-0b2a-45eb-a11d-9d55572efee1', 'EmployeesVacationsFaults', GETDATE()); -- idAlertsTypeEmployeesVacationsFaults
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('e14cb1e4-6821-4bee-9a8e-13a034928f3f', 'EntryExitDependencies', GETDATE()); -- idAlertsTypeEntryExitDependencies
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ebe8473f-867c-4997-9645-d0b0967db39c', 'ExpensesApprovedRejected', GETDATE()); -- idAlertsTypeExpensesApprovedRejected
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('33ccef72-0d01-4c79-9b31-3eb836dec163', 'ExpensesRequest', GETDATE()); -- idAlertsTypeExpensesRequest
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('e8cb6aad-1922-4029-8eb4-83659bf308ae', 'FixedScheduleFailure', GETDATE()); -- idAlertsTypeFixedScheduleFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('afdca9cf-dfab-4c7f-8f21-ed7a48dc9f44', 'HomeYears', GETDATE()); -- idAlertsTypeHomeYears
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('dd72cd0b-353c-4110-bf8f-29d1b2a234a3', 'ImmediateLate', GETDATE()); -- idAlertsTypeImmediateLate
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('7e049882-85fa-4e73-a2fb-390930d5485e', 'ImmediateMovimentFailure', GETDATE()); -- idAlertsTypeImmediateMovimentFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('a3fe3ecf-7649-4f4b-818d-d80998b36fc2', 'ImmediateWhenMissingMovementsOnSchedule', GETDATE()); -- idAlertsTypeImmediateWhenMissingMovementsOnSchedule
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('6a9777b3-713e-4b94-8cd3-302b3d842d8e', 'ImmediateWhenMovementsOutsideSchedule', GETDATE()); -- idAlertsTypeImmediateWhenMovementsOutsideSchedule
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('3cefc59e-e9cc-4b5a-878c-afd2b2b0bd37', 'InfoOfSchedule', GETDATE()); -- idAlertsTypeInfoOfSchedule
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('35e196ca-cef1-40d8-8bac-7bfee55f1de2', 'Late', GETDATE()); -- idAlertsTypeLate
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('d89ec389-8b36-4056-bf5e-8555b0487081', 'LateLimite', GETDATE()); -- idAlertsTypeLateLimite
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('c843159b-7162-46b3-93fa-6620b5e95190', 'MarkAbsences', GETDATE()); -- idAlertsTypeMarkAbsences
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('6534b33a-e945-432a-90fa-645669c3eb03', 'MarkMoviments', GETDATE()); -- idAlertsTypeMarkMoviments
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('520c60be-a294-4a5d-a37a-e2b20fafb567', 'MarkVacations', GETDATE()); -- idAlertsTypeMarkVacations
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('22c38e64-2cd3-4ab3-8bf6-970ec38be291', 'MonthExtraHours', GETDATE()); -- idAlertsTypeMonthExtraHours
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('2888ab09-211e-4188-9d57-168d02b46f67', 'MonthFaults', GETDATE()); -- idAlertsTypeMonthFaults
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('58540cd8-d090-412b-ae0a-bdf660b844fd', 'MonthLate', GETDATE()); -- idAlertsTypeMonthLate
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('951e5d44-08dc-4fd6-a5d8-82656822c798', 'MonthlyPayment', GETDATE()); -- idAlertsTypeMonthlyPayment
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('04090382-3c7f-4dd2-bd99-c18b04f37e9f', 'MovementsTasksToBeApproved', GETDATE()); -- idAlertsTypeMovementsTasksToBeApproved
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ef2cf4dc-e694-46ac-9b0d-2623d0999917', 'MovementsWithReasons', GETDATE()); -- idAlertsTypeMovementsWithReasons
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('cea17648-5f64-4c5a-a6f6-f05b30cbf141', 'MovimentFailure', GETDATE()); -- idAlertsTypeMovimentFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ddfac2f8-a0d3-4ebf-a076-4a14a381b99e', 'MovimentMissing', GETDATE()); -- idAlertsTypeMovimentMissing
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('e8999105-dead-4fc4-9ca2-7045b48e9b5e', 'NetworkFailure', GETDATE()); -- idAlertsTypeNetworkFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('d8a8c279-5769-423f-87ab-c995115a0a7f', 'NoMovementsUntilEntryTolerance', GETDATE()); -- idAlertsTypeNoMovementsUntilEntryTolerance
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('c960a5c0-26a2-4882-89ff-32b2596a0217', 'PackageHoursAvailable', GETDATE()); -- idAlertsTypePackageHoursAvailable
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('beb9c192-58c7-4c57-8019-559fc1eacf98', 'PortalWarnings', GETDATE()); -- idAlertsTypePortalWarnings
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('0f37f41c-4f86-46d1-9cc0-236f13e1b862', 'ProofOfLifeApproachingDate', GETDATE()); -- idAlertsTypeProofOfLifeApproachingDate
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('4464b6c6-c8f9-4eb2-89ce-f8fca5df4efe', 'ProofOfLifeSuccess', GETDATE()); -- idAlertsTypeProofOfLifeSuccess
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('2f3cd1a6-6956-447d-8fe6-229633d7ca68', 'ProofOfLifeSuspended', GETDATE()); -- idAlertsTypeProofOfLifeSuspended
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('a7799503-cf01-478a-8dc7-ac93f96ca92d', 'Reactivation', GETDATE()); -- idAlertsTypeReactivation
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('52fdf689-55b1-4ea1-95c0-a7d57afd3355', 'ReportsAvailaible', GETDATE()); -- idAlertsTypeReportsAvailaible
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('5aceb96b-a591-41a1-ab3c-f7ceabbe00ca', 'ScheduleFailure', GETDATE()); -- idAlertsTypeScheduleFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('4b1bc222-b131-4e10-bc0b-7dad92a3bc94', 'SchedulesChangesApproved', GETDATE()); -- idAlertsTypeSchedulesChangesApproved
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('8eac2e5a-8c01-4b4f-aa51-5fcfa9416a03', 'SchedulesChangesDeleted', GETDATE()); -- idAlertsTypeSchedulesChangesDeleted
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('bc9ba7ae-04b9-4122-8763-3a143e79758f', 'SchedulesChangesEmployeesApproved', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesApproved
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('35d0ec31-8b8d-4543-9acf-49e3ff81aad3', 'SchedulesChangesEmployeesApprovedByEmployee', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesApprovedByEmployee
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ff4e24d3-fe1b-4f72-8e4b-2ea838b73b5a', 'SchedulesChangesEmployeesDeleted', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesDeleted
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('39a8f67e-a95e-4a13-aa83-3fb0442d3286', 'SchedulesChangesEmployeesRejected', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesRejected
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('3449004a-ad31-44cf-9742-7426f0a7a6f1', 'SchedulesChangesEmployeesRejectedByEmployee', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesRejectedByEmployee
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('87f2275a-727c-453f-a1c8-8f5635f11b81', 'SchedulesChangesEmployeesRequest', GETDATE()); -- idAlertsTypeSchedulesChangesEmployeesRequest
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('a048a446-694c-4a9e-beef-35e5e20925ea', 'SchedulesChangesRejected', GETDATE()); -- idAlertsTypeSchedulesChangesRejected
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('55a44736-7376-4365-a9ef-9fb4c57cb512', 'SchedulesChangesRequest', GETDATE()); -- idAlertsTypeSchedulesChangesRequest
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('b89fefc4-88ab-4590-be66-746113677765', 'Temperature', GETDATE()); -- idAlertsTypeTemperature
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('f1512dd9-ece7-4a5c-bd23-3a9b51afb0f9', 'TravelBreakDaysWithoutBreak', GETDATE()); -- idAlertsTypeTravelBreakDaysWithoutBreak
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('5a00bd38-9a35-4853-8cf8-4da96665c304', 'TravelBreakOutsideHomeArea', GETDATE()); -- idAlertsTypeTravelBreakOutsideHomeArea
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('09164e62-7d46-4b9c-9e46-b0ae8d6a6979', 'TravelBreakYearLimit', GETDATE()); -- idAlertsTypeTravelBreakYearLimit
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('08d8268f-7d1f-4cc5-9380-0238302a9f21', 'UnmarkVacations', GETDATE()); -- idAlertsTypeUnmarkVacations
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('ed7ff49a-84e4-47e9-b4d9-3c839d270c21', 'UntrainedDays', GETDATE()); -- idAlertsTypeUntrainedDays
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('b3cdfad2-33f0-419f-b63e-65f88450dc6f', 'VacationsExceeded', GETDATE()); -- idAlertsTypeVacationsExceeded
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('628cfe22-6583-4959-967a-78f5eefda20f', 'VisitorRegister', GETDATE()); -- idAlertsTypeVisitorRegister
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('1ac5f880-7846-4e01-a222-b523a8d4a6ca', 'WeekScheduleFailure', GETDATE()); -- idAlertsTypeWeekScheduleFailure
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('3cb89faa-a7ea-4d77-a611-f351f9da5297', 'YearExtraHours', GETDATE()); -- idAlertsTypeYearExtraHours
+INSERT INTO AlertsType (IdAlertsType, Name, CreatedAt) VALUES ('0bfcaf0d-9635-438a-ad07-d30e1b583d16', 'YearFaults', GETDATE()); -- idAlertsTypeYearFaults
+GO
 INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('2651fc27-3a15-446d-8b5f-9d1e14e61e2d', 'BreakType', GETDATE()); -- idBreakType
 INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('2511dd2f-3612-46a0-ad08-b485528a0b4c', 'Dinner', GETDATE()); -- idBreakTypeDinner
 INSERT INTO BreakType (IdBreakType, Name, CreatedAt) VALUES ('81941ab1-68f3-4100-95f7-8a92541ba7d0', 'Lunch', GETDATE()); -- idBreakTypeLunch
@@ -18,6 +88,107 @@ GO
 INSERT INTO Department (IdDepartment, Name, CreatedAt) VALUES ('623e6c22-5f51-469d-851e-818b95d5bf33', 'Department', GETDATE()); -- idDepartment
 GO
 INSERT INTO Devices (IdDevices, Name, CreatedAt) VALUES ('1b427d1e-48e0-43b4-b960-30020af78eaa', 'Devices', GETDATE()); -- idDevices
+GO
+INSERT INTO DevicesTypeBrand (IdDevicesTypeBrand, Name, CreatedAt) VALUES ('fb0d1a8a-f19b-4e6c-876a-a80d742f9dc8', 'Anviz', GETDATE()); -- idDevicesTypeBrandAnviz
+INSERT INTO DevicesTypeBrand (IdDevicesTypeBrand, Name, CreatedAt) VALUES ('f1ea68ec-083d-414d-bd13-5c7044244d0b', 'Hikivision', GETDATE()); -- idDevicesTypeBrandHikivision
+INSERT INTO DevicesTypeBrand (IdDevicesTypeBrand, Name, CreatedAt) VALUES ('74ae4a54-0700-4c8e-af8b-0439f6429f4a', 'Kimaldi', GETDATE()); -- idDevicesTypeBrandKimaldi
+INSERT INTO DevicesTypeBrand (IdDevicesTypeBrand, Name, CreatedAt) VALUES ('654f206f-0b18-453d-b636-211d15d06770', 'Others', GETDATE()); -- idDevicesTypeBrandOthers
+INSERT INTO DevicesTypeBrand (IdDevicesTypeBrand, Name, CreatedAt) VALUES ('5141bdcc-9e66-4295-9034-8e33d4db05a4', 'Suprema', GETDATE()); -- idDevicesTypeBrandSuprema
+INSERT INTO DevicesTypeBrand (IdDevicesTypeBrand, Name, CreatedAt) VALUES ('26b9ba7c-3747-4a06-810f-71a4ecbba721', 'Virdi', GETDATE()); -- idDevicesTypeBrandVirdi
+INSERT INTO DevicesTypeBrand (IdDevicesTypeBrand, Name, CreatedAt) VALUES ('bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ZK', GETDATE()); -- idDevicesTypeBrandZK
+GO
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('94741e87-333a-48dc-b897-038d2b4783a4', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'AC4500', 0, GETDATE()); -- idDevicesTypeModelAC4500
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('266e7bd7-c323-4cd6-979a-17f10639cfa7', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'AC9500', 0, GETDATE()); -- idDevicesTypeModelAC9500
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('a5763486-b5a7-4c62-8a0a-c69f84463dac', '654f206f-0b18-453d-b636-211d15d06770', 'ACAR014', 0, GETDATE()); -- idDevicesTypeModelACAR014
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('ece176bd-ffe2-4dd3-bef3-c2e19099d163', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ACCR10E', 0, GETDATE()); -- idDevicesTypeModelACCR10E
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('34709725-0033-4c23-b821-713b4d4b2093', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ACCR10M', 0, GETDATE()); -- idDevicesTypeModelACCR10M
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('ddd69892-0f67-4614-8eea-75f6d458ce6d', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ACCR10MW', 0, GETDATE()); -- idDevicesTypeModelACCR10MW
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('f43ba417-e07c-45e5-aef2-22e5f892f7ce', '74ae4a54-0700-4c8e-af8b-0439f6429f4a', 'ACPB02', 0, GETDATE()); -- idDevicesTypeModelACPB02
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('56acbf8d-6782-4911-ad77-f5f8b41916ab', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ACS20R', 0, GETDATE()); -- idDevicesTypeModelACS20R
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('b50ae0aa-7f49-4a5c-ab22-75171a709485', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'AS160', 0, GETDATE()); -- idDevicesTypeModelAS160
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('862ea499-a50f-4ab8-be94-10dc0c447caa', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'AS260', 0, GETDATE()); -- idDevicesTypeModelAS260
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('a87bcd96-fd70-49cc-98d4-0753f7fbc0b6', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'AS460', 0, GETDATE()); -- idDevicesTypeModelAS460
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('22781597-a33b-4766-b08e-3aeb21a723be', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASC31', 0, GETDATE()); -- idDevicesTypeModelASC31
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('168b987f-15bc-4789-8672-905eee741aaf', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASC32', 0, GETDATE()); -- idDevicesTypeModelASC32
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('05cb4cc6-9cda-469d-ae19-b9d1e2150d44', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASC33', 0, GETDATE()); -- idDevicesTypeModelASC33
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('2094368b-4bb4-4568-840c-635012cdc46f', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASF09', 0, GETDATE()); -- idDevicesTypeModelASF09
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('78e5724d-87eb-4b5b-8dc5-d4a4de9343e7', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASFP1022', 0, GETDATE()); -- idDevicesTypeModelASFP1022
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('c542dfdf-5577-47ca-8027-d7dba81fe0a5', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASFR1200', 0, GETDATE()); -- idDevicesTypeModelASFR1200
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('003a21a4-8902-4fc2-91c7-a8c0555c90c5', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASFR1500', 0, GETDATE()); -- idDevicesTypeModelASFR1500
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('b3647f5b-d666-4beb-882c-399ed34aa0c9', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASMA300', 0, GETDATE()); -- idDevicesTypeModelASMA300
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('507f7232-3723-4d48-9292-5342b0c2ac77', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASMA500', 0, GETDATE()); -- idDevicesTypeModelASMA500
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('9e995824-5e4e-45d1-8697-8470d5882b99', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASMB700', 0, GETDATE()); -- idDevicesTypeModelASMB700
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('2920f931-4074-4bc3-a507-3b9c91353922', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASMB800', 0, GETDATE()); -- idDevicesTypeModelASMB800
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('ff2b45d0-8823-4c64-9cdb-a22acb83742e', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASPFFD07', 0, GETDATE()); -- idDevicesTypeModelASPFFD07
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('d2fa34b7-acdc-4e50-b959-3c52239e44ce', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASPFFP01', 0, GETDATE()); -- idDevicesTypeModelASPFFP01
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('8c8d6864-bb50-4502-8d34-2c4d7128c94a', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASPPFXPRO', 0, GETDATE()); -- idDevicesTypeModelASPPFXPRO
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('d45a9581-a4a1-403d-9254-a8eaece5b3eb', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASRPEH2', 0, GETDATE()); -- idDevicesTypeModelASRPEH2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('8173239b-05a6-44df-b17b-7d50e42d579e', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASTDFP05', 0, GETDATE()); -- idDevicesTypeModelASTDFP05
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('c2410f2b-9828-4818-86f0-3bbe9df4e3bc', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASTF1700', 0, GETDATE()); -- idDevicesTypeModelASTF1700
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('5fabccac-b726-4610-8cb7-021dbb009dab', '654f206f-0b18-453d-b636-211d15d06770', 'ASTLPR01', 0, GETDATE()); -- idDevicesTypeModelASTLPR01
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('971dd78c-4d11-4811-b24d-bbb0b2e6bbe1', '654f206f-0b18-453d-b636-211d15d06770', 'ASTLPR02', 0, GETDATE()); -- idDevicesTypeModelASTLPR02
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('5e93e9c2-c96a-4c6a-b38f-d54bf82447bf', '654f206f-0b18-453d-b636-211d15d06770', 'ASTLPR03', 0, GETDATE()); -- idDevicesTypeModelASTLPR03
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('8a9e7f6c-1139-4fc0-b45d-cc3c16305f39', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASTLULA03', 0, GETDATE()); -- idDevicesTypeModelASTLULA03
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('b796bb9e-f2ff-4e5d-9b57-83cec30c3bd7', '654f206f-0b18-453d-b636-211d15d06770', 'ASTPCC01', 0, GETDATE()); -- idDevicesTypeModelASTPCC01
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('2e612717-b2f6-47fa-920a-09559bc63490', '654f206f-0b18-453d-b636-211d15d06770', 'ASTPCC02', 0, GETDATE()); -- idDevicesTypeModelASTPCC02
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('81c8dfe3-a788-4b24-a1f6-a1d5e29c30ca', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASTRULA06', 0, GETDATE()); -- idDevicesTypeModelASTRULA06
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('c18bd2e6-0735-4053-8e98-9e999a197e03', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'ASTRULA12', 0, GETDATE()); -- idDevicesTypeModelASTRULA12
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('1f5bc69e-0fcd-4dce-b54f-d0a97eb5e32f', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'EFace10', 0, GETDATE()); -- idDevicesTypeModelEFace10
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('ecd7dd31-8929-407b-8a9f-78a358dd6a1c', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GBBEP0', 0, GETDATE()); -- idDevicesTypeModelGBBEP0
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('2e15fd0b-ddfc-4a3f-82ca-c3d9a9f916df', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GBBEP2', 0, GETDATE()); -- idDevicesTypeModelGBBEP2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('20ad841d-6f1c-4214-8092-45be64130dc2', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GBBER2', 0, GETDATE()); -- idDevicesTypeModelGBBER2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('05666150-db03-4380-bdc7-826a169d2ed0', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GBBEW0', 0, GETDATE()); -- idDevicesTypeModelGBBEW0
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('8c0e0440-fafd-4b43-8d3a-79f02150aebd', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GBBEW2', 0, GETDATE()); -- idDevicesTypeModelGBBEW2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('c9494a7f-4a42-43c6-beef-c79578b71399', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRA300', 0, GETDATE()); -- idDevicesTypeModelGRA300
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('e41b36bf-f774-4208-bdfb-facb52f5173f', 'fb0d1a8a-f19b-4e6c-876a-a80d742f9dc8', 'GRA300W', 0, GETDATE()); -- idDevicesTypeModelGRA300W
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('c23bc6ed-438b-433d-b8a1-e7cf4d91e3dd', 'fb0d1a8a-f19b-4e6c-876a-a80d742f9dc8', 'GRA350', 0, GETDATE()); -- idDevicesTypeModelGRA350
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('15b43a5b-99c0-40f6-acbe-c494447010a7', '26b9ba7c-3747-4a06-810f-71a4ecbba721', 'GRAC200', 0, GETDATE()); -- idDevicesTypeModelGRAC200
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('005003bf-7b5a-475c-af9c-8bdbfbcd103a', '26b9ba7c-3747-4a06-810f-71a4ecbba721', 'GRAC210', 0, GETDATE()); -- idDevicesTypeModelGRAC210
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('4192f6d2-7482-4492-b7e4-5d74f8b7bfd9', '26b9ba7c-3747-4a06-810f-71a4ecbba721', 'GRAC220', 0, GETDATE()); -- idDevicesTypeModelGRAC220
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('1e16176b-c3df-4ddc-bad5-2827e19d0c86', '26b9ba7c-3747-4a06-810f-71a4ecbba721', 'GRAC500', 0, GETDATE()); -- idDevicesTypeModelGRAC500
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('ccd15131-3b10-4b2f-9137-b624b8af6a59', '26b9ba7c-3747-4a06-810f-71a4ecbba721', 'GRAC510', 0, GETDATE()); -- idDevicesTypeModelGRAC510
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('730f5753-d2ee-40e4-b098-48827689a193', '654f206f-0b18-453d-b636-211d15d06770', 'GRATRBC', 0, GETDATE()); -- idDevicesTypeModelGRATRBC
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('5780b826-6b81-4bc8-81a2-12625705fe51', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRBC100', 0, GETDATE()); -- idDevicesTypeModelGRBC100
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('9a44493e-5afc-4efd-b491-fe39ea3173ea', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRBC200', 0, GETDATE()); -- idDevicesTypeModelGRBC200
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('fde9a623-dab0-4b10-8f3e-b5d3cb06fc84', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRBCFP160', 0, GETDATE()); -- idDevicesTypeModelGRBCFP160
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('1c6c8b1c-c5ec-41f7-9278-c1832f510519', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRBL00', 0, GETDATE()); -- idDevicesTypeModelGRBL00
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('c999f57c-0244-41f9-b6ae-ed5a083a8515', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRBLN2', 0, GETDATE()); -- idDevicesTypeModelGRBLN2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('6d5bb71a-91bc-42cb-921c-81777501b51d', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRBM00', 0, GETDATE()); -- idDevicesTypeModelGRBM00
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('e4506e48-e7fd-49bd-ad4e-5b37430a22b5', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRBMP2', 0, GETDATE()); -- idDevicesTypeModelGRBMP2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('ec0940eb-d88b-4921-b839-0d9713475832', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRBT00', 0, GETDATE()); -- idDevicesTypeModelGRBT00
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('5a999d0f-e730-4ec2-b864-266a1dbfc8ae', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRBT02', 0, GETDATE()); -- idDevicesTypeModelGRBT02
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('c2b50785-4c56-47cd-a5ec-495ca0f42d13', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRBTA2', 0, GETDATE()); -- idDevicesTypeModelGRBTA2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('fd664a04-0267-4af7-8e1d-c0ae29cdbdc0', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRBTL2', 0, GETDATE()); -- idDevicesTypeModelGRBTL2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('93c09d27-1aaa-4cdb-b101-1ab76265c4b3', 'fb0d1a8a-f19b-4e6c-876a-a80d742f9dc8', 'GRD200', 0, GETDATE()); -- idDevicesTypeModelGRD200
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('8add7927-92cb-4f38-abfd-0edf5dd93512', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRF101', 0, GETDATE()); -- idDevicesTypeModelGRF101
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('e475c2c4-101a-47b2-b70a-ec90b3f25dba', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRF220', 0, GETDATE()); -- idDevicesTypeModelGRF220
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('58749b80-a1a2-4958-be38-8a86e703f695', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRF800', 0, GETDATE()); -- idDevicesTypeModelGRF800
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('81917be3-a631-48ce-b08b-f804358a62ba', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRFA1', 0, GETDATE()); -- idDevicesTypeModelGRFA1
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('8cca1628-be40-4bb3-a5e1-c1b87d9399e2', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRFF202', 0, GETDATE()); -- idDevicesTypeModelGRFF202
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('faf2e80e-f44c-4dec-a77e-52a1e11862bb', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRFF210', 0, GETDATE()); -- idDevicesTypeModelGRFF210
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('86fca0b8-144f-46aa-b959-2b2aeca82ea1', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRFL00', 0, GETDATE()); -- idDevicesTypeModelGRFL00
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('f9710924-ce8f-4366-b456-4ce84e1f6998', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRFOH02', 0, GETDATE()); -- idDevicesTypeModelGRFOH02
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('065f4647-08a5-44e6-b6e7-f7a2177fab25', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRFS00', 0, GETDATE()); -- idDevicesTypeModelGRFS00
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('04777a50-fb46-4bb8-b0d4-bcb8306ff44a', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRFS02', 0, GETDATE()); -- idDevicesTypeModelGRFS02
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('7dd9b304-c360-4024-963d-2a63502f94a2', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRFT100', 0, GETDATE()); -- idDevicesTypeModelGRFT100
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('10849192-66d1-40ea-a92d-f81b4f9a2e84', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRIN01', 0, GETDATE()); -- idDevicesTypeModelGRIN01
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('bf46d7cb-db58-43a2-bac8-d7a82b2af24c', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRK0100', 0, GETDATE()); -- idDevicesTypeModelGRK0100
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('ca4b69fb-fb1c-4a98-a76b-71a3ba6f77b2', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRS080C', 0, GETDATE()); -- idDevicesTypeModelGRS080C
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('70b23ed2-3b21-40eb-9e40-ebc77379bc20', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRSC403', 0, GETDATE()); -- idDevicesTypeModelGRSC403
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('b513d578-a560-44ac-91f0-d70531310dce', 'fb0d1a8a-f19b-4e6c-876a-a80d742f9dc8', 'GRWP01', 0, GETDATE()); -- idDevicesTypeModelGRWP01
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('f73741b5-d732-46d2-aca5-c4272ae888b1', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRXP00', 0, GETDATE()); -- idDevicesTypeModelGRXP00
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('3894d11e-0bda-47af-872b-db1f3a3f7e27', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRXP02', 0, GETDATE()); -- idDevicesTypeModelGRXP02
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('01c6449c-b1ac-4917-85ac-be980512a5d1', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRXPD2', 0, GETDATE()); -- idDevicesTypeModelGRXPD2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('55f0fa6b-c877-4e23-b4d8-fdddc87cf47f', '5141bdcc-9e66-4295-9034-8e33d4db05a4', 'GRXPS2', 0, GETDATE()); -- idDevicesTypeModelGRXPS2
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('064b87b3-fa1f-4a5a-94e8-b49efb16e749', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'GRZS922', 0, GETDATE()); -- idDevicesTypeModelGRZS922
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('e8329538-d31b-4e92-aa4e-01d381ffd13f', '654f206f-0b18-453d-b636-211d15d06770', 'Mobile', 0, GETDATE()); -- idDevicesTypeModelMobile
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('17e939a9-02b9-4403-b437-f046ae822039', '654f206f-0b18-453d-b636-211d15d06770', 'NG', 0, GETDATE()); -- idDevicesTypeModelNG
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('ec7e5ecf-66b6-45fa-97e6-4ac644fd71ed', '654f206f-0b18-453d-b636-211d15d06770', 'PCBoxTV', 0, GETDATE()); -- idDevicesTypeModelPCBoxTV
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('137fa39c-3e1e-48b3-9f7e-85437c934548', '654f206f-0b18-453d-b636-211d15d06770', 'QMPP102', 0, GETDATE()); -- idDevicesTypeModelQMPP102
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('f02086e3-17f9-4016-909a-fad1febaf461', '654f206f-0b18-453d-b636-211d15d06770', 'QMPP103', 0, GETDATE()); -- idDevicesTypeModelQMPP103
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('47ef973e-002d-4915-a6d0-702f4f824a04', 'bb3557ec-bc1c-44d5-b050-ffcad8c3a4b3', 'SpeedFaceRFID', 0, GETDATE()); -- idDevicesTypeModelSpeedFaceRFID
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('34285ae0-4c88-4af0-9b2c-91f88035873f', '654f206f-0b18-453d-b636-211d15d06770', 'T58', 0, GETDATE()); -- idDevicesTypeModelT58
+INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('10faba18-5852-4b1c-8093-3e68c6878165', '654f206f-0b18-453d-b636-211d15d06770', 'Timmyteco', 0, GETDATE()); -- idDevicesTypeModelTimmyteco
 GO
 INSERT INTO Employees (IdEmployees, Name, CreatedAt, IdDepartment, Enable, TypeOfApproval) VALUES ('eb4c28d1-77e4-4cb6-948e-37f10eecbe9a', 'Administrator', GETDATE(), '623e6c22-5f51-469d-851e-818b95d5bf33', 1, 0); -- idEmployee
 GO
@@ -62,6 +233,7 @@ INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('0aef434f-daab-4000
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3c0cdc69-0a61-4281-9791-86b037f5756e', 'timetrack Portal Approve Absences', GETDATE()); -- idFunctionstimetrackPortalApproveAbsences
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('dfa56c14-7944-4b99-bad3-8ebfc0d8f6d5', 'timetrack Portal Approve Drive Hour', GETDATE()); -- idFunctionstimetrackPortalApproveDriveHour
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('095834b5-bfcd-45ad-818b-07a6254df74d', 'timetrack Portal Approve Moviments', GETDATE()); -- idFunctionstimetrackPortalApproveMoviments
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('66ab753a-cdd0-42e3-97d9-4e7a5bca489c', 'timetrack Portal Approve Moviments Admin', GETDATE()); -- idFunctionstimetrackPortalApproveMovimentsAdmin
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('4db7e0f5-1d8a-49c2-a2a2-b97ee1432d58', 'timetrack Portal Approve Older Vacations', GETDATE()); -- idFunctionstimetrackPortalApproveOlderVacations
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('fa52f87d-3785-471e-98c8-b45681c77a8a', 'timetrack Portal Approve Personal Info', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfo
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e0a54ac2-2724-4c9a-8ae3-30ce75b42f43', 'timetrack Portal Approve Personal Info Administrator', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfoAdministrator
@@ -264,4 +436,10 @@ INSERT INTO Users (IdUsers, CreatedAt, Username, Password, IdEmployees) VALUES (
 GO
 INSERT INTO FunctionsRoles (IdFunctionsRoles, IdFunctions, IdRoles, CreatedAt) SELECT NEWID(), IdFunctions, '7051c0df-5bc8-4001-8225-552d0541e5b9', GETDATE() FROM Functions;
 INSERT INTO UsersRoles (IdUsersRoles, idUsers, idRoles, CreatedAt) SELECT NEWID(), '4a4ba34f-3395-4544-843c-db227dd9c1fb', '7051c0df-5bc8-4001-8225-552d0541e5b9', GETDATE();
+GO
+-- The SMTP settings point at the mail server stand-in (stubs/Smtp, port SMTP_PORT, default 2525).
+INSERT INTO Parameters (name, value) VALUES ('SmtpServer', '127.0.0.1');
+INSERT INTO Parameters (name, value) VALUES ('SmtpPort', '2525');
+INSERT INTO Parameters (name, value) VALUES ('SmtpEmail', 'timetrack@localhost');
+INSERT INTO Parameters (name, value) VALUES ('SmtpName', 'TimeTrack');
 GO

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using time.track.logic.Dtos;
+using time.track.resources.Resources.Localization;
 
 namespace time.track.logic
 {
@@ -55,7 +56,7 @@ namespace time.track.logic
         /// <summary>Writes the parameters that differ between the current and the edited settings.</summary>
         public void SaveParameters(ParameterSettings current, ParameterSettings edited)
         {
-            foreach (var property in typeof(ParameterSettings).GetProperties().Where(p => p.Name != nameof(ParameterSettings.CompanyLogoImage)))
+            foreach (var property in typeof(ParameterSettings).GetProperties().Where(p => p.CanWrite && !typeof(Image).IsAssignableFrom(p.PropertyType)))
             {
                 string value = TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(property.GetValue(edited));
                 if (current != null && value == TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(property.GetValue(current)))
@@ -94,6 +95,7 @@ namespace time.track.logic
             tables.Functions = repository.GetAll<FunctionDto>().ToList();
             tables.TypeExtraHours = repository.GetAll<TypeExtraHourDto>().ToList();
             tables.TaskManagements = repository.GetAll<TaskManagementDto>().ToList();
+            tables.TaskManagementUnits = repository.GetAll<TaskManagementUnitDto>().ToList();
             tables.CareerFunctions = repository.GetAll<CareerFunctionDto>().ToList();
             tables.NewTypes = repository.GetAll<NewTypeDto>().ToList();
             tables.AcademicDegrees = repository.GetAll<AcademicDegreeDto>().ToList();
@@ -110,6 +112,30 @@ namespace time.track.logic
             tables.Devices = repository.GetAll<DeviceDto>().ToList();
             tables.Profiles = repository.GetAll<ProfileDto>().ToList();
             tables.BreakTypes = repository.GetAll<BreakTypeDto>().ToList();
+            tables.DeviceTypeBrands = _logic.Database.GetAllDeviceTypeBrandDto();
+            tables.DeviceTypeModels = _logic.Database.GetAllDeviceTypeModelDto();
+            tables.MovimentTypes = new List<GenericDto>
+            {
+                new GenericDto { Id = Oids.idMovimentsTypeEntryWork, Name = Resx.EntryWork },
+                new GenericDto { Id = new Guid("0570cc01-35b1-4060-a64b-dc047fcb5276"), Name = Resx.ExitToPause },
+                new GenericDto { Id = Oids.idMovimentsTypeEntryAfterBreak, Name = Resx.EntryBreak },
+                new GenericDto { Id = Oids.idMovimentsTypeExitWork, Name = Resx.ExitWork }
+            };
+            tables.VacationTypes = new List<GenericDto>
+            {
+                new GenericDto { Id = Oids.idVacationsDay, Name = Resx.Vacations },
+                new GenericDto { Id = new Guid("7e09f287-2864-4e59-9fe6-39569fce063f"), Name = Resx.Vacations + " " + Resx.HalfDay }
+            };
+            tables.AlertsTypes = _logic.Database.GetAlertsTypeListDto();
+            // The placeholders the alerts' e-mail templates may hold, with what each stands for.
+            tables.AlertsEmailTemplates = new List<GenericDto>
+            {
+                new GenericDto { Name = "%employeeName%", Value = time.track.resources.Resources.Localization.Resx.Name },
+                new GenericDto { Name = "%employeeNumber%", Value = time.track.resources.Resources.Localization.Resx.Number },
+                new GenericDto { Name = "%occurrenceDate%", Value = time.track.resources.Resources.Localization.Resx.Date },
+                new GenericDto { Name = "%approvedDeleted%", Value = time.track.resources.Resources.Localization.Resx.AprovedRejected },
+                new GenericDto { Name = "%deviceName%", Value = time.track.resources.Resources.Localization.Resx.Device },
+            };
         }
     }
 }
