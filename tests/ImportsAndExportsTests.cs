@@ -207,6 +207,7 @@ namespace time.track.tests
         [InlineData("Sicasal")]
         [InlineData("Sirhus")]
         [InlineData("TSR")]
+        [InlineData("TSRImport")]
         [InlineData("WinGSL")]
         [InlineData("SAPExportIds")]
         [InlineData("SAPExportAbsences")]
@@ -492,6 +493,73 @@ namespace time.track.tests
             Assert.Equal(employee.IdEmployees, logic.DbMethods.getCitiesByName("City " + rh).Rows[0]["idCity"]);
             logic.Core.CalcVacationsResume(employee.IdEmployees.ToString(), DateTime.Now.Year);
             Assert.Single(logic.DbMethods.GetEmployeeYearVacationsResume(employee.IdEmployees.ToString(), DateTime.Now.Year).Rows);
+        }
+
+        // Behind the exportation check: TSR's import of a daily plan (two periods and the break between them) creates the schedule, then
+        // updates it in place with one break; its work plan gives the employee a plan of their own and writes the days of the month.
+        [Fact]
+        public void TsrImportWritesTheScheduleWithItsBreakAndTheEmployeesMonth()
+        {
+            var logic = Portal.NewLogic();
+            var db = logic.DbMethods;
+            EmployeeDto employee = Portal.NewEmployee(logic);
+            string name = "TSR " + employee.Number, idEmployee = employee.IdEmployees.ToString();
+            var file = System.Xml.Linq.XElement.Parse("<dataroot><Chorários><CódigoSectTurno>" + name + "</CódigoSectTurno><Expr1>1899-12-30T09:00:00</Expr1><Expr2>1899-12-30T13:00:00</Expr2>"
+                + "<Expr3>1899-12-30T14:00:00</Expr3><Expr4>1899-12-30T18:00:00</Expr4></Chorários></dataroot>").Element("Chorários");
+            DateTime[] h = new[] { "Expr1", "Expr2", "Expr3", "Expr4" }.Select(x => (DateTime)file.Element(x)).ToArray();
+            DateTime none = new DateTime(), today = DateTime.Now.Date;
+            string Save(string id) => id == null
+                ? db.addSchedules(name, new DateTime(1800, 1, 1, 8, 0, 0), h[0], h[3], none, none, none, none, false, "White", 1, 1, "", "Black", false, false, default, today, false, "", today, false, today, today, false, today, today, today, true, true, false, false, today, false, today, today, false)
+                : db.UpdateSchedules(id, name, new DateTime(1800, 1, 1, 8, 0, 0), h[0], h[3], none, none, none, none, false, "White", 1, 1, "", "Black", false, false, default, today, false, "", today, false, today, today, false, today, today, today, true, true, false, false, today, false, today, today, false).ToString();
+            Assert.Empty(db.GetScheduleByName(name).Rows);
+            string idSchedule = Save(null);
+            for (int run = 0; run < 2; run++)
+            {
+                Assert.Equal(idSchedule, db.GetScheduleByName(name).Rows.Cast<DataRow>().Single()["idSchedules"].ToString());
+                if (run == 1) Assert.Equal("0", Save(idSchedule));
+                var old = db.getSchedulesBreaks(idSchedule).Rows;
+                Assert.Equal(run, old.Count);
+                if (old.Count > 0)
+                {
+                    db.DelSchedulesBreaks(idSchedule);
+                    foreach (DataRow b in old)
+                        Assert.Equal(0, db.DelBreak(b["idBreaks"].ToString()));
+                }
+                Assert.Equal(0, db.addSchedulesBreaks(idSchedule, Oids.idBreakType.ToString(), none, h[1], h[2], none, none, none, none, true, false));
+            }
+            var schedule = logic.Database.GetAllScheduleDto().Single(x => x.IdSchedules.ToString() == idSchedule);
+            var breaks = logic.Database.GetBreakListDtoBySchedule(schedule.IdSchedules);
+            Assert.Equal((8, 9, 18, true, "White"), (schedule.MinWorkHours.Hour, schedule.EntryHour.Hour, schedule.ExitHour.Hour, schedule.Enabled, schedule.BackColor));
+            Assert.Equal((13, 14, true), (breaks.Single().EntryHour.Hour, breaks.Single().ExitHour.Hour, breaks.Single().CountToRemoveLunchHour));
+
+            Assert.Equal(Oids.idProfile.ToString(), db.GetEmployeeProfile(idEmployee, DateTime.Now));
+            string idProfile = logic.Core.AddProfileDto(employee.Number.ToString(), "TSR Import", "", "", true, true).IdProfile.ToString();
+            Assert.Equal(0, db.ChangeEmployeeProfile(idEmployee, idProfile) + db.addEmployeeProfile(idEmployee, idProfile, new DateTime(1900, 1, 1), new DateTime(2100, 1, 1)));
+            Assert.Equal(idProfile, db.GetEmployeeProfile(idEmployee, new DateTime(2026, 6, 1)));
+            Assert.Empty(db.getProfileMonthSchedules(idProfile, 6, 2026).Rows);
+            string[] days = Enumerable.Range(1, 31).Select(d => d == 3 ? idSchedule : "1").ToArray();
+            string idMonth = db.addMonthSchedules(days);
+            Assert.Equal(0, db.addProfileMonthSchedule(2026, 6, idProfile, idMonth));
+            Assert.Equal(idMonth, db.getProfileMonthSchedules(idProfile, 6, 2026).Rows[0]["idMonthSchedules"].ToString());
+            days[4] = idSchedule;
+            Assert.Equal(0, db.updateMonthSchedules(idMonth, days));
+            var month = logic.Database.GetMonthScheduleDto(Guid.Parse(idMonth));
+            Assert.Equal((schedule.IdSchedules, (Guid?)null, schedule.IdSchedules), (month.Day3.Value, month.Day4, month.Day5.Value));
+            Assert.Equal("TSR Import", logic.Database.GenericRepository.Get<ProfileDto>(Guid.Parse(idProfile)).Name);
+        }
+
+        // The work plan's profile rules: another plan the employee was given ends when TSR gives them their own; wrong ids are refused.
+        [Fact]
+        public void TsrImportEndsTheEmployeesOtherPlanAndRefusesWrongIds()
+        {
+            var logic = Portal.NewLogic();
+            string idEmployee = Portal.NewEmployee(logic).IdEmployees.ToString(), other = logic.Core.AddProfileDto("", "Other", "", "", true, true).IdProfile.ToString();
+            logic.DbMethods.addEmployeeProfile(idEmployee, other, new DateTime(2000, 1, 1), new DateTime(2100, 1, 1));
+            Assert.Equal(other, logic.DbMethods.GetEmployeeProfile(idEmployee, DateTime.Now));
+            string own = logic.Core.AddProfileDto("", "TSR Import", "", "", true, true).IdProfile.ToString();
+            logic.DbMethods.ChangeEmployeeProfile(idEmployee, own);
+            Assert.Equal(Oids.idProfile.ToString(), logic.DbMethods.GetEmployeeProfile(idEmployee, DateTime.Now));
+            Assert.Equal(-1, logic.DbMethods.ChangeEmployeeProfile(idEmployee, "1"));
         }
     }
 }

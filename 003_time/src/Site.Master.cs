@@ -159,6 +159,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentImportExport", Id = "Sicasal", Text = () => Resx.Sicasal, Url = "~/time/track_portal/ImportExport/Sicasal.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "SiRHus", Text = () => Resx.SiRHus, Url = "~/time/track_portal/ImportExport/Sirhus.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "TSRExport", Text = () => Resx.TsrSoftwareIpssMisericórdias, Url = "~/time/track_portal/ImportExport/TSR.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "TSRImport", Text = () => Resx.TsrSoftwareIpssMisericórdias, Url = "~/time/track_portal/ImportExport/TSRImport.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "InfosMulti", Text = () => Resx.InfosMulti, Url = "~/time/track_portal/ImportExport/InfosMulti.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "IntegrationExcelReasons", Text = () => Resx.Excel, Url = "~/time/track_portal/ImportExport/IntegrationExcelReasons.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "MicrosoftExcelMovements", Text = () => Resx.ImportMovements, Url = "~/time/track_portal/ImportExport/IntegrationMovementsExcel.aspx" },
