@@ -503,7 +503,7 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             var db = logic.DbMethods;
             EmployeeDto employee = Portal.NewEmployee(logic);
-            string name = "TSR " + employee.Number, idEmployee = employee.IdEmployees.ToString();
+            string name = "TSR " + Guid.NewGuid(), idEmployee = employee.IdEmployees.ToString();
             var file = System.Xml.Linq.XElement.Parse("<dataroot><Chorários><CódigoSectTurno>" + name + "</CódigoSectTurno><Expr1>1899-12-30T09:00:00</Expr1><Expr2>1899-12-30T13:00:00</Expr2>"
                 + "<Expr3>1899-12-30T14:00:00</Expr3><Expr4>1899-12-30T18:00:00</Expr4></Chorários></dataroot>").Element("Chorários");
             DateTime[] h = new[] { "Expr1", "Expr2", "Expr3", "Expr4" }.Select(x => (DateTime)file.Element(x)).ToArray();
