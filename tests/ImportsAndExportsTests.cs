@@ -496,7 +496,8 @@ namespace time.track.tests
         }
 
         // Behind the exportation check: TSR's import of a daily plan (two periods and the break between them) creates the schedule, then
-        // updates it in place with one break; its work plan gives the employee a plan of their own and writes the days of the month.
+        // updates it in place with one break; its work plan gives an employee on the default plan one of their own (the other ends)
+        // and writes the days of the month.
         [Fact]
         public void TsrImportWritesTheScheduleWithItsBreakAndTheEmployeesMonth()
         {
@@ -532,10 +533,13 @@ namespace time.track.tests
             Assert.Equal((8, 9, 18, true, "White"), (schedule.MinWorkHours.Hour, schedule.EntryHour.Hour, schedule.ExitHour.Hour, schedule.Enabled, schedule.BackColor));
             Assert.Equal((13, 14, true), (breaks.Single().EntryHour.Hour, breaks.Single().ExitHour.Hour, breaks.Single().CountToRemoveLunchHour));
 
+            db.addEmployeeProfile(idEmployee, Oids.idProfile.ToString(), new DateTime(2000, 1, 1), new DateTime(2100, 1, 1));
             Assert.Equal(Oids.idProfile.ToString(), db.GetEmployeeProfile(idEmployee, DateTime.Now));
             string idProfile = logic.Core.AddProfileDto(employee.Number.ToString(), "TSR Import", "", "", true, true).IdProfile.ToString();
             Assert.Equal(0, db.ChangeEmployeeProfile(idEmployee, idProfile) + db.addEmployeeProfile(idEmployee, idProfile, new DateTime(1900, 1, 1), new DateTime(2100, 1, 1)));
             Assert.Equal(idProfile, db.GetEmployeeProfile(idEmployee, new DateTime(2026, 6, 1)));
+            Assert.Equal(1, db.GetEmployeeAllProfilesSAP(idEmployee).Rows.Count);
+            Assert.Equal(-1, db.ChangeEmployeeProfile(idEmployee, "1"));
             Assert.Empty(db.getProfileMonthSchedules(idProfile, 6, 2026).Rows);
             string[] days = Enumerable.Range(1, 31).Select(d => d == 3 ? idSchedule : "1").ToArray();
             string idMonth = db.addMonthSchedules(days);
@@ -546,20 +550,6 @@ namespace time.track.tests
             var month = logic.Database.GetMonthScheduleDto(Guid.Parse(idMonth));
             Assert.Equal((schedule.IdSchedules, (Guid?)null, schedule.IdSchedules), (month.Day3.Value, month.Day4, month.Day5.Value));
             Assert.Equal("TSR Import", logic.Database.GenericRepository.Get<ProfileDto>(Guid.Parse(idProfile)).Name);
-        }
-
-        // The work plan's profile rules: another plan the employee was given ends when TSR gives them their own; wrong ids are refused.
-        [Fact]
-        public void TsrImportEndsTheEmployeesOtherPlanAndRefusesWrongIds()
-        {
-            var logic = Portal.NewLogic();
-            string idEmployee = Portal.NewEmployee(logic).IdEmployees.ToString(), other = logic.Core.AddProfileDto("", "Other", "", "", true, true).IdProfile.ToString();
-            logic.DbMethods.addEmployeeProfile(idEmployee, other, new DateTime(2000, 1, 1), new DateTime(2100, 1, 1));
-            Assert.Equal(other, logic.DbMethods.GetEmployeeProfile(idEmployee, DateTime.Now));
-            string own = logic.Core.AddProfileDto("", "TSR Import", "", "", true, true).IdProfile.ToString();
-            logic.DbMethods.ChangeEmployeeProfile(idEmployee, own);
-            Assert.Equal(Oids.idProfile.ToString(), logic.DbMethods.GetEmployeeProfile(idEmployee, DateTime.Now));
-            Assert.Equal(-1, logic.DbMethods.ChangeEmployeeProfile(idEmployee, "1"));
         }
     }
 }
