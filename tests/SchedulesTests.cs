@@ -16,7 +16,7 @@ namespace time.track.tests
         [Fact]
         public void ScheduleListShowsAndDeletesADailyPlan()
         {
-            string name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string name = "Plan 0" + Guid.NewGuid().ToString("N").Substring(0, 6);
             Portal.NewLogic().Database.AddScheduleDto(new ScheduleDto { Name = name, Abbreviation = "P5" });
             using (var browser = Admin())
             {
@@ -396,7 +396,7 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
-            var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Day " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "DS", Enabled = true, EntryHour = new DateTime(1900, 1, 1, 8, 30, 0), ExitHour = new DateTime(1900, 1, 1, 17, 15, 0) };
+            var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Shift " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "DS", Enabled = true, EntryHour = new DateTime(1900, 1, 1, 8, 30, 0), ExitHour = new DateTime(1900, 1, 1, 17, 15, 0) };
             logic.Database.AddScheduleDto(plan);
             foreach (var day in new[] { new DateTime(2026, 4, 6), new DateTime(2026, 4, 8), new DateTime(2026, 5, 6) })
                 logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = day, IdEmployee = employee.IdEmployees, IdSchedule = plan.IdSchedules });
