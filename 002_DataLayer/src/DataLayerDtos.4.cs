@@ -926,5 +926,308 @@ namespace DataLayer
                 new { Id = Guid.NewGuid(), dto.IdEmployee, dto.AccordingToSchedule, dto.MovimentType, dto.Time, dto.BeginDate, dto.EndDate, dto.DaysToRepeat, dto.LastRun, dto.OnlyAddIfHaveMovements, dto.RandomTime, dto.AddBreakMovements, dto.AddEntryExitMovements }) > 0;
 
         #endregion
+
+        public bool AddVacationConfigurationDto(VacationConfigurationDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateVacationConfigurationDto(VacationConfigurationDto dto) => GenericRepository.Update(dto);
+        public bool DeleteVacationConfigurationDto(Guid id) => GenericRepository.Delete<VacationConfigurationDto>(id);
+
+        public List<HourPackageReasonConfigurationDto> GetAllHourPackageReasonConfigurationDto() => GenericRepository.GetAll<HourPackageReasonConfigurationDto>().ToList();
+        public bool AddHourPackageReasonConfigurationDto(HourPackageReasonConfigurationDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateHourPackageReasonConfigurationDto(HourPackageReasonConfigurationDto dto) => GenericRepository.Update(dto);
+        public bool DeleteHourPackageReasonConfigurationDto(Guid id) => GenericRepository.Delete<HourPackageReasonConfigurationDto>(id);
+
+        public bool AddVacationEnhancementRuleDto(VacationEnhancementRuleDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateVacationEnhancementRuleDto(VacationEnhancementRuleDto dto) => GenericRepository.Update(dto);
+        public bool DeleteVacationEnhancementRuleDto(Guid id) => GenericRepository.Delete<VacationEnhancementRuleDto>(id);
+
+        public bool AddEmployeePictureDto(EmployeePictureDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateEmployeePictureDto(EmployeePictureDto dto) => GenericRepository.Update(dto);
+
+        public bool AddStatisticDto(StatisticDto dto) => GenericRepository.Insert(dto);
+
+        public bool AddEmployeeDto(EmployeeDto dto) => GenericRepository.Insert(dto);
+        public bool AddWorkResumeDto(WorkResumeDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateWorkResumeDto(WorkResumeDto dto) => GenericRepository.Update(dto);
+
+        /// <summary>The employee's movement at that exact time, among the ignored ones or the others.</summary>
+        public MovementDto GetMovementDtoByEmployeeAndDate(Guid idEmployees, DateTime date, bool ignored) =>
+            GenericRepository.QueryCustom<MovementDto>("SELECT * FROM Moviments WHERE deletedAt IS NULL AND idEmployee = @IdEmployee AND date = @Date AND ignored = @Ignored",
+                new { IdEmployee = idEmployees, Date = date, Ignored = ignored }).FirstOrDefault();
+
+        /// <summary>The last statistics computed on the day (by their creation time); null when none.</summary>
+        public StatisticDto GetStatisticListDtoByDate(DateTime date) =>
+            GenericRepository.QueryCustom<StatisticDto>($@"
+                SET DATEFORMAT ymd;
+                SELECT TOP 1 * FROM {Table<StatisticDto>()}
+                WHERE deletedAt IS NULL AND createdAt >= @Start AND createdAt < @End
+                ORDER BY createdAt DESC", new { Start = date.Date, End = date.Date.AddDays(1) }).FirstOrDefault();
+
+        /// <summary>The alert types (table AlertsType): Name, and the id as Value.</summary>
+        public List<GenericDto> GetAlertsTypeListDto() =>
+            GenericRepository.QueryCustom<GenericDto>(
+                "SELECT Name, CAST(IdAlertsType AS nvarchar(max)) AS Value FROM AlertsType WHERE deletedAt IS NULL ORDER BY Name").ToList();
+
+        /// <summary>The alert e-mails of the employees' alerts sent in the range, by date; the employee's display details are left to the caller.</summary>
+        public List<AlertEmailViewModel> GetAlertEmailViewModelList(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<AlertEmailViewModel>(@"
+                SET DATEFORMAT ymd;
+                SELECT ea.IdEmployees AS IdEmployee, ae.IdAlertsEmail, ae.IdEmployeesAlerts, ae.IdAlerts, ae.DateSend,
+                       ae.EmailsToSend, ae.SubjecToSend, ae.BodyToSend, ae.AttachPath
+                FROM AlertsEmail ae
+                INNER JOIN EmployeesAlerts ea ON ea.IdEmployeesAlerts = ae.IdEmployeesAlerts
+                WHERE ae.deletedAt IS NULL AND ea.IdEmployees IN @Ids AND ae.DateSend BETWEEN @Start AND @End
+                ORDER BY ae.DateSend", new { Ids = idEmployeesList, Start = startDate, End = endDate }).ToList();
+
+        /// <summary>The vacations of the period with approvedFilter as a number (1 = approved, 2 = not approved, else all) when the dates are given.</summary>
+        public List<VacationDto> GetVacationListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate, int approvedFilter) =>
+            GetVacationListDto(idEmployeesList, (DateTime?)startDate, (DateTime?)endDate, approvedFilter);
+
+        /// <summary>The employees' package hours of the period not approved yet.</summary>
+        public List<HourPackageResumeDto> GetHourPackageResumeListDtoNotApproved(List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<HourPackageResumeDto>("SELECT * FROM HoursPackageResume WHERE deletedAt IS NULL AND idEmployee IN @Ids AND Approved = 0 AND Date BETWEEN @Start AND @End ORDER BY Date",
+                new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
+
+        public bool DeleteAbsencesJustificationDto(Guid idAbsencesJustification) => GenericRepository.Delete<AbsencesJustificationDto>(idAbsencesJustification);
+
+        /// <summary>The device brands (table DevicesTypeBrand) by name.</summary>
+        public List<DeviceTypeModelDto> GetAllDeviceTypeBrandDto() =>
+            GenericRepository.QueryCustom<DeviceTypeModelDto>("SELECT IdDevicesTypeBrand, Name FROM DevicesTypeBrand WHERE deletedAt IS NULL ORDER BY Name").ToList();
+
+        /// <summary>The device models (table DevicesTypeModel), each with its brand, by name.</summary>
+        public List<DeviceTypeModelDto> GetAllDeviceTypeModelDto() =>
+            GenericRepository.QueryCustom<DeviceTypeModelDto>("SELECT IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType FROM DevicesTypeModel WHERE deletedAt IS NULL ORDER BY Name").ToList();
+
+        public bool AddAuthenticationPathDto(AuthenticationPathDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateAuthenticationPathDto(AuthenticationPathDto dto) => GenericRepository.Update(dto);
+        public AuthenticationPathDto GetAuthenticationPathDto(Guid id) => GenericRepository.Get<AuthenticationPathDto>(id);
+
+        /// <summary>The changes of the employees' data made in the range, by employee number and date.</summary>
+        public List<EmployeeChangeHistory> GetEmployeeChangeHistoryDto(List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<EmployeeChangeHistory>(@"SELECT e.Number, e.Name AS EmployeeName, c.Name, c.OldValue, c.Value, c.Approved, c.CreatedAt
+                FROM EmployeesDataChanged c INNER JOIN Employees e ON e.IdEmployees = c.IdEmployees
+                WHERE c.DeletedAt IS NULL AND c.IdEmployees IN @Ids AND c.CreatedAt BETWEEN @Start AND @End
+                ORDER BY e.Number, c.CreatedAt", new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
+
+        /// <summary>The employees' schedule changes of days in the range, with the schedules before and after.</summary>
+        public List<ScheduleChangesReportViewModel> GetScheduleChangesReportViewModelList(List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<ScheduleChangesReportViewModel>(@"SELECT e.Number, e.Name, c.Date, b.Name AS ScheduleBefore, a.Name AS ScheduleAfter, c.Status
+                FROM SchedulesChanges c INNER JOIN Employees e ON e.IdEmployees = c.IdEmployee
+                LEFT JOIN Schedules b ON b.IdSchedules = c.idScheduleBefore LEFT JOIN Schedules a ON a.IdSchedules = c.idScheduleAfter
+                WHERE c.DeletedAt IS NULL AND c.IdEmployee IN @Ids AND c.Date BETWEEN @Start AND @End
+                ORDER BY e.Number, c.Date", new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
+
+        /// <summary>The listed employees (deleted ones left out) by number, each made into a report row with its department's name.</summary>
+        public List<T> GetEmployeesReportRows<T>(List<Guid> idEmployees, Func<EmployeeDto, string, T> row)
+        {
+            var departments = GenericRepository.QueryCustom<DepartmentDto>($"SELECT * FROM {Table<DepartmentDto>()}").ToDictionary(d => d.IdDepartment, d => d.Name);
+            return GenericRepository.QueryCustom<EmployeeDto>($"SELECT * FROM {Table<EmployeeDto>()} WHERE DeletedAt IS NULL AND IdEmployees IN @Ids ORDER BY Number", new { Ids = idEmployees })
+                .Select(e => row(e, departments.TryGetValue(e.IdDepartment, out string name) ? name : "")).ToList();
+        }
+
+        /// <summary>The register of the listed employees: number, name, department, profession, birth and admission dates, address.</summary>
+        public List<RegisterEmployeesReportViewModel> GetRegisterEmployeesReport(List<Guid> idEmployees) =>
+            GetEmployeesReportRows(idEmployees, (e, department) => new RegisterEmployeesReportViewModel
+            {
+                Number = e.Number, Name = e.Name, DepartmentName = department, Profession = e.Profession, DateBirth = e.DateBirth,
+                JoinDate = e.JoinDateDecrypt == DateTime.MinValue ? (DateTime?)null : e.JoinDateDecrypt, Address = e.AddressDecrypt
+            });
+
+        #region Access, device and zone reports
+
+        /// <summary>All access movements of the employees in the range, on every device, with the access zone of the device, by number and date.</summary>
+        public List<ReportAccessMovementsDto> GetReportAccessMovementsListDto(List<Guid> idEmployees, DateTime start, DateTime end) =>
+            GenericRepository.QueryCustom<ReportAccessMovementsDto>(@"
+                SET DATEFORMAT ymd;
+                SELECT e.IdEmployees, e.Number, e.Name, d.Name AS DepartmentName, m.Date, dv.Name AS DeviceName,
+                       (SELECT MIN(az.Name) FROM AccessZonesDevices azd INNER JOIN AccessZones az ON az.IdAccessZones = azd.IdAccessZones
+                        WHERE azd.IdDevices = m.Device AND azd.DeletedAt IS NULL) AS ZoneName
+                FROM Moviments m
+                INNER JOIN Employees e ON e.IdEmployees = m.IdEmployee
+                LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                LEFT JOIN Devices dv ON dv.IdDevices = m.Device
+                WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.IdEmployee IN @Ids AND m.Date BETWEEN @Start AND @End
+                ORDER BY e.Number, m.Date", new { Ids = idEmployees, Start = start, End = end }).ToList();
+
+        /// <summary>
+        /// Who is inside: each employee (and, when asked, each visitor) whose last access movement in the range was
+        /// on one of the devices, with that movement; a visitor's movements carry his IdVisitors as the employee.
+        /// </summary>
+        public List<ReportAccessEvacuationDto> GetReportAccessEvacuationListDto(List<Guid> idEmployees, DateTime start, DateTime end, List<Guid> idDevices, bool includeVisitors) =>
+            GenericRepository.QueryCustom<ReportAccessEvacuationDto>(@"
+                SET DATEFORMAT ymd;
+                SELECT m.IdEmployee AS IdEmployees, COALESCE(e.Number, v.Number) AS Number, COALESCE(e.Name, v.Name) AS Name,
+                       COALESCE(d.Name, CASE WHEN v.IdVisitors IS NULL THEN NULL ELSE @Visitors END) AS DepartmentName, m.Date, dv.Name AS DeviceName
+                FROM Moviments m
+                LEFT JOIN Employees e ON e.IdEmployees = m.IdEmployee
+                LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                LEFT JOIN Visitors v ON v.IdVisitors = m.IdEmployee
+                LEFT JOIN Devices dv ON dv.IdDevices = m.Device
+                WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.Device IN @Devices AND m.Date BETWEEN @Start AND @End
+                  AND (m.IdEmployee IN @Ids" + (includeVisitors ? " OR v.IdVisitors IS NOT NULL" : "") + @")
+                  AND m.Date = (SELECT MAX(l.Date) FROM Moviments l WHERE l.IdEmployee = m.IdEmployee AND l.DeletedAt IS NULL AND l.IsAccessMoviment = 1 AND l.Date BETWEEN @Start AND @End)
+                ORDER BY Name", new { Ids = idEmployees, Start = start, End = end, Devices = idDevices, Visitors = time.track.resources.Resources.Localization.Resx.Visitors }).ToList();
+
+        /// <summary>The access movements made on the devices in the range, of employees and visitors, by device and date.</summary>
+        public List<ReportAccessDeviceMovementsDto> GetReportAccessDeviceMovementsListDto(List<Guid> idDevices, DateTime start, DateTime end) =>
+            GenericRepository.QueryCustom<ReportAccessDeviceMovementsDto>(@"
+                SET DATEFORMAT ymd;
+                SELECT dv.IdDevices, dv.Name AS DeviceName, COALESCE(e.Number, v.Number) AS Number, COALESCE(e.Name, v.Name) AS Name, d.Name AS DepartmentName, m.Date
+                FROM Moviments m
+                INNER JOIN Devices dv ON dv.IdDevices = m.Device
+                LEFT JOIN Employees e ON e.IdEmployees = m.IdEmployee
+                LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                LEFT JOIN Visitors v ON v.IdVisitors = m.IdEmployee
+                WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.Device IN @Devices AND m.Date BETWEEN @Start AND @End
+                ORDER BY dv.Name, m.Date", new { Devices = idDevices, Start = start, End = end }).ToList();
+
+        /// <summary>
+        /// The access movements on the devices counted per device, day and hour of the day (H0..H23) and in all;
+        /// filter 1 counts only employees' movements, 2 only visitors', any other value all of them.
+        /// </summary>
+        public List<ReportAccessDeviceHourDto> GetReportAccessDeviceHourListDto(List<Guid> idDevices, DateTime start, DateTime end, int filter)
+        {
+            var rows = GenericRepository.QueryCustom<ReportAccessDeviceMovementsDto>(@"
+                SET DATEFORMAT ymd;
+                SELECT dv.IdDevices, dv.Name AS DeviceName, m.Date
+                FROM Moviments m
+                INNER JOIN Devices dv ON dv.IdDevices = m.Device
+                WHERE m.DeletedAt IS NULL AND m.IsAccessMoviment = 1 AND m.Device IN @Devices AND m.Date BETWEEN @Start AND @End" +
+                (filter == 1 ? " AND m.IdEmployee IN (SELECT IdEmployees FROM Employees)" : filter == 2 ? " AND m.IdEmployee IN (SELECT IdVisitors FROM Visitors)" : ""),
+                new { Devices = idDevices, Start = start, End = end });
+            return rows.GroupBy(r => new { r.DeviceName, r.Date.Date }).OrderBy(g => g.Key.DeviceName).ThenBy(g => g.Key.Date).Select(g =>
+            {
+                var dto = new ReportAccessDeviceHourDto { DeviceName = g.Key.DeviceName, Date = g.Key.Date, Total = g.Count() };
+                return PerHour(dto, g.Select(r => (r.Date, 1)));
+            }).ToList();
+        }
+
+        /// <summary>Sets the dto's H0..H23 to the sums of the values at each hour of the day.</summary>
+        private static T PerHour<T>(T dto, IEnumerable<(DateTime date, int value)> values)
+        {
+            foreach (var hour in values.GroupBy(v => v.date.Hour))
+                typeof(T).GetProperty("H" + hour.Key).SetValue(dto, hour.Sum(v => v.value));
+            return dto;
+        }
+
+        /// <summary>
+        /// The people counted on the devices in the range (filter 0 the entries, 1 the exits): a device's counter values
+        /// run up through its day, so each value counts the people since the device's previous value of that day.
+        /// </summary>
+        private List<(Guid IdDevices, string DeviceName, DateTime Date, int Value)> CountPeopleValues(List<Guid> idDevices, DateTime start, DateTime end, int filter) =>
+            GenericRepository.QueryCustom<(Guid, string, DateTime, int)>(@"
+                SET DATEFORMAT ymd;
+                SELECT c.IdDevices, d.Name, c.Date, " + (filter == 1 ? "c.NumberExits" : "c.NumberEntries") + @"
+                FROM CountPeopleManualValues c INNER JOIN Devices d ON d.IdDevices = c.IdDevices
+                WHERE c.DeletedAt IS NULL AND c.IdDevices IN @Devices AND c.Date BETWEEN @Start AND @End
+                ORDER BY d.Name, c.Date", new { Devices = idDevices, Start = start, End = end })
+            .GroupBy(v => new { v.Item1, v.Item3.Date })
+            .SelectMany(day => day.Select((v, i) => (v.Item1, v.Item2, v.Item3, v.Item4 - (i == 0 ? 0 : day.ElementAt(i - 1).Item4)))).ToList();
+
+        /// <summary>The people counted per device and hour of the day over the range (filter 0 entries, 1 exits), with their total.</summary>
+        public List<ReportCountPeopleDto> GetReportCountPeopleListDto(List<Guid> idDevices, DateTime start, DateTime end, int filter) =>
+            CountPeopleValues(idDevices, start, end, filter).GroupBy(v => v.DeviceName)
+                .Select(g => PerHour(new ReportCountPeopleDto { DeviceName = g.Key, Total = g.Sum(v => v.Value) }, g.Select(v => (v.Date, v.Value)))).ToList();
+
+        /// <summary>The people counted on all the devices per day and hour of the day (filter 0 entries, 1 exits), a row a day with its total.</summary>
+        public List<ReportCountPeopleDto> GetReportCountPeopleByDayListDto(List<Guid> idDevices, DateTime start, DateTime end, int filter) =>
+            CountPeopleValues(idDevices, start, end, filter).GroupBy(v => v.Date.Date).OrderBy(g => g.Key)
+                .Select(g => PerHour(new ReportCountPeopleDto { DeviceName = g.Key.ToString("yyyy-MM-dd"), Total = g.Sum(v => v.Value) }, g.Select(v => (v.Date, v.Value)))).ToList();
+
+        /// <summary>
+        /// The zones' occupation through the range: a row at each counter value of a zone's device, the people inside
+        /// (the day's entries less exits of all the zone's devices so far) against the zone's capacity, until the next
+        /// value; status 1 (full) once the people inside reach the capacity, else 0 (free).
+        /// </summary>
+        public List<ReportAccessZonesCapacityDto> GetReportAccessZonesCapacityListDto(List<Guid> idAccessZones, DateTime start, DateTime end)
+        {
+            var values = GenericRepository.QueryCustom<(string, int, Guid, DateTime, int, int)>(@"
+                SET DATEFORMAT ymd;
+                SELECT az.Name, az.MaxCapacity, c.IdDevices, c.Date, c.NumberEntries, c.NumberExits
+                FROM CountPeopleManualValues c
+                INNER JOIN AccessZonesDevices azd ON azd.IdDevices = c.IdDevices AND azd.DeletedAt IS NULL
+                INNER JOIN AccessZones az ON az.IdAccessZones = azd.IdAccessZones
+                WHERE c.DeletedAt IS NULL AND azd.IdAccessZones IN @Zones AND c.Date >= @Start AND c.Date < @End
+                ORDER BY az.Name, c.Date", new { Zones = idAccessZones, Start = start, End = end }).ToList();
+            var rows = new List<ReportAccessZonesCapacityDto>();
+            foreach (var day in values.GroupBy(v => new { v.Item1, v.Item4.Date }))
+            {
+                var inside = new Dictionary<Guid, int>();
+                foreach (var v in day)
+                {
+                    inside[v.Item3] = v.Item5 - v.Item6;
+                    int people = inside.Values.Sum();
+                    if (rows.Count > 0 && rows[rows.Count - 1].Name == v.Item1 && rows[rows.Count - 1].CreatedAt.Date == v.Item4.Date)
+                        rows[rows.Count - 1].UpdatedAt = v.Item4;
+                    rows.Add(new ReportAccessZonesCapacityDto
+                    {
+                        Name = v.Item1, ActualMaxCapacity = v.Item2, ActualCapacity = people, CreatedAt = v.Item4, UpdatedAt = v.Item4,
+                        Status = people >= v.Item2 ? 1 : 0,
+                        StatusText = people >= v.Item2 ? time.track.resources.Resources.Localization.Resx.Full : time.track.resources.Resources.Localization.Resx.Free
+                    });
+                }
+            }
+            return rows;
+        }
+
+        #endregion
+
+        /// <summary>The service scales the employees are on for some of the range (started by its end, not ended before its start), by employee number and start.</summary>
+        public List<ScaleReportViewModel> GetScaleReportViewModelList(List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<ScaleReportViewModel>(@"SELECT e.Number, e.Name, d.Name AS DepartmentName, s.Name AS Scale, es.StartDate, es.EndDate
+                FROM EmployeesScaleServices es INNER JOIN Employees e ON e.IdEmployees = es.IdEmployees
+                INNER JOIN ScalesServices s ON s.Id_ScalesServices = es.Id_ScalesServices LEFT JOIN Department d ON d.IdDepartment = e.IdDepartment
+                WHERE es.DeletedAt IS NULL AND es.IdEmployees IN @Ids AND es.StartDate <= @End AND es.EndDate >= @Start
+                ORDER BY e.Number, es.StartDate", new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
+
+        /// <summary>
+        /// The access schedules assigned, by option: 0 the employees' schedules, 1 the enabled employees without one,
+        /// 2 the visitors' schedules, 3 the active visitors without one; by name.
+        /// </summary>
+        public List<AccessScheduleConsultDto> GetAccessScheduleConsultListDto(int option)
+        {
+            bool visitors = option >= 2;
+            string people = visitors ? "SELECT IdVisitors AS Id, Number, Name FROM Visitors WHERE DeletedAt IS NULL AND Active = 1"
+                : "SELECT IdEmployees AS Id, Number, Name FROM Employees WHERE DeletedAt IS NULL AND Enable = 1";
+            string schedules = visitors ? "SELECT IdVisitors AS Id, IdTimeZones, StartDate, EndDate FROM TimeZonesVisitorsSchedules WHERE DeletedAt IS NULL"
+                : "SELECT IdEmployees AS Id, IdTimeZones, StartDate, EndDate FROM TimeZonesEmployeesSchedules WHERE DeletedAt IS NULL";
+            string query = option % 2 == 0
+                ? $@"SELECT p.Id, p.Number, p.Name, a.Name AS AccessSchedule, t.StartDate, t.EndDate FROM ({people}) p
+                    INNER JOIN ({schedules}) t ON t.Id = p.Id LEFT JOIN AccessSchedules a ON a.IdAccessSchedules = t.IdTimeZones ORDER BY p.Name, t.StartDate"
+                : $"SELECT p.Id, p.Number, p.Name FROM ({people}) p WHERE p.Id NOT IN (SELECT Id FROM ({schedules}) t) ORDER BY p.Name";
+            return GenericRepository.QueryCustom<AccessScheduleConsultDto>(query).ToList();
+        }
+
+        /// <summary>The service scale's schedules (not deleted).</summary>
+        public List<ScaleServiceScheduleDto> GetScaleServiceScheduleListDtoByScaleService(Guid idScalesServices) =>
+            GenericRepository.QueryCustom<ScaleServiceScheduleDto>($"SELECT * FROM {Table<ScaleServiceScheduleDto>()} WHERE DeletedAt IS NULL AND Id_ScalesServices = @Id ORDER BY CreatedAt", new { Id = idScalesServices }).ToList();
+
+        /// <summary>The service scale's rules (not deleted).</summary>
+        public List<ScaleServiceRuleDto> GetScaleServiceRuleListDtoByScaleService(Guid idScalesServices) =>
+            GenericRepository.QueryCustom<ScaleServiceRuleDto>($"SELECT * FROM {Table<ScaleServiceRuleDto>()} WHERE DeletedAt IS NULL AND IdScalesServices = @Id ORDER BY CreatedAt", new { Id = idScalesServices }).ToList();
+
+        public bool AddTimeZoneEmployeeScheduleDto(TimeZoneEmployeeScheduleDto dto) => GenericRepository.Insert(dto);
+        public bool AddTimeZoneGroupScheduleDto(TimeZoneGroupScheduleDto dto) => GenericRepository.Insert(dto);
+        public bool AddTimeZoneVisitorScheduleDto(TimeZoneVisitorScheduleDto dto) => GenericRepository.Insert(dto);
+
+        /// <summary>The employees' expenses dated in the range, by date; with a status of 0 to 2 (pending, approved, refused) only those in it.</summary>
+        public List<ExpenseWithApprovalsDto> GetExpenseListDto(List<Guid> idEmployees, DateTime startDate, DateTime endDate, int status) =>
+            GenericRepository.QueryCustom<ExpenseWithApprovalsDto>(@"SELECT IdExpenses, IdEmployees, Date, Description, Value, ISNULL(Status, 0) AS Status, ApprovalDate FROM Expenses
+                WHERE DeletedAt IS NULL AND IdEmployees IN @Ids AND Date BETWEEN @Start AND @End" + (status >= 0 && status <= 2 ? " AND ISNULL(Status, 0) = @Status" : "") + " ORDER BY Date",
+                new { Ids = idEmployees, Start = startDate, End = endDate, Status = status }).ToList();
+
+        /// <summary>Inserts the unit; an empty id gets a new one, so the caller's object holds the stored id.</summary>
+        public bool AddTaskManagementUnitDto(TaskManagementUnitDto dto) => GenericRepository.Insert(dto);
+        public bool UpdateTaskManagementUnitDto(TaskManagementUnitDto dto) => GenericRepository.Update(dto);
+        public bool DeleteTaskManagementUnitDto(Guid id) => GenericRepository.Delete<TaskManagementUnitDto>(id);
+
+        /// <summary>The listed employees' movements with a work code in the range, with the task of that code, by employee number and date.</summary>
+        public List<TaskManagementMovementReportViewModel> GetTaskManagementMovementReportViewModelList(List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
+            GenericRepository.QueryCustom<TaskManagementMovementReportViewModel>(@"SET DATEFORMAT ymd;
+                SELECT e.Number, e.Name AS EmployeeName, m.Date, m.WorkCode AS Code, t.Name AS TaskName
+                FROM Moviments m INNER JOIN Employees e ON e.IdEmployees = m.IdEmployee
+                LEFT JOIN TaskManagement t ON t.Code = m.WorkCode AND t.DeletedAt IS NULL
+                WHERE m.DeletedAt IS NULL AND m.Ignored = 0 AND m.IdEmployee IN @Ids AND m.Date BETWEEN @Start AND @End
+                  AND m.WorkCode IS NOT NULL AND m.WorkCode <> '' AND m.WorkCode <> '0'
+                ORDER BY e.Number, m.Date", new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
     }
 }

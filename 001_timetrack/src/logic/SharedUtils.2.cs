@@ -4,6 +4,8 @@ using System.Reflection;
 using System.Linq;
 using time.track.logic.Dtos;
 using Newtonsoft.Json;
+using System.Drawing;
+using System.Collections.Generic;
 
 namespace time.track.logic
 {
@@ -69,5 +71,46 @@ namespace time.track.logic
         public static float GetFloat(object value, float defaultValue = 0) => (float)GetDouble(value, defaultValue);
 
         public static T DeepClone<T>(T value) => JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(value));
+
+        private static readonly JsonSerializerSettings ImagesAsPng = new JsonSerializerSettings { Converters = { new ImagePngConverter() } };
+
+        /// <summary>A copy that shares nothing with the value, pictures (such as the company logo) included.</summary>
+        public static T DeepCopy<T>(T value) => JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(value, ImagesAsPng), ImagesAsPng);
+
+        /// <summary>Writes a picture as its PNG bytes and reads it back as a bitmap.</summary>
+        private class ImagePngConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) => typeof(Image).IsAssignableFrom(objectType);
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) =>
+                writer.WriteValue(Utils.Bitmap2Bytes(new Bitmap((Image)value)));
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) =>
+                reader.TokenType == JsonToken.Null ? null : Utils.Bytes2Bitmap(Convert.FromBase64String((string)reader.Value));
+        }
+
+        /// <summary>
+        /// A time put on a day's date, moved to the next day when it falls before the day's start (a shift crossing
+        /// midnight, e.g. 02:00 of a day starting at 20:00) or to the day before when after its end; else kept.
+        /// </summary>
+        public static DateTime CorrectDate(DateTime date, DateTime startOfDay, DateTime endOfDay)
+        {
+            if (date < startOfDay && date.AddDays(1) <= endOfDay)
+                return date.AddDays(1);
+            if (date > endOfDay && date.AddDays(-1) >= startOfDay)
+                return date.AddDays(-1);
+            return date;
+        }
+
+        /// <summary>One selection per device, its chosen INBIO doors' bits joined (0 when a whole device was chosen).</summary>
+        public static List<DeviceDoorsSelectionDto> BuildDoorsInbioList(List<DeviceWithInbioDto> devices) =>
+            devices.GroupBy(d => d.IdDevices).Select(g => new DeviceDoorsSelectionDto { IdDevices = g.Key, DoorsInbio = g.Aggregate(0, (doors, d) => doors | d.DoorsInbio) }).ToList();
+
+        /// <summary>
+        /// Whether extra hours of the type count as approved without a day's work resume: the "until limit" and
+        /// "after limit" types, whose hours are split by the type's number of hours rather than found in a worked day.
+        /// </summary>
+        public static bool IsTypeExtraHoursToIgnoreApproved(string idTypeExtraHours) =>
+            Guid.TryParse(idTypeExtraHours, out Guid id) && (id == Oids.idTypeExtraHoursUntilLimit || id == Oids.idTypeExtraHoursAfterLimit);
     }
 }

@@ -1,3 +1,4 @@
+
 namespace time.track.logic.Dtos
 {
     public partial class WeekDayDto

@@ -1,12 +1,27 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using time.track.logic.Dtos;
+using time.track.resources.Resources.Localization;
+using System;
 
 namespace time.track.logic
 {
     public partial class Logic
     {
+        /// <summary>The alert types for a combo box, by name: a name that is a resource is shown in the user's language.</summary>
+        public List<GenericDto> GetTranslatedAlertsTypeComboSource(List<GenericDto> alertsTypes) =>
+            (alertsTypes ?? new List<GenericDto>())
+                .Select(t => new GenericDto { Name = Resx.ResourceManager.GetString(t.Name) ?? t.Name, Number = t.Number, Value = t.Value })
+                .OrderBy(t => t.Name).ToList();
+
+        /// <summary>The texts of the resources in a language, as the pages read them through the logic (logic.Shared.Rm_GetString).</summary>
+        public Texts Shared { get; } = new Texts();
+
+        public class Texts
+        {
+            public string Rm_GetString(string key, string language) => time.track.logic.Shared.Rm_GetString(key, language);
+        }
+
         /// <summary>Whether the day (day, month, year) is a holiday (Holidays).</summary>
         public bool IsHoliday(int day, int month, int year) => Core.VerifyHolidays(new DateTime(year, month, day), Guid.Empty);
 

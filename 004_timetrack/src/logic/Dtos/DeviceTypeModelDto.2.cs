@@ -1,3 +1,4 @@
+
 namespace time.track.logic.Dtos
 {
     /// <summary>The brand's or the model's name (tables DevicesTypeBrand, DevicesTypeModel).</summary>
