@@ -22,7 +22,7 @@ namespace DataLayer.Sql
         /// <summary>Proof-of-life rows dated in the range, with employee number, name and department; departmentIds ("'id1','id2'") limits them when given.</summary>
         public DataTable GetProofOfLifeReport(DateTime startDate, DateTime endDate, string departmentIds)
         {
-            List<Guid> deps = (departmentIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList();
+            List<Guid> deps = IdList(departmentIds);
             return repository.QueryDataTable($@"
                 SELECT e.number, e.name, d.name AS depName, p.DateProofOfLife, p.DateNextProofOfLife
                 FROM {Table<EmployeeProofOfLifeDto>()} p
@@ -489,7 +489,7 @@ namespace DataLayer.Sql
         /// <summary>Document types (id, name): all when ids is empty, else those of the list "'id1','id2'".</summary>
         public DataTable GetAllDocumentsType(string ids)
         {
-            var list = ids.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList();
+            var list = IdList(ids);
             return repository.QueryDataTable($"SELECT Id, Name FROM DocumentsType WHERE deletedAt IS NULL{(ids == "" ? "" : " AND Id IN @Ids")} ORDER BY Name", new { Ids = list });
         }
     
@@ -940,7 +940,7 @@ namespace DataLayer.Sql
         /// </summary>
         public DataTable GetSchedulesChangesRequests(string idEmployees, DateTime startDate, DateTime endDate, int status, int side)
         {
-            var ids = idEmployees.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList();
+            var ids = IdList(idEmployees);
             string who = side == 1 ? "r.IdEmployees1 IN @Ids" : side == 2 ? "r.IdEmployees2 IN @Ids" : "(r.IdEmployees1 IN @Ids OR r.IdEmployees2 IN @Ids)";
             return repository.QueryDataTable($@"SELECT r.IdSchedulesChangesRequests AS id, r.Date AS date, e1.Number AS number1, e1.Name AS name1, e2.Number AS number2, e2.Name AS name2,
                     ISNULL(r.Status, 0) AS status, ISNULL(r.StatusSuperior, 0) AS statusSuperior

@@ -40,7 +40,7 @@ namespace DataLayer.Sql
         public DataTable GetWorkResume(DateTime startDate, DateTime endDate, string idEmployee, string idEmployees = "")
         {
             List<Guid> ids = string.IsNullOrWhiteSpace(idEmployee)
-                ? idEmployees.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList()
+                ? IdList(idEmployees)
                 : new List<Guid> { Guid.Parse(idEmployee) };
 
             string query = $@"
