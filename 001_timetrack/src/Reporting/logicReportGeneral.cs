@@ -1,9 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
 using time.track.logic;
+using time.track.utils.ReportViewModel;
 
 namespace Reporting
 {
@@ -70,6 +72,51 @@ namespace Reporting
             row["HoursExtra"] = extra;
             result.Rows.Add(row);
             return row;
+        }
+
+        /// <summary>
+        /// The work resume of the employees (ids as text) over the period, as WorkResumeReport.GetWorkResumeReport builds it, in
+        /// eleven tables: the days, the absence, extra-hour, late and fault days; the employees of all days and of each of those
+        /// four kinds; the totals of each employee (filled when getResume). The flags are GetWorkResumeReport's, in its order.
+        /// </summary>
+        public static void ConsultData(Logic logic, IEnumerable employees, DateTime start, DateTime end, bool showColor, bool showAbsenceDetails,
+            bool showAbsenceCode, bool showAbsenceOnlyName, bool showMovementsDetails, bool showMovementsDetailsInObservations,
+            ref DataTable days, ref DataTable absenceDays, ref DataTable extraHourDays, ref DataTable lateDays, ref DataTable faultDays,
+            ref DataTable selectedEmployees, ref DataTable absenceEmployees, ref DataTable extraHourEmployees, ref DataTable lateEmployees,
+            ref DataTable faultEmployees, ref DataTable totals, bool randomId, bool getParamExtraHours, bool showMovementsOrigin, bool showZones,
+            bool includeLateOnFault, bool paramExtraHoursFormatHHmm, bool extraHoursSaturdaySundayHolidayHasDayOff, bool getResume)
+        {
+            List<Guid> ids = employees.Cast<object>().Select(id => Guid.Parse(id.ToString())).ToList();
+            WorkResumeReportViewModel resume = logic.ReportsManager.WorkResume.GetWorkResumeReport(ids, start, end, showColor, showAbsenceDetails,
+                showAbsenceCode, showAbsenceOnlyName, showMovementsDetails, showMovementsDetailsInObservations, randomId, getParamExtraHours,
+                showMovementsOrigin, showZones, includeLateOnFault, paramExtraHoursFormatHHmm, extraHoursSaturdaySundayHolidayHasDayOff, getResume);
+            days = ToTable(resume.DayViewModel);
+            absenceDays = ToTable(resume.DayAbsencesViewModel);
+            extraHourDays = ToTable(resume.DayExtraHoursViewModel);
+            lateDays = ToTable(resume.DayDelaysViewModel);
+            faultDays = ToTable(resume.DayFaultsViewModel);
+            selectedEmployees = ToTable(resume.SelectedEmployees);
+            absenceEmployees = ToTable(resume.SelectedEmployeesAbsences);
+            extraHourEmployees = ToTable(resume.SelectedEmployeesExtraHours);
+            lateEmployees = ToTable(resume.SelectedEmployeesDelays);
+            faultEmployees = ToTable(resume.SelectedEmployeesFaults);
+            totals = ToTable(resume.Totals);
+        }
+
+        /// <summary>
+        /// A column for each member of the rows, named as the report pages name them: the member's name with a small first letter,
+        /// Department as depName, the day's text date (DateStr) as date and its DateTime as dateTime; ids as text.
+        /// </summary>
+        private static DataTable ToTable<T>(List<T> rows)
+        {
+            var table = new DataTable();
+            var members = typeof(T).GetProperties().Select(member => (member, name: member.Name == "Department" ? "depName" : member.Name == "DateStr" ? "date"
+                : member.Name == "Date" ? "dateTime" : char.ToLowerInvariant(member.Name[0]) + member.Name.Substring(1))).ToList();
+            foreach (var (member, name) in members)
+                table.Columns.Add(name, member.PropertyType == typeof(Guid) ? typeof(string) : member.PropertyType);
+            foreach (T row in rows)
+                table.Rows.Add(members.Select(m => m.member.GetValue(row) is Guid id ? id.ToString() : m.member.GetValue(row) ?? DBNull.Value).ToArray());
+            return table;
         }
     }
 }
