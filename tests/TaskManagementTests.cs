@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -275,6 +276,124 @@ namespace time.track.tests
                 report.CreateDocument();
                 Assert.Contains(employee.Name, report.ExportToHtmlString());
             }
+        }
+
+        // Movements on a task (its work code) of the employee on the day: each (hour, type) a movement, typed task start or task stop.
+        private static void TaskMovements(Logic logic, EmployeeDto employee, string code, DateTime day, params (double hour, Guid type)[] movements)
+        {
+            foreach (var (hour, type) in movements)
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, WorkCode, MovimentType, Ignored) VALUES (@id, @e, @d, @code, @type, 0)",
+                    new { id = Guid.NewGuid(), e = employee.IdEmployees, d = day.AddHours(hour), code, type });
+        }
+
+        private static string ReportText(DevExpress.XtraReports.UI.XtraReport report)
+        {
+            report.CreateDocument();
+            return report.ExportToHtmlString();
+        }
+
+        private static readonly Guid Start = Oids.idMovimentsTypeTaskStart, Stop = Oids.idMovimentsTypeTaskStop;
+
+        /// <summary>Behind the module check, the hours per task and hours by employees reports: a task start to its stop counts, a start left open does not.</summary>
+        [Fact]
+        public void HoursPerTaskAndByEmployeesCountTheTaskStartsToTheirStopsBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                foreach (var page in new[] { "ReportTaskManagement.aspx", "ReportHoursByEmployees.aspx" })
+                    Assert.Contains("Module not purchased", browser.Get(page).Html);
+            var logic = NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            var (db, sector, task, machine, employee) = NewSectorWithTask(logic);
+            string code = db.getTaskManagementById(task).Rows[0]["code"].ToString();
+            DateTime day = new DateTime(2026, 8, 3);
+            TaskMovements(logic, employee, code, day, (8, Start), (10.5, Stop), (14, Start));
+            var node = new TreeDto { Id = Guid.Parse(task), Number = code, Type = time.track.utils.Enums.TreeChildType.TaskManagementHierarchy };
+            var perTask = logic.ReportsManager.TaskManagement.GetTaskManagementReport(new List<TreeDto> { node }, day, day.GetEndDay(), true);
+            Assert.Equal((employee.Name, 150, "02:30"), (perTask.Rows.Single().EmployeeName, perTask.Rows[0].Minutes, perTask.Rows[0].Hours));
+            Assert.Equal("", logic.ReportsManager.TaskManagement.GetTaskManagementReport(new List<TreeDto> { node }, day, day.GetEndDay(), false).Rows.Single().EmployeeName);
+            var tasksReport = new EmplOutServiceTasksXtraReport(logic, "Hours per task");
+            tasksReport.AddData(perTask, day, day, "ACME", false);
+            Assert.Contains("02:30", ReportText(tasksReport));
+            var perEmployee = logic.ReportsManager.TaskManagement.GetEmployeeTaskManagementReport(new List<Guid> { employee.IdEmployees }, day, day.GetEndDay());
+            Assert.Equal((code, 150), (perEmployee.Rows.Single().Code, perEmployee.Rows[0].Minutes));
+            var employeesReport = new EmplOutServiceXtraReport(logic);
+            employeesReport.AddData(perEmployee, day, day, false);
+            Assert.Contains(employee.Name, ReportText(employeesReport));
+            Assert.Empty(logic.ReportsManager.TaskManagement.GetEmployeeTaskManagementReport(new List<Guid>(), day, day.GetEndDay()).Rows);
+        }
+
+        /// <summary>Behind the module check, the hours for non scheduled employees: only the task time of days the employee has no schedule.</summary>
+        [Fact]
+        public void HoursForNonScheduledEmployeesLeaveOutTheDaysWithAScheduleBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ReportHoursByEmployeesWhitoutSchedule.aspx").Html);
+            var logic = NewLogic();
+            var (db, sector, task, machine, employee) = NewSectorWithTask(logic);
+            string code = db.getTaskManagementById(task).Rows[0]["code"].ToString();
+            var schedule = new ScheduleDto { Name = "Day " + code, EmployeeHasSchedule = true, EntryHour = SharedUtils.GetMinimunDate().AddHours(8), ExitHour = SharedUtils.GetMinimunDate().AddHours(17) };
+            logic.Database.GenericRepository.Insert(schedule);
+            logic.AuxiliarTables.Schedules.Add(schedule);
+            DateTime day = new DateTime(2026, 8, 10);
+            logic.Database.GenericRepository.Insert(new AiScheduleDto { IdEmployee = employee.IdEmployees, IdSchedule = schedule.IdSchedules, Date = day });
+            TaskMovements(logic, employee, code, day, (8, Start), (9, Stop));
+            TaskMovements(logic, employee, code, day.AddDays(1), (8, Start), (8.5, Stop));
+            var all = logic.ReportsManager.TaskManagement.GetEmployeeTaskManagementReport(new List<Guid> { employee.IdEmployees }, day, day.AddDays(1).GetEndDay());
+            var unscheduled = logic.ReportsManager.TaskManagement.GetEmployeeTaskManagementWithoutScheduleReport(new List<Guid> { employee.IdEmployees }, day, day.AddDays(1).GetEndDay());
+            Assert.Equal((90, 30), (all.Rows.Single().Minutes, unscheduled.Rows.Single().Minutes));
+        }
+
+        /// <summary>Behind the module check, the daily summary: a row a day with the task starts and stops, their hours and tasks, an open start marked as error.</summary>
+        [Fact]
+        public void DailySummaryGivesTheDaysTaskMovementsBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ReportTaskManagementDayResume.aspx").Html);
+            var logic = NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            var (db, sector, task, machine, employee) = NewSectorWithTask(logic);
+            var t = db.getTaskManagementById(task).Rows[0];
+            DateTime day = new DateTime(2026, 8, 17);
+            TaskMovements(logic, employee, t["code"].ToString(), day, (8, Start), (10.5, Stop), (14, Start));
+            TaskMovements(logic, employee, t["code"].ToString(), day.AddDays(1), (8, Start), (9, Stop));
+            var result = new DataTable();
+            Reporting.logicReportTaskManagementDayResume.ConsultData(logic, "'" + employee.IdEmployees + "'", day, day, ref result);
+            var row = result.Rows.Cast<DataRow>().Single();
+            Assert.Equal(("17-08-2026", "08:00", "10:30", "14:00", "02:30", t["code"] + " - " + t["name"], "1", employee.IdEmployees.ToString()),
+                (row["date"], row["movEntry1"], row["movExit1"], row["movEntry2"], row["efectiveHours"], row["extraInfo"], row["hasErrors"], row["idEmployees"]));
+            var employees = new DataTable();
+            employees.Columns.Add("idEmployee");
+            var report = new XtraReportReportTaskManagementDayResume(logic);
+            report.addData(employees, result, day, day, "ACME", "Daily summary", false);
+            Assert.Contains(t["name"].ToString(), ReportText(report));
+        }
+
+        /// <summary>Behind the module check, the hours per employee, department and cost centre: the task time converted by the task's index (manual: times the value; days: a day of value hours), with its cost centre and the total.</summary>
+        [Fact]
+        public void HoursByDepartmentAndCostCenterConvertTheTimeByTheTaskIndexBehindTheModuleCheck()
+        {
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ReportTaskManagementByDepartment.aspx").Html);
+            var logic = NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            var db = logic.DbMethods;
+            EmployeeDto employee = NewEmployee(logic);
+            string tag = new Random().Next(100000, 999999).ToString(), costCenter = Guid.NewGuid().ToString();
+            logic.Database.GenericRepository.Execute("INSERT INTO CostCenter (IdCostCenter, Code, Name) VALUES (@id, @tag, @name)", new { id = Guid.Parse(costCenter), tag, name = "CC " + tag });
+            db.AddOrUpdateTaskManagement("-1", "M" + tag, "Manual " + tag, "", 1, "", "", "", "", 1, 2, 0, 1.5, costCenter, "", "", DateTime.Now, "", "", null, "");
+            db.AddOrUpdateTaskManagement("-1", "D" + tag, "Days " + tag, "", 1, "", "", "", "", 1, 2, 1, 8, costCenter, "", "", DateTime.Now, "", "", null, "");
+            Assert.Equal("CC " + tag, db.getAllTaskManagement(tag, false, "", true).Rows[0]["costCenter"]);
+            DateTime day = new DateTime(2026, 8, 24);
+            TaskMovements(logic, employee, "M" + tag, day, (8, Start), (10, Stop));
+            TaskMovements(logic, employee, "D" + tag, day, (11, Start), (12, Stop));
+            var costCenters = new Dictionary<string, Tuple<string, string>> { [costCenter] = Tuple.Create("CC " + tag, "'M" + tag + "', 'D" + tag + "'") };
+            Reporting.logicReportTaskManagementByDepartment.ConsultData(logic, costCenters, new System.Collections.ArrayList(), "'" + employee.IdEmployees + "'", "'M" + tag + "', 'D" + tag + "'",
+                day, day, out DataTable result, out DataTable employees, out int total);
+            Assert.Equal(new[] { "M" + tag + " 180 True CC " + tag, "D" + tag + " 480 True CC " + tag }, result.Rows.Cast<DataRow>().Select(r => r["code"] + " " + r["efectiveMinutes"] + " " + r["converted"] + " " + r["costCenter"]));
+            Assert.Equal((660, employee.Name), (total, employees.Rows.Cast<DataRow>().Single()["name"]));
+            var report = new XtraReportTaskManagementByDepartment(logic);
+            report.addData(employees, result, total, day, day, "Hours", false);
+            Assert.Contains("11:00", ReportText(report));
         }
     }
 }

@@ -407,9 +407,10 @@ namespace DataLayer.Sql
 
         #region TaskManagement
 
-        /// <summary>The tasks whose code or name holds filter, the disabled ones too when showDisabled, by code.</summary>
+        /// <summary>The tasks whose code or name holds filter, the disabled ones too when showDisabled, by code, with the name of their cost centre (costCenter).</summary>
         public DataTable getAllTaskManagement(string filter, bool showDisabled, string idUsers, bool isPortal, bool bGetAllTaskManagementByCostCenter = false, bool bGetAllTaskManagementFavourites = false) =>
-            repository.QueryDataTable("SELECT * FROM TaskManagement WHERE deletedAt IS NULL AND (@showDisabled = 1 OR active = 1) AND (code LIKE @filter OR name LIKE @filter) ORDER BY code",
+            repository.QueryDataTable(@"SELECT t.*, c.name AS costCenter FROM TaskManagement t LEFT JOIN CostCenter c ON c.idCostCenter = t.idCostCenter
+                WHERE t.deletedAt IS NULL AND (@showDisabled = 1 OR t.active = 1) AND (t.code LIKE @filter OR t.name LIKE @filter) ORDER BY t.code",
                 new { showDisabled = showDisabled ? 1 : 0, filter = "%" + filter + "%" });
 
         /// <summary>Sets the task's active flag (1 enabled, 0 disabled); 0 when done, -1 when not.</summary>

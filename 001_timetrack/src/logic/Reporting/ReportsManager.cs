@@ -9,6 +9,7 @@ namespace time.track.logic.Reporting
             WorkResume = new WorkResumeReport(logic);
             Absence = new AbsenceReport(logic);
             Employee = new EmployeeReport(logic);
+            TaskManagement = new TaskManagementReport(logic);
         }
 
         public ScheduleReport Schedule { get; }

@@ -1,7 +1,10 @@
+using System.Collections.Generic;
+
 namespace time.track.utils.ReportViewModel
 {
+    /// <summary>The hours per task report: a row a task, or a task and employee.</summary>
     public class TaskManagementReportViewModel
     {
-        public int Rows { get; set; }
+        public List<TaskHoursViewModel> Rows { get; set; } = new List<TaskHoursViewModel>();
     }
 }
