@@ -394,6 +394,7 @@ namespace time.track.tests
             var report = new XtraReportTaskManagementByDepartment(logic);
             report.addData(employees, result, total, day, day, "Hours", false);
             Assert.Contains("11:00", ReportText(report));
+            Assert.Contains("Days " + tag, report.ExportToHtmlString());
         }
     }
 }
