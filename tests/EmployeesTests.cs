@@ -708,5 +708,67 @@ namespace time.track.tests
             using (var browser = Admin())
                 Assert.Contains("Created P11", browser.Get("EmployeeList.aspx").Html);
         }
+
+        // The report document's cells, in order, joined by "|".
+        private static string ReportCells(WebSession browser) =>
+            string.Join("|", Regex.Matches(browser.Html, "<div>([^<]*)</div>").Cast<Match>().Select(m => m.Groups[1].Value));
+
+        /// <summary>Contracts that end from today to the end date are listed soonest first; one already ended and one ending later are not.</summary>
+        [Fact]
+        public void ReportEmployeesContractsListsTheContractsEndingByTheEndDate()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, "Contracted P31 " + Guid.NewGuid().ToString("N"), 3101);
+            var contract = new ContractDto { IdContract = Guid.NewGuid(), Name = "Term P31 " + Guid.NewGuid().ToString("N") };
+            logic.Database.AddContractDto(contract);
+            string day(int days) => DateTime.Today.AddDays(days).ToString("dd-MM-yyyy");
+            foreach (int ends in new[] { 20, 10, 400, -5 })
+                logic.Database.GenericRepository.Execute("INSERT INTO EmployeesContracts (IdEmployeesContracts, IdEmployee, IdContract, StartDate, EndDate) VALUES (@Id, @Employee, @Contract, @Start, @End)",
+                    new { Id = Guid.NewGuid(), Employee = employee.IdEmployees, Contract = contract.IdContract, Start = DateTime.Today.AddDays(ends - 300), End = DateTime.Today.AddDays(ends) });
+            using (var browser = Admin())
+            {
+                browser.Get("ReportEmployeesContracts.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", DateTime.Today.AddDays(30).ToString("yyyy-MM-dd")), ("ASPxButtonReport", "Generate"));
+                string report = ReportCells(browser);
+                Assert.Contains("Period: " + DateTime.Today.ToString("dd-MM-yyyy") + " to " + day(30), report);
+                Assert.Matches("3101\\|" + employee.Name + "\\|Department\\|" + contract.Name + "\\|" + day(-290) + "\\|" + day(10) + "\\|3101\\|.*\\|" + day(-280) + "\\|" + day(20), report);
+                Assert.DoesNotContain(day(400), report);
+                Assert.DoesNotContain(day(-5), report);
+            }
+        }
+
+        /// <summary>The end date must be after now (today's date counts as past); employees without a contract ending by then get the no-data alert.</summary>
+        [Fact]
+        public void ReportEmployeesContractsRefusesAPastEndDateAndSaysWhenNoContractEnds()
+        {
+            var logic = Portal.NewLogic();
+            var employee = ("TreeDeps$sel", NewEmployee(logic, "Uncontracted P31", 3102).IdEmployees.ToString());
+            using (var browser = Admin())
+            {
+                browser.Get("ReportEmployeesContracts.aspx").Post(employee, ("ASPxDateEdit1", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxButtonReport", "Generate"));
+                Assert.Equal("The end date of the time period must be greater than the current date", Alert(browser));
+                browser.Post(employee, ("ASPxDateEdit1", DateTime.Today.AddDays(30).ToString("yyyy-MM-dd")), ("ASPxButtonReport", "Generate"));
+                Assert.Equal("There arent data to generate the report", Alert(browser));
+            }
+        }
+
+        /// <summary>Each employee's salary values dated in the chosen month are added up per salary type; the next month's are not.</summary>
+        [Fact]
+        public void ReportEmployeeSalaryAddsUpTheMonthsSalaryPerType()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, "Paid P31 " + Guid.NewGuid().ToString("N"), 3103);
+            foreach (var (type, value, date) in new[] { ("Base", 1000.0, "2025-03-31"), ("Bonus", 150.5, "2025-03-01"), ("Bonus", 49.5, "2025-03-15"), ("Bonus", 950.0, "2025-04-01") })
+                logic.Database.GenericRepository.Execute("INSERT INTO EmployeesSalary (IdEmployeesSalary, IdEmployee, SalaryType, Value, Date) VALUES (@Id, @Employee, @Type, @Value, @Date)",
+                    new { Id = Guid.NewGuid(), Employee = employee.IdEmployees, Type = type, Value = value, Date = DateTime.Parse(date) });
+            using (var browser = Admin())
+            {
+                browser.Get("time/track/ReportEmployeeSalary.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2025-03-20"), ("ASPxButtonReport", "Generate"));
+                string report = ReportCells(browser);
+                Assert.Contains("Month: 03-2025", report);
+                Assert.Contains("3103|" + employee.Name + "|Department|Base|1000,00|3103|" + employee.Name + "|Department|Bonus|200,00|", report);
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2025-05-20"), ("ASPxButtonReport", "Generate"));
+                Assert.Equal("There arent data to generate the report", Alert(browser));
+            }
+        }
     }
 }

@@ -657,6 +657,18 @@ CREATE TABLE EmployeesCareerFunctions (
 );
 GO
 
+CREATE TABLE EmployeesContracts (
+    IdEmployeesContracts uniqueidentifier NOT NULL PRIMARY KEY,
+    EndDate datetime,
+    IdContract uniqueidentifier,
+    IdEmployee uniqueidentifier,
+    StartDate datetime,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
 CREATE TABLE EmployeesDataChanged (
     IdEmployeesDataChanged uniqueidentifier NOT NULL PRIMARY KEY,
     Approved bit,
@@ -803,6 +815,18 @@ CREATE TABLE EmployeesScaleServices (
     IdEmployees uniqueidentifier,
     Id_ScalesServices uniqueidentifier,
     StartDate datetime,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE EmployeesSalary (
+    IdEmployeesSalary uniqueidentifier NOT NULL PRIMARY KEY,
+    Date datetime,
+    IdEmployee uniqueidentifier,
+    SalaryType nvarchar(max),
+    Value float,
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime

@@ -1,0 +1,34 @@
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
+using static time.track.ReportDesign;
+
+namespace time.track
+{
+    partial class EmployeeContractsXtraReport
+    {
+        private void InitializeComponent()
+        {
+            Create(this);
+            TopMargin.HeightF = BottomMargin.HeightF = 10F;
+            Header(ReportHeader, xrPictureBox1, xrLabel_report, xrLabelReportTitle, null);
+            ReportHeader.Controls.Add(Put(xrLabelPeriod, 0F, 80F, 500F, 20F));
+            ReportHeader.HeightF = 105F;
+            PageHeader.Controls.Add(Table(xrTable1, 0F, 8F, Row(xrTableRow1, xrTableCellNumber, xrTableCellName, xrTableCellDepartment, xrTableCellContract, xrTableCellStartDate, xrTableCellEndDate)));
+            PageHeader.HeightF = 25F;
+            Detail.Controls.Add(Table(xrTable2, 0F, 8F, Row(xrTableRow2, xrTableCellNumberValue, xrTableCellNameValue, xrTableCellDepartmentValue, xrTableCellContractValue, xrTableCellStartDateValue, xrTableCellEndDateValue)));
+            xrTableCellNumberValue.Text = "[Number]";
+            xrTableCellNameValue.Text = "[Name]";
+            xrTableCellDepartmentValue.Text = "[DepartmentName]";
+            xrTableCellContractValue.Text = "[Contract]";
+            xrTableCellStartDateValue.Text = "[StartDate]";
+            xrTableCellStartDateValue.TextFormatString = "{0:dd-MM-yyyy}";
+            xrTableCellEndDateValue.Text = "[EndDate]";
+            xrTableCellEndDateValue.TextFormatString = "{0:dd-MM-yyyy}";
+            xrTableCellNameValue.TextAlignment = TextAlignment.MiddleLeft;
+            Fix(120F, xrTableCellNumber, xrTableCellNumberValue, xrTableCellStartDate, xrTableCellStartDateValue, xrTableCellEndDate, xrTableCellEndDateValue);
+            Detail.HeightF = 25F;
+            Footer(PageFooter, xrLine1, xrLabel_DateHour, xrPageInfo1, xrLine2, xrLabel2, xrLabelUsername, xrPageInfo);
+            Bands.AddRange(new Band[] { TopMargin, ReportHeader, PageHeader, Detail, PageFooter, BottomMargin });
+        }
+    }
+}
