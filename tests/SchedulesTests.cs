@@ -670,5 +670,38 @@ namespace time.track.tests
             using (var browser = Admin().Get(page))
                 Assert.Contains("may not exceed the end date", browser.Post((start, "2026-04-30"), (end, "2026-04-01"), (button, "Go")).Html);
         }
+
+        // Effective work, the day resume with package hours and the monthly time sheet: the days of the work resume (logicReportGeneral.ConsultData).
+
+        /// <summary>A day of the work resume as the recalculation leaves it: the clock times, 8 expected hours, the effective hours and the extra ones approved.</summary>
+        private static WorkResumeDto WorkDay(Logic logic, EmployeeDto employee, DateTime day, double[] clocks, double efective)
+        {
+            DateTime zero = SharedUtils.GetMinimunDate();
+            double extra = Math.Max(0, efective - 8);
+            var resume = new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
+                IdSchedules = Oids.idSchedules, M1 = day.AddHours(clocks[0]), M2 = day.AddHours(clocks[1]), M3 = day.AddHours(clocks[2]), M4 = day.AddHours(clocks[3]),
+                MinWorkHours = zero.AddHours(8), EfectiveWorkHours = zero.AddHours(efective), LateTime = zero, ExtraHours = zero.AddHours(extra), ExtraHoursAproved = true,
+                ExtraHoursToDisplay = TimeSpan.FromHours(extra).ToString("hh\\:mm") };
+            logic.Database.GenericRepository.Insert(resume);
+            return resume;
+        }
+
+        [Fact]
+        public void EfectiveWorkShowsTheDaysAndTheSummaryOfAnEmployee()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic, "EW " + Guid.NewGuid().ToString("N"), 9611);
+            WorkDay(logic, employee, new DateTime(2026, 4, 6), new[] { 9, 13, 14, 18.5 }, 8.5);
+            WorkDay(logic, employee, new DateTime(2026, 4, 7), new[] { 8, 12, 13, 17.25 }, 8.25);
+            using (var browser = Open("EfectiveWork.aspx"))
+            {
+                var (tree, start, end) = (("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"));
+                browser.Post(tree, start, end, ("ASPxButtonReport", "See report"));
+                Assert.Matches("(?s)9611 - " + employee.Name + ".*>06-04-2026<.*>09:00<.*>18:30<.*>08:00<.*>08:30<.*>00:30<.*>07-04-2026<.*>17:15<.*>08:15<", browser.Html);
+                browser.Post(tree, start, end, ("ASPxButtonSeeResume", "See summary"));
+                Assert.Matches("(?s)" + employee.Name + "<.*>16:00<.*>16:45<.*>00:45<", browser.Html);
+                Assert.Contains("may not exceed the end date", browser.Post(tree, ("ASPxDateEdit1", "2026-05-01"), end, ("ASPxButtonReport", "See report")).Html);
+            }
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace time.track
     /// totals): the header with logo, title, period and company, the footer, the column heads given by each report, the group
     /// an employee with its day rows, and addData.
     /// </summary>
-    public class XtraReportDayResumePeriod : XtraReport
+    public partial class XtraReportDayResumePeriod : XtraReport
     {
         protected readonly Logic _logic;
         protected TopMarginBand TopMargin;

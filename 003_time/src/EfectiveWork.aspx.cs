@@ -11,6 +11,7 @@ using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
 using Resources = time.track.resources.Resources;
+using Shared = time.track.utils.Shared;
 
 /// <summary>
 /// Report page for actual hours worked; builds the data on each button press and shows one of four

@@ -203,7 +203,7 @@ public class ReportEmployeesDayResumeWithPackageHours : BasePageExtended
             var dataset8X = new DataTable();
             var dataset9X = new DataTable();
 
-            time.track.logic.Reporting.logicReportGeneral.ConsultData(TimeTrackLogic.Logic,
+            Reporting.logicReportGeneral.ConsultData(TimeTrackLogic.Logic,
                                        arrayListIdEmployee,
                                        ASPxDateEdit1.Date,
                                        ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1),

@@ -118,7 +118,7 @@ namespace time.track
                 // dataResult and logEmployees are used on this page.
                 Reporting.logicReportGeneral.ConsultData(TimeTrackLogic.Logic, listEmployees, ASPxDateEdit1.Date, ASPxDateEdit2.Date, TimeTrackLogic.Logic.Parameters.ParametersDto.ShowAbsencesColor, false, false, false, false, false, ref dt_absenceInfo, ref dt_lateInfo, ref logAbsences, ref logRegistries, ref logMovements, ref logEmployees, ref logEmployeeSchedules, ref dataResult, ref lastKnowLocation, ref employeeAccess, ref Phones, false, true, false, false, false, true, true, false);
                 
-                result = dataResult;
+                result = dt_absenceInfo;
                 selectedEmployees = logEmployees;
                
                 // In demo mode an alert warns that the data may not follow the filters, but the
