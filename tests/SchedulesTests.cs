@@ -703,5 +703,80 @@ namespace time.track.tests
                 Assert.Contains("may not exceed the end date", browser.Post(tree, ("ASPxDateEdit1", "2026-05-01"), end, ("ASPxButtonReport", "See report")).Html);
             }
         }
+
+        [Fact]
+        public void MonthlyTimeSheetShowsTheDaysOfAnEmployee()
+        {
+            var logic = Portal.NewLogic();
+            EmployeeDto employee = NewEmployee(logic, "TS " + Guid.NewGuid().ToString("N"), 9613);
+            WorkDay(logic, employee, new DateTime(2026, 4, 6), new[] { 9, 13, 14, 18.0 }, 8);
+            WorkDay(logic, employee, new DateTime(2026, 4, 8), new[] { 8.5, 12.5, 13.5, 17.5 }, 8);
+            using (var browser = Open("time/track/ReportMonthlyTimeSheet.aspx"))
+            {
+                var (tree, end) = (("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit2", "2026-04-30"));
+                browser.Post(tree, ("ASPxDateEdit1", "2026-04-01"), end, ("ASPxButtonReport", "See report"));
+                Assert.Matches("(?s)9613 - " + employee.Name + ".*>06-04-2026<.*>09:00<.*>18:00<.*>08-04-2026<.*>08:30<.*>17:30<.*>Employee:<", browser.Html);
+                Assert.Contains("may not exceed the end date", browser.Post(tree, ("ASPxDateEdit1", "2026-05-01"), end, ("ASPxButtonReport", "See report")).Html);
+            }
+        }
+
+        /// <summary>The work resume of one employee as the pages ask it: the day table and the employees (and the totals when getResume).</summary>
+        private static (DataTable days, DataTable employees, DataTable totals) WorkResumeTables(Logic logic, EmployeeDto employee, bool details, bool byType)
+        {
+            DataTable days = null, employees = null, totals = null, other = null;
+            Reporting.logicReportGeneral.ConsultData(logic, new System.Collections.ArrayList { employee.IdEmployees.ToString() }, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30),
+                false, false, false, false, details, false, ref days, ref other, ref other, ref other, ref other, ref employees, ref other, ref other, ref other, ref other, ref totals,
+                false, byType, false, false, false, byType, false, byType);
+            return (days, employees, totals);
+        }
+
+        /// <summary>The page stays behind its module check (no licence here); its job is tried through the calls it makes after the check.</summary>
+        [Fact]
+        public void DayResumeWithPackageHoursBehindTheModuleCheck()
+        {
+            var logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" }, Role = new RoleDto() };
+            EmployeeDto employee = NewEmployee(logic, "PH " + Guid.NewGuid().ToString("N"), 9612);
+            logic.AuxiliarTables.Employees.Add(employee);
+            foreach (var (day, package) in new[] { (new DateTime(2026, 4, 6), 30f), (new DateTime(2026, 4, 7), -15f) })
+            {
+                WorkDay(logic, employee, day, new[] { 9, 13, 14, 18.5 }, 8.5);
+                logic.Database.GenericRepository.Insert(new HourPackageResumeDto { IdHoursPackageResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, Day = day.Day, Month = 4, Year = 2026, Total = package, Approved = true });
+            }
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored, ApprovedBySuperior, Justification) VALUES (@Id, @Employee, @Date, 0, 1, @Text)",
+                new { Id = Guid.NewGuid(), Employee = employee.IdEmployees, Date = new DateTime(2026, 4, 7, 8, 0, 0), Text = "Doctor" });
+            var (days, employees, _) = WorkResumeTables(logic, employee, true, false);
+            var report = new EmplDayResumeMovsWithPackageHoursAndMovsDetailsXtraReport(logic);
+            report.addData(employees, days, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "Company", "", false);
+            Assert.Matches("(?s)9612 - " + employee.Name + ".*>06-04-2026<.*>18:30<.*>00:30<.*>00:15<.*>00:15<.*>07-04-2026<.*>-00:15<.*>00:15<.*>Doctor; <", report.ExportToHtmlString());
+            using (var browser = Admin())
+                Assert.Contains("Module not purchased", browser.Get("ReportEmployeesDayResumeWithPackageHours.aspx").Html);
+        }
+
+        /// <summary>
+        /// The summary sums the days' expected, effective and extra hours and, in hours, the extra hours by type (as entered); the columns by type
+        /// show each day's quantity weighed by its type's factor.
+        /// </summary>
+        [Fact]
+        public void EfectiveWorkSummaryAndExtraHoursByType()
+        {
+            var logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" }, Role = new RoleDto() };
+            EmployeeDto employee = NewEmployee(logic, "XT " + Guid.NewGuid().ToString("N"), 9614);
+            logic.AuxiliarTables.Employees.Add(employee);
+            WorkResumeDto sunday = WorkDay(logic, employee, new DateTime(2026, 4, 5), new[] { 9, 13, 14, 19.0 }, 9);
+            WorkDay(logic, employee, new DateTime(2026, 4, 6), new[] { 9, 13, 14, 18.0 }, 8);
+            foreach (var (type, quantity) in new[] { (Oids.idTypeExtraHoursSundays, 1m), (Oids.idTypeExtraHoursNocturnal, 1.5m) })
+                logic.Database.GenericRepository.Insert(new ExtraHourDto { IdExtraHours = Guid.NewGuid(), IdEmployee = employee.IdEmployees, StartDate = sunday.Date.AddHours(18),
+                    EndDate = sunday.Date.AddHours(19), IdTypeExtraHours = type, IdWorkResume = sunday.IdWorkResume, Quantity = quantity });
+            logic.AuxiliarTables.TypeExtraHours.Single(t => t.IdTypeExtraHours == Oids.idTypeExtraHoursSundays).Factor = 2;
+            var (days, employees, totals) = WorkResumeTables(logic, employee, false, true);
+            var byType = new XtraReportEfectiveWorkWithParamExtraHours(logic);
+            byType.addData(employees, days, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "", false);
+            Assert.Matches("(?s)>05-04-2026<.*>19:00<.*>09:00<.*>01:00<.*>00:00<.*>00:00<.*>02:00<.*>00:00<.*>00:00<.*>06-04-2026<", byType.ExportToHtmlString());
+            var resume = new XtraReportEfectiveWorkWithResume(logic);
+            resume.addData(employees, days, totals, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "", false);
+            Assert.Matches("(?s)>06-04-2026<.*>16:00<.*>17:00<.*>01:00<.*>0<.*>0<.*>0<.*>0<.*>1<.*>0<.*>1.5<", resume.ExportToHtmlString());
+        }
     }
 }
