@@ -14,7 +14,7 @@ namespace time.track
 
         /// <summary>The name of an extra-hour type (TypeExtraHours' description), the head of its column.</summary>
         protected string ExtraHourTypeName(Guid idTypeExtraHours) =>
-            _logic.AuxiliarTables.TypeExtraHours.FirstOrDefault(t => t.IdTypeExtraHours == idTypeExtraHours)?.Description;
+            _logic.AuxiliarTables.TypeExtraHours.First(t => t.IdTypeExtraHours == idTypeExtraHours).Description;
 
         /// <summary>The totals' columns, as the work resume's totals name them.</summary>
         protected static readonly string[] ResumeFields = { "expected", "efective", "extra", "totalLate", "totalInjustified", "totalExtraHours1",

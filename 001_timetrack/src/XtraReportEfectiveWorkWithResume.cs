@@ -29,9 +29,9 @@ namespace time.track
         private void GroupFooter1_BeforePrint(object sender, CancelEventArgs e)
         {
             string idEmployee = Convert.ToString(((DataRowView)GetCurrentRow())["idEmployee"]);
-            DataRow totals = _resume?.Rows.Cast<DataRow>().FirstOrDefault(row => Convert.ToString(row["idEmployee"]) == idEmployee);
+            DataRow totals = _resume.Rows.Cast<DataRow>().First(row => Convert.ToString(row["idEmployee"]) == idEmployee);
             foreach (XRTableCell cell in xrTableRowResume.Cells)
-                cell.Text = totals == null ? "" : Convert.ToString(totals[cell.Name]);
+                cell.Text = Convert.ToString(totals[cell.Name]);
         }
 
         /// <summary>Lays out the days and keeps the totals (a row an employee) for the footers.</summary>
