@@ -721,10 +721,10 @@ namespace time.track.tests
         }
 
         /// <summary>The work resume of one employee as the pages ask it: the day table and the employees (and the totals when getResume).</summary>
-        private static (DataTable days, DataTable employees, DataTable totals) WorkResumeTables(Logic logic, EmployeeDto employee, bool details, bool byType)
+        private static (DataTable days, DataTable employees, DataTable totals) WorkResumeTables(Logic logic, EmployeeDto employee, bool details, bool byType, EmployeeDto second = null)
         {
             DataTable days = null, employees = null, totals = null, other = null;
-            Reporting.logicReportGeneral.ConsultData(logic, new System.Collections.ArrayList { employee.IdEmployees.ToString() }, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30),
+            Reporting.logicReportGeneral.ConsultData(logic, new System.Collections.ArrayList(new[] { employee, second }.Where(e => e != null).Select(e => e.IdEmployees.ToString()).ToList()), new DateTime(2026, 4, 1), new DateTime(2026, 4, 30),
                 false, false, false, false, details, false, ref days, ref other, ref other, ref other, ref other, ref employees, ref other, ref other, ref other, ref other, ref totals,
                 false, byType, false, false, false, byType, false, byType);
             return (days, employees, totals);
@@ -743,8 +743,8 @@ namespace time.track.tests
                 WorkDay(logic, employee, day, new[] { 9, 13, 14, 18.5 }, 8.5);
                 logic.Database.GenericRepository.Insert(new HourPackageResumeDto { IdHoursPackageResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, Day = day.Day, Month = 4, Year = 2026, Total = package, Approved = true });
             }
-            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored, ApprovedBySuperior, Justification) VALUES (@Id, @Employee, @Date, 0, 1, @Text)",
-                new { Id = Guid.NewGuid(), Employee = employee.IdEmployees, Date = new DateTime(2026, 4, 7, 8, 0, 0), Text = "Doctor" });
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored, ApprovedBySuperior, Justification) VALUES (@Id, @Employee, @Date, 0, 1, @Text), (@Id2, @Employee, @Date2, 0, 1, NULL)",
+                new { Id = Guid.NewGuid(), Employee = employee.IdEmployees, Date = new DateTime(2026, 4, 7, 8, 0, 0), Text = "Doctor", Id2 = Guid.NewGuid(), Date2 = new DateTime(2026, 4, 6, 8, 0, 0) });
             var (days, employees, _) = WorkResumeTables(logic, employee, true, false);
             var report = new EmplDayResumeMovsWithPackageHoursAndMovsDetailsXtraReport(logic);
             report.addData(employees, days, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "Company", "", false);
@@ -770,7 +770,13 @@ namespace time.track.tests
                 logic.Database.GenericRepository.Insert(new ExtraHourDto { IdExtraHours = Guid.NewGuid(), IdEmployee = employee.IdEmployees, StartDate = sunday.Date.AddHours(18),
                     EndDate = sunday.Date.AddHours(19), IdTypeExtraHours = type, IdWorkResume = sunday.IdWorkResume, Quantity = quantity });
             logic.AuxiliarTables.TypeExtraHours.Single(t => t.IdTypeExtraHours == Oids.idTypeExtraHoursSundays).Factor = 2;
-            var (days, employees, totals) = WorkResumeTables(logic, employee, false, true);
+            // Another employee's extra hours stay out of this one's totals.
+            EmployeeDto other = NewEmployee(logic, "XU " + Guid.NewGuid().ToString("N"), 9615);
+            logic.AuxiliarTables.Employees.Add(other);
+            logic.Database.GenericRepository.Insert(new ExtraHourDto { IdExtraHours = Guid.NewGuid(), IdEmployee = other.IdEmployees, StartDate = sunday.Date.AddHours(18),
+                EndDate = sunday.Date.AddHours(19), IdTypeExtraHours = Oids.idTypeExtraHoursNocturnal, IdWorkResume = WorkDay(logic, other, sunday.Date, new[] { 9, 13, 14, 19.0 }, 9).IdWorkResume, Quantity = 2 });
+            var (days, employees, totals) = WorkResumeTables(logic, employee, false, true, other);
+            Assert.Equal(new[] { "1.5", "2" }, totals.Rows.Cast<DataRow>().Select(r => r["totalNocturnal"]));
             var byType = new XtraReportEfectiveWorkWithParamExtraHours(logic);
             byType.addData(employees, days, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "", false);
             Assert.Matches("(?s)>05-04-2026<.*>19:00<.*>09:00<.*>01:00<.*>00:00<.*>00:00<.*>02:00<.*>00:00<.*>00:00<.*>06-04-2026<", byType.ExportToHtmlString());

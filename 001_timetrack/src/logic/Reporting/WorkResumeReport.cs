@@ -890,7 +890,7 @@ namespace time.track.logic.Reporting {
 								totalLate += new TimeSpan(absence.Absence.Hours, absence.Absence.Minutes, 0);
 							}
 						}
-						foreach (var extraHourDto in extraHoursDto) {
+						foreach (var extraHourDto in extraHoursDto.Where(x => x.IdEmployee == idEmployee)) {
 							var quantity = extraHourDto.Quantity;
 							var factor = pLogic.AuxiliarTables?.TypeExtraHours?.FirstOrDefault(x => x.IdTypeExtraHours == extraHourDto.IdTypeExtraHours)?.Factor ?? 0;
 							// The factor is tested before the type, so a Sunday, holiday or

@@ -41,7 +41,7 @@ namespace time.track.logic.Dtos
         public int InsertType { get; set; }
         public bool IsAccessMoviment { get; set; }
         public bool IsTimeMoviment { get; set; }
-        public string Justification { get; set; }
+        public string Justification { get; set; } = string.Empty;
         public string JustificationObs { get; set; }
         public double? Latitude { get; set; }
         public double? Longitude { get; set; }
