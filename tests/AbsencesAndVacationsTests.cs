@@ -542,5 +542,105 @@ namespace time.track.tests
             Assert.True(absence.Approved);
             Assert.Equal("Ausência aprovada ", absence.Justify);
         }
+
+        // ---- The vacation map (TimeTrackPortalNov20/Vacations.aspx) ----
+
+        /// <summary>An employee with a daily plan on the given days: the map books only days that have a schedule.</summary>
+        static EmployeeDto MapEmployee(Logic logic, params DateTime[] planned)
+        {
+            var employee = AddEmployee(logic);
+            var hour = SharedUtils.GetMinimunDate();
+            var schedule = new ScheduleDto { Name = "VM " + Guid.NewGuid().ToString("N").Substring(0, 6), EntryHour = hour.AddHours(9), ExitHour = hour.AddHours(18), HourToChangeDay = hour.AddHours(4) };
+            logic.Database.GenericRepository.Insert(schedule);
+            foreach (var day in planned)
+                logic.Database.GenericRepository.Insert(new AiScheduleDto { IdEmployee = employee.IdEmployees, IdSchedule = schedule.IdSchedules, Date = day });
+            return employee;
+        }
+
+        /// <summary>The employee's map of Thursday's year, opened as the alerts' and approvals' links open it.</summary>
+        static WebSession OpenMap(EmployeeDto employee) => Open("AbsencesVacations/Vacations.aspx?idEmployee=" + employee.IdEmployees + "&year=" + Year);
+
+        /// <summary>Thursday's month field as the page's script writes it ("c ," a day), the days from Thursday on given their codes ('.' keeps one).</summary>
+        static (string, string) MapMonth(WebSession browser, string fromThursday)
+        {
+            string name = "ASPxTextBoxMonth" + Thursday.Month + "Vacations";
+            var codes = Regex.Match(browser.Html, name + "\" type=\"text\" value=\"([^\"]*)\"").Groups[1].Value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int day = 0; day < fromThursday.Length; day++)
+                if (fromThursday[day] != '.')
+                    codes[Thursday.Day - 1 + day] = fromThursday[day].ToString();
+            return (name, string.Concat(codes.Select(c => c + " ,")));
+        }
+
+        static List<VacationDto> Vacations(Logic logic, EmployeeDto employee) =>
+            logic.Database.GetVacationListDto(new List<Guid> { employee.IdEmployees }, new DateTime(Year, 1, 1), new DateTime(Year, 12, 31), 0).OrderBy(v => v.StartDate).ToList();
+
+        [Fact]
+        public void VacationsMapBooksTheMarkedDaysAndDropsADayUnmarked()
+        {
+            var logic = Portal.NewLogic();
+            var employee = MapEmployee(logic, Thursday, Thursday.AddDays(1), Thursday.AddDays(4));
+            AddVacations(logic, employee.IdEmployees, false, Thursday.AddDays(5));
+            using (var browser = OpenMap(employee))
+            {
+                Assert.Contains(">Tue FM<", browser.Html);
+                browser.Post(MapMonth(browser, "33..31"), ("ButtonSave", "Save"));
+                Assert.Contains("Successfully saved vacations", browser.Html);
+                Assert.Equal(new[] { "Thu FM", "Fri FM", "Mon FM" }, Regex.Matches(browser.Html, ">(\\w+ FM)<").Cast<Match>().Select(m => m.Groups[1].Value));
+            }
+            Assert.Equal(new[] { Thursday, Thursday.AddDays(1), Thursday.AddDays(4) }, Vacations(logic, employee).Select(v => v.StartDate));
+            Assert.All(Vacations(logic, employee), v => Assert.Equal((1f, false, Oids.idVacationsDay), (v.NumberDays, v.Approved, v.TypeVacation)));
+        }
+
+        [Fact]
+        public void VacationsMapApprovesTheBookedDaysAndCountsThemUsed()
+        {
+            var logic = Portal.NewLogic();
+            var employee = MapEmployee(logic, Thursday, Thursday.AddDays(1));
+            using (var browser = OpenMap(employee))
+            {
+                browser.Post(MapMonth(browser, "33"), ("ButtonSave", "Save"));
+                Assert.Matches("ASPxLabelTotalVacationsMarked\">2<", browser.Html);
+                browser.Post(MapMonth(browser, "22"), ("ButtonSave", "Save"));
+                Assert.Matches("ASPxLabelTotalVacationsApproved\">2<", browser.Html);
+                Assert.Matches("ASPxLabelVacationsAvailable\">20<", browser.Html);
+            }
+            Assert.All(Vacations(logic, employee), v => Assert.True(v.Approved && v.ApprovedBySuperior));
+            Assert.Equal(2, logic.Database.GetVacationResumeDtoByEmployeeAndYear(employee.IdEmployees, Year).Used);
+        }
+
+        [Fact]
+        public void VacationsMapRefusesADayNotAllowedAndADayWithoutSchedule()
+        {
+            var logic = Portal.NewLogic();
+            var employee = MapEmployee(logic, Thursday.AddDays(4));
+            logic.Database.AddEmployeeNotAllowVacationDto(new EmployeeNotAllowVacationDto { IdEmployeesNotAllowVacations = Guid.NewGuid(), IdEmployees = employee.IdEmployees, StartDate = Thursday.AddDays(4), EndDate = Thursday.AddDays(4).GetEndDay() });
+            using (var browser = OpenMap(employee))
+            {
+                browser.Post(MapMonth(browser, "....3"), ("ButtonSave", "Save"));
+                Assert.Contains("Vactions days not allowed", browser.Html);
+                browser.Post(MapMonth(browser, "3"), ("ButtonSave", "Save"));
+                Assert.Contains("not saved because they have not associated schedule", browser.Html);
+            }
+            Assert.Empty(Vacations(logic, employee));
+        }
+
+        [Fact]
+        public void VacationsMapShowsAnAbsenceOfItsReasonsAndCountsThoseDiscounted()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var shown = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "VM shown", Code = "VMS", Abbreviation = "VMa", BackColor = "#112233", ShowInVacations = 1 };
+            var discounted = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "VM discounted", Code = "VMD", DiscountFromVacations = 1 };
+            logic.Database.GenericRepository.Insert(shown);
+            logic.Database.GenericRepository.Insert(discounted);
+            AddAbsence(logic, employee.IdEmployees, shown.IdReasons, Thursday.AddDays(1), Thursday.AddDays(1).GetEndDay());
+            AddAbsence(logic, employee.IdEmployees, discounted.IdReasons, Thursday.AddDays(4), Thursday.AddDays(4).GetEndDay());
+            AddAbsence(logic, employee.IdEmployees, discounted.IdReasons, Thursday.AddDays(5), Thursday.AddDays(5).GetEndDay(), approved: false);
+            using (var browser = OpenMap(employee))
+            {
+                Assert.Matches("background-color:#112233;[^>]*>Fri VMa<", browser.Html);
+                Assert.Matches("ASPxLabelNumberAbsences\">1<", browser.Html);
+            }
+        }
     }
 }

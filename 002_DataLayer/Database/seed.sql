@@ -237,6 +237,8 @@ INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('66ab753a-cdd0-42e3
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('4db7e0f5-1d8a-49c2-a2a2-b97ee1432d58', 'timetrack Portal Approve Older Vacations', GETDATE()); -- idFunctionstimetrackPortalApproveOlderVacations
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('fa52f87d-3785-471e-98c8-b45681c77a8a', 'timetrack Portal Approve Personal Info', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfo
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('e0a54ac2-2724-4c9a-8ae3-30ce75b42f43', 'timetrack Portal Approve Personal Info Administrator', GETDATE()); -- idFunctionstimetrackPortalApprovePersonalInfoAdministrator
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6ed1555a-481d-41e7-aee1-a5eea3c4b170', 'timetrack Portal Mark Vacations', GETDATE()); -- MARK_VACATIONS (Vacations.aspx)
+INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6ed1555a-481d-41e7-aee1-a5eea3c4b171', 'timetrack Portal Unmark Vacations', GETDATE()); -- UNMARK_VACATIONS (Vacations.aspx)
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('6ed1555a-481d-41e7-aee1-a5eea3c4b175', 'timetrack Portal Approve Vacations Admin', GETDATE()); -- idFunctionstimetrackPortalApproveVacationsAdmin
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('20eaac80-edac-4686-a174-75f7178d4731', 'timetrack Portal Change Work Plan', GETDATE()); -- idFunctionstimetrackPortalChangeWorkPlan
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('cf292edb-87f7-45db-89b5-548080802a61', 'timetrack Portal Configurations Alerts Create', GETDATE()); -- idFunctionstimetrackPortalConfigurationsAlertsCreate

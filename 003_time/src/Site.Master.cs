@@ -217,6 +217,7 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentTime", Id = "ApproveMovementsAdministrator", Text = () => Resx.ApproveMovementsAdministrator, Url = "~/ApproveMovimentsAdmin.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveMovimentsAdmin },
         new MenuItem { Parent = "ParentTime", Id = "AllMovements", Text = () => Resx.AllMovements, Url = "~/AllMovements.aspx" },
         new MenuItem { Parent = "ParentAbsencesVacations", Id = "Absences", Text = () => Resx.Absences, Url = "~/FormNewAbsences.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalAbsencesCreate },
+        new MenuItem { Parent = "ParentAbsencesVacations", Id = "Vacations", Text = () => Resx.Vacations, Url = "~/AbsencesVacations/Vacations.aspx" },
         new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveVacation", Text = () => Resx.ApproveVacation, Url = "~/WorkFlow_AprovVac.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalVacationsApproveGroup },
         new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveVacationsAdministrator", Text = () => Resx.ApproveVacationsAdministrator, Url = "~/ApproveVacationsAdmin.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveVacationsAdmin },
         new MenuItem { Parent = "ParentAbsencesVacations", Id = "ApproveAbsencesAdministrator", Text = () => Resx.ApproveAbsencesAdministrator, Url = "~/ApproveAbsencesAdmin.aspx", Function = time.track.logic.Oids.idFunctionstimetrackPortalApproveAbsences },

@@ -471,9 +471,9 @@ namespace DataLayer.Sql
             repository.Execute($"UPDATE {Table<VacationDto>()} SET DeletedAt = @Now WHERE IdVacations = @Id AND IdEmployees = @IdEmployee",
                 new { Now = DateTime.Now, Id = Guid.Parse(idVacation), IdEmployee = Guid.Parse(idEmployee) });
 
-        /// <summary>The employee's vacation resume of the year: idVacationsResume, total, used, older, code, notes.</summary>
+        /// <summary>The employee's vacation resume of the year: idVacationsResume, year, total, used, older, olderApproved, code, notes.</summary>
         public DataTable GetEmployeeYearVacationsResume(string idEmployee, int year) =>
-            repository.QueryDataTable($@"SELECT IdVacationsResume AS idVacationsResume, Total AS total, Used AS used, Older AS older, Code AS code, Notes AS notes
+            repository.QueryDataTable($@"SELECT IdVacationsResume AS idVacationsResume, Year AS year, Total AS total, Used AS used, Older AS older, OlderApproved AS olderApproved, Code AS code, Notes AS notes
                 FROM {Table<VacationResumeDto>()} WHERE DeletedAt IS NULL AND IdEmployee = @IdEmployee AND Year = @Year", new { IdEmployee = Guid.Parse(idEmployee), Year = year });
 
         /// <summary>Writes the vacation resume's figures; the rows changed.</summary>

@@ -15,6 +15,8 @@ using System.Web;
 using System.Web.UI;
 using System.Net.Mime;
 using Shared = time.track.utils.Shared;
+using SharedUtils = time.track.logic.SharedUtils;
+using Resources = time.track.resources.Resources;
 
 namespace TimeTrackPortalNov20
 {

@@ -103,7 +103,7 @@ namespace DevExpress.Web
         public GridViewDataColumn DataColumn { get; }
         public int VisibleIndex { get; }
         public object KeyValue => grid.GetRowKey(VisibleIndex);
-        public object CellValue => grid.GetRowValues(VisibleIndex, DataColumn.FieldName);
+        public object CellValue => grid.GetRowValues(VisibleIndex, DataColumn.FieldName) ?? (grid.IsDataRow(VisibleIndex) ? DBNull.Value : null);
         public object GetValue(string fieldName) => grid.GetRowValues(VisibleIndex, fieldName);
     }
 

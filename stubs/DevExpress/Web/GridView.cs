@@ -169,6 +169,10 @@ namespace DevExpress.Web
             return fieldNames.Select(f => Value(r, f)).ToArray();
         }
 
+        // A row of a DataTable or DataView (whose empty cells are DBNull, as DevExpress gives them in the cell events).
+        internal bool IsDataRow(int visibleIndex) =>
+            visibleIndex >= 0 && visibleIndex < rows.Count && (rows[visibleIndex].Item is System.Data.DataRowView || rows[visibleIndex].Item is System.Data.DataRow);
+
         public object GetRowKey(int visibleIndex) =>
             string.IsNullOrEmpty(KeyFieldName) ? (object)visibleIndex : GetRowValues(visibleIndex, KeyFieldName.Split(';'));
 
