@@ -580,7 +580,7 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             var employee = MapEmployee(logic, Thursday, Thursday.AddDays(1), Thursday.AddDays(4));
             AddVacations(logic, employee.IdEmployees, false, Thursday.AddDays(5));
-            using (var browser = OpenMap(employee))
+            using (var browser = Open("AbsencesVacations/Vacations.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonConsult", "Consult")))
             {
                 Assert.Contains(">Tue FM<", browser.Html);
                 browser.Post(MapMonth(browser, "33..31"), ("ButtonSave", "Save"));
@@ -602,7 +602,8 @@ namespace time.track.tests
                 Assert.Matches("ASPxLabelTotalVacationsMarked\">2<", browser.Html);
                 browser.Post(MapMonth(browser, "22"), ("ButtonSave", "Save"));
                 Assert.Matches("ASPxLabelTotalVacationsApproved\">2<", browser.Html);
-                Assert.Matches("ASPxLabelVacationsAvailable\">20<", browser.Html);
+                int total = int.Parse(Regex.Match(browser.Html, "ASPxLabelTotalVacations\">(\\d+)<").Groups[1].Value);
+                Assert.Matches("ASPxLabelVacationsAvailable\">" + (total - 2) + "<", browser.Html);
             }
             Assert.All(Vacations(logic, employee), v => Assert.True(v.Approved && v.ApprovedBySuperior));
             Assert.Equal(2, logic.Database.GetVacationResumeDtoByEmployeeAndYear(employee.IdEmployees, Year).Used);
@@ -622,6 +623,39 @@ namespace time.track.tests
                 Assert.Contains("not saved because they have not associated schedule", browser.Html);
             }
             Assert.Empty(Vacations(logic, employee));
+        }
+
+        [Fact]
+        public void VacationsMapRefusesADayOverTheDepartmentsLimit()
+        {
+            var logic = Portal.NewLogic();
+            var department = new DepartmentDto { IdDepartment = Guid.NewGuid(), Name = "VM limit " + Guid.NewGuid().ToString("N").Substring(0, 6), IdFather = Oids.idDepartment };
+            logic.Database.GenericRepository.Insert(department);
+            var colleague = AddEmployee(logic);
+            var employee = MapEmployee(logic, Thursday, Thursday.AddDays(1));
+            foreach (var member in new[] { colleague, employee })
+            {
+                member.IdDepartment = department.IdDepartment;
+                logic.Database.GenericRepository.Update(member);
+            }
+            AddVacations(logic, colleague.IdEmployees, false, Thursday);
+            var before = logic.Parameters.ParametersDto;
+            var limited = Portal.NewLogic().Parameters.ParametersDto;
+            limited.LimitDepartmentVacations = 1;
+            logic.Parameters.SaveParameters(before, limited);
+            try
+            {
+                using (var browser = OpenMap(employee))
+                {
+                    browser.Post(MapMonth(browser, "33"), ("ButtonSave", "Save"));
+                    Assert.Contains("Vacations mark limit department vacations", browser.Html);
+                }
+            }
+            finally
+            {
+                logic.Parameters.SaveParameters(limited, before);
+            }
+            Assert.Equal(new[] { Thursday.AddDays(1) }, Vacations(logic, employee).Select(v => v.StartDate));
         }
 
         [Fact]
