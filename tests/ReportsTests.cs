@@ -535,5 +535,125 @@ namespace time.track.tests
                 Assert.Contains("The start date may not exceed the end date", browser.Post(("ASPxDateEdit1", "2026-05-01"), ("ASPxButtonConsult", "Consult")).Html);
             }
         }
+
+        /// <summary>An employee with work resume days the test makes (hours): clocked 09:00-13:00, 14:00-18:00 moved by the late and extra hours.</summary>
+        private static EmployeeDto DayResumeEmployee(Logic logic, params (DateTime day, double extra, double late, bool fault)[] days)
+        {
+            EmployeeDto employee = NewEmployee(logic, "Day " + Guid.NewGuid().ToString("N"), 9511);
+            DateTime zero = SharedUtils.GetMinimunDate();
+            foreach (var (day, extra, late, fault) in days)
+                logic.Database.GenericRepository.Insert(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
+                    M1 = day.AddHours(9 + late), M2 = day.AddHours(13), M3 = day.AddHours(14), M4 = day.AddHours(18 + extra), MinWorkHours = zero.AddHours(8), EfectiveWorkHours = zero.AddHours(8 + extra - late),
+                    FullEfectiveWorkHours = zero.AddHours(8 + extra - late), LateTime = zero.AddHours(late), ExtraHours = zero.AddHours(extra), ExtraHoursAproved = true,
+                    ExtraHoursToDisplay = SharedUtils.HoursToHourFormat(extra), Fault = fault, NightWork = zero.AddHours(extra) });
+            return employee;
+        }
+
+        /// <summary>The day-resume page's report for the employee over May 2026, as text (tags left out).</summary>
+        private static string DayResumeReport(string page, EmployeeDto employee, params (string, string)[] inputs)
+        {
+            using (var browser = Open(page))
+                return Regex.Replace(Regex.Replace(browser.Post(new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-05-01"), ("ASPxDateEdit2", "2026-05-31"),
+                    ("ASPxButtonReport", "See report") }.Concat(inputs).ToArray()).Html, "<[^>]+>", " "), "\\s+", " ");
+        }
+
+        private static readonly DateTime May4 = new DateTime(2026, 5, 4);
+
+        [Fact]
+        public void DayResumeReportsEachDayWithItsHoursAndTheEmployeesTotals()
+        {
+            EmployeeDto employee = DayResumeEmployee(Portal.NewLogic(), (May4, 0.5, 0, false), (May4.AddDays(1), 0, 0.25, false));
+            string report = DayResumeReport("EmployeeDayResume.aspx", employee);
+            Assert.Contains("Report daily summary Period: 01-05-2026 - 31-05-2026 9511 - " + employee.Name, report);
+            Assert.Contains("Expected hours Effective hours Extra hours Delay", report);
+            Assert.Contains("04-05-2026", report);
+            Assert.Contains(" 09:00 13:00 14:00 18:30 08:00 08:30 00:30 00:00 ", report);
+            Assert.Contains(" 09:15 13:00 14:00 18:00 08:00 07:45 00:00 00:15 ", report);
+            Assert.Contains("Total 16:00 16:15 00:30 00:15 ", report);
+            using (var browser = Open("EmployeeDayResume.aspx"))
+                Assert.Contains("The start date may not exceed the end date", browser.Post(("ASPxDateEdit1", "2026-06-01"), ("ASPxDateEdit2", "2026-05-01"), ("ASPxButtonReport", "See report")).Html);
+        }
+
+        [Fact]
+        public void DayResumeRecalculatesTheRangeBeforeItsReport()
+        {
+            Logic logic = Portal.NewLogic();
+            EmployeeDto employee = DayResumeEmployee(logic, (May4, 0, 0, false));
+            Assert.Contains(" 09:00 13:00 14:00 18:00 08:00 08:00 00:00 00:00 ", DayResumeReport("EmployeeDayResume.aspx", employee, ("ASPxButtonReport", ""), ("ASPxButton1", "Recalculate")));
+            Assert.Equal(31, logic.Database.GenericRepository.QueryCustom<int>("SELECT COUNT(*) FROM RecalcRequests WHERE idEmployee = @Id", new { Id = employee.IdEmployees }).First());
+        }
+
+        [Theory]
+        [InlineData("EmployeeDayResume.aspx?extraHours=false", "Expected hours Effective hours Delay Absences", " 09:00 13:00 14:00 18:30 08:00 08:30 00:00 ", "Total 24:00 25:15 00:15 ")]
+        [InlineData("EmployeeDayResume.aspx?weekreport=true", " W19 04-05-2026", "Total Week 16:00 16:15 00:30 00:15 W20 11-05-2026", "Total Week 08:00 09:00 01:00 00:00 Total 24:00 25:15 01:30 00:15 ")]
+        [InlineData("EmployeeDayResume.aspx?nightWork=true", "Effective hours Day work Night work", " 09:00 13:00 14:00 18:30 08:00 08:30 08:00 00:30 ", "Total 24:00 25:15 23:45 01:30 ")]
+        public void DayResumeKindsLayOutTheirColumnsAndTotals(string page, params string[] expected)
+        {
+            EmployeeDto employee = DayResumeEmployee(Portal.NewLogic(), (May4, 0.5, 0, false), (May4.AddDays(1), 0, 0.25, false), (May4.AddDays(7), 1, 0, false));
+            string report = DayResumeReport(page, employee);
+            foreach (string text in expected)
+                Assert.Contains(text, report);
+        }
+
+        [Fact]
+        public void ExtraHoursLateAndFaultsReportsListOnlyTheirDays()
+        {
+            EmployeeDto employee = DayResumeEmployee(Portal.NewLogic(), (May4, 0.5, 0, false), (May4.AddDays(1), 0, 0.25, false), (May4.AddDays(2), 0, 0, true));
+            string extra = DayResumeReport("EmployeeDayResumeExtraHours.aspx", employee), late = DayResumeReport("EmployeeDayResumeLate.aspx", employee);
+            Assert.Contains("Summary extra hours employee", extra);
+            Assert.Contains("04-05-2026", extra);
+            Assert.DoesNotContain("05-05-2026", extra);
+            Assert.Contains("Total 08:00 08:30 00:30 00:00 ", extra);
+            Assert.Contains("Report summary delay", late);
+            Assert.Contains(" 09:15 13:00 14:00 18:00 08:00 07:45 00:00 00:15 Total 08:00 07:45 00:00 00:15 ", late);
+            Assert.DoesNotContain("04-05-2026", late);
+            string faults = DayResumeReport("EmployeeDayResumeFaults.aspx", employee);
+            Assert.Contains("Report faults and exceptions", faults);
+            Assert.Contains("06-05-2026", faults);
+            Assert.DoesNotContain("05-05-2026", faults);
+            Assert.Contains("05-05-2026", DayResumeReport("EmployeeDayResumeFaults.aspx", employee, ("ASPxCheckBoxincludeLateOnFault", "on")));
+        }
+
+        [Fact]
+        public void MovementsAndZonesDayResumesShowTheClockTimesAndTheirZones()
+        {
+            Logic logic = Portal.NewLogic();
+            EmployeeDto employee = DayResumeEmployee(logic, (May4, 0, 0, false));
+            Guid zone = Guid.NewGuid();
+            logic.Database.GenericRepository.Execute("INSERT INTO Zones (IdZones, Name, Active) VALUES (@zone, @name, 1)", new { zone, name = "Dock " + employee.Name });
+            foreach (double hour in new[] { 9, 13 })
+                logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, IdZones, ApprovedBySuperior, Ignored) VALUES (@id, @e, @date, @zone, @yes, @no)",
+                    new { id = Guid.NewGuid(), e = employee.IdEmployees, date = May4.AddHours(hour), zone, yes = true, no = false });
+            string movements = DayResumeReport("EmployeeDayResumeMovements.aspx", employee);
+            Assert.Contains("Daily summary by employee", movements);
+            Assert.Contains(" 09:00 13:00 14:00 18:00 08:00 08:00 Total 08:00 08:00 ", movements);
+            string zones = DayResumeReport("EmployeeDayResumeWithZones.aspx", employee);
+            Assert.Contains(" 09:00 13:00 14:00 18:00 08:00 08:00 Dock " + employee.Name + " | Dock " + employee.Name + " Total", zones);
+        }
+
+        [Fact]
+        public void WorkResumeListsExtraHoursOnlyApprovedAndLateDaysAmongFaultsWhenAsked()
+        {
+            Logic logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { Role = new RoleDto() };
+            EmployeeDto employee = DayResumeEmployee(logic, (May4, 0.5, 0, false), (May4.AddDays(1), 1, 0, false), (May4.AddDays(2), 0, 0.25, false));
+            logic.AuxiliarTables.Employees = logic.Database.GetAllEmployeeDto();
+            var resumes = logic.Database.GetWorkResumeListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }, May4, May4.AddDays(3));
+            logic.Database.GenericRepository.Execute("UPDATE WorkResume SET ExtraHoursAproved = @No WHERE IdEmployee = @Id AND Date < @Day", new { No = false, Id = employee.IdEmployees, Day = May4.AddDays(2) });
+            foreach (var (minutes, approved) in new[] { (45, true), (20, false) })
+                logic.Database.GenericRepository.Insert(new WorkResumeExtraHoursDto { IdWorkResumeExtraHours = Guid.NewGuid(), IdWorkResume = resumes.Single(r => r.Date == May4.AddDays(1)).IdWorkResume,
+                    ExtraHours = SharedUtils.GetMinimunDate().AddMinutes(minutes), ExtraHoursApproved = approved });
+            DataTable days = null, extra = null, late = null, faults = null, employees = null, none = null;
+            foreach (bool lateOnFault in new[] { false, true })
+            {
+                Reporting.logicReportGeneral.ConsultData(logic, new[] { employee.IdEmployees.ToString() }, May4, May4.AddDays(6), false, false, false, false, false, false, ref days, ref none, ref extra, ref late,
+                    ref faults, ref none, ref none, ref employees, ref none, ref none, ref none, false, false, false, false, lateOnFault, false, false, false);
+                Assert.Equal(new[] { "04-05-2026|00:00|0", "05-05-2026|00:45|45", "06-05-2026|00:00|0" }, days.Rows.Cast<DataRow>().Select(r => r["date"] + "|" + r["extraHours"] + "|" + r["hoursExtra"]));
+                Assert.Equal("05-05-2026", extra.Rows.Cast<DataRow>().Single()["date"]);
+                Assert.Equal(employee.Name, employees.Rows.Cast<DataRow>().Single()["name"]);
+                Assert.Equal("06-05-2026|00:15", late.Rows.Cast<DataRow>().Select(r => r["date"] + "|" + r["late"]).Single());
+                Assert.Equal(lateOnFault ? 1 : 0, faults.Rows.Count);
+            }
+        }
     }
 }

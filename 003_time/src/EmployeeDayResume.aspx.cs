@@ -10,6 +10,7 @@ using time.track;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 using Resources = time.track.resources.Resources;
 using SharedUtils = time.track.logic.SharedUtils;
 

@@ -5,6 +5,7 @@ using time.track;
 using time.track.resources.Resources.Localization;
 using time.track.logic;
 using time.track.utils;
+using Shared = time.track.utils.Shared;
 using DevExpress.Web;
 using System.Transactions;
 using DevExpress.XtraReports.Web;

@@ -1,0 +1,14 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="EmployeeDayResumeExtraHours" MasterPageFile="~/Site.Master" %>
+<%@ Register Src="~/UserControls/SelectionTree.ascx" TagPrefix="uc" TagName="SelectionTree" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+    <h1><dx:ASPxImage ID="PageHeaderImage" runat="server" /> <dx:ASPxLabel ID="PageHeaderLabel" runat="server" /></h1>
+    <dx:ASPxLabel ID="ASPxLabel1" runat="server" /> <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel3" runat="server" /> <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel2" runat="server" /> <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxShowMovementsDetailsInObservations" runat="server" Text="Movements justifications in the observations" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxShowJustification" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonReport" runat="server" OnClick="ButtonGenerateReport_Click" />
+    <dx:ASPxWebDocumentViewer ID="ASPxWebDocumentViewer1" runat="server" />
+    </ContentTemplate></asp:UpdatePanel>
+</asp:Content>
