@@ -444,5 +444,12 @@ namespace time.track.logic
                 _logic.Database.AddProfileDepartmentDto(new ProfileDepartmentDto { IdProfileDepartments = Guid.NewGuid(), IdDepartment = department, IdProfile = profile.IdProfile });
             return profile;
         }
+
+        /// <summary>RefreshVacationsResume for the employee given by its id's text (as the vacation map holds it).</summary>
+        public void RefreshVacationsResume(string idEmployee, int year, string notes) => RefreshVacationsResume(Guid.Parse(idEmployee), year, notes);
+
+        /// <summary>Asks for each day of the report's range to be recalculated for the report's employees (ids as text); validated days are left out.</summary>
+        public void ReportRecalData(ArrayList employees, DateTime startDate, DateTime endDate) =>
+            RecalcData(employees.Cast<object>().Select(id => Guid.Parse(id.ToString())).ToList(), null, startDate, endDate);
     }
 }

@@ -115,5 +115,8 @@ namespace time.track.logic
         /// <summary>The lines of an import's text file, the empty ones left out.</summary>
         public static ArrayList readCSVText(string fileName) =>
             new ArrayList(File.ReadAllLines(fileName, Encoding.UTF8).Where(line => line.Trim() != string.Empty).ToArray());
+
+        /// <summary>The colour as HTML's "#RRGGBB" (the vacation map's colour fields).</summary>
+        public static string HexConverter(Color color) => "#" + color.R.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2");
     }
 }

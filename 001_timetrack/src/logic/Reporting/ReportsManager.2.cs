@@ -1,3 +1,4 @@
+
 namespace time.track.logic.Reporting
 {
     public partial class ReportsManager
