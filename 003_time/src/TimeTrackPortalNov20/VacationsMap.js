@@ -76,3 +76,8 @@ document.addEventListener('DOMContentLoaded', function () {
     if (window.Sys && Sys.WebForms && Sys.WebForms.PageRequestManager)
         Sys.WebForms.PageRequestManager.getInstance().add_endRequest(writeVacationsFields);
 });
+
+// The toast the grid's days show on hover (their approvers, their conflicts), as the server's ShowAlertBox shows its alerts.
+function ShowAlertBox(message, type) {
+    Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 2000, icon: type, title: message });
+}
