@@ -560,7 +560,7 @@ namespace time.track.tests
         /// <summary>The employee's map of Thursday's year, opened as the alerts' and approvals' links open it.</summary>
         static WebSession OpenMap(EmployeeDto employee) => Open("AbsencesVacations/Vacations.aspx?idEmployee=" + employee.IdEmployees + "&year=" + Year);
 
-        /// <summary>Thursday's month field as the page's script writes it ("c ," a day), the days from Thursday on given their codes ('.' keeps one).</summary>
+        /// <summary>Thursday's month field as the page's script writes it ("c," a day), the days from Thursday on given their codes ('.' keeps one).</summary>
         static (string, string) MapMonth(WebSession browser, string fromThursday)
         {
             string name = "ASPxTextBoxMonth" + Thursday.Month + "Vacations";
@@ -568,7 +568,7 @@ namespace time.track.tests
             for (int day = 0; day < fromThursday.Length; day++)
                 if (fromThursday[day] != '.')
                     codes[Thursday.Day - 1 + day] = fromThursday[day].ToString();
-            return (name, string.Concat(codes.Select(c => c + " ,")));
+            return (name, string.Concat(codes.Select(c => c + ",")));
         }
 
         static List<VacationDto> Vacations(Logic logic, EmployeeDto employee) =>

@@ -1285,7 +1285,7 @@ namespace TimeTrackPortalNov20
                 for (int i = 0; i < list.Count; i++)
                 {
                     int h = 1;
-                    for (int k = 0; k < Convert.ToInt32(list[i].Length); k++, k++)
+                    for (int k = 0; k < Convert.ToInt32(list[i].Length); k++)
                     {
                         bool aproveVac = false;
                         string idVacReasonsAux = "146ed7d9-3108-4b71-a3e1-7cef7698e43a"; //Férias

@@ -1,6 +1,5 @@
 // The vacation map (Vacations.aspx). The server writes each month's day codes in ASPxTextBoxMonthNVacations as
-// "c," a day; the page's Save reads the code of day d at character 3(d-1). So, once the page is shown, this script
-// writes every month field again as "c ," a day, and a click on a day of the grid changes that day's code there:
+// "c," a day, and a click on a day of the grid changes that day's code there:
 // 1 working day, 4 weekend, 8 holiday, 3 / 9 booked (whole / half day), 2 / A approved, B-E approved at some level,
 // Z an absence shown on the map. The action is the one chosen (3 book, 9 book half a day, 1 unbook, 2 approve);
 // days whose ASPxTextBoxMonthNCanInteract code is 0 are not changed.
@@ -16,23 +15,12 @@ function vacationsField(name) {
     return document.querySelector('input[name$="' + name + '"]');
 }
 
-// The month's day codes, whichever of the two layouts the field holds.
 function vacationsCodes(field) {
-    var value = field.value, codes = [];
-    var step = value.length > 1 && value.charAt(1) === ' ' ? 3 : 2;
-    for (var i = 0; i < value.length; i += step) codes.push(value.charAt(i));
-    return codes;
+    return field.value.split(',').filter(function (c) { return c !== ''; });
 }
 
 function writeVacationsCodes(field, codes) {
-    field.value = codes.map(function (c) { return c + ' ,'; }).join('');
-}
-
-function writeVacationsFields() {
-    for (var month = 1; month <= 12; month++) {
-        var field = vacationsField('ASPxTextBoxMonth' + month + 'Vacations');
-        if (field && field.value) writeVacationsCodes(field, vacationsCodes(field));
-    }
+    field.value = codes.map(function (c) { return c + ','; }).join('');
 }
 
 // The code a day gets from the action, or the same code when the action does not apply to it.
@@ -70,12 +58,6 @@ function setBKColorByName(row, column, action) {
         cell.style.backgroundColor = vacationsLabels[code][1];
     }
 }
-
-document.addEventListener('DOMContentLoaded', function () {
-    writeVacationsFields();
-    if (window.Sys && Sys.WebForms && Sys.WebForms.PageRequestManager)
-        Sys.WebForms.PageRequestManager.getInstance().add_endRequest(writeVacationsFields);
-});
 
 // The toast the grid's days show on hover (their approvers, their conflicts), as the server's ShowAlertBox shows its alerts.
 function ShowAlertBox(message, type) {
