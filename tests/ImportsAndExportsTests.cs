@@ -41,6 +41,8 @@ namespace time.track.tests
         [InlineData("time/track_portal/ImportExport/GerhupAbsences.aspx")]
         [InlineData("time/track_portal/ImportExport/Meta4.aspx")]
         [InlineData("time/track_portal/ImportExport/InfosMulti.aspx")]
+        [InlineData("time/track_portal/ImportExport/IntegrationExcel.aspx")]
+        [InlineData("time/track_portal/ImportExport/IntegrationTOConlineImport.aspx")]
         [InlineData("time/track_portal/ImportExport/IntegrationExcelReasons.aspx")]
         [InlineData("time/track_portal/ImportExport/IntegrationMovementsExcel.aspx")]
         [InlineData("time/track_portal/ImportExport/ImportTasksTxt.aspx")]
@@ -557,6 +559,125 @@ namespace time.track.tests
             var month = logic.Database.GetMonthScheduleDto(Guid.Parse(idMonth));
             Assert.Equal((schedule.IdSchedules, (Guid?)null, schedule.IdSchedules), (month.Day3.Value, month.Day4, month.Day5.Value));
             Assert.Equal("TSR Import", logic.Database.GenericRepository.Get<ProfileDto>(Guid.Parse(idProfile)).Name);
+        }
+
+        // IntegrationExcel's insert of a file row (a new number), as the page calls it: the file's number, name, department, fiscal number, address, e-mail, ERP code and insurance.
+        private static string ExcelInsert(Logic logic, int number, string name, string idDepartment, string fiscalNumber, string address, string email, string erpCode) =>
+            logic.DbMethods.AddOrUpdateEmployee(number, name, 1, 0, new DateTime(1990, 5, 4), idDepartment, fiscalNumber, "CC" + number, new DateTime(2030, 1, 1), Oids.idCity.ToString(), "",
+                Oids.idCountry.ToString(), new DateTime(2020, 3, 10), Oids.idNationality.ToString(), address, "1000-001", "", Oids.idCity.ToString(), Oids.idCountry.ToString(), "", "", email, "", "",
+                "", "", "", "", "", "", "", true, "", "-1", true, Oids.idProfile.ToString(), "SS" + number, "b556dbb3-1c92-41e6-a8b6-3b2ae5a4bc5c", "", name.Substring(0, 8), 0, "", erpCode, "", 0, 1, "",
+                "PT50" + number, 0, 0, 0, "", 0, "0", 0, "", "", "", Oids.idCity.ToString(), false, new DateTime(1900, 1, 1), "", "", false, false, 0, 0, 0, false, false, "", true, true, "",
+                Oids.idCostCenter.ToString(), "", "", "Vida", "Fidelidade", "P" + number, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), new DateTime(2100, 12, 31), new DateTime(2100, 12, 31),
+                false, false, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "");
+
+        // Behind the exportation check: IntegrationExcel adds the file's new numbers with their card, QR code, login (the role and function it names) and vacation days.
+        [Fact]
+        public void ExcelImportAddsTheEmployeesWithCardQrCodeLoginAndVacations()
+        {
+            var logic = Portal.NewLogic();
+            var db = logic.DbMethods;
+            int number = new Random().Next(100000, 999999);
+            string ana = ExcelInsert(logic, number, "Ana Excel P33", Oids.idDepartment.ToString(), "201", "Rua A", "ana@p33", number.ToString());
+            string rui = ExcelInsert(logic, number + 1, "Rui Excel P33", Oids.idDepartment.ToString(), "202", "Rua B", "rui@p33", "");
+            Assert.Equal(0, db.addRfidCards(ana, "C" + number, true, ""));
+            var qr = new QRCoder.QRCode(new QRCoder.QRCodeGenerator().CreateQrCode("Q" + number, QRCoder.QRCodeGenerator.ECCLevel.Q));
+            Assert.Equal(0, db.AddEmployeesQRCode("Q" + number, Utils.Bitmap2Bytes(qr.GetGraphic(8)), ana));
+            string user = db.addUsers("Ana Excel P33", "ana@p33", "ana" + number, "pw" + number, true, "", ana, "", false, true, false, false, true, true, true, true, false, false, false);
+            Assert.Equal(2, db.addUserRoles(user, "b6c925d1-3dba-4679-9679-a6ab90d85930") + db.AddUserFunctions(user, "b747f53c-2d7c-48df-be4f-5648aa5807dd"));
+            logic.Core.CalcVacationsResume(rui, DateTime.Now.Year);
+            var vacations = db.GetEmployeeYearVacationsResume(rui, DateTime.Now.Year).Rows[0];
+            db.UpdateVacationsResume(vacations["idVacationsResume"].ToString(), rui, DateTime.Now.Year, 25, 0, 3, "", "");
+
+            var employee = logic.Database.GetEmployeeDto(Guid.Parse(ana));
+            Assert.Equal(("Ana Excel P33", "201", "Rua A", "ana@p33", "PT50" + number, "Fidelidade", new DateTime(2026, 1, 1)),
+                (employee.Name, employee.FiscalNumber, employee.AddressDecrypt, employee.PersonalEmailDecrypt, employee.Nib, employee.InsuranceCompany, employee.InsuranceStartDate));
+            Assert.Equal("C" + number, db.GetEmployeeRfidCards(ana, true).Rows[0]["number"]);
+            Assert.Equal(ana, logic.Database.GetUserDto(null, "ana" + number, "pw" + number).IdEmployees.ToString());
+            Assert.Equal(user, db.GetUserDataByIdEmployee(ana).Rows[0]["idUsers"].ToString());
+            Assert.Empty(db.GetUserDataByIdEmployee(rui).Rows);
+            Assert.Equal(25.0, Convert.ToDouble(db.GetEmployeeYearVacationsResume(rui, DateTime.Now.Year).Rows[0]["total"]));
+            // The page finds a known number by its ERP (HR) number: Ana's, whose ERP code is her number; Rui has none.
+            Assert.Equal(ana, db.GetEmployeeFromNumber(number, true, true).Rows[0]["idEmployees"].ToString());
+            Assert.Empty(db.GetEmployeeFromNumber(number + 1, true, true).Rows);
+        }
+
+        // Behind the exportation check: IntegrationExcel's export writes every employee with names for the department, city and nationality, the latest card, the login and the year's vacations; read back as the import reads a file.
+        [Fact]
+        public void ExcelExportWritesTheEmployeesAsTheImportReadsThem()
+        {
+            var logic = Portal.NewLogic();
+            var db = logic.DbMethods;
+            int number = new Random().Next(100000, 999999);
+            string ana = ExcelInsert(logic, number, "Ana Export P33", Oids.idDepartment.ToString(), "301", "Rua C", "ana@x33", "");
+            ExcelInsert(logic, number + 1, "Rui Export P33", Oids.idDepartment.ToString(), "302", "Rua D", "rui@x33", "");
+            db.addRfidCards(ana, "old" + number, true, "");
+            db.UpdateRfidCard(db.GetEmployeeRfidCards(ana, true).Rows[0]["idRfidCards"].ToString(), "C" + number, true, "0");
+            db.UpdateUserLogin(db.addUsers("Ana", "", "a" + number, "pw", true, "", ana, "", false, true, false, false, true, true, true, true, false, false, false), "ana" + number, "ad" + number);
+            logic.Core.CalcVacationsResume(ana, DateTime.Now.Year);
+
+            var table = db.GetAllEmployeesToExport(Oids.idUsers.ToString(), true);
+            Assert.Contains(table.Rows.Cast<DataRow>(), r => r["name"].ToString() == "Administrator");
+            var rows = table.Clone();
+            foreach (DataRow row in table.Select("number >= " + number + " AND number <= " + (number + 1)))
+                rows.ImportRow(row);
+            string path = Path.Combine(Path.GetTempPath(), "IntegrationExcel" + number + ".xlsx");
+            Utils.GenerateExcelFile(logic, path, rows);
+            DataTable read;
+            using (var stream = File.Open(path, FileMode.Open, FileAccess.Read))
+                read = ExcelDataReader.ExcelDataReaderExtensions.AsDataSet(ExcelDataReader.ExcelReaderFactory.CreateReader(stream)).Tables[0];
+            var header = read.Rows[0].ItemArray.Select(c => c.ToString().ToLowerInvariant()).ToList();
+            string Cell(int row, string column) => read.Rows[row][header.IndexOf(column.ToLowerInvariant())].ToString();
+            Assert.Equal(3, read.Rows.Count);
+            Assert.Equal((number.ToString(), "Ana Export P33", "Department", "City", "Nationalities", "Rua C", "ana@x33", "301"),
+                (Cell(1, "number"), Cell(1, "name"), Cell(1, "department"), Cell(1, "city"), Cell(1, "nationality"), Cell(1, "address"), Cell(1, "personalEmail"), Cell(1, "fiscalNumber")));
+            Assert.Equal(("C" + number, "ana" + number, "ad" + number, "Fidelidade"), (Cell(1, "card"), Cell(1, "username"), Cell(1, "usernameAD"), Cell(1, "insuranceCompany")));
+            Assert.StartsWith("2020-03-10", Cell(1, "joinDate"));
+            Assert.Equal(("Rui Export P33", "", ""), (Cell(2, "name"), Cell(2, "card"), Cell(2, "username")));
+            Assert.NotEqual("", Cell(1, "vacationsTotal"));
+        }
+
+        // Behind the exportation check: TOConline's update of a known number keeps what the file leaves empty, reading the employee's row as it is kept.
+        [Fact]
+        public void TOConlineImportUpdatesTheKnownNumberKeepingWhatTheFileLeavesEmpty()
+        {
+            var logic = Portal.NewLogic();
+            int number = new Random().Next(100000, 999999);
+            ExcelInsert(logic, number, "Ana TOC P33", Oids.idDepartment.ToString(), "401", "Rua E", "ana@t33", "");
+            string rui = ExcelInsert(logic, number + 1, "Rui TOC P33", Oids.idDepartment.ToString(), "402", "Rua F", "rui@t33", "");
+            DataRow e = logic.DbMethods.GetEmployeeFromNumber(number, true, false).Rows.Cast<DataRow>().Single();
+            string S(string column) => e[column].ToString();
+            // The file gives a new name and fiscal number; address, e-mail, city and dates come from the row.
+            logic.DbMethods.AddOrUpdateEmployee(number, "Ana Maria TOC P33", Convert.ToInt32(e["gender"]), Convert.ToInt32(e["deficiency"]), Convert.ToDateTime(e["dateBirth"]), S("idDepartment"), "409", S("identityTicket"),
+                Convert.ToDateTime(e["identityTicketDate"]), S("identityTicketCity"), S("passportNumber"), S("passportCountry"), Convert.ToDateTime(e["joinDate"]), S("nationality"), S("address"), S("postalCode"),
+                S("companyMobilePhone"), S("city"), S("country"), S("personalHousePhone"), S("personalMobilePhone"), S("personalEmail"), S("companyPhone"), S("companyEmail"), S("password"), S("photo"),
+                S("emergencyName1"), S("emergencyPhone1"), S("emergencyName2"), S("emergencyPhone2"), S("bloodType"), true, S("notes"), S("idEmployees"), false, S("idProfile"), S("socialSecurity"),
+                S("idAcademicDegree"), S("workType"), S("deviceName"), Convert.ToInt32(e["devicePrivilege"]), S("minWeekHours"), S("rhEmployeeNumber"), S("activeDirName"), Convert.ToInt32(e["hoursPackage"]),
+                Convert.ToInt32(e["maritalStatus"]), S("vigilantNumber"), S("nib"), Convert.ToInt32(e["typeID1"]), Convert.ToInt32(e["typeID2"]), Convert.ToInt32(e["dependenceNumber"]), S("initials"),
+                Convert.ToInt32(e["removeLunchHour"]), S("price"), Convert.ToInt32(e["removeLunchHourWithoutMoviments"]), S("nib2"), S("nib3"), S("nib4"), S("workCity"), Convert.ToBoolean(e["ignoreHolidays"]),
+                Convert.ToDateTime(e["publicFunctionJoinDate"]), S("professionalSituation"), S("numberProfessionalSituation"), Convert.ToBoolean(e["ignoreExtraHours"]), false, 0, 0, 0, false, false, "", true, true,
+                S("companyNumber"), S("idCostCenter"), S("pharmaceuticalAssociationRegistrationNumber"), S("pharmaceuticalAssociationProfessionalCard"), S("insuranceType"), S("insuranceCompany"), S("insurancePolicy"),
+                Convert.ToDateTime(e["insuranceStartDate"]), Convert.ToDateTime(e["insuranceEndDate"]), Convert.ToDateTime(e["exitDate"]), Convert.ToDateTime(e["a1"]), Convert.ToBoolean(e["differentTypeExtraHours"]),
+                Convert.ToBoolean(e["dislocated"]), S("measure"), S("measureDescription"), S("humanResourcesArea"), S("humanResourcesAreaDescription"), S("humanResourcesSubarea"), S("humanResourcesSubareaDescription"),
+                S("employeeGroup"), S("employeeGroupDescription"), S("employeeSubgroup"), S("employeeSubgroupDescription"), S("processingArea"), S("processingAreaDescription"), S("position"), S("positionDescription"),
+                S("profession"), S("professionDescription"), Convert.ToBoolean(e["isPensioner"]), Convert.ToBoolean(e["isDeceased"]), true, "", true, true, "");
+            var ana = logic.Database.GetEmployeeDto(Guid.Parse(S("idEmployees")));
+            Assert.Equal(("Ana Maria TOC P33", "409", "Rua E", "ana@t33", "CC" + number, new DateTime(2020, 3, 10), new DateTime(2030, 1, 1), Oids.idCity, Oids.idNationality),
+                (ana.Name, ana.FiscalNumber, ana.AddressDecrypt, ana.PersonalEmailDecrypt, ana.IdentityTicket, ana.JoinDateDecrypt, ana.IdentityTicketDateDecrypt, ana.City, ana.Nationality.Value));
+            Assert.Equal(("P" + number, new DateTime(2100, 12, 31)), (ana.InsurancePolicy, ana.ExitDate));
+            Assert.Equal("Rui TOC P33", logic.Database.GetEmployeeDto(Guid.Parse(rui)).Name);
+        }
+
+        // The imports find the file's department, city and nationality by name; a name that matches none (a slip in the file) leaves the default the page starts from.
+        [Fact]
+        public void ImportsFindDepartmentCityAndNationalityByName()
+        {
+            var db = Portal.NewLogic().DbMethods;
+            Assert.Equal(Oids.idNationality.ToString(), db.getNationalitiesByName("Nationalities").Rows[0]["idNationality"].ToString());
+            Assert.Equal(Oids.idCity.ToString(), db.getCitiesByName("City").Rows[0]["idCity"].ToString());
+            Assert.Empty(db.getNationalitiesByName("Atlantis").Rows);
+            Assert.Empty(db.getCitiesByName("Atlantis").Rows);
+            Assert.Empty(db.GetDepartmentDataTableByName("Atlantis").Rows);
+            Assert.Equal(-1, db.UpdateRfidCard(Guid.NewGuid().ToString(), "1", true, "0"));
         }
     }
 }

@@ -272,6 +272,7 @@ GO
 CREATE TABLE AptitudeExamsEmployees (
     IdAptitudeExamsEmployees uniqueidentifier NOT NULL PRIMARY KEY,
     IdEmployees uniqueidentifier,
+    IdAptitudeExams uniqueidentifier,
     ExameDate datetime,
     ExpirationDate datetime,
     CreatedAt datetime,
@@ -593,7 +594,67 @@ CREATE TABLE Employees (
     UpdatedAt datetime,
     DeletedAt datetime,
     NumberProfessionalSituation nvarchar(max),
-    deviceNumber nvarchar(max)
+    deviceNumber nvarchar(max),
+    IdentityTicket nvarchar(max),
+    FiscalNumber nvarchar(max),
+    SocialSecurity nvarchar(max),
+    PassportNumber nvarchar(max),
+    Nib nvarchar(max),
+    Nib2 nvarchar(max),
+    Nib3 nvarchar(max),
+    Nib4 nvarchar(max),
+    CompanyPhone nvarchar(max),
+    CompanyMobilePhone nvarchar(max),
+    ProfessionalSituation nvarchar(max),
+    Password nvarchar(max),
+    EmergencyName1 nvarchar(max),
+    EmergencyPhone1 nvarchar(max),
+    EmergencyName2 nvarchar(max),
+    EmergencyPhone2 nvarchar(max),
+    BloodType nvarchar(max),
+    Notes nvarchar(max),
+    WorkType nvarchar(max),
+    MinWeekHours nvarchar(max),
+    VigilantNumber nvarchar(max),
+    Initials nvarchar(max),
+    Price nvarchar(max),
+    CompanyNumber nvarchar(max),
+    CompanyName nvarchar(max),
+    PharmaceuticalAssociationRegistrationNumber nvarchar(max),
+    PharmaceuticalAssociationProfessionalCard nvarchar(max),
+    InsuranceType nvarchar(max),
+    InsuranceCompany nvarchar(max),
+    InsurancePolicy nvarchar(max),
+    Measure nvarchar(max),
+    MeasureDescription nvarchar(max),
+    HumanResourcesArea nvarchar(max),
+    HumanResourcesAreaDescription nvarchar(max),
+    HumanResourcesSubarea nvarchar(max),
+    HumanResourcesSubareaDescription nvarchar(max),
+    EmployeeGroup nvarchar(max),
+    EmployeeGroupDescription nvarchar(max),
+    EmployeeSubgroup nvarchar(max),
+    EmployeeSubgroupDescription nvarchar(max),
+    ProcessingArea nvarchar(max),
+    ProcessingAreaDescription nvarchar(max),
+    Position nvarchar(max),
+    PositionDescription nvarchar(max),
+    ProfessionDescription nvarchar(max),
+    Nationality uniqueidentifier,
+    IdentityTicketCity uniqueidentifier,
+    PassportCountry uniqueidentifier,
+    Country uniqueidentifier,
+    IdAcademicDegree uniqueidentifier,
+    IdProfile uniqueidentifier,
+    Deficiency int,
+    DependenceNumber int,
+    TypeID1 int,
+    TypeID2 int,
+    IsPensioner bit,
+    IsDeceased bit,
+    InsuranceStartDate datetime,
+    InsuranceEndDate datetime,
+    ExitDate datetime
 );
 GO
 
@@ -791,6 +852,17 @@ CREATE TABLE EmployeesRfidCards (
     IdEmployeesRfidCards uniqueidentifier NOT NULL PRIMARY KEY,
     IdEmployees uniqueidentifier,
     IdRfidCards uniqueidentifier,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
+);
+GO
+
+CREATE TABLE EmployeesQRCode (
+    IdEmployeesQRCode uniqueidentifier NOT NULL PRIMARY KEY,
+    IdEmployees uniqueidentifier,
+    QRCode nvarchar(max),
+    Image varbinary(max),
     CreatedAt datetime,
     UpdatedAt datetime,
     DeletedAt datetime
@@ -1986,6 +2058,16 @@ CREATE TABLE UsersRoles (
     DeletedAt datetime,
     idUsers uniqueidentifier,
     idRoles uniqueidentifier
+);
+GO
+
+CREATE TABLE UsersFunctions (
+    IdUsersFunctions uniqueidentifier NOT NULL PRIMARY KEY,
+    IdUsers uniqueidentifier,
+    IdFunctions uniqueidentifier,
+    CreatedAt datetime,
+    UpdatedAt datetime,
+    DeletedAt datetime
 );
 GO
 

@@ -165,6 +165,8 @@ public partial class Site : MasterPage
         new MenuItem { Parent = "ParentImportExport", Id = "TSRExport", Text = () => Resx.TsrSoftwareIpssMisericórdias, Url = "~/time/track_portal/ImportExport/TSR.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "TSRImport", Text = () => Resx.TsrSoftwareIpssMisericórdias, Url = "~/time/track_portal/ImportExport/TSRImport.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "InfosMulti", Text = () => Resx.InfosMulti, Url = "~/time/track_portal/ImportExport/InfosMulti.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "MicrosoftExcel", Text = () => Resx.Excel, Url = "~/time/track_portal/ImportExport/IntegrationExcel.aspx" },
+        new MenuItem { Parent = "ParentImportExport", Id = "TOConlineImport", Text = () => "TOConline", Url = "~/time/track_portal/ImportExport/IntegrationTOConlineImport.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "IntegrationExcelReasons", Text = () => Resx.Excel, Url = "~/time/track_portal/ImportExport/IntegrationExcelReasons.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "MicrosoftExcelMovements", Text = () => Resx.ImportMovements, Url = "~/time/track_portal/ImportExport/IntegrationMovementsExcel.aspx" },
         new MenuItem { Parent = "ParentImportExport", Id = "WinGSL", Text = () => Resx.WinGSL, Url = "~/time/track_portal/ImportExport/WinGSL.aspx" },

@@ -15,7 +15,7 @@ namespace ExcelDataReader
                 while (reader.Read())
                 {
                     var values = new object[reader.FieldCount];
-                    reader.GetValues(values);
+                    for (int i = 0; i < values.Length; i++) values[i] = reader.GetValue(i); // ExcelDataReader does not support GetValues
                     table.Rows.Add(values);
                 }
                 set.Tables.Add(table);

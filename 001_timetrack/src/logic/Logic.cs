@@ -78,8 +78,8 @@ namespace time.track.logic
             details.DepartmentList = Database.GetDepartmentListDtoByUser(details.User.IdUsers, isAdmin);
             details.CostCenterList = Database.GetCostCenterListDtoByUser(details.User.IdUsers, isAdmin);
             details.ScheduleList = Database.GetScheduleListDtos(details.DepartmentList.Select(x => x.IdDepartment).ToList());
-            (details.TreeDepartmentsList, details.TreeDepartmentsEmployeesList) = Utils.GetDepartmentsEmployeesTree(this);
-            (details.TreeCostCenterList, details.TreeCostCenterTasksList) = Utils.GetCostCenterTask(this);
+            (details.TreeDepartmentsList, details.TreeDepartmentsEmployeesList) = time.track.logic.Utils.GetDepartmentsEmployeesTree(this);
+            (details.TreeCostCenterList, details.TreeCostCenterTasksList) = time.track.logic.Utils.GetCostCenterTask(this);
             details.TreeEmployeesSelectedList = details.TreeEmployeesSelectedList ?? new List<TreeDto>();
             details.IdEmployeeList = details.EmployeeList.Select(e => e.IdEmployees).ToList();
             details.ScheduleEnabledList = details.ScheduleList.Where(x => x.Enabled).ToList();

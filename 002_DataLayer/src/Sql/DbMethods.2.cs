@@ -1275,10 +1275,13 @@ namespace DataLayer.Sql
         public DataTable GetDepartmentDataTableByName(string name) =>
             repository.QueryDataTable("SELECT * FROM Department WHERE deletedAt IS NULL AND name = @Name", new { Name = name });
 
-        /// <summary>The employees of the number, or of the HR number (rhEmployeeNumber) when byRhEmployeeNumber; only the enabled ones when onlyEnabled.</summary>
+        /// <summary>
+        /// The employees of the number, or of the HR number (rhEmployeeNumber) when byRhEmployeeNumber; only the enabled ones when onlyEnabled;
+        /// the ciphered columns read in clear (Decrypted) and the city also as idCity, as the imports' update paths read them.
+        /// </summary>
         public DataTable GetEmployeeFromNumber(int number, bool onlyEnabled, bool byRhEmployeeNumber) =>
-            repository.QueryDataTable("SELECT * FROM Employees WHERE deletedAt IS NULL AND (@OnlyEnabled = 0 OR enable = 1) AND "
-                + (byRhEmployeeNumber ? "rhEmployeeNumber = @Text" : "number = @Number"), new { OnlyEnabled = onlyEnabled ? 1 : 0, Number = number, Text = number.ToString() });
+            Decrypted(repository.QueryDataTable("SELECT *, City AS idCity FROM Employees WHERE deletedAt IS NULL AND (@OnlyEnabled = 0 OR enable = 1) AND "
+                + (byRhEmployeeNumber ? "rhEmployeeNumber = @Text" : "number = @Number"), new { OnlyEnabled = onlyEnabled ? 1 : 0, Number = number, Text = number.ToString() }));
 
         /// <summary>The cities of the name (idCity, name), an import's way to find the city a file or an API names.</summary>
         public DataTable getCitiesByName(string name) =>
@@ -1310,7 +1313,8 @@ namespace DataLayer.Sql
         /// identity ticket's date, admission, address, post code, city, phones, e-mails, photo, enable, device name and
         /// privilege, rhEmployeeNumber, active directory name, hours package, marital status, lunch-hour rules, city of
         /// work, holidays and extra hours flags, public service entry, professional situation number, cost centre, a1,
-        /// different extra hours types, dislocated, profession); the others have no column and are not kept.
+        /// different extra hours types, dislocated, profession) with the identity, fiscal, bank, contact, emergency,
+        /// insurance, exit and HR (SAP) values; the option* flags have no column and are not kept.
         /// </summary>
         public string AddOrUpdateEmployee(int number, string name, int gender, int deficiency, DateTime dateBirth, string idDepartment,
             string fiscalNumber, string identityTicket, DateTime identityTicketDate, string identityTicketCity, string passportNumber,
@@ -1369,6 +1373,44 @@ namespace DataLayer.Sql
             employee.DifferentTypeExtraHours = differentTypeExtraHours;
             employee.Dislocated = dislocated;
             employee.Profession = profession;
+            employee.Deficiency = deficiency;
+            employee.FiscalNumber = fiscalNumber;
+            employee.IdentityTicket = identityTicket;
+            employee.IdentityTicketCity = Guid.TryParse(identityTicketCity, out Guid ticketCity) ? ticketCity : (Guid?)null;
+            employee.PassportNumber = passportNumber;
+            employee.PassportCountry = Guid.TryParse(passportCountry, out Guid passport) ? passport : (Guid?)null;
+            employee.Nationality = Guid.TryParse(nationality, out Guid nation) ? nation : (Guid?)null;
+            employee.CompanyMobilePhone = companyMobilePhone;
+            employee.Country = Guid.TryParse(country, out Guid land) ? land : (Guid?)null;
+            employee.CompanyPhone = companyPhone;
+            employee.Password = password;
+            (employee.EmergencyName1, employee.EmergencyPhone1, employee.EmergencyName2, employee.EmergencyPhone2) = (emergencyName1, emergencyPhone1, emergencyName2, emergencyPhone2);
+            employee.BloodType = bloodType;
+            employee.Notes = notes;
+            employee.IdProfile = Guid.TryParse(idProfile, out Guid profile) ? profile : (Guid?)null;
+            employee.SocialSecurity = socialSecurity;
+            employee.IdAcademicDegree = Guid.TryParse(idAcademicDegree, out Guid degree) ? degree : (Guid?)null;
+            employee.WorkType = workType;
+            employee.MinWeekHours = minWeekHours;
+            employee.VigilantNumber = vigilantNumber;
+            (employee.Nib, employee.Nib2, employee.Nib3, employee.Nib4) = (nib, nib2, nib3, nib4);
+            (employee.TypeID1, employee.TypeID2, employee.DependenceNumber) = (typeID1, typeID2, dependenceNumber);
+            employee.Initials = initials;
+            employee.Price = price;
+            employee.ProfessionalSituation = professionalSituation;
+            employee.CompanyNumber = companyNumber;
+            employee.PharmaceuticalAssociationRegistrationNumber = pharmaceuticalAssociationRegistrationNumber;
+            employee.PharmaceuticalAssociationProfessionalCard = pharmaceuticalAssociationProfessionalCard;
+            (employee.InsuranceType, employee.InsuranceCompany, employee.InsurancePolicy) = (typeInsurance, insuranceCompany, insurancePolicy);
+            (employee.InsuranceStartDate, employee.InsuranceEndDate, employee.ExitDate) = (insuranceStartDate, insuranceEndDate, exitDate);
+            (employee.Measure, employee.MeasureDescription) = (measure, measureDescription);
+            (employee.HumanResourcesArea, employee.HumanResourcesAreaDescription) = (humanResourcesArea, humanResourcesAreaDescription);
+            (employee.HumanResourcesSubarea, employee.HumanResourcesSubareaDescription) = (humanResourcesSubarea, humanResourcesSubareaDescription);
+            (employee.EmployeeGroup, employee.EmployeeGroupDescription) = (employeeGroup, employeeGroupDescription);
+            (employee.EmployeeSubgroup, employee.EmployeeSubgroupDescription) = (employeeSubgroup, employeeSubgroupDescription);
+            (employee.ProcessingArea, employee.ProcessingAreaDescription) = (processingArea, processingAreaDescription);
+            (employee.Position, employee.PositionDescription, employee.ProfessionDescription) = (position, positionDescription, professionDescription);
+            (employee.IsPensioner, employee.IsDeceased) = (isPensioner, isDeceased);
             bool written = isNew ? repository.Insert(employee) : repository.Update(employee);
             if (written)
                 repository.Execute("UPDATE Employees SET NumberProfessionalSituation = @Value WHERE idEmployees = @Id",

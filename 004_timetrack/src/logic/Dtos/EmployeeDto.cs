@@ -7,7 +7,7 @@ using System.Globalization;
 namespace time.track.logic.Dtos
 {
     [TableName("Employees")]
-    public class EmployeeDto
+    public partial class EmployeeDto
     {
         [Key]
         public Guid IdEmployees { get; set; }

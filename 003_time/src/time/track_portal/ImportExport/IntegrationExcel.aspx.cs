@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.IO;
 using time.track.logic;
-using time.track.utils;
 using System.Data;
 using time.track.resources;
 using time.track.resources.Resources.Localization;

@@ -8,12 +8,12 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using time.track.logic;
-using Common = time.track.utils.Shared;
 using logic = time.track.logic;
 using Resources = time.track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
+using Common = time.track.utils.Shared;
     public partial class IntegrationTOConlineImport : BasePageExtended
     {
 
