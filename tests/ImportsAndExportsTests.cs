@@ -561,44 +561,73 @@ namespace time.track.tests
             Assert.Equal("TSR Import", logic.Database.GenericRepository.Get<ProfileDto>(Guid.Parse(idProfile)).Name);
         }
 
-        // IntegrationExcel's insert of a file row (a new number), as the page calls it: the file's number, name, department, fiscal number, address, e-mail, ERP code and insurance.
-        private static string ExcelInsert(Logic logic, int number, string name, string idDepartment, string fiscalNumber, string address, string email, string erpCode) =>
+        // IntegrationExcel's insert of a file row (a new number), as the page calls it: the file's number, name, department, fiscal number, address, e-mail, ERP code, nationality and insurance.
+        private static string ExcelInsert(Logic logic, int number, string name, string idDepartment, string fiscalNumber, string address, string email, string erpCode, string nationality = null) =>
             logic.DbMethods.AddOrUpdateEmployee(number, name, 1, 0, new DateTime(1990, 5, 4), idDepartment, fiscalNumber, "CC" + number, new DateTime(2030, 1, 1), Oids.idCity.ToString(), "",
-                Oids.idCountry.ToString(), new DateTime(2020, 3, 10), Oids.idNationality.ToString(), address, "1000-001", "", Oids.idCity.ToString(), Oids.idCountry.ToString(), "", "", email, "", "",
+                Oids.idCountry.ToString(), new DateTime(2020, 3, 10), nationality ?? Oids.idNationality.ToString(), address, "1000-001", "", Oids.idCity.ToString(), Oids.idCountry.ToString(), "", "", email, "", "",
                 "", "", "", "", "", "", "", true, "", "-1", true, Oids.idProfile.ToString(), "SS" + number, "b556dbb3-1c92-41e6-a8b6-3b2ae5a4bc5c", "", name.Substring(0, 8), 0, "", erpCode, "", 0, 1, "",
                 "PT50" + number, 0, 0, 0, "", 0, "0", 0, "", "", "", Oids.idCity.ToString(), false, new DateTime(1900, 1, 1), "", "", false, false, 0, 0, 0, false, false, "", true, true, "",
                 Oids.idCostCenter.ToString(), "", "", "Vida", "Fidelidade", "P" + number, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), new DateTime(2100, 12, 31), new DateTime(2100, 12, 31),
                 false, false, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "");
 
-        // Behind the exportation check: IntegrationExcel adds the file's new numbers with their card, QR code, login (the role and function it names) and vacation days.
+        // The first sheet of an Excel file as the Excel import pages read it (ExcelDataReader: Column0, Column1 ..., the header a row).
+        private static DataTable ReadExcel(string path)
+        {
+            using (var stream = File.Open(path, FileMode.Open, FileAccess.Read))
+                return ExcelDataReader.ExcelDataReaderExtensions.AsDataSet(ExcelDataReader.ExcelReaderFactory.CreateReader(stream)).Tables[0];
+        }
+
+        // Behind the exportation check: IntegrationExcel reads a file in its template's columns and adds each new number with its department and nationality found by name, card, QR code, login (the role and function it names) and vacation days.
         [Fact]
-        public void ExcelImportAddsTheEmployeesWithCardQrCodeLoginAndVacations()
+        public void ExcelImportAddsTheEmployeesOfTheFileWithCardQrCodeLoginAndVacations()
         {
             var logic = Portal.NewLogic();
             var db = logic.DbMethods;
             int number = new Random().Next(100000, 999999);
-            string ana = ExcelInsert(logic, number, "Ana Excel P33", Oids.idDepartment.ToString(), "201", "Rua A", "ana@p33", number.ToString());
-            string rui = ExcelInsert(logic, number + 1, "Rui Excel P33", Oids.idDepartment.ToString(), "202", "Rua B", "rui@p33", "");
-            Assert.Equal(0, db.addRfidCards(ana, "C" + number, true, ""));
-            var qr = new QRCoder.QRCode(new QRCoder.QRCodeGenerator().CreateQrCode("Q" + number, QRCoder.QRCodeGenerator.ECCLevel.Q));
-            Assert.Equal(0, db.AddEmployeesQRCode("Q" + number, Utils.Bitmap2Bytes(qr.GetGraphic(8)), ana));
-            string user = db.addUsers("Ana Excel P33", "ana@p33", "ana" + number, "pw" + number, true, "", ana, "", false, true, false, false, true, true, true, true, false, false, false);
-            Assert.Equal(2, db.addUserRoles(user, "b6c925d1-3dba-4679-9679-a6ab90d85930") + db.AddUserFunctions(user, "b747f53c-2d7c-48df-be4f-5648aa5807dd"));
-            logic.Core.CalcVacationsResume(rui, DateTime.Now.Year);
-            var vacations = db.GetEmployeeYearVacationsResume(rui, DateTime.Now.Year).Rows[0];
-            db.UpdateVacationsResume(vacations["idVacationsResume"].ToString(), rui, DateTime.Now.Year, 25, 0, 3, "", "");
+            var file = new DataTable();
+            for (int c = 0; c < 47; c++)
+                file.Columns.Add("c" + c);
+            foreach (var (n, name, card, login, days) in new[] { (number, "Ana Excel P33", "C" + number, "ana" + number, ""), (number + 1, "Rui Excel P33", "", "", "25") })
+            {
+                DataRow row = file.Rows.Add();
+                (row[0], row[1], row[6], row[9], row[12], row[14], row[17], row[20]) = (n, name, "Department", "F" + n, n, "Rua " + n, "Nationalities", n + "@p33");
+                (row[29], row[31], row[32], row[33], row[44]) = (card, card == "" ? "" : "Q" + n, login, login == "" ? "" : "pw" + n, days);
+            }
+            string path = Path.Combine(Path.GetTempPath(), "IntegrationExcelImport" + number + ".xlsx");
+            Utils.GenerateExcelFile(logic, path, file);
+            var read = ReadExcel(path);
+            Assert.Equal(3, read.Rows.Count);
+            foreach (DataRow row in read.Rows.Cast<DataRow>().Where(r => int.TryParse(r[0].ToString(), out _)))
+            {
+                string id = ExcelInsert(logic, int.Parse(row[0].ToString()), row[1].ToString(), db.GetDepartmentDataTableByName(row[6].ToString()).Rows[0]["idDepartment"].ToString(),
+                    row[9].ToString(), row[14].ToString(), row[20].ToString(), row[12].ToString(), db.getNationalitiesByName(row[17].ToString()).Rows[0]["idNationality"].ToString());
+                if (row[29].ToString() != "")
+                    Assert.Equal(0, db.addRfidCards(id, row[29].ToString(), true, ""));
+                if (row[31].ToString() != "")
+                    Assert.Equal(0, db.AddEmployeesQRCode(row[31].ToString(), Utils.Bitmap2Bytes(new QRCoder.QRCode(new QRCoder.QRCodeGenerator().CreateQrCode(row[31].ToString(), QRCoder.QRCodeGenerator.ECCLevel.Q)).GetGraphic(8)), id));
+                if (row[32].ToString() != "")
+                {
+                    string user = db.addUsers(row[1].ToString(), row[20].ToString(), row[32].ToString(), row[33].ToString(), true, "", id, "", false, true, false, false, true, true, true, true, false, false, false);
+                    Assert.Equal(2, db.addUserRoles(user, "b6c925d1-3dba-4679-9679-a6ab90d85930") + db.AddUserFunctions(user, "b747f53c-2d7c-48df-be4f-5648aa5807dd"));
+                }
+                logic.Core.CalcVacationsResume(id, DateTime.Now.Year);
+                if (row[44].ToString() != "")
+                {
+                    var vacations = db.GetEmployeeYearVacationsResume(id, DateTime.Now.Year).Rows[0];
+                    db.UpdateVacationsResume(vacations["idVacationsResume"].ToString(), id, DateTime.Now.Year, SharedUtils.GetDouble(row[44], 0), 0, 3, "", "");
+                }
+            }
 
+            // The page finds a known number by its ERP (HR) number, which this file gives as the number.
+            string ana = db.GetEmployeeFromNumber(number, true, true).Rows[0]["idEmployees"].ToString(), rui = db.GetEmployeeFromNumber(number + 1, true, true).Rows[0]["idEmployees"].ToString();
             var employee = logic.Database.GetEmployeeDto(Guid.Parse(ana));
-            Assert.Equal(("Ana Excel P33", "201", "Rua A", "ana@p33", "PT50" + number, "Fidelidade", new DateTime(2026, 1, 1)),
-                (employee.Name, employee.FiscalNumber, employee.AddressDecrypt, employee.PersonalEmailDecrypt, employee.Nib, employee.InsuranceCompany, employee.InsuranceStartDate));
+            Assert.Equal(("Ana Excel P33", "F" + number, "Rua " + number, number + "@p33", Oids.idNationality, "Fidelidade", new DateTime(2026, 1, 1)),
+                (employee.Name, employee.FiscalNumber, employee.AddressDecrypt, employee.PersonalEmailDecrypt, employee.Nationality.Value, employee.InsuranceCompany, employee.InsuranceStartDate));
             Assert.Equal("C" + number, db.GetEmployeeRfidCards(ana, true).Rows[0]["number"]);
             Assert.Equal(ana, logic.Database.GetUserDto(null, "ana" + number, "pw" + number).IdEmployees.ToString());
-            Assert.Equal(user, db.GetUserDataByIdEmployee(ana).Rows[0]["idUsers"].ToString());
             Assert.Empty(db.GetUserDataByIdEmployee(rui).Rows);
+            Assert.Empty(db.GetEmployeeRfidCards(rui, true).Rows);
             Assert.Equal(25.0, Convert.ToDouble(db.GetEmployeeYearVacationsResume(rui, DateTime.Now.Year).Rows[0]["total"]));
-            // The page finds a known number by its ERP (HR) number: Ana's, whose ERP code is her number; Rui has none.
-            Assert.Equal(ana, db.GetEmployeeFromNumber(number, true, true).Rows[0]["idEmployees"].ToString());
-            Assert.Empty(db.GetEmployeeFromNumber(number + 1, true, true).Rows);
         }
 
         // Behind the exportation check: IntegrationExcel's export writes every employee with names for the department, city and nationality, the latest card, the login and the year's vacations; read back as the import reads a file.
@@ -622,9 +651,7 @@ namespace time.track.tests
                 rows.ImportRow(row);
             string path = Path.Combine(Path.GetTempPath(), "IntegrationExcel" + number + ".xlsx");
             Utils.GenerateExcelFile(logic, path, rows);
-            DataTable read;
-            using (var stream = File.Open(path, FileMode.Open, FileAccess.Read))
-                read = ExcelDataReader.ExcelDataReaderExtensions.AsDataSet(ExcelDataReader.ExcelReaderFactory.CreateReader(stream)).Tables[0];
+            var read = ReadExcel(path);
             var header = read.Rows[0].ItemArray.Select(c => c.ToString().ToLowerInvariant()).ToList();
             string Cell(int row, string column) => read.Rows[row][header.IndexOf(column.ToLowerInvariant())].ToString();
             Assert.Equal(3, read.Rows.Count);
