@@ -41,6 +41,8 @@ namespace time.track.tests
         [InlineData("time/track_portal/ImportExport/GerhupAbsences.aspx")]
         [InlineData("time/track_portal/ImportExport/Meta4.aspx")]
         [InlineData("time/track_portal/ImportExport/InfosMulti.aspx")]
+        [InlineData("time/track_portal/ImportExport/IntegrationExcel.aspx")]
+        [InlineData("time/track_portal/ImportExport/IntegrationTOConlineImport.aspx")]
         [InlineData("time/track_portal/ImportExport/IntegrationExcelReasons.aspx")]
         [InlineData("time/track_portal/ImportExport/IntegrationMovementsExcel.aspx")]
         [InlineData("time/track_portal/ImportExport/ImportTasksTxt.aspx")]
@@ -557,6 +559,152 @@ namespace time.track.tests
             var month = logic.Database.GetMonthScheduleDto(Guid.Parse(idMonth));
             Assert.Equal((schedule.IdSchedules, (Guid?)null, schedule.IdSchedules), (month.Day3.Value, month.Day4, month.Day5.Value));
             Assert.Equal("TSR Import", logic.Database.GenericRepository.Get<ProfileDto>(Guid.Parse(idProfile)).Name);
+        }
+
+        // IntegrationExcel's insert of a file row (a new number), as the page calls it: the file's number, name, department, fiscal number, address, e-mail, ERP code, nationality and insurance.
+        private static string ExcelInsert(Logic logic, int number, string name, string idDepartment, string fiscalNumber, string address, string email, string erpCode, string nationality = null) =>
+            logic.DbMethods.AddOrUpdateEmployee(number, name, 1, 0, new DateTime(1990, 5, 4), idDepartment, fiscalNumber, "CC" + number, new DateTime(2030, 1, 1), Oids.idCity.ToString(), "",
+                Oids.idCountry.ToString(), new DateTime(2020, 3, 10), nationality ?? Oids.idNationality.ToString(), address, "1000-001", "", Oids.idCity.ToString(), Oids.idCountry.ToString(), "", "", email, "", "",
+                "", "", "", "", "", "", "", true, "", "-1", true, Oids.idProfile.ToString(), "SS" + number, "b556dbb3-1c92-41e6-a8b6-3b2ae5a4bc5c", "", name.Substring(0, 8), 0, "", erpCode, "", 0, 1, "",
+                "PT50" + number, 0, 0, 0, "", 0, "0", 0, "", "", "", Oids.idCity.ToString(), false, new DateTime(1900, 1, 1), "", "", false, false, 0, 0, 0, false, false, "", true, true, "",
+                Oids.idCostCenter.ToString(), "", "", "Vida", "Fidelidade", "P" + number, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), new DateTime(2100, 12, 31), new DateTime(2100, 12, 31),
+                false, false, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "");
+
+        // The first sheet of an Excel file as the Excel import pages read it (ExcelDataReader: Column0, Column1 ..., the header a row).
+        private static DataTable ReadExcel(string path)
+        {
+            using (var stream = File.Open(path, FileMode.Open, FileAccess.Read))
+                return ExcelDataReader.ExcelDataReaderExtensions.AsDataSet(ExcelDataReader.ExcelReaderFactory.CreateReader(stream)).Tables[0];
+        }
+
+        // Behind the exportation check: IntegrationExcel reads a file in its template's columns and adds each new number with its department and nationality found by name, card, QR code, login (the role and function it names) and vacation days.
+        [Fact]
+        public void ExcelImportAddsTheEmployeesOfTheFileWithCardQrCodeLoginAndVacations()
+        {
+            var logic = Portal.NewLogic();
+            var db = logic.DbMethods;
+            int number = new Random().Next(100000, 999999);
+            var file = new DataTable();
+            for (int c = 0; c < 47; c++)
+                file.Columns.Add("c" + c);
+            foreach (var (n, name, card, login, days) in new[] { (number, "Ana Excel P33", "C" + number, "ana" + number, ""), (number + 1, "Rui Excel P33", "", "", "25") })
+            {
+                DataRow row = file.Rows.Add();
+                (row[0], row[1], row[6], row[9], row[12], row[14], row[17], row[20]) = (n, name, "Department", "F" + n, n, "Rua " + n, "Nationalities", n + "@p33");
+                (row[29], row[31], row[32], row[33], row[44]) = (card, card == "" ? "" : "Q" + n, login, login == "" ? "" : "pw" + n, days);
+            }
+            string path = Path.Combine(Path.GetTempPath(), "IntegrationExcelImport" + number + ".xlsx");
+            Utils.GenerateExcelFile(logic, path, file);
+            var read = ReadExcel(path);
+            Assert.Equal(3, read.Rows.Count);
+            foreach (DataRow row in read.Rows.Cast<DataRow>().Where(r => int.TryParse(r[0].ToString(), out _)))
+            {
+                string id = ExcelInsert(logic, int.Parse(row[0].ToString()), row[1].ToString(), db.GetDepartmentDataTableByName(row[6].ToString()).Rows[0]["idDepartment"].ToString(),
+                    row[9].ToString(), row[14].ToString(), row[20].ToString(), row[12].ToString(), db.getNationalitiesByName(row[17].ToString()).Rows[0]["idNationality"].ToString());
+                if (row[29].ToString() != "")
+                    Assert.Equal(0, db.addRfidCards(id, row[29].ToString(), true, ""));
+                if (row[31].ToString() != "")
+                    Assert.Equal(0, db.AddEmployeesQRCode(row[31].ToString(), Utils.Bitmap2Bytes(new QRCoder.QRCode(new QRCoder.QRCodeGenerator().CreateQrCode(row[31].ToString(), QRCoder.QRCodeGenerator.ECCLevel.Q)).GetGraphic(8)), id));
+                if (row[32].ToString() != "")
+                {
+                    string user = db.addUsers(row[1].ToString(), row[20].ToString(), row[32].ToString(), row[33].ToString(), true, "", id, "", false, true, false, false, true, true, true, true, false, false, false);
+                    Assert.Equal(2, db.addUserRoles(user, "b6c925d1-3dba-4679-9679-a6ab90d85930") + db.AddUserFunctions(user, "b747f53c-2d7c-48df-be4f-5648aa5807dd"));
+                }
+                logic.Core.CalcVacationsResume(id, DateTime.Now.Year);
+                if (row[44].ToString() != "")
+                {
+                    var vacations = db.GetEmployeeYearVacationsResume(id, DateTime.Now.Year).Rows[0];
+                    db.UpdateVacationsResume(vacations["idVacationsResume"].ToString(), id, DateTime.Now.Year, SharedUtils.GetDouble(row[44], 0), 0, 3, "", "");
+                }
+            }
+
+            // The page finds a known number by its ERP (HR) number, which this file gives as the number.
+            string ana = db.GetEmployeeFromNumber(number, true, true).Rows[0]["idEmployees"].ToString(), rui = db.GetEmployeeFromNumber(number + 1, true, true).Rows[0]["idEmployees"].ToString();
+            var employee = logic.Database.GetEmployeeDto(Guid.Parse(ana));
+            Assert.Equal(("Ana Excel P33", "F" + number, "Rua " + number, number + "@p33", Oids.idNationality, "Fidelidade", new DateTime(2026, 1, 1)),
+                (employee.Name, employee.FiscalNumber, employee.AddressDecrypt, employee.PersonalEmailDecrypt, employee.Nationality.Value, employee.InsuranceCompany, employee.InsuranceStartDate));
+            Assert.Equal("C" + number, db.GetEmployeeRfidCards(ana, true).Rows[0]["number"]);
+            Assert.Equal(ana, logic.Database.GetUserDto(null, "ana" + number, "pw" + number).IdEmployees.ToString());
+            Assert.Empty(db.GetUserDataByIdEmployee(rui).Rows);
+            Assert.Empty(db.GetEmployeeRfidCards(rui, true).Rows);
+            Assert.Equal(25.0, Convert.ToDouble(db.GetEmployeeYearVacationsResume(rui, DateTime.Now.Year).Rows[0]["total"]));
+        }
+
+        // Behind the exportation check: IntegrationExcel's export writes every employee with names for the department, city and nationality, the latest card, the login and the year's vacations; read back as the import reads a file.
+        [Fact]
+        public void ExcelExportWritesTheEmployeesAsTheImportReadsThem()
+        {
+            var logic = Portal.NewLogic();
+            var db = logic.DbMethods;
+            int number = new Random().Next(100000, 999999);
+            string ana = ExcelInsert(logic, number, "Ana Export P33", Oids.idDepartment.ToString(), "301", "Rua C", "ana@x33", "");
+            ExcelInsert(logic, number + 1, "Rui Export P33", Oids.idDepartment.ToString(), "302", "Rua D", "rui@x33", "");
+            db.addRfidCards(ana, "old" + number, true, "");
+            db.UpdateRfidCard(db.GetEmployeeRfidCards(ana, true).Rows[0]["idRfidCards"].ToString(), "C" + number, true, "0");
+            db.UpdateUserLogin(db.addUsers("Ana", "", "a" + number, "pw", true, "", ana, "", false, true, false, false, true, true, true, true, false, false, false), "ana" + number, "ad" + number);
+            logic.Core.CalcVacationsResume(ana, DateTime.Now.Year);
+
+            var table = db.GetAllEmployeesToExport(Oids.idUsers.ToString(), true);
+            Assert.Contains(table.Rows.Cast<DataRow>(), r => r["name"].ToString() == "Administrator");
+            var rows = table.Clone();
+            foreach (DataRow row in table.Select("number >= " + number + " AND number <= " + (number + 1)))
+                rows.ImportRow(row);
+            string path = Path.Combine(Path.GetTempPath(), "IntegrationExcel" + number + ".xlsx");
+            Utils.GenerateExcelFile(logic, path, rows);
+            var read = ReadExcel(path);
+            var header = read.Rows[0].ItemArray.Select(c => c.ToString().ToLowerInvariant()).ToList();
+            string Cell(int row, string column) => read.Rows[row][header.IndexOf(column.ToLowerInvariant())].ToString();
+            Assert.Equal(3, read.Rows.Count);
+            Assert.Equal((number.ToString(), "Ana Export P33", "Department", "City", "Nationalities", "Rua C", "ana@x33", "301"),
+                (Cell(1, "number"), Cell(1, "name"), Cell(1, "department"), Cell(1, "city"), Cell(1, "nationality"), Cell(1, "address"), Cell(1, "personalEmail"), Cell(1, "fiscalNumber")));
+            Assert.Equal(("C" + number, "ana" + number, "ad" + number, "Fidelidade"), (Cell(1, "card"), Cell(1, "username"), Cell(1, "usernameAD"), Cell(1, "insuranceCompany")));
+            Assert.StartsWith("2020-03-10", Cell(1, "joinDate"));
+            Assert.Equal(("Rui Export P33", "", ""), (Cell(2, "name"), Cell(2, "card"), Cell(2, "username")));
+            Assert.NotEqual("", Cell(1, "vacationsTotal"));
+        }
+
+        // Behind the exportation check: TOConline's update of a known number keeps what the file leaves empty, reading the employee's row as it is kept.
+        [Fact]
+        public void TOConlineImportUpdatesTheKnownNumberKeepingWhatTheFileLeavesEmpty()
+        {
+            var logic = Portal.NewLogic();
+            int number = new Random().Next(100000, 999999);
+            ExcelInsert(logic, number, "Ana TOC P33", Oids.idDepartment.ToString(), "401", "Rua E", "ana@t33", "");
+            string rui = ExcelInsert(logic, number + 1, "Rui TOC P33", Oids.idDepartment.ToString(), "402", "Rua F", "rui@t33", "");
+            DataRow e = logic.DbMethods.GetEmployeeFromNumber(number, true, false).Rows.Cast<DataRow>().Single();
+            string S(string column) => e[column].ToString();
+            // The file gives a new name and fiscal number; address, e-mail, city and dates come from the row.
+            logic.DbMethods.AddOrUpdateEmployee(number, "Ana Maria TOC P33", Convert.ToInt32(e["gender"]), Convert.ToInt32(e["deficiency"]), Convert.ToDateTime(e["dateBirth"]), S("idDepartment"), "409", S("identityTicket"),
+                Convert.ToDateTime(e["identityTicketDate"]), S("identityTicketCity"), S("passportNumber"), S("passportCountry"), Convert.ToDateTime(e["joinDate"]), S("nationality"), S("address"), S("postalCode"),
+                S("companyMobilePhone"), S("city"), S("country"), S("personalHousePhone"), S("personalMobilePhone"), S("personalEmail"), S("companyPhone"), S("companyEmail"), S("password"), S("photo"),
+                S("emergencyName1"), S("emergencyPhone1"), S("emergencyName2"), S("emergencyPhone2"), S("bloodType"), true, S("notes"), S("idEmployees"), false, S("idProfile"), S("socialSecurity"),
+                S("idAcademicDegree"), S("workType"), S("deviceName"), Convert.ToInt32(e["devicePrivilege"]), S("minWeekHours"), S("rhEmployeeNumber"), S("activeDirName"), Convert.ToInt32(e["hoursPackage"]),
+                Convert.ToInt32(e["maritalStatus"]), S("vigilantNumber"), S("nib"), Convert.ToInt32(e["typeID1"]), Convert.ToInt32(e["typeID2"]), Convert.ToInt32(e["dependenceNumber"]), S("initials"),
+                Convert.ToInt32(e["removeLunchHour"]), S("price"), Convert.ToInt32(e["removeLunchHourWithoutMoviments"]), S("nib2"), S("nib3"), S("nib4"), S("workCity"), Convert.ToBoolean(e["ignoreHolidays"]),
+                Convert.ToDateTime(e["publicFunctionJoinDate"]), S("professionalSituation"), S("numberProfessionalSituation"), Convert.ToBoolean(e["ignoreExtraHours"]), false, 0, 0, 0, false, false, "", true, true,
+                S("companyNumber"), S("idCostCenter"), S("pharmaceuticalAssociationRegistrationNumber"), S("pharmaceuticalAssociationProfessionalCard"), S("insuranceType"), S("insuranceCompany"), S("insurancePolicy"),
+                Convert.ToDateTime(e["insuranceStartDate"]), Convert.ToDateTime(e["insuranceEndDate"]), Convert.ToDateTime(e["exitDate"]), Convert.ToDateTime(e["a1"]), Convert.ToBoolean(e["differentTypeExtraHours"]),
+                Convert.ToBoolean(e["dislocated"]), S("measure"), S("measureDescription"), S("humanResourcesArea"), S("humanResourcesAreaDescription"), S("humanResourcesSubarea"), S("humanResourcesSubareaDescription"),
+                S("employeeGroup"), S("employeeGroupDescription"), S("employeeSubgroup"), S("employeeSubgroupDescription"), S("processingArea"), S("processingAreaDescription"), S("position"), S("positionDescription"),
+                S("profession"), S("professionDescription"), Convert.ToBoolean(e["isPensioner"]), Convert.ToBoolean(e["isDeceased"]), true, "", true, true, "");
+            var ana = logic.Database.GetEmployeeDto(Guid.Parse(S("idEmployees")));
+            Assert.Equal(("Ana Maria TOC P33", "409", "Rua E", "ana@t33", "CC" + number, new DateTime(2020, 3, 10), new DateTime(2030, 1, 1), Oids.idCity, Oids.idNationality),
+                (ana.Name, ana.FiscalNumber, ana.AddressDecrypt, ana.PersonalEmailDecrypt, ana.IdentityTicket, ana.JoinDateDecrypt, ana.IdentityTicketDateDecrypt, ana.City, ana.Nationality.Value));
+            Assert.Equal(("P" + number, new DateTime(2100, 12, 31)), (ana.InsurancePolicy, ana.ExitDate));
+            Assert.Equal("Rui TOC P33", logic.Database.GetEmployeeDto(Guid.Parse(rui)).Name);
+        }
+
+        // The imports find the file's department, city and nationality by name; a name that matches none (a slip in the file) leaves the default the page starts from.
+        [Fact]
+        public void ImportsFindDepartmentCityAndNationalityByName()
+        {
+            var db = Portal.NewLogic().DbMethods;
+            Assert.Equal(Oids.idNationality.ToString(), db.getNationalitiesByName("Nationalities").Rows[0]["idNationality"].ToString());
+            Assert.Equal(Oids.idCity.ToString(), db.getCitiesByName("City").Rows[0]["idCity"].ToString());
+            Assert.Empty(db.getNationalitiesByName("Atlantis").Rows);
+            Assert.Empty(db.getCitiesByName("Atlantis").Rows);
+            Assert.Empty(db.GetDepartmentDataTableByName("Atlantis").Rows);
+            Assert.Equal(-1, db.UpdateRfidCard(Guid.NewGuid().ToString(), "1", true, "0"));
         }
     }
 }
