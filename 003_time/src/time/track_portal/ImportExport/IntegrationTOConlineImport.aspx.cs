@@ -333,7 +333,7 @@ using Common = time.track.utils.Shared;
                                            ignoreHolidays, Convert.ToDateTime(dtEmployee.Rows[0]["publicFunctionJoinDate"]), dtEmployee.Rows[0]["professionalSituation"].ToString(), dtEmployee.Rows[0]["numberProfessionalSituation"].ToString(),
                                            ignoreExtraHours, false, 0, 0, 0, false, false, "", true, true,
                                            dtEmployee.Rows[0]["companyNumber"].ToString(), dtEmployee.Rows[0]["idCostCenter"].ToString(), dtEmployee.Rows[0]["pharmaceuticalAssociationRegistrationNumber"].ToString(), dtEmployee.Rows[0]["pharmaceuticalAssociationProfessionalCard"].ToString(),
-                                           dtEmployee.Rows[0]["insuranceType"].ToString(), insuranceType, insuranceCompany, Convert.ToDateTime(dtEmployee.Rows[0]["insuranceStartDate"]),
+                                           insuranceType, insuranceCompany, dtEmployee.Rows[0]["insurancePolicy"].ToString(), Convert.ToDateTime(dtEmployee.Rows[0]["insuranceStartDate"]),
                                            Convert.ToDateTime(dtEmployee.Rows[0]["insuranceEndDate"]), Convert.ToDateTime(dtEmployee.Rows[0]["exitDate"]),
                                            Convert.ToDateTime(dtEmployee.Rows[0]["a1"]), Convert.ToBoolean(dtEmployee.Rows[0]["differentTypeExtraHours"]),  Convert.ToBoolean(dtEmployee.Rows[0]["dislocated"]),
                                            dtEmployee.Rows[0]["measure"].ToString(), dtEmployee.Rows[0]["measureDescription"].ToString(),
@@ -364,7 +364,7 @@ using Common = time.track.utils.Shared;
                                                     socialSecurity, "b556dbb3-1c92-41e6-a8b6-3b2ae5a4bc5c", "", deviceName, 0, "", "", "", 0, 0, "", "", 0, 0, 0, "", 0, "0", 0, "", "", "",
                                                     "34e64f4f-07a3-4723-a660-27a1eef32f0d", TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreHolidays, DateTime.Now, "", "",
                                                     TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreExtraHours, false, 0, 0, 0, false, false, "", true, true,
-                                                     "", "623e6c22-5f51-469d-851e-818b95d5bf32", "", "", "", insuranceType, insuranceCompany, DateTime.Now, DateTime.Now, new DateTime(2100, 12, 31), new DateTime(2100, 12, 31), false, false,
+                                                     "", "623e6c22-5f51-469d-851e-818b95d5bf32", "", "", insuranceType, insuranceCompany, "", DateTime.Now, DateTime.Now, new DateTime(2100, 12, 31), new DateTime(2100, 12, 31), false, false,
                                                      "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "");
                                 }
                             }
