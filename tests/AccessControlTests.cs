@@ -81,34 +81,6 @@ namespace time.track.tests
             }
         }
 
-        // Pages of licensed modules (sport, task management, visitors): the licence server refuses, so each page refuses.
-        [Theory]
-        [InlineData("AccessControl/SportClassList.aspx")]
-        [InlineData("AccessControl/SportClassDetails.aspx")]
-        [InlineData("AccessControl/SportTeamClassList.aspx")]
-        [InlineData("AccessControl/SportTeamClassDetails.aspx")]
-        [InlineData("TaskManagement/MachinesList.aspx")]
-        [InlineData("TaskManagement/MachinesDetails.aspx")]
-        [InlineData("TaskManagement/Sectors.aspx")]
-        [InlineData("TaskManagement/TaskManagementList.aspx")]
-        [InlineData("TaskManagement/SectorsDetails.aspx")]
-        [InlineData("AccessControl/VisitorList.aspx")]
-        [InlineData("time/track/portal/LogosPortal/ReturnCard.aspx")]
-        [InlineData("DashTemperature.aspx")]
-        [InlineData("TemperatureReport.aspx")]
-        [InlineData("Telework/DashTelework.aspx")]
-        [InlineData("Telework/ListMovementsTelework.aspx")]
-        [InlineData("Telework/ListPicturesTelework.aspx")]
-        public void LicensedModulePageRefusesWithoutTheModule(string url)
-        {
-            using (var browser = new WebSession())
-            {
-                browser.LogIn("admin", "admin").Get(url);
-                Assert.Equal("/" + url, browser.Address.AbsolutePath);
-                Assert.Contains("Module not purchased", browser.Html);
-            }
-        }
-
         // Behind the sport check: SportClassDetails saves a class, SportClassList lists, updates and deletes it.
         [Fact]
         public void SportClassIsSavedListedUpdatedAndDeleted()

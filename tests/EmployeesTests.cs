@@ -81,16 +81,6 @@ namespace time.track.tests
         }
 
         [Fact]
-        public void ProofOfLifeDashboardIsRefusedWithoutTheModule()
-        {
-            using (var browser = new WebSession())
-            {
-                browser.LogIn("admin", "admin").Get("Common/ProofOfLifeDashboard.aspx");
-                Assert.Contains("Module not purchased", browser.Html);
-            }
-        }
-
-        [Fact]
         public void MaterialRequestIsCreatedListedAndApproved()
         {
             var logic = Portal.NewLogic();

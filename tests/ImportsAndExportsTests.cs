@@ -27,36 +27,6 @@ namespace time.track.tests
             }
         }
 
-        // Export pages need the exportation module, which the licence server never grants.
-        [Theory]
-        [InlineData("ExportMovementsCsv.aspx")]
-        [InlineData("MinimalExportMovements.aspx")]
-        [InlineData("time/track_portal/ImportExport/Artsoft.aspx")]
-        [InlineData("time/track_portal/ImportExport/Artsoft2.aspx")]
-        [InlineData("time/track_portal/ImportExport/CezanneHR.aspx")]
-        [InlineData("time/track_portal/ImportExport/MicrosoftExcelAbsencesExtraHours.aspx")]
-        [InlineData("GesAutarquia.aspx")]
-        [InlineData("MedidataVacations.aspx")]
-        [InlineData("PrimaveraTaskManagement.aspx")]
-        [InlineData("time/track_portal/ImportExport/GerhupAbsences.aspx")]
-        [InlineData("time/track_portal/ImportExport/Meta4.aspx")]
-        [InlineData("time/track_portal/ImportExport/InfosMulti.aspx")]
-        [InlineData("time/track_portal/ImportExport/IntegrationExcel.aspx")]
-        [InlineData("time/track_portal/ImportExport/IntegrationTOConlineImport.aspx")]
-        [InlineData("time/track_portal/ImportExport/IntegrationExcelReasons.aspx")]
-        [InlineData("time/track_portal/ImportExport/IntegrationMovementsExcel.aspx")]
-        [InlineData("time/track_portal/ImportExport/ImportTasksTxt.aspx")]
-        public void ExportPageRefusesWithoutTheModule(string page)
-        {
-            using (var browser = new WebSession())
-            {
-                browser.LogIn("admin", "admin");
-                browser.Get(page);
-                Assert.Contains("title: 'Module not purchased'", browser.Html);
-                Assert.DoesNotContain("No data to display", browser.Html.Substring(browser.Html.IndexOf("Module not purchased")));
-            }
-        }
-
         // ImportTasksTxt's save: a new code is inserted, a known code is updated in place.
         [Fact]
         public void TaskImportInsertsThenUpdatesByCode()
@@ -200,39 +170,6 @@ namespace time.track.tests
             var result = logic.Core.AddMovementDto(date, found, time.track.utils.Enums.MovementSource.ByFingerprintTaskMachine, Guid.Parse("84d060d0-e5a8-45f9-b867-5f3553d9418c"), null, "", false, true, "excel", null, code);
             Assert.True(result.Success, result.ErrorMessage);
             Assert.Equal(code, logic.DbMethods.GetLastEmployeeMovimentsWorkCodeFrominterval(found.ToString(), date.Date, date.Date.AddDays(1)).Rows[0]["workCode"]);
-        }
-
-        // Payroll exports need the exportation module, which the licence server never grants.
-        [Theory]
-        [InlineData("SageForAccountants")]
-        [InlineData("SendysExport")]
-        [InlineData("Sicasal")]
-        [InlineData("Sirhus")]
-        [InlineData("TSR")]
-        [InlineData("TSRImport")]
-        [InlineData("WinGSL")]
-        [InlineData("SAPExportIds")]
-        [InlineData("SAPExportAbsences")]
-        [InlineData("SAPExportChangeScale")]
-        [InlineData("SAPExportChangeSchedule")]
-        [InlineData("SAPExportContingentes")]
-        [InlineData("SAPExportCsvAll")]
-        [InlineData("SAPExportExtraHours")]
-        [InlineData("SAPExportMoviments")]
-        [InlineData("SAPExportNightWork")]
-        [InlineData("SAPExportPresences")]
-        [InlineData("SAPImportDepartments")]
-        [InlineData("GiafExportAbsences")]
-        [InlineData("GiafImportEmployees")]
-        [InlineData("Phc")]
-        [InlineData("PowerGest")]
-        [InlineData("SendysImport")]
-        [InlineData("Drarilin")]
-        [InlineData("EticadataApiImportEmployees")]
-        public void PayrollExportRefusesWithoutTheModule(string page)
-        {
-            using (var browser = new WebSession().LogIn("admin", "admin"))
-                Assert.Contains("title: 'Module not purchased'", browser.Get("time/track_portal/ImportExport/" + page + ".aspx").Html);
         }
 
         // The SAP pages, behind the exportation module check, through the SAP calls they make: get... for the period and the

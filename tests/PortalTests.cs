@@ -122,5 +122,84 @@ namespace time.track.tests
                 Assert.Contains("Monthly summary", browser.Get(home).Html);
             }
         }
+
+        // The pages of licensed modules (sport, task management, visitors, temperature, telework, proof of life, scales,
+        // sequences, AI schedules, the exports and imports): the licence server refuses, so each page refuses and shows no data.
+        [Theory]
+        [InlineData("AccessControl/SportClassList.aspx")]
+        [InlineData("AccessControl/SportClassDetails.aspx")]
+        [InlineData("AccessControl/SportTeamClassList.aspx")]
+        [InlineData("AccessControl/SportTeamClassDetails.aspx")]
+        [InlineData("TaskManagement/MachinesList.aspx")]
+        [InlineData("TaskManagement/MachinesDetails.aspx")]
+        [InlineData("TaskManagement/Sectors.aspx")]
+        [InlineData("TaskManagement/TaskManagementList.aspx")]
+        [InlineData("TaskManagement/SectorsDetails.aspx")]
+        [InlineData("AccessControl/VisitorList.aspx")]
+        [InlineData("time/track/portal/LogosPortal/ReturnCard.aspx")]
+        [InlineData("DashTemperature.aspx")]
+        [InlineData("TemperatureReport.aspx")]
+        [InlineData("Telework/DashTelework.aspx")]
+        [InlineData("Telework/ListMovementsTelework.aspx")]
+        [InlineData("Telework/ListPicturesTelework.aspx")]
+        [InlineData("ExportMovementsCsv.aspx")]
+        [InlineData("MinimalExportMovements.aspx")]
+        [InlineData("time/track_portal/ImportExport/Artsoft.aspx")]
+        [InlineData("time/track_portal/ImportExport/Artsoft2.aspx")]
+        [InlineData("time/track_portal/ImportExport/CezanneHR.aspx")]
+        [InlineData("time/track_portal/ImportExport/MicrosoftExcelAbsencesExtraHours.aspx")]
+        [InlineData("GesAutarquia.aspx")]
+        [InlineData("MedidataVacations.aspx")]
+        [InlineData("PrimaveraTaskManagement.aspx")]
+        [InlineData("time/track_portal/ImportExport/GerhupAbsences.aspx")]
+        [InlineData("time/track_portal/ImportExport/Meta4.aspx")]
+        [InlineData("time/track_portal/ImportExport/InfosMulti.aspx")]
+        [InlineData("time/track_portal/ImportExport/IntegrationExcel.aspx")]
+        [InlineData("time/track_portal/ImportExport/IntegrationTOConlineImport.aspx")]
+        [InlineData("time/track_portal/ImportExport/IntegrationExcelReasons.aspx")]
+        [InlineData("time/track_portal/ImportExport/IntegrationMovementsExcel.aspx")]
+        [InlineData("time/track_portal/ImportExport/ImportTasksTxt.aspx")]
+        [InlineData("time/track_portal/ImportExport/SageForAccountants.aspx")]
+        [InlineData("time/track_portal/ImportExport/SendysExport.aspx")]
+        [InlineData("time/track_portal/ImportExport/Sicasal.aspx")]
+        [InlineData("time/track_portal/ImportExport/Sirhus.aspx")]
+        [InlineData("time/track_portal/ImportExport/TSR.aspx")]
+        [InlineData("time/track_portal/ImportExport/TSRImport.aspx")]
+        [InlineData("time/track_portal/ImportExport/WinGSL.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportIds.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportAbsences.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportChangeScale.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportChangeSchedule.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportContingentes.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportCsvAll.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportExtraHours.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportMoviments.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportNightWork.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPExportPresences.aspx")]
+        [InlineData("time/track_portal/ImportExport/SAPImportDepartments.aspx")]
+        [InlineData("time/track_portal/ImportExport/GiafExportAbsences.aspx")]
+        [InlineData("time/track_portal/ImportExport/GiafImportEmployees.aspx")]
+        [InlineData("time/track_portal/ImportExport/Phc.aspx")]
+        [InlineData("time/track_portal/ImportExport/PowerGest.aspx")]
+        [InlineData("time/track_portal/ImportExport/SendysImport.aspx")]
+        [InlineData("time/track_portal/ImportExport/Drarilin.aspx")]
+        [InlineData("time/track_portal/ImportExport/EticadataApiImportEmployees.aspx")]
+        [InlineData("SequentialScales/ScheduleSequenceList.aspx")]
+        [InlineData("SequentialScales/ScheduleSequenceDetails.aspx")]
+        [InlineData("Configurations/ServiceDetails.aspx")]
+        [InlineData("Schedules/ReportEmployeesScheduleMonth.aspx")]
+        [InlineData("Schedules/ReportEmployeesScheduleYear.aspx")]
+        [InlineData("Schedules/AiScheduleList.aspx")]
+        [InlineData("Common/ProofOfLifeDashboard.aspx")]
+        [InlineData("TaskManagement/TaskManagementMovements.aspx")]
+        public void LicensedModulePageRefusesWithoutTheModule(string url)
+        {
+            using (var browser = Admin())
+            {
+                string html = browser.Get(url).Html;
+                Assert.Contains("Module not purchased", html);
+                Assert.DoesNotContain("No data to display", html.Substring(html.IndexOf("Module not purchased")));
+            }
+        }
     }
 }

@@ -30,16 +30,6 @@ namespace time.track.tests
             }
         }
 
-        [Theory]
-        [InlineData("SequentialScales/ScheduleSequenceList.aspx")]
-        [InlineData("SequentialScales/ScheduleSequenceDetails.aspx")]
-        [InlineData("Configurations/ServiceDetails.aspx")]
-        public void ModulePagesRefuseWithoutTheirModule(string page)
-        {
-            using (var browser = Admin())
-                Assert.Contains("Module not purchased", browser.Get(page).Html);
-        }
-
         [Fact]
         public void ScheduleDetailsAddsADailyPlan()
         {
@@ -158,13 +148,6 @@ namespace time.track.tests
         }
 
         [Fact]
-        public void AiScheduleListRefusesWithoutItsModule()
-        {
-            using (var browser = Admin())
-                Assert.Contains("Module not purchased", browser.Get("Schedules/AiScheduleList.aspx").Html);
-        }
-
-        [Fact]
         public void ShowSchedulesEmployesOffersTheEnabledPlans()
         {
             var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan P5 shown", Abbreviation = "PS", Enabled = true };
@@ -244,15 +227,6 @@ namespace time.track.tests
                 browser.Post(("__EVENTTARGET", Regex.Match(row, "name=\"([^\"]+ImageDeletePlane)\"").Groups[1].Value));
                 Assert.DoesNotContain(profile.Name, browser.Html);
             }
-        }
-
-        [Theory]
-        [InlineData("Schedules/ReportEmployeesScheduleMonth.aspx")]
-        [InlineData("Schedules/ReportEmployeesScheduleYear.aspx")]
-        public void ScaleReportsAreRefusedWithoutTheModule(string url)
-        {
-            using (var browser = Admin())
-                Assert.Contains("Module not purchased", browser.Get(url).Html);
         }
 
         [Fact]

@@ -30,16 +30,6 @@ namespace time.track.tests
             Assert.Equal("7", rows[0]["rhEmployeeNumber"]);
         }
 
-        [Fact]
-        public void TaskManagementMovementsRefusesWithoutTheModule()
-        {
-            using (var browser = new WebSession())
-            {
-                browser.LogIn("admin", "admin").Get("TaskManagement/TaskManagementMovements.aspx");
-                Assert.Contains("Module not purchased", browser.Html);
-            }
-        }
-
         /// <summary>Behind the module check, the save of TaskManagementDetails: the task, a copy per ticked machine (code, name and EAN-13 barcode from both) and its sectors; a new save drops the copies and unticked sectors.</summary>
         [Fact]
         public void TaskManagementDetailsSavesATaskWithMachineCopiesAndSectorsBehindTheModuleCheck()

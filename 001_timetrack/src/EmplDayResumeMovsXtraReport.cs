@@ -65,9 +65,5 @@ namespace time.track
             };
             Bands.Add(footer);
         }
-
-        /// <summary>The report over the page's rows with the company of the parameters.</summary>
-        public void addData(DataTable employees, DataTable data, DateTime start, DateTime stop, string title, bool brandConfig) =>
-            addData(employees, data, start, stop, _logic.Parameters.ParametersDto.CompanyName, title, brandConfig);
     }
 }

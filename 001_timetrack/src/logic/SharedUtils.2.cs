@@ -70,12 +70,12 @@ namespace time.track.logic
 
         public static float GetFloat(object value, float defaultValue = 0) => (float)GetDouble(value, defaultValue);
 
-        public static T DeepClone<T>(T value) => JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(value));
-
         private static readonly JsonSerializerSettings ImagesAsPng = new JsonSerializerSettings { Converters = { new ImagePngConverter() } };
 
         /// <summary>A copy that shares nothing with the value, pictures (such as the company logo) included.</summary>
         public static T DeepCopy<T>(T value) => JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(value, ImagesAsPng), ImagesAsPng);
+
+        public static T DeepClone<T>(T value) => DeepCopy(value);
 
         /// <summary>Writes a picture as its PNG bytes and reads it back as a bitmap.</summary>
         private class ImagePngConverter : JsonConverter

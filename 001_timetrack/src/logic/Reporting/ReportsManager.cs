@@ -16,5 +16,6 @@ namespace time.track.logic.Reporting
         public WorkResumeReport WorkResume { get; }
         public AbsenceReport Absence { get; }
         public EmployeeReport Employee { get; }
+        public TaskManagementReport TaskManagement { get; }
     }
 }

@@ -1,8 +1,0 @@
-
-namespace time.track.logic.Reporting
-{
-    public partial class ReportsManager
-    {
-        public TaskManagementReport TaskManagement { get; }
-    }
-}
