@@ -719,10 +719,19 @@ namespace time.track.tests
             }
             logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Ignored, ApprovedBySuperior, Justification) VALUES (@Id, @Employee, @Date, 0, 1, @Text), (@Id2, @Employee, @Date2, 0, 1, NULL)",
                 new { Id = Guid.NewGuid(), Employee = employee.IdEmployees, Date = new DateTime(2026, 4, 7, 8, 0, 0), Text = "Doctor", Id2 = Guid.NewGuid(), Date2 = new DateTime(2026, 4, 6, 8, 0, 0) });
-            var (days, employees, _) = WorkResumeTables(logic, employee, true, false);
+            // A second employee's package hours and balance carried from March stay out of the first one's.
+            EmployeeDto other = NewEmployee(logic, "PI " + Guid.NewGuid().ToString("N"), 9616);
+            logic.AuxiliarTables.Employees.Add(other);
+            WorkDay(logic, other, new DateTime(2026, 4, 6), new[] { 9, 13, 14, 19.0 }, 9);
+            logic.Database.GenericRepository.Insert(new HourPackageResumeDto { IdHoursPackageResume = Guid.NewGuid(), IdEmployee = other.IdEmployees, Date = new DateTime(2026, 4, 6), Day = 6, Month = 4, Year = 2026, Total = 60, Approved = true });
+            logic.Database.GenericRepository.Insert(new HourPackageDto { IdHoursPackage = Guid.NewGuid(), IdEmployee = other.IdEmployees, Date = new DateTime(2026, 3, 6), Day = new DateTime(2026, 3, 6), Month = 3, Year = 2026, Balance = 45 });
+            var (days, employees, _) = WorkResumeTables(logic, employee, true, false, other);
             var report = new EmplDayResumeMovsWithPackageHoursAndMovsDetailsXtraReport(logic);
             report.addData(employees, days, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "Company", "", false);
-            Assert.Matches("(?s)9612 - " + employee.Name + ".*>06-04-2026<.*>18:30<.*>00:30<.*>00:15<.*>00:15<.*>07-04-2026<.*>-00:15<.*>00:15<.*>Doctor; <", report.ExportToHtmlString());
+            string html = report.ExportToHtmlString(), cells = string.Join("|", Regex.Matches(html, "<div>([^<]*)</div>").Cast<Match>().Select(m => m.Groups[1].Value));
+            Assert.Matches("(?s)9612 - " + employee.Name + ".*>06-04-2026<.*>18:30<.*>00:30<.*>00:15<.*>00:15<.*>07-04-2026<.*>-00:15<.*>00:15<.*>Doctor; <", html);
+            Assert.Contains("|06-04-2026|Monday|09:00|13:00|14:00|18:30|08:00|08:30|00:30|00:00|00:30|00:15|00:15|", cells);
+            Assert.Contains("9616 - " + other.Name + " (Department)|Date|Day|Entry|Exit|Entry|Exit|Expected hours|Effective hours|Extra hours|Balance|Package hours|Month|Total balance|Details|06-04-2026|Monday|09:00|13:00|14:00|19:00|08:00|09:00|01:00|00:45|01:00|01:00|01:45|", cells);
             using (var browser = Admin())
                 Assert.Contains("Module not purchased", browser.Get("ReportEmployeesDayResumeWithPackageHours.aspx").Html);
         }

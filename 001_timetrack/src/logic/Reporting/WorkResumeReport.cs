@@ -355,14 +355,14 @@ namespace time.track.logic.Reporting {
 							}
 
 							string packageBalance = "00:00", packageBalanceNextBalance = "00:00", packageBalanceMonthConsummed = "00:00", packageBalanceTotalConsummed = "00:00", packageBalanceConsummedNowManual = "00:00", packageBalanceConsummedNow = "00:00";
-							// The carried balance comes from the hour-bank entry dated exactly one
+							// The carried balance comes from the employee's hour-bank entry dated exactly one
 							// month earlier. AddMonths clamps the day, so 31 March looks up the
 							// last day of February. Without that entry the balance is 0 and shows
 							// "00:00".
 							var auxDate = currentDate.AddMonths(-1);
 							int hourPackageBalance = 0;
 
-							var hourPackageDtoAux = listHourPackage.FirstOrDefault(h => h.Day.Day == auxDate.Day && h.Day.Month == auxDate.Month && h.Day.Year == auxDate.Year);
+							var hourPackageDtoAux = listHourPackage.FirstOrDefault(h => h.IdEmployee == idEmployee && h.Day.Day == auxDate.Day && h.Day.Month == auxDate.Month && h.Day.Year == auxDate.Year);
 							if (hourPackageDtoAux != null) {
 								hourPackageBalance = (int)hourPackageDtoAux.Balance;
 								// In January, May and September a positive
@@ -402,10 +402,10 @@ namespace time.track.logic.Reporting {
 								packageBalance = string.Format("{0}{1}:{2}", prefix, finalHour, finalMinute);
 							}
 
-							// This sums every resume row dated in the current day's month, not
+							// This sums the employee's resume rows dated in the current day's month, not
 							// only up to this day, so each day of a month shows the same month
 							// total. Rows flagged Manual add TotalManual instead of Total.
-							var hourPackageResumeDtoAux = listHourPackageResume.Where(h => h.Date.Month == currentDate.Month && h.Date.Year == currentDate.Year).ToList();
+							var hourPackageResumeDtoAux = listHourPackageResume.Where(h => h.IdEmployee == idEmployee && h.Date.Month == currentDate.Month && h.Date.Year == currentDate.Year).ToList();
 							if (hourPackageResumeDtoAux != null && hourPackageResumeDtoAux.Count > 0) {
 								int hourPackageTotal = 0;
 								foreach (var hourPackageResume in hourPackageResumeDtoAux) {
