@@ -126,7 +126,7 @@ namespace time.track.tests
 
         /// <summary>
         /// The form's fields as a browser posts them (hidden and text inputs, checked boxes, selected options, text areas),
-        /// each input given replacing the fields of its name; a null value posts none (a box unticked).
+        /// each input given replacing the fields of its name (several of one name post each value: boxes ticked together); a null value posts none (a box unticked).
         /// </summary>
         private List<KeyValuePair<string, string>> Fields((string name, string value)[] inputs)
         {
@@ -143,12 +143,9 @@ namespace time.track.tests
                     fields.Add(new KeyValuePair<string, string>(select.Groups[1].Value, selected.Groups[1].Value));
             foreach (Match area in Regex.Matches(Html, "<textarea [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
                 fields.Add(new KeyValuePair<string, string>(area.Groups[1].Value, WebUtility.HtmlDecode(area.Groups[2].Value.TrimStart('\r', '\n'))));
-            foreach (var (name, value) in inputs)
-            {
-                string key = Name(name);
-                fields.RemoveAll(f => f.Key == key);
-                if (value != null) fields.Add(new KeyValuePair<string, string>(key, value));
-            }
+            var given = inputs.Select(i => (key: Name(i.name), i.value)).ToList();
+            fields.RemoveAll(f => given.Any(g => g.key == f.Key));
+            fields.AddRange(given.Where(g => g.value != null).Select(g => new KeyValuePair<string, string>(g.key, g.value)));
             return fields;
         }
 

@@ -290,8 +290,8 @@ namespace time.track.tests
             return employee;
         }
 
-        static WebSession Report(string url, EmployeeDto employee, string start = "ASPxDateEditStartDate", string end = "ASPxDateEditEndDate") =>
-            Open(url).Post(("TreeDeps$sel", employee.IdEmployees.ToString()), (start, "2026-03-01"), (end, "2026-03-05"), ("ASPxButtonReport", "See report"));
+        static WebSession Report(string url, EmployeeDto employee, string start = "ASPxDateEditStartDate", string end = "ASPxDateEditEndDate", EmployeeDto second = null) =>
+            Open(url).Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("TreeDeps$sel", second?.IdEmployees.ToString()), (start, "2026-03-01"), (end, "2026-03-05"), ("ASPxButtonReport", "See report"));
 
         [Fact]
         public void ReportTimesheetShowsTheEmployeesDays()
@@ -307,7 +307,8 @@ namespace time.track.tests
         [Fact]
         public void ReportWorkingDaysMarksTheWorkedDays()
         {
-            using (var browser = Report("ReportWorkingDays.aspx", Worked("Days P20")))
+            // A second employee without days shows none of the first one's.
+            using (var browser = Report("ReportWorkingDays.aspx", Worked("Days P20"), second: NewEmployee(Portal.NewLogic(), "Days P20 none", 4245)))
             {
                 Assert.Contains("Days P20", browser.Html);
                 Assert.Equal(2, Regex.Matches(browser.Html, "<div>W</div>").Count);
@@ -318,10 +319,12 @@ namespace time.track.tests
         [Fact]
         public void ReportWorkingHoursTotalsTheHours()
         {
-            using (var browser = Report("time/track/ReportW_WorkingHours_Webform.aspx", Worked("Hours P20")))
+            // A second employee without days shows none of the first one's.
+            using (var browser = Report("time/track/ReportW_WorkingHours_Webform.aspx", Worked("Hours P20"), second: NewEmployee(Portal.NewLogic(), "Hours P20 none", 4246)))
             {
                 Assert.Contains("<div>16:00</div>", browser.Html);
                 Assert.Contains("<div>15:00</div>", browser.Html);
+                Assert.Equal(2, Regex.Matches(browser.Html, "<div>0[78]:00</div>").Count);
             }
         }
 

@@ -434,14 +434,11 @@ namespace time.track
                 var yourTableCell = FindControl("xrTableCellDayValue" + (i + 1), true) as XRTableCell;
                 if (yourTableCell == null) continue;
 
-                // A blank or whitespace value leaves the cell's text and colours as they already
-                // are. When the value is set, both colours must be valid HTML colour strings.
-                if (!string.IsNullOrWhiteSpace(o.Value))
-                {
-                    yourTableCell.Text = o.Value;
-                    yourTableCell.BackColor = ColorTranslator.FromHtml(o.BackgroundColor);
-                    yourTableCell.ForeColor = ColorTranslator.FromHtml(o.ForegroundColor);
-                }
+                // Every day is written, blank ones too, so a cell never keeps the previous row's text
+                // and colours. Both colours must be valid HTML colour strings.
+                yourTableCell.Text = o.Value;
+                yourTableCell.BackColor = ColorTranslator.FromHtml(o.BackgroundColor);
+                yourTableCell.ForeColor = ColorTranslator.FromHtml(o.ForegroundColor);
             }
         }
 

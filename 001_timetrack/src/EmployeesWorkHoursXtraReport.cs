@@ -440,8 +440,9 @@ namespace time.track
             {
                 var reportViewModelDaysViewModel = dhvm.Days[i];
 
-                // A blank or whitespace value leaves the cell's text and colours unchanged.
-                if (FindControl($@"xrTableCellDayValue{i + 1}", true) is XRTableCell cell && !string.IsNullOrWhiteSpace(reportViewModelDaysViewModel.Value))
+                // Every day is written, blank ones too, so a cell never keeps the previous row's text
+                // and colours.
+                if (FindControl($@"xrTableCellDayValue{i + 1}", true) is XRTableCell cell)
                 {
                     cell.Text = reportViewModelDaysViewModel.Value;
                     // Both colour strings go through ColorTranslator.FromHtml, so an unparsable

@@ -420,12 +420,10 @@ namespace time.track
             for (var i = 0; i < currentRow.Days.Count && i < 31; i++)
             {
                 var myDay = currentRow.Days[i];
-                // Days with an empty or whitespace value are skipped, so their cells keep whatever
-                // text and colours they already had, including anything left from a previous row.
-                // BackgroundColor and ForegroundColor must be HTML colour strings that FromHtml
-                // accepts.
-                if (FindControl($"xrTableCellDayValue{i + 1}", true) is XRTableCell tableCell &&
-                    !string.IsNullOrWhiteSpace(myDay.Value))
+                // Every day is written, blank ones too, so a cell never keeps the previous row's text
+                // and colours. BackgroundColor and ForegroundColor must be HTML colour strings that
+                // FromHtml accepts.
+                if (FindControl($"xrTableCellDayValue{i + 1}", true) is XRTableCell tableCell)
                 {
                     tableCell.Text = myDay.Value;
                     tableCell.BackColor = System.Drawing.ColorTranslator.FromHtml(myDay.BackgroundColor);

@@ -422,10 +422,9 @@ namespace time.track
             {
                 var CurrentDay = CurrentRow.Days[i];
                 var DayValue = FindControl($"xrTableCellDayValue{i + 1}", true) as DevExpress.XtraReports.UI.XRTableCell;
-                // Empty or whitespace values leave the cell untouched. Because the detail cells
-                // are shared, such a cell can still show the text and colours from the previous
-                // employee's row.
-                if (DayValue != null && !string.IsNullOrWhiteSpace(CurrentDay.Value))
+                // Every day is written, blank ones too: the detail cells are shared, so a cell
+                // never keeps the text and colours of the previous employee's row.
+                if (DayValue != null)
                 {
                     DayValue.Text = CurrentDay.Value;
                     // Both colour strings go through ColorTranslator.FromHtml and replace the
