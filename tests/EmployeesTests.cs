@@ -307,7 +307,7 @@ namespace time.track.tests
             requests.ForEach(r => logic.Database.GenericRepository.Insert(r));
             using (var browser = Admin())
             {
-                browser.Get("MaterialRequestList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2000-01-01"), ("ASPxDateEdit2", "2100-01-01"), ("ASPxRadioButtonList", "0"), ("ASPxButtonConsult", "Consult"));
+                browser.Get("MaterialRequestList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2000-01-01"), ("ASPxDateEdit2", "2100-01-01"), ("ASPxButtonConsult", "Consult"));
                 var button = Assert.Single(Regex.Matches(browser.Html, "name=\"([^\"]+\\$ImageButtonDisapprove)\"").Cast<Match>());
                 browser.Post(("__EVENTTARGET", button.Groups[1].Value));
             }

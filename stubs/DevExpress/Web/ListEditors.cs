@@ -96,10 +96,18 @@ namespace DevExpress.Web
 
         protected virtual bool Multi => false;
 
+        // Markup sets SelectedIndex before it reads <Items>: the index is kept and applied at Init, once the items exist.
+        int selectedIndex = -1;
         public int SelectedIndex
         {
             get { for (int i = 0; i < Items.Count; i++) if (Items[i].Selected) return i; return -1; }
-            set { for (int i = 0; i < Items.Count; i++) Items[i].Selected = i == value; }
+            set { selectedIndex = value; for (int i = 0; i < Items.Count; i++) Items[i].Selected = i == value; }
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            if (SelectedIndex < 0) SelectedIndex = selectedIndex;
         }
         public ListEditItem SelectedItem
         {
