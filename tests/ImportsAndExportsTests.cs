@@ -643,5 +643,44 @@ namespace time.track.tests
             Assert.Empty(db.GetDepartmentDataTableByName("Atlantis").Rows);
             Assert.Equal(-1, db.UpdateRfidCard(Guid.NewGuid().ToString(), "1", true, "0"));
         }
+
+        // Behind the exportation check: IntegrationExcel's Consult adds the grid's select and data columns (the grid is empty in the markup);
+        // on the Import postback the grid holds them again, so the row ticked is the one the import reads.
+        [Fact]
+        public void ExcelImportReadsTheRowTickedAfterConsult()
+        {
+            var file = new DataTable();
+            foreach (string name in new[] { "Column0", "Column1", "id" })
+                file.Columns.Add(name);
+            file.Rows.Add("Number", "Name", "h");
+            file.Rows.Add("7001", "Ana P40", "a");
+            file.Rows.Add("7002", "Rui P40", "b");
+            var consult = new PostedGrid();
+            consult.Columns.Add(new DevExpress.Web.GridViewCommandColumn { ShowSelectCheckbox = true });
+            foreach (DataColumn c in file.Columns)
+                consult.Columns.Add(new DevExpress.Web.GridViewDataColumn { FieldName = c.ColumnName, Visible = c.ColumnName != "id" });
+            consult.KeyFieldName = "id";
+            consult.DataSource = file;
+            consult.DataBind();
+            var import = new PostedGrid();
+            import.PostBack(consult, "b");
+            import.KeyFieldName = "id";
+            import.DataSource = file;
+            import.DataBind();
+            Assert.Equal(new object[] { "Rui P40" }, Enumerable.Range(0, import.VisibleRowCount).Where(import.Selection.IsRowSelected).Select(i => import.GetDataRow(i)[1]));
+        }
+
+        // The grid as a page keeps it between two requests: the state it saves at the end of one, loaded with the form posted in the next.
+        private class PostedGrid : DevExpress.Web.ASPxGridView
+        {
+            public PostedGrid() { ID = "ASPxGridView1"; TrackViewState(); }
+
+            public void PostBack(PostedGrid last, string ticked)
+            {
+                last.OnPreRender(EventArgs.Empty);
+                LoadViewState(last.SaveViewState());
+                LoadPostData(ID, new System.Collections.Specialized.NameValueCollection { { ID + "$sel", ticked } });
+            }
+        }
     }
 }

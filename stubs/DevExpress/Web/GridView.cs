@@ -379,7 +379,7 @@ namespace DevExpress.Web
         // ---- state ----
         protected override object SaveViewState()
         {
-            var cols = Columns.Select(c => new object[] { c.State, (c as GridViewCommandColumn)?.CustomButtons.Select(b => b.State).ToArray() }).ToArray();
+            var cols = Columns.Select(c => new object[] { c.State, (c as GridViewCommandColumn)?.CustomButtons.Select(b => b.State).ToArray(), c.GetType().AssemblyQualifiedName, (c as GridViewDataColumn)?.FieldName }).ToArray();
             return new object[] { base.SaveViewState(), fields, rows.Select(r => r.Vals).ToArray(), cols, SelectedKeys.ToArray() };
         }
 
@@ -391,6 +391,13 @@ namespace DevExpress.Web
             rows = ((object[])a[2]).Select(v => new Row { Vals = (object[])v }).ToList();
             SelectedKeys = ((string[])a[4]).ToList();
             var cols = (object[])a[3];
+            // Columns added at run time (after the markup's) are made again from their type and field; the rest is in their State.
+            for (int i = Columns.Count; i < cols.Length; i++)
+            {
+                var col = (GridViewColumn)Activator.CreateInstance(Type.GetType((string)((object[])cols[i])[2]));
+                if (col is GridViewDataColumn dc) dc.FieldName = (string)((object[])cols[i])[3];
+                Columns.Add(col);
+            }
             if (cols.Length != Columns.Count) return;
             for (int i = 0; i < cols.Length; i++)
             {
