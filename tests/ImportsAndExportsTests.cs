@@ -682,5 +682,23 @@ namespace time.track.tests
                 LoadPostData(ID, new System.Collections.Specialized.NameValueCollection { { ID + "$sel", ticked } });
             }
         }
+
+        // Behind the exportation check: TSRImport's Delete takes the focused daily plan out of the preview and out of the table the import reads.
+        [Fact]
+        public void TsrImportDeleteLeavesThePlanOutOfThePreviewAndTheImport()
+        {
+            var plans = new DataTable();
+            plans.Columns.Add("id", typeof(int));
+            plans.Columns.Add("name", typeof(string));
+            plans.Rows.Add(1, "Kept P40");
+            plans.Rows.Add(2, "Deleted P40");
+            var grid = new DevExpress.Web.ASPxGridView { KeyFieldName = "id", DataSource = plans };
+            grid.Columns.Add(new DevExpress.Web.GridViewDataTextColumn { FieldName = "name" });
+            grid.DataBind();
+            grid.FocusedRowIndex = 1;
+            grid.DeleteRow(grid.FocusedRowIndex);
+            Assert.Equal(new object[] { "Kept P40" }, Enumerable.Range(0, grid.VisibleRowCount).Select(i => grid.GetRowValues(i, "name")));
+            Assert.Equal(new object[] { "Kept P40" }, plans.Rows.Cast<DataRow>().Select(r => r["name"]));
+        }
     }
 }

@@ -207,8 +207,13 @@ namespace DevExpress.Web
 
         public void DeleteRow(int visibleIndex)
         {
+            var row = GetDataRow(visibleIndex);
             var e = new ASPxDataDeletingEventArgs(Keys(visibleIndex), Values(visibleIndex));
             RowDeleting?.Invoke(this, e);
+            // Bound to a table, the grid removes the row from it (and from its rows) unless the handler cancels.
+            if (e.Cancel || row == null || row.RowState == DataRowState.Detached) return;
+            row.Table.Rows.Remove(row);
+            rows.RemoveAll(r => (r.Item as DataRowView)?.Row == row || r.Item == row);
         }
 
         OrderedDictionary Keys(int i)
