@@ -56,6 +56,22 @@ namespace time.track.tests
             Assert.Equal(0, db.getTaskManagementChildrens(task).Rows.Count + db.GetTaskManagementSectors(task).Rows.Count);
         }
 
+        /// <summary>Behind the module check, TaskManagementDetails: its profile list offers the task profiles, and the task is saved with the one chosen.</summary>
+        [Fact]
+        public void TaskManagementDetailsSavesATaskWithTheProfileChosenBehindTheModuleCheck()
+        {
+            var logic = NewLogic();
+            var db = logic.DbMethods;
+            var profile = Guid.NewGuid();
+            logic.Database.GenericRepository.Execute("INSERT INTO TaskManagementProfile (IdTaskManagementProfile, Name) VALUES (@profile, 'Assembly')", new { profile });
+            var combo = new DevExpress.Web.ASPxComboBox { ValueField = "IdTaskManagementProfile", TextField = "Name", DataSource = NewLogic().AuxiliarTables.TaskManagementProfiles };
+            combo.DataBind();
+            combo.Value = profile;
+            Assert.Equal("Assembly", combo.SelectedItem.Text);
+            string task = db.AddOrUpdateTaskManagement("-1", "6" + new Random().Next(100000, 999999), "Pack", combo.Value.ToString(), 1, "", "", "", "", 1, 2, 0, 0, "", "", "", DateTime.Now, "", "", null, "");
+            Assert.Equal(profile, db.getTaskManagementById(task).Rows[0]["idTaskManagementProfile"]);
+        }
+
         [Fact]
         public void BarcodeCheckDigitIsTheEan13One()
         {

@@ -1887,6 +1887,12 @@ CREATE TABLE TaskManagementEmployeesOrMachinesMovements (
 );
 GO
 
+CREATE TABLE TaskManagementProfile (
+    IdTaskManagementProfile uniqueidentifier NOT NULL PRIMARY KEY,
+    Name nvarchar(max)
+);
+GO
+
 CREATE TABLE TaskManagementUnits (
     IdTaskManagementUnits uniqueidentifier NOT NULL PRIMARY KEY,
     Name nvarchar(max),

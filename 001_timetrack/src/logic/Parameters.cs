@@ -96,6 +96,7 @@ namespace time.track.logic
             tables.TypeExtraHours = repository.GetAll<TypeExtraHourDto>().ToList();
             tables.TaskManagements = repository.GetAll<TaskManagementDto>().ToList();
             tables.TaskManagementUnits = repository.GetAll<TaskManagementUnitDto>().ToList();
+            tables.TaskManagementProfiles = repository.GetAll<TaskManagementProfileDto>().ToList();
             tables.CareerFunctions = repository.GetAll<CareerFunctionDto>().ToList();
             tables.NewTypes = repository.GetAll<NewTypeDto>().ToList();
             tables.AcademicDegrees = repository.GetAll<AcademicDegreeDto>().ToList();

@@ -35,7 +35,7 @@ namespace time.track.logic.Dtos
         public List<GenericDto> ScaleRules { get; set; }
         public List<ScheduleDto> Schedules { get; set; }
         public List<SkillDto> Skills { get; set; }
-        public List<GenericDto> TaskManagementProfiles { get; set; }
+        public List<TaskManagementProfileDto> TaskManagementProfiles { get; set; }
         public List<TaskManagementUnitDto> TaskManagementUnits { get; set; }
         public List<TaskManagementDto> TaskManagements { get; set; }
         public List<TypeExtraHourDto> TypeExtraHours { get; set; }
