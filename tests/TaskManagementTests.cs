@@ -208,6 +208,19 @@ namespace time.track.tests
             Assert.Empty(rows(true));
         }
 
+        /// <summary>Behind the module check, the approval sheets' list, in the menu: the sectors, each leading to its sheet.</summary>
+        [Fact]
+        public void TaskManagementSectorsValidationListsTheSectorsBehindTheModuleCheck()
+        {
+            using (var browser = Open("Common/DashboardStack.aspx"))
+            {
+                Assert.Contains("href=\"/TaskManagement/TaskManagementSectorsValidation.aspx\"", browser.Html);
+                Assert.Contains("Module not purchased", browser.Get("TaskManagement/TaskManagementSectorsValidation.aspx").Html);
+            }
+            var (db, sector, task, machine, employee) = NewSectorWithTask(NewLogic());
+            Assert.Contains(db.GetSectors("", -1).Rows.Cast<DataRow>(), r => r["idSectors"].ToString() == sector);
+        }
+
         /// <summary>Behind the module check, the hours per sector, per machine, per task and sector and per employee reports: minutes of the finished movements started in the range, costed at the machine's price.</summary>
         [Fact]
         public void SectorHoursReportsCountTheFinishedMovementsBehindTheModuleCheck()

@@ -1,0 +1,8 @@
+namespace TimeTrack
+{
+    public partial class TaskManagementSectorsValidation
+    {
+        protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+        protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+    }
+}
