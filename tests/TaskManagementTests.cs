@@ -140,6 +140,22 @@ namespace time.track.tests
             Assert.Empty(db.GetTasksInSector(sector).Rows);
         }
 
+        /// <summary>Behind the module check, SectorsMovements' Entry: the script opens the panel, which starts the logged employee's movement on the row's task in the sector.</summary>
+        [Fact]
+        public void SectorsMovementsEntryPanelStartsTheEmployeesMovementOnTheTaskBehindTheModuleCheck()
+        {
+            using (var browser = Open("TaskManagement/SectorsMovements.aspx"))
+            {
+                string panel = Regex.Match(browser.Html, "function showPanel\\(\\) \\{ window.location = '([^']+)'").Groups[1].Value;
+                Assert.Contains("Module not purchased", browser.Get(panel).Html);
+            }
+            var (db, sector, task, machine, employee) = NewSectorWithTask(NewLogic());
+            DataRow row = db.GetTaskManagementSectorsGridInformation(sector, "", "", false, false).Rows[0];
+            string id = employee.IdEmployees.ToString();
+            db.InsertTaskManagementEmployeesOrMachinesMovements(row["idTaskManagement"].ToString(), id, "", sector, id, "", DateTime.Now, DateTime.Now, "false", false, false, DateTime.Today, DateTime.Today, DateTime.Today, "");
+            Assert.Equal(new[] { "0  False", "1 " + employee.Name + " False" }, GridRows(db, sector, false, false));
+        }
+
         [Fact]
         public void SectorEmployeesLeaveOutUsersMarkedNotToAppear()
         {

@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="TaskManagement_SectorsMovements" MasterPageFile="~/Site.Master" %>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <script>function showPanel() { window.location = '<%= ResolveUrl("~/PanelSectorsMovementsEntry.aspx") %>'; }</script>
     <h1><dx:ASPxLabel ID="PageHeaderLabel" runat="server" /></h1>
     <p><dx:ASPxComboBox ID="ASPxComboBoxSector" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxSector_SelectedIndexChanged" />
        <dx:ASPxCheckBox ID="ASPxCheckBoxShowMovementsDone" runat="server" Text="Movimentos terminados" />
