@@ -197,7 +197,31 @@ public class SyncTasksToDevices : BasePageExtended
         this.ShowAlertBox(Resources.Localization.Resx.ProcessFinished, "Success");
     }
 
+    /// <summary>
+    /// For every selected ADMS device, removes the work code of every listed task (machine copies
+    /// are listed too), as the Delete path removes one.
+    /// </summary>
     protected void ASPxButtonClear_Click(object sender, EventArgs e)
     {
+        ASPxListBox listBox = (ASPxListBox)ASPxDropDownEdit1.FindControl("listBox");
+        if (listBox.SelectedItems.Count == 0)
+        {
+            ShowAlertBox(Resources.Localization.Resx.YouMustSelectADevice, "Warning");
+            return;
+        }
+
+        foreach (var item in listBox.SelectedItems)
+        {
+            string idDevice = ((ListEditItem)item).Value.ToString();
+
+            DataTable dtDevice = DbMethods.getDevicesById(idDevice);
+            if (dtDevice != null && dtDevice.Rows.Count > 0 && Convert.ToBoolean(dtDevice.Rows[0]["isAdms"]))
+            {
+                foreach (DataRow dr in DtTasks.Rows)
+                    DbMethods.DeleteWorkCodeFromDevice(dr["code"].ToString(), dtDevice.Rows[0]["serialNumber"].ToString(), idDevice, EmployeeDetails.User.IdUsers.ToString());
+            }
+        }
+
+        this.ShowAlertBox(Resources.Localization.Resx.ProcessFinished, "Success");
     }
 }
