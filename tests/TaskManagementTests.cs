@@ -56,6 +56,22 @@ namespace time.track.tests
             Assert.Equal(0, db.getTaskManagementChildrens(task).Rows.Count + db.GetTaskManagementSectors(task).Rows.Count);
         }
 
+        /// <summary>Behind the module check, TaskManagementDetails: its profile list offers the task profiles, and the task is saved with the one chosen.</summary>
+        [Fact]
+        public void TaskManagementDetailsSavesATaskWithTheProfileChosenBehindTheModuleCheck()
+        {
+            var logic = NewLogic();
+            var db = logic.DbMethods;
+            var profile = Guid.NewGuid();
+            logic.Database.GenericRepository.Execute("INSERT INTO TaskManagementProfile (IdTaskManagementProfile, Name) VALUES (@profile, 'Assembly')", new { profile });
+            var combo = new DevExpress.Web.ASPxComboBox { ValueField = "IdTaskManagementProfile", TextField = "Name", DataSource = NewLogic().AuxiliarTables.TaskManagementProfiles };
+            combo.DataBind();
+            combo.Value = profile;
+            Assert.Equal("Assembly", combo.SelectedItem.Text);
+            string task = db.AddOrUpdateTaskManagement("-1", "6" + new Random().Next(100000, 999999), "Pack", combo.Value.ToString(), 1, "", "", "", "", 1, 2, 0, 0, "", "", "", DateTime.Now, "", "", null, "");
+            Assert.Equal(profile, db.getTaskManagementById(task).Rows[0]["idTaskManagementProfile"]);
+        }
+
         [Fact]
         public void BarcodeCheckDigitIsTheEan13One()
         {
@@ -124,6 +140,22 @@ namespace time.track.tests
             Assert.Empty(db.GetTasksInSector(sector).Rows);
         }
 
+        /// <summary>Behind the module check, SectorsMovements' Entry: the script opens the panel, which starts the logged employee's movement on the row's task in the sector.</summary>
+        [Fact]
+        public void SectorsMovementsEntryPanelStartsTheEmployeesMovementOnTheTaskBehindTheModuleCheck()
+        {
+            using (var browser = Open("TaskManagement/SectorsMovements.aspx"))
+            {
+                string panel = Regex.Match(browser.Html, "function showPanel\\(\\) \\{ window.location = '([^']+)'").Groups[1].Value;
+                Assert.Contains("Module not purchased", browser.Get(panel).Html);
+            }
+            var (db, sector, task, machine, employee) = NewSectorWithTask(NewLogic());
+            DataRow row = db.GetTaskManagementSectorsGridInformation(sector, "", "", false, false).Rows[0];
+            string id = employee.IdEmployees.ToString();
+            db.InsertTaskManagementEmployeesOrMachinesMovements(row["idTaskManagement"].ToString(), id, "", sector, id, "", DateTime.Now, DateTime.Now, "false", false, false, DateTime.Today, DateTime.Today, DateTime.Today, "");
+            Assert.Equal(new[] { "0  False", "1 " + employee.Name + " False" }, GridRows(db, sector, false, false));
+        }
+
         [Fact]
         public void SectorEmployeesLeaveOutUsersMarkedNotToAppear()
         {
@@ -153,6 +185,22 @@ namespace time.track.tests
             db.DeleteWorkCodeFromDevice(code, "SN1", device, Oids.idUsers.ToString());
             var commands = db.GetCommands(0, DateTime.Today, DateTime.Now.AddMinutes(1), device, "", false, "", "").Rows.Cast<DataRow>().Select(r => r["idCommands"] + " " + r["parameters"]);
             Assert.Equal(new[] { Oids.idCommandsSendWorkCode + " " + code + "1|Weld M1", Oids.idCommandsSendWorkCode + " " + code + "|Weld", Oids.idCommandsDeleteWorkCode + " " + code }.OrderBy(c => c), commands.OrderBy(c => c));
+        }
+
+        /// <summary>Behind the module check, SyncTasksToDevices' Clear all: the selected ADMS device gets the removal of every listed task's work code, machine copies included.</summary>
+        [Fact]
+        public void SyncTasksToDevicesClearAllRemovesEveryTasksWorkCodeBehindTheModuleCheck()
+        {
+            var logic = NewLogic();
+            var db = logic.DbMethods;
+            string device = Guid.NewGuid().ToString(), code = "5" + new Random().Next(100000, 999999);
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, SerialNumber, IsAdms, Enable) VALUES (@id, 'T2', 'SN2', 1, 1)", new { id = Guid.Parse(device) });
+            string task = db.AddOrUpdateTaskManagement("-1", code, "Drill", "", 1, "", "", "", "", 1, 2, 0, 0, "", "", "", DateTime.Now, "", "", null, "");
+            db.AddOrUpdateTaskManagement("-1", code + "1", "Drill - M1", "", 1, "", task, "", "", 1, 2, 0, 0, "", "", "", DateTime.Now, "", "", null, "");
+            foreach (DataRow row in db.getAllTaskManagement("", false, Oids.idUsers.ToString(), true).Rows)
+                db.DeleteWorkCodeFromDevice(row["code"].ToString(), "SN2", device, Oids.idUsers.ToString());
+            var commands = db.GetCommands(0, DateTime.Today, DateTime.Now.AddMinutes(1), device, Oids.idCommandsDeleteWorkCode.ToString(), false, "", "").Rows.Cast<DataRow>().Select(r => r["parameters"].ToString());
+            Assert.Subset(new HashSet<string>(commands), new HashSet<string> { code, code + "1" });
         }
 
         /// <summary>Behind the module check, TaskManagementUnitsList: a unit added, renamed and deleted, as the list of units reads them.</summary>
@@ -190,6 +238,19 @@ namespace time.track.tests
             Assert.Single(rows(true));
             db.DeleteTaskManagementEmployeesOrMachinesMovementsById(id);
             Assert.Empty(rows(true));
+        }
+
+        /// <summary>Behind the module check, the approval sheets' list, in the menu: the sectors, each leading to its sheet.</summary>
+        [Fact]
+        public void TaskManagementSectorsValidationListsTheSectorsBehindTheModuleCheck()
+        {
+            using (var browser = Open("Common/DashboardStack.aspx"))
+            {
+                Assert.Contains("href=\"/TaskManagement/TaskManagementSectorsValidation.aspx\"", browser.Html);
+                Assert.Contains("Module not purchased", browser.Get("TaskManagement/TaskManagementSectorsValidation.aspx").Html);
+            }
+            var (db, sector, task, machine, employee) = NewSectorWithTask(NewLogic());
+            Assert.Contains(db.GetSectors("", -1).Rows.Cast<DataRow>(), r => r["idSectors"].ToString() == sector);
         }
 
         /// <summary>Behind the module check, the hours per sector, per machine, per task and sector and per employee reports: minutes of the finished movements started in the range, costed at the machine's price.</summary>
