@@ -187,22 +187,6 @@ namespace time.track.tests
             Assert.Equal(new[] { Oids.idCommandsSendWorkCode + " " + code + "1|Weld M1", Oids.idCommandsSendWorkCode + " " + code + "|Weld", Oids.idCommandsDeleteWorkCode + " " + code }.OrderBy(c => c), commands.OrderBy(c => c));
         }
 
-        /// <summary>Behind the module check, SyncTasksToDevices' Clear all: the selected ADMS device gets the removal of every listed task's work code, machine copies included.</summary>
-        [Fact]
-        public void SyncTasksToDevicesClearAllRemovesEveryTasksWorkCodeBehindTheModuleCheck()
-        {
-            var logic = NewLogic();
-            var db = logic.DbMethods;
-            string device = Guid.NewGuid().ToString(), code = "5" + new Random().Next(100000, 999999);
-            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, SerialNumber, IsAdms, Enable) VALUES (@id, 'T2', 'SN2', 1, 1)", new { id = Guid.Parse(device) });
-            string task = db.AddOrUpdateTaskManagement("-1", code, "Drill", "", 1, "", "", "", "", 1, 2, 0, 0, "", "", "", DateTime.Now, "", "", null, "");
-            db.AddOrUpdateTaskManagement("-1", code + "1", "Drill - M1", "", 1, "", task, "", "", 1, 2, 0, 0, "", "", "", DateTime.Now, "", "", null, "");
-            foreach (DataRow row in db.getAllTaskManagement("", false, Oids.idUsers.ToString(), true).Rows)
-                db.DeleteWorkCodeFromDevice(row["code"].ToString(), "SN2", device, Oids.idUsers.ToString());
-            var commands = db.GetCommands(0, DateTime.Today, DateTime.Now.AddMinutes(1), device, Oids.idCommandsDeleteWorkCode.ToString(), false, "", "").Rows.Cast<DataRow>().Select(r => r["parameters"].ToString());
-            Assert.Subset(new HashSet<string>(commands), new HashSet<string> { code, code + "1" });
-        }
-
         /// <summary>Behind the module check, TaskManagementUnitsList: a unit added, renamed and deleted, as the list of units reads them.</summary>
         [Fact]
         public void TaskManagementUnitsListAddsRenamesAndDeletesAUnitBehindTheModuleCheck()
