@@ -408,6 +408,23 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void WarningDetailsSavedTwiceKeepsOneDocument()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var warning = new WarningDto { Title = "Notice twice", Description = "Body", PublishDate = DateTime.Today };
+            logic.Database.AddWarningDto(warning);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx?idWarning=" + warning.IdWarnings);
+                browser.PostFile("UploadControl", "rules.txt", Encoding.UTF8.GetBytes("the rules"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ButtonSave", "Save"));
+                Assert.Contains("Data updated successfully", browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ButtonSave", "Save")).Html);
+            }
+            Assert.Single(logic.Database.GetWarningDocumentListDtoByWarning(warning.IdWarnings));
+        }
+
+        [Fact]
         public void WarningDetailsDownloadsADocument()
         {
             var logic = Portal.NewLogic();

@@ -147,6 +147,31 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>Opens a plan the test makes (linked to no department, so the admin's list has it) and adds a break through the grid.</summary>
+        static WebSession PlanWithANewBreak(ScheduleDto plan)
+        {
+            const string Grid = "ctl00$MainContent$ASPxGridView1";
+            Portal.NewLogic().Database.AddScheduleDto(plan);
+            var browser = Admin().Get("Schedules/ScheduleDetails.aspx?idSchedule=" + plan.IdSchedules);
+            browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
+            return browser.Post(("ASPxGridView1$ed1", "12:00"), ("ASPxGridView1$ed2", "13:00"), ("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"));
+        }
+
+        static ScheduleDto NewPlan() => new ScheduleDto { Name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 8), Abbreviation = "PB", Enabled = true,
+            EntryHour = new DateTime(1900, 1, 1, 8, 0, 0), ExitHour = new DateTime(1900, 1, 1, 17, 0, 0) };
+
+        [Fact]
+        public void ScheduleDetailsSavedTwiceKeepsOneBreak()
+        {
+            var plan = NewPlan();
+            using (var browser = PlanWithANewBreak(plan))
+            {
+                browser.Post(("ButtonSave", "Save"));
+                Assert.Contains("Daily plan changed successfully", browser.Post(("ButtonSave", "Save")).Html);
+            }
+            Assert.Single(Portal.NewLogic().Database.GetBreakListDtoBySchedule(plan.IdSchedules));
+        }
+
         [Fact]
         public void ShowSchedulesEmployesOffersTheEnabledPlans()
         {

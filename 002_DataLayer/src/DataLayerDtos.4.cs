@@ -465,7 +465,14 @@ namespace DataLayer
 
         public List<WarningDocumentDto> GetWarningDocumentListDtoByWarning(Guid idWarnings) =>
             GenericRepository.QueryCustom<WarningDocumentDto>($"SELECT * FROM {Table<WarningDocumentDto>()} WHERE DeletedAt IS NULL AND IdWarnings = @Id", new { Id = idWarnings }).ToList();
-        public bool AddWarningDocumentDto(WarningDocumentDto dto) => GenericRepository.Insert(dto);
+        /// <summary>Inserts the document; IsNew is cleared so the next save updates it.</summary>
+        public bool AddWarningDocumentDto(WarningDocumentDto dto)
+        {
+            bool added = GenericRepository.Insert(dto);
+            if (added)
+                dto.IsNew = false;
+            return added;
+        }
         public bool UpdateWarningDocumentDto(WarningDocumentDto dto) => GenericRepository.Update(dto);
         public bool DeleteWarningDocumentDto(Guid idWarningsDocuments) => GenericRepository.Delete<WarningDocumentDto>(idWarningsDocuments);
 
@@ -604,7 +611,14 @@ namespace DataLayer
         public bool AddBreakTypeDto(BreakTypeDto dto) => GenericRepository.Insert(dto);
         public bool UpdateBreakTypeDto(BreakTypeDto dto) => GenericRepository.Update(dto);
         public bool DeleteBreakTypeDto(Guid id) => GenericRepository.Delete<BreakTypeDto>(id);
-        public bool AddBreakDto(BreakDto dto) => GenericRepository.Insert(dto);
+        /// <summary>Inserts the break; IsNew is cleared so the next save updates it.</summary>
+        public bool AddBreakDto(BreakDto dto)
+        {
+            bool added = GenericRepository.Insert(dto);
+            if (added)
+                dto.IsNew = false;
+            return added;
+        }
         public bool UpdateBreakDto(BreakDto dto) => GenericRepository.Update(dto);
         public bool DeleteBreakDto(Guid id) => GenericRepository.Delete<BreakDto>(id);
         public List<BreakDto> GetAllBreakDto() => GenericRepository.GetAll<BreakDto>().ToList();
