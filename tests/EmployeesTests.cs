@@ -405,6 +405,7 @@ namespace time.track.tests
             var documents = logic.Database.GetWarningDocumentListDtoByWarning(warning.IdWarnings);
             Assert.Contains(documents, d => d.DocumentName == "one.txt");
             Assert.Contains(documents, d => d.DocumentName == "three.txt");
+            Assert.DoesNotContain(documents, d => d.DocumentName == "two.txt");
         }
 
         [Fact]

@@ -173,6 +173,18 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ScheduleDetailsDoesNotSaveABreakDeletedBeforeTheSave()
+        {
+            var plan = NewPlan();
+            using (var browser = PlanWithANewBreak(plan))
+            {
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|0"));
+                Assert.Contains("Daily plan changed successfully", browser.Post(("ButtonSave", "Save")).Html);
+            }
+            Assert.Empty(Portal.NewLogic().Database.GetBreakListDtoBySchedule(plan.IdSchedules));
+        }
+
+        [Fact]
         public void ShowSchedulesEmployesOffersTheEnabledPlans()
         {
             var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan P5 shown", Abbreviation = "PS", Enabled = true };

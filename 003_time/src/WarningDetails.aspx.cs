@@ -224,7 +224,7 @@ public partial class WarningDetails : BasePageExtended
     {
         foreach (var document in WarningDocumentDtoList)
         {
-            if (document.IsNew)
+            if (document.IsNew && !document.IsDeleted)
             {
                 document.IdWarnings = idWarnings;
                 Database.AddWarningDocumentDto(document);

@@ -498,7 +498,7 @@ namespace time.track.portal.TimeTrackClock.Schedules
         /// <summary>
         /// Breaks are kept in session and persisted as one batch. Each item goes to exactly one
         /// branch, in this order: IsNew rows are inserted, IsDeleted rows are removed, and
-        /// everything else is updated. A row that is both new and deleted therefore gets inserted.
+        /// everything else is updated. A row that is both new and deleted is not inserted.
         /// </summary>
         protected void SaveScheduleBreaks(ScheduleDto schedule)
         {
@@ -512,7 +512,7 @@ namespace time.track.portal.TimeTrackClock.Schedules
             {
                 foreach (BreakDto breakItem in ScheduleBreaksList)
                 {
-                    if (breakItem.IsNew)
+                    if (breakItem.IsNew && !breakItem.IsDeleted)
                     {
                         breakItem.IdSchedules = schedule.IdSchedules;
                         TimeTrackLogic.Logic.Database.AddBreakDto(breakItem);
