@@ -612,7 +612,11 @@ namespace time.track.tests
             var dropped = new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid(), Id_ScalesServices = service.Id_ScalesServices };
             db.AddScaleServiceScheduleDto(kept);
             db.AddScaleServiceScheduleDto(dropped);
-            db.AddScaleServiceRuleDto(new ScaleServiceRuleDto { IdScalesRules = Guid.NewGuid(), Restriction1 = "1", IdScalesServices = service.Id_ScalesServices });
+            // The rule grid offers the scale rules loaded with the auxiliary tables; a line takes the chosen rule's id.
+            var rule = Guid.NewGuid();
+            db.GenericRepository.Execute("INSERT INTO ScalesRules (IdScalesRules, Name) VALUES (@rule, 'Rule P60')", new { rule });
+            Assert.Contains(Portal.NewLogic().AuxiliarTables.ScaleRules, r => r.Id == rule && r.Name == "Rule P60");
+            db.AddScaleServiceRuleDto(new ScaleServiceRuleDto { IdScalesRules = rule, Restriction1 = "1", IdScalesServices = service.Id_ScalesServices });
             var edited = db.GetScaleServiceScheduleListDtoByScaleService(service.Id_ScalesServices).Where(x => x.IdScalesServicesSchedules == kept.IdScalesServicesSchedules).ToList();
             edited[0].NumberOfEmpl = 5;
             edited.Add(new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid() });
@@ -620,7 +624,7 @@ namespace time.track.tests
             Assert.Equal(new[] { 1, 1, 1 }, new[] { schedules.ToInsert.Count, schedules.ToUpdate.Count, schedules.ToDelete.Count });
             Assert.Equal(dropped.IdScalesServicesSchedules, schedules.ToDelete[0].IdScalesServicesSchedules);
             var rules = db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices);
-            Assert.Single(rules);
+            Assert.Equal(rule, Assert.Single(rules).IdScalesRules);
             Assert.Empty(time.track.utils.ScaleServiceDiffUtils.DiffRules(rules, db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices)).ToUpdate);
         }
 

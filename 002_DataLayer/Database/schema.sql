@@ -1541,6 +1541,12 @@ CREATE TABLE Roles (
 );
 GO
 
+CREATE TABLE ScalesRules (
+    IdScalesRules uniqueidentifier NOT NULL PRIMARY KEY,
+    Name nvarchar(max)
+);
+GO
+
 CREATE TABLE ScalesServices (
     Id_ScalesServices uniqueidentifier NOT NULL PRIMARY KEY,
     Description nvarchar(max),

@@ -24,7 +24,7 @@
     <dx:ASPxGridView ID="ASPxGridViewRules" runat="server" KeyFieldName="IdScalesServicesRules" OnRowInserting="ASPxGridViewRules_RowInserting" OnRowUpdating="ASPxGridViewRules_RowUpdating" OnRowDeleting="ASPxGridViewRules_RowDeleting" OnRowValidating="ASPxGridViewRules_RowValidating" OnInitNewRow="ASPxGridViewRules_InitNewRow">
     <SettingsPager Mode="ShowAllRecords" /><Columns>
         <dx:GridViewCommandColumn ShowSelectCheckbox="true" ShowEditButton="true" ShowDeleteButton="true" ShowNewButtonInHeader="true"><CustomButtons><dx:GridViewCommandColumnCustomButton ID="gridEditButtonRules" /><dx:GridViewCommandColumnCustomButton ID="deleteButtonRules" /></CustomButtons></dx:GridViewCommandColumn>
-        <dx:GridViewDataComboBoxColumn FieldName="IdScalesRules"><PropertiesComboBox TextField="Name" /></dx:GridViewDataComboBoxColumn>
+        <dx:GridViewDataComboBoxColumn FieldName="IdScalesRules"><PropertiesComboBox TextField="Name" ValueField="Id" /></dx:GridViewDataComboBoxColumn>
         <dx:GridViewDataColorEditColumn FieldName="BackColorAsColor" /><dx:GridViewDataColorEditColumn FieldName="TextColorAsColor" />
         <dx:GridViewDataTextColumn FieldName="Restriction1" /><dx:GridViewDataTextColumn FieldName="Restriction2" />
     </Columns></dx:ASPxGridView>

@@ -111,6 +111,7 @@ namespace time.track.logic
             tables.Skills = repository.GetAll<SkillDto>().ToList();
             tables.Devices = repository.GetAll<DeviceDto>().ToList();
             tables.Profiles = repository.GetAll<ProfileDto>().ToList();
+            tables.ScaleRules = repository.QueryCustom<GenericDto>("SELECT IdScalesRules AS Id, Name FROM ScalesRules ORDER BY Name").ToList();
             tables.BreakTypes = repository.GetAll<BreakTypeDto>().ToList();
             tables.DeviceTypeBrands = _logic.Database.GetAllDeviceTypeBrandDto();
             tables.DeviceTypeModels = _logic.Database.GetAllDeviceTypeModelDto();
