@@ -256,13 +256,17 @@ namespace time.track.tests
         private static WebSession Admin() => new WebSession().LogIn("admin", "admin");
 
         [Fact]
-        public void TypeExtraHourDetailsAddsATypeThatIsListed()
+        public void TypeExtraHourDetailsAddsATypeThatIsListedAndSavesItsEditOfTheSameVisit()
         {
             string code = Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var browser = Admin())
             {
                 browser.Get("TypeExtraHourDetails.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
-                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", code), ("$ed2", "Overtime " + code), ("$ed3", "1.75"), ("$ed6", "20:00"), ("$ed7", "23:00"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", code), ("$ed2", "Overtime " + code), ("$ed3", "1.5"), ("$ed6", "20:00"), ("$ed7", "23:00"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "PAGE|-1"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|" + Row(browser.Html, "EDIT", "Overtime " + code)));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed3", "1.75"));
+                Assert.Contains("Data saved successfully", browser.Post(("ASPxButtonSave", "Save")).Html);
                 browser.Get("TypeExtraHourDetails.aspx");
                 int last = Regex.Matches(browser.Html, "PAGE\\|(\\d+)").Cast<Match>().Max(m => int.Parse(m.Groups[1].Value));
                 Assert.Contains("Overtime " + code, browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "PAGE|" + last)).Html);

@@ -243,7 +243,7 @@ public partial class TypeExtraHourDetails : BasePageExtended
                 typeExtraHour.UpdatedAt = DateTime.Now;
 
                 Database.AddTypeExtraHourDto(typeExtraHour);
-                TypeExtraHourList.Add(typeExtraHour);
+                TypeExtraHourList.Add(SharedUtils.DeepClone(typeExtraHour));
                 AuxiliarTables.TypeExtraHours.Add(typeExtraHour);
             }
         }
