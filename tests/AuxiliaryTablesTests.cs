@@ -256,13 +256,17 @@ namespace time.track.tests
         private static WebSession Admin() => new WebSession().LogIn("admin", "admin");
 
         [Fact]
-        public void TypeExtraHourDetailsAddsATypeThatIsListed()
+        public void TypeExtraHourDetailsAddsATypeThatIsListedAndSavesItsEditOfTheSameVisit()
         {
             string code = Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var browser = Admin())
             {
                 browser.Get("TypeExtraHourDetails.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
-                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", code), ("$ed2", "Overtime " + code), ("$ed3", "1.75"), ("$ed6", "20:00"), ("$ed7", "23:00"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", code), ("$ed2", "Overtime " + code), ("$ed3", "1.5"), ("$ed6", "20:00"), ("$ed7", "23:00"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "PAGE|-1"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|" + Row(browser.Html, "EDIT", "Overtime " + code)));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed3", "1.75"));
+                Assert.Contains("Data saved successfully", browser.Post(("ASPxButtonSave", "Save")).Html);
                 browser.Get("TypeExtraHourDetails.aspx");
                 int last = Regex.Matches(browser.Html, "PAGE\\|(\\d+)").Cast<Match>().Max(m => int.Parse(m.Groups[1].Value));
                 Assert.Contains("Overtime " + code, browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "PAGE|" + last)).Html);
@@ -333,6 +337,22 @@ namespace time.track.tests
             Assert.True(logic.Parameters.ParametersDto.RoundExtraHoursUp);
             Assert.Equal(15, logic.Parameters.ParametersDto.MinTimeForExtraHours);
             Assert.Equal(25, logic.Core.CalcVacationsResume(NewEmployee(logic, DateTime.Today.AddYears(-3)).IdEmployees, DateTime.Today.Year).Total);
+        }
+
+        [Fact]
+        public void ConfigurationKeepsTheTickedDaysOfThePackageHours()
+        {
+            string[] boxes = { "$listBox", "$listBoxDaysToUsePackageHoursNegative" };
+            using (var browser = Admin())
+            {
+                browser.Get("Configuration.aspx").Post((boxes[0], "0"), (boxes[1], "2"), ("ASPxSpinEditMinTimeForExtraHours", "15"), ("ButtonSave", "Save"));
+                Assert.Contains("Data saved successfully", browser.Html);
+                browser.Get("Configuration.aspx");
+                string ticked(string box) => string.Join(",", Regex.Matches(browser.Html, "name=\"[^\"]*" + Regex.Escape(box) + "\" value=\"(\\d)\" checked").Cast<Match>().Select(m => m.Groups[1].Value));
+                Assert.Equal(new[] { "0", "2" }, boxes.Select(ticked));
+            }
+            var settings = Portal.NewLogic().Parameters.ParametersDto;
+            Assert.Equal(("1;", "3;"), (settings.HourPackageDayToUse, settings.HourPackageDayToUseNegative));
         }
 
         [Fact]

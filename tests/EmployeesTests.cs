@@ -405,6 +405,24 @@ namespace time.track.tests
             var documents = logic.Database.GetWarningDocumentListDtoByWarning(warning.IdWarnings);
             Assert.Contains(documents, d => d.DocumentName == "one.txt");
             Assert.Contains(documents, d => d.DocumentName == "three.txt");
+            Assert.DoesNotContain(documents, d => d.DocumentName == "two.txt");
+        }
+
+        [Fact]
+        public void WarningDetailsSavedTwiceKeepsOneDocument()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var warning = new WarningDto { Title = "Notice twice", Description = "Body", PublishDate = DateTime.Today };
+            logic.Database.AddWarningDto(warning);
+            using (var browser = new WebSession())
+            {
+                browser.LogIn("admin", "admin").Get("Warnings/WarningDetails.aspx?idWarning=" + warning.IdWarnings);
+                browser.PostFile("UploadControl", "rules.txt", Encoding.UTF8.GetBytes("the rules"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ButtonSave", "Save"));
+                Assert.Contains("Data updated successfully", browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ButtonSave", "Save")).Html);
+            }
+            Assert.Single(logic.Database.GetWarningDocumentListDtoByWarning(warning.IdWarnings));
         }
 
         [Fact]

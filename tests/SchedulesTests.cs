@@ -147,6 +147,43 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>Opens a plan the test makes (linked to no department, so the admin's list has it) and adds a break through the grid.</summary>
+        static WebSession PlanWithANewBreak(ScheduleDto plan)
+        {
+            const string Grid = "ctl00$MainContent$ASPxGridView1";
+            Portal.NewLogic().Database.AddScheduleDto(plan);
+            var browser = Admin().Get("Schedules/ScheduleDetails.aspx?idSchedule=" + plan.IdSchedules);
+            browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
+            return browser.Post(("ASPxGridView1$ed1", "12:00"), ("ASPxGridView1$ed2", "13:00"), ("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"));
+        }
+
+        static ScheduleDto NewPlan() => new ScheduleDto { Name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 8), Abbreviation = "PB", Enabled = true,
+            EntryHour = new DateTime(1900, 1, 1, 8, 0, 0), ExitHour = new DateTime(1900, 1, 1, 17, 0, 0) };
+
+        [Fact]
+        public void ScheduleDetailsSavedTwiceKeepsOneBreak()
+        {
+            var plan = NewPlan();
+            using (var browser = PlanWithANewBreak(plan))
+            {
+                browser.Post(("ButtonSave", "Save"));
+                Assert.Contains("Daily plan changed successfully", browser.Post(("ButtonSave", "Save")).Html);
+            }
+            Assert.Single(Portal.NewLogic().Database.GetBreakListDtoBySchedule(plan.IdSchedules));
+        }
+
+        [Fact]
+        public void ScheduleDetailsDoesNotSaveABreakDeletedBeforeTheSave()
+        {
+            var plan = NewPlan();
+            using (var browser = PlanWithANewBreak(plan))
+            {
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|0"));
+                Assert.Contains("Daily plan changed successfully", browser.Post(("ButtonSave", "Save")).Html);
+            }
+            Assert.Empty(Portal.NewLogic().Database.GetBreakListDtoBySchedule(plan.IdSchedules));
+        }
+
         [Fact]
         public void ShowSchedulesEmployesOffersTheEnabledPlans()
         {
@@ -575,7 +612,11 @@ namespace time.track.tests
             var dropped = new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid(), Id_ScalesServices = service.Id_ScalesServices };
             db.AddScaleServiceScheduleDto(kept);
             db.AddScaleServiceScheduleDto(dropped);
-            db.AddScaleServiceRuleDto(new ScaleServiceRuleDto { IdScalesRules = Guid.NewGuid(), Restriction1 = "1", IdScalesServices = service.Id_ScalesServices });
+            // The rule grid offers the scale rules loaded with the auxiliary tables; a line takes the chosen rule's id.
+            var rule = Guid.NewGuid();
+            db.GenericRepository.Execute("INSERT INTO ScalesRules (IdScalesRules, Name) VALUES (@rule, 'Rule P60')", new { rule });
+            Assert.Contains(Portal.NewLogic().AuxiliarTables.ScaleRules, r => r.Id == rule && r.Name == "Rule P60");
+            db.AddScaleServiceRuleDto(new ScaleServiceRuleDto { IdScalesRules = rule, Restriction1 = "1", IdScalesServices = service.Id_ScalesServices });
             var edited = db.GetScaleServiceScheduleListDtoByScaleService(service.Id_ScalesServices).Where(x => x.IdScalesServicesSchedules == kept.IdScalesServicesSchedules).ToList();
             edited[0].NumberOfEmpl = 5;
             edited.Add(new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid() });
@@ -583,7 +624,7 @@ namespace time.track.tests
             Assert.Equal(new[] { 1, 1, 1 }, new[] { schedules.ToInsert.Count, schedules.ToUpdate.Count, schedules.ToDelete.Count });
             Assert.Equal(dropped.IdScalesServicesSchedules, schedules.ToDelete[0].IdScalesServicesSchedules);
             var rules = db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices);
-            Assert.Single(rules);
+            Assert.Equal(rule, Assert.Single(rules).IdScalesRules);
             Assert.Empty(time.track.utils.ScaleServiceDiffUtils.DiffRules(rules, db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices)).ToUpdate);
         }
 
