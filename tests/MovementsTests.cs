@@ -157,7 +157,7 @@ namespace time.track.tests
         }
 
         [Fact]
-        public void MovementIsAddedForTheEmployeeButNotTwiceInTheSameMinute()
+        public void MovementIsAddedForTheEmployeeButNotTwiceInTheSameMinuteAndOpensInTheEditPanel()
         {
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
@@ -170,6 +170,9 @@ namespace time.track.tests
                 Assert.Contains("Successfully added movement", browser.Html);
                 Post(browser, form, ("ButtonSave", "Save"));
                 Assert.Contains("Already have a movement within the grace period", browser.Html);
+                Post(browser.Get("Attendance/EmployeeMovements.aspx"), MonthOf(employee), ("ASPxButtonConsult", "Consult"));
+                Post(browser, MonthOf(employee), ("__EVENTTARGET", Control(browser.Html, "$r2c0$ImageButtonEditPanel")));
+                Assert.Contains("value=\"forgot card\"", browser.Get("time/track_portal/Employees/PanelEditMoviments.aspx").Html);
             }
             var added = logic.Database.GetAllMovementDto().Single(m => m.IdEmployee == employee.IdEmployees);
             Assert.Equal((Day.AddMinutes(-30), Oids.idMovimentsTypeExitWork, "forgot card"), (added.Date, added.MovimentType, added.Justification));

@@ -670,9 +670,9 @@ namespace DataLayer.Sql
             var id = Guid.NewGuid();
             int rows = repository.Execute(@"
                 INSERT INTO Moviments (idMoviments, idEmployee, date, day, month, year, movimentType, device, idUser, justification, workCode, latitude, longitude,
-                    approved, isTimeMoviment, isAccessMoviment, approvedBySuperior, insertType, manualyClassified, idZones, ignored, createdAt)
+                    approved, isTimeMoviment, isAccessMoviment, approvedBySuperior, insertType, manualyClassified, idZones, ignored, ignoreToBreakTime, driveMovement, createdAt)
                 VALUES (@Id, @IdEmployee, @Date, @Day, @Month, @Year, @MovimentType, @Device, @IdUser, @Justification, @WorkCode, @Latitude, @Longitude,
-                    @Approved, @IsTimeMoviment, @IsAccessMoviment, @ApprovedBySuperior, @InsertType, @ManualyClassified, @IdZones, 0, @CreatedAt)",
+                    @Approved, @IsTimeMoviment, @IsAccessMoviment, @ApprovedBySuperior, @InsertType, @ManualyClassified, @IdZones, 0, 0, 0, @CreatedAt)",
                 new {
                     Id = id, IdEmployee = Guid.Parse(idEmployee), Date = date, date.Day, date.Month, date.Year, MovimentType = Guid.Parse(idMovimentType), Device = Guid.Parse(idDevice),
                     IdUser = Guid.Parse(idUser), Justification = justification, WorkCode = workCode, Latitude = Coordinate(latitude), Longitude = Coordinate(longitude),
