@@ -519,6 +519,19 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void EmployeesTreatmentMovementsPanelOpensOnTheEmployeesDay()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonmovements"))
+            {
+                browser.Get(Regex.Match(browser.Html, "function showPanelMoviments\\(\\) \\{ window.location = '([^']*)'").Groups[1].Value);
+                Assert.Matches("ASPxLabelName\"[^>]*>" + employee.Name + "<", browser.Html);
+                Assert.Contains("value=\"" + Thursday.ToString("yyyy-MM-dd") + "\"", browser.Html);
+            }
+        }
+
+        [Fact]
         public void PanelApprovalListApprovesTheDaysAbsenceAndVacation()
         {
             var logic = Portal.NewLogic();

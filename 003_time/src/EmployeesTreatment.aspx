@@ -5,7 +5,7 @@
     <script>
         function showPanel() { window.location = '<%= ResolveUrl("~/PanelAbsenceList.aspx") %>'; }
         function showPanelVacations() { window.location = '<%= ResolveUrl("~/time/track/portal/PanelVacationList.aspx") %>'; }
-        function showPanelMoviments() { window.location = '<%= ResolveUrl("~/time/track_portal/Employees/PanelAddMovimentsMultipleEmployees.aspx") %>'; }
+        function showPanelMoviments() { window.location = '<%= ResolveUrl("~/time/track_portal/Employees/PanelAddMoviments.aspx") %>'; }
         function showPanelApprovals() { window.location = '<%= ResolveUrl("~/PanelApprovalList.aspx") %>'; }
     </script>
     <asp:UpdatePanel ID="UpdatePanel1" runat="server">
