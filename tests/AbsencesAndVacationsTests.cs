@@ -395,8 +395,10 @@ namespace time.track.tests
             var employee = AddEmployee(logic);
             logic.Database.AddVacationResumeDto(new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Year = Year, Total = 22, Older = 3 });
             AddVacations(logic, employee.IdEmployees, false, Thursday, Thursday.AddDays(1));
-            using (var browser = Open("WorkFlow_AprovVac.aspx"))
+            using (var browser = Open("AbsencesVacations/AprovVac.aspx"))
             {
+                // The vacation map's Back opens it there; its form posts back to its action, resolved as a browser does.
+                browser.Get(new Uri(browser.Address, Regex.Match(browser.Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value).AbsolutePath);
                 browser.Post(("ASPxButtonConsult", "Consult"));
                 Assert.Contains("You must select at least one employee", browser.Html);
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonConsult", "Consult"));
