@@ -530,6 +530,7 @@ namespace time.track.tests
                 var id = ("TreeDeps$sel", employee.IdEmployees.ToString());
                 browser.Get("ConsultTrackingRequests.aspx").Post(id, ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButton2", "Consult"));
                 Assert.Matches("Tracked P11.*Vacations.*04/05/2026.*10/04/2026", Regex.Replace(Grid(browser), "<[^>]+>", ""));
+                Assert.DoesNotContain("01/01/0001", Grid(browser));
                 browser.Post(id, ("ASPxDateEdit1", "2026-05-01"), ("ASPxDateEdit2", "2026-05-31"), ("ASPxButton2", "Consult"));
                 Assert.Equal("Dont exist data for selected employees and interval", Alert(browser));
                 browser.Post(id, ("ASPxDateEdit1", "2026-05-01"), ("ASPxDateEdit2", "2026-05-31"), ("ASPxCheckBoxSearchByOccurenceDate", "on"), ("ASPxButton2", "Consult"));

@@ -15,8 +15,8 @@ namespace time.track.logic.Dtos
         public Guid IdGeneral { get; set; }
         public string TypeOfTracking { get; set; }
         public string ApprovedRejected { get; set; }
-        public DateTime DateApprovedRejected { get; set; }
-        public DateTime DateDeleted { get; set; }
+        public DateTime? DateApprovedRejected { get; set; }
+        public DateTime? DateDeleted { get; set; }
         public string Deleted { get; set; }
         public string IdEmployeesApprovedRejected { get; set; }
         public string IdEmployeesDeleted { get; set; }
