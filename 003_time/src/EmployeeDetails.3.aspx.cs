@@ -66,7 +66,7 @@ public partial class EmployeeDetails
             ShowAlertBox(Resx.ThisLicenseHasReachedTheLimitOfAllowedEmployeesCanNotAddMore, "Warning");
             return;
         }
-        var employee = isNew ? new EmployeeDto { IdEmployees = Guid.NewGuid(), Enable = true } : Database.GetEmployeeDto(IdEmployee ?? Guid.Empty);
+        var employee = isNew ? new EmployeeDto { IdEmployees = Guid.NewGuid(), Enable = true, IdDepartment = Oids.idDepartment } : Database.GetEmployeeDto(IdEmployee ?? Guid.Empty);
         if (employee == null)
         {
             ShowAlertBox(Resx.Employee + " " + Resx.NotFoundM, "Warning", "EmployeeList.aspx");
