@@ -395,8 +395,10 @@ namespace time.track.tests
             var employee = AddEmployee(logic);
             logic.Database.AddVacationResumeDto(new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Year = Year, Total = 22, Older = 3 });
             AddVacations(logic, employee.IdEmployees, false, Thursday, Thursday.AddDays(1));
-            using (var browser = Open("WorkFlow_AprovVac.aspx"))
+            using (var browser = Open("AbsencesVacations/AprovVac.aspx"))
             {
+                // The vacation map's Back opens it there; its form posts back to its action, resolved as a browser does.
+                browser.Get(new Uri(browser.Address, Regex.Match(browser.Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value).AbsolutePath);
                 browser.Post(("ASPxButtonConsult", "Consult"));
                 Assert.Contains("You must select at least one employee", browser.Html);
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonConsult", "Consult"));
@@ -516,6 +518,19 @@ namespace time.track.tests
             }
             var absence = Absences(logic, employee.IdEmployees).Single();
             Assert.Equal((reason.IdReasons, Thursday.AddHours(8.5), 0, 30), (absence.Reason, absence.StartDate, absence.Hours, absence.Minutes));
+        }
+
+        [Fact]
+        public void EmployeesTreatmentMovementsPanelOpensOnTheEmployeesDay()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonmovements"))
+            {
+                browser.Get(Regex.Match(browser.Html, "function showPanelMoviments\\(\\) \\{ window.location = '([^']*)'").Groups[1].Value);
+                Assert.Matches("ASPxLabelName\"[^>]*>" + employee.Name + "<", browser.Html);
+                Assert.Contains("value=\"" + Thursday.ToString("yyyy-MM-dd") + "\"", browser.Html);
+            }
         }
 
         [Fact]
