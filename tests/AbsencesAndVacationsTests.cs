@@ -543,6 +543,26 @@ namespace time.track.tests
             Assert.Equal("Ausência aprovada ", absence.Justify);
         }
 
+        [Fact]
+        public void FormConsultAbsencesListsTheEmployeesAbsencesAndOpensOneToEdit()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            ReasonDto reason = NewReason(logic, true), other = NewReason(logic, true);
+            other.CalendarDays = 1;
+            logic.Database.GenericRepository.Update(other);
+            AddAbsence(logic, employee.IdEmployees, reason.IdReasons, Thursday.AddHours(9), Thursday.AddHours(12));
+            string edit = "/FormNewAbsences.aspx?idAbsence=" + Absences(logic, employee.IdEmployees).Single().IdAbsences;
+            using (var browser = Open("AbsencesVacations/FormConsultAbsences.aspx?idEmployee=" + employee.IdEmployees))
+            {
+                Assert.Contains(edit + "'>" + reason.Name + "</a>", browser.Html);
+                browser.Get(edit.Substring(1)).Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxMotivo", Option(browser.Html, other.Name)), ("ButtonSave", "Save"));
+                Assert.Contains("Employee absence updated", browser.Html);
+                Assert.EndsWith("/FormNewAbsences.aspx", browser.Get("AbsencesVacations/FormConsultAbsences.aspx").Post(("ButtonNew", "New")).Address.AbsolutePath);
+            }
+            Assert.Equal(other.IdReasons, Absences(logic, employee.IdEmployees).Single().Reason);
+        }
+
         // ---- The vacation map (TimeTrackPortalNov20/Vacations.aspx) ----
 
         /// <summary>An employee with a daily plan on the given days: the map books only days that have a schedule.</summary>
