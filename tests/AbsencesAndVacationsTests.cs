@@ -289,6 +289,15 @@ namespace time.track.tests
             browser.Post(("TreeDeps$sel", employee.ToString()), ("ASPxComboBoxMotivo", Option(browser.Html, reason.Name)), ("ASPxDateEdit1", Thursday.AddDays(first).ToString("yyyy-MM-dd")),
                 ("ASPxDateEdit2", Thursday.AddDays(last).ToString("yyyy-MM-dd")), ("ASPxTimeEditStart", "00:00"), ("ASPxTimeEditEnd", "23:59"), ("ButtonSave", "Save"));
 
+        /// <summary>A session of a user (of the administrator's role) who is the employee.</summary>
+        static WebSession LogInAs(Logic logic, EmployeeDto employee)
+        {
+            var user = new UserDto { Username = "u" + employee.IdEmployees.ToString("N").Substring(0, 12), Password = SharedUtils.GetMd5Hash("pw1"), IdEmployees = employee.IdEmployees };
+            logic.Database.GenericRepository.Insert(user);
+            logic.Database.GenericRepository.Execute("INSERT INTO UsersRoles (IdUsersRoles, IdUsers, IdRoles) VALUES (@Id, @IdUsers, @IdRoles)", new { Id = Guid.NewGuid(), IdUsers = user.IdUsers, IdRoles = Oids.idRolesAdmin });
+            return new WebSession().LogIn(user.Username, "pw1");
+        }
+
         /// <summary>Opens EmployeesTreatment on the employee's day (a work resume) and clicks the day's link to the given panel.</summary>
         static WebSession OpenPanel(Logic logic, Guid employee, DateTime day, string link)
         {
@@ -541,6 +550,24 @@ namespace time.track.tests
             absence = Absences(logic, employee.IdEmployees).Single();
             Assert.True(absence.Approved);
             Assert.Equal("Ausência aprovada ", absence.Justify);
+        }
+
+        [Fact]
+        public void FormNewAbsencesSavesAWholeDayAsOneAbsenceAndLandsOnTheList()
+        {
+            var logic = Portal.NewLogic();
+            var employee = MapEmployee(logic, Thursday, Thursday.AddDays(1));
+            var reason = NewReason(logic, true);
+            reason.MaxDuration = 1;
+            logic.Database.GenericRepository.Update(reason);
+            using (var browser = LogInAs(logic, employee))
+            {
+                SaveAbsence(browser.Get("FormNewAbsences.aspx"), employee.IdEmployees, reason, 0, 0);
+                Assert.Contains("window.location = 'FormConsultAbsences.aspx';", browser.Html);
+                Assert.Contains(">" + reason.Name + "</a>", browser.Get("FormConsultAbsences.aspx").Html);
+            }
+            var absence = Absences(logic, employee.IdEmployees).Single();
+            Assert.Equal((Thursday.AddHours(4), Thursday.AddHours(28).AddSeconds(-1)), (absence.StartDate, absence.EndDate));
         }
 
         [Fact]

@@ -227,7 +227,9 @@ namespace time.track.logic
         /// than its minimum gives -2, more than its maximum -3, less time a day than its minimum -4, more than its maximum -5,
         /// and nothing is written. A validated day gives -6, a day written 1, a failed write -1. idList gets the new
         /// absences; the files (paths separated by ';') become each absence's justification documents. An absence made by
-        /// someone else for the employee is marked new for the employee (IsNew).
+        /// someone else for the employee is marked new for the employee (IsNew). Each day's absence
+        /// runs from the start time to the end time, the next day's when it is not after the start time (a day's window
+        /// from its change of day, 04:00 to 03:59:59 the next day, is one day).
         /// </summary>
         public ArrayList ProcessAbsencesToDB(Guid idEmployee, DateTime startDate, DateTime endDate, Guid idReasons, string observations, bool automaticApproval,
             bool insert, Guid idAbsence, bool isCalendarReason, string files, bool approvedBySuperior, bool madeByOther, ref List<Guid> idList, string justify, string source)
@@ -236,7 +238,7 @@ namespace time.track.logic
             idList = new List<Guid>();
             var reason = _logic.AuxiliarTables.Reasons?.FirstOrDefault(x => x.IdReasons == idReasons) ?? _logic.Database.GenericRepository.Get<ReasonDto>(idReasons) ?? new ReasonDto();
             var days = new List<(DateTime Day, ScheduleDto Schedule)>();
-            for (var day = startDate.Date; day <= endDate.Date; day = day.AddDays(1))
+            for (var day = startDate.Date; day + startDate.TimeOfDay <= endDate; day = day.AddDays(1))
             {
                 var schedule = GetScheduleFromDate(idEmployee, day);
                 if (isCalendarReason || schedule.EmployeeHasSchedule)
@@ -271,7 +273,7 @@ namespace time.track.logic
                     break;
                 }
                 absence.StartDate = startDate.Date == endDate.Date ? startDate : day + startDate.TimeOfDay;
-                absence.EndDate = startDate.Date == endDate.Date ? endDate : day + endDate.TimeOfDay;
+                absence.EndDate = startDate.Date == endDate.Date ? endDate : (day + endDate.TimeOfDay).AddDays(endDate.TimeOfDay > startDate.TimeOfDay ? 0 : 1);
                 // A whole day counts the day's work hours when the employee has a schedule.
                 int dayMinutes = minutes >= 24 * 60 - 1 && schedule.EmployeeHasSchedule ? (int)schedule.MinWorkHours.TimeOfDay.TotalMinutes : minutes;
                 absence.Hours = dayMinutes / 60;
