@@ -571,6 +571,27 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void PanelAbsenceDetailsOpensAndSavesAnAbsenceTheAdministratorEntered()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            ReasonDto reason = NewReason(logic, true), other = NewReason(logic, true);
+            reason.CalendarDays = other.CalendarDays = 1;
+            logic.Database.GenericRepository.Update(reason);
+            logic.Database.GenericRepository.Update(other);
+            using (var browser = Open("FormNewAbsences.aspx"))
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 1);
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
+            {
+                browser.Get("PanelAbsenceList.aspx").Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "CUSTOM|processOnServerSeeButton|0"));
+                browser.Get("time/track/portal/PanelAbsenceDetails.aspx");
+                Assert.Matches("selected=\"selected\">\\s*" + reason.Name + "\\s*<", browser.Html);
+                Assert.Contains("There where added", browser.Post(("ASPxComboBoxMotivo", Option(browser.Html, other.Name)), ("ButtonSave", "Save")).Html);
+            }
+            Assert.Equal(new[] { other.IdReasons, reason.IdReasons }, Absences(logic, employee.IdEmployees).Select(a => a.Reason));
+        }
+
+        [Fact]
         public void FormConsultAbsencesListsTheEmployeesAbsencesAndOpensOneToEdit()
         {
             var logic = Portal.NewLogic();

@@ -226,8 +226,7 @@ namespace time.track.logic
         /// employee has a schedule), or, when editing, the absence idAbsence. The reason's limits come first: fewer days
         /// than its minimum gives -2, more than its maximum -3, less time a day than its minimum -4, more than its maximum -5,
         /// and nothing is written. A validated day gives -6, a day written 1, a failed write -1. idList gets the new
-        /// absences; the files (paths separated by ';') become each absence's justification documents. An absence made by
-        /// someone else for the employee is marked new for the employee (IsNew). Each day's absence
+        /// absences; the files (paths separated by ';') become each absence's justification documents. Each day's absence
         /// runs from the start time to the end time, the next day's when it is not after the start time (a day's window
         /// from its change of day, 04:00 to 03:59:59 the next day, is one day).
         /// </summary>
@@ -266,7 +265,7 @@ namespace time.track.logic
                     result.Add(-6);
                     continue;
                 }
-                var absence = insert ? new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = idEmployee, IsNew = madeByOther } : _logic.Database.GenericRepository.Get<AbsenceDto>(idAbsence);
+                var absence = insert ? new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = idEmployee } : _logic.Database.GenericRepository.Get<AbsenceDto>(idAbsence);
                 if (absence == null)
                 {
                     result.Add(-1);
