@@ -592,6 +592,17 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void PanelAbsenceListListsAnAbsenceOfSomeHoursOfTheDay()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var reason = NewReason(logic, true);
+            AddAbsence(logic, employee.IdEmployees, reason.IdReasons, Thursday.AddHours(10), Thursday.AddHours(11));
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
+                Assert.Contains(reason.Name, browser.Get("PanelAbsenceList.aspx").Html);
+        }
+
+        [Fact]
         public void FormConsultAbsencesListsTheEmployeesAbsencesAndOpensOneToEdit()
         {
             var logic = Portal.NewLogic();

@@ -233,7 +233,10 @@ namespace DataLayer
                 WHERE deletedAt IS NULL AND IdEmployee IN @Ids AND StartDate BETWEEN @Start AND @End
                 ORDER BY IdEmployee, StartDate", new { Ids = idEmployeesList, Start = startDate, End = endDate }).ToList();
 
-        /// <summary>Absences joined with their reason; approvedFilter 1 = approved, 2 = not approved, else all.</summary>
+        /// <summary>
+        /// Absences joined with their reason; approvedFilter 1 = approved, 2 = not approved, else all. A period given as one
+        /// date (start and end the same, as PanelAbsenceList passes the day's date) is that whole day.
+        /// </summary>
         public List<AbsenceWithReasonDto> GetAbsencesWithReasonListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate,
             Guid? idReasons = null, int onlyFault = 0, int approvedFilter = 1, SchedulePropertiesShowApprovalStateType? onlyApproved = null)
         {
@@ -262,7 +265,7 @@ namespace DataLayer
 
             return GenericRepository.QueryMultipleObjects<AbsenceWithReasonDto>(query, new[] { typeof(AbsenceDto), typeof(ReasonDto) },
                 objects => new AbsenceWithReasonDto { Absence = (AbsenceDto)objects[0], Reason = (ReasonDto)objects[1] },
-                new { Ids = idEmployeesList, Start = startDate, End = endDate, IdReasons = idReasons }, "Split1").ToList();
+                new { Ids = idEmployeesList, Start = startDate, End = endDate == startDate ? endDate.GetEndDay() : endDate, IdReasons = idReasons }, "Split1").ToList();
         }
 
         public List<EmployeeTreatmentViewModel> GetWorkResumeEmployeeTreatmentViewModel(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate)
