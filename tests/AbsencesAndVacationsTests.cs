@@ -299,9 +299,9 @@ namespace time.track.tests
         }
 
         /// <summary>Opens EmployeesTreatment on the employee's day (a work resume) and clicks the day's link to the given panel.</summary>
-        static WebSession OpenPanel(Logic logic, Guid employee, DateTime day, string link)
+        static WebSession OpenPanel(Logic logic, Guid employee, DateTime day, string link, int changeDayHour = 0)
         {
-            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
+            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee, Date = day, StartOfDay = day.AddHours(changeDayHour), EndOfDay = day.AddHours(24 + changeDayHour).AddSeconds(-1),
                 ExtraHoursManualValue = SharedUtils.GetMinimunDate(), EfectiveWorkHoursManualValue = SharedUtils.GetMinimunDate() });
             var selected = ("TreeDeps$sel", employee.ToString());
             var browser = Open("EmployeesTreatment.aspx").Post(selected, ("ASPxDateEdit1", day.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", day.ToString("yyyy-MM-dd")), ("ASPxButtonConsult", "Consult"));
@@ -600,6 +600,21 @@ namespace time.track.tests
             AddAbsence(logic, employee.IdEmployees, reason.IdReasons, Thursday.AddHours(10), Thursday.AddHours(11));
             using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
                 Assert.Contains(reason.Name, browser.Get("PanelAbsenceList.aspx").Html);
+        }
+
+        [Fact]
+        public void PanelApprovalListShowsTheChosenDaysPackageHours()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var packages = new[] { Thursday, Thursday.AddDays(1) }.Select(day => new HourPackageResumeDto { IdHoursPackageResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, Day = day.Day, Month = day.Month, Year = day.Year, Total = 45 }).ToList();
+            packages.ForEach(p => logic.Database.GenericRepository.Insert(p));
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonapprovals", 4))
+            {
+                browser.Get("PanelApprovalList.aspx");
+                Assert.Contains(packages[0].IdHoursPackageResume.ToString(), browser.Html);
+                Assert.DoesNotContain(packages[1].IdHoursPackageResume.ToString(), browser.Html);
+            }
         }
 
         [Fact]

@@ -985,10 +985,13 @@ namespace DataLayer
         public List<VacationDto> GetVacationListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate, int approvedFilter) =>
             GetVacationListDto(idEmployeesList, (DateTime?)startDate, (DateTime?)endDate, approvedFilter);
 
-        /// <summary>The employees' package hours of the period not approved yet.</summary>
+        /// <summary>
+        /// The employees' package hours not approved yet of the days whose window starts in the period: a package row is dated
+        /// at the midnight of its day, and a day's window (04:00 to 03:59:59 the next day) holds that one day.
+        /// </summary>
         public List<HourPackageResumeDto> GetHourPackageResumeListDtoNotApproved(List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
             GenericRepository.QueryCustom<HourPackageResumeDto>("SELECT * FROM HoursPackageResume WHERE deletedAt IS NULL AND idEmployee IN @Ids AND Approved = 0 AND Date BETWEEN @Start AND @End ORDER BY Date",
-                new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
+                new { Ids = idEmployees, Start = startDate.Date, End = endDate - startDate.TimeOfDay }).ToList();
 
         public bool DeleteAbsencesJustificationDto(Guid idAbsencesJustification) => GenericRepository.Delete<AbsencesJustificationDto>(idAbsencesJustification);
 
