@@ -289,10 +289,19 @@ namespace time.track.tests
             browser.Post(("TreeDeps$sel", employee.ToString()), ("ASPxComboBoxMotivo", Option(browser.Html, reason.Name)), ("ASPxDateEdit1", Thursday.AddDays(first).ToString("yyyy-MM-dd")),
                 ("ASPxDateEdit2", Thursday.AddDays(last).ToString("yyyy-MM-dd")), ("ASPxTimeEditStart", "00:00"), ("ASPxTimeEditEnd", "23:59"), ("ButtonSave", "Save"));
 
-        /// <summary>Opens EmployeesTreatment on the employee's day (a work resume) and clicks the day's link to the given panel.</summary>
-        static WebSession OpenPanel(Logic logic, Guid employee, DateTime day, string link)
+        /// <summary>A session of a user (of the administrator's role) who is the employee.</summary>
+        static WebSession LogInAs(Logic logic, EmployeeDto employee)
         {
-            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
+            var user = new UserDto { Username = "u" + employee.IdEmployees.ToString("N").Substring(0, 12), Password = SharedUtils.GetMd5Hash("pw1"), IdEmployees = employee.IdEmployees };
+            logic.Database.GenericRepository.Insert(user);
+            logic.Database.GenericRepository.Execute("INSERT INTO UsersRoles (IdUsersRoles, IdUsers, IdRoles) VALUES (@Id, @IdUsers, @IdRoles)", new { Id = Guid.NewGuid(), IdUsers = user.IdUsers, IdRoles = Oids.idRolesAdmin });
+            return new WebSession().LogIn(user.Username, "pw1");
+        }
+
+        /// <summary>Opens EmployeesTreatment on the employee's day (a work resume) and clicks the day's link to the given panel.</summary>
+        static WebSession OpenPanel(Logic logic, Guid employee, DateTime day, string link, int changeDayHour = 0)
+        {
+            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee, Date = day, StartOfDay = day.AddHours(changeDayHour), EndOfDay = day.AddHours(24 + changeDayHour).AddSeconds(-1),
                 ExtraHoursManualValue = SharedUtils.GetMinimunDate(), EfectiveWorkHoursManualValue = SharedUtils.GetMinimunDate() });
             var selected = ("TreeDeps$sel", employee.ToString());
             var browser = Open("EmployeesTreatment.aspx").Post(selected, ("ASPxDateEdit1", day.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", day.ToString("yyyy-MM-dd")), ("ASPxButtonConsult", "Consult"));
@@ -556,6 +565,91 @@ namespace time.track.tests
             absence = Absences(logic, employee.IdEmployees).Single();
             Assert.True(absence.Approved);
             Assert.Equal("Ausência aprovada ", absence.Justify);
+        }
+
+        [Fact]
+        public void FormNewAbsencesSavesAWholeDayAsOneAbsenceAndLandsOnTheList()
+        {
+            var logic = Portal.NewLogic();
+            var employee = MapEmployee(logic, Thursday, Thursday.AddDays(1));
+            var reason = NewReason(logic, true);
+            reason.MaxDuration = 1;
+            logic.Database.GenericRepository.Update(reason);
+            using (var browser = LogInAs(logic, employee))
+            {
+                SaveAbsence(browser.Get("FormNewAbsences.aspx"), employee.IdEmployees, reason, 0, 0);
+                Assert.Contains("window.location = 'FormConsultAbsences.aspx';", browser.Html);
+                Assert.Contains(">" + reason.Name + "</a>", browser.Get("FormConsultAbsences.aspx").Html);
+            }
+            var absence = Absences(logic, employee.IdEmployees).Single();
+            Assert.Equal((Thursday.AddHours(4), Thursday.AddHours(28).AddSeconds(-1)), (absence.StartDate, absence.EndDate));
+        }
+
+        [Fact]
+        public void PanelAbsenceDetailsOpensAndSavesAnAbsenceTheAdministratorEntered()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            ReasonDto reason = NewReason(logic, true), other = NewReason(logic, true);
+            reason.CalendarDays = other.CalendarDays = 1;
+            logic.Database.GenericRepository.Update(reason);
+            logic.Database.GenericRepository.Update(other);
+            using (var browser = Open("FormNewAbsences.aspx"))
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 1);
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
+            {
+                browser.Get("PanelAbsenceList.aspx").Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "CUSTOM|processOnServerSeeButton|0"));
+                browser.Get("time/track/portal/PanelAbsenceDetails.aspx");
+                Assert.Matches("selected=\"selected\">\\s*" + reason.Name + "\\s*<", browser.Html);
+                Assert.Contains("There where added", browser.Post(("ASPxComboBoxMotivo", Option(browser.Html, other.Name)), ("ButtonSave", "Save")).Html);
+            }
+            Assert.Equal(new[] { other.IdReasons, reason.IdReasons }, Absences(logic, employee.IdEmployees).Select(a => a.Reason));
+        }
+
+        [Fact]
+        public void PanelAbsenceListListsAnAbsenceOfSomeHoursOfTheDay()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var reason = NewReason(logic, true);
+            AddAbsence(logic, employee.IdEmployees, reason.IdReasons, Thursday.AddHours(10), Thursday.AddHours(11));
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
+                Assert.Contains(reason.Name, browser.Get("PanelAbsenceList.aspx").Html);
+        }
+
+        [Fact]
+        public void PanelApprovalListShowsTheChosenDaysPackageHours()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var packages = new[] { Thursday, Thursday.AddDays(1) }.Select(day => new HourPackageResumeDto { IdHoursPackageResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, Day = day.Day, Month = day.Month, Year = day.Year, Total = 45 }).ToList();
+            packages.ForEach(p => logic.Database.GenericRepository.Insert(p));
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonapprovals", 4))
+            {
+                browser.Get("PanelApprovalList.aspx");
+                Assert.Contains(packages[0].IdHoursPackageResume.ToString(), browser.Html);
+                Assert.DoesNotContain(packages[1].IdHoursPackageResume.ToString(), browser.Html);
+            }
+        }
+
+        [Fact]
+        public void FormConsultAbsencesListsTheEmployeesAbsencesAndOpensOneToEdit()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            ReasonDto reason = NewReason(logic, true), other = NewReason(logic, true);
+            other.CalendarDays = 1;
+            logic.Database.GenericRepository.Update(other);
+            AddAbsence(logic, employee.IdEmployees, reason.IdReasons, Thursday.AddHours(9), Thursday.AddHours(12));
+            string edit = "/FormNewAbsences.aspx?idAbsence=" + Absences(logic, employee.IdEmployees).Single().IdAbsences;
+            using (var browser = Open("AbsencesVacations/FormConsultAbsences.aspx?idEmployee=" + employee.IdEmployees))
+            {
+                Assert.Contains(edit + "'>" + reason.Name + "</a>", browser.Html);
+                browser.Get(edit.Substring(1)).Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxMotivo", Option(browser.Html, other.Name)), ("ButtonSave", "Save"));
+                Assert.Contains("Employee absence updated", browser.Html);
+                Assert.EndsWith("/FormNewAbsences.aspx", browser.Get("AbsencesVacations/FormConsultAbsences.aspx").Post(("ButtonNew", "New")).Address.AbsolutePath);
+            }
+            Assert.Equal(other.IdReasons, Absences(logic, employee.IdEmployees).Single().Reason);
         }
 
         // ---- The vacation map (TimeTrackPortalNov20/Vacations.aspx) ----

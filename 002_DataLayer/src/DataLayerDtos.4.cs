@@ -233,7 +233,10 @@ namespace DataLayer
                 WHERE deletedAt IS NULL AND IdEmployee IN @Ids AND StartDate BETWEEN @Start AND @End
                 ORDER BY IdEmployee, StartDate", new { Ids = idEmployeesList, Start = startDate, End = endDate }).ToList();
 
-        /// <summary>Absences joined with their reason; approvedFilter 1 = approved, 2 = not approved, else all.</summary>
+        /// <summary>
+        /// Absences joined with their reason; approvedFilter 1 = approved, 2 = not approved, else all. A period given as one
+        /// date (start and end the same, as PanelAbsenceList passes the day's date) is that whole day.
+        /// </summary>
         public List<AbsenceWithReasonDto> GetAbsencesWithReasonListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate,
             Guid? idReasons = null, int onlyFault = 0, int approvedFilter = 1, SchedulePropertiesShowApprovalStateType? onlyApproved = null)
         {
@@ -262,7 +265,7 @@ namespace DataLayer
 
             return GenericRepository.QueryMultipleObjects<AbsenceWithReasonDto>(query, new[] { typeof(AbsenceDto), typeof(ReasonDto) },
                 objects => new AbsenceWithReasonDto { Absence = (AbsenceDto)objects[0], Reason = (ReasonDto)objects[1] },
-                new { Ids = idEmployeesList, Start = startDate, End = endDate, IdReasons = idReasons }, "Split1").ToList();
+                new { Ids = idEmployeesList, Start = startDate, End = endDate == startDate ? endDate.GetEndDay() : endDate, IdReasons = idReasons }, "Split1").ToList();
         }
 
         public List<EmployeeTreatmentViewModel> GetWorkResumeEmployeeTreatmentViewModel(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate)
@@ -996,10 +999,13 @@ namespace DataLayer
         public List<VacationDto> GetVacationListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate, int approvedFilter) =>
             GetVacationListDto(idEmployeesList, (DateTime?)startDate, (DateTime?)endDate, approvedFilter);
 
-        /// <summary>The employees' package hours of the period not approved yet.</summary>
+        /// <summary>
+        /// The employees' package hours not approved yet of the days whose window starts in the period: a package row is dated
+        /// at the midnight of its day, and a day's window (04:00 to 03:59:59 the next day) holds that one day.
+        /// </summary>
         public List<HourPackageResumeDto> GetHourPackageResumeListDtoNotApproved(List<Guid> idEmployees, DateTime startDate, DateTime endDate) =>
             GenericRepository.QueryCustom<HourPackageResumeDto>("SELECT * FROM HoursPackageResume WHERE deletedAt IS NULL AND idEmployee IN @Ids AND Approved = 0 AND Date BETWEEN @Start AND @End ORDER BY Date",
-                new { Ids = idEmployees, Start = startDate, End = endDate }).ToList();
+                new { Ids = idEmployees, Start = startDate.Date, End = endDate - startDate.TimeOfDay }).ToList();
 
         public bool DeleteAbsencesJustificationDto(Guid idAbsencesJustification) => GenericRepository.Delete<AbsencesJustificationDto>(idAbsencesJustification);
 
