@@ -74,7 +74,7 @@ namespace TimeLogic
                     ExcelPath = System.IO.Path.Combine(serverPath, "Content", "Public", "Downloads", "Excel", ClientId);
                     time.track.logic.Utils.EnsureDirectoryExists(ExcelPath);
 
-                    DownloadsPath = System.IO.Path.Combine(serverPath, "Content", "Public", "Downloads", ClientId);
+                    DownloadsPath = System.IO.Path.Combine(serverPath, "Content", "Public", "Downloads", ClientId) + System.IO.Path.DirectorySeparatorChar;
                     time.track.logic.Utils.EnsureDirectoryExists(DownloadsPath);
 
                     TempPath = System.IO.Path.Combine(serverPath, "Content", "Public", "Temp", ClientId);
