@@ -95,7 +95,7 @@ namespace time.track_portal.ImportExport
         protected void ButtonCreate_Click(object sender, EventArgs e)
         {
             // Validate data exists
-            if (DtIntegrationPowerGest.Rows.Count == 0)
+            if (DtIntegrationPowerGest == null || DtIntegrationPowerGest.Rows.Count == 0)
             {
                 ShowAlertBox(Resources.Localization.Resx.TheTableHasNoData, "Error", "");
                 return;

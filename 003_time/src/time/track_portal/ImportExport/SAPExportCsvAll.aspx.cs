@@ -159,9 +159,7 @@ namespace time.track_portal.ImportExport
 
         protected void ButtonCreate_Click(object sender, EventArgs e)
         {
-            // This assumes a consult has already filled the table; on a fresh page with no consult
-            // it has no rows to check.
-            if (_finalresult17.Rows.Count == 0)
+            if (_finalresult17 == null || _finalresult17.Rows.Count == 0)
             {
                 ShowAlertBox(Resources.Localization.Resx.TheTableHasNoData, "Error");
                 return;
