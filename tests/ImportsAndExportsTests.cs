@@ -103,7 +103,8 @@ namespace time.track.tests
         }
 
         // Behind the exportation check: the payroll exports' extra hours, parameters, absences and vacations
-        // (Artsoft, Artsoft2, MicrosoftExcelAbsencesExtraHours, SageForAccountants, TSR, Sirhus, SendysExport, Meta4).
+        // (Artsoft, Artsoft2, MicrosoftExcelAbsencesExtraHours, SageForAccountants, TSR, Sirhus, SendysExport, Meta4, Phc),
+        // with the employee's notes (Phc's company), the type's factor and the department's code and description.
         [Fact]
         public void PayrollExportsReadExtraHoursWithTheirTypeAndApprovedAbsences()
         {
@@ -111,18 +112,22 @@ namespace time.track.tests
             EmployeeDto employee = Portal.NewEmployee(logic);
             string id = employee.IdEmployees.ToString();
             var day = new DateTime(2026, 5, 5, 18, 0, 0);
-            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description, NumberHours) VALUES (@Type, 'HE30', 'Extra P30', 2);
+            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description, NumberHours, Factor) VALUES (@Type, 'HE30', 'Extra P30', 2, 1.25);
+                INSERT INTO Department (IdDepartment, Code, Name, Description) VALUES (@Dep, 'D30', 'Dep P30', 'Sales;North');
+                UPDATE Employees SET IdDepartment = @Dep, Notes = @Notes WHERE IdEmployees = @Emp;
                 INSERT INTO Vacations (IdVacations, IdEmployees, StartDate, EndDate, NumberDays) VALUES (@Id, @Emp, @Day, @Day, 1);
                 INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Day, @Day, @Type, 1.5);
                 INSERT INTO EmployeesParameters (idEmployeesParameters, idEmployee, name, value) VALUES (@Id, @Emp, 'minExtraHoursToExport', '1');
                 INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes) VALUES (@Id, @Emp, @Day, @Day, 1, 8, 0), (@Id2, @Emp, @Day, @Day, 0, 1, 0)",
-                new { Type = Guid.NewGuid(), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
+                new { Type = Guid.NewGuid(), Dep = Guid.NewGuid(), Notes = CryptorEngine.Encrypt("C30"), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
             DateTime start = day.Date, end = day.Date.AddDays(1).AddSeconds(-1);
             var extra = logic.DbMethods.GetEmployeeDatePeriodExtraHours(id, start, end, "").Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal(("HE30", "Extra P30", 2, day, "7", employee.Name, 1.5), ((string)extra["code"], (string)extra["description"], (int)extra["numberHours"], (DateTime)extra["date"], (string)extra["rhEmployeeNumber"], (string)extra["emplName"], Convert.ToDouble(extra["quantity"])));
+            Assert.Equal(("C30", 1.25, "D30"), (CryptorEngine.Decrypt(extra["notes"].ToString()), Convert.ToDouble(extra["factor"]), extra["departmentCode"]));
             Assert.Equal("1", logic.DbMethods.GetEmployeesParameters(id).Rows[0]["value"]);
             var absence = logic.DbMethods.GetEmployeeDatePeriodAbsencesAll(id, start, end, true).Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal((8, 1), (Convert.ToInt32(absence["hours"]), (int)absence["numberDays"]));
+            Assert.Equal(("C30", "D30", "Sales;North"), (CryptorEngine.Decrypt(absence["notes"].ToString()), absence["departmentCode"], absence["depDescription"]));
             var vacations = logic.DbMethods.getEmployeeVacationsByPeriodToPrimavera(id, start, end);
             Assert.Equal(("7", 1.0), ((string)vacations.Rows[0]["rhEmployeeNumber"], Convert.ToDouble(vacations.Rows[0]["numberDays"])));
             // Meta4 rebuilds the rows by position: idEmployees, idVacations, startDate, endDate, observations, number, emplName, depName, count, old.

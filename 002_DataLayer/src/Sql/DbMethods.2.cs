@@ -61,17 +61,19 @@ namespace DataLayer.Sql
 
         /// <summary>
         /// The employee's absences that overlap the range (only approved ones when approved), with
-        /// employee number, rhEmployeeNumber, emplName, the reason's code (codeReason), name and abbreviation,
-        /// and numberDays (calendar days from start to end).
+        /// employee number, rhEmployeeNumber, emplName and notes, the reason's code (codeReason), name and abbreviation,
+        /// the department's code (departmentCode) and description (depDescription), and numberDays (calendar days from start to end).
         /// </summary>
         public DataTable GetEmployeeDatePeriodAbsencesAll(string idEmployee, DateTime startDate, DateTime endDate, bool approved)
         {
             DataTable table = repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT a.*, e.number, e.rhEmployeeNumber, e.name AS emplName, r.code AS codeReason, r.name AS reasonName, r.abbreviation
+                SELECT a.*, e.number, e.rhEmployeeNumber, e.name AS emplName, e.notes, r.code AS codeReason, r.name AS reasonName, r.abbreviation,
+                    d.code AS departmentCode, d.description AS depDescription
                 FROM Absences a
                 INNER JOIN Employees e ON e.idEmployees = a.idEmployees
                 LEFT JOIN Reasons r ON r.idReasons = a.reason
+                LEFT JOIN Department d ON d.idDepartment = e.idDepartment
                 WHERE a.deletedAt IS NULL AND a.idEmployees = @IdEmployee
                   AND a.startDate <= @End AND a.endDate >= @Start" + (approved ? " AND a.approved = 1" : "") + @"
                 ORDER BY a.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });

@@ -71,15 +71,16 @@ namespace DataLayer.Sql
                 new { IdWorkResume = Guid.Parse(idWorkResume) });
         }
 
-        /// <summary>The employee's extra hours (quantity ...) in the range with their day (date), the employee's number, rhEmployeeNumber and name (emplName) and the type's code, description and numberHours, only of the given type when one is given.</summary>
+        /// <summary>The employee's extra hours (quantity ...) in the range with their day (date), the employee's number, rhEmployeeNumber, name (emplName) and notes, the type's code, description, numberHours and factor and the department's code (departmentCode), only of the given type when one is given.</summary>
         public DataTable GetEmployeeDatePeriodExtraHours(string idEmployee, DateTime startDate, DateTime endDate, string idTypeExtraHours)
         {
             string query = $@"
                 SET DATEFORMAT ymd;
-                SELECT eh.*, eh.StartDate AS date, e.number, e.rhEmployeeNumber, e.name AS emplName, t.code, t.description, t.numberHours
+                SELECT eh.*, eh.StartDate AS date, e.number, e.rhEmployeeNumber, e.name AS emplName, e.notes, t.code, t.description, t.numberHours, t.factor, d.code AS departmentCode
                 FROM {Table<ExtraHourDto>()} eh
                 LEFT JOIN Employees e ON e.idEmployees = eh.IdEmployee
                 LEFT JOIN TypeExtraHours t ON t.IdTypeExtraHours = eh.IdTypeExtraHours
+                LEFT JOIN Department d ON d.idDepartment = e.idDepartment
                 WHERE eh.deletedAt IS NULL AND eh.IdEmployee = @IdEmployee AND eh.StartDate BETWEEN @Start AND @End
                   {(string.IsNullOrEmpty(idTypeExtraHours) ? "" : "AND eh.IdTypeExtraHours = @IdTypeExtraHours")}
                 ORDER BY eh.StartDate";
