@@ -598,22 +598,23 @@ namespace time.track.tests
             logic.Core.CalcVacationsResume(ana, DateTime.Now.Year);
 
             var table = db.GetAllEmployeesToExport(Oids.idUsers.ToString(), true);
-            Assert.Contains(table.Rows.Cast<DataRow>(), r => r["name"].ToString() == "Administrator");
             var rows = table.Clone();
-            foreach (DataRow row in table.Select("number >= " + number + " AND number <= " + (number + 1)))
+            foreach (DataRow row in table.Select("number >= " + number + " AND number <= " + (number + 1)).Concat(table.Select("name = 'Administrator'")))
                 rows.ImportRow(row);
             string path = Path.Combine(Path.GetTempPath(), "IntegrationExcel" + number + ".xlsx");
             Utils.GenerateExcelFile(logic, path, rows);
             var read = ReadExcel(path);
             var header = read.Rows[0].ItemArray.Select(c => c.ToString().ToLowerInvariant()).ToList();
             string Cell(int row, string column) => read.Rows[row][header.IndexOf(column.ToLowerInvariant())].ToString();
-            Assert.Equal(3, read.Rows.Count);
+            Assert.Equal(4, read.Rows.Count);
             Assert.Equal((number.ToString(), "Ana Export P33", "Department", "City", "Nationalities", "Rua C", "ana@x33", "301"),
                 (Cell(1, "number"), Cell(1, "name"), Cell(1, "department"), Cell(1, "city"), Cell(1, "nationality"), Cell(1, "address"), Cell(1, "personalEmail"), Cell(1, "fiscalNumber")));
             Assert.Equal(("C" + number, "ana" + number, "ad" + number, "Fidelidade"), (Cell(1, "card"), Cell(1, "username"), Cell(1, "usernameAD"), Cell(1, "insuranceCompany")));
             Assert.StartsWith("2020-03-10", Cell(1, "joinDate"));
             Assert.Equal(("Rui Export P33", "", ""), (Cell(2, "name"), Cell(2, "card"), Cell(2, "username")));
             Assert.NotEqual("", Cell(1, "vacationsTotal"));
+            // The page converts each number (Convert.ToInt32): the seeded administrator has one.
+            Assert.Equal(("1", "Administrator"), (Cell(3, "number"), Cell(3, "name")));
         }
 
         // Behind the exportation check: TOConline's update of a known number keeps what the file leaves empty, reading the employee's row as it is kept.

@@ -190,7 +190,7 @@ INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, Devi
 INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('34285ae0-4c88-4af0-9b2c-91f88035873f', '654f206f-0b18-453d-b636-211d15d06770', 'T58', 0, GETDATE()); -- idDevicesTypeModelT58
 INSERT INTO DevicesTypeModel (IdDevicesTypeModel, IdDevicesTypeBrand, Name, DeviceType, CreatedAt) VALUES ('10faba18-5852-4b1c-8093-3e68c6878165', '654f206f-0b18-453d-b636-211d15d06770', 'Timmyteco', 0, GETDATE()); -- idDevicesTypeModelTimmyteco
 GO
-INSERT INTO Employees (IdEmployees, Name, CreatedAt, IdDepartment, Enable, TypeOfApproval) VALUES ('eb4c28d1-77e4-4cb6-948e-37f10eecbe9a', 'Administrator', GETDATE(), '623e6c22-5f51-469d-851e-818b95d5bf33', 1, 0); -- idEmployee
+INSERT INTO Employees (IdEmployees, Number, Name, CreatedAt, IdDepartment, Enable, TypeOfApproval) VALUES ('eb4c28d1-77e4-4cb6-948e-37f10eecbe9a', 1, 'Administrator', GETDATE(), '623e6c22-5f51-469d-851e-818b95d5bf33', 1, 0); -- idEmployee
 GO
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('3064a532-05ad-4e63-a7f9-23264ba40192', 'Portal Access Access Control Access Zone', GETDATE()); -- idFunctionsPortalAccessAccessControlAccessZone
 INSERT INTO Functions (IdFunctions, Name, CreatedAt) VALUES ('f7f6998e-01fb-46f8-acf1-8026164d0993', 'Portal Access Access Control Assign Groups', GETDATE()); -- idFunctionsPortalAccessAccessControlAssignGroups
