@@ -103,7 +103,8 @@ namespace time.track.tests
         }
 
         // Behind the exportation check: the payroll exports' extra hours, parameters, absences and vacations
-        // (Artsoft, Artsoft2, MicrosoftExcelAbsencesExtraHours, SageForAccountants, TSR, Sirhus, SendysExport, Meta4).
+        // (Artsoft, Artsoft2, MicrosoftExcelAbsencesExtraHours, SageForAccountants, TSR, Sirhus, SendysExport, Meta4, Phc),
+        // with the employee's notes (Phc's company), the type's factor and the department's code and description.
         [Fact]
         public void PayrollExportsReadExtraHoursWithTheirTypeAndApprovedAbsences()
         {
@@ -111,18 +112,22 @@ namespace time.track.tests
             EmployeeDto employee = Portal.NewEmployee(logic);
             string id = employee.IdEmployees.ToString();
             var day = new DateTime(2026, 5, 5, 18, 0, 0);
-            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description, NumberHours) VALUES (@Type, 'HE30', 'Extra P30', 2);
+            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description, NumberHours, Factor) VALUES (@Type, 'HE30', 'Extra P30', 2, 1.25);
+                INSERT INTO Department (IdDepartment, Code, Name, Description) VALUES (@Dep, 'D30', 'Dep P30', 'Sales;North');
+                UPDATE Employees SET IdDepartment = @Dep, Notes = @Notes WHERE IdEmployees = @Emp;
                 INSERT INTO Vacations (IdVacations, IdEmployees, StartDate, EndDate, NumberDays) VALUES (@Id, @Emp, @Day, @Day, 1);
                 INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Day, @Day, @Type, 1.5);
                 INSERT INTO EmployeesParameters (idEmployeesParameters, idEmployee, name, value) VALUES (@Id, @Emp, 'minExtraHoursToExport', '1');
                 INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes) VALUES (@Id, @Emp, @Day, @Day, 1, 8, 0), (@Id2, @Emp, @Day, @Day, 0, 1, 0)",
-                new { Type = Guid.NewGuid(), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
+                new { Type = Guid.NewGuid(), Dep = Guid.NewGuid(), Notes = CryptorEngine.Encrypt("C30"), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
             DateTime start = day.Date, end = day.Date.AddDays(1).AddSeconds(-1);
             var extra = logic.DbMethods.GetEmployeeDatePeriodExtraHours(id, start, end, "").Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal(("HE30", "Extra P30", 2, day, "7", employee.Name, 1.5), ((string)extra["code"], (string)extra["description"], (int)extra["numberHours"], (DateTime)extra["date"], (string)extra["rhEmployeeNumber"], (string)extra["emplName"], Convert.ToDouble(extra["quantity"])));
+            Assert.Equal(("C30", 1.25, "D30"), (CryptorEngine.Decrypt(extra["notes"].ToString()), Convert.ToDouble(extra["factor"]), extra["departmentCode"]));
             Assert.Equal("1", logic.DbMethods.GetEmployeesParameters(id).Rows[0]["value"]);
             var absence = logic.DbMethods.GetEmployeeDatePeriodAbsencesAll(id, start, end, true).Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal((8, 1), (Convert.ToInt32(absence["hours"]), (int)absence["numberDays"]));
+            Assert.Equal(("C30", "D30", "Sales;North"), (CryptorEngine.Decrypt(absence["notes"].ToString()), absence["departmentCode"], absence["depDescription"]));
             var vacations = logic.DbMethods.getEmployeeVacationsByPeriodToPrimavera(id, start, end);
             Assert.Equal(("7", 1.0), ((string)vacations.Rows[0]["rhEmployeeNumber"], Convert.ToDouble(vacations.Rows[0]["numberDays"])));
             // Meta4 rebuilds the rows by position: idEmployees, idVacations, startDate, endDate, observations, number, emplName, depName, count, old.
@@ -303,6 +308,17 @@ namespace time.track.tests
             Assert.Equal(1, sap.importDataTableDepartments(sap.importFileDepartments(path)));
             var names = db.QueryCustom<string>("SELECT Name FROM Department WHERE Code IN @Codes ORDER BY Code", new { Codes = new[] { a, b } });
             Assert.Equal(new[] { "Sales north", "Stock" }, names);
+        }
+
+        // Behind the exportation check: the nine SAP exports write their file as TimeTrack's DownloadsPath + its name and open
+        // DownloadsUrl + that name (TimeTrack made over the site's web root, as the pages have it); the link opens the file.
+        [Fact]
+        public void SapExportLinkOpensTheFileItWrote()
+        {
+            var (sap, _, employee) = SapEmployee();
+            string path = new TimeLogic.TimeTrack(Portal.Web + "/", "1.0", "", false).DownloadsPath;
+            sap.generateFileIDs(path + "9_IDs.txt", sap.getIDs(employee.IdEmployees.ToString()));
+            Assert.Equal(employee.RhEmployeeNumber + ";7070;" + employee.Name, new System.Net.Http.HttpClient().GetStringAsync(Portal.Url + "Content/Public/Downloads/9_IDs.txt").Result.Trim());
         }
 
         // Behind the exportation check: GIAF exports the approved absences and the extra hours that have a code, one line each.
@@ -582,22 +598,23 @@ namespace time.track.tests
             logic.Core.CalcVacationsResume(ana, DateTime.Now.Year);
 
             var table = db.GetAllEmployeesToExport(Oids.idUsers.ToString(), true);
-            Assert.Contains(table.Rows.Cast<DataRow>(), r => r["name"].ToString() == "Administrator");
             var rows = table.Clone();
-            foreach (DataRow row in table.Select("number >= " + number + " AND number <= " + (number + 1)))
+            foreach (DataRow row in table.Select("number >= " + number + " AND number <= " + (number + 1)).Concat(table.Select("name = 'Administrator'")))
                 rows.ImportRow(row);
             string path = Path.Combine(Path.GetTempPath(), "IntegrationExcel" + number + ".xlsx");
             Utils.GenerateExcelFile(logic, path, rows);
             var read = ReadExcel(path);
             var header = read.Rows[0].ItemArray.Select(c => c.ToString().ToLowerInvariant()).ToList();
             string Cell(int row, string column) => read.Rows[row][header.IndexOf(column.ToLowerInvariant())].ToString();
-            Assert.Equal(3, read.Rows.Count);
+            Assert.Equal(4, read.Rows.Count);
             Assert.Equal((number.ToString(), "Ana Export P33", "Department", "City", "Nationalities", "Rua C", "ana@x33", "301"),
                 (Cell(1, "number"), Cell(1, "name"), Cell(1, "department"), Cell(1, "city"), Cell(1, "nationality"), Cell(1, "address"), Cell(1, "personalEmail"), Cell(1, "fiscalNumber")));
             Assert.Equal(("C" + number, "ana" + number, "ad" + number, "Fidelidade"), (Cell(1, "card"), Cell(1, "username"), Cell(1, "usernameAD"), Cell(1, "insuranceCompany")));
             Assert.StartsWith("2020-03-10", Cell(1, "joinDate"));
             Assert.Equal(("Rui Export P33", "", ""), (Cell(2, "name"), Cell(2, "card"), Cell(2, "username")));
             Assert.NotEqual("", Cell(1, "vacationsTotal"));
+            // The page converts each number (Convert.ToInt32): the seeded administrator has one.
+            Assert.Equal(("1", "Administrator"), (Cell(3, "number"), Cell(3, "name")));
         }
 
         // Behind the exportation check: TOConline's update of a known number keeps what the file leaves empty, reading the employee's row as it is kept.
