@@ -342,17 +342,17 @@ namespace time.track.tests
         [Fact]
         public void ConfigurationKeepsTheTickedDaysOfThePackageHours()
         {
-            string[] boxes = { "$listBox", "$listBoxDaysToUsePackageHoursNegative" };
+            string[] boxes = { "$listBox", "$listBoxDaysToUsePackageHoursNegative", "$listBoxHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours" };
             using (var browser = Admin())
             {
-                browser.Get("Configuration.aspx").Post((boxes[0], "0"), (boxes[1], "2"), ("ASPxSpinEditMinTimeForExtraHours", "15"), ("ButtonSave", "Save"));
+                browser.Get("Configuration.aspx").Post((boxes[0], "0"), (boxes[1], "2"), (boxes[2], "4"), ("ASPxSpinEditMinTimeForExtraHours", "15"), ("ButtonSave", "Save"));
                 Assert.Contains("Data saved successfully", browser.Html);
                 browser.Get("Configuration.aspx");
                 string ticked(string box) => string.Join(",", Regex.Matches(browser.Html, "name=\"[^\"]*" + Regex.Escape(box) + "\" value=\"(\\d)\" checked").Cast<Match>().Select(m => m.Groups[1].Value));
-                Assert.Equal(new[] { "0", "2" }, boxes.Select(ticked));
+                Assert.Equal(new[] { "0", "2", "4" }, boxes.Select(ticked));
             }
             var settings = Portal.NewLogic().Parameters.ParametersDto;
-            Assert.Equal(("1;", "3;"), (settings.HourPackageDayToUse, settings.HourPackageDayToUseNegative));
+            Assert.Equal(("1;", "3;", "5;"), (settings.HourPackageDayToUse, settings.HourPackageDayToUseNegative, settings.HourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours));
         }
 
         [Fact]

@@ -62,8 +62,7 @@ using ExcelDataReader;
             if (string.IsNullOrEmpty(PackageNegativeDays))
                 PackageNegativeDays = "0";
             
-            // Same encoding as the other day lists. This value is built here, but it is not
-            // assigned to the settings object anywhere in this method.
+            // Same encoding as the other day lists.
             String CountMinutesForExtraHoursDays = String.Empty;
             DevExpress.Web.ASPxListBox lbEXtraHoursDays = (DevExpress.Web.ASPxListBox)ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.FindControl("listBoxHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours");
             if (lbEXtraHoursDays != null)
@@ -547,6 +546,7 @@ using ExcelDataReader;
             // is selected.
             dto.HourPackageDayToUse = PackageHoursDays;
             dto.HourPackageDayToUseNegative = PackageNegativeDays;
+            dto.HourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours = CountMinutesForExtraHoursDays;
             dto.HoursPackageAutomaticallyApproved = ASPxCheckBoxAutomaticallyApproved.Checked;
             dto.HourPackageShowExtraHours = ASPxCheckBoxShowExtraHours.Checked;
             dto.HoursPackageNegativeValues = ASPxCheckBoxNegativeValues.Checked;
