@@ -573,8 +573,11 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             var employee = MapEmployee(logic, Thursday, Thursday.AddDays(1));
             var reason = NewReason(logic, true);
-            reason.MaxDuration = 1;
+            reason.MaxDuration = reason.NeedContingent = 1;
             logic.Database.GenericRepository.Update(reason);
+            var contingent = new ContingentDto { IdContingent = Guid.NewGuid(), Name = "AV one day", FixedValue = 1, Period = 0, DaysOrHours = 0 };
+            logic.Database.GenericRepository.Insert(contingent);
+            logic.Database.GenericRepository.Insert(new ReasonContingentDto { IdReasonsContingent = Guid.NewGuid(), IdContingent = contingent.IdContingent, IdReasons = reason.IdReasons });
             using (var browser = LogInAs(logic, employee))
             {
                 SaveAbsence(browser.Get("FormNewAbsences.aspx"), employee.IdEmployees, reason, 0, 0);

@@ -337,9 +337,9 @@ namespace time.track.logic
                 return "";
 
             int days = 0;
-            for (var day = startDate.Date; day <= endDate.Date; day = day.AddDays(1))
+            for (var day = startDate.Date; day + startDate.TimeOfDay <= endDate; day = day.AddDays(1))
                 if (isCalendarReason || GetScheduleFromDate(employee, day).EmployeeHasSchedule) days++;
-            double hours = (startDate.Date == endDate.Date ? endDate - startDate : endDate.TimeOfDay - startDate.TimeOfDay).TotalHours * days;
+            double hours = (startDate.Date == endDate.Date ? endDate - startDate : endDate.TimeOfDay - startDate.TimeOfDay + TimeSpan.FromDays(endDate.TimeOfDay > startDate.TimeOfDay ? 0 : 1)).TotalHours * days;
             Guid leftOut = SharedUtils.GetGuid(insert ? idRequest : idAbsence);
             foreach (var (contingent, start, end) in ReasonContingentPeriods(reasonId, startDate))
                 if (ContingentUsed(employee, contingent, start, end, leftOut) + (contingent.DaysOrHours == 1 ? hours : days) > contingent.FixedValue)
