@@ -621,17 +621,22 @@ namespace time.track.tests
         }
 
         [Fact]
-        public void PanelApprovalListShowsTheChosenDaysPackageHours()
+        public void PanelApprovalListShowsTheChosenDaysPackageAndExtraHours()
         {
             var logic = Portal.NewLogic();
             var employee = AddEmployee(logic);
             var packages = new[] { Thursday, Thursday.AddDays(1) }.Select(day => new HourPackageResumeDto { IdHoursPackageResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, Day = day.Day, Month = day.Month, Year = day.Year, Total = 45 }).ToList();
             packages.ForEach(p => logic.Database.GenericRepository.Insert(p));
+            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = Thursday.AddDays(1), Fundament = "Friday P12",
+                ExtraHoursManualValue = SharedUtils.GetMinimunDate(), EfectiveWorkHoursManualValue = SharedUtils.GetMinimunDate() });
             using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonapprovals", 4))
             {
+                logic.Database.GenericRepository.Execute("UPDATE WorkResume SET Fundament = 'Thursday P12' WHERE IdEmployee = @IdEmployees AND Date = @Day", new { employee.IdEmployees, Day = Thursday });
                 browser.Get("PanelApprovalList.aspx");
                 Assert.Contains(packages[0].IdHoursPackageResume.ToString(), browser.Html);
                 Assert.DoesNotContain(packages[1].IdHoursPackageResume.ToString(), browser.Html);
+                Assert.Contains("Thursday P12", browser.Html);
+                Assert.DoesNotContain("Friday P12", browser.Html);
             }
         }
 

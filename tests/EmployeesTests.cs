@@ -637,7 +637,7 @@ namespace time.track.tests
                 var inputs = new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxButtonConsult", "Consult") };
                 Assert.Matches("Mailed P11.*10/03/2026.*p11@example.com.*Limit P11", Regex.Replace(browser.Post(inputs).Html, "<[^>]+>", ""));
                 Assert.StartsWith("PK", browser.Post(("ButtonExcel", "Excel")).Html);
-                inputs[2] = ("ASPxDateEditStartDate", "2026-03-11");
+                inputs[1] = ("ASPxDateEditStartDate", "2026-03-11");
                 Assert.DoesNotContain("Limit P11", browser.Get("Alerts/AlertExportEmails.aspx").Post(inputs).Html);
             }
         }

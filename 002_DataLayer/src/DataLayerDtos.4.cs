@@ -221,11 +221,12 @@ namespace DataLayer
                 WHERE deletedAt IS NULL AND IdEmployees IN @Ids AND StartDate <= @End AND EndDate >= @Start
                 ORDER BY StartDate", new { Ids = idEmployeesList, Start = startDate, End = endDate }).ToList();
 
+        /// <summary>The employees' work resumes of the days whose window starts in the period (a row is dated at its day's midnight).</summary>
         public List<WorkResumeDto> GetWorkResumeListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate) =>
             GenericRepository.QueryCustom<WorkResumeDto>($@"
                 SELECT * FROM {Table<WorkResumeDto>()}
                 WHERE deletedAt IS NULL AND IdEmployee IN @Ids AND Date BETWEEN @Start AND @End
-                ORDER BY IdEmployee, Date", new { Ids = idEmployeesList, Start = startDate, End = endDate }).ToList();
+                ORDER BY IdEmployee, Date", new { Ids = idEmployeesList, Start = startDate.Date, End = endDate - startDate.TimeOfDay }).ToList();
 
         public List<ExtraHourDto> GetExtraHoursListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate) =>
             GenericRepository.QueryCustom<ExtraHourDto>($@"
