@@ -290,13 +290,8 @@ namespace time.track.tests
                 ("ASPxDateEdit2", Thursday.AddDays(last).ToString("yyyy-MM-dd")), ("ASPxTimeEditStart", "00:00"), ("ASPxTimeEditEnd", "23:59"), ("ButtonSave", "Save"));
 
         /// <summary>A session of a user (of the administrator's role) who is the employee.</summary>
-        static WebSession LogInAs(Logic logic, EmployeeDto employee)
-        {
-            var user = new UserDto { Username = "u" + employee.IdEmployees.ToString("N").Substring(0, 12), Password = SharedUtils.GetMd5Hash("pw1"), IdEmployees = employee.IdEmployees };
-            logic.Database.GenericRepository.Insert(user);
-            logic.Database.GenericRepository.Execute("INSERT INTO UsersRoles (IdUsersRoles, IdUsers, IdRoles) VALUES (@Id, @IdUsers, @IdRoles)", new { Id = Guid.NewGuid(), IdUsers = user.IdUsers, IdRoles = Oids.idRolesAdmin });
-            return new WebSession().LogIn(user.Username, "pw1");
-        }
+        static WebSession LogInAs(Logic logic, EmployeeDto employee) =>
+            new WebSession().LogIn(Portal.NewUser(logic, employee.IdEmployees, "pw1").Username, "pw1");
 
         /// <summary>Opens EmployeesTreatment on the employee's day (a work resume) and clicks the day's link to the given panel.</summary>
         static WebSession OpenPanel(Logic logic, Guid employee, DateTime day, string link, int changeDayHour = 0)

@@ -69,6 +69,15 @@ namespace time.track.tests
             return employee;
         }
 
+        /// <summary>A user of the administrator's role who is the employee, with the password given.</summary>
+        internal static UserDto NewUser(Logic logic, Guid idEmployee, string password)
+        {
+            var user = new UserDto { Username = "u" + Guid.NewGuid().ToString("N").Substring(0, 12), Password = SharedUtils.GetMd5Hash(password), IdEmployees = idEmployee };
+            logic.Database.GenericRepository.Insert(user);
+            logic.Database.GenericRepository.Execute("INSERT INTO UsersRoles (IdUsersRoles, IdUsers, IdRoles) VALUES (@Id, @IdUsers, @IdRoles)", new { Id = Guid.NewGuid(), IdUsers = user.IdUsers, IdRoles = Oids.idRolesAdmin });
+            return user;
+        }
+
         internal static WebSession Open(string path)
         {
             var browser = new WebSession();

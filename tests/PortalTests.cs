@@ -79,9 +79,7 @@ namespace time.track.tests
         public void EditAcountChangesThePassword()
         {
             var logic = Portal.NewLogic();
-            var user = new UserDto { Username = "u" + Guid.NewGuid().ToString("N").Substring(0, 8), Password = SharedUtils.GetMd5Hash("old1"), IdEmployees = Oids.idEmployee };
-            logic.Database.GenericRepository.Insert(user);
-            logic.Database.GenericRepository.Execute("INSERT INTO UsersRoles (IdUsersRoles, IdUsers, IdRoles) VALUES (@Id, @IdUsers, @IdRoles)", new { Id = Guid.NewGuid(), IdUsers = user.IdUsers, IdRoles = Oids.idRolesAdmin });
+            var user = Portal.NewUser(logic, Oids.idEmployee, "old1");
             using (var browser = new WebSession().LogIn(user.Username, "old1"))
             {
                 browser.Get("Common/EditAcount.aspx").Post(("txtOldPass", "old1"), ("txtNewPassword1", "New2pass"), ("txtNewPassword2", "New2pass"), ("ASPxButtonSave", "Save"));
