@@ -152,8 +152,13 @@ namespace time.track.tests
             var (db, sector, task, machine, employee) = NewSectorWithTask(NewLogic());
             DataRow row = db.GetTaskManagementSectorsGridInformation(sector, "", "", false, false).Rows[0];
             string id = employee.IdEmployees.ToString();
-            db.InsertTaskManagementEmployeesOrMachinesMovements(row["idTaskManagement"].ToString(), id, "", sector, id, "", DateTime.Now, DateTime.Now, "false", false, false, DateTime.Today, DateTime.Today, DateTime.Today, "");
+            DateTime start = DateTime.Now.AddHours(-2), noHours = new DateTime(2000, 1, 1);
+            string movement = db.InsertTaskManagementEmployeesOrMachinesMovements(row["idTaskManagement"].ToString(), id, "", sector, id, "", start, start, "false", false, false, noHours, noHours, noHours, "");
             Assert.Equal(new[] { "0  False", "1 " + employee.Name + " False" }, GridRows(db, sector, false, false));
+            Assert.Equal(DBNull.Value, db.GetTaskManagementSectorsGridInformation(sector, "", "", false, false).Rows[1]["endDate"]);
+            // Exit closes it; the day and task sheets compute the hours of a movement stored without normal hours.
+            db.UpdateTaskManagementEmployeesOrMachinesMovementsDone(movement, id, start.AddHours(2), false);
+            Assert.Equal(DBNull.Value, db.GetTaskManagementEmployeesOrMachinesMovements("'" + task + "'", start.Date, start.Date.AddDays(1)).Rows[0]["normalHours"]);
         }
 
         [Fact]

@@ -1047,19 +1047,22 @@ namespace DataLayer.Sql
         /// <summary>
         /// Adds an employee's (idEmployees) or a machine's (idMachines) movement on the task in the sector, started and ended by the
         /// employees given; its normal hours are the time from start to end less the extra and break hours (none when negative),
-        /// kept as a time of day on 2000-01-01 as the validation page keeps them. Its id.
+        /// kept as a time of day on 2000-01-01 as the validation page keeps them. An open movement (done false) has neither end nor
+        /// normal hours until it is closed. Its id.
         /// </summary>
         public string InsertTaskManagementEmployeesOrMachinesMovements(string idTaskManagement, string idEmployees, string idMachines, string idSectors, string idEmployeesStart, string idEmployeesEnd,
             DateTime startDate, DateTime endDate, string done, bool approved, bool fromDevice, DateTime extraHours, DateTime breakHours, DateTime driveHours, string observations)
         {
             var id = Guid.NewGuid();
+            bool closed = Convert.ToBoolean(done);
             TimeSpan normal = endDate - startDate - extraHours.TimeOfDay - breakHours.TimeOfDay;
             if (normal.TotalHours < 0) normal = TimeSpan.Zero;
             repository.Execute(@"INSERT INTO TaskManagementEmployeesOrMachinesMovements (idTaskManagementEmployeesOrMachinesMovements, idTaskManagement, idEmployees, idMachines, idSectors, idEmployeesStart, idEmployeesEnd,
                     startDate, endDate, done, approved, fromDevice, normalHours, extraHours, breakHours, driveHours, observations, createdAt)
                 VALUES (@id, @task, @employee, @machine, @sector, @start, @end, @startDate, @endDate, @done, @approved, @fromDevice, @normal, @extraHours, @breakHours, @driveHours, @observations, @now)",
                 new { id, task = Guid.Parse(idTaskManagement), employee = OptId(idEmployees), machine = OptId(idMachines), sector = Guid.Parse(idSectors), start = OptId(idEmployeesStart), end = OptId(idEmployeesEnd),
-                    startDate, endDate, done = Convert.ToBoolean(done), approved, fromDevice, normal = new DateTime(2000, 1, 1).Add(new TimeSpan(normal.Hours, normal.Minutes, normal.Seconds)),
+                    startDate, endDate = closed ? endDate : (DateTime?)null, done = closed, approved, fromDevice,
+                    normal = closed ? new DateTime(2000, 1, 1).Add(new TimeSpan(normal.Hours, normal.Minutes, normal.Seconds)) : (DateTime?)null,
                     extraHours, breakHours, driveHours, observations, now = DateTime.Now });
             return id.ToString();
         }
