@@ -616,6 +616,22 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void PanelAbsenceListListsAWholeDayAbsenceOnItsOwnDayOnly()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            ReasonDto thursday = NewReason(logic, true), friday = NewReason(logic, true);
+            AddAbsence(logic, employee.IdEmployees, thursday.IdReasons, Thursday.AddHours(4), Thursday.AddHours(28).AddSeconds(-1));
+            AddAbsence(logic, employee.IdEmployees, friday.IdReasons, Thursday.AddHours(28), Thursday.AddHours(52).AddSeconds(-1));
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday.AddDays(1), "LinkButtonabsences", 4))
+            {
+                browser.Get("PanelAbsenceList.aspx");
+                Assert.Contains(friday.Name, browser.Html);
+                Assert.DoesNotContain(thursday.Name, browser.Html);
+            }
+        }
+
+        [Fact]
         public void PanelApprovalListShowsTheChosenDaysPackageAndExtraHours()
         {
             var logic = Portal.NewLogic();
@@ -626,11 +642,12 @@ namespace time.track.tests
                 ExtraHoursManualValue = SharedUtils.GetMinimunDate(), EfectiveWorkHoursManualValue = SharedUtils.GetMinimunDate() });
             using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonapprovals", 4))
             {
-                logic.Database.GenericRepository.Execute("UPDATE WorkResume SET Fundament = 'Thursday P12' WHERE IdEmployee = @IdEmployees AND Date = @Day", new { employee.IdEmployees, Day = Thursday });
+                logic.Database.GenericRepository.Execute("UPDATE WorkResume SET Fundament = 'Thursday P12', ExtraHoursToDisplay = '07:41' WHERE IdEmployee = @IdEmployees AND Date = @Day", new { employee.IdEmployees, Day = Thursday });
                 browser.Get("PanelApprovalList.aspx");
                 Assert.Contains(packages[0].IdHoursPackageResume.ToString(), browser.Html);
                 Assert.DoesNotContain(packages[1].IdHoursPackageResume.ToString(), browser.Html);
                 Assert.Contains("Thursday P12", browser.Html);
+                Assert.Contains(">07:41<", browser.Html);
                 Assert.DoesNotContain("Friday P12", browser.Html);
             }
         }
@@ -650,7 +667,8 @@ namespace time.track.tests
                 Assert.Contains(edit + "'>" + reason.Name + "</a>", browser.Html);
                 browser.Get(edit.Substring(1)).Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxMotivo", Option(browser.Html, other.Name)), ("ButtonSave", "Save"));
                 Assert.Contains("Employee absence updated", browser.Html);
-                Assert.EndsWith("/FormNewAbsences.aspx", browser.Get("AbsencesVacations/FormConsultAbsences.aspx").Post(("ButtonNew", "New")).Address.AbsolutePath);
+                Assert.Contains(">" + other.Name + "</a>", browser.Get("FormConsultAbsences.aspx").Html);
+                Assert.EndsWith("/FormNewAbsences.aspx", browser.Post(("ButtonNew", "New")).Address.AbsolutePath);
             }
             Assert.Equal(other.IdReasons, Absences(logic, employee.IdEmployees).Single().Reason);
         }

@@ -236,7 +236,8 @@ namespace DataLayer
 
         /// <summary>
         /// Absences joined with their reason; approvedFilter 1 = approved, 2 = not approved, else all. A period given as one
-        /// date (start and end the same, as PanelAbsenceList passes the day's date) is that whole day.
+        /// date (start and end the same, as PanelAbsenceList passes the day's date) is that day's window (its work resume's start
+        /// and end of day, as 04:00 to 03:59:59 of the next day), else the calendar day.
         /// </summary>
         public List<AbsenceWithReasonDto> GetAbsencesWithReasonListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate,
             Guid? idReasons = null, int onlyFault = 0, int approvedFilter = 1, SchedulePropertiesShowApprovalStateType? onlyApproved = null)
@@ -264,9 +265,10 @@ namespace DataLayer
                   {approvedQuery}
                 ORDER BY a.idEmployees, a.startDate";
 
+            WorkResumeDto day = endDate == startDate ? GetWorkResumeListDto(idEmployeesList, startDate, endDate).FirstOrDefault() : null;
             return GenericRepository.QueryMultipleObjects<AbsenceWithReasonDto>(query, new[] { typeof(AbsenceDto), typeof(ReasonDto) },
                 objects => new AbsenceWithReasonDto { Absence = (AbsenceDto)objects[0], Reason = (ReasonDto)objects[1] },
-                new { Ids = idEmployeesList, Start = startDate, End = endDate == startDate ? endDate.GetEndDay() : endDate, IdReasons = idReasons }, "Split1").ToList();
+                new { Ids = idEmployeesList, Start = day?.StartOfDay ?? startDate, End = day?.EndOfDay ?? (endDate == startDate ? endDate.GetEndDay() : endDate), IdReasons = idReasons }, "Split1").ToList();
         }
 
         public List<EmployeeTreatmentViewModel> GetWorkResumeEmployeeTreatmentViewModel(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate)

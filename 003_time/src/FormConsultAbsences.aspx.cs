@@ -5,7 +5,7 @@ using time.track.logic;
 using time.track.resources.Resources.Localization;
 
 /// <summary>
-/// An employee's absences (idEmployee, else the logged-in user's; a user limited to his own data sees his own), each
+/// An employee's absences (idEmployee, else those of the employees the user may see; a user limited to his own data sees his own), each
 /// opening FormNewAbsences to edit it; FormNewAbsences returns here.
 /// </summary>
 public partial class FormConsultAbsences : BasePageExtended
@@ -18,10 +18,10 @@ public partial class FormConsultAbsences : BasePageExtended
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!ValidateUserAccess()) return;
-        Guid idEmployee = !TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool && Guid.TryParse(Request.QueryString["idEmployee"], out Guid given)
-            ? given : TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees;
+        List<Guid> idEmployees = TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool ? new List<Guid> { TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees }
+            : Guid.TryParse(Request.QueryString["idEmployee"], out Guid given) ? new List<Guid> { given } : TimeTrackLogic.Logic.EmployeeDetails.IdEmployeeList;
         ShowList(PageHeaderLabel, ButtonNew, ASPxGridView1, "ParentAbsencesVacations", "Absences", Resx.AbsencesVacations, Resx.Absences, "Absences", Oids.idFunctionstimetrackPortalAbsencesCreate,
-            TimeTrackLogic.Logic.Database.GetAbsencesWithReasonListDto(new List<Guid> { idEmployee }, new DateTime(1900, 1, 1), new DateTime(9999, 12, 31), approvedFilter: 0));
+            TimeTrackLogic.Logic.Database.GetAbsencesWithReasonListDto(idEmployees, new DateTime(1900, 1, 1), new DateTime(9999, 12, 31), approvedFilter: 0));
     }
 
     protected void ButtonNew_Click(object sender, EventArgs e)

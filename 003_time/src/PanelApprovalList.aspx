@@ -48,6 +48,7 @@
                     <Columns>
                         <dx:GridViewCommandColumn ShowEditButton="true" />
                         <dx:GridViewDataDateColumn FieldName="Date" ReadOnly="true" />
+                        <dx:GridViewDataTextColumn FieldName="ExtraHoursToDisplay" ReadOnly="true" />
                         <dx:GridViewDataCheckColumn FieldName="extraHoursAproved" />
                         <dx:GridViewDataTextColumn FieldName="Compensation" />
                         <dx:GridViewDataTextColumn FieldName="Fundament" />
