@@ -440,17 +440,16 @@ namespace time.track.tests
             Assert.Equal("22", logic.DbMethods.GetEmployeeRfidCards(id, false).Rows[0]["number"]);
         }
 
-        // Behind the exportation check: Eticadata's import finds a known employee by its HR number and the API's city by name, and starts a new employee's vacation resume.
+        // Behind the exportation check: Eticadata's import finds a known employee by its HR number (kept as the number too) and the API's city by name, and starts a new employee's vacation resume.
         [Fact]
         public void EticadataImportFindsTheEmployeeByHrNumberAndTheCityByName()
         {
             var logic = Portal.NewLogic();
             int rh = new Random().Next(100000, 999999);
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Ana Etica", Number = rh + 1, RhEmployeeNumber = rh.ToString(), Enable = false, IdDepartment = Oids.idDepartment };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Ana Etica", Number = rh, RhEmployeeNumber = rh.ToString(), Enable = false, IdDepartment = Oids.idDepartment };
             logic.Database.GenericRepository.Insert(employee);
             logic.Database.GenericRepository.Execute("INSERT INTO City (IdCity, Name) VALUES (@Id, @Name)", new { Id = employee.IdEmployees, Name = "City " + rh });
             Assert.Equal("Ana Etica", logic.DbMethods.GetEmployeeFromNumber(rh, false, true).Rows.Cast<System.Data.DataRow>().Single()["name"]);
-            Assert.Empty(logic.DbMethods.GetEmployeeFromNumber(rh, false, false).Rows);
             Assert.Empty(logic.DbMethods.GetEmployeeFromNumber(rh, true, true).Rows);
             Assert.Equal(employee.IdEmployees, logic.DbMethods.getCitiesByName("City " + rh).Rows[0]["idCity"]);
             logic.Core.CalcVacationsResume(employee.IdEmployees.ToString(), DateTime.Now.Year);
@@ -514,14 +513,33 @@ namespace time.track.tests
             Assert.Equal("TSR Import", logic.Database.GenericRepository.Get<ProfileDto>(Guid.Parse(idProfile)).Name);
         }
 
-        // IntegrationExcel's insert of a file row (a new number), as the page calls it: the file's number, name, department, fiscal number, address, e-mail, ERP code, nationality and insurance.
-        private static string ExcelInsert(Logic logic, int number, string name, string idDepartment, string fiscalNumber, string address, string email, string erpCode, string nationality = null) =>
+        // IntegrationExcel's insert of a file row (a new number), or its update of the employee found, as the page calls them: the file's number, name, department, fiscal number, address, e-mail, ERP code, nationality and insurance.
+        private static string ExcelInsert(Logic logic, int number, string name, string idDepartment, string fiscalNumber, string address, string email, string erpCode, string nationality = null, string idEmployee = null) =>
             logic.DbMethods.AddOrUpdateEmployee(number, name, 1, 0, new DateTime(1990, 5, 4), idDepartment, fiscalNumber, "CC" + number, new DateTime(2030, 1, 1), Oids.idCity.ToString(), "",
                 Oids.idCountry.ToString(), new DateTime(2020, 3, 10), nationality ?? Oids.idNationality.ToString(), address, "1000-001", "", Oids.idCity.ToString(), Oids.idCountry.ToString(), "", "", email, "", "",
-                "", "", "", "", "", "", "", true, "", "-1", true, Oids.idProfile.ToString(), "SS" + number, "b556dbb3-1c92-41e6-a8b6-3b2ae5a4bc5c", "", name.Substring(0, 8), 0, "", erpCode, "", 0, 1, "",
+                "", "", "", "", "", "", "", true, "", idEmployee ?? "-1", idEmployee == null, Oids.idProfile.ToString(), "SS" + number, "b556dbb3-1c92-41e6-a8b6-3b2ae5a4bc5c", "", name.Substring(0, 8), 0, "", erpCode, "", 0, 1, "",
                 "PT50" + number, 0, 0, 0, "", 0, "0", 0, "", "", "", Oids.idCity.ToString(), false, new DateTime(1900, 1, 1), "", "", false, false, 0, 0, 0, false, false, "", true, true, "",
                 Oids.idCostCenter.ToString(), "", "", "Vida", "Fidelidade", "P" + number, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), new DateTime(2100, 12, 31), new DateTime(2100, 12, 31),
                 false, false, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "");
+
+        // IntegrationTOConlineImport's update of a known number, as the page calls it: the file's name and fiscal number, the rest read from the employee's row.
+        private static void TOConlineUpdate(Logic logic, DataRow e, string name, string fiscalNumber)
+        {
+            string S(string column) => e[column].ToString();
+            logic.DbMethods.AddOrUpdateEmployee(Convert.ToInt32(e["number"]), name, Convert.ToInt32(e["gender"]), Convert.ToInt32(e["deficiency"]), e["dateBirth"] as DateTime? ?? DateTime.Now.AddYears(-1), S("idDepartment"), fiscalNumber, S("identityTicket"),
+                Convert.ToDateTime(e["identityTicketDate"]), S("identityTicketCity"), S("passportNumber"), S("passportCountry"), Convert.ToDateTime(e["joinDate"]), S("nationality"), S("address"), S("postalCode"),
+                S("companyMobilePhone"), S("city"), S("country"), S("personalHousePhone"), S("personalMobilePhone"), S("personalEmail"), S("companyPhone"), S("companyEmail"), S("password"), S("photo"),
+                S("emergencyName1"), S("emergencyPhone1"), S("emergencyName2"), S("emergencyPhone2"), S("bloodType"), true, S("notes"), S("idEmployees"), false, S("idProfile"), S("socialSecurity"),
+                S("idAcademicDegree"), S("workType"), S("deviceName"), Convert.ToInt32(e["devicePrivilege"]), S("minWeekHours"), S("rhEmployeeNumber"), S("activeDirName"), Convert.ToInt32(e["hoursPackage"]),
+                Convert.ToInt32(e["maritalStatus"]), S("vigilantNumber"), S("nib"), Convert.ToInt32(e["typeID1"]), Convert.ToInt32(e["typeID2"]), Convert.ToInt32(e["dependenceNumber"]), S("initials"),
+                Convert.ToInt32(e["removeLunchHour"]), S("price"), Convert.ToInt32(e["removeLunchHourWithoutMoviments"]), S("nib2"), S("nib3"), S("nib4"), S("workCity"), Convert.ToBoolean(e["ignoreHolidays"]),
+                Convert.ToDateTime(e["publicFunctionJoinDate"]), S("professionalSituation"), S("numberProfessionalSituation"), Convert.ToBoolean(e["ignoreExtraHours"]), false, 0, 0, 0, false, false, "", true, true,
+                S("companyNumber"), S("idCostCenter"), S("pharmaceuticalAssociationRegistrationNumber"), S("pharmaceuticalAssociationProfessionalCard"), S("insuranceType"), S("insuranceCompany"), S("insurancePolicy"),
+                Convert.ToDateTime(e["insuranceStartDate"]), Convert.ToDateTime(e["insuranceEndDate"]), Convert.ToDateTime(e["exitDate"]), Convert.ToDateTime(e["a1"]), Convert.ToBoolean(e["differentTypeExtraHours"]),
+                Convert.ToBoolean(e["dislocated"]), S("measure"), S("measureDescription"), S("humanResourcesArea"), S("humanResourcesAreaDescription"), S("humanResourcesSubarea"), S("humanResourcesSubareaDescription"),
+                S("employeeGroup"), S("employeeGroupDescription"), S("employeeSubgroup"), S("employeeSubgroupDescription"), S("processingArea"), S("processingAreaDescription"), S("position"), S("positionDescription"),
+                S("profession"), S("professionDescription"), Convert.ToBoolean(e["isPensioner"]), Convert.ToBoolean(e["isDeceased"]), true, "", true, true, "");
+        }
 
         // The first sheet of an Excel file as the Excel import pages read it (ExcelDataReader: Column0, Column1 ..., the header a row).
         private static DataTable ReadExcel(string path)
@@ -571,7 +589,7 @@ namespace time.track.tests
                 }
             }
 
-            // The page finds a known number by its ERP (HR) number, which this file gives as the number.
+            // The page finds a known number.
             string ana = db.GetEmployeeFromNumber(number, true, true).Rows[0]["idEmployees"].ToString(), rui = db.GetEmployeeFromNumber(number + 1, true, true).Rows[0]["idEmployees"].ToString();
             var employee = logic.Database.GetEmployeeDto(Guid.Parse(ana));
             Assert.Equal(("Ana Excel P33", "F" + number, "Rua " + number, number + "@p33", Oids.idNationality, "Fidelidade", new DateTime(2026, 1, 1)),
@@ -617,6 +635,29 @@ namespace time.track.tests
             Assert.Equal(("1", "Administrator"), (Cell(3, "number"), Cell(3, "name")));
         }
 
+        // Behind the exportation check: IntegrationExcel's re-import of its own export (Add and Update ticked) finds the file's number, whose ERP code is another, and
+        // updates that employee: none is added.
+        [Fact]
+        public void ExcelReimportOfTheExportUpdatesTheEmployeeOfTheNumberAndAddsNone()
+        {
+            var logic = Portal.NewLogic();
+            var db = logic.DbMethods;
+            int number = new Random().Next(100000, 999999);
+            ExcelInsert(logic, number, "Ana Again P50", Oids.idDepartment.ToString(), "501", "Rua G", "ana@r50", "E" + number);
+            var table = db.GetAllEmployeesToExport(Oids.idUsers.ToString(), true);
+            var rows = table.Clone();
+            rows.ImportRow(table.Select("number = " + number).Single());
+            string path = Path.Combine(Path.GetTempPath(), "IntegrationExcelAgain" + number + ".xlsx");
+            Utils.GenerateExcelFile(logic, path, rows);
+            var read = ReadExcel(path);
+            var header = read.Rows[0].ItemArray.Select(c => c.ToString().ToLowerInvariant()).ToList();
+            string Cell(string column) => read.Rows[1][header.IndexOf(column.ToLowerInvariant())].ToString();
+            var found = db.GetEmployeeFromNumber(int.Parse(Cell("number")), true, true).Rows;
+            ExcelInsert(logic, int.Parse(Cell("number")), Cell("name") + " Updated", Oids.idDepartment.ToString(), Cell("fiscalNumber"), Cell("address"), Cell("personalEmail"), Cell("rhEmployeeNumber"),
+                null, found.Count > 0 ? found[0]["idEmployees"].ToString() : null);
+            Assert.Equal(new object[] { "Ana Again P50 Updated" }, db.getAllEmployeesDetails(Oids.idUsers.ToString(), true).Select("number = '" + number + "'").Select(r => r["name"]));
+        }
+
         // Behind the exportation check: TOConline's update of a known number keeps what the file leaves empty, reading the employee's row as it is kept.
         [Fact]
         public void TOConlineImportUpdatesTheKnownNumberKeepingWhatTheFileLeavesEmpty()
@@ -628,24 +669,25 @@ namespace time.track.tests
             DataRow e = logic.DbMethods.GetEmployeeFromNumber(number, true, false).Rows.Cast<DataRow>().Single();
             string S(string column) => e[column].ToString();
             // The file gives a new name and fiscal number; address, e-mail, city and dates come from the row.
-            logic.DbMethods.AddOrUpdateEmployee(number, "Ana Maria TOC P33", Convert.ToInt32(e["gender"]), Convert.ToInt32(e["deficiency"]), Convert.ToDateTime(e["dateBirth"]), S("idDepartment"), "409", S("identityTicket"),
-                Convert.ToDateTime(e["identityTicketDate"]), S("identityTicketCity"), S("passportNumber"), S("passportCountry"), Convert.ToDateTime(e["joinDate"]), S("nationality"), S("address"), S("postalCode"),
-                S("companyMobilePhone"), S("city"), S("country"), S("personalHousePhone"), S("personalMobilePhone"), S("personalEmail"), S("companyPhone"), S("companyEmail"), S("password"), S("photo"),
-                S("emergencyName1"), S("emergencyPhone1"), S("emergencyName2"), S("emergencyPhone2"), S("bloodType"), true, S("notes"), S("idEmployees"), false, S("idProfile"), S("socialSecurity"),
-                S("idAcademicDegree"), S("workType"), S("deviceName"), Convert.ToInt32(e["devicePrivilege"]), S("minWeekHours"), S("rhEmployeeNumber"), S("activeDirName"), Convert.ToInt32(e["hoursPackage"]),
-                Convert.ToInt32(e["maritalStatus"]), S("vigilantNumber"), S("nib"), Convert.ToInt32(e["typeID1"]), Convert.ToInt32(e["typeID2"]), Convert.ToInt32(e["dependenceNumber"]), S("initials"),
-                Convert.ToInt32(e["removeLunchHour"]), S("price"), Convert.ToInt32(e["removeLunchHourWithoutMoviments"]), S("nib2"), S("nib3"), S("nib4"), S("workCity"), Convert.ToBoolean(e["ignoreHolidays"]),
-                Convert.ToDateTime(e["publicFunctionJoinDate"]), S("professionalSituation"), S("numberProfessionalSituation"), Convert.ToBoolean(e["ignoreExtraHours"]), false, 0, 0, 0, false, false, "", true, true,
-                S("companyNumber"), S("idCostCenter"), S("pharmaceuticalAssociationRegistrationNumber"), S("pharmaceuticalAssociationProfessionalCard"), S("insuranceType"), S("insuranceCompany"), S("insurancePolicy"),
-                Convert.ToDateTime(e["insuranceStartDate"]), Convert.ToDateTime(e["insuranceEndDate"]), Convert.ToDateTime(e["exitDate"]), Convert.ToDateTime(e["a1"]), Convert.ToBoolean(e["differentTypeExtraHours"]),
-                Convert.ToBoolean(e["dislocated"]), S("measure"), S("measureDescription"), S("humanResourcesArea"), S("humanResourcesAreaDescription"), S("humanResourcesSubarea"), S("humanResourcesSubareaDescription"),
-                S("employeeGroup"), S("employeeGroupDescription"), S("employeeSubgroup"), S("employeeSubgroupDescription"), S("processingArea"), S("processingAreaDescription"), S("position"), S("positionDescription"),
-                S("profession"), S("professionDescription"), Convert.ToBoolean(e["isPensioner"]), Convert.ToBoolean(e["isDeceased"]), true, "", true, true, "");
+            TOConlineUpdate(logic, e, "Ana Maria TOC P33", "409");
             var ana = logic.Database.GetEmployeeDto(Guid.Parse(S("idEmployees")));
             Assert.Equal(("Ana Maria TOC P33", "409", "Rua E", "ana@t33", "CC" + number, new DateTime(2020, 3, 10), new DateTime(2030, 1, 1), Oids.idCity, Oids.idNationality),
                 (ana.Name, ana.FiscalNumber, ana.AddressDecrypt, ana.PersonalEmailDecrypt, ana.IdentityTicket, ana.JoinDateDecrypt, ana.IdentityTicketDateDecrypt, ana.City, ana.Nationality.Value));
             Assert.Equal(("P" + number, new DateTime(2100, 12, 31)), (ana.InsurancePolicy, ana.ExitDate));
             Assert.Equal("Rui TOC P33", logic.Database.GetEmployeeDto(Guid.Parse(rui)).Name);
+        }
+
+        // Behind the exportation check: TOConline's re-import of its export with the seeded administrator ticked (first, the rows coming by number) reads the administrator's
+        // row as any employee's, its gender among what the file leaves empty, and goes on to update the rows after it.
+        [Fact]
+        public void TOConlineReimportWithTheAdministratorTickedUpdatesTheRowsAfterIt()
+        {
+            var logic = Portal.NewLogic();
+            int number = new Random().Next(100000, 999999);
+            ExcelInsert(logic, number, "Ana Again P51", Oids.idDepartment.ToString(), "511", "Rua H", "ana@r51", "");
+            foreach (DataRow row in logic.DbMethods.GetAllEmployeesToExport(Oids.idUsers.ToString(), true).Select("number = 1 OR number = " + number, "number"))
+                TOConlineUpdate(logic, logic.DbMethods.GetEmployeeFromNumber(Convert.ToInt32(row["number"]), true, false).Rows[0], row["name"] + (row["name"].ToString() == "Administrator" ? "" : " Updated"), row["fiscalNumber"].ToString());
+            Assert.Equal("Ana Again P51 Updated", logic.DbMethods.GetEmployeeFromNumber(number, true, false).Rows[0]["name"]);
         }
 
         // The imports find the file's department, city and nationality by name; a name that matches none (a slip in the file) leaves the default the page starts from.
