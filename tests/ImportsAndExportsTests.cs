@@ -701,21 +701,34 @@ namespace time.track.tests
         }
 
         // Behind the exportation check: TSRImport's Delete takes the focused daily plan out of the preview and out of the table the import reads.
+        // The grid is drawn on a page, and drawing reads the web configuration, which then stands in the test run's stead: it runs in a domain of its own.
         [Fact]
         public void TsrImportDeleteLeavesThePlanOutOfThePreviewAndTheImport()
+        {
+            var domain = AppDomain.CreateDomain("TSRImport", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(DeleteTheClickedPlan);
+            Assert.Equal(new[] { "Kept P40", "Kept P40" }, (string[])domain.GetData("left"));
+            AppDomain.Unload(domain);
+        }
+
+        private static void DeleteTheClickedPlan()
         {
             var plans = new DataTable();
             plans.Columns.Add("id", typeof(int));
             plans.Columns.Add("name", typeof(string));
             plans.Rows.Add(1, "Kept P40");
             plans.Rows.Add(2, "Deleted P40");
-            var grid = new DevExpress.Web.ASPxGridView { KeyFieldName = "id", DataSource = plans };
+            var grid = new DevExpress.Web.ASPxGridView { ID = "ASPxGridView1", KeyFieldName = "id", DataSource = plans, Page = new System.Web.UI.Page() };
+            grid.SettingsBehavior.AllowFocusedRow = true;
             grid.Columns.Add(new DevExpress.Web.GridViewDataTextColumn { FieldName = "name" });
             grid.DataBind();
-            grid.FocusedRowIndex = 1;
+            // The user clicks the plan's row: its onclick posts back to the grid the argument it names.
+            var html = new StringWriter();
+            grid.RenderControl(new System.Web.UI.HtmlTextWriter(html));
+            grid.RaisePostBackEvent(Regex.Match(html.ToString(), "__doPostBack\\(&#39;ASPxGridView1&#39;,&#39;([^&]+)&#39;\\)[^>]*>(?:(?!</tr>).)*Deleted P40", RegexOptions.Singleline).Groups[1].Value);
             grid.DeleteRow(grid.FocusedRowIndex);
-            Assert.Equal(new object[] { "Kept P40" }, Enumerable.Range(0, grid.VisibleRowCount).Select(i => grid.GetRowValues(i, "name")));
-            Assert.Equal(new object[] { "Kept P40" }, plans.Rows.Cast<DataRow>().Select(r => r["name"]));
+            // What is left in the preview, then in the table the import reads.
+            AppDomain.CurrentDomain.SetData("left", Enumerable.Range(0, grid.VisibleRowCount).Select(i => grid.GetRowValues(i, "name")).Concat(plans.Rows.Cast<DataRow>().Select(r => r["name"])).Cast<string>().ToArray());
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
@@ -616,7 +617,16 @@ namespace time.track.tests
             var rule = Guid.NewGuid();
             db.GenericRepository.Execute("INSERT INTO ScalesRules (IdScalesRules, Name) VALUES (@rule, 'Rule P60')", new { rule });
             Assert.Contains(Portal.NewLogic().AuxiliarTables.ScaleRules, r => r.Id == rule && r.Name == "Rule P60");
-            db.AddScaleServiceRuleDto(new ScaleServiceRuleDto { IdScalesRules = rule, Restriction1 = "1", IdScalesServices = service.Id_ScalesServices });
+            // The line is added as the page's rule grid adds it: New (seeded as InitNewRow seeds it), a background colour posted (the text colour left as shown), Update;
+            // RowInserting casts the colours.
+            var grid = new DevExpress.Web.ASPxGridView { ID = "ASPxGridViewRules" };
+            foreach (var field in new[] { "BackColorAsColor", "TextColorAsColor" }) grid.Columns.Add(new DevExpress.Web.GridViewDataColorEditColumn { FieldName = field });
+            grid.InitNewRow += (s, e) => { e.NewValues["TextColorAsColor"] = Color.Black; e.NewValues["BackColorAsColor"] = Color.Blue; };
+            grid.RowInserting += (s, e) => db.AddScaleServiceRuleDto(new ScaleServiceRuleDto { IdScalesRules = rule, Restriction1 = "1", IdScalesServices = service.Id_ScalesServices,
+                BackColorAsColor = (Color)e.NewValues["BackColorAsColor"], TextColorAsColor = (Color)e.NewValues["TextColorAsColor"] });
+            grid.RaisePostBackEvent("NEW");
+            grid.LoadPostData(grid.ID, new System.Collections.Specialized.NameValueCollection { { "ASPxGridViewRules$ed0", "#123456" } });
+            grid.RaisePostBackEvent("UPDATE");
             var edited = db.GetScaleServiceScheduleListDtoByScaleService(service.Id_ScalesServices).Where(x => x.IdScalesServicesSchedules == kept.IdScalesServicesSchedules).ToList();
             edited[0].NumberOfEmpl = 5;
             edited.Add(new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid() });
@@ -624,7 +634,7 @@ namespace time.track.tests
             Assert.Equal(new[] { 1, 1, 1 }, new[] { schedules.ToInsert.Count, schedules.ToUpdate.Count, schedules.ToDelete.Count });
             Assert.Equal(dropped.IdScalesServicesSchedules, schedules.ToDelete[0].IdScalesServicesSchedules);
             var rules = db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices);
-            Assert.Equal(rule, Assert.Single(rules).IdScalesRules);
+            Assert.Equal((rule, "#123456", "Black"), (Assert.Single(rules).IdScalesRules, rules[0].BackColor, rules[0].TextColor));
             Assert.Empty(time.track.utils.ScaleServiceDiffUtils.DiffRules(rules, db.GetScaleServiceRuleListDtoByScaleService(service.Id_ScalesServices)).ToUpdate);
         }
 

@@ -37,7 +37,7 @@ namespace DevExpress.Web
         static object Db(object o) => o == DBNull.Value ? null : o;
 
         public static bool Simple(object v) => v == null || v is string || v.GetType().IsPrimitive || v is decimal
-            || v is DateTime || v is Guid || v is TimeSpan || v.GetType().IsEnum;
+            || v is DateTime || v is Guid || v is TimeSpan || v is System.Drawing.Color || v.GetType().IsEnum;
 
         public static object Keep(object v) => Simple(v) ? v : v.ToString();
 

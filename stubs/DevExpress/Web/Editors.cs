@@ -211,6 +211,20 @@ namespace DevExpress.Web
         }
     }
 
+    /// <summary>Colour editor: an HTML colour input; Value is a System.Drawing.Color, its text "#RRGGBB".</summary>
+    public class ASPxColorEdit : ASPxEditBase
+    {
+        protected override object Parse(string s) => string.IsNullOrWhiteSpace(s) ? null : (object)System.Drawing.ColorTranslator.FromHtml(s);
+        protected override string Format(object v) => v is System.Drawing.Color c ? "#" + c.R.ToString("X2") + c.G.ToString("X2") + c.B.ToString("X2") : "";
+
+        protected override void Render(HtmlTextWriter w)
+        {
+            AddEditorAttributes(w, "color", Text);
+            w.RenderBeginTag(HtmlTextWriterTag.Input);
+            w.RenderEndTag();
+        }
+    }
+
     public enum CheckState { Checked, Unchecked, Indeterminate }
 
     /// <summary>Check box: Checked is read from the posted form (an absent field means unchecked).</summary>

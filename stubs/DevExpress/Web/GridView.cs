@@ -257,6 +257,7 @@ namespace DevExpress.Web
                 case GridViewDataTimeEditColumn t: ed = new ASPxTimeEdit { EditFormatString = t.PropertiesTimeEdit.EditFormatString }; break;
                 case GridViewDataSpinEditColumn s: ed = new ASPxSpinEdit { NumberType = s.PropertiesSpinEdit.NumberType, MinValue = s.PropertiesSpinEdit.MinValue, MaxValue = s.PropertiesSpinEdit.MaxValue }; break;
                 case GridViewDataCheckColumn _: ed = new ASPxCheckBox(); break;
+                case GridViewDataColorEditColumn _: ed = new ASPxColorEdit(); break;
                 default: ed = new ASPxTextBox(); break;
             }
             ed.PostName = EditorName(c);
@@ -500,6 +501,8 @@ namespace DevExpress.Web
         {
             var tr = new TableRow();
             if (i == FocusedRowIndex && SettingsBehavior.AllowFocusedRow) tr.Style["background-color"] = "#e8f0fe";
+            // A click on the row (not on a link or editor in it) focuses it, as the real grid does.
+            if (SettingsBehavior.AllowFocusedRow) tr.Attributes["onclick"] = "if(event.target.closest('a,input,select,textarea'))return;" + Cmd("FOCUS|" + i);
             foreach (var c in cols)
             {
                 var td = new TableCell();
