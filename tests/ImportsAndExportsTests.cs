@@ -678,16 +678,20 @@ namespace time.track.tests
         }
 
         // Behind the exportation check: TOConline's re-import of its export with the seeded administrator ticked (first, the rows coming by number) reads the administrator's
-        // row as any employee's, its gender among what the file leaves empty, and goes on to update the rows after it.
+        // row as any employee's, its gender among what the file leaves empty, and goes on to update the rows after it, one of them saved new by EmployeeDetails (behind its users limit).
         [Fact]
         public void TOConlineReimportWithTheAdministratorTickedUpdatesTheRowsAfterIt()
         {
             var logic = Portal.NewLogic();
             int number = new Random().Next(100000, 999999);
             ExcelInsert(logic, number, "Ana Again P51", Oids.idDepartment.ToString(), "511", "Rua H", "ana@r51", "");
-            foreach (DataRow row in logic.DbMethods.GetAllEmployeesToExport(Oids.idUsers.ToString(), true).Select("number = 1 OR number = " + number, "number"))
+            var saved = EmployeeDetails.NewEmployee();
+            (saved.Number, saved.Name) = (number + 1, "Rui Details P51");
+            Assert.True(logic.Database.AddEmployeeDto(saved));
+            foreach (DataRow row in logic.DbMethods.GetAllEmployeesToExport(Oids.idUsers.ToString(), true).Select("number = 1 OR number = " + number + " OR number = " + (number + 1), "number"))
                 TOConlineUpdate(logic, logic.DbMethods.GetEmployeeFromNumber(Convert.ToInt32(row["number"]), true, false).Rows[0], row["name"] + (row["name"].ToString() == "Administrator" ? "" : " Updated"), row["fiscalNumber"].ToString());
-            Assert.Equal("Ana Again P51 Updated", logic.DbMethods.GetEmployeeFromNumber(number, true, false).Rows[0]["name"]);
+            Assert.Equal(("Ana Again P51 Updated", "Rui Details P51 Updated"),
+                (logic.DbMethods.GetEmployeeFromNumber(number, true, false).Rows[0]["name"], logic.DbMethods.GetEmployeeFromNumber(number + 1, true, false).Rows[0]["name"]));
         }
 
         // The imports find the file's department, city and nationality by name; a name that matches none (a slip in the file) leaves the default the page starts from.

@@ -66,7 +66,7 @@ public partial class EmployeeDetails
             ShowAlertBox(Resx.ThisLicenseHasReachedTheLimitOfAllowedEmployeesCanNotAddMore, "Warning");
             return;
         }
-        var employee = isNew ? new EmployeeDto { IdEmployees = Guid.NewGuid(), Enable = true, IdDepartment = Oids.idDepartment } : Database.GetEmployeeDto(IdEmployee ?? Guid.Empty);
+        var employee = isNew ? NewEmployee() : Database.GetEmployeeDto(IdEmployee ?? Guid.Empty);
         if (employee == null)
         {
             ShowAlertBox(Resx.Employee + " " + Resx.NotFoundM, "Warning", "EmployeeList.aspx");
@@ -96,6 +96,13 @@ public partial class EmployeeDetails
         RefreshEmployeesDepartmentsData();
         ShowAlertBox(Resx.DataSavedSuccessfully, "Success", "EmployeeList.aspx");
     }
+
+    /// <summary>A new employee as Save starts it: enabled, in the default department, with the identity ticket and public-service entry dates and the A1 the imports' add paths give.</summary>
+    public static EmployeeDto NewEmployee() => new EmployeeDto
+    {
+        IdEmployees = Guid.NewGuid(), Enable = true, IdDepartment = Oids.idDepartment,
+        IdentityTicketDateDecrypt = DateTime.Now, PublicFunctionJoinDateDecrypt = DateTime.Now, A1 = new DateTime(2100, 12, 31)
+    };
 
     protected void ButtonBack_Click(object sender, EventArgs e) => Response.Redirect("EmployeeList.aspx");
 }
