@@ -341,7 +341,7 @@ namespace time.track.tests
                 "F;7;2026-06-02;F90;1;7.50;N;N;N;N", "H;7;2026-06-02;H90;0;2.50;N;N;N;N" }, System.IO.File.ReadAllLines(path));
         }
 
-        // Behind the exportation check: GIAF's employees file adds the new numbers and updates the known ones, in the department it names.
+        // Behind the exportation check: GIAF's employees file adds the new numbers and updates the known ones, in the department it names; the re-imports update what it added.
         [Fact]
         public void GiafImportAddsThenUpdatesTheEmployeesOfTheFile()
         {
@@ -359,6 +359,9 @@ namespace time.track.tests
             Assert.Equal(("Ana Maria P90", Oids.idDepartment, new DateTime(2020, 3, 10)), (ana.Name, ana.IdDepartment, ana.JoinDateDecrypt));
             Assert.Equal(department, logic.DbMethods.GetDepartmentDataTableByName(department).Rows.Cast<System.Data.DataRow>().Single()["name"]);
             Assert.Equal(Guid.Parse(logic.DbMethods.GetDepartmentDataTableByName(department).Rows.Cast<System.Data.DataRow>().Single()["idDepartment"].ToString()), rui.IdDepartment);
+            // TOConline's and IntegrationExcel's re-imports update an employee GIAF added, reading his row as kept.
+            TOConlineUpdate(logic, logic.DbMethods.GetEmployeeFromNumber(number + 1, true, false).Rows[0], "Rui P90 Updated", "");
+            Assert.Equal("Rui P90 Updated", logic.Database.GetEmployeeDto(rui.IdEmployees).Name);
             // A line that is not an employee (no number, a field missing) makes the file incoherent.
             System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", "x;Ana;;" });
             Assert.Throws<System.IO.InvalidDataException>(() => giaf.ImportFileEmployees(path));
@@ -450,7 +453,7 @@ namespace time.track.tests
             logic.Database.GenericRepository.Insert(employee);
             logic.Database.GenericRepository.Execute("INSERT INTO City (IdCity, Name) VALUES (@Id, @Name)", new { Id = employee.IdEmployees, Name = "City " + rh });
             Assert.Equal("Ana Etica", logic.DbMethods.GetEmployeeFromNumber(rh, false, true).Rows.Cast<System.Data.DataRow>().Single()["name"]);
-            Assert.Empty(logic.DbMethods.GetEmployeeFromNumber(rh, true, true).Rows);
+            Assert.False(Convert.ToBoolean(logic.DbMethods.GetEmployeeFromNumber(rh, true, true).Rows.Cast<System.Data.DataRow>().Single()["enable"]));
             Assert.Equal(employee.IdEmployees, logic.DbMethods.getCitiesByName("City " + rh).Rows[0]["idCity"]);
             logic.Core.CalcVacationsResume(employee.IdEmployees.ToString(), DateTime.Now.Year);
             Assert.Single(logic.DbMethods.GetEmployeeYearVacationsResume(employee.IdEmployees.ToString(), DateTime.Now.Year).Rows);
@@ -635,8 +638,8 @@ namespace time.track.tests
             Assert.Equal(("1", "Administrator"), (Cell(3, "number"), Cell(3, "name")));
         }
 
-        // Behind the exportation check: IntegrationExcel's re-import of its own export (Add and Update ticked) finds the file's number, whose ERP code is another, and
-        // updates that employee: none is added.
+        // Behind the exportation check: IntegrationExcel's re-import of its own export (Add and Update ticked) finds the file's numbers, one whose ERP code is another and one of
+        // a disabled employee whose row enables him again, and updates those employees: none is added.
         [Fact]
         public void ExcelReimportOfTheExportUpdatesTheEmployeeOfTheNumberAndAddsNone()
         {
@@ -644,18 +647,27 @@ namespace time.track.tests
             var db = logic.DbMethods;
             int number = new Random().Next(100000, 999999);
             ExcelInsert(logic, number, "Ana Again P50", Oids.idDepartment.ToString(), "501", "Rua G", "ana@r50", "E" + number);
+            // A disabled employee, whose row enables him again.
+            var disabled = logic.Database.GetEmployeeDto(Guid.Parse(ExcelInsert(logic, number + 1, "Rui Again P50", Oids.idDepartment.ToString(), "502", "Rua I", "rui@r50", "")));
+            disabled.Enable = false;
+            Assert.True(logic.Database.UpdateEmployeeDto(disabled));
             var table = db.GetAllEmployeesToExport(Oids.idUsers.ToString(), true);
             var rows = table.Clone();
-            rows.ImportRow(table.Select("number = " + number).Single());
+            foreach (DataRow row in table.Select("number = " + number + " OR number = " + (number + 1), "number"))
+                rows.ImportRow(row);
             string path = Path.Combine(Path.GetTempPath(), "IntegrationExcelAgain" + number + ".xlsx");
             Utils.GenerateExcelFile(logic, path, rows);
             var read = ReadExcel(path);
             var header = read.Rows[0].ItemArray.Select(c => c.ToString().ToLowerInvariant()).ToList();
-            string Cell(string column) => read.Rows[1][header.IndexOf(column.ToLowerInvariant())].ToString();
-            var found = db.GetEmployeeFromNumber(int.Parse(Cell("number")), true, true).Rows;
-            ExcelInsert(logic, int.Parse(Cell("number")), Cell("name") + " Updated", Oids.idDepartment.ToString(), Cell("fiscalNumber"), Cell("address"), Cell("personalEmail"), Cell("rhEmployeeNumber"),
-                null, found.Count > 0 ? found[0]["idEmployees"].ToString() : null);
+            foreach (DataRow row in read.Rows.Cast<DataRow>().Skip(1))
+            {
+                string Cell(string column) => row[header.IndexOf(column.ToLowerInvariant())].ToString();
+                var found = db.GetEmployeeFromNumber(int.Parse(Cell("number")), true, true).Rows;
+                ExcelInsert(logic, int.Parse(Cell("number")), Cell("name") + " Updated", Oids.idDepartment.ToString(), Cell("fiscalNumber"), Cell("address"), Cell("personalEmail"), Cell("rhEmployeeNumber"),
+                    null, found.Count > 0 ? found[0]["idEmployees"].ToString() : null);
+            }
             Assert.Equal(new object[] { "Ana Again P50 Updated" }, db.getAllEmployeesDetails(Oids.idUsers.ToString(), true).Select("number = '" + number + "'").Select(r => r["name"]));
+            Assert.Equal(("Rui Again P50 Updated", true), db.getAllEmployeesDetails(Oids.idUsers.ToString(), true).Select("number = '" + (number + 1) + "'").Select(r => (r["name"], Convert.ToBoolean(r["enable"]))).Single());
         }
 
         // Behind the exportation check: TOConline's update of a known number keeps what the file leaves empty, reading the employee's row as it is kept.

@@ -79,7 +79,8 @@ namespace time.track.logic
         /// <summary>
         /// Adds the employees of numbers not yet known and updates the name, department and admission date of the
         /// known ones; a department is found by name (made under the root department when missing). Returns how many
-        /// employees were written.
+        /// employees were written. A new employee gets the identity ticket and public-service entry dates (now) and the A1 that
+        /// EmployeeDetails' Save gives, which the other imports' update paths read.
         /// </summary>
         public int ImportDataTableEmployees(DataTable employees)
         {
@@ -89,7 +90,8 @@ namespace time.track.logic
                 int number = Convert.ToInt32(row["Numero"]);
                 DataTable found = logic.DbMethods.GetEmployeeFromNumber(number);
                 bool isNew = found == null || found.Rows.Count == 0;
-                EmployeeDto employee = isNew ? new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = number, Enable = true }
+                EmployeeDto employee = isNew ? new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = number, Enable = true,
+                        IdentityTicketDateDecrypt = DateTime.Now, PublicFunctionJoinDateDecrypt = DateTime.Now, A1 = new DateTime(2100, 12, 31) }
                     : logic.Database.GetEmployeeDto(Guid.Parse(found.Rows[0]["idEmployees"].ToString()));
                 employee.Name = row["Nome"].ToString();
                 employee.IdDepartment = DepartmentByName(row["Departamento"].ToString());

@@ -1282,12 +1282,12 @@ namespace DataLayer.Sql
             repository.QueryDataTable("SELECT * FROM Department WHERE deletedAt IS NULL AND name = @Name", new { Name = name });
 
         /// <summary>
-        /// The employees of the number, only the enabled ones when onlyEnabled; an HR number (isRhEmployeeNumber: Eticadata's, which it keeps as the number too)
-        /// is looked for as the number. The ciphered columns read in clear (Decrypted) and the city also as idCity, as the imports' update paths read them.
+        /// The employees of the number, enabled or not: each import handles a disabled one itself, whatever flag it passes (enabled). An HR number
+        /// (isRhEmployeeNumber: Eticadata's, which it keeps as the number too) is looked for as the number. The ciphered columns read in clear (Decrypted)
+        /// and the city also as idCity, as the imports' update paths read them.
         /// </summary>
-        public DataTable GetEmployeeFromNumber(int number, bool onlyEnabled, bool isRhEmployeeNumber) =>
-            Decrypted(repository.QueryDataTable("SELECT *, City AS idCity FROM Employees WHERE deletedAt IS NULL AND (@OnlyEnabled = 0 OR enable = 1) AND number = @Number",
-                new { OnlyEnabled = onlyEnabled ? 1 : 0, Number = number }));
+        public DataTable GetEmployeeFromNumber(int number, bool enabled, bool isRhEmployeeNumber) =>
+            Decrypted(repository.QueryDataTable("SELECT *, City AS idCity FROM Employees WHERE deletedAt IS NULL AND number = @Number", new { Number = number }));
 
         /// <summary>The cities of the name (idCity, name), an import's way to find the city a file or an API names.</summary>
         public DataTable getCitiesByName(string name) =>
