@@ -24,13 +24,20 @@ namespace time.track
         private void xrTableCellName_BeforePrint(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Rows whose first column reads "0" get grey, black-text number and name cells to set
-            // them apart from employee rows. Nothing here resets the colours for other rows.
+            // them apart from employee rows. Other rows get their inherited colours back.
             if (((DataRowView)GetCurrentRow()).Row[0].ToString() == "0")
             {
                 xrTableCellNumber.BackColor = Color.LightGray;
                 xrTableCellNumber.ForeColor = Color.Black;
                 xrTableCellName.BackColor = Color.LightGray;
                 xrTableCellName.ForeColor = Color.Black;
+            }
+            else
+            {
+                xrTableCellNumber.BackColor = Color.Empty;
+                xrTableCellNumber.ForeColor = Color.Empty;
+                xrTableCellName.BackColor = Color.Empty;
+                xrTableCellName.ForeColor = Color.Empty;
             }
         }
 
