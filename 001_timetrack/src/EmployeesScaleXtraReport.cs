@@ -441,7 +441,7 @@ namespace time.track
             iterator = iterator.AddDays(-1);
 
             //remove cells with empty values
-            if (iterator.Day != 1)
+            if (weekDayIterator < daysNumbers.Count)
             {
                 // This is the number of printed days: stop minus the day before the start. For
                 // example, 01-04 to 30-04 gives 30, so only column 31 is removed.
@@ -535,12 +535,12 @@ namespace time.track
                     completeDate = completeDate.AddMonths(1);
                 }
 
-                // The row index of the printed cell is used to look up its employee in the bound
+                // The index of the current data row is used to look up its employee in the bound
                 // table. Rows past the end of that table fall back to a check based only on the
                 // weekday header.
-                if (dtResult.Rows.Count > cell.Row.Index)
+                if (CurrentRowIndex >= 0 && dtResult.Rows.Count > CurrentRowIndex)
                 {
-                    string idEmployee = dtResult.Rows[cell.Row.Index]["idEmployee"].ToString();
+                    string idEmployee = dtResult.Rows[CurrentRowIndex]["idEmployee"].ToString();
                     // An employee id of "0" skips the holiday lookup and goes straight to the
                     // weekend check.
                     if (idEmployee != "0" && _logic.Core.VerifyHolidays(completeDate, idEmployee))

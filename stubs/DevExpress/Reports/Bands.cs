@@ -85,6 +85,9 @@ namespace DevExpress.XtraReports.UI
         internal IList Rows;
         internal int RowIndex = -1;
 
+        /// <summary>Index of the data row being printed; -1 outside printing.</summary>
+        public int CurrentRowIndex => RowIndex;
+
         /// <summary>The data row being printed (a DataRowView for tables), or null.</summary>
         public object GetCurrentRow() => Rows != null && RowIndex >= 0 && RowIndex < Rows.Count ? Rows[RowIndex] : null;
 
