@@ -230,8 +230,12 @@ namespace time.track {
 
             // Only the first row of data picks the employee, so the detail band shows one
             // employee's records even when the employees table holds several. An empty data table
-            // throws here. The id is put between single quotes in the filter expression, so an id
+            // leaves the detail band empty. The id is put between single quotes in the filter expression, so an id
             // holding a quote would break the expression.
+            if (result.Rows.Count == 0) {
+                DetailReport.DataSource = result;
+                return;
+            }
             string sWhere = string.Format("idEmployee = \x27{0}\x27", result.Rows[0]["idEmployee"].ToString());
             var pfdTableAux = Utils.FilterTable(result, sWhere);
             DetailReport.DataSource = pfdTableAux;
