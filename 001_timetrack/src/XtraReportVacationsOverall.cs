@@ -295,7 +295,7 @@ namespace time.track
             }
 
             // For a 30-day month this loop touches only day 31, and for February it touches days
-            // 29 to 31 or 30 to 31. Only BackColor is set here. A colour set on an earlier month
+            // 29 to 31 or 30 to 31. BackColor is set and Text is cleared here. A colour set on an earlier month
             // stays in effect when a later month has more days, because the first loop changes
             // Text but never resets BackColor.
             for (var day = numberDays+1; day <= 31; day++)
@@ -303,8 +303,8 @@ namespace time.track
                 var cellApproved = FindControl("xrTableCellTotalApproved" + day, true) as XRTableCell;
                 var cellNotApproved = FindControl("xrTableCellTotalNotApproved" + day, true) as XRTableCell;
 
-                if (cellApproved != null) cellApproved.BackColor = _logic.Parameters.ParametersDto.DefaultBlankColor;
-                if (cellNotApproved != null) cellNotApproved.BackColor = _logic.Parameters.ParametersDto.DefaultBlankColor;
+                if (cellApproved != null) { cellApproved.BackColor = _logic.Parameters.ParametersDto.DefaultBlankColor; cellApproved.Text = string.Empty; }
+                if (cellNotApproved != null) { cellNotApproved.BackColor = _logic.Parameters.ParametersDto.DefaultBlankColor; cellNotApproved.Text = string.Empty; }
             }
         }
 
