@@ -302,16 +302,22 @@ namespace time.track
                     cellNotApproved.Text = totals.NotApprovedByDay[i - 1].ToString("#0.#");
             }
             // This runs from the day after the month's last day up to 31. For example, February
-            // 2023 has 28 days, so columns 29, 30 and 31 get DefaultBlankColor and keep whatever
-            // text they already hold. For a 31-day month this loop does nothing.
+            // 2023 has 28 days, so columns 29, 30 and 31 get DefaultBlankColor and their text is
+            // cleared. For a 31-day month this loop does nothing.
             for (int i = numberDays + 1; i <= 31; i++)
             {
                 var cellApproved = FindControl("xrTableCellTotalApproved" + i, true) as XRTableCell;
                 var cellNotApproved = FindControl("xrTableCellTotalNotApproved" + i, true) as XRTableCell;
                 if (cellApproved != null)
+                {
                     cellApproved.BackColor = _logic.Parameters.ParametersDto.DefaultBlankColor;
+                    cellApproved.Text = string.Empty;
+                }
                 if (cellNotApproved != null)
+                {
                     cellNotApproved.BackColor = _logic.Parameters.ParametersDto.DefaultBlankColor;
+                    cellNotApproved.Text = string.Empty;
+                }
             }
         }
 
