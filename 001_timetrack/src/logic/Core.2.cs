@@ -131,7 +131,7 @@ namespace time.track.logic
                 };
             }
 
-            if (_logic.Parameters.ParametersDto.ValidateEmployeeAptitudeExams && !employee.Enable)
+            if (_logic.Parameters.ParametersDto.ValidateEmployeeAptitudeExams)
             {
                 var exams = _logic.Database.GetAptitudeExamEmployeeListDto(new List<Guid>{ idEmployees });
                 var hasValidexam = false;
@@ -401,6 +401,31 @@ namespace time.track.logic
                     if (movementSource != MovementSource.Device && !_logic.Parameters.ParametersDto.UseLocalTime && !SharedUtils.IsOfflineMovement(movementSource) && !SharedUtils.IsManualMovement(movementSource))
                     {
                         dateValue = string.IsNullOrEmpty(employeeParameter.GmtTime) ? DateTime.Now : TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, employeeParameter.GmtTime);
+
+                        // The locked-day and grace-period rules are applied again to the new date.
+                        if (CheckIfDayIsLocked(null, idEmployees, dateValue))
+                        {
+                            return new ResultDto<MovementDto>()
+                            {
+                                Success = false,
+                                ErrorType = ErrorType.DayIsValidated,
+                                ErrorMessage = Resx.ValidatedDayItIsNotPossibleToMakeChanges ?? ""
+                            };
+                        }
+
+                        var movementsInGracePeriod = _logic.Database.GetMovementListDto(new List<Guid> {idEmployees}, dateValue.AddMinutes(-_logic.Parameters.ParametersDto.TimeBetweenMovs), dateValue.AddMinutes(_logic.Parameters.ParametersDto.TimeBetweenMovs),true, false, 1);
+
+                        if (movementsInGracePeriod != null && movementsInGracePeriod.Count > 0)
+                        {
+                            Log.Info((_logic.UseCloud ? _logic.ClientId + " " : "") + "already exists movements on parameter timebetweenmovs ");
+
+                            return new ResultDto<MovementDto>()
+                            {
+                                Success = false,
+                                ErrorType = ErrorType.AlreadyExistMovementWithinGracePeriod,
+                                ErrorMessage =  Resx.AlreadyHaveAMovementWithinTheGracePeriod
+                            };
+                        }
                     }
                 }
             }
@@ -422,9 +447,9 @@ namespace time.track.logic
                 // after the save. Alerts are sent only when the movement ended up unapproved.
                 if (SharedUtils.IsManualMovement(movementSource))
                 {
-                    AddOrUpdateApprovals("moviments", response.Data.IdMoviments, _logic.EmployeeDetails.Employee.IdEmployees, idEmployees, approved);
+                    AddOrUpdateApprovals("moviments", response.Data.IdMoviments, _logic.EmployeeDetails?.Employee?.IdEmployees ?? (Guid)idEmployeeWhoMadeRequest, idEmployees, approved);
                     
-                    CheckTrackingRequests(response.Data.IdMoviments, "moviments", idEmployees, approved, false, _logic.EmployeeDetails.Employee.IdEmployees);
+                    CheckTrackingRequests(response.Data.IdMoviments, "moviments", idEmployees, approved, false, _logic.EmployeeDetails?.Employee?.IdEmployees ?? (Guid)idEmployeeWhoMadeRequest);
                     
                     if (!approved)
                     {
