@@ -180,7 +180,7 @@ namespace time.track.logic
                     // Update the approval record if isToApprove is set
                     if (isToApprove)
                     {
-                        UpdateApproval(approvalDto, idEmployeeMakesRequest, type, idEmployeeForWichIsRequest, approved, idGeneral);
+                        UpdateApproval(approvalDto, idEmployeeMakesRequest, type, idEmployeeForWichIsRequest, approved, idReason);
                         _logic.Database.UpdateApprovalDto(approvalDto);
                     }
                 }
@@ -198,9 +198,9 @@ namespace time.track.logic
                         // The id is set here before UpdateApproval runs; its Contains check then
                         // finds the id and does not append it a second time.
                         approvalDto.IdEmployeesWhoApproved = idEmployeeMakesRequest.ToString();
-                        // The sixth argument passed here is idGeneral, which lands in
+                        // The sixth argument passed here is idReason, which lands in
                         // UpdateApproval's idReason parameter.
-                        UpdateApproval(approvalDto, idEmployeeMakesRequest, type, idEmployeeForWichIsRequest, approved, idGeneral);
+                        UpdateApproval(approvalDto, idEmployeeMakesRequest, type, idEmployeeForWichIsRequest, approved, idReason);
                     }
                     else if (_logic.Parameters.ParametersDto.ApprovalByLevels
                              && type == "absences"
@@ -336,9 +336,9 @@ namespace time.track.logic
                                     ? idEmployeeApproveReject.ToString()
                                     : ";" + idEmployeeApproveReject.ToString();
 
-                                // Deleted stores approved.ToString(), so a delete done without
-                                // approval is recorded as "False".
-                                trDto.Deleted = approved.ToString();
+                                // Deleted stores delete.ToString(), so a delete is recorded as
+                                // "True" whether or not it was approved.
+                                trDto.Deleted = delete.ToString();
                                 trDto.DateDeleted = DateTime.Now;
                             }
                         }
@@ -354,7 +354,7 @@ namespace time.track.logic
                             if (delete && string.IsNullOrEmpty(trDto.IdEmployeesDeleted))
                             {
                                 trDto.IdEmployeesDeleted = idEmployeeApproveReject.ToString();
-                                trDto.Deleted = approved.ToString();
+                                trDto.Deleted = delete.ToString();
                                 trDto.DateDeleted = DateTime.Now;
                             }
                         }
