@@ -50,7 +50,7 @@ namespace time.track.logic
                 // and the last is the latest.
                 DateTime startDate = todayTimeMovementsList[0].Date;
                 DateTime endDate = todayTimeMovementsList[todayTimeMovementsList.Count - 1].Date;
-                if (startDate < date.Date && startDate < schedule.StartEntryHourDate && !schedule.EmployeeHasSchedule)
+                if (startDate < date.Date && startDate < schedule.StartEntryHourDate)
                 {
                     for (int i = 0; i < todayTimeMovementsList.Count; i++)
                     {
@@ -89,7 +89,7 @@ namespace time.track.logic
                     // Time after midnight is measured from the start of the next day. An earlier
                     // previous movement is moved forward to it.
                     DateTime limitForDayToGoHome = date.AddDays(1);
-                    if (!schedule.EmployeeHasSchedule)
+                    if (schedule.EmployeeHasSchedule)
                     {
                         for (int i = todayTimeMovementsList.Count - 1; i >= 0; i--)
                         {
@@ -156,7 +156,7 @@ namespace time.track.logic
                 DateTime endDate = lastMovement.Date;
                 if (dayBeforeIsHoliday && startDate < date.Date && startDate < schedule.StartEntryHourDate)
                 {
-                    if (!schedule.EmployeeHasSchedule)
+                    if (schedule.EmployeeHasSchedule)
                     {
                         for (int i = 0; i < todayTimeMovementsList.Count; i++)
                         {
@@ -511,7 +511,10 @@ namespace time.track.logic
             }
 
             // Night types are checked before the day tiers, so night hours never feed second or
-            // third while a night type takes them.
+            // third while a night type takes them. Night hours beyond those still left were placed
+            // above and are not booked again.
+            nightExtraHours = Math.Min(nightExtraHours, extraHoursToAdd);
+            decimal nightBeforeRules = nightExtraHours;
             if (nightExtraHours > 0)
             {
                 if (night != null || firstNight != null || secondNight != null)
@@ -560,7 +563,7 @@ namespace time.track.logic
                         // open.
                         if (nightExtraHours > 0 && firstNight != null && dayExtraHours < 1)
                         {
-                            decimal toAdd = 1 - dayExtraHours;
+                            decimal toAdd = Math.Min(1 - dayExtraHours, nightExtraHours);
                             AddExtraHoursDto(idEmployees, date, date, toAdd, firstNight.IdTypeExtraHours, firstNight.IdTypeExtraHoursByCountry);
                             nightExtraHours -= toAdd;
                         }
@@ -579,10 +582,10 @@ namespace time.track.logic
                 
             }
 
-            // Day and night are recombined here: night hours that a night type took are now 0, so
-            // only unplaced night hours rejoin the day hours for the tiers below. For example, day
+            // The hours still left are reduced by the night hours that a night type took, so only
+            // unplaced hours reach the tiers below. For example, day
             // 1.5 with all night hours placed gives 1.5.
-            extraHoursToAdd = dayExtraHours + nightExtraHours;
+            extraHoursToAdd -= nightBeforeRules - nightExtraHours;
 
             // Tiering works from the top: hours beyond 2 go to the third type and hours beyond 1
             // to the second, so at most 1 hour reaches day, first or normal. For example, 3.25
