@@ -452,10 +452,11 @@ namespace DataLayer {
                   AND (
                       a.startDate BETWEEN '{SharedUtils.DateTimeToString(startDate, "yyyy-MM-dd HH:mm:ss")}' AND '{SharedUtils.DateTimeToString(endDate, "yyyy-MM-dd HH:mm:ss")}'
                       OR a.endDate BETWEEN '{SharedUtils.DateTimeToString(startDate, "yyyy-MM-dd HH:mm:ss")}' AND '{SharedUtils.DateTimeToString(endDate, "yyyy-MM-dd HH:mm:ss")}'
+                      OR (a.startDate <= @StartDate AND a.endDate >= @EndDate)
                   )
                 ORDER BY a.idEmployees, a.startDate";
 
-            return GenericRepository.QueryCustom<AbsenceDto>(query).ToList();
+            return GenericRepository.QueryCustom<AbsenceDto>(query, new { StartDate = startDate, EndDate = endDate }).ToList();
         }
 
         public List<VacationDto> GetVacationListDto(List<Guid> idEmployeesList, DateTime? startDate = null, DateTime? endDate = null, int approvedFilter = 1) {
@@ -480,6 +481,7 @@ namespace DataLayer {
                       v.startDate BETWEEN '{SharedUtils.DateTimeToString(startDate.Value, "yyyy-MM-dd HH:mm:ss")}' AND '{SharedUtils.DateTimeToString(endDate.Value, "yyyy-MM-dd HH:mm:ss")}'
                       OR v.endDate BETWEEN '{SharedUtils.DateTimeToString(startDate.Value, "yyyy-MM-dd HH:mm:ss")}' AND '{SharedUtils.DateTimeToString(endDate.Value, "yyyy-MM-dd HH:mm:ss")}'
                       OR v.dateOfProccess BETWEEN '{SharedUtils.DateTimeToString(startDate.Value, "yyyy-MM-dd HH:mm:ss")}' AND '{SharedUtils.DateTimeToString(endDate.Value, "yyyy-MM-dd HH:mm:ss")}'
+                      OR (v.startDate <= @StartDate AND v.endDate >= @EndDate)
                   )";
             }
 
@@ -493,7 +495,7 @@ namespace DataLayer {
                   {approvedQuery}
                 ORDER BY v.idEmployees, v.startDate";
 
-            return GenericRepository.QueryCustom<VacationDto>(query).ToList();
+            return GenericRepository.QueryCustom<VacationDto>(query, new { StartDate = startDate, EndDate = endDate }).ToList();
         }
 
         public List<EmployeeProfileSchedulesDto> GetEmployeeProfileSchedulesListDto(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate) {
