@@ -116,10 +116,15 @@ public partial class AiScheduleList : BasePageExtended
         // from the last query.
         var itemToRemove = AiScheduleListViewModel.FirstOrDefault(x => x.AiSchedule.Id == id);
         if (itemToRemove != null)
+        {
             TimeTrackLogic.Logic.Database.DeleteAiScheduleDto(id);
+            var list = AiScheduleListViewModel;
+            list.Remove(itemToRemove);
+            AiScheduleListViewModel = list;
+        }
 
-        // Cancel stops the grid from changing its source itself. The session list is not reloaded,
-        // so the deleted row stays visible until the next Consult.
+        // Cancel stops the grid from changing its source itself. The deleted row is taken out of
+        // the session list so the rebind no longer shows it.
         e.Cancel = true;
         BindGridView();
     }
@@ -157,17 +162,25 @@ public partial class AiScheduleList : BasePageExtended
                 return;
             }
 
+            var list = AiScheduleListViewModel;
+            var deletedCount = 0;
             foreach (var item in selectedLines)
             {
                 var idToDelete = Guid.Parse(item.ToString());
-                var itemToRemove = AiScheduleListViewModel.FirstOrDefault(x => x.AiSchedule.Id == idToDelete);
+                var itemToRemove = list.FirstOrDefault(x => x.AiSchedule.Id == idToDelete);
                 if (itemToRemove != null)
+                {
                     TimeTrackLogic.Logic.Database.DeleteAiScheduleDto(idToDelete);
+                    list.Remove(itemToRemove);
+                    deletedCount++;
+                }
             }
+            AiScheduleListViewModel = list;
 
-            // The success message shows even when none of the selected ids matched the session
+            // The success message shows only when at least one selected id matched the session
             // list.
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Schedule), "Success");
+            if (deletedCount > 0)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Schedule), "Success");
             BindGridView();
         }
         catch (Exception ex)
