@@ -444,8 +444,9 @@ public partial class ApproveMoviments : BasePageExtended
                 // automatic approval. Already approved rows are skipped too, but a partial
                 // approval leaves Approved false, so it is tried again and comes back as the -2
                 // alert.
-                if (TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval ||
-                    TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees != movement.IdEmployee)
+                if (!TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool &&
+                    (TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval ||
+                    TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees != movement.IdEmployee))
                 {
                     if (movement.Approved == false)
                     {
