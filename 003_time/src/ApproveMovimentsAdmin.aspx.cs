@@ -715,6 +715,18 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
                     var idEmployees = foundSelectedMovWithIdMovs[0]["idEmployee"].ToString();
                     var date = Convert.ToDateTime(foundSelectedMovWithIdMovs[0]["date"]);
 
+                    // Rows that are read-only for this role or locked by the level rules are
+                    // skipped, as their approve button is hidden in the grid.
+                    if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+                    {
+                        continue;
+                    }
+
+                    if (Convert.ToBoolean(foundSelectedMovWithIdMovs[0]["alreadyApproved"]))
+                    {
+                        continue;
+                    }
+
                     // This mirrors the row-level rule: without AutomaticApproval, one's own
                     // movements are skipped even when selected.
                     if (!TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval)
@@ -755,7 +767,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
                         TimeTrackLogic.Logic.Core.RecalcData(null, idEmployees, date, date);
                     }
 
-                    TimeTrackLogic.Logic.Core.CheckTrackingRequests(idMoviments, "moviments", idEmployees, false, true, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
+                    TimeTrackLogic.Logic.Core.CheckTrackingRequests(idMoviments, "moviments", idEmployees, true, false, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
 
                     TimeTrackLogic.Logic.Core.needToSendAlert(
                         idEmployees,
