@@ -160,6 +160,12 @@ public partial class ApproveOlderVacations : BasePageExtended
     {
         var elemento = ApproveOlderVacationsList?.FirstOrDefault(x => x.IdVacationsResume == idVacationsResume);
         if (elemento == null) { return; }
+        var details = TimeTrackLogic.Logic.EmployeeDetails;
+        if (details.Role.OnlyIsDataBool ||
+            (!details.User.AutomaticApproval && details.Employee.IdEmployees == SharedUtils.GetGuid(elemento.IdEmployee)))
+        {
+            return;
+        }
 
         //Aprovar a antiguidade
         elemento.VacationResume.OlderApproved = true;
