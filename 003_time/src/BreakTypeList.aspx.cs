@@ -117,7 +117,7 @@ public partial class BreakTypeList : BasePageExtended
         var removeRow = Logic.AuxiliarTables.BreakTypes.FirstOrDefault(x => x.IdBreakType == id);
 
         // The database row is deleted only when the id exists in the cached list.
-        if (removeRow != null)
+        if (removeRow != null && id != Oids.idBreakType && id != Oids.idBreakTypeDinner && id != Oids.idBreakTypeLunch && id != Oids.idBreakTypeSnack)
         {
             Logic.Database.DeleteBreakTypeDto(id);
             Logic.AuxiliarTables.BreakTypes.Remove(removeRow);
