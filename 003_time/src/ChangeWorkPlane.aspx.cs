@@ -104,6 +104,8 @@ public partial class Schedules_ChangeWorkPlane : BasePageExtended
         // make a save update the wrong record.
         sessionIdPrimarySchedule = "0";
         sessionIdSchedulesChange = "0";
+        ASPxTextBoxOldSchedule.Text = string.Empty;
+        tbIdOldSchedule.Text = string.Empty;
 
         var dtScheduleTimes = TimeTrackLogic.Logic.DbMethods.GetEmployeeScheduleFromDate(idEmployee, date);
         if (dtScheduleTimes != null && dtScheduleTimes.Rows.Count > 0)
@@ -125,13 +127,13 @@ public partial class Schedules_ChangeWorkPlane : BasePageExtended
         if (dtScheduleTimes != null && dtScheduleTimes.Rows.Count > 0)
         {
             var idSchedule = dtScheduleTimes.Rows[0]["idSchedules"].ToString();
-            // If the id is not in the cached schedule list, schedule is null and reading its Name
-            // below throws.
+            // If the id is not in the cached schedule list, schedule is null and the name is left
+            // empty.
             var schedule = TimeTrackLogic.Logic.AuxiliarTables.Schedules.FirstOrDefault(x => x.IdSchedules == new Guid(idSchedule));
 
             if (dtScheduleTimes != null)
             {
-                ASPxTextBoxOldSchedule.Text = schedule.Name;
+                ASPxTextBoxOldSchedule.Text = schedule != null ? schedule.Name : string.Empty;
                 tbIdOldSchedule.Text = idSchedule.ToString();
             }
 
@@ -196,12 +198,13 @@ public partial class Schedules_ChangeWorkPlane : BasePageExtended
             return;
         }
 
-        // Choosing the original schedule again deletes the existing change. Execution still goes
-        // on to the update branch below, because sessionIdSchedulesChange is still non-zero.
+        // Choosing the original schedule again deletes the existing change and stops there.
         if (ASPxComboBoxNewSchedule.SelectedItem.Value.ToString() == sessionIdPrimarySchedule && sessionIdSchedulesChange != "0")
         {
             // Just delete the change if you return to the employee's original work schedule
             TimeTrackLogic.Logic.DbMethods.DelSchedulesChanges(sessionIdSchedulesChange);
+            ShowAlertBox(Resources.Localization.Resx.ChangeWasSuccessful, "Success", "");
+            return;
         }
 
         // Origin is 0 for a request made by the employee themself and 1 for one made by a manager
