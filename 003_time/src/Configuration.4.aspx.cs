@@ -35,11 +35,11 @@ public partial class Configuration : BasePageExtended
         if (!uploadedFile.IsValid)
             return string.Empty;
 
-        string fileName = Path.GetFileName(uploadedFile.FileName);
+        string fileName = Guid.NewGuid().ToString("N") + ".png";
         string fullPath = Path.Combine(TimeTrackLogic.PicturesPath, fileName);
 
         System.Drawing.Image img = System.Drawing.Image.FromStream(uploadedFile.FileContent);
-        img.Save(fullPath);
+        img.Save(fullPath, System.Drawing.Imaging.ImageFormat.Png);
 
         photoFileName = fileName;
 
