@@ -113,21 +113,30 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
         //Idi is New
         bool IdiIsNew = Request.QueryString["idCostCenter"] == null;
 
-        // In edit mode the lookup can return null for an unknown id, and the assignments below
-        // would then throw.
+        if ((!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterCreate) && IdiIsNew) ||
+            (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterUpdate) && !IdiIsNew))
+        {
+            ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
+
+        // In edit mode a malformed id or one missing from the cached list leaves costCenter null,
+        // and the save is then refused.
         CostCenterDto costCenter = IdiIsNew ? new CostCenterDto() :
-                TimeTrackLogic.Logic.EmployeeDetails.CostCenterList.FirstOrDefault(x => x.IdCostCenter == Guid.Parse(Request.QueryString["idCostCenter"].ToString()));
+                Guid.TryParse(Request.QueryString["idCostCenter"], out Guid idCostCenter) ? TimeTrackLogic.Logic.EmployeeDetails.CostCenterList.FirstOrDefault(x => x.IdCostCenter == idCostCenter) : null;
+        if (costCenter == null)
+        {
+            ShowAlertBox(Resx.TheIdIsNotValid, "Warning", "CostCenterList.aspx");
+            return;
+        }
 
         TreeDto itemTree = SelectionTree.GetFocusedNode();
-        costCenter.Name = ASPxTextBoxName.Text;
-        costCenter.Description = ASPxTextBoxDescription.Text;
-        costCenter.Code = ASPxTextBoxCode.Text;
 
         // With no focused tree node, the parent falls back to the root Oids.idCostCenter.
-        costCenter.IdParent = itemTree == null ? Oids.idCostCenter : itemTree.Id ;
+        var idParent = itemTree == null ? Oids.idCostCenter : itemTree.Id ;
 
         // Only catches direct self-parenting; a cycle through descendants is not checked here.
-        if (costCenter.IdCostCenter == costCenter.IdParent)
+        if (costCenter.IdCostCenter == idParent)
         {
             ShowAlertBox("Não é possível um centro de custo ser pai de ele próprio!", "Warning");
             return;
@@ -137,12 +146,17 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
         // keep its own name.
         if (TimeTrackLogic.Logic.AuxiliarTables.CostCenters != null &&
             TimeTrackLogic.Logic.AuxiliarTables.CostCenters.Count > 0 &&
-            TimeTrackLogic.Logic.AuxiliarTables.CostCenters.Exists(x => x.Name == costCenter.Name && x.IdCostCenter != costCenter.IdCostCenter)
+            TimeTrackLogic.Logic.AuxiliarTables.CostCenters.Exists(x => x.Name == ASPxTextBoxName.Text && x.IdCostCenter != costCenter.IdCostCenter)
             )
         {
             ShowAlertBox(Resx.TheNameForThisCostCenterAlreadyExists, "Warning");
             return;
         }
+
+        costCenter.Name = ASPxTextBoxName.Text;
+        costCenter.Description = ASPxTextBoxDescription.Text;
+        costCenter.Code = ASPxTextBoxCode.Text;
+        costCenter.IdParent = idParent;
 
         if (IdiIsNew)
         {
