@@ -118,9 +118,9 @@ namespace DashBoard_TimeTrack.PageComponents
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Tags are only written on the first GET; without a session logic object nothing is
-            // emitted, because the portal name needs FooterApplication.
-            if (IsPostBack || TimeTrackLogic == null) return;
+            // Tags are written on every request, postbacks included; without a session logic object
+            // nothing is emitted, because the portal name needs FooterApplication.
+            if (TimeTrackLogic == null) return;
 
             bool isAccess = IsAccessBrand();
             var appNamePortal = isAccess ? "Portal access.track" : "Portal " + TimeTrackLogic.FooterApplication;
@@ -155,7 +155,7 @@ namespace DashBoard_TimeTrack.PageComponents
             // This sets Page.Title rather than emitting a meta tag, so it overwrites the title
             // used above.
             AddMetaTag("title", finalTitle);
-            AddMetaTag("description", finalDescription);
+            AddMetaName("description", finalDescription);
             AddMetaName("keywords", finalKeywords);
             // A blank Robots value falls back to the same default as the property initializer.
             AddMetaName("robots", string.IsNullOrWhiteSpace(Robots) ? "index,follow" : Robots);
