@@ -19,8 +19,8 @@ namespace DashBoard_TimeTrack.TS_Settings
         #region Generic
 
         /// <summary>
-        /// Kept in session between the first load and the save postback; it holds the function
-        /// links the role had when the page was loaded and serves as the baseline for the diff.
+        /// Kept in session by the first load; it holds the function links the role had when the
+        /// page was loaded, which tick the tree. The save diffs against the database instead.
         /// </summary>
         private List<FunctionDto> FunctionsOfProfile
         {
@@ -214,10 +214,8 @@ namespace DashBoard_TimeTrack.TS_Settings
                     if (TimeTrackLogic.Logic.Database.UpdateRoleDto(roleDto))
                     {
 
-                        // The diff is against the session snapshot, so links changed elsewhere
-                        // after this page loaded are not seen. If the session value is missing,
-                        // this throws and the save is only logged.
-                        var idsSelected = new HashSet<Guid>(FunctionsOfProfile.Select(b => b.IdFunctions));
+                        // The diff is against the role's current function links in the database.
+                        var idsSelected = new HashSet<Guid>(TimeTrackLogic.Logic.Database.GetFunctionListDto(roleDto.IdRoles).Select(b => b.IdFunctions));
                         // Functions checked in ASPxTreeView that are not associated with the role
                         var idsToAdd = ASPxTreeView1.Nodes
                             .Where(x => x.Checked && !idsSelected.Contains(new Guid(x.Name)))
