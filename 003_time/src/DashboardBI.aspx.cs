@@ -73,9 +73,9 @@ public partial class DashboardBI : BasePageExtended
         ASPxDashboard1.SetDashboardStorage(storage);
         ASPxDashboard1.AllowExecutingCustomSql = true;
         ASPxDashboard1.EnableCustomSql = true;
-        // Viewer mode shows the stored dashboards without the designer, so this page reads
-        // templates and does not edit them.
-        ASPxDashboard1.WorkingMode = WorkingMode.Viewer;
+        // Viewer-only mode shows the stored dashboards with no way to open the designer, so this
+        // page reads templates and does not edit them.
+        ASPxDashboard1.WorkingMode = WorkingMode.ViewerOnly;
         ASPxDashboard1.SetConnectionStringsProvider(new CustomConnectionStringsProvider(TimeTrackLogic.Logic.Database.ConnectionString));
 
         // Each data source is stored under a key and a query name. Saved dashboard templates refer
