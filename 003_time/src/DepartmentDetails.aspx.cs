@@ -129,25 +129,39 @@ public partial class DepartmentDetails : BasePageExtended
         }
 
         bool isNew = Request.QueryString["idDepartment"] == null;
-        // Guid.Parse throws on a malformed id here, and a department missing from the cached list
-        // leaves departmentDto null, so the property assignments below would throw.
-        DepartmentDto departmentDto = isNew ? new DepartmentDto() : TimeTrackLogic.Logic.EmployeeDetails.DepartmentList.FirstOrDefault(x => x.IdDepartment == Guid.Parse(Request.QueryString["idDepartment"].ToString()));
+        if ((!TimeTrackLogic.Logic.FunctionExists(time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsDepartmentsCreate) && isNew) ||
+            (!TimeTrackLogic.Logic.FunctionExists(time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsDepartmentsUpdate) && !isNew))
+        {
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
+        // A malformed id or a department missing from the cached list leaves departmentDto null,
+        // and the save is then refused before any property is assigned.
+        Guid idDepartment;
+        DepartmentDto departmentDto = isNew ? new DepartmentDto() : (Guid.TryParse(Request.QueryString["idDepartment"], out idDepartment) ? TimeTrackLogic.Logic.EmployeeDetails.DepartmentList.FirstOrDefault(x => x.IdDepartment == idDepartment) : null);
+        if (departmentDto == null)
+        {
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.TheIdIsNotValid, "Warning", "DepartmentList.aspx");
+            return;
+        }
         TreeDto treeDto = SelectionTree.GetFocusedNode();
+
+        // With no tree node selected, the department is placed under the root department id.
+        var idFather = treeDto != null ? treeDto.Id : time.track.logic.Oids.idDepartment;
+
+        // This only stops a department from being its own direct parent; cycles through
+        // descendants are not checked here.
+        if (departmentDto.IdDepartment == idFather)
+        {
+            ShowAlertBox("Não é possível um departamento ser pai de ele próprio!", "Warning", "");
+            return;
+        }
 
         departmentDto.Name = ASPxTextBoxName.Text;
         departmentDto.Description = ASPxTextBoxDescription.Text;
         departmentDto.Code = ASPxTextBoxCode.Text;
         departmentDto.Css = ASPxTextBoxCss.Text;
-        // With no tree node selected, the department is placed under the root department id.
-        departmentDto.IdFather = treeDto != null ? treeDto.Id : time.track.logic.Oids.idDepartment;
-
-        // This only stops a department from being its own direct parent; cycles through
-        // descendants are not checked here.
-        if (departmentDto.IdDepartment == departmentDto.IdFather)
-        {
-            ShowAlertBox("Não é possível um departamento ser pai de ele próprio!", "Warning", "");
-            return;
-        }
+        departmentDto.IdFather = idFather;
 
         if (isNew)
         {
