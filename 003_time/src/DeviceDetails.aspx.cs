@@ -292,6 +292,13 @@ public class DeviceDetails : BasePageExtended
     /// </summary>
     protected void ButtonAdd_Click(object sender, EventArgs e)
     {
+        // Create mode needs the Create function and edit mode needs the Update function.
+        if (!TimeTrackLogic.Logic.FunctionExists(time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsDevicesCreate) && Request.QueryString["idDevice"] == null
+            || !TimeTrackLogic.Logic.FunctionExists(time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsDevicesUpdate) && Request.QueryString["idDevice"] != null)
+        {
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl); //you are not allowed to access this page!
+            return;
+        }
 
         // Only an exactly empty string fails here. Whitespace passes, and so does non-numeric text
         // in Number or Port; those are caught later by the < 1 checks.
@@ -344,7 +351,19 @@ public class DeviceDetails : BasePageExtended
         // Get the device
         var device = createMode
             ? new time.track.logic.Dtos.DeviceDto()
-            : TimeTrackLogic.Logic.EmployeeDetails.DeviceList.FirstOrDefault(x => x.IdDevices == Guid.Parse(Request.QueryString["idDevice"].ToString()));
+            : Guid.TryParse(Request.QueryString["idDevice"], out Guid idDevice) ? TimeTrackLogic.Logic.EmployeeDetails.DeviceList.FirstOrDefault(x => x.IdDevices == idDevice) : null;
+        if (device == null)
+        {
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.TheIdIsNotValid, "Warning", "DeviceList.aspx"); //the Id is not valid!
+            return;
+        }
+        // Copy of the cached device, put back when the save does not go through.
+        time.track.logic.Dtos.DeviceDto original = null;
+        if (!createMode)
+        {
+            original = new time.track.logic.Dtos.DeviceDto();
+            original.UpdateFrom(device);
+        }
 
         device.Name = this.ASPxTextBoxName.Text;
         device.Location = this.ASPxTextBoxLocation.Text;
@@ -401,11 +420,13 @@ public class DeviceDetails : BasePageExtended
         //Validate port
         if (device.Port < 1)
         {
+            if (original != null) device.UpdateFrom(original);
             ShowAlertBox(time.track.resources.Resources.Localization.Resx.ThePortHasToBeANumber, "Warning", ""); //"the port has to be a number!"
             return;
         }
         if (device.Number < 1)
         {
+            if (original != null) device.UpdateFrom(original);
             ShowAlertBox(time.track.resources.Resources.Localization.Resx.TheFieldTerminalNumberCantBeLessThan1, "Warning", ""); //"the Terminal number can't be less than 1!"
             return;
         }
@@ -446,6 +467,7 @@ public class DeviceDetails : BasePageExtended
             }
             else
             {
+                device.UpdateFrom(original);
                 ShowAlertBox(time.track.resources.Resources.Localization.Resx.ErrorModifiedDevice, "Error", ""); //"Error modifying device!"
             }
         }
