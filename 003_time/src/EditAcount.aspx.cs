@@ -77,7 +77,7 @@ public class Common_EditAcount : BasePageExtended
 		{
 			ShowAlertBox(resx.TheOldPasswordEnteredIsWrong, "Warning");
 		}
-		else if (result.Rows.Count == 0)
+		else if (userDto == null)
 		{
 			ShowAlertBox(resx.TheOldPasswordEnteredIsWrong, "Warning");
 		}
