@@ -71,8 +71,7 @@ public partial class EmployeeDayResumeLate : BasePageExtended
 
     /// <summary>
     /// Saves the chosen dates as the user's filters, builds the employee id list and runs the
-    /// shared query. On any exception the error is logged and the tables keep their earlier
-    /// contents.
+    /// shared query. On any exception the error is logged and the tables are cleared.
     /// </summary>
     private void GenerateData()
     {
@@ -91,11 +90,12 @@ public partial class EmployeeDayResumeLate : BasePageExtended
             {
                 List<Guid> listIdsEmployees = SelectionTree.GetSelectedEmployees();
 
-                // With no employee selected the method returns early and GenerateReport still runs
-                // afterwards.
+                // With no employee selected the tables are cleared and the method returns early, so
+                // GenerateReport, which still runs afterwards, shows no earlier report.
                 if (listIdsEmployees.Count == 0)
                 {
                     ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    resultResumeDelays = null;
                     return;
                 }
 
@@ -135,6 +135,8 @@ public partial class EmployeeDayResumeLate : BasePageExtended
         catch (Exception ex)
         {
             Shared.Log.Error("", ex);
+            resultResumeDelays = null;
+            selectedEmployeesResumeDelays = null;
         }
 
     }
