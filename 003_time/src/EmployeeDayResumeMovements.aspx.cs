@@ -136,11 +136,12 @@ public partial class EmployeeDayResumeMovements : BasePageExtended
             else
             {
                 var employeesSelectecList = SelectionTree.GetSelectedEmployees();
-                // With nothing selected this returns early and the tables keep their earlier
-                // contents, so GenerateReport still runs afterward on whatever those tables hold.
+                // With nothing selected the day table is cleared and this returns early, so
+                // GenerateReport, which still runs afterward, shows no earlier report.
                 if (employeesSelectecList.Count == 0)
                 {
                     ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, ALERT_WARNING);
+                    dtEmployeeDayResumeMovements = null;
                     return;
                 }
                 foreach (var emp in employeesSelectecList)
@@ -172,8 +173,8 @@ public partial class EmployeeDayResumeMovements : BasePageExtended
                                            false, false, false,false,false,false,false,false
                                            );
 
-            // The fields are replaced only after ConsultData returns, so on an exception the
-            // earlier tables stay in place.
+            // The fields are replaced only after ConsultData returns; on an exception the day
+            // table is cleared so no earlier report is shown as the new result.
             dtEmployeeDayResumeMovements = dataTableEmployee;
             selectedEmployees = dtPontosTrab;
 
@@ -185,6 +186,7 @@ public partial class EmployeeDayResumeMovements : BasePageExtended
         catch (Exception e)
         {
             Shared.Log.Error("", e);
+            dtEmployeeDayResumeMovements = null;
         }
     }
 
