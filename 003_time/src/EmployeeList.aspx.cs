@@ -235,8 +235,8 @@ public partial class EmployeeList : BasePageExtended
             }
             else
             {
-                employee.Employee.TypeOfApproval = (int)TypeOfApprovals.delete;
-                employee.Employee.Enable = true;
+                employee.Employee.TypeOfApproval = (int)(disableButtonEnabled ? TypeOfApprovals.enable : TypeOfApprovals.delete);
+                employee.Employee.Enable = !disableButtonEnabled;
                 TimeTrackLogic.Logic.Database.UpdateEmployeeDto(employee.Employee);
                 TimeTrackLogic.Logic.Core.AddOrUpdateApprovals("deleteEmployee", idEmployees,
                     TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, idEmployees, true, true);

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using time.track.logic;
 using time.track.resources.Resources.Localization;
 using time.track.utils.ViewModels;
+using time.track.utils.Enums;
 
 namespace time.track.portal
 {
@@ -81,7 +82,7 @@ namespace time.track.portal
                     string type = "newEmployee";
                     if (employee.TypeOfApproval == 2)//edit
                         type = "editEmployee";
-                    else if (employee.TypeOfApproval == 3 || employee.TypeOfApproval == 4)//delete
+                    else if (employee.TypeOfApproval >= 3)//disable, delete or enable
                         type = "deleteEmployee";
 
                     bool approved = TimeTrackLogic.Logic.Core.CheckApprovedOrNot(type, idEmployee, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, idEmployee, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval, false, true);
@@ -131,6 +132,13 @@ namespace time.track.portal
                         {
                             TimeTrackLogic.Logic.Database.DeleteEmployeeDto(idEmployee);
                         }
+                        //enable
+                        else if (employee.TypeOfApproval == (int)TypeOfApprovals.enable)
+                        {
+                            employee.TypeOfApproval = 0;
+                            employee.Employee.Enable = true;
+                            TimeTrackLogic.Logic.Database.UpdateEmployeeDto(employee.Employee);
+                        }
 
                         RefreshEmployeesDepartmentsData();
                         GetTable();
@@ -157,7 +165,7 @@ namespace time.track.portal
                     string type = "newEmployee";
                     if (employee.TypeOfApproval == 2)//edit
                         type = "editEmployee";
-                    else if (employee.TypeOfApproval == 3 || employee.TypeOfApproval == 4)//delete
+                    else if (employee.TypeOfApproval >= 3)//disable, delete or enable
                         type = "deleteEmployee";
 
                     //new
@@ -182,6 +190,12 @@ namespace time.track.portal
                     {
                         employee.TypeOfApproval = 0;
                         employee.Employee.Enable = true;
+                        TimeTrackLogic.Logic.Database.UpdateEmployeeDto(employee.Employee);
+                    }
+                    //enable
+                    else if (employee.TypeOfApproval == (int)TypeOfApprovals.enable)
+                    {
+                        employee.TypeOfApproval = 0;
                         TimeTrackLogic.Logic.Database.UpdateEmployeeDto(employee.Employee);
                     }
 
@@ -227,6 +241,8 @@ namespace time.track.portal
                 case 3:  // Disable employee
                 case 4:  // Delete employee
                     return Resx.DeleteEmployee;
+                case (int)TypeOfApprovals.enable:
+                    return Resx.Enable;
                 default:
                     return string.Empty;
             }
