@@ -279,7 +279,7 @@ public partial class EmployeesTreatment : BasePageExtended
 
                 if (workResume.IsNew)
                 {
-                    var schedule = TimeTrackLogic.Logic.Core.GetScheduleFromDate(id, workResume.Date);
+                    var schedule = TimeTrackLogic.Logic.Core.GetScheduleFromDate(workResume.IdEmployee, workResume.Date);
                     if (schedule != null)
                     {
                         startOfDay = schedule.StartOfDay;
