@@ -130,9 +130,9 @@ public partial class ExportMovementsCsv : BasePageExtended
     {
         try
         {
-            // The file is named by the minute, so two exports in the same minute share one name
-            // and File.CreateText overwrites the first.
-            string fileName = DateTime.Now.ToString("yyyy-MM-dd_HHmm") + ".csv";
+            // The file is named by the minute plus a unique suffix, so each export gets its own
+            // file.
+            string fileName = DateTime.Now.ToString("yyyy-MM-dd_HHmm") + "_" + Guid.NewGuid().ToString("N") + ".csv";
 
             Log.Debug("FileName: " + fileName);
 
