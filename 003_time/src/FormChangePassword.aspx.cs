@@ -249,6 +249,12 @@ public partial class FormChangePassword : BasePageExtended
             }
             #endregion
 
+            if (UserPasswordRequestChange == null || UserPasswordRequestChange.PasswordChanged || UserPasswordRequestChange.CreatedAt.Value.AddMinutes(30) < DateTime.Now)
+            {
+                ShowAlertBox(Resources.Localization.Resx.TheLinkIsNotValid, "warning", TimeTrackLogic.PortalUrl + "Common/FormLogin.aspx");
+                return;
+            }
+
             var user = Database.GetUserDto(UserPasswordRequestChange.IdUsers);
             if (user != null)
             {
