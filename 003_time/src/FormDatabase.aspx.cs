@@ -401,6 +401,9 @@ public partial class FormDatabase : BasePageExtended
             catch (Exception ex)
             {
                 Log.Error("", ex);
+
+                ShowAlertBox("Erro ao configurar a base de dados!", "error", "");
+                return;
             }
 
             #region Escrever em ficheiro
