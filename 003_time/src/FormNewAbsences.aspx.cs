@@ -267,6 +267,7 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
             }
 
             bool insert = false;
+            bool anySaved = false;
 
             // Check if selected reason is calendar days
             ReasonDto reason = TimeTrackLogic.Logic.EmployeeDetails.ReasonList.FirstOrDefault(x => x.IdReasons == idReasons);
@@ -292,8 +293,12 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
             }
 
             //percorrer ids collections para adicionar        
+            DateTime selectedStartDate = startDate;
+            DateTime selectedEndDate = endDate;
             foreach (Guid xid in auxList)
             {
+                startDate = selectedStartDate;
+                endDate = selectedEndDate;
                 ArrayList lisErrors = new ArrayList();
                 string xidString = xid.ToString();
 
@@ -330,7 +335,7 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
                         if (absences.Rows[0]["reason"].ToString() != idReasons.ToString())
                         {
                             isEmployeeSelectedToWork = true;
-                            TimeTrackLogic.Logic.Core.DeleteEmployeeContingent(absences.Rows[0]["reason"].ToString(), xidString, startDate, endDate, isCalendarReason);
+                            TimeTrackLogic.Logic.Core.DeleteEmployeeContingent(absences.Rows[0]["reason"].ToString(), xidString, Convert.ToDateTime(absences.Rows[0]["startDate"]), Convert.ToDateTime(absences.Rows[0]["endDate"]), isCalendarReason);
                         }
                     }
                     // Pending approvals are cleared only when the logged-in user edits their own
@@ -478,6 +483,7 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
                 }
                 else
                 {
+                    anySaved = true;
                     // Recalculation runs only after a successful write for this employee, over the
                     // possibly schedule-widened period.
                     if (TimeTrackLogic.Logic.Parameters.ParametersDto.AutomaticRecalcData)
@@ -489,6 +495,10 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
 
             // The success alert is shown even when some employees were skipped by a "continue"
             // above, because their errors were already shown.
+            if (!anySaved)
+            {
+                return;
+            }
             if (insert)
             {
                 ShowAlertBox(Resx.TheEmployeesAbsenceHasBeenAdded, "Success", "FormConsultAbsences.aspx");
@@ -594,7 +604,7 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
                 if (file.Exists)
                 {
                     string link = TimeTrackLogic.DownloadsUrl + id + "/" + file.Name;
-                    System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + link + "','_blank');", true);
+                    System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + System.Web.HttpUtility.JavaScriptStringEncode(link) + "','_blank');", true);
                 }
             }
         }
