@@ -202,6 +202,7 @@ public partial class MaterialRequestList : BasePageExtended
 
     private void UpdateMaterialRequest(Guid id , int status)
     {
+        if (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalMaterialRequisitionApprove)) return;
             var item = MaterialRequestViewModel.FirstOrDefault(x => x.IdMaterialRequest == id);
 
         if (item != null)
