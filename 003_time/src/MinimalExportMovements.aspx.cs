@@ -40,8 +40,7 @@ public partial class MinimalExportMovements : BasePageExtended
 
         loadLanguageResources();
 
-        // listEmployees is cleared on every request and this page never fills it. The interval
-        // query in ButtonImport_Click uses this value.
+        // listEmployees is cleared on every request and this page never fills it.
         listEmployees = "";
         if (!IsCallback && !IsPostBack)
         {
@@ -114,10 +113,8 @@ public partial class MinimalExportMovements : BasePageExtended
 
         loadData();
 
-        // This replaces the table that loadData just filled, so the grid and the files show this
-        // query's rows. The per-device rows built by doSomething are dropped, but listDevices
-        // keeps the codes collected there.
-        _finalresult = TimeTrackLogic.Logic.DbMethods.GetEmployeesMovimentsFromInterval(listEmployees, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1));
+        // The grid and the files show the rows that loadData just filled for the selected
+        // employees, and listDevices keeps the codes collected there.
         if (_finalresult.Rows.Count == 0)
         {
             ShowAlertBox(Resources.Localization.Resx.NoDataToDisplayCheckIfHaveCodesParameterized, "Info");
@@ -256,7 +253,7 @@ public partial class MinimalExportMovements : BasePageExtended
                     if (fi.Exists)
                     {
                         string fileToOpen = TimeTrackLogic.DownloadsUrl + fi.Name;
-                        ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + fileToOpen + "','_blank');", true);
+                        ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow_" + device, "window.open('" + fileToOpen + "','_blank');", true);
                     }
 
                     // Each file is closed before the loop opens the next one on the same variable.
