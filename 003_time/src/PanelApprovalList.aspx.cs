@@ -438,8 +438,8 @@ public partial class PanelApprovalList : BasePageExtended
                         bool approved = true;
                         if (TimeTrackLogic.Logic.EmployeeDetails.User.AdminApprovalBool == false)
                         {
-                            approved = TimeTrackLogic.Logic.Core.CheckApprovedOrNot("absences", ad.Absence.IdAbsences, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, ad.Absence.IdAbsences, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval);
-                            int val = TimeTrackLogic.Logic.Core.AddOrUpdateApprovals("absences", ad.Absence.IdAbsences, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, ad.Absence.IdAbsences, approved);
+                            approved = TimeTrackLogic.Logic.Core.CheckApprovedOrNot("absences", ad.Absence.IdAbsences, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, ad.Absence.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval);
+                            int val = TimeTrackLogic.Logic.Core.AddOrUpdateApprovals("absences", ad.Absence.IdAbsences, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, ad.Absence.IdEmployees, approved);
                             if (val == -2)
                             {
                                 approvalsArePending = true;
