@@ -201,9 +201,9 @@ public partial class PrimaveraTaskManagement : BasePageExtended
     {
         try
         {
-            // The name changes only once a minute, so two exports within the same minute give the
-            // same path.
-            String newFileName = "Primavera" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+            // The name carries the minute and a unique suffix, so two exports within the same minute
+            // get different paths.
+            String newFileName = "Primavera" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
             Shared.Log.Debug("FileName: " + newFileName);
 
             String filePath = System.IO.Path.Combine(TimeTrackLogic.DownloadsPath, newFileName);
