@@ -94,9 +94,8 @@ public class ReasonDetails : BasePageExtended
     protected ASPxCheckBoxList ASPxCheckBoxList1;
 
     /// <summary>
-    /// Contingent links stored when the page first loads, kept in session so the save postback can
-    /// compare them with the boxes ticked now. It holds an empty list for a new reason and the
-    /// database rows for an existing one.
+    /// Contingent links stored when the page first loads, kept in session. It holds an empty list
+    /// for a new reason and the database rows for an existing one.
     /// </summary>
     public List<ReasonContingentDto> ReasonContingentList
     {
@@ -611,11 +610,11 @@ public class ReasonDetails : BasePageExtended
                     .Select(item => Guid.Parse(item.Value.ToString()))
             );
 
-            // This diff assumes ReasonContingentList still holds the snapshot taken on load. It is
-            // session-scoped, so another tab opening this page with a different reason replaces
-            // it.
+            // This diff compares against the links currently stored for this reason, read from the
+            // database.
+            List<ReasonContingentDto> storedContingents = TimeTrackLogic.Logic.Database.GetReasonContingentListDtoByReason(reasonDto.IdReasons) ?? new List<ReasonContingentDto>();
             HashSet<Guid> existingContingents = new HashSet<Guid>(
-                ReasonContingentList.Select(reasonContingent => reasonContingent.IdContingent)
+                storedContingents.Select(reasonContingent => reasonContingent.IdContingent)
             );
 
             // Only the differences are written. Links that stay ticked are left as they are, and
@@ -630,8 +629,8 @@ public class ReasonDetails : BasePageExtended
 
             foreach (Guid id in toRemove)
             {
-                // Deletion needs the link's own id, which is looked up from the snapshot.
-                var rc = ReasonContingentList.FirstOrDefault(r => r.IdContingent == id);
+                // Deletion needs the link's own id, which is looked up from the stored links.
+                var rc = storedContingents.FirstOrDefault(r => r.IdContingent == id);
                 if (rc != null) TimeTrackLogic.Logic.Database.DeleteReasonContingentDto(rc.IdReasonsContingent);
             }
 
