@@ -88,8 +88,8 @@ public partial class ReportEmployeesSchedule : BasePageExtended
     }
     
     /// <summary>
-    /// Any exception during generation is swallowed, so a failure leaves the page without a report
-    /// and without a message.
+    /// Any exception during generation is logged, hides the viewer and shows an error, so a
+    /// failure leaves no earlier report on screen.
     /// </summary>
     protected void ButtonGerar_Click(object sender, EventArgs e)
     {
@@ -149,8 +149,11 @@ public partial class ReportEmployeesSchedule : BasePageExtended
 
             }
         }
-        catch
-        { 
+        catch (Exception ex)
+        {
+            time.track.utils.Shared.Log.Error("", ex);
+            ASPxWebDocumentViewer1.Visible = false;
+            ShowAlertBox(Resx.AnUnexpectedErrorOccurred, "Error");
         }
     }
     
