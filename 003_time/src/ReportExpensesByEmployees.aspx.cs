@@ -123,6 +123,7 @@ public class ReportExpensesByEmployees : BasePageExtended
             if (!SelectedEmployeesExpensesByEmployees.Any())
             {
                 ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                ReportExpensesByEmployeesList = null;
                 return;
             }
 
@@ -135,6 +136,7 @@ public class ReportExpensesByEmployees : BasePageExtended
         catch (Exception ex)
         {
             Shared.Log.Error("", ex);
+            ReportExpensesByEmployeesList = null;
         }
     }
 
