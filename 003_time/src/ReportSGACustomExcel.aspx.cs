@@ -158,10 +158,6 @@ public partial class ReportSGACustomExcel : BasePageExtended
                     // count toward the row's date.
                     DataRow[] dayAttendances = attendances.Select("idEmployee = '" + id + "' AND date >= '"+ SharedUtils.DateTimeToString(day, "yyyy-MM-dd HH:mm:ss") + "' AND date <= '" + SharedUtils.DateTimeToString(nextDay, "yyyy-MM-dd HH:mm:ss") + "' ");
 
-                    // A day with no punches yields no rows at all, even if it has an absence or
-                    // vacation, because export rows are only written per punch pair below.
-                    if (dayAttendances.Length == 0) continue;
-
                     // Only absences that both start and end inside the workday are matched; an
                     // absence spanning several days or crossing the day boundary is not picked up
                     // here.
@@ -192,18 +188,22 @@ public partial class ReportSGACustomExcel : BasePageExtended
                     // Vacations are matched on the calendar date of the row, not on the
                     // startOfDay/endOfDay window, and a vacation sets both FR and FÉRIAS to "S",
                     // overriding the absence result.
-                    if (vacations.Select("idEmployees = '" + id + "' AND startDate >= '" + SharedUtils.DateTimeToString(date.Date, "yyyy-MM-dd HH:mm:ss") + "' AND startDate <= '" + SharedUtils.DateTimeToString(SharedUtils.GetEndDay(date), "yyyy-MM-dd HH:mm:ss") + "'").Length > 0)
+                    if (vacations.Select("idEmployees = '" + id + "' AND endDate >= '" + SharedUtils.DateTimeToString(date.Date, "yyyy-MM-dd HH:mm:ss") + "' AND startDate <= '" + SharedUtils.DateTimeToString(SharedUtils.GetEndDay(date), "yyyy-MM-dd HH:mm:ss") + "'").Length > 0)
                     {
                         fr = "S";
                         vacs = "S";
                     }
 
+                    // A day with no punches and no absence or vacation yields no rows; a day with
+                    // an absence or vacation but no punches yields one row with empty entry and exit.
+                    if (dayAttendances.Length == 0 && justificationArr.Count == 0 && vacs == "N") continue;
+
                     // Punches are paired in returned order as entry/exit: with five punches the
                     // rows are (1,2), (3,4) and (5, empty exit). An odd count leaves the last exit
                     // blank, and a missing punch shifts every later pair.
-                    for (int j = 0; j < dayAttendances.Length; j = j + 2)
+                    for (int j = 0; j < Math.Max(dayAttendances.Length, 1); j = j + 2)
                     {
-                        string hourEntry = SharedUtils.GetDateTime(dayAttendances[j]["date"]).ToString("HH:mm:ss");
+                        string hourEntry = j < dayAttendances.Length ? SharedUtils.GetDateTime(dayAttendances[j]["date"]).ToString("HH:mm:ss") : string.Empty;
                         string hourExit = j + 1 < dayAttendances.Length ? SharedUtils.GetDateTime(dayAttendances[j + 1]["date"]).ToString("HH:mm:ss") : string.Empty;
                         // A card number of "0" is written as an empty cell. Acronym is always
                         // empty in this method.
