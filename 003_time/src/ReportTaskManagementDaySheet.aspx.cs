@@ -44,6 +44,17 @@ public partial class ReportTaskManagementDaySheet : BasePageExtended
         resultHoursPerTaskPerSectors = new DataTable();
     }
 
+    private static TimeSpan ParseTotalHours(string value)
+    {
+        string[] parts = value.Split(':');
+        return new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), 0);
+    }
+
+    private static string FormatTotalHours(TimeSpan span)
+    {
+        return $"{(int)span.TotalHours:00}:{span.Minutes:00}";
+    }
+
     protected void ButtonGenerateReport_Click(object sender, EventArgs e)
     {
         try
@@ -150,15 +161,15 @@ public partial class ReportTaskManagementDaySheet : BasePageExtended
                 }
                 else
                 {
-                    TimeSpan span = TimeSpan.Parse(newRows[0]["totalNormalHours"].ToString());
-                    // Totals are kept as hh:mm strings and parsed again for each added row.
-                    newRows[0]["totalNormalHours"] = span.Add(new TimeSpan(normalHours.Hour, normalHours.Minute, normalHours.Second)).ToString(@"hh\:mm");
+                    TimeSpan span = ParseTotalHours(newRows[0]["totalNormalHours"].ToString());
+                    // Totals are kept as total-hours:minutes strings and parsed again for each added row.
+                    newRows[0]["totalNormalHours"] = FormatTotalHours(span.Add(new TimeSpan(normalHours.Hour, normalHours.Minute, normalHours.Second)));
 
-                    span = TimeSpan.Parse(newRows[0]["totalExtraHours"].ToString());
-                    newRows[0]["totalExtraHOurs"] = span.Add(new TimeSpan(extraHours.Hour, extraHours.Minute, extraHours.Second)).ToString(@"hh\:mm");
+                    span = ParseTotalHours(newRows[0]["totalExtraHours"].ToString());
+                    newRows[0]["totalExtraHOurs"] = FormatTotalHours(span.Add(new TimeSpan(extraHours.Hour, extraHours.Minute, extraHours.Second)));
 
-                    span = TimeSpan.Parse(newRows[0]["totalDriveHours"].ToString());
-                    newRows[0]["totalDriveHours"] = span.Add(new TimeSpan(driveHours.Hour, driveHours.Minute, driveHours.Second)).ToString(@"hh\:mm");
+                    span = ParseTotalHours(newRows[0]["totalDriveHours"].ToString());
+                    newRows[0]["totalDriveHours"] = FormatTotalHours(span.Add(new TimeSpan(driveHours.Hour, driveHours.Minute, driveHours.Second)));
 
                     // An observation or employee is appended only when its text is not already
                     // contained, so repeats are not listed twice.
@@ -183,6 +194,8 @@ public partial class ReportTaskManagementDaySheet : BasePageExtended
         catch (Exception ex)
         {
             time.track.utils.Shared.Log.Error("", ex);
+            ASPxWebDocumentViewer1.Visible = false;
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.AnUnexpectedErrorOccurred, "Error");
         }
     }
 }
