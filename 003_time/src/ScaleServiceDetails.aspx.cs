@@ -53,6 +53,15 @@ public partial class ScaleServiceDetails : BasePageExtended
 
         loadLanguageResources();
 
+        // The function permission is checked on every request, including postbacks and callbacks.
+        if (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalServiceScales))
+        {
+            if (IsCallback || IsPostBack)
+                Response.Redirect(TimeTrackLogic.Logic.EmployeeDetails.HomeUrl, true);
+            ShowAlertBox(Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
+
         // Only the first GET resets and loads state. Later requests rebind the grids from the
         // session lists, which is what keeps their edits.
         if (!IsCallback && !IsPostBack)
@@ -61,14 +70,6 @@ public partial class ScaleServiceDetails : BasePageExtended
             AddViewPageAudit("Services", string.Empty);
 
             var isInsert = Request.QueryString["idService"] == null;
-
-            // The function permission is checked only on the first load. Postbacks rely on the
-            // page having been reached through this check.
-            if (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalServiceScales))
-            {
-                ShowAlertBox(Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
-                return;
-            }
 
             // Both lists are reset on every first load so that lines left in session by an earlier
             // visit to this page do not carry over into this service.
