@@ -161,9 +161,9 @@ public partial class ScheduleSequenceApply : BasePageExtended
 
         while (startDate <= endDate)
         {
-            // When holidays are ignored and the Holiday option is chosen, every non-holiday date
+            // When holidays are ignored and the Holiday option is chosen, every holiday date
             // is taken whatever its weekday, and the weekday list is not consulted.
-            if (TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreHolidays && TimeTrackLogic.Logic.IsHoliday(startDate.Day, startDate.Month, startDate.Year) == false && days.Contains((int)WeekDayDto.enumWeekDay.Holiday))
+            if (TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreHolidays && TimeTrackLogic.Logic.IsHoliday(startDate.Day, startDate.Month, startDate.Year) == true && days.Contains((int)WeekDayDto.enumWeekDay.Holiday))
             {
                 dates.Add(startDate);
                 startDate = startDate.AddDays(1);
