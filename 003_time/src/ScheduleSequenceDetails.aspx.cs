@@ -275,12 +275,13 @@ public partial class ScheduleSequenceDetails : BasePageExtended
 
     protected void ASPxButtonClear_Click(object sender, EventArgs e)
     {
-        // Clear puts the default schedule object back on every day but does not change the
-        // element's own IdSchedule.
+        // Clear puts the default schedule object back on every day and sets the element's own
+        // IdSchedule to match.
         var origemSchedule = TimeTrackLogic.Logic.AuxiliarTables.Schedules.FirstOrDefault(x => x.IdSchedules == Oids.idSchedules);
         foreach (var sequence in SsElementDtoList)
         {
             sequence.Schedule = origemSchedule;
+            sequence.SsElement.IdSchedule = Oids.idSchedules;
         }
         BindGridView();
     }
