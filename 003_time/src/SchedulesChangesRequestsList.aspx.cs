@@ -171,8 +171,8 @@ public partial class SchedulesChangesRequestsList : BasePageExtended
             if (statusSuperior == 0)
             {
                 ImagePendingSuperior.Visible = true;
-                ibAprovarSuperior.Visible = true;
-                ibRecusarSuperior.Visible = true;
+                ibAprovarSuperior.Visible = !TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool;
+                ibRecusarSuperior.Visible = !TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool;
             }
             else if (statusSuperior == 1)
             {
@@ -223,6 +223,8 @@ public partial class SchedulesChangesRequestsList : BasePageExtended
 
     protected void ImageButtonDisapproveSuperior_Command(object sender, CommandEventArgs e)
     {
+        if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+            return;
         string Id = e.CommandArgument.ToString();
         TimeTrackLogic.Logic.DbMethods.UpdateSchedulesChangesRequestStatusSuperior(Id, 0);
         GetTable();
@@ -230,6 +232,8 @@ public partial class SchedulesChangesRequestsList : BasePageExtended
 
     protected void ButtonRecusarSuperior_Command(object sender, CommandEventArgs e)
     {
+        if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+            return;
         string Id = e.CommandArgument.ToString();
         TimeTrackLogic.Logic.DbMethods.UpdateSchedulesChangesRequestStatusSuperior(Id, 2);
         GetTable();
@@ -237,6 +241,8 @@ public partial class SchedulesChangesRequestsList : BasePageExtended
 
     protected void ButtonAprovarSuperior_Command(object sender, CommandEventArgs e)
     {
+        if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+            return;
         string Id = e.CommandArgument.ToString();
         TimeTrackLogic.Logic.DbMethods.UpdateSchedulesChangesRequestStatusSuperior(Id, 1);
         GetTable();
