@@ -95,9 +95,9 @@ public partial class TaskManagement_SectorsMovements : BasePageExtended
 
 			string idDepartments = "";
 			string idEmployee = "";
-			// Admins are narrowed to their own employee id or their departments; non-admins send
+			// Non-admins are narrowed to their own employee id or their departments; admins send
 			// both filters empty.
-			if (TimeTrackLogic.Logic.EmployeeDetails.Role.IsAdmin)
+			if (!TimeTrackLogic.Logic.EmployeeDetails.Role.IsAdmin)
 			{
 				if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
 				{
