@@ -566,13 +566,13 @@ public partial class TaskManagement_TaskManagementDetails : BasePageExtended
                     // The creation entry lists the saved values separated by " ; ". Profile, unit
                     // and index type are logged by their display text rather than their ids.
                     logMessagePT = String.Format(time.track.logic.Shared.Rm_GetString("TaskCreated", "PT") + " " + name + " ; " + code + " ; " + activeValue.ToString() + " ; " + barcodeNumber + " ; " + minNumberEmployees.ToString() + " ; " + maxNumberEmployees.ToString() + " ; "
-                        + nameDevice + " ; " + expectedHours.ToString() + " ; " + ASPxComboBoxProfile.SelectedItem.Text + " ; " + ASPxComboBoxUnit.SelectedItem.Text + " ; " + ASPxComboBoxIndexType.SelectedItem.Text + ";" + card);
+                        + nameDevice + " ; " + expectedHours.ToString() + " ; " + ASPxComboBoxProfile.SelectedItem.Text + " ; " + ASPxComboBoxUnit.SelectedItem.Text + " ; " + ASPxComboBoxIndexType.SelectedItem?.Text + ";" + card);
                     logMessageEN = String.Format(time.track.logic.Shared.Rm_GetString("TaskCreated", "EN") + " " + name + " ; " + code + " ; " + activeValue.ToString() + " ; " + barcodeNumber + " ; " + minNumberEmployees.ToString() + " ; " + maxNumberEmployees.ToString() + " ; "
-                        + nameDevice + " ; " + expectedHours.ToString() + " ; " + ASPxComboBoxProfile.SelectedItem.Text + " ; " + ASPxComboBoxUnit.SelectedItem.Text + " ; " + ASPxComboBoxIndexType.SelectedItem.Text + ";" + card);
+                        + nameDevice + " ; " + expectedHours.ToString() + " ; " + ASPxComboBoxProfile.SelectedItem.Text + " ; " + ASPxComboBoxUnit.SelectedItem.Text + " ; " + ASPxComboBoxIndexType.SelectedItem?.Text + ";" + card);
                     logMessageFR = String.Format(time.track.logic.Shared.Rm_GetString("TaskCreated", "FR") + " " + name + " ; " + code + " ; " + activeValue.ToString() + " ; " + barcodeNumber + " ; " + minNumberEmployees.ToString() + " ; " + maxNumberEmployees.ToString() + " ; "
-                        + nameDevice + " ; " + expectedHours.ToString() + " ; " + ASPxComboBoxProfile.SelectedItem.Text + " ; " + ASPxComboBoxUnit.SelectedItem.Text + " ; " + ASPxComboBoxIndexType.SelectedItem.Text + ";" + card);
+                        + nameDevice + " ; " + expectedHours.ToString() + " ; " + ASPxComboBoxProfile.SelectedItem.Text + " ; " + ASPxComboBoxUnit.SelectedItem.Text + " ; " + ASPxComboBoxIndexType.SelectedItem?.Text + ";" + card);
                     logMessageES = String.Format(time.track.logic.Shared.Rm_GetString("TaskCreated", "ES") + " " + name + " ; " + code + " ; " + activeValue.ToString() + " ; " + barcodeNumber + " ; " + minNumberEmployees.ToString() + " ; " + maxNumberEmployees.ToString() + " ; "
-                        + nameDevice + " ; " + expectedHours.ToString() + " ; " + ASPxComboBoxProfile.SelectedItem.Text + " ; " + ASPxComboBoxUnit.SelectedItem.Text + " ; " + ASPxComboBoxIndexType.SelectedItem.Text + ";" + card);
+                        + nameDevice + " ; " + expectedHours.ToString() + " ; " + ASPxComboBoxProfile.SelectedItem.Text + " ; " + ASPxComboBoxUnit.SelectedItem.Text + " ; " + ASPxComboBoxIndexType.SelectedItem?.Text + ";" + card);
 
                     TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b855", logMessagePT, logMessageEN, logMessageFR, logMessageES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
