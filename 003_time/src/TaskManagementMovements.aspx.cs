@@ -129,7 +129,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
 
                 LoadData(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), rSelD, mSelD);
             }
-            else if (idEmployeeTaskManagementMovements != null && Guid.TryParse(idEmployeeTaskManagementMovements, out Guid idEmployee))
+            else if (empSel == "0" && idEmployeeTaskManagementMovements != null && Guid.TryParse(idEmployeeTaskManagementMovements, out Guid idEmployee))
             {
                 // If an employee code exists, the page loads data for that employee
                 // Check if it is possible to view the employee's data
