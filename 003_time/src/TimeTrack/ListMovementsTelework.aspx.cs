@@ -75,8 +75,8 @@ namespace TimeTrack
 
             // The first binding uses the date editors before they are set from the saved filters
             // below, so it runs on their default dates.
-            dtTeleworkMovements = TimeTrackLogic.Logic.DbMethods.GetTeleworkPictures(
-                    "'2f890c23-f934-4b95-ad6d-8a7cbda52b22'",
+            dtTeleworkMovements = TimeTrackLogic.Logic.DbMethods.GetMovimentsTeleworkIdEmployees(
+                    $"'{TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString()}'",
                     ASPxDateEdit1.Date.Date,
                     ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1)
                 );
