@@ -224,7 +224,7 @@ namespace TimeTrack
                     if (e.NewValues["observations"] == null)
                         e.NewValues["observations"] = "";
 
-                    if (e.OldValues["observations"].ToString() != e.NewValues["observations"].ToString())
+                    if (e.OldValues["observations"]?.ToString() != e.NewValues["observations"].ToString())
                         observations = e.NewValues["observations"].ToString();
 
                     if (e.OldValues["approved"].ToString() != e.NewValues["approved"].ToString())
