@@ -113,9 +113,10 @@ public partial class TypeExtraHourDetails : BasePageExtended
                 var typeExtraHoursFormDb = TimeTrackLogic.Logic.AuxiliarTables.TypeExtraHours.FirstOrDefault(x => x.IdTypeExtraHours == typeExtraHours.IdTypeExtraHours);
                 if (typeExtraHoursFormDb != null)
                 {
-                    // IsByPeriod is not part of this comparison, so a change to that field alone
-                    // is never saved.
+                    // IsByPeriod is part of this comparison, so a change to that field alone is
+                    // saved too.
                     if (typeExtraHoursFormDb.Code != typeExtraHours.Code ||
+                        typeExtraHoursFormDb.IsByPeriod != typeExtraHours.IsByPeriod ||
                         typeExtraHoursFormDb.Factor != typeExtraHours.Factor ||
                         typeExtraHoursFormDb.NumberHours != typeExtraHours.NumberHours ||
                         typeExtraHoursFormDb.Description != typeExtraHours.Description ||
@@ -130,6 +131,7 @@ public partial class TypeExtraHourDetails : BasePageExtended
                         typeExtraHoursFormDb.Description = typeExtraHours.Description;
                         typeExtraHoursFormDb.StartTime = typeExtraHours.StartTime;
                         typeExtraHoursFormDb.EndTime = typeExtraHours.EndTime;
+                        typeExtraHoursFormDb.IsByPeriod = typeExtraHours.IsByPeriod;
                     }
                 }
             }
