@@ -160,8 +160,11 @@ namespace time.track
                     ASPxWebDocumentViewer1.OpenReport(new DevExpress.XtraReports.Web.CachedReportSourceWeb(report));
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                utils.Shared.Log.Error("", ex);
+                ASPxWebDocumentViewer1.Visible = false;
+                ShowAlertBox(Resources.Localization.Resx.AnUnexpectedErrorOccurred, alertType: "Error");
             }
         }
 
