@@ -119,11 +119,13 @@ namespace time.track
                 ASPxGridView1.Columns[columnName].Visible = i <= daysInMonth;
             }
 
-            ReportSchedulesMonthWithTotalsList = ReportsManager.Schedule.GetScheduleByMonthReport(selectedEmployees, year, month, false, true);
+            var report = ReportsManager.Schedule.GetScheduleByMonthReport(selectedEmployees, year, month, false, true);
+            if (report != null)
+                ReportSchedulesMonthWithTotalsList = report;
 
             // A null result or no employees shows an alert and skips binding, leaving the grid
             // with its previous rows.
-            if (ReportSchedulesMonthWithTotalsList == null || ReportSchedulesMonthWithTotalsList.Employees.Count == 0)
+            if (report == null || report.Employees.Count == 0)
             {
                 ShowAlertBox(Resx.ThereArentDataToGenerateTheReport, "Info", "");
                 return;
