@@ -110,7 +110,7 @@ namespace time.track
         /// <summary>
         /// Fills the text boxes for employee 1 or 2 (the option values 1 and 2). A schedule change
         /// registered for that date takes precedence: its idScheduleAfter is shown instead of the
-        /// assigned schedule. If no row is found, the text boxes keep their previous values.
+        /// assigned schedule. If no row is found, the text boxes are cleared.
         /// </summary>
         private void UpdateTextBox(int option, string idEmployees, DateTime date)
         {
@@ -137,6 +137,16 @@ namespace time.track
                     ASPxTextBoxEmployee2IdSchedule.Text = dataTable.Rows[0]["idSchedules"].ToString();
                     ASPxTextBoxEmployee2Schedule.Text = dataTable.Rows[0]["name"].ToString();
                 }
+            }
+            else if (option == 1)
+            {
+                ASPxTextBoxEmployee1IdSchedule.Text = string.Empty;
+                ASPxTextBoxEmployee1Schedule.Text = string.Empty;
+            }
+            else
+            {
+                ASPxTextBoxEmployee2IdSchedule.Text = string.Empty;
+                ASPxTextBoxEmployee2Schedule.Text = string.Empty;
             }
         }
         private TimeSpan convertDateTimeToTimeSpan(DateTime value)
