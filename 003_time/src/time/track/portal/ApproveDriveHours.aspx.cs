@@ -82,7 +82,7 @@ namespace time.track.portal
                     DateTime d = Convert.ToDateTime(row["date"]);
                     DataRow[] rows = dt.Select(string.Format("idEmployees = '{0}' AND startOfDay < '{1}' AND endOfDay > '{2}'", row["idEmployees"], time.track.logic.Utils.DateTimeToString(d), time.track.logic.Utils.DateTimeToString(d)));
 
-                    if (rows != null && rows.Length > 0)
+                    if (rows != null && rows.Length > 0 && FindDriveHourRow(rows[0]["idWorkResume"].ToString()) == null)
                         dtApproveDriveHour.Rows.Add(rows[0]["idWorkResume"].ToString(), rows[0]["idEmployees"].ToString(), rows[0]["number"].ToString(), rows[0]["emplName"].ToString(), rows[0]["depName"].ToString(), Convert.ToDateTime(rows[0]["date"]), Convert.ToBoolean(rows[0]["driveHour"]));
                 }
             }
