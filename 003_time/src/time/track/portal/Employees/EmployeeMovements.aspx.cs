@@ -112,7 +112,7 @@ namespace time.track.portal.Employees
                     int selectedMonth = Convert.ToInt32(ASPxComboBoxMonth.SelectedIndex + 1);
                     LoadData(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), selectedYear, selectedMonth);
                 }
-                else if (idEmployeeEmployeeMovements != null)
+                else if (idEmployeeEmployeeMovements != null && Emp == "0")
                 {
                     ASPxComboBoxYear.Value = yearEmployeeMovements;
                     ASPxComboBoxMonth.SelectedIndex = monthEmployeeMovements - 1;
@@ -125,6 +125,10 @@ namespace time.track.portal.Employees
                 }
                 else if (Emp != "0")
                 {
+                    if (Year == 0) { Year = SharedUtils.GetInt(ASPxComboBoxYear.Value, DateTime.Now.Year); }
+                    if (Month == 0) { Month = ASPxComboBoxMonth.SelectedIndex + 1; }
+                    ASPxComboBoxYear.Value = Year;
+                    ASPxComboBoxMonth.SelectedIndex = Month - 1;
                     var employee = TimeTrackLogic.Logic.EmployeeDetails.EmployeeList.FirstOrDefault(x => x.IdEmployees.ToString() == Emp);
                     if (employee != null)
                     {
@@ -959,13 +963,11 @@ namespace time.track.portal.Employees
         protected void ASPxButtonValidToEmployees_Click(object sender, EventArgs e)
         {
             CloseToEmployees(true);
-            ShowAlertBox(Resx.LeafValidated, "Success", "");
         }
 
         protected void ASPxButtonInvalidToEmployees_Click(object sender, EventArgs e)
         {
             CloseToEmployees(false);
-            ShowAlertBox(Resx.LeafNotValidated, "Success", "");
         }
         private void CloseToEmployees(bool state)
         {
@@ -985,6 +987,7 @@ namespace time.track.portal.Employees
                     edite = edite.AddSeconds(-1);
                 }
                 TimeTrackLogic.Logic.DbMethods.UpdateWorkResumeClosedToEmployeesStateByDate(selectedNode.Id.ToString(), state, day, edite);
+                ShowAlertBox(state ? Resx.LeafValidated : Resx.LeafNotValidated, "Success", "");
             }
             catch (Exception ex)
             {
