@@ -214,6 +214,12 @@ namespace time.track.portal
         /// <param name="approved">Indica si el resumen de horas se está aprobando o no.</param>
         private void ProcessHoursPackageResume(Guid idHoursPackageResume, bool approved)
         {
+            // Los roles de solo datos no pueden aprobar ni desaprobar
+            if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+            {
+                return;
+            }
+
             // Buscar coincidencia con el elemento en el modelo cargado
             var currentModel = PackageHoursResumeList.FirstOrDefault(x => x.IdHoursPackageResume == idHoursPackageResume);
 
