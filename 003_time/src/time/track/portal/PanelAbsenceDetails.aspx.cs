@@ -22,8 +22,8 @@ namespace time.track.portal
     {
         /// <summary>
         /// The justification list lives in session, so files uploaded across callbacks stay
-        /// attached until the absence is saved; it is only created by BindDetails, so for a new
-        /// absence it stays null.
+        /// attached until the absence is saved; it is created by BindDetails, or for a new
+        /// absence by the first upload.
         /// </summary>
         public List<AbsencesJustificationDto> PanelAbsenceDetailsJustification { get => GetSessionValue<List<AbsencesJustificationDto>>(nameof(PanelAbsenceDetailsJustification)); set => SetSessionValue(nameof(PanelAbsenceDetailsJustification), value); }
 
@@ -152,7 +152,7 @@ namespace time.track.portal
 
             try
             {
-                var addResult = Core.CheckAbsencesToAddOrEdit(PanelAbsenceAbsenceSelected.Absence, EmployeeTreatmentViewModelSelected.IdEmployee, start, end, idReason, observations, areAllDays, filename, TimeTrackLogic.PortalUrl);
+                var addResult = Core.CheckAbsencesToAddOrEdit(PanelAbsenceAbsenceSelected?.Absence, EmployeeTreatmentViewModelSelected.IdEmployee, start, end, idReason, observations, areAllDays, filename, TimeTrackLogic.PortalUrl);
                 if (!addResult.Success)
                 {
                     string typeError = "Warning";
@@ -198,8 +198,10 @@ namespace time.track.portal
             // The second argument overwrites an existing file of the same name in the temp folder.
             uploadedFile.SaveAs(savePath, true);
 
-            // With no session list, as for a new absence, the file is written to disk but not
-            // added to the grid.
+            // With no session list, as for a new absence, the list is created first so the file
+            // is added to the grid.
+            if (PanelAbsenceDetailsJustification == null)
+                PanelAbsenceDetailsJustification = new List<AbsencesJustificationDto>();
             if (PanelAbsenceDetailsJustification != null)
             {
                 AbsencesJustificationDto justification = new AbsencesJustificationDto()
