@@ -158,12 +158,13 @@ namespace time.track.portal {
                 results.Add(TimeTrackLogic.Logic.DbMethods.delEmployeeVacations(idEmployee, idVacation));
 
                 DataTable dtResume = TimeTrackLogic.Logic.DbMethods.GetEmployeeYearVacationsResume(idEmployee, Convert.ToDateTime(date).Year);
-                if (dtResume != null && dtResume.Rows.Count > 0)
+                if (!results.Contains(-1) && dtResume != null && dtResume.Rows.Count > 0)
                 {
                     TimeTrackLogic.Logic.DbMethods.UpdateVacationsResume(dtResume.Rows[0]["idVacationsResume"].ToString(), idEmployee, Convert.ToDateTime(date).Year, SharedUtils.GetDouble(dtResume.Rows[0]["total"], 0d), SharedUtils.GetDouble(dtResume.Rows[0]["used"], 0d) - days, SharedUtils.GetDouble(dtResume.Rows[0]["older"], 0d), dtResume.Rows[0]["code"].ToString(), dtResume.Rows[0]["notes"].ToString());
                 }
 
-                TimeTrackLogic.Logic.Core.CheckTrackingRequests(idVacation, "vacations", idEmployee, true, true, "");
+                if (!results.Contains(-1))
+                    TimeTrackLogic.Logic.Core.CheckTrackingRequests(idVacation, "vacations", idEmployee, true, true, "");
 
                 if (results.Contains(-1))
                     ShowAlertBox(Resx.ErrorDeletingVacation, "Error", "");
