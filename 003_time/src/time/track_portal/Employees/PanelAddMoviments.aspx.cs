@@ -183,6 +183,8 @@ namespace time.track_portal.Employees
                 return;
             }
 
+            var restoreEdited = false;
+
             try
             {
                 // The date comes from the date editor and the time of day from the time editor.
@@ -202,7 +204,10 @@ namespace time.track_portal.Employees
                 // The old movement is marked ignored before the grace-period search, so it does
                 // not count as a conflict with its own replacement.
                 if (!string.IsNullOrEmpty(idMovimentsEdit)) 
+                {
                     TimeTrackLogic.Logic.DbMethods.setMovimentIgnored(idMovimentsEdit, true);
+                    restoreEdited = true;
+                }
 
                 // The window reaches TimeBetweenMovs minutes on each side. With 5 minutes, a
                 // movement at 08:00 conflicts with any movement from 07:55 to 08:05.
@@ -248,6 +253,11 @@ namespace time.track_portal.Employees
                     }
 
                     var idMoviment = TimeTrackLogic.Logic.DbMethods.addMoviment(dateMoviment, idEmployeeEdit, idMovimentType, idSource, dateInsert, idUserInsert, justification, idWorkCode, latitude, longitude, approved, true, false, adminApproval, 0, true, idZone);
+
+                    if (idMoviment == "-1")
+                        throw new Exception("Movement insert failed");
+
+                    restoreEdited = false;
 
                     // "-1" means the insert failed. Approvals, audit and tracking checks run only
                     // for a real id.
@@ -301,6 +311,18 @@ namespace time.track_portal.Employees
             catch (Exception ex)
             {
                 Log.Debug("Error add new moviment", ex);
+
+                if (restoreEdited)
+                {
+                    try
+                    {
+                        TimeTrackLogic.Logic.DbMethods.setMovimentIgnored(idMovimentsEdit, false);
+                    }
+                    catch (Exception exRestore)
+                    {
+                        Log.Debug("Error restoring edited moviment", exRestore);
+                    }
+                }
 
                 ShowAlertBox(Resx.ErrorAddingMovement, "Error");
             }
