@@ -908,6 +908,17 @@ namespace time.track_portal.Employees
             }
         }
 
+        private static bool isMappedMovimentType(string movimentType)
+        {
+            return new[]
+            {
+                "efbee471-0088-4938-b963-2d3ef7b63a55", "47dbbf47-5a16-4c7b-85eb-f85f88e83cce", "5ff956ea-5919-43d4-98b9-b3d27ff32067",
+                "15fdeb65-f005-4af2-bce3-b65007b2044a", "537680e4-965b-4464-a75d-9571fca36bb5", "e1129b5a-e175-4e50-8a4c-01a4f89d5a53",
+                "0570cc01-35b1-4060-a64b-dc047fcb5276", "84d060d0-e5a8-45f9-b867-5f3553d9418c", "9143b070-d77b-4109-9998-0f3fa0d3e3f6",
+                "414bd01e-d4f4-4873-a2f2-30b748b36440", "85c61383-cda8-4aed-a743-0a4c2c2eb03b"
+            }.Contains(movimentType);
+        }
+
         protected void ButtonSave_Click(object sender, EventArgs e)
         {
             if (Database.CheckIfDayIsLocked(Guid.Parse(idEmployeeEdit), dateEmployeeEdit) ||
@@ -1036,7 +1047,8 @@ namespace time.track_portal.Employees
                     var logEs = string.Format(Shared.Rm_GetString("MovementForEmployee0WithDate1", "ES"), dtMoviments.Rows[i]["name"].ToString(), momDate.ToString("yyyy-MM-dd HH:mm:ss"));
                     TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b857", logPT, logEN, logFR, logEs, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                    if (idMovimentType != dtMoviments.Rows[i]["movimentType"].ToString())
+                    if (idMovimentType != dtMoviments.Rows[i]["movimentType"].ToString()
+                        && isMappedMovimentType(dtMoviments.Rows[i]["movimentType"].ToString()))
                         TimeTrackLogic.Logic.DbMethods.updateMovimentType(idMoviments, idMovimentType, isTimeMoviment, isAccessMoviment, ignoreToBreakTime, idZones);
                     else
                         TimeTrackLogic.Logic.DbMethods.updateTimeAccessMoviment(idMoviments, isTimeMoviment, isAccessMoviment, ignoreToBreakTime, idZones);
