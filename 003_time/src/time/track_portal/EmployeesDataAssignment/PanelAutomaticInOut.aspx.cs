@@ -99,7 +99,7 @@ namespace time.track_portal.EmployeesDataAssignment
         protected void ButtonSave_Click(object sender, EventArgs e)
         {
             // Only the dates are compared, so start and end on the same day pass.
-            if (ASPxDateEditStartDate.Date > ASPxDateEditEndDate.Date)
+            if (ASPxDateEditStartDate.Date.Date > ASPxDateEditEndDate.Date.Date)
             {
                 ShowAlertBox(Resx.StartingDateMustBePriorToEndDate, "Error", "");
                 return;
