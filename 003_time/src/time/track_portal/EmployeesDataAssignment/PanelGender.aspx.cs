@@ -52,15 +52,15 @@ namespace time.track_portal.EmployeesDataAssignment
 
         protected void ButtonSave_Click(object sender, EventArgs e)
         {
+            if (ASPxRadioButtonListGender.SelectedItem == null) return;
             foreach (Guid idEmployee in EmployeesDataAssignmentIdsSelected)
             {
                 EmployeeDto employee = AuxiliarTables.Employees.FirstOrDefault(x => x.IdEmployees == idEmployee);
                 if (employee != null)
                 {
-                    // The selected index, not the item value, is stored, so it matches the code
-                    // only while the items stay in value order. With nothing selected the index is
-                    // -1.
-                    employee.Gender = ASPxRadioButtonListGender.SelectedIndex;
+                    // The item value, not the selected index, is stored, so it matches the code
+                    // whatever the item order.
+                    employee.Gender = Convert.ToInt32(ASPxRadioButtonListGender.SelectedItem.Value);
                     Database.UpdateEmployeeDto(employee);
                 }
             }
