@@ -45,6 +45,8 @@ namespace time.track_portal.EmployeesDataAssignment
 
         protected void ButtonSave_Click(object sender, EventArgs e)
         {
+            if (ASPxRadioButtonListMaritalStatus.SelectedIndex < 0) return;
+
             foreach (var idEmployee in EmployeesDataAssignmentIdsSelected)
             {
                 // Employees are looked up in AuxiliarTables.Employees, and selected ids not found
@@ -53,8 +55,8 @@ namespace time.track_portal.EmployeesDataAssignment
                 if (EmployeeDto != null)
                 {
                     // The stored status is the selected position in the list, not the item value,
-                    // so items must stay in value order 0 to 5. With nothing selected the index is
-                    // -1, and that is written.
+                    // so items must stay in value order 0 to 5. With nothing selected, nothing is
+                    // written.
                     EmployeeDto.MaritalStatus = ASPxRadioButtonListMaritalStatus.SelectedIndex;
                     Database.UpdateEmployeeDto(EmployeeDto);
                 }
