@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Web.UI;
 using ClosedXML.Excel;
@@ -166,7 +167,7 @@ namespace time.track_portal.ImportExport {
                                 if (dataCompara.ToString("dd/MM/yyyy") == formatedDate) { // Mesmo dia mantem
                                     dataCompara = Convert.ToDateTime(employeeAllMoviments.Rows[i]["date"]);
                                     endHour = dataCompara.ToString("HH:mm:ss");
-                                    _finalresult22.Rows.Add(number, name, lastName, nameType, formatedDate, code, activity, timeCode, beginHour, endHour, comments, action);
+                                    _finalresult22.Rows.Add(number, name, lastName, nameType, DateTime.ParseExact(formatedDate, "dd/MM/yyyy", CultureInfo.CurrentCulture), code, activity, timeCode, beginHour, endHour, comments, action);
                                     // Clearing the number makes the next punch open a new pair
                                     // instead of closing this one again.
                                     number = "";
@@ -177,7 +178,7 @@ namespace time.track_portal.ImportExport {
                                 }
                                 else {//Dia seguinte
                                     //Preenche a tabela aqui
-                                    _finalresult22.Rows.Add(number, name, lastName, nameType, formatedDate, code, activity, timeCode, beginHour, endHour, comments, action);
+                                    _finalresult22.Rows.Add(number, name, lastName, nameType, DateTime.ParseExact(formatedDate, "dd/MM/yyyy", CultureInfo.CurrentCulture), code, activity, timeCode, beginHour, endHour, comments, action);
 
                                     number = employeeAllMoviments.Rows[i]["number"].ToString();
                                     name = employeeAllMoviments.Rows[i]["name"].ToString();
@@ -189,7 +190,7 @@ namespace time.track_portal.ImportExport {
                             }
                             else {//Funcionario muda
                                 //Preenche a tabela aqui
-                                _finalresult22.Rows.Add(number, name, lastName, nameType, formatedDate, code, activity, timeCode, beginHour, endHour, comments, action);
+                                _finalresult22.Rows.Add(number, name, lastName, nameType, DateTime.ParseExact(formatedDate, "dd/MM/yyyy", CultureInfo.CurrentCulture), code, activity, timeCode, beginHour, endHour, comments, action);
 
                                 number = employeeAllMoviments.Rows[i]["number"].ToString();
                                 name = employeeAllMoviments.Rows[i]["name"].ToString();
@@ -203,7 +204,7 @@ namespace time.track_portal.ImportExport {
                     }
                     // A pair still open after the last punch would otherwise be lost.
                     if (number != "") {
-                        _finalresult22.Rows.Add(number, name, lastName, nameType, formatedDate, code, activity, timeCode, beginHour, endHour, comments, action);
+                        _finalresult22.Rows.Add(number, name, lastName, nameType, DateTime.ParseExact(formatedDate, "dd/MM/yyyy", CultureInfo.CurrentCulture), code, activity, timeCode, beginHour, endHour, comments, action);
                     }
                 }
             }
