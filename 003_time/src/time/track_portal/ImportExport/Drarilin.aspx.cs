@@ -264,8 +264,8 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                // CreateText overwrites any existing file. Errors while writing are logged and not
-                // rethrown, so the caller may still report success.
+                // CreateText overwrites any existing file. Errors while writing are logged and
+                // rethrown, so the caller reports the failure.
                 var sw = System.IO.File.CreateText(fileName);
                 try
                 {
@@ -287,12 +287,15 @@ namespace time.track_portal.ImportExport
                 catch (Exception xx)
                 {
                     time.track.utils.Shared.Log.Error("BuildConfFile1", xx);
+                    sw?.Close();
+                    throw;
                 }
                 sw?.Close();
             }
             catch (Exception xx)
             {
                 time.track.utils.Shared.Log.Error("BuildConfFile1", xx);
+                throw;
             }
         }
     }
