@@ -68,8 +68,8 @@ namespace time.track_portal.ImportExport
 
         protected void ButtonImport_Click(object sender, EventArgs e)
         {
-            // At least two rows are needed; a file with a single parsed row is rejected.
-            if (dtExcel == null || dtExcel.Rows.Count <= 1)
+            // At least one parsed row is needed; an empty table is rejected.
+            if (dtExcel == null || dtExcel.Rows.Count < 1)
             {
                 ShowAlertBox(Resx.NoUsersToImportPlease, "Error");
                 return;
