@@ -166,12 +166,12 @@ namespace DataLayer.Sql
                 ORDER BY v.startDate", new { IdEmployee = Guid.Parse(idEmployee), Start = startDate, End = endDate });
         }
 
-        /// <summary>Movements (not ignored) of the listed employees in the range, with the MovementColumns.</summary>
+        /// <summary>Movements (not ignored) of the listed employees in the range, with the MovementColumns and the device's number as deviceNumber.</summary>
         public DataTable GetMovimentsFromIntervalByEmp(List<string> idEmployees, DateTime startDate, DateTime endDate)
         {
             return repository.QueryDataTable(@"
                 SET DATEFORMAT ymd;
-                SELECT " + MovementColumns + @"
+                SELECT " + MovementColumns + @", dv.number AS deviceNumber
                 FROM Moviments m
                 INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 LEFT JOIN Devices dv ON dv.idDevices = m.device

@@ -70,6 +70,8 @@ namespace time.track_portal.ImportExport
             _finalresult11.Columns.Add("deviceName", typeof(string));
             _finalresult11.Columns.Add("movName", typeof(string));
             _finalresult11.Columns.Add("date", typeof(string));
+            _finalresult11.Columns.Add("deviceNumber", typeof(string));
+            _finalresult11.Columns.Add("movimentType", typeof(string));
 
             _finalresultForm8 = new DataTable();
             _finalresultForm8.Columns.Add("numberEmp", typeof(string));
@@ -123,6 +125,8 @@ namespace time.track_portal.ImportExport
                     _row["deviceName"] = row["deviceName"];
                     _row["movName"] = row["mtName"];
                     _row["date"] = row["date"];
+                    _row["deviceNumber"] = row["deviceNumber"];
+                    _row["movimentType"] = row["movimentType"];
 
                     _finalresult11.Rows.Add(_row);
                 }
@@ -219,7 +223,7 @@ namespace time.track_portal.ImportExport
                         else while (codigoDepartamento.Length < 2) codigoDepartamento = "0" + codigoDepartamento;
 
                         strb.Append(codigoDepartamento);
-                        int emplNum = Convert.ToInt32(dt.Rows[i]["number"]);
+                        int emplNum = Convert.ToInt32(dt.Rows[i]["numberEmp"]);
                         // The "#00000" format pads to at least five digits, so 42 becomes "00042".
                         // Larger numbers keep all their digits, which lengthens the record.
                         strb.Append(emplNum.ToString("#00000"));
