@@ -844,7 +844,7 @@ namespace time.track_portal.ImportExport
                                     string nib2 = dtEmp.Rows[0]["nib2"].ToString();
                                     string nib3 = dtEmp.Rows[0]["nib3"].ToString();
 
-                                    if (MaritalStatus == -1)
+                                    if (row[5].ToString() == "")
                                     {
                                         try
                                         {
@@ -1551,7 +1551,7 @@ namespace time.track_portal.ImportExport
                                 dtAllEmployees.Rows[i]["personalMobilePhone"].ToString(), dtAllEmployees.Rows[i]["personalEmail"].ToString(), dtAllEmployees.Rows[i]["companyPhone"].ToString(), //  personalMobilePhone, personalEmail, companyPhone
                                 dtAllEmployees.Rows[i]["companyMobilePhone"].ToString(), dtAllEmployees.Rows[i]["companyEmail"].ToString(), Convert.ToInt32(dtAllEmployees.Rows[i]["enable"]), dtAllEmployees.Rows[i]["deviceName"].ToString(), //  companyMobilePhone, companyEmail, enable, deviceName
                                 datePublicServiceEntry, dtAllEmployees.Rows[i]["professionalSituation"].ToString(), dtAllEmployees.Rows[i]["numberProfessionalSituation"].ToString(), card, //  jatempublicaserentrada, professionalSituation, numberProfessionalSituation, card   
-                                dtAllEmployees.Rows[i]["workCity"].ToString(), qrCode, dtAllEmployees.Rows[i]["username"].ToString(), dtAllEmployees.Rows[i]["password"].ToString(), // cityOfWork, auxQrCode, username, portalPassword
+                                dtAllEmployees.Rows[i]["workCity"].ToString(), qrCode, dtAllEmployees.Rows[i]["username"].ToString(), "", // cityOfWork, auxQrCode, username, portalPassword
                                 dtAllEmployees.Rows[i]["companyName"].ToString(), dtAllEmployees.Rows[i]["insuranceType"].ToString(), dtAllEmployees.Rows[i]["insuranceCompany"].ToString(), dtAllEmployees.Rows[i]["insurancePolicy"].ToString(),  // companyName, typeInsurance, insuranceCompany, insurancePolicy
                                 insuranceStartDate, insuranceEndDate, dtAllEmployees.Rows[i]["aptitudeExam"].ToString(), exameDate, // insuranceStartDate, insuranceEndDate, aptitudeExam, dtExame
                                 expirationDate, exitDate, vacationsTotal, vacationsOlder, // expirationDate, exitDate, tfer, tfa   
