@@ -385,17 +385,17 @@ namespace time.track_portal.ImportExport
 
                                     if (duration.Minutes != 0)
                                     {
-                                        // Minutes round to half hours: 1 to 30 gives ",5" and 31
-                                        // to 59 moves up to the next hour, so 2:20 gives "2,5" and
-                                        // 2:45 gives "3,0".
+                                        // Minutes round to half hours: 1 to 30 gives ",50" and 31
+                                        // to 59 moves up to the next hour, so 2:20 gives "2,50" and
+                                        // 2:45 gives "3,00".
                                         if (duration.Minutes > 30)
-                                            durationEdited = (duration.Hours + 1).ToString() + ",0";
+                                            durationEdited = ((int)duration.TotalHours + 1).ToString() + ",00";
                                         else
-                                            durationEdited = duration.Hours.ToString() + ",5";
+                                            durationEdited = ((int)duration.TotalHours).ToString() + ",50";
 
                                     }
                                     else
-                                        durationEdited = duration.Hours.ToString() + ",0";
+                                        durationEdited = ((int)duration.TotalHours).ToString() + ",00";
 
                                     _finalresult2.Rows.Add();
                                     _finalresult2.Rows[_finalresult2.Rows.Count - 1]["company"] = CryptorEngine.Decrypt(dt.Rows[i]["notes"].ToString());
@@ -440,7 +440,7 @@ namespace time.track_portal.ImportExport
                     "Portal");
 
                 // Generate file name based on the selected export type
-                string path = "PHC_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                string path = "PHC_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 // The value follows the radio list order: 1 and 2 get a localized prefix, and
                 // "All" (0) keeps the bare name.
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))
@@ -516,8 +516,8 @@ namespace time.track_portal.ImportExport
                             .Replace(",", "")
                             .Replace(".", "");
                         // Removing the separator gives implied decimals: "1.50" becomes "150" and
-                        // then "0000000150"; absences "2,5" become "0000000025", with one decimal
-                        // place instead of two.
+                        // then "0000000150"; absences "2,50" become "0000000250", also with two
+                        // decimal places.
                         while (quantityStr.Length < 10)
                             quantityStr = "0" + quantityStr;
 
