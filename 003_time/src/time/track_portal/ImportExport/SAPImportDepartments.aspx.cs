@@ -133,8 +133,8 @@ namespace time.track_portal.ImportExport
             FileUploadDocument.SaveAs(fileLocation);
             
             Label1.Visible = true;
-            // Import is enabled before parsing, so it stays enabled even if parsing fails;
-            // ButtonImport_Click then uses whatever dtExcel13 already held.
+            // Import is enabled before parsing; a parse failure disables it again and clears
+            // dtExcel13.
             ButtonImport.Enabled = true;
 
             try
@@ -146,9 +146,13 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception my_ex)
             {
-                // A parse failure is only logged; the grid and session keep their previous
-                // contents.
+                // A parse failure is logged and reported; the grid and session are cleared.
                 Log.Error("Error import employees from SAP: " + my_ex.Message, my_ex);
+                dtExcel13 = null;
+                ButtonImport.Enabled = false;
+                ASPxGridView1.DataSource = null;
+                ASPxGridView1.DataBind();
+                ShowAlertBox(resources.Resources.Localization.Resx.ErrorImportingFile, "Error", "");
                 return;
             }
         }
