@@ -256,9 +256,9 @@ namespace time.track_portal.ImportExport
                     {
                         for (int x = 0; x < dt.Rows.Count; x++)
                         {
-                            // TimeSpan normalises minutes of 60 or more into hours. Only Hours and
-                            // Minutes are read below, so a whole day carried into Days is left out
-                            // of the text.
+                            // TimeSpan normalises minutes of 60 or more into hours. Whole hours are
+                            // read from TotalHours below, so a day carried into Days is kept in the
+                            // text.
                             TimeSpan totalHours = new TimeSpan(Convert.ToInt32(dt.Rows[x]["hours"]),
                                 Convert.ToInt32(dt.Rows[x]["minutes"]), 0);
                             if (totalHours.TotalMinutes > 0)
@@ -284,16 +284,16 @@ namespace time.track_portal.ImportExport
                                 {
                                     if (totalHours.Minutes > 30)
                                     {
-                                        hourMin = (totalHours.Hours + 1).ToString() + ",0";
+                                        hourMin = ((int)totalHours.TotalHours + 1).ToString() + ",0";
                                     }
                                     else
                                     {
-                                        hourMin = totalHours.Hours.ToString() + ",5";
+                                        hourMin = ((int)totalHours.TotalHours).ToString() + ",5";
                                     }
                                 }
                                 else
                                 {
-                                    hourMin = totalHours.Hours.ToString() + ",0";
+                                    hourMin = ((int)totalHours.TotalHours).ToString() + ",0";
                                 }
 
                                 _finalresult3.Rows[_finalresult3.Rows.Count - 1]["Duracao"] = hourMin;
@@ -378,7 +378,7 @@ namespace time.track_portal.ImportExport
                 
                 StreamWriter outputFile;
                 string fileName = "SageForAccountants" + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") +
-                                  ".txt";
+                                  "_" + Guid.NewGuid().ToString("N") + ".txt";
                 // Only the extra-hours and absences choices prefix the file name. "All" and
                 // vacations keep the bare name. The minute-resolution timestamp means two exports
                 // in the same minute share a name.
