@@ -212,9 +212,9 @@ namespace time.track_portal.ImportExport
                             _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Duracao"] = _finalresult13.Rows[_finalresult13.Rows.Count - 1]["Duracao"];
                             _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Funcionario"] = dt.Rows[i]["number"];
                             _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Data"] = dt.Rows[i]["endDate"];
-                            // A raw "0" is shown as "Sim" and anything else as "Não", so the
-                            // labels are the opposite of the 0/1 values underneath.
-                            if (_finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["ExcluiProcessamento"].ToString().CompareTo("0") == 0)
+                            // A raw "0" is shown as "Não" and anything else as "Sim", so the
+                            // labels match the 0/1 values underneath.
+                            if (_finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["ExcluiProcessamento"].ToString().CompareTo("0") != 0)
                             {
                                 _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["ExcluiProcessamento"] = "Sim";
                             }
@@ -222,7 +222,7 @@ namespace time.track_portal.ImportExport
                             {
                                 _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["ExcluiProcessamento"] = "Não";
                             }
-                            if (_finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["ExcluiEstatisticas"].ToString().CompareTo("0") == 0)
+                            if (_finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["ExcluiEstatisticas"].ToString().CompareTo("0") != 0)
                             {
                                 _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["ExcluiEstatisticas"] = "Sim";
                             }
@@ -230,7 +230,7 @@ namespace time.track_portal.ImportExport
                             {
                                 _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["ExcluiEstatisticas"] = "Não";
                             }
-                            if (_finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Sub.Turno"].ToString().CompareTo("0") == 0)
+                            if (_finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Sub.Turno"].ToString().CompareTo("0") != 0)
                             {
                                 _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Sub.Turno"] = "Sim";
                             }
@@ -238,7 +238,7 @@ namespace time.track_portal.ImportExport
                             {
                                 _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Sub.Turno"] = "Não";
                             }
-                            if (_finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Sub.Alimentacao"].ToString().CompareTo("0") == 0)
+                            if (_finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Sub.Alimentacao"].ToString().CompareTo("0") != 0)
                             {
                                 _finalresultForm10.Rows[_finalresultForm10.Rows.Count - 1]["Sub.Alimentacao"] = "Sim";
                             }
@@ -274,8 +274,12 @@ namespace time.track_portal.ImportExport
             catch (Exception ex)
             {
                 // Errors are logged and the employee's rows are skipped, so one failing employee
-                // does not stop the rest, but rows already added before the failure stay in the
-                // tables.
+                // does not stop the rest, but complete rows already added before the failure stay
+                // in the tables.
+                if (_finalresult13.Rows.Count > _finalresultForm10.Rows.Count)
+                {
+                    _finalresult13.Rows.RemoveAt(_finalresult13.Rows.Count - 1);
+                }
                 time.track.utils.Shared.Log.Error("Adding GetEmployeeDatePeriodAbsences Primavera Soft", ex);
             }
 
@@ -305,8 +309,8 @@ namespace time.track_portal.ImportExport
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", pt, uk, fr, es, idUser, "Portal");
 
                 // The name includes the localized word for absences and is precise only to the
-                // minute, so exports in the same minute overwrite each other.
-                string fileNameLine1 = "Sendys" + Resources.Localization.Resx.Absences + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // minute, so a unique suffix gives exports in the same minute their own files.
+                string fileNameLine1 = "Sendys" + Resources.Localization.Resx.Absences + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
 
                 // Caminho para salvar o arquivo
                 string filePath1 = Path.Combine(TimeTrackLogic.DownloadsPath, fileNameLine1);
