@@ -342,8 +342,9 @@ namespace time.track_portal.ImportExport
 
                 ArrayList ar = readCSVText(SendysImportFileName);
 
-                // Appends to the existing dtExcel7 without clearing it, so consulting twice in a
-                // session adds the rows again.
+                // Clears the existing dtExcel7 first, so consulting twice in a session does not
+                // add the rows again.
+                dtExcel7.Rows.Clear();
                 processDocument(ar);
 
                 ASPxGridView1.DataSource = dtExcel7;
