@@ -41,12 +41,11 @@ namespace time.track_portal.ImportExport
             }
             else
             {
-                // This path rebinds _finalresult8, the table with raw dates, rather than
-                // _finalresultForm5 with formatted dates. The export reads whatever table the grid
-                // is bound to at that moment.
-                if (_finalresult8 != null)
+                // This path rebinds _finalresultForm5 with formatted dates, the same table a consult
+                // binds. The export reads whatever table the grid is bound to at that moment.
+                if (_finalresultForm5 != null)
                 {
-                    ASPxGridView1.DataSource = _finalresult8;
+                    ASPxGridView1.DataSource = _finalresultForm5;
                     ASPxGridView1.DataBind();
                 }
             }
@@ -499,7 +498,7 @@ namespace time.track_portal.ImportExport
             try
             {
                 //definirPathFicheiro
-                string newFileName = "siRHus" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".xls";
+                string newFileName = "siRHus" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".xls";
                 string fileName = Path.Combine(TimeTrackLogic.DownloadsPath, newFileName);
                 // Creates the downloads folder if needed. Otherwise File.CreateText would fail and
                 // the outer catch would report the error.
