@@ -271,8 +271,8 @@ namespace time.track_portal.ImportExport
                         {
                             for (int i = 0; i < dt.Rows.Count; i++)
                             {
-                                // Only the Hours component is used below, so any whole days in
-                                // this span are not part of the exported duration.
+                                // Whole hours are read from TotalHours below, so a day carried
+                                // into Days is kept in the exported duration.
                                 TimeSpan t = new TimeSpan(Convert.ToInt32(dt.Rows[i]["hours"]), Convert.ToInt32(dt.Rows[i]["minutes"]), 0);
 
                                 if (t.TotalMinutes > 0)
@@ -297,16 +297,16 @@ namespace time.track_portal.ImportExport
                                     {
                                         if (t.Minutes > 30)
                                         {
-                                            duration = (t.Hours + 1) + ",0";
+                                            duration = ((int)t.TotalHours + 1) + ",0";
                                         }
                                         else
                                         {
-                                            duration = t.Hours + ",5";
+                                            duration = (int)t.TotalHours + ",5";
                                         }
                                     }
                                     else
                                     {
-                                        duration = t.Hours + ",0";
+                                        duration = (int)t.TotalHours + ",0";
                                     }
 
                                     finalResult.Rows[finalResult.Rows.Count - 1]["Duracao"] = duration;
@@ -348,9 +348,9 @@ namespace time.track_portal.ImportExport
                 // if writing later fails.
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", textPt, textEn, textFr, textEs, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                // The name has minute precision, so two exports of the same type within one minute
-                // target the same path.
-                string filename = "TSR_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // The name has minute precision, and a unique suffix gives two exports of the same
+                // type within one minute their own paths.
+                string filename = "TSR_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
 
                 // Overtime-only and absence-only files get a localized prefix. Value 0 keeps the
                 // base name.
@@ -382,7 +382,7 @@ namespace time.track_portal.ImportExport
                         // Each line starts with the record date in the pattern shown, followed by
                         // the number, the code, the literal "H" and the duration, with no
                         // separators.
-                        lineForImport = Convert.ToDateTime(finalResult.Rows[i]["Data"]).ToString("yyyydd");
+                        lineForImport = Convert.ToDateTime(finalResult.Rows[i]["Data"]).ToString("yyyyMMdd");
 
                         //complete number with 0 to left up to 5 digits
 
