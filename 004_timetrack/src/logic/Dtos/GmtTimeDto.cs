@@ -57,7 +57,7 @@ namespace time.track.logic.Dtos
                 },
                        new GmtTimeDto()
                 {
-                    Id = "U.S. Mountain Standard Time",
+                    Id = "US Mountain Standard Time",
                     Name = "(GMT-07:00) Arizona"
                 },
                         new GmtTimeDto()
@@ -87,12 +87,12 @@ namespace time.track.logic.Dtos
                 },
                              new GmtTimeDto()
                 {
-                    Id = "U.S. Eastern Standard Time",
+                    Id = "US Eastern Standard Time",
                     Name = "(GMT-05:00) Indiana (East)"
                 },
                               new GmtTimeDto()
                 {
-                    Id = "S.A. Pacific Standard Time",
+                    Id = "SA Pacific Standard Time",
                     Name = "(GMT-05:00) Bogota, Lima, Quito"
                 },
                                new GmtTimeDto()
@@ -102,17 +102,17 @@ namespace time.track.logic.Dtos
                 },
                                 new GmtTimeDto()
                 {
-                    Id = "S.A. Western Standard Time",
+                    Id = "SA Western Standard Time",
                     Name = "(GMT-04:00) Caracas, La Paz"
                 },
                                  new GmtTimeDto()
                 {
-                    Id = "Pacific S.A. Standard Time",
+                    Id = "Pacific SA Standard Time",
                     Name = "(GMT-04:00) Santiago"
                 },
                                   new GmtTimeDto()
                 {
-                    Id = "Newfoundland and Labrador Standard Time",
+                    Id = "Newfoundland Standard Time",
                     Name = "(GMT-03:30) Newfoundland and Labrador"
                 },
                                    new GmtTimeDto()
@@ -122,7 +122,7 @@ namespace time.track.logic.Dtos
                 },
                                     new GmtTimeDto()
                 {
-                    Id = "S.A. Eastern Standard Time",
+                    Id = "SA Eastern Standard Time",
                     Name = "(GMT-03:00) Buenos Aires, Georgetown"
                 },
                                      new GmtTimeDto()
@@ -247,7 +247,7 @@ namespace time.track.logic.Dtos
                 },
                                                              new GmtTimeDto()
                 {
-                    Id = "Transitional Islamic State of Afghanistan Standard Time",
+                    Id = "Afghanistan Standard Time",
                     Name = "(GMT+04:30) Kabul"
                 },
                                                               new GmtTimeDto()
@@ -292,7 +292,7 @@ namespace time.track.logic.Dtos
                 },
                                                                       new GmtTimeDto()
                 {
-                    Id = "S.E. Asia Standard Time",
+                    Id = "SE Asia Standard Time",
                     Name = "(GMT+07:00) Bangkok, Hanoi, Jakarta"
                 },
                                                                        new GmtTimeDto()
@@ -342,7 +342,7 @@ namespace time.track.logic.Dtos
                 },
                                                                                 new GmtTimeDto()
                 {
-                    Id = "A.U.S. Central Standard Time",
+                    Id = "AUS Central Standard Time",
                     Name = "(GMT+09:30) Darwin"
                 },
                                                                                  new GmtTimeDto()
@@ -352,7 +352,7 @@ namespace time.track.logic.Dtos
                 },
                                                                                   new GmtTimeDto()
                 {
-                    Id = "A.U.S. Eastern Standard Time",
+                    Id = "AUS Eastern Standard Time",
                     Name = "(GMT+10:00) Canberra, Melbourne, Sydney"
                 },
                                                                                    new GmtTimeDto()
@@ -382,7 +382,7 @@ namespace time.track.logic.Dtos
                 },
                                                                                         new GmtTimeDto()
                 {
-                    Id = "Fiji Islands Standard Time",
+                    Id = "Fiji Standard Time",
                     Name = "(GMT+12:00) Fiji Islands, Kamchatka, Marshall Islands"
                 },
                                                                                          new GmtTimeDto()
