@@ -311,6 +311,29 @@ namespace time.track.tests
             }
         }
 
+        // The day's plan names a schedule deleted since: consult and save no longer throw, and the change keeps that plan as the old schedule.
+        [Fact]
+        public void ChangeWorkPlaneChangesADayPlannedWithADeletedSchedule()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            var deleted = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Deleted P4", Abbreviation = "D4", Enabled = true };
+            var schedule = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "P4", Enabled = true };
+            logic.Database.AddScheduleDto(deleted);
+            logic.Database.AddScheduleDto(schedule);
+            logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = new DateTime(2026, 3, 3), IdEmployee = employee.IdEmployees, IdSchedule = deleted.IdSchedules });
+            logic.Database.DeleteScheduleDto(deleted.IdSchedules);
+            using (var browser = Admin())
+            {
+                browser.Get("Schedules/ChangeWorkPlane.aspx");
+                string option = Regex.Match(browser.Html, "value=\"(\\d+)\">\\s*" + schedule.Name + "\\s*<").Groups[1].Value;
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-03"), ("ASPxComboBoxNewSchedule", option), ("ButtonSave", "Save"));
+                Assert.Contains("Change was successful", browser.Html);
+            }
+            var rows = logic.Database.GenericRepository.QueryDataTable("SELECT * FROM SchedulesChanges WHERE IdEmployee = @id AND idScheduleBefore = @p AND idScheduleAfter = @s", new { id = employee.IdEmployees, p = deleted.IdSchedules, s = schedule.IdSchedules });
+            Assert.Equal(1, rows.Rows.Count);
+        }
+
         [Fact]
         public void PanelAddMonthScaleAddsAPlan()
         {
@@ -588,6 +611,29 @@ namespace time.track.tests
             }
             var statuses = logic.Database.GenericRepository.QueryDataTable("SELECT Status, StatusSuperior FROM SchedulesChangesRequests WHERE IdSchedulesChangesRequests = @request", new { request }).Rows[0];
             Assert.Equal(new object[] { 1, 2 }, statuses.ItemArray);
+        }
+
+        // A user whose role covers only their own data answers a swap as the employee, but is offered no supervisor approval.
+        [Fact]
+        public void SchedulesChangesRequestsListOffersNoSupervisorApprovalToADataOnlyUser()
+        {
+            var logic = Portal.NewLogic();
+            var repository = logic.Database.GenericRepository;
+            EmployeeDto asker = NewEmployee(logic), asked = NewEmployee(logic);
+            Guid role = Guid.NewGuid();
+            repository.Execute("INSERT INTO Roles (IdRoles, Name, OnlyIsDataBool) VALUES (@role, 'Own data P4', @own)", new { role, own = true });
+            repository.Execute("INSERT INTO FunctionsRoles (IdFunctionsRoles, IdFunctions, IdRoles) VALUES (@id, @function, @role)", new { id = Guid.NewGuid(), function = Oids.idFunctionstimetrackPortalSchedulesChangesRequests, role });
+            var user = new UserDto { Username = "u" + Guid.NewGuid().ToString("N").Substring(0, 12), Password = SharedUtils.GetMd5Hash("pw4"), IdEmployees = asker.IdEmployees };
+            repository.Insert(user);
+            repository.Execute("INSERT INTO UsersRoles (IdUsersRoles, IdUsers, IdRoles) VALUES (@id, @user, @role)", new { id = Guid.NewGuid(), user = user.IdUsers, role });
+            repository.Execute("INSERT INTO SchedulesChangesRequests (IdSchedulesChangesRequests, IdEmployees1, IdEmployees2, Date) VALUES (@id, @asker, @asked, @day)", new { id = Guid.NewGuid(), asker = asker.IdEmployees, asked = asked.IdEmployees, day = new DateTime(2026, 4, 7) });
+            using (var browser = new WebSession().LogIn(user.Username, "pw4").Get("SchedulesChangesRequestsList.aspx"))
+            {
+                browser.Post(("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxRadioButtonList", "3"), ("ASPxButtonConsult", "Consult"));
+                Assert.Matches("07/04/2026(?:(?!</tr>).)*" + asked.Name, browser.Html);
+                Assert.Matches("name=\"[^\"]+\\$ButtonAprovar\"", browser.Html);
+                Assert.DoesNotContain("ButtonAprovarSuperior", browser.Html);
+            }
         }
 
         [Fact]
