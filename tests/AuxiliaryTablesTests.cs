@@ -67,6 +67,17 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void BreakTypeListRowDeleteKeepsTheBuiltInLunchType()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/BreakTypeList.aspx");
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "DELETE|" + Row(browser.Html, "DELETE", ">Lunch<")));
+            }
+            Assert.Contains(Portal.NewLogic().Database.GenericRepository.GetAll<BreakTypeDto>(), t => t.IdBreakType == Oids.idBreakTypeLunch);
+        }
+
+        [Fact]
         public void ProfileDetailsAddsAProfileShownInTheList()
         {
             string name = "Prof " + Guid.NewGuid().ToString("N").Substring(0, 6);
