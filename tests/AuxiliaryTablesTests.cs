@@ -30,6 +30,16 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void DepartmentDetailsRefusesToSaveADepartmentItCannotFind()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Configurations/DepartmentDetails.aspx?idDepartment=" + Guid.NewGuid()).Post(("ASPxTextBoxName", "Dept gone"), ("ButtonSave", "Save"));
+                Assert.Contains("The id is not valid", browser.Html);
+            }
+        }
+
+        [Fact]
         public void ReasonDetailsCreatesAReason()
         {
             using (var browser = Admin())
