@@ -165,6 +165,22 @@ namespace time.track.tests
             Assert.Equal(parent.IdCostCenter, logic.Database.GetAllCostCenterDto().Single(c => c.Name == name).IdParent);
         }
 
+        [Fact]
+        public void CostCenterDetailsKeepsTheListedNameWhenTheNewOneIsTaken()
+        {
+            var logic = Portal.NewLogic();
+            var costCenter = new CostCenterDto { Name = "CC " + Guid.NewGuid().ToString("N"), IdParent = Oids.idCostCenter };
+            logic.Database.AddCostCenterDto(costCenter);
+            using (var browser = Admin())
+            {
+                browser.Get("AuxiliaryTables/CostCenterDetails.aspx?idCostCenter=" + costCenter.IdCostCenter).Post(("ASPxTextBoxName", "CostCenter"), ("ButtonSave", "Save"));
+                Assert.Contains("The name for this cost center already exists", browser.Html);
+                browser.Get("AuxiliaryTables/CostCenterList.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "PAGE|-1"));
+                Assert.Contains(costCenter.Name, browser.Html);
+            }
+            logic.Database.DeleteCostCenterDto(costCenter.IdCostCenter);
+        }
+
         [Fact] public void AptitudeExamsAddsARow() => AddsARow("AuxiliaryTables/AptitudeExams.aspx", "Exam P7");
 
         [Fact] public void CitiesAddsARow() => AddsARow("AuxiliaryTables/Cities.aspx", "City P7");
