@@ -314,6 +314,22 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void TypeExtraHourDetailsSavesTheByPeriodFlagChangedAlone()
+        {
+            var type = new TypeExtraHourDto { IdTypeExtraHours = Guid.NewGuid(), Code = Guid.NewGuid().ToString("N").Substring(0, 8), Description = "Period " + Guid.NewGuid().ToString("N"), Factor = 1.5m, StartTime = new DateTime(2000, 1, 1), EndTime = new DateTime(2000, 1, 1) };
+            Portal.NewLogic().Database.GenericRepository.Insert(type);
+            using (var browser = Admin())
+            {
+                browser.Get("TypeExtraHourDetails.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "PAGE|-1"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|" + Row(browser.Html, "EDIT", type.Description)));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed5", "on"));
+                Assert.Contains("Data saved successfully", browser.Post(("ASPxButtonSave", "Save")).Html);
+            }
+            Assert.True(Portal.NewLogic().AuxiliarTables.TypeExtraHours.Single(t => t.IdTypeExtraHours == type.IdTypeExtraHours).IsByPeriod);
+            Portal.NewLogic().Database.GenericRepository.Delete<TypeExtraHourDto>(type.IdTypeExtraHours);
+        }
+
+        [Fact]
         public void TypeExtraHourDetailsKeepsACountrysOwnTypesUntilDeleted()
         {
             var country = new CountryDto { IdCountry = Guid.NewGuid(), Name = "Country " + Guid.NewGuid().ToString("N") };
