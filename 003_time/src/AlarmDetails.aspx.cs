@@ -175,6 +175,12 @@ public partial class AlarmDetails : BasePageExtended
         }
 
         bool isNew = Request.QueryString["idAlarm"] == null;
+        if ((!TimeTrackLogic.Logic.FunctionExists(time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsBuzzerCreate) && isNew) ||
+            (!TimeTrackLogic.Logic.FunctionExists(time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsBuzzerUpdate) && !isNew))
+        {
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
         // In edit mode the alarm is fetched again from the database when saving, so fields not
         // shown on the page keep their stored values.
         Guid idAlarm = SharedUtils.GetGuid(Request.QueryString["idAlarm"]);
