@@ -537,6 +537,14 @@ public partial class AlertDetails : BasePageExtended
     }
     protected void ButtonAdd_Click(object sender, EventArgs e)
     {
+        var hasCreate = Request.QueryString["idAlerts"] == null;
+        if ((!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAlertsCreate) && hasCreate)
+            || (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAlertsUpdate) && !hasCreate))
+        {
+            ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
+
         if (ASPxTextBoxName.Text.CompareTo(string.Empty) == 0)
         {
             ShowAlertBox(Resx.PleaseFillOutTheFieldOfAssignmentName, "Warning");
@@ -558,8 +566,6 @@ public partial class AlertDetails : BasePageExtended
             ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning");
             return;
         }
-
-        var hasCreate = Request.QueryString["idAlerts"] == null;
 
         Guid idAlerts = SharedUtils.GetGuid(Request.QueryString["idAlerts"]);
 
