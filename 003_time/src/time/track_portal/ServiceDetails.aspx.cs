@@ -175,6 +175,15 @@ namespace time.track_portal
         /// </summary>
         protected void ButtonAdd_Click(object sender, EventArgs e)
         {
+            // As in Page_Load, the absence of idService means a new service is being created.
+            var isCreation = Request.QueryString["idService"] == null;
+            if ((!this.TimeTrackLogic.Logic.FunctionExists(time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsServiceCreate) && isCreation) ||
+                (!this.TimeTrackLogic.Logic.FunctionExists(time.track.logic.Oids.idFunctionstimetrackPortalConfigurationsServiceUpdate) && !isCreation))
+            {
+                ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", base.TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+                return;
+            }
+
             // The name is required. An empty text fails this check.
             if (this.ASPxTextBox1.Text.CompareTo(string.Empty) == 0)
             {
@@ -201,8 +210,6 @@ namespace time.track_portal
                 }
             }
 
-            // As in Page_Load, the absence of idService means a new service is being created.
-            var isCreation = Request.QueryString["idService"] == null;
             // An idService that is present is parsed here. For creation the existing record is not
             // read.
             Guid idCloudService = SharedUtils.GetGuid(Request.QueryString["idService"]);
