@@ -69,9 +69,60 @@ namespace time.track.tests
 
             var employee = NewEmployee();
             logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = new DateTime(2026, 3, 2), Closed = true });
-            var result = logic.Core.CheckMovementToAdd(employee.IdEmployees, MovementSource.Portal, new DateTime(2026, 3, 2, 9, 0, 0));
+            var result = logic.Core.CheckMovementToAdd(employee.IdEmployees, MovementSource.Manually, new DateTime(2026, 3, 2, 9, 0, 0));
             Assert.False(result.Success);
             Assert.Equal(ErrorType.DayIsValidated, result.ErrorType);
+        }
+
+        [Fact]
+        public void ManualMovementWithoutLoggedEmployeeIsApprovedAndOneWithoutValidExamIsRefused()
+        {
+            var employee = NewEmployee();
+            var result = logic.Core.CheckMovementToAdd(employee.IdEmployees, MovementSource.Manually, new DateTime(2026, 3, 2, 9, 0, 0));
+            Assert.True(result.Success);
+            Assert.NotNull(logic.Database.GetApprovalDto(result.Data.IdMoviments));
+
+            logic.Parameters.ParametersDto.ValidateEmployeeAptitudeExams = true;
+            Assert.Equal(ErrorType.EmployeeAptitudeExamNotValid, logic.Core.CheckMovementToAdd(employee.IdEmployees, MovementSource.Manually, new DateTime(2026, 3, 2, 18, 0, 0)).ErrorType);
+        }
+
+        [Fact]
+        public void TrackingRequestDeletedWithoutApprovalIsRecordedAsDeleted()
+        {
+            var employee = NewEmployee();
+            var idGeneral = Guid.NewGuid();
+            logic.Core.CheckTrackingRequests(idGeneral, "moviments", employee.IdEmployees, false, false, employee.IdEmployees);
+            logic.Core.CheckTrackingRequests(idGeneral, "moviments", employee.IdEmployees, false, true, Oids.idEmployee);
+            Assert.Equal("True", logic.Database.GetTrackingRequestDtoByIdGeneral(idGeneral).Deleted, ignoreCase: true);
+        }
+
+        private (Guid, decimal)[] BookExtraHours(DateTime entry, DateTime exit, decimal hours, ScheduleDto schedule, params Guid[] types)
+        {
+            var employee = NewEmployee();
+            var movements = new[] { new MovementDto { Date = entry, MovimentType = Oids.idMovimentsTypeEntryWork }, new MovementDto { Date = exit, MovimentType = Oids.idMovimentsTypeExitWork } }.ToList();
+            var shift = SharedUtils.GetMinimunDate();
+            var parameters = new EmployeeParameterSettings { ExtraHourNightShift = shift.AddHours(22), ExtraHourNightShiftEnd = shift.AddHours(6) };
+            var typeList = types.Select(t => new TypeExtraHourDto { IdTypeExtraHours = t, NumberHours = 1 }).ToList();
+            logic.Core.AddExtraHours(employee.IdEmployees, exit.Date, TimeSpan.FromHours((double)hours), movements, parameters, schedule, typeList, false);
+            return logic.Database.GenericRepository.QueryCustom<(Guid, decimal)>("SELECT idTypeExtraHours, quantity FROM ExtraHours WHERE idEmployee = @Id ORDER BY quantity", new { Id = employee.IdEmployees }).ToArray();
+        }
+
+        [Fact]
+        public void ExtraHoursAreSplitWithoutBookingAnyHourTwice()
+        {
+            var day = new DateTime(2026, 2, 3);
+            var noSchedule = new ScheduleDto();
+            // 0.25 day and 0.5 night hours: the first night hour takes only the night hours.
+            Assert.Equal(new[] { (Oids.idTypeExtraHoursFirstExtraHour, 0.25m), (Oids.idTypeExtraHoursFirstExtraHourNight, 0.5m) },
+                BookExtraHours(day.AddHours(15), day.AddHours(22.5), 0.75m, noSchedule, Oids.idTypeExtraHoursFirstExtraHourNight, Oids.idTypeExtraHoursFirstExtraHour));
+            // 3 hours with a limit of 1: the tiers get the 2 hours past the limit.
+            Assert.Equal(new[] { (Oids.idTypeExtraHoursUntilLimit, 1m), (Oids.idTypeExtraHoursFirstExtraHour, 2m) },
+                BookExtraHours(day.AddHours(9), day.AddHours(20), 3m, noSchedule, Oids.idTypeExtraHoursUntilLimit, Oids.idTypeExtraHoursFirstExtraHour));
+            // Arriving the evening before a scheduled day: the hour before midnight is day-off time.
+            logic.Parameters.ParametersDto.TimeBeforeOrAfterScheduleAsDayOff = true;
+            var schedule = new ScheduleDto { EmployeeHasSchedule = true, StartEntryHourDate = day.AddHours(8), StopExitHourDate = day.AddHours(19) };
+            Assert.Equal(new[] { (Oids.idTypeExtraHoursOnDayOff, 1m) },
+                BookExtraHours(day.AddHours(-1), day.AddHours(17), 1m, schedule, Oids.idTypeExtraHoursOnDayOff, Oids.idTypeExtraHoursFirstExtraHour));
         }
 
         [Fact]
