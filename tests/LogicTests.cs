@@ -126,6 +126,18 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void VacationAndAbsenceSpanningThePeriodAreFound()
+        {
+            var employee = NewEmployee();
+            var (start, end) = (new DateTime(2026, 1, 5), new DateTime(2026, 3, 27));
+            logic.Database.GenericRepository.Insert(new VacationDto { IdEmployees = employee.IdEmployees, StartDate = start, EndDate = end, DateOfProccess = start, Approved = true, ApprovedBySuperior = true });
+            logic.Database.GenericRepository.Insert(new AbsenceDto { IdEmployees = employee.IdEmployees, StartDate = start, EndDate = end, DateOfProccess = start });
+            var ids = new[] { employee.IdEmployees }.ToList();
+            Assert.Single(logic.Database.GetVacationListDto(ids, new DateTime(2026, 2, 1), new DateTime(2026, 2, 28)));
+            Assert.Single(logic.Database.GetAbsenceListDto(ids, new DateTime(2026, 2, 1), new DateTime(2026, 2, 28)));
+        }
+
+        [Fact]
         public void UserIsFoundByLoginAndPasswordOnly()
         {
             var admin = logic.Database.GetUserDto(null, "admin", "admin");
