@@ -86,11 +86,12 @@ namespace time.track.tests
             NewWorkResume(logic, employee, Day);
             var driveDay = NewWorkResume(logic, employee, Day.AddDays(1));
             NewMovement(logic, employee, Day.AddDays(1), m => m.DriveMovement = true);
+            NewMovement(logic, employee, Day.AddDays(1).AddHours(3), m => m.DriveMovement = true);
             var consult = new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-02-01"), ("ASPxDateEdit2", "2026-02-10"), ("ASPxRadioButtonList", "1") };
             using (var browser = new WebSession().LogIn("admin", "admin"))
             {
                 browser.Get("time/track/portal/ApproveDriveHours.aspx").Post(consult.Append(("ASPxButtonConsult", "Consult")).ToArray());
-                Assert.Contains("04/02/2026", browser.Html);
+                Assert.Single(Regex.Matches(browser.Html, "04/02/2026"));
                 Assert.DoesNotContain("03/02/2026", browser.Html);
                 browser.Post(consult.Append(("__EVENTTARGET", Control(browser.Html, "$ButtonAprovar"))).ToArray());
                 Assert.Contains("$ButtonRecusar", browser.Html);
