@@ -118,6 +118,9 @@ namespace time.track.tests
             // 3 hours with a limit of 1: the tiers get the 2 hours past the limit.
             Assert.Equal(new[] { (Oids.idTypeExtraHoursUntilLimit, 1m), (Oids.idTypeExtraHoursFirstExtraHour, 2m) },
                 BookExtraHours(day.AddHours(9), day.AddHours(20), 3m, noSchedule, Oids.idTypeExtraHoursUntilLimit, Oids.idTypeExtraHoursFirstExtraHour));
+            // 1.5 night hours with a limit of 1: the night types get the 0.5 past the limit.
+            Assert.Equal(new[] { (Oids.idTypeExtraHoursFirstExtraHourNight, 0.5m), (Oids.idTypeExtraHoursUntilLimit, 1m) },
+                BookExtraHours(day.AddHours(19), day.AddHours(23.5), 1.5m, noSchedule, Oids.idTypeExtraHoursUntilLimit, Oids.idTypeExtraHoursFirstExtraHourNight));
             // Arriving the evening before a scheduled day: the hour before midnight is day-off time.
             logic.Parameters.ParametersDto.TimeBeforeOrAfterScheduleAsDayOff = true;
             var schedule = new ScheduleDto { EmployeeHasSchedule = true, StartEntryHourDate = day.AddHours(8), StopExitHourDate = day.AddHours(19) };
