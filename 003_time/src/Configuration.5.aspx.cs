@@ -200,10 +200,10 @@ public partial class Configuration : BasePageExtended
 
     protected void ASPxSpinEditHoursPackagePercent_ValueChanged(object sender, EventArgs e)
     {
-        if (Convert.ToInt32(ASPxSpinEditHourPackageFirstToPackageHours.Value) > 0)
+        if (Convert.ToInt32(ASPxSpinEditHoursPackagePercent.Value) > 0)
         {
             ASPxSpinEditHourPackageFirstToExtraHours.Value = 0;
-            ASPxSpinEditHoursPackagePercent.Value = 0;
+            ASPxSpinEditHourPackageFirstToPackageHours.Value = 0;
         }
     }
 
