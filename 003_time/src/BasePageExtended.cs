@@ -2721,7 +2721,7 @@ public partial class BasePageExtended : BasePage
                             // file name. It therefore matches the disk layout under DownloadsPath
                             // only if that path is what DownloadsUrl publishes.
                             string fullPath = TimeTrackLogic.DownloadsUrl + idAbsence.ToString() + "/" + fi.Name;
-                            ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + fullPath + "','_blank');", true);
+                            ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + HttpUtility.JavaScriptStringEncode(fullPath) + "','_blank');", true);
                         }
                     }
                     else //zip e faz download do ficheiro
@@ -2783,7 +2783,7 @@ public partial class BasePageExtended : BasePage
             if (fi.Exists)
             {
                 string fullPath = TimeTrackLogic.DownloadsUrl + absencesJustificationDto.IdAbsences.ToString() + "/" + fi.Name;
-                ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + fullPath + "','_blank');", true);
+                ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + HttpUtility.JavaScriptStringEncode(fullPath) + "','_blank');", true);
             }
         }
         catch (Exception ex)
