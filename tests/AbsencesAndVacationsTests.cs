@@ -563,6 +563,62 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void FormNewAbsencesSavesAWholeDayOfTwoEmployeesEachOverItsOwnSchedule()
+        {
+            var logic = Portal.NewLogic();
+            var reason = NewReason(logic, true);
+            var hour = SharedUtils.GetMinimunDate();
+            var employees = new[] { 4, 6 }.Select(changeDayHour =>
+            {
+                var employee = AddEmployee(logic);
+                var schedule = new ScheduleDto { Name = "AV " + Guid.NewGuid().ToString("N").Substring(0, 6), EntryHour = hour.AddHours(9), ExitHour = hour.AddHours(18), HourToChangeDay = hour.AddHours(changeDayHour) };
+                logic.Database.GenericRepository.Insert(schedule);
+                logic.Database.GenericRepository.Insert(new AiScheduleDto { IdEmployee = employee.IdEmployees, IdSchedule = schedule.IdSchedules, Date = Thursday });
+                return employee;
+            }).ToList();
+            using (var browser = Open("FormNewAbsences.aspx"))
+            {
+                var form = new[] { ("TreeDeps$sel", employees[0].IdEmployees.ToString()), ("TreeDeps$sel", employees[1].IdEmployees.ToString()), ("ASPxComboBoxMotivo", Option(browser.Html, reason.Name)),
+                    ("ASPxDateEdit1", Thursday.ToString("yyyy-MM-dd")), ("ASPxDateEdit2", Thursday.ToString("yyyy-MM-dd")), ("ASPxTimeEditStart", "00:00"), ("ASPxTimeEditEnd", "23:59"), ("ButtonSave", "Save") };
+                Assert.Contains("The employees absence has been added", browser.Post(form).Html);
+            }
+            Assert.Equal((Thursday.AddHours(4), Thursday.AddHours(28).AddSeconds(-1)), Absences(logic, employees[0].IdEmployees).Select(a => (a.StartDate, a.EndDate)).Single());
+            Assert.Equal((Thursday.AddHours(6), Thursday.AddHours(30).AddSeconds(-1)), Absences(logic, employees[1].IdEmployees).Select(a => (a.StartDate, a.EndDate)).Single());
+        }
+
+        [Fact]
+        public void PanelAbsenceDetailsSavesANewAbsenceWithItsUploadedJustification()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var reason = NewReason(logic, true);
+            using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonabsences"))
+            {
+                browser.Get("time/track/portal/PanelAbsenceDetails.aspx").PostFile("UploadControl", "note.txt", System.Text.Encoding.UTF8.GetBytes("doctor"));
+                Assert.Contains("note.txt", browser.Html);
+                Assert.Contains("There where added", browser.Post(("ASPxComboBoxMotivo", Option(browser.Html, reason.Name)), ("ASPxTimeEditStartHour", "08:30"), ("ASPxTimeEditEndHour", "09:00"),
+                    ("ASPxCheckBoxDaysFollow", "on"), ("ButtonSave", "Save")).Html);
+            }
+            Assert.Equal("note.txt", Absences(logic, employee.IdEmployees).Single().Justify);
+        }
+
+        [Fact]
+        public void ApproveOlderVacationsLeavesTheUsersOwnOlderDaysToAnother()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var resume = new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Year = DateTime.Now.Year, Older = 2f, Code = "AV" };
+            logic.Database.AddVacationResumeDto(resume);
+            using (var browser = LogInAs(logic, employee))
+            {
+                var selected = ("TreeDeps$sel", employee.IdEmployees.ToString());
+                Assert.Contains(resume.IdVacationsResume.ToString(), browser.Get("ApproveOlderVacations.aspx").Post(selected, ("ASPxButton2", "Consult")).Html);
+                browser.Post(selected, ("ASPxGridView1$sel", resume.IdVacationsResume.ToString()), ("ASPxButtonApproveSelected", "Approve selected"));
+            }
+            Assert.False(logic.Database.GetVacationResumeDtoByEmployeeAndYear(employee.IdEmployees, DateTime.Now.Year).OlderApproved);
+        }
+
+        [Fact]
         public void FormNewAbsencesSavesAWholeDayAsOneAbsenceAndLandsOnTheList()
         {
             var logic = Portal.NewLogic();

@@ -508,6 +508,21 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void PanelGenderAndPanelMaritalStatusWriteNothingWhenNoneIsChosen()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic);
+            employee.Gender = employee.MaritalStatus = 1;
+            logic.Database.UpdateEmployeeDto(employee);
+            using (var browser = Assign(employee, "Gender"))
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelGender.aspx").Post(("ButtonSave", "Confirm"));
+            using (var browser = Assign(employee, "Marital status"))
+                browser.Get("time/track_portal/EmployeesDataAssignment/PanelMaritalStatus.aspx").Post(("ButtonSave", "Confirm"));
+            var stored = logic.Database.GetEmployeeDto(employee.IdEmployees);
+            Assert.Equal((1, 1), (stored.Gender, stored.MaritalStatus));
+        }
+
+        [Fact]
         public void PanelDepartmentsMovesTheSelectedEmployeesToADepartment()
         {
             var logic = Portal.NewLogic();
