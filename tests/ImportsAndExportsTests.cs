@@ -63,7 +63,7 @@ namespace time.track.tests
             Assert.Empty(db.getEmployeeVacationsByPeriod(id, day.AddDays(3), day.AddDays(5)).Rows);
         }
 
-        // InfosMulti's consult reads the employees' movements with the device name.
+        // InfosMulti's consult reads the employees' movements with the device name, and the device's number and the movement type that its file is written from.
         [Fact]
         public void InfosMultiReaderFindsTheMovementsWithTheirDevice()
         {
@@ -72,13 +72,14 @@ namespace time.track.tests
             logic.Database.GenericRepository.Insert(employee);
             System.Guid device = System.Guid.NewGuid();
             var day = new System.DateTime(2026, 4, 7, 9, 0, 0);
-            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name) VALUES (@Id, 'Door P2')", new { Id = device });
-            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Device, Date, Ignored) VALUES (@Id, @Emp, @Dev, @Day, 0)",
-                new { Id = System.Guid.NewGuid(), Emp = employee.IdEmployees, Dev = device, Day = day });
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Number) VALUES (@Id, 'Door P2', 2)", new { Id = device });
+            logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Device, Date, Ignored, MovimentType) VALUES (@Id, @Emp, @Dev, @Day, 0, @Type)",
+                new { Id = System.Guid.NewGuid(), Emp = employee.IdEmployees, Dev = device, Day = day, Type = new System.Guid("efbee471-0088-4938-b963-2d3ef7b63a55") });
             var rows = logic.DbMethods.GetMovimentsFromIntervalByEmp(new System.Collections.Generic.List<string> { employee.IdEmployees.ToString() }, day.Date, day.Date.AddDays(1)).Rows;
             Assert.Single(rows);
             Assert.Equal("Door P2", rows[0]["deviceName"]);
             Assert.Equal("4242", rows[0]["number"].ToString());
+            Assert.Equal(("2", "efbee471-0088-4938-b963-2d3ef7b63a55"), (rows[0]["deviceNumber"].ToString(), rows[0]["movimentType"].ToString()));
         }
 
         // Behind the exportation check: the movement exports' consults over one employee's day
