@@ -595,7 +595,7 @@ using Common = time.track.utils.Shared;
                             dtEmployee.Rows[i]["companyPhone"].ToString(), dtEmployee.Rows[i]["companyMobilePhone"].ToString(), dtEmployee.Rows[i]["companyEmail"].ToString(),
                             Convert.ToInt32(dtEmployee.Rows[i]["enable"]), dtEmployee.Rows[i]["deviceName"].ToString(), publicFunctionJoinDate,
                             dtEmployee.Rows[i]["professionalSituation"].ToString(), dtEmployee.Rows[i]["numberProfessionalSituation"].ToString(),
-                            card, dtEmployee.Rows[i]["workCity"].ToString(), qrcode, dtEmployee.Rows[i]["username"].ToString(), dtEmployee.Rows[i]["password"].ToString(),
+                            card, dtEmployee.Rows[i]["workCity"].ToString(), qrcode, dtEmployee.Rows[i]["username"].ToString(), "",
                             dtEmployee.Rows[i]["companyName"].ToString(), dtEmployee.Rows[i]["insuranceType"].ToString(), dtEmployee.Rows[i]["insuranceCompany"].ToString(),
                             dtEmployee.Rows[i]["insurancePolicy"].ToString(), insuranceStartDate, insuranceEndDate, dtEmployee.Rows[i]["aptitudeExam"].ToString(),
                             aptitudeExamDate, aptitudeExamExpirationDate, exitDate);
