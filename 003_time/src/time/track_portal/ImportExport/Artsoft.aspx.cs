@@ -385,9 +385,9 @@ namespace time.track_portal.ImportExport
                 // creation fails.
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", stringMessagePt, stringMessageEn, stringMessageFr, stringMessageEs, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                // The timestamp has minute resolution. Two exports in the same minute with the
-                // same type share a name, and File.CreateText overwrites the earlier file.
-                string FileName = "Artsoft_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // The timestamp has minute resolution, and a unique suffix gives two exports in the
+                // same minute with the same type their own files.
+                string FileName = "Artsoft_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 // Type 0 (all) gets no prefix. The extra-hours label has its spaces removed, but
                 // the absences label is used as it stands.
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))
