@@ -438,9 +438,9 @@ namespace time.track_portal.ImportExport
                 TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
 
-                // The name is stamped only to the minute. File.CreateText overwrites an existing
-                // file, so two exports of the same type within one minute share a single file.
-                string fileName = "GRHEVP_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".ASC";
+                // The name is stamped to the minute, with a unique suffix so two exports of the
+                // same type within one minute get their own files.
+                string fileName = "GRHEVP_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".ASC";
 
                 // Case 0 ("all") adds no prefix. Overtime and absence files get a localized
                 // prefix, with spaces removed from the overtime one.
