@@ -267,7 +267,7 @@ namespace time.track_portal.ImportExport
             {
                 string ficheiro = string.Empty;
                 // Formatar nome do ficheiro
-                ficheiro = "META4" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".xls";
+                ficheiro = "META4" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".xls";
                 string filename = Path.Combine(TimeTrackLogic.DownloadsPath, ficheiro);
                 time.track.logic.Utils.EnsureDirectoryExists(filename);
                 // Code page 1252 is fixed, so characters outside that set cannot be written as
