@@ -184,9 +184,9 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                // The timestamp goes down to the minute, so two files created in the same minute
-                // share a name.
-                var fileName = "GIAF" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // The timestamp goes down to the minute, and a unique suffix keeps two files
+                // created in the same minute apart.
+                var fileName = "GIAF" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 var savePath = Path.Combine(TimeTrackLogic.DownloadsPath, fileName);
                 var temp = new GIAF(TimeTrackLogic.Logic);
                 temp.GenerateFileAbsencesAndExtraHours(savePath, _finalresultForm);
