@@ -194,11 +194,12 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                string path = TimeTrackLogic.DownloadsPath;
+                string folder = Guid.NewGuid().ToString("N");
+                string path = TimeTrackLogic.DownloadsPath + folder + Path.DirectorySeparatorChar;
 
                 // try to create downloads directory            
                 try { Directory.CreateDirectory(path); } catch (Exception ex) { Shared.Log.Error("", ex); }
-                // The file name is fixed, so each export overwrites the previous file.
+                // The file name is fixed, and each export writes it to its own subfolder.
                 // DownloadsPath must already end with a separator.
                 string file_ausencias = "6_TrabalhoSuplementar.txt";
                 sap.generateFileExtraHours(path + file_ausencias, _finalresult29);
@@ -207,7 +208,7 @@ namespace time.track_portal.ImportExport
                 // whenever generation did not throw.
                 if ((info.Exists))
                 {
-                    string url = TimeTrackLogic.DownloadsUrl + info.Name;
+                    string url = TimeTrackLogic.DownloadsUrl + folder + "/" + info.Name;
                     ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + url + "','_blank');", true);
 
                 }
