@@ -152,7 +152,8 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                string path = TimeTrackLogic.DownloadsPath;
+                string folder = Guid.NewGuid().ToString("N");
+                string path = TimeTrackLogic.DownloadsPath + folder + Path.DirectorySeparatorChar;
 
                 try
                 {
@@ -172,7 +173,7 @@ namespace time.track_portal.ImportExport
 
                 string nameFileIDs = "9_IDs.txt";
                 // Path and file name are joined by plain concatenation, so DownloadsPath must end
-                // with a separator. A fixed name means each export overwrites the last one.
+                // with a separator. Each export writes the fixed name in its own subfolder.
                 sap.generateFileIDs(path + nameFileIDs, _finalresult32);
 
                 // Open file automatically
@@ -181,7 +182,7 @@ namespace time.track_portal.ImportExport
                 // is shown either way.
                 if (file.Exists)
                 {
-                    string url = TimeTrackLogic.DownloadsUrl + file.Name;
+                    string url = TimeTrackLogic.DownloadsUrl + folder + "/" + file.Name;
 
                     ScriptManager.RegisterStartupScript(
                         this,
