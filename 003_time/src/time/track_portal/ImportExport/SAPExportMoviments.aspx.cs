@@ -164,7 +164,8 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                string path = TimeTrackLogic.DownloadsPath;
+                string folder = Guid.NewGuid().ToString("N");
+                string path = TimeTrackLogic.DownloadsPath + folder + Path.DirectorySeparatorChar;
 
                 try
                 {
@@ -182,7 +183,7 @@ namespace time.track_portal.ImportExport
                 */
                 string nameFileMoviments = "8_marcacoes.txt";
                 // DownloadsPath must end with a separator because the name is appended directly.
-                // The fixed name is overwritten on every export.
+                // Each export writes the fixed name in its own subfolder.
                 sap.generateFileMoviments(path + nameFileMoviments, _finalresult31);
 
                 // Open file automatically
@@ -191,7 +192,7 @@ namespace time.track_portal.ImportExport
                 // not depend on that.
                 if (file.Exists)
                 {
-                    string url = TimeTrackLogic.DownloadsUrl + file.Name;
+                    string url = TimeTrackLogic.DownloadsUrl + folder + "/" + file.Name;
 
                     ScriptManager.RegisterStartupScript(
                         this,
