@@ -157,7 +157,8 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                string path = TimeTrackLogic.DownloadsPath;
+                string folder = Guid.NewGuid().ToString("N");
+                string path = TimeTrackLogic.DownloadsPath + folder + Path.DirectorySeparatorChar;
 
                 try
                 {
@@ -175,14 +176,14 @@ namespace time.track_portal.ImportExport
                 */
                 string nameFileNightWork= "7_TrabalhoNocturno.txt";
                 // Concatenation requires DownloadsPath to end with a separator; the fixed name
-                // replaces the previous export.
+                // goes in the export's own subfolder.
                 sap.generateFileNightWork(path + nameFileNightWork, _finalresult30);
 
                 // Open file automatically
                 FileInfo file = new FileInfo(path + nameFileNightWork);
                 if (file.Exists)
                 {
-                    string url = TimeTrackLogic.DownloadsUrl + file.Name;
+                    string url = TimeTrackLogic.DownloadsUrl + folder + "/" + file.Name;
 
                     ScriptManager.RegisterStartupScript(
                         this,
