@@ -155,7 +155,8 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                string path = TimeTrackLogic.DownloadsPath;
+                string folder = Guid.NewGuid().ToString("N");
+                string path = TimeTrackLogic.DownloadsPath + folder + Path.DirectorySeparatorChar;
 
                 try
                 {
@@ -171,15 +172,15 @@ namespace time.track_portal.ImportExport
                 *  Files writed in the path
                 */
                 string nameWPresences = "4_presencas.txt";
-                // DownloadsPath needs a trailing separator; each export overwrites the same fixed
-                // name.
+                // DownloadsPath needs a trailing separator; each export writes the fixed name in
+                // its own subfolder.
                 sap.generateFilePresences(path + nameWPresences, _finalresult27);
 
                 // Open file automatically
                 FileInfo file = new FileInfo(path + nameWPresences);
                 if (file.Exists)
                 {
-                    string url = TimeTrackLogic.DownloadsUrl + file.Name;
+                    string url = TimeTrackLogic.DownloadsUrl + folder + "/" + file.Name;
 
                     ScriptManager.RegisterStartupScript(
                         this,
