@@ -311,15 +311,17 @@ namespace time.track.tests
             Assert.Equal(new[] { "Sales north", "Stock" }, names);
         }
 
-        // Behind the exportation check: the nine SAP exports write their file as TimeTrack's DownloadsPath + its name and open
-        // DownloadsUrl + that name (TimeTrack made over the site's web root, as the pages have it); the link opens the file.
+        // Behind the exportation check: the nine SAP exports write their file as TimeTrack's DownloadsPath + a folder of the export's own + its name
+        // and open DownloadsUrl + that folder + that name (TimeTrack made over the site's web root, as the pages have it); the link opens the file.
         [Fact]
         public void SapExportLinkOpensTheFileItWrote()
         {
             var (sap, _, employee) = SapEmployee();
-            string path = new TimeLogic.TimeTrack(Portal.Web + "/", "1.0", "", false).DownloadsPath;
+            string folder = Guid.NewGuid().ToString("N");
+            string path = new TimeLogic.TimeTrack(Portal.Web + "/", "1.0", "", false).DownloadsPath + folder + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(path);
             sap.generateFileIDs(path + "9_IDs.txt", sap.getIDs(employee.IdEmployees.ToString()));
-            Assert.Equal(employee.RhEmployeeNumber + ";7070;" + employee.Name, new System.Net.Http.HttpClient().GetStringAsync(Portal.Url + "Content/Public/Downloads/9_IDs.txt").Result.Trim());
+            Assert.Equal(employee.RhEmployeeNumber + ";7070;" + employee.Name, new System.Net.Http.HttpClient().GetStringAsync(Portal.Url + "Content/Public/Downloads/" + folder + "/9_IDs.txt").Result.Trim());
         }
 
         // Behind the exportation check: GIAF exports the approved absences and the extra hours that have a code, one line each.
