@@ -332,7 +332,7 @@ namespace time.track_portal.ImportExport
                                     // minutes. Example: 8:00 against 8:00 gives "1"/"1", while
                                     // 4:30 gives "0"/"270". Only the hour and minute components of
                                     // each side are compared.
-                                    if (minworkHours.Hour == ts.Hours && minworkHours.Minute == ts.Minutes)
+                                    if (minworkHours.Hour == (int)ts.TotalHours && minworkHours.Minute == ts.Minutes)
                                     {
                                         tipoUnidade = "1";
                                         valor = "1";
