@@ -374,7 +374,7 @@ namespace time.track_portal.ImportExport
                                     .EmployeeHasSchedule)
                                 {
                                     DateTime minWorkTime = schedulesPeriod[Convert.ToDateTime(dtAbsences.Rows[i]["startDate"]).Date].MinWorkHours;
-                                    if (minWorkTime.Hour == t.Hours &&
+                                    if (minWorkTime.Hour == (int)t.TotalHours &&
                                         minWorkTime.Minute == t.Minutes)
                                     {
                                         daysType = "1";
@@ -385,7 +385,7 @@ namespace time.track_portal.ImportExport
                                     {
                                         daysType = "0";
                                         hours = ((int) t.TotalMinutes).ToString();
-                                        nrUnidFmt = string.Format("{0}h {1}m", t.Hours, t.Minutes);
+                                        nrUnidFmt = string.Format("{0}h {1}m", (int)t.TotalHours, t.Minutes);
                                     }
                                 }
 
