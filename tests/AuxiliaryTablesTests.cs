@@ -465,20 +465,26 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>The logo is kept under a name of its own: an employee's photo of the uploaded file's name, in the same pictures folder, stays.</summary>
         [Fact]
         public void ConfigurationKeepsTheUploadedCompanyLogo()
         {
             string name = "logo" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".png";
+            string photo = Path.Combine(Directory.CreateDirectory(Path.Combine(Portal.Web, "Content", "Public", "Images", "Pictures")).FullName, name);
+            byte[] photoBytes = Utils.Bitmap2Bytes(new System.Drawing.Bitmap(5, 5));
+            File.WriteAllBytes(photo, photoBytes);
             using (var browser = Admin())
             {
                 browser.Get("Configuration.aspx").PostFile("UploadControl", name, Utils.Bitmap2Bytes(new System.Drawing.Bitmap(30, 10)));
-                Assert.Contains("Pictures/" + name, browser.Post(("ASPxSpinEditMinTimeForExtraHours", "15"), ("ButtonSave", "Save")).Html);
-                Assert.Contains("Data saved successfully", browser.Html);
-                Assert.Contains("Pictures/" + name, browser.Get("Configuration.aspx").Html);
+                string saved = browser.Post(("ASPxSpinEditMinTimeForExtraHours", "15"), ("ButtonSave", "Save")).Html;
+                Assert.Contains("Data saved successfully", saved);
+                var settings = Portal.NewLogic().Parameters.ParametersDto;
+                Assert.NotEqual(name, settings.CompanyLogo);
+                Assert.Contains("Pictures/" + settings.CompanyLogo, saved);
+                Assert.Contains("Pictures/" + settings.CompanyLogo, browser.Get("Configuration.aspx").Html);
+                Assert.Equal(30, settings.CompanyLogoImage.Width);
             }
-            var settings = Portal.NewLogic().Parameters.ParametersDto;
-            Assert.Equal(name, settings.CompanyLogo);
-            Assert.Equal(30, settings.CompanyLogoImage.Width);
+            Assert.Equal(photoBytes, File.ReadAllBytes(photo));
         }
 
         [Fact]
