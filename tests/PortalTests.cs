@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using time.track.logic;
@@ -86,6 +87,65 @@ namespace time.track.tests
                 Assert.Contains("Password changed successfully", browser.Html);
             }
             Assert.NotNull(logic.Database.GetUserDto(null, user.Username, "New2pass"));
+        }
+
+        /// <summary>The tags of the control in the head of the popups' master: the description on the first GET, all of them again after a postback.</summary>
+        [Fact]
+        public void SeoMetaWritesTheDescriptionAndKeepsTheTagsOnPostback()
+        {
+            using (var browser = Admin().Get("time/track_portal/EmployeesDataAssignment/PanelParameters.aspx"))
+            {
+                Assert.Contains("<meta name=\"description\" content=\"PanelParameters - Time and attendance management portal.\" />", browser.Html);
+                browser.Post(("ASPxCheckBoxDifferentConfigs", "on"));
+                Assert.Contains("<meta name=\"viewport\"", browser.Html);
+                Assert.Contains("<link rel=\"icon\" href=\"/favicon.ico\"", browser.Html);
+            }
+        }
+
+        /// <summary>Role A is edited while role B is opened in another tab of the same session (a request whose answer is not the form posted).</summary>
+        [Fact]
+        public void ProfileDetailsSavesTheTickedFunctionsOfItsOwnRole()
+        {
+            var logic = Portal.NewLogic();
+            var functions = logic.AuxiliarTables.Functions;
+            RoleDto role(FunctionDto function)
+            {
+                var dto = new RoleDto { Name = "Prof " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+                logic.Database.AddRoleDto(dto);
+                logic.Database.AddFunctionRoleDto(new FunctionRoleDto { IdFunctions = function.IdFunctions, IdRoles = dto.IdRoles });
+                return dto;
+            }
+            RoleDto first = role(functions[0]), second = role(functions[1]);
+            using (var browser = Admin().Get("Users/ProfileDetails.aspx?idRoles=" + first.IdRoles))
+            {
+                string other = Regex.Match(browser.Html, "name=\"[^\"]*ASPxTreeView1\" value=\"(\\d+)\"/>").Groups[1].Value;
+                browser.PostJson("Users/ProfileDetails.aspx?idRoles=" + second.IdRoles, "{}");
+                browser.Post(("ASPxTreeView1", other), ("ButtonAdd", "Save"));
+                Assert.Contains("Permission successfully updated", browser.Html);
+            }
+            var links = logic.Database.GetAllFunctionRoleDto().Where(f => f.IdRoles == first.IdRoles).ToList();
+            Assert.NotEqual(functions[0].IdFunctions, Assert.Single(links).IdFunctions);
+        }
+
+        /// <summary>A database that exists but holds no portal tables: the setup fails and the database setting stays as it was.</summary>
+        [Fact]
+        public void FormDatabaseKeepsTheSettingWhenTheSetupFails()
+        {
+            string file = Path.Combine(Portal.Web, "AppDatabase.txt"), setting = File.ReadAllText(file);
+            try
+            {
+                using (var browser = new WebSession().Get("Common/FormDatabase.aspx"))
+                {
+                    browser.Post(("ASPxTextBoxServer", "127.0.0.1," + (Environment.GetEnvironmentVariable("PGPORT") ?? "5433")), ("ASPxTextBoxLogin", "postgres"),
+                        ("ASPxTextBoxPassword", "postgres"), ("ASPxTextBoxDatabase", "postgres"), ("ButtonOk", "Enter"));
+                    Assert.Contains("Erro ao configurar a base de dados!", browser.Html);
+                }
+                Assert.Equal(setting, File.ReadAllText(file));
+            }
+            finally
+            {
+                File.WriteAllText(file, setting);
+            }
         }
 
         [Fact]
