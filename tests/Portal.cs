@@ -112,7 +112,12 @@ namespace time.track.tests
     /// <summary>A browser's session: the cookies, and the last page's hidden fields posted back with its form.</summary>
     public class WebSession : IDisposable
     {
-        private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Portal.Url) };
+        private readonly HttpClient client;
+        public WebSession() : this(new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Portal.Url) }) { }
+        private WebSession(HttpClient client) => this.client = client;
+
+        /// <summary>Another tab of this browser: the same cookies and session, a page of its own.</summary>
+        public WebSession NewTab() => new WebSession(client);
         public string Html { get; private set; }
         public Uri Address { get; private set; }
 

@@ -102,7 +102,7 @@ namespace time.track.tests
             }
         }
 
-        /// <summary>Role A is edited while role B is opened in another tab of the same session (a request whose answer is not the form posted).</summary>
+        /// <summary>One role is edited while another role is opened in a second tab of the same session.</summary>
         [Fact]
         public void ProfileDetailsSavesTheTickedFunctionsOfItsOwnRole()
         {
@@ -119,7 +119,7 @@ namespace time.track.tests
             using (var browser = Admin().Get("Users/ProfileDetails.aspx?idRoles=" + first.IdRoles))
             {
                 string other = Regex.Match(browser.Html, "name=\"[^\"]*ASPxTreeView1\" value=\"(\\d+)\"/>").Groups[1].Value;
-                browser.PostJson("Users/ProfileDetails.aspx?idRoles=" + second.IdRoles, "{}");
+                browser.NewTab().Get("Users/ProfileDetails.aspx?idRoles=" + second.IdRoles);
                 browser.Post(("ASPxTreeView1", other), ("ButtonAdd", "Save"));
                 Assert.Contains("Permission successfully updated", browser.Html);
             }
@@ -145,6 +145,19 @@ namespace time.track.tests
             finally
             {
                 File.WriteAllText(file, setting);
+            }
+        }
+
+        /// <summary>A report opened first keeps its own table in the session; the password change still checks only the old password.</summary>
+        [Fact]
+        public void EditAcountChangesThePasswordAfterAReportWasOpened()
+        {
+            var logic = Portal.NewLogic();
+            var user = Portal.NewUser(logic, Oids.idEmployee, "old1");
+            using (var browser = new WebSession().LogIn(user.Username, "old1").Get("EmployeeDayResume.aspx"))
+            {
+                browser.Get("Common/EditAcount.aspx").Post(("txtOldPass", "old1"), ("txtNewPassword1", "New2pass"), ("txtNewPassword2", "New2pass"), ("ASPxButtonSave", "Save"));
+                Assert.Contains("Password changed successfully", browser.Html);
             }
         }
 
