@@ -153,7 +153,7 @@ namespace time.track.tests
         public void EditAcountChangesThePasswordAfterAReportWasOpened()
         {
             var logic = Portal.NewLogic();
-            var user = Portal.NewUser(logic, Oids.idEmployee, "old1");
+            var user = Portal.NewUser(logic, Portal.NewEmployee(logic).IdEmployees, "old1");
             using (var browser = new WebSession().LogIn(user.Username, "old1").Get("EmployeeDayResume.aspx"))
             {
                 browser.Get("Common/EditAcount.aspx").Post(("txtOldPass", "old1"), ("txtNewPassword1", "New2pass"), ("txtNewPassword2", "New2pass"), ("ASPxButtonSave", "Save"));
