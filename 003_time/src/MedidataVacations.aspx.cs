@@ -216,9 +216,9 @@ public partial class MedidataVacations : BasePageExtended
         StreamWriter file = null;
         try
         {
-            // The timestamp goes to the minute, so two exports in the same minute overwrite each
-            // other's file.
-            string txtFileName = $"MEDIDATA_{DateTime.Now.ToString("yyyy-MM-dd_HH-mm")}.txt";
+            // The timestamp goes to the minute, and a unique suffix gives two exports in the same
+            // minute their own files.
+            string txtFileName = $"MEDIDATA_{DateTime.Now.ToString("yyyy-MM-dd_HH-mm")}_{Guid.NewGuid():N}.txt";
             Log.Debug($"FileName: {txtFileName}");
 
             string fileName = Path.Combine(TimeTrackLogic.DownloadsPath, txtFileName);
