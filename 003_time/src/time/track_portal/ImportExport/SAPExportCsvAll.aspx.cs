@@ -171,9 +171,9 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                // The name has minute precision, so two exports in the same minute write to the
-                // same file.
-                string fileName = $"SAP_{DateTime.Now.ToString("yyyyMMdd_HHmm")}.csv";
+                // The name has minute precision, and a unique suffix gives two exports in the same
+                // minute their own files.
+                string fileName = $"SAP_{DateTime.Now.ToString("yyyyMMdd_HHmm")}_{Guid.NewGuid():N}.csv";
 
                 // Caminho para salvar o arquivo
                 string filePath = Path.Combine(TimeTrackLogic.DownloadsPath, fileName);
