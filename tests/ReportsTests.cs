@@ -348,6 +348,24 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ReportSGACustomExcelListsEachVacationDayWithoutPunches()
+        {
+            var logic = Portal.NewLogic();
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "SGA V5", Number = 4245, RhEmployeeNumber = "4245", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            var day = new DateTime(2026, 3, 3);
+            foreach (var date in new[] { day, day.AddDays(1) })
+                logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = date, StartOfDay = date, EndOfDay = date.AddDays(1).AddSeconds(-1) });
+            logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee.IdEmployees, StartDate = day, EndDate = day.AddDays(1), DateOfProccess = day, NumberDays = 2, Approved = true });
+            using (var browser = Open("ReportSGACustomExcel.aspx"))
+            {
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonGenerate", "OK"));
+                // Both vacation days are rows with no punches, FR and FÉRIAS marked.
+                Assert.Equal(2, Regex.Matches(browser.Html, "SGA V5</td><td>[^<]*</td><td>0[34]/03/2026</td><td></td><td></td><td></td><td>S</td><td>S</td>").Count);
+            }
+        }
+
+        [Fact]
         public void ReportAccessEmployeeDetailsListsTheChosenEmployee()
         {
             var logic = Portal.NewLogic();
