@@ -636,6 +636,21 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void DayResumesGeneratedAgainWithoutEmployeesShowNoEarlierReport()
+        {
+            EmployeeDto employee = DayResumeEmployee(Portal.NewLogic(), (May4, 0, 0.25, false));
+            foreach (var page in new[] { "EmployeeDayResumeLate.aspx", "EmployeeDayResumeMovements.aspx" })
+                using (var browser = Open(page))
+                {
+                    Assert.Contains("9511 - " + employee.Name, browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-05-01"), ("ASPxDateEdit2", "2026-05-31"), ("ASPxButtonReport", "See report")).Html);
+                    // Generated again with no employee ticked: the warning, and no report of the first run.
+                    browser.Post(("TreeDeps$sel", null), ("ASPxButtonReport", "See report"));
+                    Assert.Contains("You must select at least one employee", browser.Html);
+                    Assert.DoesNotContain("9511 - " + employee.Name, browser.Html);
+                }
+        }
+
+        [Fact]
         public void MovementsAndZonesDayResumesShowTheClockTimesAndTheirZones()
         {
             Logic logic = Portal.NewLogic();
