@@ -511,6 +511,22 @@ namespace time.track.tests
         }
 
         [Fact]
+        public void ExtraHoursNightReportIsBuiltForAPeriodWithoutRecords()
+        {
+            Logic logic = Portal.NewLogic();
+            logic.EmployeeDetails = new EmployeeDetailsDto { User = new UserDto { Username = "admin" } };
+            var employees = new System.Data.DataTable();
+            employees.Columns.Add("idEmployee");
+            employees.Columns.Add("name");
+            employees.Rows.Add(Guid.NewGuid().ToString(), "Night N1");
+            var records = new System.Data.DataTable();
+            records.Columns.Add("idEmployee");
+            var report = new XtraReportExtraHoursNight(logic);
+            report.addData(employees, records, new DateTime(2026, 5, 1), new DateTime(2026, 5, 31), "Company", "", false);
+            Assert.Contains("Night N1", report.ExportToHtmlString());
+        }
+
+        [Fact]
         public void DayResumeWithoutScheduleRowsTheClockedDaysFromTheMovements()
         {
             var logic = Portal.NewLogic();
