@@ -98,11 +98,12 @@ public partial class EmployeeDayResumeExtraHours : BasePageExtended
             {
                 List<Guid> listIdsEmployees = SelectionTree.GetSelectedEmployees();
 
-                // With no employee selected the method returns early; GenerateReport then runs on
-                // whatever tables remain and usually shows the no-data alert as well.
+                // With no employee selected the table is cleared and the method returns early, so
+                // GenerateReport, which still runs afterwards, shows no earlier report.
                 if (listIdsEmployees.Count == 0)
                 {
                     ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    resultResumeExtraHours = null;
                     return;
                 }
 
@@ -142,6 +143,7 @@ public partial class EmployeeDayResumeExtraHours : BasePageExtended
         catch (Exception ex)
         {
             Shared.Log.Error("", ex);
+            resultResumeExtraHours = null;
         }
 
     }
