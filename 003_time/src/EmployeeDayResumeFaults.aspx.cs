@@ -134,11 +134,12 @@ public partial class EmployeeDayResumeFaults : BasePageExtended
             {
                 List<Guid> listIdsEmployees = SelectionTree.GetSelectedEmployees();
 
-                // With no employee selected the method returns early; GenerateReport then runs on
-                // whatever tables remain.
+                // With no employee selected the table is cleared and the method returns early, so
+                // GenerateReport, which still runs afterwards, shows no earlier report.
                 if (listIdsEmployees.Count == 0)
                 {
                     ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    result = null;
                     return;
                 }
 
@@ -181,6 +182,7 @@ public partial class EmployeeDayResumeFaults : BasePageExtended
         catch (Exception ex)
         {
             Shared.Log.Error("", ex);
+            result = null;
         }
 
     }
