@@ -122,11 +122,12 @@ public partial class EmployeeDayResumeWithZones : BasePageExtended
             else
             {
                 var employeesSelectecList = SelectionTree.GetSelectedEmployees();
-                // An empty selection warns and returns, leaving result as it was before
-                // GenerateReport runs.
+                // An empty selection warns, clears result and returns, so GenerateReport shows no
+                // earlier report.
                 if (employeesSelectecList.Count == 0)
                 {
                     ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, ALERT_WARNING);
+                    result = null;
                     return;
                 }
                 foreach (var emp in employeesSelectecList)
@@ -166,6 +167,7 @@ public partial class EmployeeDayResumeWithZones : BasePageExtended
         catch (Exception e)
         {
             Shared.Log.Error("", e);
+            result = null;
         }
 
     }
