@@ -654,8 +654,8 @@ namespace time.track.tests
         [Fact]
         public void DayResumesGeneratedAgainWithoutEmployeesShowNoEarlierReport()
         {
-            EmployeeDto employee = DayResumeEmployee(Portal.NewLogic(), (May4, 0, 0.25, false));
-            foreach (var page in new[] { "EmployeeDayResumeLate.aspx", "EmployeeDayResumeMovements.aspx" })
+            EmployeeDto employee = DayResumeEmployee(Portal.NewLogic(), (May4, 0.5, 0.25, true));
+            foreach (var page in new[] { "EmployeeDayResumeLate.aspx", "EmployeeDayResumeMovements.aspx", "EmployeeDayResumeExtraHours.aspx", "EmployeeDayResumeFaults.aspx", "EmployeeDayResumeWithZones.aspx" })
                 using (var browser = Open(page))
                 {
                     Assert.Contains("9511 - " + employee.Name, browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-05-01"), ("ASPxDateEdit2", "2026-05-31"), ("ASPxButtonReport", "See report")).Html);
