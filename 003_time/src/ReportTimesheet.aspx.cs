@@ -84,6 +84,7 @@ public partial class ReportTimeSheet : BasePageExtended
                 if (selectedEmployeesList.Count == 0)
                 {
                     ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    result = null;
                     return;
                 }
                 foreach (var item in selectedEmployeesList)
@@ -107,16 +108,16 @@ public partial class ReportTimeSheet : BasePageExtended
         }
         catch (Exception ex)
         {
-            // On failure the previous result is kept, so GenerateReport may show data from an
-            // earlier run.
+            // On failure the result is cleared, so GenerateReport shows no data from an earlier
+            // run.
             time.track.utils.Shared.Log.Error("", ex);
+            result = null;
         }
     }
 
     private void GenerateReport()
     {
-        // This also covers the early return for an empty selection, which leaves the previous
-        // result unchanged.
+        // This also covers the early return for an empty selection, which clears the result.
         if (result == null || result.Rows.Count == 0)
         {
             ASPxWebDocumentViewer1.Visible = false;
