@@ -385,6 +385,15 @@ namespace time.track.portal.TimeTrackClock.Schedules
 
         protected void ButtonSave_Click(object sender, EventArgs e)
         {
+            bool addMode = Request.QueryString["idSchedule"] == null;
+            if ((!TimeTrackLogic.Logic.FunctionExists(idFunctionstimetrackPortalSchedulesCreate) && addMode)
+                || (!TimeTrackLogic.Logic.FunctionExists(idFunctionstimetrackPortalSchedulesUpdate) && !addMode))
+            {
+                ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning",
+                    TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+                return;
+            }
+
             if (string.IsNullOrEmpty(ASPxTextBoxName.Text))
             {
                 ShowAlertBox(time.track.resources.Resources.Localization.Resx.PleaseEnterTheNameOfThePlanTime, "Error","");
@@ -393,7 +402,6 @@ namespace time.track.portal.TimeTrackClock.Schedules
 
             if (ValidateFields())
             {
-                bool addMode = Request.QueryString["idSchedule"] == null;
                 // In edit mode the schedule is looked up in the user's cached ScheduleList, so
                 // only schedules visible to this user can be edited. Guid.Parse runs again here,
                 // on the same query string Page_Load already validated with TryParse.
