@@ -37,7 +37,7 @@ public partial class PanelAddMonthScale : BasePageExtended
                 AddViewPageAudit("MonthlyPlan");
 
                 // IdProfile "-1" means create, any other value means edit. Each mode needs its own
-                // function right, checked only on the first request.
+                // function right, checked again on save.
                 if ((!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalScalesCreate) && IdProfile == "-1")
                     || (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalScalesUpdate) && IdProfile != "-1"))
                 {
@@ -115,6 +115,13 @@ public partial class PanelAddMonthScale : BasePageExtended
 
     protected void ButtonAdd_Click(object sender, EventArgs e)
     {
+        if ((!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalScalesCreate) && IdProfile == "-1")
+            || (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalScalesUpdate) && IdProfile != "-1"))
+        {
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
+
         // Only an empty name is rejected. Whitespace is accepted.
         if (ASPxTextBox1.Text.CompareTo(string.Empty) == 0)
         {
