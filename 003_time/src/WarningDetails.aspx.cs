@@ -145,6 +145,12 @@ public partial class WarningDetails : BasePageExtended
 
     protected void ButtonAddNewWarning_Click(object sender, EventArgs e)
     {
+        bool newWarning = Request.QueryString["idWarning"] == null;
+        if ((!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalWarningsCreate) && newWarning) || (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalWarningsUpdate) && !newWarning))
+        {
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
         if (ASPxTextBoxTitle.Text.CompareTo(string.Empty) == 0)
         {
             ShowAlertBox(time.track.resources.Resources.Localization.Resx.PleaseEnterATitleInTheNotice, "Info");
@@ -163,7 +169,6 @@ public partial class WarningDetails : BasePageExtended
             return;
         }
         
-        bool newWarning = Request.QueryString["idWarning"] == null;
         Guid idWarning = SharedUtils.GetGuid(Request.QueryString["idWarning"]);
         WarningDto warningDto = newWarning ? new WarningDto() : TimeTrackLogic.Logic.Database.GetWarningDto(idWarning);
         warningDto.Title = ASPxTextBoxTitle.Text.Replace("\"", "").Replace("'", "");
