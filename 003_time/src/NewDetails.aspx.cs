@@ -92,6 +92,13 @@ public partial class NewDetails : BasePageExtended
 
     protected void ButtonAdd_Click(object sender, EventArgs e)
     {
+        bool isNew = Request.QueryString["idNews"] == null;
+        if ((!Logic.FunctionExists(Oids.idFunctionstimetrackPortalNewsCreate) && isNew) || (!Logic.FunctionExists(Oids.idFunctionstimetrackPortalNewsUpdate) && !isNew))
+        {
+            ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
+
         if (ASPxTextBoxName.Text.CompareTo(string.Empty) == 0)
         {
             ShowAlertBox(time.track.resources.Resources.Localization.Resx.PleaseFillOutTheFieldOfAssignmentName, "Warning");
@@ -104,7 +111,6 @@ public partial class NewDetails : BasePageExtended
             return;
         }
 
-        bool isNew = Request.QueryString["idNews"] == null;
         Guid idNews = SharedUtils.GetGuid(Request.QueryString["idNews"]);
 
         NewDto newDto = isNew ? new NewDto() : TimeTrackLogic.Logic.Database.GetNewDto(idNews);
