@@ -42,6 +42,28 @@ namespace time.track.tests
             }
         }
 
+        // A user with the create function but not the update one is warned on opening a plan, and the save posted back after it changes nothing.
+        [Fact]
+        public void ScheduleDetailsSaveChangesNoPlanWithoutTheUpdateFunction()
+        {
+            var logic = Portal.NewLogic();
+            var repository = logic.Database.GenericRepository;
+            var plan = new ScheduleDto { Name = "Plan P5 kept", Abbreviation = "PK", AvailableToAllDepartments = true, Enabled = true };
+            logic.Database.AddScheduleDto(plan);
+            Guid role = Guid.NewGuid();
+            repository.Execute("INSERT INTO Roles (IdRoles, Name, OnlyIsDataBool) VALUES (@role, 'Create only P5', @own)", new { role, own = false });
+            repository.Execute("INSERT INTO FunctionsRoles (IdFunctionsRoles, IdFunctions, IdRoles) VALUES (@id, @function, @role)", new { id = Guid.NewGuid(), function = Oids.idFunctionstimetrackPortalSchedulesCreate, role });
+            var user = new UserDto { Username = "u" + Guid.NewGuid().ToString("N").Substring(0, 12), Password = SharedUtils.GetMd5Hash("pw5"), IdEmployees = NewEmployee(logic).IdEmployees };
+            repository.Insert(user);
+            repository.Execute("INSERT INTO UsersRoles (IdUsersRoles, IdUsers, IdRoles) VALUES (@id, @user, @role)", new { id = Guid.NewGuid(), user = user.IdUsers, role });
+            using (var browser = new WebSession().LogIn(user.Username, "pw5").Get("Schedules/ScheduleDetails.aspx").Get("Schedules/ScheduleDetails.aspx?idSchedule=" + plan.IdSchedules))
+            {
+                Assert.Contains("You are not allowed to access this page", browser.Html);
+                browser.Post(("ASPxTextBoxName", "Plan P5 changed"), ("ASPxTextBoxAbrev", "PC"), ("ASPxTimeEditEntryHour", "08:00"), ("ASPxTimeEditExitHour", "17:00"), ("ButtonSave", "Save"));
+            }
+            Assert.Equal("Plan P5 kept", Portal.NewLogic().Database.GetAllScheduleDto().Single(s => s.IdSchedules == plan.IdSchedules).Name);
+        }
+
         // Behind the sequential scales check: ScheduleSequenceDetails saves a sequence and its days in order, ScheduleSequenceList lists and deletes it.
         [Fact]
         public void ScheduleSequenceIsSavedWithItsDaysInOrder()
