@@ -105,8 +105,8 @@ namespace time.track
             // Running vertical offset, in report units, inside the single Detail band. It is never
             // reset between employees, so all sheets are stacked in one band and split only by the
             // page breaks. For example, a section whose header table is 50 high and data table is
-            // 75 high, starting at 100, leaves hi at 100 + 50 + 75 + 20 = 245.
-            float hi = 0;
+            // 75 high, starting at 100, leaves offset at 100 + 50 + 75 + 20 = 245.
+            float offset = 0;
 
             // The section loops below scan all tables only to find index i. A DataSet with fewer
             // tables than employees yields nothing for the employees past its end.
@@ -118,7 +118,7 @@ namespace time.track
                 {
 
                     // The section is skipped when the table has no rows, so no empty heading is
-                    // printed and hi stays unchanged.
+                    // printed and offset stays unchanged.
                     if (a == i && _dsGeneralData.Tables[a].Rows.Count != 0)
                     {
 
@@ -134,7 +134,7 @@ namespace time.track
                         XRTable table2 = new XRTable
                         {
                             WidthF = 1000, TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft,
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi)
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset)
                         };
                         XRTableRow row1 = new XRTableRow
                         {
@@ -223,7 +223,7 @@ namespace time.track
 
                         // The offset advances by the height of the inner list plus a 20-unit gap,
                         // whatever the photo's height.
-                        hi = table1.HeightF + hi + 20;
+                        offset = table1.HeightF + offset + 20;
                         Detail.Controls.AddRange(new XRControl[] { table2});
 
 
@@ -244,7 +244,7 @@ namespace time.track
                         XRTable table1 = new XRTable
                         {
                             WidthF = 800, TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft,
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi)
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset)
                         };
                         XRTableRow row1 = new XRTableRow
                         {
@@ -291,7 +291,7 @@ namespace time.track
 
                         // Each section leaves a 20-unit gap below itself before the next one
                         // starts.
-                        hi = table1.HeightF + hi + 20;
+                        offset = table1.HeightF + offset + 20;
                         Detail.Controls.AddRange(new XRControl[] { table1 });
                     }
 
@@ -362,8 +362,8 @@ namespace time.track
                         // The location is set after the rows are added, at the current offset. The
                         // offset then moves down by the header's height with no gap, so the data
                         // table sits flush below the captions.
-                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, hi);
-                        hi = hi + table1.HeightF;
+                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, offset);
+                        offset = offset + table1.HeightF;
 
 
 
@@ -371,7 +371,7 @@ namespace time.track
 
                         XRTable table2 = new XRTable
                         {
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi),WidthF = 800
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset),WidthF = 800
                         };
 
 
@@ -403,7 +403,7 @@ namespace time.track
 
                         // The 20-unit gap is added only after the data table, not between the
                         // caption and the data.
-                        hi = hi + table2.HeightF + 20;
+                        offset = offset + table2.HeightF + 20;
 
                         Detail.Controls.AddRange(new XRControl[] { table2 });
 
@@ -421,7 +421,7 @@ namespace time.track
                         XRTable table1 = new XRTable
                         {
                             WidthF = 800, TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft,
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi)
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset)
                         };
 
                         XRTableRow row1 = new XRTableRow
@@ -464,7 +464,7 @@ namespace time.track
 
                         table1.Name = _dsContacts.DataSetName;
 
-                        hi = table1.HeightF + hi + 20;
+                        offset = table1.HeightF + offset + 20;
                        
 
                         Detail.Controls.AddRange(new XRControl[] { table1});
@@ -485,7 +485,7 @@ namespace time.track
                         XRTable table1 = new XRTable
                         {
                             WidthF = 800, TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft,
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi)
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset)
                         };
                         XRTableRow row1 = new XRTableRow
                         {
@@ -527,7 +527,7 @@ namespace time.track
 
                         table1.Name = _dsContacts.DataSetName;
 
-                        hi = table1.HeightF + hi + 20;
+                        offset = table1.HeightF + offset + 20;
                       
                         Detail.Controls.AddRange(new XRControl[] { table1 });
 
@@ -547,7 +547,7 @@ namespace time.track
                         XRTable table1 = new XRTable
                         {
                             WidthF = 800, TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft,
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi)
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset)
                         };
                         XRTableRow row1 = new XRTableRow
                         {
@@ -592,7 +592,7 @@ namespace time.track
 
                         table1.Name = _dsContacts.DataSetName;
 
-                        hi = table1.HeightF + hi + 20;
+                        offset = table1.HeightF + offset + 20;
                         Detail.Controls.AddRange(new XRControl[] { table1 });
 
 
@@ -654,8 +654,8 @@ namespace time.track
                         table1.Rows.AddRange(new XRTableRow[] { row2 });
 
 
-                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, hi);
-                        hi = hi + table1.HeightF;
+                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, offset);
+                        offset = offset + table1.HeightF;
 
 
 
@@ -663,7 +663,7 @@ namespace time.track
 
                         XRTable table2 = new XRTable
                         {
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi),WidthF = 800
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset),WidthF = 800
                         };
 
 
@@ -691,7 +691,7 @@ namespace time.track
                             table2.Rows.AddRange(new XRTableRow[] { row3 });
                         }
 
-                        hi = hi + table2.HeightF + 20;
+                        offset = offset + table2.HeightF + 20;
 
                         Detail.Controls.AddRange(new XRControl[] { table2 });
 
@@ -750,8 +750,8 @@ namespace time.track
                         table1.Rows.AddRange(new XRTableRow[] { row2 });
 
 
-                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, hi);
-                        hi = hi + table1.HeightF;
+                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, offset);
+                        offset = offset + table1.HeightF;
 
 
 
@@ -759,7 +759,7 @@ namespace time.track
 
                         XRTable table2 = new XRTable
                         {
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi),WidthF = 800
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset),WidthF = 800
                         };
 
 
@@ -787,7 +787,7 @@ namespace time.track
                             table2.Rows.AddRange(new XRTableRow[] { row3 });
                         }
 
-                        hi = hi + table2.HeightF + 20;
+                        offset = offset + table2.HeightF + 20;
 
                         Detail.Controls.AddRange(new XRControl[] {table2});
 
@@ -841,8 +841,8 @@ namespace time.track
                         table1.Rows.AddRange(new XRTableRow[] { row2 });
 
 
-                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, hi);
-                        hi = hi + table1.HeightF;
+                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, offset);
+                        offset = offset + table1.HeightF;
 
 
 
@@ -850,7 +850,7 @@ namespace time.track
 
                         XRTable table2 = new XRTable
                         {
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi),WidthF = 800
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset),WidthF = 800
                         };
 
 
@@ -878,7 +878,7 @@ namespace time.track
                             table2.Rows.AddRange(new XRTableRow[] { row3 });
                         }
 
-                        hi = hi + table2.HeightF + 20;
+                        offset = offset + table2.HeightF + 20;
 
                         Detail.Controls.AddRange(new XRControl[] {table2});
 
@@ -938,8 +938,8 @@ namespace time.track
                         table1.Rows.AddRange(new XRTableRow[] { row2 });
 
 
-                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, hi);
-                        hi = hi + table1.HeightF;
+                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, offset);
+                        offset = offset + table1.HeightF;
 
 
 
@@ -947,7 +947,7 @@ namespace time.track
 
                         XRTable table2 = new XRTable
                         {
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi), WidthF = 800
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset), WidthF = 800
                         };
 
 
@@ -974,7 +974,7 @@ namespace time.track
                             table2.Rows.AddRange(new XRTableRow[] { row3 });
                         }
 
-                        hi = hi + table2.HeightF + 20;
+                        offset = offset + table2.HeightF + 20;
 
                         Detail.Controls.AddRange(new XRControl[] {  table2});
 
@@ -1038,8 +1038,8 @@ namespace time.track
                         table1.Rows.AddRange(new XRTableRow[] { row2 });
 
 
-                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, hi);
-                        hi = hi + table1.HeightF;
+                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, offset);
+                        offset = offset + table1.HeightF;
 
 
 
@@ -1047,7 +1047,7 @@ namespace time.track
 
                         XRTable table2 = new XRTable
                         {
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi),WidthF = 800
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset),WidthF = 800
                         };
 
 
@@ -1074,7 +1074,7 @@ namespace time.track
                             table2.Rows.AddRange(new XRTableRow[] { row3 });
                         }
 
-                        hi = hi + table2.HeightF + 20;
+                        offset = offset + table2.HeightF + 20;
 
                         Detail.Controls.AddRange(new XRControl[] { table2 });
 
@@ -1123,8 +1123,8 @@ namespace time.track
                         table1.Rows.AddRange(new XRTableRow[] { row2 });
 
 
-                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, hi);
-                        hi = hi + table1.HeightF;
+                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, offset);
+                        offset = offset + table1.HeightF;
 
 
 
@@ -1132,7 +1132,7 @@ namespace time.track
 
                         XRTable table2 = new XRTable
                         {
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi),WidthF = 800
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset),WidthF = 800
                         };
 
 
@@ -1160,7 +1160,7 @@ namespace time.track
                             table2.Rows.AddRange(new XRTableRow[] { row3 });
                         }
 
-                        hi = hi + table2.HeightF + 20;
+                        offset = offset + table2.HeightF + 20;
 
                         Detail.Controls.AddRange(new XRControl[] {  table2});
 
@@ -1218,8 +1218,8 @@ namespace time.track
                         table1.Rows.AddRange(new XRTableRow[] { row2 });
 
 
-                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, hi);
-                        hi = hi + table1.HeightF;
+                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, offset);
+                        offset = offset + table1.HeightF;
 
 
 
@@ -1227,7 +1227,7 @@ namespace time.track
 
                         XRTable table2 = new XRTable
                         {
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi),WidthF = 800
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset),WidthF = 800
                         };
 
 
@@ -1254,7 +1254,7 @@ namespace time.track
                             table2.Rows.AddRange(new XRTableRow[] { row3 });
                         }
 
-                        hi = hi + table2.HeightF + 20;
+                        offset = offset + table2.HeightF + 20;
 
                         Detail.Controls.AddRange(new XRControl[] {  table2});
 
@@ -1307,8 +1307,8 @@ namespace time.track
                         table1.Rows.AddRange(new XRTableRow[] { row2 });
 
 
-                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, hi);
-                        hi = hi + table1.HeightF;
+                        table1.LocationFloat = new DevExpress.Utils.PointFloat(0, offset);
+                        offset = offset + table1.HeightF;
 
 
 
@@ -1316,7 +1316,7 @@ namespace time.track
 
                         XRTable table2 = new XRTable
                         {
-                            LocationFloat = new DevExpress.Utils.PointFloat(0, hi),WidthF = 800
+                            LocationFloat = new DevExpress.Utils.PointFloat(0, offset),WidthF = 800
                         };
 
 
@@ -1343,7 +1343,7 @@ namespace time.track
                             table2.Rows.AddRange(new XRTableRow[] { row3 });
                         }
 
-                        hi = hi + table2.HeightF + 20;
+                        offset = offset + table2.HeightF + 20;
 
                         Detail.Controls.AddRange(new XRControl[] { table2 });
 
@@ -1353,11 +1353,9 @@ namespace time.track
 
                 // Ends this employee's sheet at the current offset, so the next employee starts on
                 // a new page.
-                BandKind temp = BandKind.Detail;
-
                 // The offset is cast to int, dropping its fractional part.
-                XRPageBreak pb = new XRPageBreak() { Location = new System.Drawing.Point(0, (int)hi) };
-                Bands[temp].Controls.Add(pb);
+                XRPageBreak pb = new XRPageBreak() { Location = new System.Drawing.Point(0, (int)offset) };
+                Bands[BandKind.Detail].Controls.Add(pb);
             }
 
 
