@@ -303,12 +303,12 @@ namespace time.track
 
                 // "Department" must match the property name on AbsenceReportViewModel, or grouping
                 // under GroupHeader1 will not work.
-                var grf = new DevExpress.XtraReports.UI.GroupField
+                var group = new DevExpress.XtraReports.UI.GroupField
                 {
                     FieldName = "Department"
                 };
 
-                GroupHeader1.GroupFields.Add(grf);
+                GroupHeader1.GroupFields.Add(group);
 
                 // The data source is set last, after the header cells and grouping are ready.
                 DataSource = reportEmployeesAbsencesList;

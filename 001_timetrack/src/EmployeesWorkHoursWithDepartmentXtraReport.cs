@@ -421,24 +421,24 @@ namespace time.track
         /// </summary>
         private void EmployeesWorkHoursWithDepartmentXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
-            var customer = GetCurrentRow() as DaysHoursReportViewModel;
-            if (customer == null) return;
+            var employee = GetCurrentRow() as DaysHoursReportViewModel;
+            if (employee == null) return;
             // The day count is capped at 31 to match the number of value columns, even if a row
             // carries more entries.
-            for (var i = 0; i < customer.Days.Count && i < 31; i++)
+            for (var i = 0; i < employee.Days.Count && i < 31; i++)
             {
-                var o = customer.Days[i];
+                var day = employee.Days[i];
                 // Cells are looked up by their control name, so renaming a value cell in the
                 // designer makes its day silently skipped. The second argument asks for a search
                 // through nested controls.
-                var yourTableCell = FindControl("xrTableCellDayValue" + (i + 1), true) as XRTableCell;
-                if (yourTableCell == null) continue;
+                var dayCell = FindControl("xrTableCellDayValue" + (i + 1), true) as XRTableCell;
+                if (dayCell == null) continue;
 
                 // Every day is written, blank ones too, so a cell never keeps the previous row's text
                 // and colours. Both colours must be valid HTML colour strings.
-                yourTableCell.Text = o.Value;
-                yourTableCell.BackColor = ColorTranslator.FromHtml(o.BackgroundColor);
-                yourTableCell.ForeColor = ColorTranslator.FromHtml(o.ForegroundColor);
+                dayCell.Text = day.Value;
+                dayCell.BackColor = ColorTranslator.FromHtml(day.BackgroundColor);
+                dayCell.ForeColor = ColorTranslator.FromHtml(day.ForegroundColor);
             }
         }
 

@@ -640,12 +640,12 @@ namespace time.track.logic
                 );
                 if (absList != null)
                 {
-                    var top = absList.Where(x => x.Reason.DiscountFromVacations == 1).ToList();
-                    if (top != null && top.Count > 0)
+                    var discounted = absList.Where(x => x.Reason.DiscountFromVacations == 1).ToList();
+                    if (discounted != null && discounted.Count > 0)
                     {
-                        foreach (var thatAbs in top)
+                        foreach (var item in discounted)
                         {
-                            var ts = new TimeSpan(thatAbs.Absence.Hours, thatAbs.Absence.Minutes, 0);
+                            var ts = new TimeSpan(item.Absence.Hours, item.Absence.Minutes, 0);
                             // This uses the same over-300-minutes rule as the next-year discount:
                             // more than 300 minutes counts as one day, otherwise half a day.
                             if (ts.TotalMinutes > 300)
@@ -657,14 +657,14 @@ namespace time.track.logic
                 }
 
                 // Nothing is saved when no resume exists for the year; one is not created here.
-                var todo = GetVacationResumeDto(idEmployee, year);
-                if (todo != null)
+                var resume = GetVacationResumeDto(idEmployee, year);
+                if (resume != null)
                 {
-                    todo.Used = vacationsUsed;
+                    resume.Used = vacationsUsed;
                     // The value "-1" means keep the existing notes.
                     if (notes != "-1")
-                        todo.Notes = notes;
-                    _logic.Database.UpdateVacationResumeDto(todo);
+                        resume.Notes = notes;
+                    _logic.Database.UpdateVacationResumeDto(resume);
                 }
             }
             catch (Exception e)
