@@ -27,7 +27,7 @@ namespace Reporting
             {
                 DataRow first = day.First();
                 var dayPeriods = periods.Where(p => day.Contains(p.start)).ToList();
-                float efective = (float)dayPeriods.Sum(p => (int)(p.end - Convert.ToDateTime(p.start["date"])).TotalMinutes);
+                float efective = dayPeriods.Sum(p => (int)(p.end - Convert.ToDateTime(p.start["date"])).TotalMinutes);
                 string tasks = string.Join(", ", day.Select(r => r["code"] + " - " + r["taskName"]).Distinct());
                 DataRow row = logicReportGeneral.AddDayResumeRow(result, day.Key.Item1, first["number"] == DBNull.Value ? 0 : first["number"], first["name"].ToString(), first["depName"].ToString(),
                     day.Key.Item2, day.Select(r => Convert.ToDateTime(r["date"])).ToList(), 0f, efective, 0f, 0f, tasks, "", day.Count() != 2 * dayPeriods.Count);

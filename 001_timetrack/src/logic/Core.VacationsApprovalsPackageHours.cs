@@ -38,8 +38,7 @@ namespace time.track.logic
         public VacationResumeDto GetVacationResumeDto(Guid idEmployee, int year)
         {
             // A stored resume is preferred; it is only calculated when the database returns null.
-            var resumeVacationsDto = _logic.Database.GetVacationResumeDtoByEmployeeAndYear(idEmployee, year) ?? CalcVacationsResume(idEmployee, year);
-            return resumeVacationsDto;
+            return _logic.Database.GetVacationResumeDtoByEmployeeAndYear(idEmployee, year) ?? CalcVacationsResume(idEmployee, year);
         } 
 
         public List<TaskManagementDto> GetTaskManagementsWithTime()

@@ -410,7 +410,7 @@ namespace time.track.logic.Reporting {
 								int hourPackageTotal = 0;
 								foreach (var hourPackageResume in hourPackageResumeDtoAux) {
 									if (hourPackageResume.Manual) {
-										hourPackageTotal += (int)hourPackageResume.TotalManual;
+										hourPackageTotal += hourPackageResume.TotalManual;
 									} else {
 										hourPackageTotal += (int)hourPackageResume.Total;
 									}
