@@ -349,7 +349,7 @@ namespace Reporting
                             string m1 = string.Empty, m2 = string.Empty, m3 = string.Empty, m4 = string.Empty, m5 = string.Empty, m6 = string.Empty, m7 = string.Empty, m8 = string.Empty, m9 = string.Empty, m10 = string.Empty;;
 
 
-                            List<String> deciveMovementsToShow = new List<string>();
+                            List<String> deviceMovementsToShow = new List<string>();
 
                             // A sentinel date meaning "no clock time". Slots m1 to m10 keep it
                             // unless the resume holds a time after 2007.
@@ -389,9 +389,9 @@ namespace Reporting
                                     // Keeps each device name only once and in the order first
                                     // seen. Empty names are skipped, so a day with no matching
                                     // movement lists no devices.
-                                    if (!deciveMovementsToShow.Contains(deviceName1) && !string.IsNullOrEmpty(deviceName1))
+                                    if (!deviceMovementsToShow.Contains(deviceName1) && !string.IsNullOrEmpty(deviceName1))
                                     {
-                                        deciveMovementsToShow.Add(deviceName1);
+                                        deviceMovementsToShow.Add(deviceName1);
                                     }
                                 }
                             }
@@ -409,9 +409,9 @@ namespace Reporting
                                     }
                                     (string deviceName2, string workCode2, string costCenterName2) = GetMovementLocation(pLogic, dtMovements, dtM2);
 
-                                    if (!deciveMovementsToShow.Contains(deviceName2) && !string.IsNullOrEmpty(deviceName2))
+                                    if (!deviceMovementsToShow.Contains(deviceName2) && !string.IsNullOrEmpty(deviceName2))
                                     {
-                                        deciveMovementsToShow.Add(deviceName2);
+                                        deviceMovementsToShow.Add(deviceName2);
                                     }
 
                                 }
@@ -430,9 +430,9 @@ namespace Reporting
                                     }
                                     (string deviceName3, string workCode3, string costCenterName3) = GetMovementLocation(pLogic, dtMovements, dtM3);
 
-                                    if (!deciveMovementsToShow.Contains(deviceName3) && !string.IsNullOrEmpty(deviceName3))
+                                    if (!deviceMovementsToShow.Contains(deviceName3) && !string.IsNullOrEmpty(deviceName3))
                                     {
-                                        deciveMovementsToShow.Add(deviceName3);
+                                        deviceMovementsToShow.Add(deviceName3);
                                     }
                                 }
                             }
@@ -449,9 +449,9 @@ namespace Reporting
                                     }
                                     (string deviceName4, string workCode4, string costCenterName4) = GetMovementLocation(pLogic, dtMovements, dtM4);
 
-                                    if (!deciveMovementsToShow.Contains(deviceName4) && !string.IsNullOrEmpty(deviceName4))
+                                    if (!deviceMovementsToShow.Contains(deviceName4) && !string.IsNullOrEmpty(deviceName4))
                                     {
-                                        deciveMovementsToShow.Add(deviceName4);
+                                        deviceMovementsToShow.Add(deviceName4);
                                     }
                                 }
                             }
@@ -469,9 +469,9 @@ namespace Reporting
                                     }
                                     (string deviceName5, string workCode5, string costCenterName5) = GetMovementLocation(pLogic, dtMovements, dtM5);
 
-                                    if (!deciveMovementsToShow.Contains(deviceName5) && !string.IsNullOrEmpty(deviceName5))
+                                    if (!deviceMovementsToShow.Contains(deviceName5) && !string.IsNullOrEmpty(deviceName5))
                                     {
-                                        deciveMovementsToShow.Add(deviceName5);
+                                        deviceMovementsToShow.Add(deviceName5);
                                     }
                                 }
                             }
@@ -488,9 +488,9 @@ namespace Reporting
                                     }
                                     (string deviceName6, string workCode6, string costCenterName6) = GetMovementLocation(pLogic, dtMovements, dtM6);
 
-                                    if (!deciveMovementsToShow.Contains(deviceName6) && !string.IsNullOrEmpty(deviceName6))
+                                    if (!deviceMovementsToShow.Contains(deviceName6) && !string.IsNullOrEmpty(deviceName6))
                                     {
-                                        deciveMovementsToShow.Add(deviceName6);
+                                        deviceMovementsToShow.Add(deviceName6);
                                     }
                                 }
                             }
@@ -507,9 +507,9 @@ namespace Reporting
                                     }
                                     (string deviceName7, string workCode7, string costCenterName7) = GetMovementLocation(pLogic, dtMovements, dtM7);
 
-                                    if (!deciveMovementsToShow.Contains(deviceName7) && !string.IsNullOrEmpty(deviceName7))
+                                    if (!deviceMovementsToShow.Contains(deviceName7) && !string.IsNullOrEmpty(deviceName7))
                                     {
-                                        deciveMovementsToShow.Add(deviceName7);
+                                        deviceMovementsToShow.Add(deviceName7);
                                     }
                                 }
                             }
@@ -527,9 +527,9 @@ namespace Reporting
                                     }
                                     (string deviceName8, string workCode8, string costCenterName8) = GetMovementLocation(pLogic, dtMovements, dtM8);
 
-                                    if (!deciveMovementsToShow.Contains(deviceName8) && !string.IsNullOrEmpty(deviceName8))
+                                    if (!deviceMovementsToShow.Contains(deviceName8) && !string.IsNullOrEmpty(deviceName8))
                                     {
-                                        deciveMovementsToShow.Add(deviceName8);
+                                        deviceMovementsToShow.Add(deviceName8);
                                     }
                                 }
                             }
@@ -546,9 +546,9 @@ namespace Reporting
                                     }
                                     (string deviceName9, string workCode9, string costCenterName9) = GetMovementLocation(pLogic, dtMovements, dtM9);
 
-                                    if (!deciveMovementsToShow.Contains(deviceName9) && !string.IsNullOrEmpty(deviceName9))
+                                    if (!deviceMovementsToShow.Contains(deviceName9) && !string.IsNullOrEmpty(deviceName9))
                                     {
-                                        deciveMovementsToShow.Add(deviceName9);
+                                        deviceMovementsToShow.Add(deviceName9);
                                     }
                                 }
                             }
@@ -566,9 +566,9 @@ namespace Reporting
                                     }
                                     (string deviceName10, string workCode10, string costCenterName10) = GetMovementLocation(pLogic, dtMovements, dtM10);
 
-                                    if (!deciveMovementsToShow.Contains(deviceName10) && !string.IsNullOrEmpty(deviceName10))
+                                    if (!deviceMovementsToShow.Contains(deviceName10) && !string.IsNullOrEmpty(deviceName10))
                                     {
-                                        deciveMovementsToShow.Add(deviceName10);
+                                        deviceMovementsToShow.Add(deviceName10);
                                     }
                                 }
                             }
@@ -987,7 +987,7 @@ namespace Reporting
                                 extraHours4,
                                 timeExtraHoursMonth,
                                 absence,
-                                string.Join(", ", deciveMovementsToShow),
+                                string.Join(", ", deviceMovementsToShow),
                                 costCenter,
                                 percentage,
                                 formattedStatus1
