@@ -54,7 +54,7 @@ namespace time.track
             GroupFooter1.HeightF = 150F;
             Footer(PageFooter, xrLine3, xrLabel_DateHour, xrPageInfo1, xrLine2, xrLabel5, xrLabelUsername, xrPageInfo);
             Bands.AddRange(new Band[] { TopMargin, PageHeader, GroupHeader1, Detail, GroupFooter1, PageFooter, BottomMargin });
-            DataSourceRowChanged += EmployeesWeekSchedulesXtraReport_DataSourceRowChanged;
+            DataSourceRowChanged += EmployeesMonthlySchedulesWithDayOffVacationsXtraReport_DataSourceRowChanged;
             xrTableCell20.PrintOnPage += xrTableCell20_PrintOnPage;
             xrTableCell21.PrintOnPage += xrTableCell21_PrintOnPage;
         }

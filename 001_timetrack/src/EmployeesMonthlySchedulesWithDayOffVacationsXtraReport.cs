@@ -421,7 +421,7 @@ namespace time.track
             }
         }
 
-        private void EmployeesWeekSchedulesXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
+        private void EmployeesMonthlySchedulesWithDayOffVacationsXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
             // Runs once per data row. The same cells are reused for every employee, so each row
             // rewrites them. A current row that is not this view model leaves the cells as the

@@ -56,7 +56,7 @@ namespace time.track
             GroupFooter1.HeightF = 150F;
             Footer(PageFooter, xrLine3, xrLabel_DateHour, xrPageInfo1, xrLine2, xrLabel5, xrLabelUsername, xrPageInfo);
             Bands.AddRange(new Band[] { TopMargin, PageHeader, GroupHeader1, Detail, GroupFooter1, PageFooter, BottomMargin });
-            DataSourceRowChanged += EmployeesWeekSchedulesXtraReport_DataSourceRowChanged;
+            DataSourceRowChanged += EmployeesMonthlySchedulesXtraReport_DataSourceRowChanged;
         }
 
         #endregion

@@ -389,7 +389,7 @@ namespace time.track
             }
         }
 
-        private void EmployeesWeekSchedulesXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
+        private void EmployeesMonthlySchedulesXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
             // Only rows of the monthly employee view model carry day data. Any other row leaves
             // the day cells as they are.

@@ -11,7 +11,7 @@ namespace time.track
 {
     public partial class EmployeesYearSchedulesXtraReport : DevExpress.XtraReports.UI.XtraReport
     {
-        private void EmployeesWeekSchedulesXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
+        private void EmployeesYearSchedulesXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
             time.track.utils.ReportViewModel.ScheduleByYearReportEmployeeViewModel row = this.GetCurrentRow() as time.track.utils.ReportViewModel.ScheduleByYearReportEmployeeViewModel;
             // Rows of any other type leave the previous cell contents as they were.
