@@ -272,13 +272,13 @@ public partial class DataLayerDtos
             new[] { typeof(ScheduleChangeDto), typeof(ScheduleDto), typeof(ScheduleDto) },
             objects =>
             {
-                var scheduleAChange = (ScheduleChangeDto)objects[0];
+                var scheduleChange = (ScheduleChangeDto)objects[0];
                 var scheduleBefore = (ScheduleDto)objects[1];
                 var scheduleAfter = (ScheduleDto)objects[2];
 
                 return new ScheduleChangeViewModel()
                 {
-                    ScheduleChange = scheduleAChange,
+                    ScheduleChange = scheduleChange,
                     ScheduleBefore = scheduleBefore,
                     ScheduleAfter = scheduleAfter
                 };

@@ -870,8 +870,7 @@ namespace DataLayer
         /// </summary>
         public AbsenceDto GetAbsenceDto(Guid id)
         {
-            var lst = this.GenericRepository.Get<AbsenceDto>(id);
-            return lst;
+            return this.GenericRepository.Get<AbsenceDto>(id);
         }
     }
 }

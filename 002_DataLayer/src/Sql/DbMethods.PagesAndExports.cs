@@ -34,8 +34,8 @@ namespace DataLayer.Sql
         }
 
         // Ids given as "'id1','id2'" (as SelectionTree.GetSelectedIdEmployeesList makes them).
-        private static List<Guid> IdList(string idEmployees) =>
-            (idEmployees ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList();
+        private static List<Guid> IdList(string ids) =>
+            (ids ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Guid.Parse(x.Trim().Trim('\''))).ToList();
 
         /// <summary>Movements of the listed employees in the range, with number, rhEmployeeNumber, name and the device's number (code).</summary>
         public DataTable GetEmployeesMovimentsFromInterval(string idEmployees, DateTime startDate, DateTime endDate)
