@@ -13,7 +13,7 @@ using System.Web.UI.WebControls;
 
 namespace DevExpress.Web
 {
-    internal static class H
+    internal static class WebHelpers
     {
         public static string Enc(object o) => HttpUtility.HtmlEncode(Convert.ToString(o, CultureInfo.CurrentCulture));
 
@@ -105,7 +105,7 @@ namespace DevExpress.Web
             sb.Append("o.PerformCallback=function(p){" + PostBackRef("CB").Replace("'CB'", "'CB'+(p==null?'':p)") + "};");
             sb.Append("o.Show=function(){o.el.style.display='';};o.Hide=function(){o.el.style.display='none';};");
             sb.Append("o.SetVisible=function(v){v?o.Show():o.Hide();};");
-            if (props != null) foreach (var p in props) sb.Append("o[" + H.Json(p.Key) + "]=" + H.Json(p.Value) + ";");
+            if (props != null) foreach (var p in props) sb.Append("o[" + WebHelpers.Json(p.Key) + "]=" + WebHelpers.Json(p.Value) + ";");
             sb.Append("})();</script>");
             w.Write(sb.ToString());
         }

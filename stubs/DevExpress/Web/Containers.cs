@@ -227,7 +227,7 @@ namespace DevExpress.Web
             foreach (var t in TabPages.Where(t => t.Visible))
             {
                 var click = AutoPostBack && Page != null ? "document.getElementById('" + field + "').value=" + t.Index + ";" + PostBackRef("") : string.Format(show, t.Index);
-                w.Write("<button type=\"button\"" + (t.ClientVisible ? "" : " style=\"display:none\"") + (t.Index == ActiveTabIndex ? " class=\"active\"" : "") + " onclick=\"" + H.Enc(click) + "\">" + H.Enc(t.Text) + "</button> ");
+                w.Write("<button type=\"button\"" + (t.ClientVisible ? "" : " style=\"display:none\"") + (t.Index == ActiveTabIndex ? " class=\"active\"" : "") + " onclick=\"" + WebHelpers.Enc(click) + "\">" + WebHelpers.Enc(t.Text) + "</button> ");
             }
             w.Write("</div>");
             foreach (var t in TabPages)
@@ -271,7 +271,7 @@ namespace DevExpress.Web
         protected override void RenderContents(HtmlTextWriter w)
         {
             if (ShowHeader)
-                w.Write("<div class=\"dxpcHeader\"><b>" + H.Enc(HeaderText) + "</b> <a href=\"#\" style=\"float:right\" onclick=\"this.parentNode.parentNode.style.display='none';return false;\">&#x2715;</a></div>");
+                w.Write("<div class=\"dxpcHeader\"><b>" + WebHelpers.Enc(HeaderText) + "</b> <a href=\"#\" style=\"float:right\" onclick=\"this.parentNode.parentNode.style.display='none';return false;\">&#x2715;</a></div>");
             base.RenderContents(w);
         }
     }

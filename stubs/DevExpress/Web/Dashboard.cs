@@ -150,21 +150,21 @@ namespace DevExpress.DashboardWeb
         {
             var ids = storage?.Ids ?? new string[0];
             var current = ids.Contains(InitialDashboardId) ? InitialDashboardId : ids.FirstOrDefault();
-            w.Write("<select name=\"" + UniqueID + "\" onchange=\"" + H.Enc(PostBackRef("")) + "\">");
-            foreach (var id in ids) w.Write("<option" + (id == current ? " selected=\"selected\"" : "") + ">" + H.Enc(id) + "</option>");
+            w.Write("<select name=\"" + UniqueID + "\" onchange=\"" + WebHelpers.Enc(PostBackRef("")) + "\">");
+            foreach (var id in ids) w.Write("<option" + (id == current ? " selected=\"selected\"" : "") + ">" + WebHelpers.Enc(id) + "</option>");
             w.Write("</select>");
             if (current == null) return;
             var doc = storage.Load(current).Root;
             var title = doc?.Element("Title")?.Attribute("Text")?.Value ?? current;
-            w.Write("<h3>" + H.Enc(title) + "</h3><ul>");
+            w.Write("<h3>" + WebHelpers.Enc(title) + "</h3><ul>");
             foreach (var item in doc?.Element("Items")?.Elements() ?? Enumerable.Empty<XElement>())
             {
                 var ds = item.Attribute("DataSource")?.Value;
                 var src = ds == null ? null : dataSources?.GetDataSourceXml(ds);
                 var conn = src?.Element("Connection")?.Attribute("Name")?.Value;
                 var described = conn != null && connections?.GetConnectionDescriptions().ContainsKey(conn) == true;
-                w.Write("<li>" + H.Enc(item.Attribute("Name")?.Value ?? item.Name.LocalName)
-                    + (src == null ? "" : " (" + H.Enc(src.Attribute("Name")?.Value) + (described ? ": " + H.Enc(connections.GetConnectionDescriptions()[conn]) : "") + ")") + "</li>");
+                w.Write("<li>" + WebHelpers.Enc(item.Attribute("Name")?.Value ?? item.Name.LocalName)
+                    + (src == null ? "" : " (" + WebHelpers.Enc(src.Attribute("Name")?.Value) + (described ? ": " + WebHelpers.Enc(connections.GetConnectionDescriptions()[conn]) : "") + ")") + "</li>");
             }
             w.Write("</ul>");
         }

@@ -78,9 +78,9 @@ namespace DevExpress.XtraReports.Web
             if (r == null) return;
             string html;
             try { html = r.ExportToHtmlString(); }
-            catch (Exception ex) { html = "<div class=\"dxrd-error\">" + H.Enc(DefaultWebDocumentViewerContainer.ExceptionHandler.GetExceptionMessage(ex)) + "</div>"; }
-            w.Write("<div class=\"dxrd-toolbar\"><a href=\"#\" onclick=\"" + H.Enc(PostBackRef("pdf")) + ";return false;\">PDF</a> | <a href=\"#\" onclick=\""
-                + H.Enc(PostBackRef("xlsx")) + ";return false;\">XLSX</a> | <a href=\"#\" onclick=\"window.print();return false;\">Print</a></div>");
+            catch (Exception ex) { html = "<div class=\"dxrd-error\">" + WebHelpers.Enc(DefaultWebDocumentViewerContainer.ExceptionHandler.GetExceptionMessage(ex)) + "</div>"; }
+            w.Write("<div class=\"dxrd-toolbar\"><a href=\"#\" onclick=\"" + WebHelpers.Enc(PostBackRef("pdf")) + ";return false;\">PDF</a> | <a href=\"#\" onclick=\""
+                + WebHelpers.Enc(PostBackRef("xlsx")) + ";return false;\">XLSX</a> | <a href=\"#\" onclick=\"window.print();return false;\">Print</a></div>");
             w.Write(html);
         }
     }

@@ -14,7 +14,7 @@ namespace DevExpress.Web
         public string Text { get => VS("Text", ""); set => ViewState["Text"] = value; }
         public bool EncodeHtml { get; set; } = true;
         public string AssociatedControlID { get; set; }
-        protected override void RenderContents(HtmlTextWriter w) => w.Write(EncodeHtml ? H.Enc(Text) : Text);
+        protected override void RenderContents(HtmlTextWriter w) => w.Write(EncodeHtml ? WebHelpers.Enc(Text) : Text);
     }
 
     public class ASPxImage : ASPxWebControl

@@ -82,11 +82,11 @@ namespace DevExpress.Web
         // The items: the bound data source when set, else the declared items.
         internal ListEditItemCollection GetItems()
         {
-            var rows = H.Items(DataSource);
+            var rows = WebHelpers.Items(DataSource);
             if (rows == null) return Items;
             var c = new ListEditItemCollection();
             foreach (var r in rows)
-                c.Add(new ListEditItem(Convert.ToString(string.IsNullOrEmpty(TextField) ? r : H.Get(r, TextField)), string.IsNullOrEmpty(ValueField) ? r : H.Get(r, ValueField)));
+                c.Add(new ListEditItem(Convert.ToString(string.IsNullOrEmpty(TextField) ? r : WebHelpers.Get(r, TextField)), string.IsNullOrEmpty(ValueField) ? r : WebHelpers.Get(r, ValueField)));
             return c;
         }
     }

@@ -118,7 +118,7 @@ namespace DevExpress.Web
             // The template containers are bound below with the new rows; binding the old ones again
             // would read rows their table may no longer hold.
             OnDataBinding(EventArgs.Empty);
-            var items = H.Items(DataSource);
+            var items = WebHelpers.Items(DataSource);
             var names = new List<string>();
             if (!string.IsNullOrEmpty(KeyFieldName)) names.AddRange(KeyFieldName.Split(';'));
             names.AddRange(Columns.OfType<GridViewDataColumn>().Select(c => c.FieldName).Where(f => !string.IsNullOrEmpty(f)));
@@ -126,7 +126,7 @@ namespace DevExpress.Web
             rows = new List<Row>();
             if (items != null)
                 foreach (var item in items)
-                    rows.Add(new Row { Item = item, Vals = fields.Select(f => H.Keep(H.Get(item, f))).ToArray() });
+                    rows.Add(new Row { Item = item, Vals = fields.Select(f => WebHelpers.Keep(WebHelpers.Get(item, f))).ToArray() });
             ApplySort();
             if (PageIndex >= PageCount) PageIndex = PageCount - 1;
             BuildContainers(true);
@@ -158,7 +158,7 @@ namespace DevExpress.Web
         object Value(Row r, string field)
         {
             var i = Array.IndexOf(fields, field);
-            return i >= 0 ? r.Vals[i] : H.Get(r.Item, field);
+            return i >= 0 ? r.Vals[i] : WebHelpers.Get(r.Item, field);
         }
 
         public object GetRowValues(int visibleIndex, params string[] fieldNames)
@@ -199,7 +199,7 @@ namespace DevExpress.Web
         {
             var nv = new OrderedDictionary();
             InitNewRow?.Invoke(this, new ASPxDataInitNewRowEventArgs(nv));
-            ViewState["nv"] = nv.Keys.Cast<object>().Select(k => new Pair(k, H.Keep(nv[k]))).ToArray();
+            ViewState["nv"] = nv.Keys.Cast<object>().Select(k => new Pair(k, WebHelpers.Keep(nv[k]))).ToArray();
             EditingIndex = -1;
             rowError = null;
         }
@@ -287,7 +287,7 @@ namespace DevExpress.Web
             if (ve.HasErrors)
             {
                 rowError = string.IsNullOrEmpty(ve.RowError) ? string.Join(" ", ve.Errors.Values) : ve.RowError;
-                ViewState["nv"] = newValues.Keys.Cast<object>().Select(k => new Pair(k, H.Keep(newValues[k]))).ToArray();
+                ViewState["nv"] = newValues.Keys.Cast<object>().Select(k => new Pair(k, WebHelpers.Keep(newValues[k]))).ToArray();
                 return;
             }
             CancelEventArgs e;
@@ -429,7 +429,7 @@ namespace DevExpress.Web
         static LiteralControl Lit(string html) => new LiteralControl(html);
 
         string Link(string text, string arg, string confirm = null) =>
-            "<a href=\"#\" onclick=\"" + (confirm != null ? "if(!confirm(" + H.Enc(H.Json(confirm)) + "))return false;" : "") + H.Enc(Cmd(arg)) + ";return false;\">" + H.Enc(text) + "</a> ";
+            "<a href=\"#\" onclick=\"" + (confirm != null ? "if(!confirm(" + WebHelpers.Enc(WebHelpers.Json(confirm)) + "))return false;" : "") + WebHelpers.Enc(Cmd(arg)) + ";return false;\">" + WebHelpers.Enc(text) + "</a> ";
 
         public string DisplayText(GridViewDataColumn c, int i)
         {
@@ -464,7 +464,7 @@ namespace DevExpress.Web
             if (rows.Count == 0 && !IsNewRowEditing)
             {
                 var tr = new TableRow();
-                tr.Cells.Add(new TableCell { ColumnSpan = Math.Max(1, cols.Count), Text = H.Enc(SettingsText.EmptyDataRow) });
+                tr.Cells.Add(new TableCell { ColumnSpan = Math.Max(1, cols.Count), Text = WebHelpers.Enc(SettingsText.EmptyDataRow) });
                 table.Rows.Add(tr);
             }
             table.RenderControl(w);
@@ -489,7 +489,7 @@ namespace DevExpress.Web
                 }
                 else if (c is GridViewDataColumn dc && SettingsBehavior.AllowSort && dc.Settings.AllowSort != DefaultBoolean.False && !string.IsNullOrEmpty(dc.FieldName))
                     th.Controls.Add(Lit(Link(c.Caption, "SORT|" + dc.FieldName)));
-                else th.Controls.Add(Lit(H.Enc(c.Caption)));
+                else th.Controls.Add(Lit(WebHelpers.Enc(c.Caption)));
                 tr.Cells.Add(th);
             }
             HtmlRowCreated?.Invoke(this, new ASPxGridViewTableRowEventArgs(this, tr, GridViewRowType.Header, -1));
@@ -514,10 +514,10 @@ namespace DevExpress.Web
                     else if (dc is GridViewDataCheckColumn)
                         td.Controls.Add(Lit("<input type=\"checkbox\" disabled=\"disabled\"" + (Convert.ToBoolean(GetRowValues(i, dc.FieldName) ?? false) ? " checked=\"checked\"" : "") + "/>"));
                     else if (dc is GridViewDataImageColumn && GetRowValues(i, dc.FieldName) is string url && url.Length > 0)
-                        td.Controls.Add(Lit("<img src=\"" + H.Enc(ResolveClientUrl(url)) + "\" alt=\"\"/>"));
+                        td.Controls.Add(Lit("<img src=\"" + WebHelpers.Enc(ResolveClientUrl(url)) + "\" alt=\"\"/>"));
                     else if (dc is GridViewDataColorEditColumn)
-                        td.Controls.Add(Lit("<span style=\"display:inline-block;width:16px;height:16px;background:" + H.Enc(GetRowValues(i, dc.FieldName)) + "\"></span> " + H.Enc(DisplayText(dc, i))));
-                    else td.Controls.Add(Lit(H.Enc(DisplayText(dc, i))));
+                        td.Controls.Add(Lit("<span style=\"display:inline-block;width:16px;height:16px;background:" + WebHelpers.Enc(GetRowValues(i, dc.FieldName)) + "\"></span> " + WebHelpers.Enc(DisplayText(dc, i))));
+                    else td.Controls.Add(Lit(WebHelpers.Enc(DisplayText(dc, i))));
                     HtmlDataCellPrepared?.Invoke(this, new ASPxGridViewTableDataCellEventArgs(this, td, dc, i));
                 }
                 tr.Cells.Add(td);
@@ -530,7 +530,7 @@ namespace DevExpress.Web
         void CommandCell(TableCell td, GridViewCommandColumn cc, int i)
         {
             if (cc.ShowSelectCheckbox)
-                td.Controls.Add(Lit("<input type=\"checkbox\" name=\"" + UniqueID + "$sel\" value=\"" + H.Enc(KeyString(i)) + "\"" + (Selection.IsRowSelected(i) ? " checked=\"checked\"" : "") + "/> "));
+                td.Controls.Add(Lit("<input type=\"checkbox\" name=\"" + UniqueID + "$sel\" value=\"" + WebHelpers.Enc(KeyString(i)) + "\"" + (Selection.IsRowSelected(i) ? " checked=\"checked\"" : "") + "/> "));
             if (cc.ShowEditButton) td.Controls.Add(Lit(Link(SettingsCommandButton.EditButton.Text, "EDIT|" + i)));
             if (cc.ShowNewButton) td.Controls.Add(Lit(Link(SettingsCommandButton.NewButton.Text, "NEW")));
             if (cc.ShowDeleteButton) td.Controls.Add(Lit(Link(SettingsCommandButton.DeleteButton.Text, "DELETE|" + i, SettingsBehavior.ConfirmDelete ? SettingsText.ConfirmDelete : null)));
@@ -542,9 +542,9 @@ namespace DevExpress.Web
                 if (!visible) continue;
                 var text = string.IsNullOrEmpty(e.Text) ? b.ID : e.Text;
                 if (!string.IsNullOrEmpty(b.Image.Url))
-                    text = "<img src=\"" + H.Enc(ResolveClientUrl(b.Image.Url)) + "\" alt=\"" + H.Enc(text) + "\" title=\"" + H.Enc(text) + "\"/>";
-                else text = H.Enc(text);
-                td.Controls.Add(Lit(e.Enabled ? "<a href=\"#\" onclick=\"" + H.Enc(Cmd("CUSTOM|" + b.ID + "|" + i)) + ";return false;\">" + text + "</a> " : text + " "));
+                    text = "<img src=\"" + WebHelpers.Enc(ResolveClientUrl(b.Image.Url)) + "\" alt=\"" + WebHelpers.Enc(text) + "\" title=\"" + WebHelpers.Enc(text) + "\"/>";
+                else text = WebHelpers.Enc(text);
+                td.Controls.Add(Lit(e.Enabled ? "<a href=\"#\" onclick=\"" + WebHelpers.Enc(Cmd("CUSTOM|" + b.ID + "|" + i)) + ";return false;\">" + text + "</a> " : text + " "));
             }
         }
 
@@ -572,12 +572,12 @@ namespace DevExpress.Web
             foreach (var dc in editable.Where(x => !cols.Contains(x)))
             {
                 var td = new TableCell();
-                td.Controls.Add(Lit(H.Enc(dc.Caption) + ": "));
+                td.Controls.Add(Lit(WebHelpers.Enc(dc.Caption) + ": "));
                 td.Controls.Add(CreateEditor(dc));
                 tr.Cells.Add(td);
             }
             if (!string.IsNullOrEmpty(rowError))
-                tr.Cells.Add(new TableCell { Text = H.Enc(rowError), ForeColor = System.Drawing.Color.Red });
+                tr.Cells.Add(new TableCell { Text = WebHelpers.Enc(rowError), ForeColor = System.Drawing.Color.Red });
             HtmlRowCreated?.Invoke(this, new ASPxGridViewTableRowEventArgs(this, tr, GridViewRowType.InlineEdit, EditingIndex));
             return tr;
         }
@@ -592,7 +592,7 @@ namespace DevExpress.Web
             if (pi < PageCount - 1 && SettingsPager.NextPageButton.Visible) w.Write(Link(SettingsPager.NextPageButton.Text, "PAGE|" + (pi + 1)));
             if (SettingsPager.AllButton.Visible) w.Write(Link(SettingsPager.AllButton.Text, "PAGE|-1"));
             if (SettingsPager.Summary.Visible)
-                w.Write(H.Enc(string.Format(SettingsPager.Summary.AllPagesText ?? "", pi + 1, PageCount, rows.Count)));
+                w.Write(WebHelpers.Enc(string.Format(SettingsPager.Summary.AllPagesText ?? "", pi + 1, PageCount, rows.Count)));
             w.Write("</div>");
         }
 

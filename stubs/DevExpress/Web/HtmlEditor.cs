@@ -29,7 +29,7 @@ namespace DevExpress.Web.ASPxHtmlEditor
         protected override void RenderContents(HtmlTextWriter w)
         {
             var field = ClientID + "_v";
-            w.Write("<input type=\"hidden\" id=\"" + field + "\" name=\"" + UniqueID + "\" value=\"" + H.Enc(Uri.EscapeDataString(Html)) + "\"/>");
+            w.Write("<input type=\"hidden\" id=\"" + field + "\" name=\"" + UniqueID + "\" value=\"" + WebHelpers.Enc(Uri.EscapeDataString(Html)) + "\"/>");
             w.Write("<textarea rows=\"12\" style=\"width:100%\" oninput=\"document.getElementById('" + field + "').value=encodeURIComponent(this.value)\">");
             w.WriteEncodedText(Html);
             w.Write("</textarea>");

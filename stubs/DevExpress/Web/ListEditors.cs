@@ -135,18 +135,18 @@ namespace DevExpress.Web
         public override void DataBind()
         {
             base.DataBind();
-            var rows = H.Items(DataSource);
+            var rows = WebHelpers.Items(DataSource);
             if (rows == null) return;
             var keep = Value;
             Items.Clear();
             foreach (var row in rows)
             {
-                var text = string.IsNullOrEmpty(TextField) ? Convert.ToString(row) : Convert.ToString(H.Get(row, TextField));
+                var text = string.IsNullOrEmpty(TextField) ? Convert.ToString(row) : Convert.ToString(WebHelpers.Get(row, TextField));
                 if (Columns.Count > 0 && string.IsNullOrEmpty(TextField))
-                    text = string.Join(" ", Columns.Select(c => Convert.ToString(H.Get(row, c.FieldName))));
-                var value = string.IsNullOrEmpty(ValueField) ? row : H.Get(row, ValueField);
-                if (ValueType != null && value != null && value.GetType() != ValueType) value = H.Conv(Convert.ToString(value, CultureInfo.InvariantCulture), ValueType);
-                Items.Add(new ListEditItem(text, H.Keep(value), string.IsNullOrEmpty(ImageUrlField) ? null : Convert.ToString(H.Get(row, ImageUrlField))));
+                    text = string.Join(" ", Columns.Select(c => Convert.ToString(WebHelpers.Get(row, c.FieldName))));
+                var value = string.IsNullOrEmpty(ValueField) ? row : WebHelpers.Get(row, ValueField);
+                if (ValueType != null && value != null && value.GetType() != ValueType) value = WebHelpers.Conv(Convert.ToString(value, CultureInfo.InvariantCulture), ValueType);
+                Items.Add(new ListEditItem(text, WebHelpers.Keep(value), string.IsNullOrEmpty(ImageUrlField) ? null : Convert.ToString(WebHelpers.Get(row, ImageUrlField))));
             }
             if (keep != null) Value = keep;
         }

@@ -26,7 +26,7 @@ namespace DevExpress.Web.ASPxTreeList
         public int Level => ParentNode == null ? 1 : ParentNode.Level + 1;
         public bool Selected { get => TreeList.SelectedKeys.Contains(Key); set { TreeList.SelectedKeys.Remove(Key); if (value) TreeList.SelectedKeys.Add(Key); } }
         public bool Expanded { get => !TreeList.CollapsedKeys.Contains(Key); set { TreeList.CollapsedKeys.Remove(Key); if (!value) TreeList.CollapsedKeys.Add(Key); } }
-        public object GetValue(string fieldName) => H.Get(DataItem, fieldName);
+        public object GetValue(string fieldName) => WebHelpers.Get(DataItem, fieldName);
         public object this[string fieldName] => GetValue(fieldName);
         public void Focus() => TreeList.FocusedNodeKey = Key;
     }
@@ -74,11 +74,11 @@ namespace DevExpress.Web.ASPxTreeList
         public override void DataBind()
         {
             base.DataBind();
-            var items = H.Items(DataSource);
+            var items = WebHelpers.Items(DataSource);
             if (items == null) return;
             var textField = Columns.FirstOrDefault(c => c.Visible)?.FieldName;
-            nodes = items.Cast<object>().Select(i => new TreeListNode(this, Str(H.Get(i, KeyFieldName)), Str(H.Get(i, ParentFieldName)), i,
-                textField == null ? Str(i) : Str(H.Get(i, textField)))).ToList();
+            nodes = items.Cast<object>().Select(i => new TreeListNode(this, Str(WebHelpers.Get(i, KeyFieldName)), Str(WebHelpers.Get(i, ParentFieldName)), i,
+                textField == null ? Str(i) : Str(WebHelpers.Get(i, textField)))).ToList();
         }
 
         public TreeListNode FindNodeByKeyValue(string key) => key == null ? null : nodes.FirstOrDefault(n => n.Key == key);
@@ -134,10 +134,10 @@ namespace DevExpress.Web.ASPxTreeList
                 if (SettingsSelection.Enabled)
                 {
                     var recurse = SettingsSelection.Recursive ? " onclick=\"var c=this.closest('li').querySelectorAll('input[type=checkbox]');for(var i=0;i<c.length;i++)c[i].checked=this.checked;\"" : "";
-                    w.Write("<input type=\"checkbox\" name=\"" + UniqueID + "$sel\" value=\"" + H.Enc(n.Key) + "\"" + (n.Selected ? " checked=\"checked\"" : "")
+                    w.Write("<input type=\"checkbox\" name=\"" + UniqueID + "$sel\" value=\"" + WebHelpers.Enc(n.Key) + "\"" + (n.Selected ? " checked=\"checked\"" : "")
                         + (IsEnabled ? "" : " disabled=\"disabled\"") + recurse + "/> ");
                 }
-                w.Write(H.Enc(n.Text));
+                w.Write(WebHelpers.Enc(n.Text));
                 if (kids.Count > 0) { w.Write("</summary>"); RenderLevel(w, kids); w.Write("</details>"); }
                 w.Write("</li>");
             }

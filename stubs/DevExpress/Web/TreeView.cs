@@ -78,7 +78,7 @@ namespace DevExpress.Web
                 if (AllowCheckNodes)
                     w.Write("<input type=\"checkbox\" name=\"" + UniqueID + "\" value=\"" + prefix + i + "\"" + (n.Checked ? " checked=\"checked\"" : "")
                         + (CheckNodesRecursive ? " onclick=\"var c=this.closest('li').querySelectorAll('input[type=checkbox]');for(var i=0;i<c.length;i++)c[i].checked=this.checked;\"" : "") + "/> ");
-                w.Write(H.Enc(n.Text));
+                w.Write(WebHelpers.Enc(n.Text));
                 if (n.Nodes.Count > 0) { w.Write("</summary>"); Render(w, n.Nodes, prefix + i + "_"); w.Write("</details>"); }
                 w.Write("</li>");
             }
