@@ -9,7 +9,7 @@ namespace time.track.logic
 {
     /// <summary>
     /// Database setup used by FormDatabase: connection test, creation, the installation scripts of
-    /// 002_DataLayer/Database and the database version (parameter DatabaseVersion). Methods returning int
+    /// DataLayer/Database and the database version (parameter DatabaseVersion). Methods returning int
     /// give a negative number on failure.
     /// </summary>
     public static class UtilsDatabase
@@ -46,7 +46,7 @@ namespace time.track.logic
         {
             if (type < 0 || type >= Scripts.Length)
                 return 0;
-            string file = Path.Combine(serverPath, "..", "..", "002_DataLayer", "Database", Scripts[type]);
+            string file = Path.Combine(serverPath, "..", "..", "DataLayer", "Database", Scripts[type]);
             if (!File.Exists(file))
             {
                 Shared.Log.Error("Script not found: " + file);
