@@ -21,13 +21,13 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
 
             if (!IsCallback && !IsPostBack)
             {
-                //Idi is New
-                bool IdiCostCenterIsNew = Request.QueryString["idCostCenter"] == null;
+                //Is New
+                bool isNew = Request.QueryString["idCostCenter"] == null;
 
                 if ((!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterCreate) &&
-                    IdiCostCenterIsNew) ||
+                    isNew) ||
                     (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterUpdate) &&
-                    !IdiCostCenterIsNew))
+                    !isNew))
                 {
                     ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
                     return;
@@ -38,12 +38,12 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
 
                 // An id that is present but not parseable shows a warning and redirects to the
                 // list. A valid id that is not found binds nothing.
-                if (!IdiCostCenterIsNew && Guid.TryParse(Request.QueryString["idCostCenter"], out Guid idCostCenter))
+                if (!isNew && Guid.TryParse(Request.QueryString["idCostCenter"], out Guid idCostCenter))
                 {
                     CostCenterDto costCenter = TimeTrackLogic.Logic.EmployeeDetails.CostCenterList.FirstOrDefault(x => x.IdCostCenter == idCostCenter);
                     BindDetails(costCenter);
                 }
-                else if (!IdiCostCenterIsNew)
+                else if (!isNew)
                 {
                     ShowAlertBox(Resx.TheIdIsNotValid, "Warning", "CostCenterList.aspx");
                 }
@@ -110,11 +110,11 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
             return;
         }
 
-        //Idi is New
-        bool IdiIsNew = Request.QueryString["idCostCenter"] == null;
+        //Is New
+        bool isNew = Request.QueryString["idCostCenter"] == null;
 
-        if ((!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterCreate) && IdiIsNew) ||
-            (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterUpdate) && !IdiIsNew))
+        if ((!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterCreate) && isNew) ||
+            (!TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterUpdate) && !isNew))
         {
             ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
             return;
@@ -122,7 +122,7 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
 
         // In edit mode a malformed id or one missing from the cached list leaves costCenter null,
         // and the save is then refused.
-        CostCenterDto costCenter = IdiIsNew ? new CostCenterDto() :
+        CostCenterDto costCenter = isNew ? new CostCenterDto() :
                 Guid.TryParse(Request.QueryString["idCostCenter"], out Guid idCostCenter) ? TimeTrackLogic.Logic.EmployeeDetails.CostCenterList.FirstOrDefault(x => x.IdCostCenter == idCostCenter) : null;
         if (costCenter == null)
         {
@@ -158,7 +158,7 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
         costCenter.Code = ASPxTextBoxCode.Text;
         costCenter.IdParent = idParent;
 
-        if (IdiIsNew)
+        if (isNew)
         {
             // Both caches are updated only after the database reports success. The form is cleared
             // so another centre can be entered.
