@@ -134,7 +134,7 @@ public class Common_DashboardStack : BasePageExtended
 
 	protected string textRead;
 
-	protected string textForRading;
+	protected string textForReading;
 
 	protected string textConfirmRestore;
 
@@ -306,7 +306,7 @@ public class Common_DashboardStack : BasePageExtended
 		textOf = resx.Of;
 		textSelectEmployee = resx.SelectAnEmployee;
 		textRead = resx.Seen;
-		textForRading = resx.ForReading;
+		textForReading = resx.ForReading;
 		textConfirmRestore = resx.AreYouSureYouWantToRestoreTheOriginalData;
 		textYes = resx.Yes;
 		textNo = resx.No;
