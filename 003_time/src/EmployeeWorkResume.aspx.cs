@@ -366,7 +366,7 @@ public partial class EmployeeWorkResume : BasePageExtended
     /// <summary>
     /// Treats the data in the grid
     /// </summary>
-    /// <param name="sender">The DevEpress grid</param>
+    /// <param name="sender">The DevExpress grid</param>
     /// <param name="e">The event that triggered the function</param>
     private void GridView_CustomColumnDisplayText(object sender, ASPxGridViewColumnDisplayTextEventArgs e)
     {
