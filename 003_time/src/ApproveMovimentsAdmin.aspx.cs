@@ -234,7 +234,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
             TimeTrackLogic.Logic.Core.needToSendAlert(
                 idEmployees,
-                "f2c5c798-6c3f-45f2-b943-00db280ca1a1",
+                Oids.idAlertsTypeApprovedRejectedInfo.ToString(),
                 date,
                 "",
                 "",
@@ -251,7 +251,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
             TimeTrackLogic.Logic.Core.needToSendAlert(
                 idEmployees,
-                "9b2888f4-b719-4c9c-9201-3964eab4e3e6",
+                Oids.idAlertsTypeApproveMoviments.ToString(),
                 date,
                 "",
                 "",
@@ -317,7 +317,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
             TimeTrackLogic.Logic.Core.needToSendAlert(
                 idEmployees,
-                "f2c5c798-6c3f-45f2-b943-00db280ca1a1",
+                Oids.idAlertsTypeApprovedRejectedInfo.ToString(),
                 date,
                 "",
                 "",
@@ -334,7 +334,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
             TimeTrackLogic.Logic.Core.needToSendAlert(
                 idEmployees,
-                "9b2888f4-b719-4c9c-9201-3964eab4e3e6",
+                Oids.idAlertsTypeApproveMoviments.ToString(),
                 date,
                 "",
                 "",
@@ -771,7 +771,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
                     TimeTrackLogic.Logic.Core.needToSendAlert(
                         idEmployees,
-                        "f2c5c798-6c3f-45f2-b943-00db280ca1a1",
+                        Oids.idAlertsTypeApprovedRejectedInfo.ToString(),
                         date,
                         "",
                         "",
@@ -788,7 +788,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
                     TimeTrackLogic.Logic.Core.needToSendAlert(
                         idEmployees,
-                        "9b2888f4-b719-4c9c-9201-3964eab4e3e6",
+                        Oids.idAlertsTypeApproveMoviments.ToString(),
                         date,
                         "",
                         "",
@@ -874,7 +874,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
                     TimeTrackLogic.Logic.Core.needToSendAlert(
                         idEmployees,
-                        "f2c5c798-6c3f-45f2-b943-00db280ca1a1",
+                        Oids.idAlertsTypeApprovedRejectedInfo.ToString(),
                         date,
                         "",
                         "",
@@ -891,7 +891,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
                     TimeTrackLogic.Logic.Core.needToSendAlert(
                         idEmployees,
-                        "9b2888f4-b719-4c9c-9201-3964eab4e3e6",
+                        Oids.idAlertsTypeApproveMoviments.ToString(),
                         date,
                         "",
                         "",

@@ -410,11 +410,11 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
                     {
                         idList.Add(id);
                     }
-                    TimeTrackLogic.Logic.Core.needToSendAlert(xidString, "a09ef9a1-0b2a-45eb-a11d-9d55572efee1", startDate, "", "", "", "", "",
+                    TimeTrackLogic.Logic.Core.needToSendAlert(xidString, Oids.idAlertsTypeEmployeesVacationsFaults.ToString(), startDate, "", "", "", "", "",
                         idList[0].ToString(), "", "AbsencesVacations/FormConsultAbsences.aspx?idEmployee=" + xidString +
                         "&date=" + startDate.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Absence, reasonName);
 
-                    TimeTrackLogic.Logic.Core.needToSendAlert(xidString, "c843159b-7162-46b3-93fa-6620b5e95190", startDate, "", "", "", "", "",
+                    TimeTrackLogic.Logic.Core.needToSendAlert(xidString, Oids.idAlertsTypeMarkAbsences.ToString(), startDate, "", "", "", "", "",
                         idList[0].ToString(), "", "AbsencesVacations/FormConsultAbsences.aspx?idEmployee=" + xidString +
                         "&date=" + startDate.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Absence, reasonName);
                 }
