@@ -107,7 +107,7 @@ namespace time.track
                 // employee tree is ignored.
                 if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
                 {
-                    doSomething(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
+                    AddEmployeeRows(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
                 }
                 else
                 {
@@ -122,7 +122,7 @@ namespace time.track
                     // order. An employee picked twice gets duplicate rows.
                     foreach (Guid item in selectedEmployees)
                     {
-                        doSomething(item.ToString());
+                        AddEmployeeRows(item.ToString());
                     }
                 }
             }
@@ -136,7 +136,7 @@ namespace time.track
         /// Appends one employee's movements to the table built earlier. The range runs from the
         /// start of the first day to 23:59:59 on the last day, so all of the end date is included.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             try
             {

@@ -152,7 +152,7 @@ namespace time.track_portal.ImportExport
 
             foreach (var sn in selectedNodes)
             {
-                doSomething(sn.IdEmployees.ToString());
+                AddEmployeeRows(sn.IdEmployees.ToString());
             }
         }
 
@@ -160,7 +160,7 @@ namespace time.track_portal.ImportExport
         /// Adds one employee's rows to the shared result table. Each section has its own try block,
         /// so a failure in extra hours still lets absences be exported, and the other way round.
         /// </summary>
-        void doSomething(string idEmployee)
+        void AddEmployeeRows(string idEmployee)
         {
             bool exportAll = false;
             //extra hours

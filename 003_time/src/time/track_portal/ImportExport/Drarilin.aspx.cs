@@ -115,7 +115,7 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(node.IdEmployees.ToString());
+                AddEmployeeRows(node.IdEmployees.ToString());
             }
         }
 
@@ -140,7 +140,7 @@ namespace time.track_portal.ImportExport
             return dt;
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             // The range covers whole days, from 00:00:00 on the start date to 23:59:59 on the end
             // date. Punches in the final second fraction may fall outside it.

@@ -139,11 +139,11 @@ namespace time.track_portal.ImportExport
         {
             foreach (var item in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(item.IdEmployees.ToString());
+                AddEmployeeRows(item.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             var temp = new GIAF(TimeTrackLogic.Logic);
             // The end bound is the last second of the chosen end day, so a range of 1 to 3 March

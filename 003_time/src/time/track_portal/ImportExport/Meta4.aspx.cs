@@ -107,7 +107,7 @@ namespace time.track_portal.ImportExport
             TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters = ASPxDateEdit1.Date;
             TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters = ASPxDateEdit2.Date;
 
-            // Both tables are emptied before loading, because doSomething only ever adds rows.
+            // Both tables are emptied before loading, because AddEmployeeRows only ever adds rows.
             _finalresult9.Clear();
             _finalresultForm6.Clear();
 
@@ -136,11 +136,11 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto node in selectedNodesReport)
             {
-                doSomething(node.IdEmployees.ToString());
+                AddEmployeeRows(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             // idColumn starts again at 0 for each employee, so it numbers rows only within one
             // employee.
@@ -182,7 +182,7 @@ namespace time.track_portal.ImportExport
             _finalresultForm6 = _finalresult9.Copy();
 
 
-        } //end doSomething
+        } //end AddEmployeeRows
 
         private DataTable JoinVacationsPeriodes(DataTable resV)
         {
@@ -306,7 +306,7 @@ namespace time.track_portal.ImportExport
                     sw.WriteLine(strLine);
 
                     // The "Society" column is filled with regType, which is always "44" for rows
-                    // built in doSomething.
+                    // built in AddEmployeeRows.
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         strLine = dt.Rows[i]["regType"].ToString();

@@ -101,7 +101,7 @@ namespace time.track_portal.ImportExport
 
             _finalresult3.Clear();
 
-            // The table is cleared first because doSomething only adds rows.
+            // The table is cleared first because AddEmployeeRows only adds rows.
             loadData();
 
             if (_finalresult3.Rows.Count == 0)
@@ -125,11 +125,11 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto node in selectedNodesReport)
             {
-                doSomething(node.IdEmployees.ToString());
+                AddEmployeeRows(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             bool extraHours = false;
             try
@@ -250,7 +250,7 @@ namespace time.track_portal.ImportExport
             {
                 time.track.utils.Shared.Log.Error("Adding GetEmployeeDatePeriodAbsences MicrosoftExcelAbsencesExtraHours Soft", absencesEx);
             }
-        } //end doSomething
+        } //end AddEmployeeRows
 
         protected void ASPxButtonCreateExcel_Click(object sender, EventArgs e)
         {

@@ -119,13 +119,13 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto d in list)
             {
-                doSomething(d.IdEmployees.ToString());
+                AddEmployeeRows(d.IdEmployees.ToString());
             }
 
            
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
 
             // The end is moved to the last second of its day, so the whole final day is included.

@@ -98,13 +98,13 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto d in list)
             {
-                doSomething(d.IdEmployees.ToString());
+                AddEmployeeRows(d.IdEmployees.ToString());
             }
 
 
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             // This page has no date range. Every profile of each selected employee is fetched.
             DataTable result = TimeTrackLogic.Logic.DbMethods.GetEmployeeAllProfilesSAP(idEmployee);

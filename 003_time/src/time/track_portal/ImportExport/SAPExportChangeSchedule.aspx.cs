@@ -110,11 +110,11 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto d in list)
             {
-                doSomething(d.IdEmployees.ToString());
+                AddEmployeeRows(d.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             // Both dates are passed exactly as entered. The end date is not extended to the end of
             // its day here.

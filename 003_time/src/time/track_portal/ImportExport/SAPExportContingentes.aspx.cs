@@ -102,13 +102,13 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto d in list)
             {
-                doSomething(d.IdEmployees.ToString());
+                AddEmployeeRows(d.IdEmployees.ToString());
             }
 
 
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             // Only the year of the start date reaches the query. The end date field has no effect
             // on the result.

@@ -140,11 +140,11 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto node in this.SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(node.IdEmployees.ToString());
+                AddEmployeeRows(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             DataTable dt = sap.GetAllDataToCsv(idEmployee, ASPxDateEdit1.Date,
                 ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1), SharedUtils.GetInt(ASPxRadioButtonList1?.SelectedItem?.Value ?? 0));

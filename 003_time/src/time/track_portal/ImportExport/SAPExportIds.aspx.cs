@@ -104,15 +104,15 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto reportDto in selectedNodesReport)
             {
-                doSomething(reportDto.IdEmployees.ToString());
+                AddEmployeeRows(reportDto.IdEmployees.ToString());
             }
         }
 
         /// <summary>
-        /// Dos something.
+        /// Adds the rows of one employee.
         /// </summary>
         /// <param name="idEmployee">The id employee.</param>
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             DataTable datatableIDs = sap.getIDs(idEmployee);
 

@@ -106,15 +106,15 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto reportDto in selectedNodesReport)
             {
-                doSomething(reportDto.IdEmployees.ToString());
+                AddEmployeeRows(reportDto.IdEmployees.ToString());
             }
         }
 
         /// <summary>
-        /// Dos something.
+        /// Adds the rows of one employee.
         /// </summary>
         /// <param name="idEmployee">The id employee.</param>
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             // The range covers whole days: 3 May to 5 May becomes 3 May 00:00:00 through 5 May
             // 23:59:59.

@@ -123,11 +123,11 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(node.IdEmployees.ToString());
+                AddEmployeeRows(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             bool allOperations = false;
             // Each section has its own try block, so a failure in one type still lets the others

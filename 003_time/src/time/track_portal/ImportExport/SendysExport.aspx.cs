@@ -152,11 +152,11 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto node in this.SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(node.IdEmployees.ToString());
+                AddEmployeeRows(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
 
             try

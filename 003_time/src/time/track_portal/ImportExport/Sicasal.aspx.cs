@@ -120,11 +120,11 @@ namespace time.track_portal.ImportExport
             // Adds one batch of punch rows for each selected employee, in tree selection order.
             foreach (EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {                
-                doSomething(node.IdEmployees.ToString());
+                AddEmployeeRows(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             // Widens the range to whole days, from 00:00:00 on the start date to 23:59:59 on the
             // end date, so punches on the final day are included.

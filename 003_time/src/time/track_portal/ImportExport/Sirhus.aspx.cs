@@ -171,7 +171,7 @@ namespace time.track_portal.ImportExport
             // order.
             foreach (EmployeeReportDto employee in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(employee.IdEmployees.ToString());
+                AddEmployeeRows(employee.IdEmployees.ToString());
             } 
         }
 
@@ -180,7 +180,7 @@ namespace time.track_portal.ImportExport
         /// (A), then holidays (F). idColumn restarts at 0 for each employee, so it is only unique
         /// within that employee's rows.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             int idColumn = 0;
 

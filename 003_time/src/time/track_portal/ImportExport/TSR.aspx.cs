@@ -133,12 +133,12 @@ namespace time.track_portal.ImportExport
         {
             foreach (var employee in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(employee.IdEmployees.ToString());
+                AddEmployeeRows(employee.IdEmployees.ToString());
             }
         }
 
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             bool isAll = false;
 

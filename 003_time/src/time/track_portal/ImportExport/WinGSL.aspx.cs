@@ -132,7 +132,7 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto selectedNodeInfo in empList)
             {
-                doSomething(selectedNodeInfo.IdEmployees.ToString());
+                AddEmployeeRows(selectedNodeInfo.IdEmployees.ToString());
             }
 
             DataTable orderByTable = _finalresultForm2.Clone();
@@ -147,7 +147,7 @@ namespace time.track_portal.ImportExport
         /// then one "F" row per absence reason code. count restarts at 0 for each employee, so
         /// idColumn is unique only within one employee.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void AddEmployeeRows(string idEmployee)
         {
             int count = 0;
             //Select ealur1 de horas extraordinária
