@@ -142,9 +142,9 @@ namespace time.track_portal.ImportExport
 
                 // The company has to be opened in this session before the employee list can be
                 // requested.
-                var _diviewer = TokenClient.Execute(request);
+                var openResponse = TokenClient.Execute(request);
 
-                obj = JObject.Parse(_diviewer.Content);
+                obj = JObject.Parse(openResponse.Content);
 
                 TokenClient = new RestClient(ASPxTextBoxURLEmployees.Text);
                 request = new RestRequest { Method = RestSharp.Method.Get };
@@ -238,10 +238,10 @@ namespace time.track_portal.ImportExport
                 string DeviceName;
                 // The device name is the first and last word of the name. For example, "Ana Maria
                 // Costa" gives "Ana Costa", and a one-word name is used as is.
-                string[] VarTmp = Name.Split(' ');
-                if (VarTmp.Length > 1)
+                string[] nameWords = Name.Split(' ');
+                if (nameWords.Length > 1)
                 {
-                    DeviceName = VarTmp[0] + " " + VarTmp[VarTmp.Length - 1];
+                    DeviceName = nameWords[0] + " " + nameWords[nameWords.Length - 1];
                 }
                 else
                 {

@@ -154,12 +154,12 @@ namespace time.track_portal.ImportExport
                 if ((ASPxRadioButtonList1.Value.ToString().CompareTo("1") == 0) || isAll)
                 {
                     //ExtraHours
-                    DataTable dteploy = null;
+                    DataTable dtExtraHours = null;
                     // The end date is stretched to its last second so records on the final day are
                     // included. For example, an end date of the 31st becomes the 31st at 23:59:59.
-                    dteploy = TimeTrackLogic.Logic.DbMethods.GetEmployeeDatePeriodExtraHours(idEmployee, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1), "");
+                    dtExtraHours = TimeTrackLogic.Logic.DbMethods.GetEmployeeDatePeriodExtraHours(idEmployee, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1), "");
 
-                    if ((dteploy != null) && (dteploy.Rows.Count > 0))
+                    if ((dtExtraHours != null) && (dtExtraHours.Rows.Count > 0))
                     {
                         int minToExport = 0;
                         try
@@ -185,9 +185,9 @@ namespace time.track_portal.ImportExport
                             Log.Error("", ex);
                         }
 
-                        for (int i = 0; i < dteploy.Rows.Count; i++)
+                        for (int i = 0; i < dtExtraHours.Rows.Count; i++)
                         {
-                            string quantity = dteploy.Rows[i]["quantity"].ToString();
+                            string quantity = dtExtraHours.Rows[i]["quantity"].ToString();
                             // The per-employee threshold is subtracted from each overtime
                             // quantity, and only the surplus is exported. With a threshold of 2, a
                             // quantity of 3.5 exports as 1.50, while 2 or 1 is skipped. If parsing
@@ -196,7 +196,7 @@ namespace time.track_portal.ImportExport
                             {
                                 try
                                 {
-                                    double qtd = SharedUtils.GetDouble(dteploy.Rows[i]["quantity"], 0);
+                                    double qtd = SharedUtils.GetDouble(dtExtraHours.Rows[i]["quantity"], 0);
                                     if (minToExport > qtd) continue;
 
                                     double res = qtd - minToExport;
@@ -216,11 +216,11 @@ namespace time.track_portal.ImportExport
                             }
 
                             //uses rhEmployeeNumber and if empty get number!
-                            string tmp_number = dteploy.Rows[i]["rhEmployeeNumber"].ToString().Trim();
+                            string tmp_number = dtExtraHours.Rows[i]["rhEmployeeNumber"].ToString().Trim();
                             // The payroll number is preferred, and the internal number is used
                             // when it is blank.
-                            if (dteploy.Rows[i]["rhEmployeeNumber"].ToString().Trim() == string.Empty)
-                                tmp_number = dteploy.Rows[i]["number"].ToString();
+                            if (dtExtraHours.Rows[i]["rhEmployeeNumber"].ToString().Trim() == string.Empty)
+                                tmp_number = dtExtraHours.Rows[i]["number"].ToString();
 
                             double value = 0;
                             try
@@ -239,9 +239,9 @@ namespace time.track_portal.ImportExport
                             {
                                 finalResult.Rows.Add();
                                 finalResult.Rows[finalResult.Rows.Count - 1]["Numero"] = tmp_number;
-                                finalResult.Rows[finalResult.Rows.Count - 1]["Funcionario"] = dteploy.Rows[i]["emplName"];
-                                finalResult.Rows[finalResult.Rows.Count - 1]["Data"] = dteploy.Rows[i]["date"];
-                                finalResult.Rows[finalResult.Rows.Count - 1]["Codigo"] = dteploy.Rows[i]["code"];
+                                finalResult.Rows[finalResult.Rows.Count - 1]["Funcionario"] = dtExtraHours.Rows[i]["emplName"];
+                                finalResult.Rows[finalResult.Rows.Count - 1]["Data"] = dtExtraHours.Rows[i]["date"];
+                                finalResult.Rows[finalResult.Rows.Count - 1]["Codigo"] = dtExtraHours.Rows[i]["code"];
                                 // The text form depends on the current culture's decimal
                                 // separator. The export strips both "," and "." from it, so only
                                 // the digit count matters.

@@ -150,13 +150,13 @@ namespace time.track_portal.ImportExport
         private void AddEmployeeRows(string idEmployee)
         {
             int count = 0;
-            //Select ealur1 de horas extraordinária
-            DataTable ealur1 = TimeTrackLogic.Logic.DbMethods.GetWorkResume(this.ASPxDateEdit1.Date, this.ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1), idEmployee, "", false, false, true, true, false, false);
+            //Select workResume de horas extraordinária
+            DataTable workResume = TimeTrackLogic.Logic.DbMethods.GetWorkResume(this.ASPxDateEdit1.Date, this.ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1), idEmployee, "", false, false, true, true, false, false);
 
-            if (ealur1 != null)
+            if (workResume != null)
             {
                 // Verifica se o funcionário teve horas extras registadas, caso não tenha, não é criada a linha.
-                if (ealur1.Rows.Count > 0)
+                if (workResume.Rows.Count > 0)
                 {
                     _finalresult4.Rows.Add();
                     _finalresult4.Rows[_finalresult4.Rows.Count - 1]["idColumn"] = count;
@@ -164,25 +164,25 @@ namespace time.track_portal.ImportExport
                     _finalresult4.Rows[_finalresult4.Rows.Count - 1]["ref"] = "HE ";
                     // Formats the employee number to at least four digits for the fixed-width
                     // file. For example, 42 becomes "0042".
-                    _finalresult4.Rows[_finalresult4.Rows.Count - 1]["numFunc"] = Convert.ToInt32(ealur1.Rows[0]["number"]).ToString("#0000");
+                    _finalresult4.Rows[_finalresult4.Rows.Count - 1]["numFunc"] = Convert.ToInt32(workResume.Rows[0]["number"]).ToString("#0000");
                     // Year and month come from the first returned row only. A period that spans
                     // months is still written under that one month.
-                    DateTime ealAux = Convert.ToDateTime(ealur1.Rows[0]["date"]);
-                    _finalresult4.Rows[_finalresult4.Rows.Count - 1]["year"] = ealAux.Year.ToString();
+                    DateTime firstDate = Convert.ToDateTime(workResume.Rows[0]["date"]);
+                    _finalresult4.Rows[_finalresult4.Rows.Count - 1]["year"] = firstDate.Year.ToString();
                     string mon = "";
                     // Pads the month to two digits. For example, 3 becomes "03".
-                    if (ealAux.Month < 10)
+                    if (firstDate.Month < 10)
                     {
                         mon += "0";
                     }
-                    mon += ealAux.Month.ToString();
+                    mon += firstDate.Month.ToString();
                     _finalresult4.Rows[_finalresult4.Rows.Count - 1]["month"] = mon;
                     double totalHours = 0;
-                    for (int k = 0; k < ealur1.Rows.Count; k++)
+                    for (int k = 0; k < workResume.Rows.Count; k++)
                     {
                         // Each extraHours value is read as a DateTime, and only its hour, minute
                         // and second are summed. For example, 01:30 adds 1.5.
-                        var auxTime = Convert.ToDateTime(ealur1.Rows[k]["extraHours"]);
+                        var auxTime = Convert.ToDateTime(workResume.Rows[k]["extraHours"]);
                         var tsAux = new TimeSpan(auxTime.Hour, auxTime.Minute, auxTime.Second);
                         totalHours += tsAux.TotalHours;
                     }
@@ -195,8 +195,8 @@ namespace time.track_portal.ImportExport
                     _finalresultForm2.Rows[_finalresultForm2.Rows.Count - 1]["idColumn"] = count;
                     _finalresultForm2.Rows[_finalresultForm2.Rows.Count - 1]["regType"] = "H";
                     _finalresultForm2.Rows[_finalresultForm2.Rows.Count - 1]["ref"] = "HE ";
-                    _finalresultForm2.Rows[_finalresultForm2.Rows.Count - 1]["numFunc"] = Convert.ToInt32(ealur1.Rows[0]["number"]).ToString("#0000");
-                    _finalresultForm2.Rows[_finalresultForm2.Rows.Count - 1]["year"] = ealAux.Year.ToString();
+                    _finalresultForm2.Rows[_finalresultForm2.Rows.Count - 1]["numFunc"] = Convert.ToInt32(workResume.Rows[0]["number"]).ToString("#0000");
+                    _finalresultForm2.Rows[_finalresultForm2.Rows.Count - 1]["year"] = firstDate.Year.ToString();
                     _finalresultForm2.Rows[_finalresultForm2.Rows.Count - 1]["month"] = mon;
                     _finalresultForm2.Rows[_finalresultForm2.Rows.Count - 1]["nHoras"] = totalHours.ToString("#000.00");
 

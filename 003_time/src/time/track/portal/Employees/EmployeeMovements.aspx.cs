@@ -783,14 +783,14 @@ namespace time.track.portal.Employees
                     return;
                 }
                 DateTime day = new DateTime(SharedUtils.GetInt(ASPxComboBoxYear.Value, DateTime.Now.Year), ASPxComboBoxMonth.SelectedIndex + 1, 1);
-                DateTime edite = day.AddMonths(1).AddSeconds(-1);
-                if (edite > DateTime.Now)
+                DateTime endDate = day.AddMonths(1).AddSeconds(-1);
+                if (endDate > DateTime.Now)
                 {
-                    edite = DateTime.Now.Date;
-                    edite = edite.AddSeconds(-1);
+                    endDate = DateTime.Now.Date;
+                    endDate = endDate.AddSeconds(-1);
                 }
-                TimeTrackLogic.Logic.DbMethods.UpdateWorkResumeClosedStateByDate(selectedNode.Id.ToString(), true, day, edite);
-                TimeTrackLogic.Logic.DbMethods.UpdateMovimentsManualyClassifiedByEmployeeAndDate(selectedNode.Id.ToString(), true, day, edite);
+                TimeTrackLogic.Logic.DbMethods.UpdateWorkResumeClosedStateByDate(selectedNode.Id.ToString(), true, day, endDate);
+                TimeTrackLogic.Logic.DbMethods.UpdateMovimentsManualyClassifiedByEmployeeAndDate(selectedNode.Id.ToString(), true, day, endDate);
                 ShowAlertBox(Resx.LeafValidated, "Success", "");
             }
             catch (Exception ex)
@@ -817,9 +817,9 @@ namespace time.track.portal.Employees
                 }
                 var idEmp = selectedNode.Id.ToString();
                 DateTime day = new DateTime(SharedUtils.GetInt(ASPxComboBoxYear.Value, DateTime.Now.Year), ASPxComboBoxMonth.SelectedIndex + 1, 1);
-                DateTime edite = day.AddMonths(1);
-                edite = edite.AddSeconds(-1);
-                TimeTrackLogic.Logic.DbMethods.UpdateWorkResumeClosedStateByDate(idEmp, false, day, edite);
+                DateTime endDate = day.AddMonths(1);
+                endDate = endDate.AddSeconds(-1);
+                TimeTrackLogic.Logic.DbMethods.UpdateWorkResumeClosedStateByDate(idEmp, false, day, endDate);
                 ShowAlertBox(Resx.LeafNotValidated, "Error", "");
             }
             catch (Exception ex)
@@ -910,7 +910,7 @@ namespace time.track.portal.Employees
             try
             {
                 DateTime day = Convert.ToDateTime(ASPxComboBoxYear.SelectedItem.Value?.ToString() + "-" + (ASPxComboBoxMonth.SelectedIndex + 1).ToString() + "-1");
-                DateTime edite = day.AddMonths(1).AddSeconds(-1);
+                DateTime endDate = day.AddMonths(1).AddSeconds(-1);
                 var idEmp = "";
                 var name = "";
                 if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
@@ -934,15 +934,15 @@ namespace time.track.portal.Employees
                     idEmp = selectedNode.Id.ToString();
                     name = selectedNode.Name;
                 }
-                var messagePt = string.Format(Shared.Rm_GetString("RecalculatedEmployeesWorkResume0ForDate1", "PT"), name, string.Format("{0} - {1}", day.ToString("yyyy-MM-dd"), edite.ToString("yyyy-MM-dd")));
-                var messageEN = string.Format(Shared.Rm_GetString("RecalculatedEmployeesWorkResume0ForDate1", "EN"), name, string.Format("{0} - {1}", day.ToString("yyyy-MM-dd"), edite.ToString("yyyy-MM-dd")));
-                var messageFR = string.Format(Shared.Rm_GetString("RecalculatedEmployeesWorkResume0ForDate1", "FR"), name, string.Format("{0} - {1}", day.ToString("yyyy-MM-dd"), edite.ToString("yyyy-MM-dd")));
-                var messageES = string.Format(Shared.Rm_GetString("RecalculatedEmployeesWorkResume0ForDate1", "ES"), name, string.Format("{0} - {1}", day.ToString("yyyy-MM-dd"), edite.ToString("yyyy-MM-dd")));
+                var messagePt = string.Format(Shared.Rm_GetString("RecalculatedEmployeesWorkResume0ForDate1", "PT"), name, string.Format("{0} - {1}", day.ToString("yyyy-MM-dd"), endDate.ToString("yyyy-MM-dd")));
+                var messageEN = string.Format(Shared.Rm_GetString("RecalculatedEmployeesWorkResume0ForDate1", "EN"), name, string.Format("{0} - {1}", day.ToString("yyyy-MM-dd"), endDate.ToString("yyyy-MM-dd")));
+                var messageFR = string.Format(Shared.Rm_GetString("RecalculatedEmployeesWorkResume0ForDate1", "FR"), name, string.Format("{0} - {1}", day.ToString("yyyy-MM-dd"), endDate.ToString("yyyy-MM-dd")));
+                var messageES = string.Format(Shared.Rm_GetString("RecalculatedEmployeesWorkResume0ForDate1", "ES"), name, string.Format("{0} - {1}", day.ToString("yyyy-MM-dd"), endDate.ToString("yyyy-MM-dd")));
                 
                 TimeTrackLogic.Logic.Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", messagePt, messageEN, messageFR, messageES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
                 if (TimeTrackLogic.Logic.Parameters.ParametersDto.AutomaticRecalcData)
                 {
-                    TimeTrackLogic.Logic.Core.RecalcData(null, idEmp, day, edite);
+                    TimeTrackLogic.Logic.Core.RecalcData(null, idEmp, day, endDate);
                 }
                 refreshData();
                 if (TimeTrackLogic.Logic.Core.IgnoredRecalc)
@@ -980,13 +980,13 @@ namespace time.track.portal.Employees
                     return;
                 }
                 DateTime day = new DateTime(SharedUtils.GetInt(ASPxComboBoxYear.Value, DateTime.Now.Year), ASPxComboBoxMonth.SelectedIndex + 1, 1);
-                DateTime edite = day.AddMonths(1).AddSeconds(-1);
-                if (edite > DateTime.Now)
+                DateTime endDate = day.AddMonths(1).AddSeconds(-1);
+                if (endDate > DateTime.Now)
                 {
-                    edite = DateTime.Now.Date;
-                    edite = edite.AddSeconds(-1);
+                    endDate = DateTime.Now.Date;
+                    endDate = endDate.AddSeconds(-1);
                 }
-                TimeTrackLogic.Logic.DbMethods.UpdateWorkResumeClosedToEmployeesStateByDate(selectedNode.Id.ToString(), state, day, edite);
+                TimeTrackLogic.Logic.DbMethods.UpdateWorkResumeClosedToEmployeesStateByDate(selectedNode.Id.ToString(), state, day, endDate);
                 ShowAlertBox(state ? Resx.LeafValidated : Resx.LeafNotValidated, "Success", "");
             }
             catch (Exception ex)
