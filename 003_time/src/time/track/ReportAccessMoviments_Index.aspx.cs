@@ -107,7 +107,7 @@ namespace time.track
                 // employee tree is ignored.
                 if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
                 {
-                    AddEmployeeRows(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
+                    AddEmployeeData(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
                 }
                 else
                 {
@@ -122,7 +122,7 @@ namespace time.track
                     // order. An employee picked twice gets duplicate rows.
                     foreach (Guid item in selectedEmployees)
                     {
-                        AddEmployeeRows(item.ToString());
+                        AddEmployeeData(item.ToString());
                     }
                 }
             }
@@ -136,7 +136,7 @@ namespace time.track
         /// Appends one employee's movements to the table built earlier. The range runs from the
         /// start of the first day to 23:59:59 on the last day, so all of the end date is included.
         /// </summary>
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             try
             {

@@ -152,7 +152,7 @@ namespace time.track_portal.ImportExport
 
             foreach (var sn in selectedNodes)
             {
-                AddEmployeeRows(sn.IdEmployees.ToString());
+                AddEmployeeData(sn.IdEmployees.ToString());
             }
         }
 
@@ -160,7 +160,7 @@ namespace time.track_portal.ImportExport
         /// Adds one employee's rows to the shared result table. Each section has its own try block,
         /// so a failure in extra hours still lets absences be exported, and the other way round.
         /// </summary>
-        void AddEmployeeRows(string idEmployee)
+        void AddEmployeeData(string idEmployee)
         {
             bool exportAll = false;
             //extra hours

@@ -56,7 +56,7 @@ namespace time.track_portal.ImportExport
 
             ASPxLabel3.Text = Resources.Localization.Resx.ExportType + ":";
             // The item order is relied on elsewhere: index 0 is all, 1 is overtime, 2 is absences,
-            // matching the values "0", "1" and "2" compared in AddEmployeeRows.
+            // matching the values "0", "1" and "2" compared in AddEmployeeData.
             ASPxRadioButtonList1.Items[0].Text = Resources.Localization.Resx.AllM;
             ASPxRadioButtonList1.Items[1].Text = Resources.Localization.Resx.ExtraHours;
             ASPxRadioButtonList1.Items[2].Text = Resources.Localization.Resx.Absences;
@@ -153,7 +153,7 @@ namespace time.track_portal.ImportExport
             List<EmployeeReportDto> nodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (var nodeKey in nodesReport)
             {
-                AddEmployeeRows(nodeKey.IdEmployees.ToString());
+                AddEmployeeData(nodeKey.IdEmployees.ToString());
             }
 
         }
@@ -163,7 +163,7 @@ namespace time.track_portal.ImportExport
         /// Overtime and absences each sit in their own try, so a failure in one is logged and the
         /// other still runs.
         /// </summary>
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             bool extraHoursTotal = false;
             try

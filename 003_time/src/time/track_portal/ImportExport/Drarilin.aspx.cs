@@ -115,7 +115,7 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {
-                AddEmployeeRows(node.IdEmployees.ToString());
+                AddEmployeeData(node.IdEmployees.ToString());
             }
         }
 
@@ -140,7 +140,7 @@ namespace time.track_portal.ImportExport
             return dt;
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // The range covers whole days, from 00:00:00 on the start date to 23:59:59 on the end
             // date. Punches in the final second fraction may fall outside it.

@@ -139,11 +139,11 @@ namespace time.track_portal.ImportExport
         {
             foreach (var item in SelectionTree.GetSelectedNodesReport())
             {
-                AddEmployeeRows(item.IdEmployees.ToString());
+                AddEmployeeData(item.IdEmployees.ToString());
             }
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             var temp = new GIAF(TimeTrackLogic.Logic);
             // The end bound is the last second of the chosen end day, so a range of 1 to 3 March

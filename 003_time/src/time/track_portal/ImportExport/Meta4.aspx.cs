@@ -107,7 +107,7 @@ namespace time.track_portal.ImportExport
             TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters = ASPxDateEdit1.Date;
             TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters = ASPxDateEdit2.Date;
 
-            // Both tables are emptied before loading, because AddEmployeeRows only ever adds rows.
+            // Both tables are emptied before loading, because AddEmployeeData only ever adds rows.
             _finalresult9.Clear();
             _finalresultForm6.Clear();
 
@@ -136,11 +136,11 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto node in selectedNodesReport)
             {
-                AddEmployeeRows(node.IdEmployees.ToString());
+                AddEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // idColumn starts again at 0 for each employee, so it numbers rows only within one
             // employee.
@@ -182,7 +182,7 @@ namespace time.track_portal.ImportExport
             _finalresultForm6 = _finalresult9.Copy();
 
 
-        } //end AddEmployeeRows
+        } //end AddEmployeeData
 
         private DataTable JoinVacationsPeriodes(DataTable resV)
         {
@@ -306,7 +306,7 @@ namespace time.track_portal.ImportExport
                     sw.WriteLine(strLine);
 
                     // The "Society" column is filled with regType, which is always "44" for rows
-                    // built in AddEmployeeRows.
+                    // built in AddEmployeeData.
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         strLine = dt.Rows[i]["regType"].ToString();

@@ -101,7 +101,7 @@ namespace time.track_portal.ImportExport
 
             _finalresult3.Clear();
 
-            // The table is cleared first because AddEmployeeRows only adds rows.
+            // The table is cleared first because AddEmployeeData only adds rows.
             loadData();
 
             if (_finalresult3.Rows.Count == 0)
@@ -125,11 +125,11 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto node in selectedNodesReport)
             {
-                AddEmployeeRows(node.IdEmployees.ToString());
+                AddEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             bool extraHours = false;
             try
@@ -250,7 +250,7 @@ namespace time.track_portal.ImportExport
             {
                 time.track.utils.Shared.Log.Error("Adding GetEmployeeDatePeriodAbsences MicrosoftExcelAbsencesExtraHours Soft", absencesEx);
             }
-        } //end AddEmployeeRows
+        } //end AddEmployeeData
 
         protected void ASPxButtonCreateExcel_Click(object sender, EventArgs e)
         {

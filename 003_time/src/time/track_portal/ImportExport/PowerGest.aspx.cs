@@ -57,7 +57,7 @@ namespace time.track_portal.ImportExport
             TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters = ASPxDateEdit1.Date;
             TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters = ASPxDateEdit2.Date;
             // The new empty table is replaced by the first non-empty employee result in
-            // AddEmployeeRows, which then defines the column layout.
+            // AddEmployeeData, which then defines the column layout.
             DtIntegrationPowerGest = new DataTable();
             // logicImportExport is only an instance field, so it is rebuilt on every request that
             // uses it.
@@ -88,7 +88,7 @@ namespace time.track_portal.ImportExport
             //Obter dos employees selecionados no filtro
             foreach (EmployeeReportDto item in SelectionTree.GetSelectedNodesReport())
             {
-                AddEmployeeRows(item.IdEmployees.ToString());
+                AddEmployeeData(item.IdEmployees.ToString());
             }
         }
 
@@ -129,7 +129,7 @@ namespace time.track_portal.ImportExport
         /// Called for each employee to add integration data to the datatable
         /// </summary>
         /// <param name="idEmployee"></param>
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // The index order is 0 all, 1 breaks, 2 overtime, 3 punctuality; changing the list
             // items changes which data is fetched.

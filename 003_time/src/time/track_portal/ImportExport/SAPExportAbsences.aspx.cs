@@ -119,13 +119,13 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto d in list)
             {
-                AddEmployeeRows(d.IdEmployees.ToString());
+                AddEmployeeData(d.IdEmployees.ToString());
             }
 
            
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
 
             // The end is moved to the last second of its day, so the whole final day is included.

@@ -98,13 +98,13 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto d in list)
             {
-                AddEmployeeRows(d.IdEmployees.ToString());
+                AddEmployeeData(d.IdEmployees.ToString());
             }
 
 
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // This page has no date range. Every profile of each selected employee is fetched.
             DataTable result = TimeTrackLogic.Logic.DbMethods.GetEmployeeAllProfilesSAP(idEmployee);

@@ -110,11 +110,11 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto d in list)
             {
-                AddEmployeeRows(d.IdEmployees.ToString());
+                AddEmployeeData(d.IdEmployees.ToString());
             }
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // Both dates are passed exactly as entered. The end date is not extended to the end of
             // its day here.

@@ -102,13 +102,13 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto d in list)
             {
-                AddEmployeeRows(d.IdEmployees.ToString());
+                AddEmployeeData(d.IdEmployees.ToString());
             }
 
 
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // Only the year of the start date reaches the query. The end date field has no effect
             // on the result.

@@ -140,11 +140,11 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto node in this.SelectionTree.GetSelectedNodesReport())
             {
-                AddEmployeeRows(node.IdEmployees.ToString());
+                AddEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             DataTable dt = sap.GetAllDataToCsv(idEmployee, ASPxDateEdit1.Date,
                 ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1), SharedUtils.GetInt(ASPxRadioButtonList1?.SelectedItem?.Value ?? 0));

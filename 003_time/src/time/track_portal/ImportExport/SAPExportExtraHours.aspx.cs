@@ -112,13 +112,13 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto d in list)
             {
-                AddEmployeeRows(d.IdEmployees.ToString());
+                AddEmployeeData(d.IdEmployees.ToString());
             }
 
 
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // Remove o time do begin date e remove time do end date + AddDays(1).AddSecond(-1) => para obter os registos dentro destas dates as horas dentro das datas
             DataTable result = sap.getExtraHours(idEmployee, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1));

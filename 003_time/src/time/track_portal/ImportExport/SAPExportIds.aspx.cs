@@ -104,7 +104,7 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto reportDto in selectedNodesReport)
             {
-                AddEmployeeRows(reportDto.IdEmployees.ToString());
+                AddEmployeeData(reportDto.IdEmployees.ToString());
             }
         }
 
@@ -112,7 +112,7 @@ namespace time.track_portal.ImportExport
         /// Adds the rows of one employee.
         /// </summary>
         /// <param name="idEmployee">The id employee.</param>
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             DataTable datatableIDs = sap.getIDs(idEmployee);
 

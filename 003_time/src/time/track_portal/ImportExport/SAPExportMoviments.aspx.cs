@@ -93,7 +93,7 @@ namespace time.track_portal.ImportExport
 
             if (_finalresult31 != null)
             {
-                // The table is emptied in place, so AddEmployeeRows takes its first-row branch and
+                // The table is emptied in place, so AddEmployeeData takes its first-row branch and
                 // rebuilds the table from a copy.
                 _finalresult31.Rows.Clear();
             }
@@ -112,7 +112,7 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto reportDto in selectedNodesReport)
             {
-                AddEmployeeRows(reportDto.IdEmployees.ToString());
+                AddEmployeeData(reportDto.IdEmployees.ToString());
             }
         }
 
@@ -120,7 +120,7 @@ namespace time.track_portal.ImportExport
         /// Adds the rows of one employee.
         /// </summary>
         /// <param name="idEmployee">The id employee.</param>
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // The range is widened to whole days: with 3 May to 5 May, the query covers 3 May
             // 00:00:00 to 5 May 23:59:59.

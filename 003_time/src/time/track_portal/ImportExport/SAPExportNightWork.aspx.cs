@@ -108,7 +108,7 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto reportDto in selectedNodesReport)
             {
-                AddEmployeeRows(reportDto.IdEmployees.ToString());
+                AddEmployeeData(reportDto.IdEmployees.ToString());
             }
         }
 
@@ -116,7 +116,7 @@ namespace time.track_portal.ImportExport
         /// Adds the rows of one employee.
         /// </summary>
         /// <param name="idEmployee">The id employee.</param>
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // Unlike the other exports, the raw picker values are passed with no day-boundary
             // adjustment, so the time part of the range is left to getNightWork.

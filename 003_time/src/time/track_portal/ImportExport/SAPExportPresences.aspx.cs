@@ -106,7 +106,7 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto reportDto in selectedNodesReport)
             {
-                AddEmployeeRows(reportDto.IdEmployees.ToString());
+                AddEmployeeData(reportDto.IdEmployees.ToString());
             }
         }
 
@@ -114,7 +114,7 @@ namespace time.track_portal.ImportExport
         /// Adds the rows of one employee.
         /// </summary>
         /// <param name="idEmployee">The id employee.</param>
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // The range covers whole days: 3 May to 5 May becomes 3 May 00:00:00 through 5 May
             // 23:59:59.

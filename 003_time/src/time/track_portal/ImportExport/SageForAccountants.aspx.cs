@@ -123,11 +123,11 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {
-                AddEmployeeRows(node.IdEmployees.ToString());
+                AddEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             bool allOperations = false;
             // Each section has its own try block, so a failure in one type still lets the others

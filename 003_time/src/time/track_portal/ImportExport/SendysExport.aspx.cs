@@ -152,11 +152,11 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto node in this.SelectionTree.GetSelectedNodesReport())
             {
-                AddEmployeeRows(node.IdEmployees.ToString());
+                AddEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
 
             try

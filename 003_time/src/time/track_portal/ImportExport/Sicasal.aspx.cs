@@ -120,11 +120,11 @@ namespace time.track_portal.ImportExport
             // Adds one batch of punch rows for each selected employee, in tree selection order.
             foreach (EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {                
-                AddEmployeeRows(node.IdEmployees.ToString());
+                AddEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // Widens the range to whole days, from 00:00:00 on the start date to 23:59:59 on the
             // end date, so punches on the final day are included.

@@ -171,7 +171,7 @@ namespace time.track_portal.ImportExport
             // order.
             foreach (EmployeeReportDto employee in SelectionTree.GetSelectedNodesReport())
             {
-                AddEmployeeRows(employee.IdEmployees.ToString());
+                AddEmployeeData(employee.IdEmployees.ToString());
             } 
         }
 
@@ -180,7 +180,7 @@ namespace time.track_portal.ImportExport
         /// (A), then holidays (F). idColumn restarts at 0 for each employee, so it is only unique
         /// within that employee's rows.
         /// </summary>
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             int idColumn = 0;
 

@@ -133,12 +133,12 @@ namespace time.track_portal.ImportExport
         {
             foreach (var employee in SelectionTree.GetSelectedNodesReport())
             {
-                AddEmployeeRows(employee.IdEmployees.ToString());
+                AddEmployeeData(employee.IdEmployees.ToString());
             }
         }
 
 
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             bool isAll = false;
 

@@ -132,7 +132,7 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto selectedNodeInfo in empList)
             {
-                AddEmployeeRows(selectedNodeInfo.IdEmployees.ToString());
+                AddEmployeeData(selectedNodeInfo.IdEmployees.ToString());
             }
 
             DataTable orderByTable = _finalresultForm2.Clone();
@@ -147,7 +147,7 @@ namespace time.track_portal.ImportExport
         /// then one "F" row per absence reason code. count restarts at 0 for each employee, so
         /// idColumn is unique only within one employee.
         /// </summary>
-        private void AddEmployeeRows(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             int count = 0;
             //Select workResume de horas extraordinária
