@@ -243,12 +243,12 @@ namespace time.track_portal.ImportExport
                 // finalresult after a query.
                 generateFileDrarilin(fileName, (DataTable)ASPxGridView1.DataSource);
 
-                System.IO.FileInfo f1 = new System.IO.FileInfo(fileName);
+                System.IO.FileInfo fileInfo = new System.IO.FileInfo(fileName);
                 // The download opens only if the file exists. The success alert shows either way,
                 // unless an exception is thrown above.
-                if (f1.Exists)
+                if (fileInfo.Exists)
                 {
-                    string urlDownload2 = TimeTrackLogic.DownloadsUrl + f1.Name;
+                    string urlDownload2 = TimeTrackLogic.DownloadsUrl + fileInfo.Name;
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + urlDownload2 + "','_blank');", true);
                 }
 
@@ -284,17 +284,17 @@ namespace time.track_portal.ImportExport
                         stringToWrite = new System.Text.StringBuilder();
                     }
                 }
-                catch (Exception xx)
+                catch (Exception ex)
                 {
-                    time.track.utils.Shared.Log.Error("BuildConfFile1", xx);
+                    time.track.utils.Shared.Log.Error("BuildConfFile1", ex);
                     sw?.Close();
                     throw;
                 }
                 sw?.Close();
             }
-            catch (Exception xx)
+            catch (Exception ex)
             {
-                time.track.utils.Shared.Log.Error("BuildConfFile1", xx);
+                time.track.utils.Shared.Log.Error("BuildConfFile1", ex);
                 throw;
             }
         }

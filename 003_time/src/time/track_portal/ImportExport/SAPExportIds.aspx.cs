@@ -161,9 +161,9 @@ namespace time.track_portal.ImportExport
                     // the outer catch.
                     Directory.CreateDirectory(path);
                 }
-                catch (Exception my_ex)
+                catch (Exception ex)
                 {
-                    Log.Error("", my_ex);
+                    Log.Error("", ex);
                 }
 
                 /*

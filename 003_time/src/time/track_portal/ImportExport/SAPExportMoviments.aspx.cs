@@ -173,9 +173,9 @@ namespace time.track_portal.ImportExport
                     // shows the error alert.
                     Directory.CreateDirectory(path);
                 }
-                catch (Exception my_ex)
+                catch (Exception ex)
                 {
-                    Log.Error("", my_ex);
+                    Log.Error("", ex);
                 }
 
                 /*

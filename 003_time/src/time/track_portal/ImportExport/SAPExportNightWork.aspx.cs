@@ -166,9 +166,9 @@ namespace time.track_portal.ImportExport
                     // outer try.
                     Directory.CreateDirectory(path);
                 }
-                catch (Exception my_ex)
+                catch (Exception ex)
                 {
-                    Log.Error("", my_ex);
+                    Log.Error("", ex);
                 }
 
                 /*

@@ -163,9 +163,9 @@ namespace time.track_portal.ImportExport
                     // A failure is logged only; the write then throws into the outer catch.
                     Directory.CreateDirectory(path);
                 }
-                catch (Exception my_ex)
+                catch (Exception ex)
                 {
-                    Log.Error("", my_ex);
+                    Log.Error("", ex);
                 }
 
                 /*

@@ -52,9 +52,9 @@ namespace time.track_portal.ImportExport
                     // A failure is only logged; SaveAs in UploadFile will then throw.
                     Directory.CreateDirectory(tempPath);
                 }
-                catch (Exception my_ex)
+                catch (Exception ex)
                 {
-                    Log.Error("", my_ex);
+                    Log.Error("", ex);
                 }
             }
             else
@@ -144,10 +144,10 @@ namespace time.track_portal.ImportExport
                 ASPxGridView1.DataSource = dtExcel13;
                 ASPxGridView1.DataBind();
             }
-            catch (Exception my_ex)
+            catch (Exception ex)
             {
                 // A parse failure is logged and reported; the grid and session are cleared.
-                Log.Error("Error import employees from SAP: " + my_ex.Message, my_ex);
+                Log.Error("Error import employees from SAP: " + ex.Message, ex);
                 dtExcel13 = null;
                 ButtonImport.Enabled = false;
                 ASPxGridView1.DataSource = null;
