@@ -223,8 +223,8 @@ namespace time.track_portal
             serviceDto.TimeDateTime = this.ASPxTimeEditDuration.DateTime;
             // Active and Repeat are stored as 1 or 0 rather than as bool. BindDetails treats only
             // 1 as checked.
-            serviceDto.Active = this.ASPxCheckBoxAtive.Checked ? (int)1 : (int)0;
-            serviceDto.Repeat = this.ASPxCheckBoxRepeat.Checked ? (int)1 : (int)0;
+            serviceDto.Active = this.ASPxCheckBoxAtive.Checked ? 1 : 0;
+            serviceDto.Repeat = this.ASPxCheckBoxRepeat.Checked ? 1 : 0;
             // An empty spin editor is stored as 0 days back.
             serviceDto.NumberDaysBack = Convert.ToInt32(this.ASPxSpinEditNumberDays.Value ?? 0);
             serviceDto.RepeatTime = this.ASPxCheckBoxRepeatX.Checked;

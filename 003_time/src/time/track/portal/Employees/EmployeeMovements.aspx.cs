@@ -530,7 +530,7 @@ namespace time.track.portal.Employees
                 }
                 //===================
                 //Horas Totais
-                string hrsteo = ((int)((totalHoras.Days * 24) + totalHoras.Hours)).ToString();
+                string hrsteo = ((totalHoras.Days * 24) + totalHoras.Hours).ToString();
                 if (hrsteo.Length < 2)
                 {
                     hrsteo = "0" + hrsteo;
@@ -540,9 +540,9 @@ namespace time.track.portal.Employees
                 {
                     hrsteo = hrsteo + "0";
                 }
-                hrsteo = hrsteo + (int)totalHoras.Minutes;
+                hrsteo = hrsteo + totalHoras.Minutes;
                 //==============
-                string hrsEfe = ((int)((totalItinere.Days * 24) + totalItinere.Hours)).ToString();
+                string hrsEfe = ((totalItinere.Days * 24) + totalItinere.Hours).ToString();
                 if (hrsEfe.Length < 2)
                 {
                     hrsEfe = "0" + hrsEfe;
@@ -552,9 +552,9 @@ namespace time.track.portal.Employees
                 {
                     hrsEfe = hrsEfe + "0";
                 }
-                hrsEfe = hrsEfe + (int)totalItinere.Minutes;
+                hrsEfe = hrsEfe + totalItinere.Minutes;
                 //==============
-                string jushor = ((int)((totalAusencias.Days * 24) + totalAusencias.Hours)).ToString();
+                string jushor = ((totalAusencias.Days * 24) + totalAusencias.Hours).ToString();
                 if (jushor.Length < 2)
                 {
                     jushor = "0" + jushor;
@@ -564,7 +564,7 @@ namespace time.track.portal.Employees
                 {
                     jushor = jushor + "0";
                 }
-                jushor = jushor + (int)totalAusencias.Minutes;
+                jushor = jushor + totalAusencias.Minutes;
                 if (!TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool || !TimeTrackLogic.Logic.Parameters.ParametersDto.OnlyShowToRolesOnlyIsDataDaysWithErrors)
                 {
                     tmpT.Rows.Add(99, "Total", "", "", "", "", "", "", "", "", "", "", "", hrsteo, hrsEfe, jushor, "", "", false, false, false, "", "", false, false);
