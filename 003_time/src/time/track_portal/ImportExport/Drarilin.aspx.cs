@@ -115,7 +115,7 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(node.IdEmployees.ToString());
+                AddEmployeeData(node.IdEmployees.ToString());
             }
         }
 
@@ -140,7 +140,7 @@ namespace time.track_portal.ImportExport
             return dt;
         }
 
-        private void doSomething(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // The range covers whole days, from 00:00:00 on the start date to 23:59:59 on the end
             // date. Punches in the final second fraction may fall outside it.
@@ -243,12 +243,12 @@ namespace time.track_portal.ImportExport
                 // finalresult after a query.
                 generateFileDrarilin(fileName, (DataTable)ASPxGridView1.DataSource);
 
-                System.IO.FileInfo f1 = new System.IO.FileInfo(fileName);
+                System.IO.FileInfo fileInfo = new System.IO.FileInfo(fileName);
                 // The download opens only if the file exists. The success alert shows either way,
                 // unless an exception is thrown above.
-                if (f1.Exists)
+                if (fileInfo.Exists)
                 {
-                    string urlDownload2 = TimeTrackLogic.DownloadsUrl + f1.Name;
+                    string urlDownload2 = TimeTrackLogic.DownloadsUrl + fileInfo.Name;
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + urlDownload2 + "','_blank');", true);
                 }
 
@@ -284,17 +284,17 @@ namespace time.track_portal.ImportExport
                         stringToWrite = new System.Text.StringBuilder();
                     }
                 }
-                catch (Exception xx)
+                catch (Exception ex)
                 {
-                    time.track.utils.Shared.Log.Error("BuildConfFile1", xx);
+                    time.track.utils.Shared.Log.Error("BuildConfFile1", ex);
                     sw?.Close();
                     throw;
                 }
                 sw?.Close();
             }
-            catch (Exception xx)
+            catch (Exception ex)
             {
-                time.track.utils.Shared.Log.Error("BuildConfFile1", xx);
+                time.track.utils.Shared.Log.Error("BuildConfFile1", ex);
                 throw;
             }
         }

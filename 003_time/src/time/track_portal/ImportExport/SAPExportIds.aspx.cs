@@ -104,15 +104,15 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto reportDto in selectedNodesReport)
             {
-                doSomething(reportDto.IdEmployees.ToString());
+                AddEmployeeData(reportDto.IdEmployees.ToString());
             }
         }
 
         /// <summary>
-        /// Dos something.
+        /// Adds the rows of one employee.
         /// </summary>
         /// <param name="idEmployee">The id employee.</param>
-        private void doSomething(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             DataTable datatableIDs = sap.getIDs(idEmployee);
 
@@ -161,9 +161,9 @@ namespace time.track_portal.ImportExport
                     // the outer catch.
                     Directory.CreateDirectory(path);
                 }
-                catch (Exception my_ex)
+                catch (Exception ex)
                 {
-                    Log.Error("", my_ex);
+                    Log.Error("", ex);
                 }
 
                 /*

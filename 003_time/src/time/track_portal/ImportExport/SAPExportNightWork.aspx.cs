@@ -108,15 +108,15 @@ namespace time.track_portal.ImportExport
             var selectedNodesReport = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto reportDto in selectedNodesReport)
             {
-                doSomething(reportDto.IdEmployees.ToString());
+                AddEmployeeData(reportDto.IdEmployees.ToString());
             }
         }
 
         /// <summary>
-        /// Dos something.
+        /// Adds the rows of one employee.
         /// </summary>
         /// <param name="idEmployee">The id employee.</param>
-        private void doSomething(string idEmployee)
+        private void AddEmployeeData(string idEmployee)
         {
             // Unlike the other exports, the raw picker values are passed with no day-boundary
             // adjustment, so the time part of the range is left to getNightWork.
@@ -166,9 +166,9 @@ namespace time.track_portal.ImportExport
                     // outer try.
                     Directory.CreateDirectory(path);
                 }
-                catch (Exception my_ex)
+                catch (Exception ex)
                 {
-                    Log.Error("", my_ex);
+                    Log.Error("", ex);
                 }
 
                 /*
