@@ -145,12 +145,12 @@ public partial class TaskManagement_MachinesList : BasePageExtended
     protected void ImageButtonEnable_Command(object sender, CommandEventArgs e)
     {
         string[] arguments = e.CommandArgument.ToString().Split(';');
-        string idMachin = arguments[0];
+        string idMachine = arguments[0];
         string numberMachine = arguments[1];
 
         try
         {
-            int ret = TimeTrackLogic.Logic.DbMethods.deleteMachine(idMachin, 1);
+            int ret = TimeTrackLogic.Logic.DbMethods.deleteMachine(idMachine, 1);
 
             // The list is reloaded before the audit is written, so an audit failure is caught and
             // logged but the refreshed grid still stands.
@@ -188,12 +188,12 @@ public partial class TaskManagement_MachinesList : BasePageExtended
     protected void ImageButtonDisable_Command(object sender, CommandEventArgs e)
     {
         string[] arguments = e.CommandArgument.ToString().Split(';');
-        string idMachin = arguments[0];
+        string idMachine = arguments[0];
         string numberMachine = arguments[1];
 
         try
         {
-            int ret = TimeTrackLogic.Logic.DbMethods.deleteMachine(idMachin, 0);
+            int ret = TimeTrackLogic.Logic.DbMethods.deleteMachine(idMachine, 0);
 
             if (ret >= 0)
             {
