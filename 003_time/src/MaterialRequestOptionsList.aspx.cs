@@ -55,14 +55,14 @@ public partial class AuxiliaryTables_MaterialRequestOptionsList : BasePageExtend
     {
         // Enable goes through Convert.ToBoolean, so a null checkbox value turns into false rather
         // than throwing.
-        var workCity = new MaterialRequestOptionDto
+        var option = new MaterialRequestOptionDto
         {
             Name = e.NewValues["Name"].ToString(),
             Enable = Convert.ToBoolean(e.NewValues["Enable"])
         };
         // The database is written first, and the cached list only changes once that call returns.
-        TimeTrackLogic.Logic.Database.AddMaterialRequestOptionDto(workCity);
-        TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.Add(workCity);
+        TimeTrackLogic.Logic.Database.AddMaterialRequestOptionDto(option);
+        TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.Add(option);
 
         // The grid's insert is cancelled because the data was already stored by hand.
         e.Cancel = true;
@@ -75,11 +75,11 @@ public partial class AuxiliaryTables_MaterialRequestOptionsList : BasePageExtend
 
         // The grid's key field must be "Id" with a Guid value.
         Guid id = (Guid)e.Keys["Id"];
-        var workCity = TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.FirstOrDefault(x => x.Id == id);
-        if (workCity != null)
+        var option = TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.FirstOrDefault(x => x.Id == id);
+        if (option != null)
         {
             TimeTrackLogic.Logic.Database.DeleteMaterialRequestOptionDto(id);
-            TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.Remove(workCity);
+            TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.Remove(option);
         }
         e.Cancel = true;
         BindGridView();
@@ -88,13 +88,13 @@ public partial class AuxiliaryTables_MaterialRequestOptionsList : BasePageExtend
     protected void ASPxGridView1_RowUpdating(object sender, ASPxDataUpdatingEventArgs e)
     {
         Guid id = (Guid)e.Keys["Id"];
-        var workCity = TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.FirstOrDefault(x => x.Id == id);
-        if (workCity != null)
+        var option = TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.FirstOrDefault(x => x.Id == id);
+        if (option != null)
         {
-            workCity.Name = e.NewValues["Name"].ToString();
-            workCity.Enable = Convert.ToBoolean(e.NewValues["Enable"]);
+            option.Name = e.NewValues["Name"].ToString();
+            option.Enable = Convert.ToBoolean(e.NewValues["Enable"]);
 
-            TimeTrackLogic.Logic.Database.UpdateMaterialRequestOptionDto(workCity);
+            TimeTrackLogic.Logic.Database.UpdateMaterialRequestOptionDto(option);
         }
         e.Cancel = true;
         ASPxGridView1.CancelEdit();
@@ -123,11 +123,11 @@ public partial class AuxiliaryTables_MaterialRequestOptionsList : BasePageExtend
             foreach (var item in selectedValues)
             {
                 Guid idToDelete = Guid.Parse(item.ToString());
-                var workCity = TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.FirstOrDefault(x => x.Id == idToDelete);
-                if (workCity != null)
+                var option = TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.FirstOrDefault(x => x.Id == idToDelete);
+                if (option != null)
                 {
                     TimeTrackLogic.Logic.Database.DeleteMaterialRequestOptionDto(idToDelete);
-                    TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.Remove(workCity);
+                    TimeTrackLogic.Logic.AuxiliarTables.MaterialRequestOptions.Remove(option);
                 }
             }
 
