@@ -169,7 +169,7 @@ namespace DashBoard_TimeTrack.TS_Settings
 
                 // In add or copy mode idRoles is absent; the value is only used to look up the
                 // role being edited.
-                var idRole = (Guid)SharedUtils.GetGuid(Request.QueryString["idRoles"]);
+                var idRole = SharedUtils.GetGuid(Request.QueryString["idRoles"]);
                 bool Clone = Request.QueryString["idCopy"] != null;
                 // A copy always creates a new role, even though the form was filled from the
                 // source role.
