@@ -228,7 +228,7 @@ public partial class PanelApprovalList : BasePageExtended
         {
             // GetSelectedFieldValues returns objects; OfType<Guid> drops any value that is not a
             // Guid instead of throwing.
-            List<Guid> ls_Selected = ((ASPxGridBase)ASPxGridView1).GetSelectedFieldValues("IdMoviments").OfType<Guid>().ToList();
+            List<Guid> ls_Selected = ASPxGridView1.GetSelectedFieldValues("IdMoviments").OfType<Guid>().ToList();
             if (ls_Selected.Count == 0)
             {
                 ShowAlertBox(Resx.YouHaveToChooseTheDataToApprove, "Warning");
@@ -335,7 +335,7 @@ public partial class PanelApprovalList : BasePageExtended
     {
         try
         {
-            List<Guid> ls_Selected = ((ASPxGridBase)ASPxGridView1).GetSelectedFieldValues("IdMoviments").OfType<Guid>().ToList();
+            List<Guid> ls_Selected = ASPxGridView1.GetSelectedFieldValues("IdMoviments").OfType<Guid>().ToList();
             if (ls_Selected.Count == 0)
             {
                 ShowAlertBox(Resx.YouMustChooseTheDataToDelete, "Warning");
@@ -405,7 +405,7 @@ public partial class PanelApprovalList : BasePageExtended
         }
         try
         {
-            List<Guid> ls_Selected = ((ASPxGridBase)ASPxGridViewAbsences).GetSelectedFieldValues("IdAbsences").OfType<Guid>().ToList();
+            List<Guid> ls_Selected = ASPxGridViewAbsences.GetSelectedFieldValues("IdAbsences").OfType<Guid>().ToList();
 
             if (ls_Selected.Count == 0)
             {
@@ -505,7 +505,7 @@ public partial class PanelApprovalList : BasePageExtended
 
         try
         {
-            List<Guid> ls_Selected = ((ASPxGridBase)ASPxGridViewAbsences).GetSelectedFieldValues("IdAbsences").OfType<Guid>().ToList();
+            List<Guid> ls_Selected = ASPxGridViewAbsences.GetSelectedFieldValues("IdAbsences").OfType<Guid>().ToList();
 
             if (ls_Selected.Count == 0)
             {
@@ -579,7 +579,7 @@ public partial class PanelApprovalList : BasePageExtended
         string send = SendB.Value.ToString();
         try
         {
-            List<Guid> ls_Selected = ((ASPxGridBase)ASPxGridViewVacations).GetSelectedFieldValues("IdVacations").OfType<Guid>().ToList();
+            List<Guid> ls_Selected = ASPxGridViewVacations.GetSelectedFieldValues("IdVacations").OfType<Guid>().ToList();
             if (ls_Selected.Count == 0)
             {
                 ShowAlertBox(Resx.YouHaveToChooseTheHolidaysToApprove, "Warning");
@@ -671,7 +671,7 @@ public partial class PanelApprovalList : BasePageExtended
         string send = SendB.Value.ToString();
         try
         {
-            List<Guid> ls_Selected = ((ASPxGridBase)ASPxGridViewVacations).GetSelectedFieldValues("IdVacations").OfType<Guid>().ToList();
+            List<Guid> ls_Selected = ASPxGridViewVacations.GetSelectedFieldValues("IdVacations").OfType<Guid>().ToList();
             if (ls_Selected.Count == 0)
             {
                 ShowAlertBox(Resx.YouHaveToChooseTheHolidaysToEliminate, "Warning");
@@ -743,7 +743,7 @@ public partial class PanelApprovalList : BasePageExtended
 
         try
         {
-            List<Guid> ls_Selected = ((ASPxGridBase)ASPxGridViewPackageHours).GetSelectedFieldValues("IdHoursPackageResume").OfType<Guid>().ToList();
+            List<Guid> ls_Selected = ASPxGridViewPackageHours.GetSelectedFieldValues("IdHoursPackageResume").OfType<Guid>().ToList();
             if (ls_Selected.Count == 0)
             {
                 ShowAlertBox(Resx.YouHaveToChooseTheDataToApprove, "Warning");
@@ -799,7 +799,7 @@ public partial class PanelApprovalList : BasePageExtended
     {
         try
         {
-            List<Guid> ls_Selected = ((ASPxGridBase)ASPxGridViewPackageHours).GetSelectedFieldValues("IdHoursPackageResume").OfType<Guid>().ToList();
+            List<Guid> ls_Selected = ASPxGridViewPackageHours.GetSelectedFieldValues("IdHoursPackageResume").OfType<Guid>().ToList();
             if (ls_Selected.Count == 0)
             {
                 ShowAlertBox(Resx.YouMustChooseTheDataToDelete, "Warning");
