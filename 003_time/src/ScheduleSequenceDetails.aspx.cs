@@ -104,7 +104,7 @@ public partial class ScheduleSequenceDetails : BasePageExtended
     private void BindGridView()
     {
         GridViewDataComboBoxColumn idScheduleColumn = ASPxGridViewSequentialScales.Columns.OfType<GridViewDataComboBoxColumn>()
-            .FirstOrDefault(c => ((GridViewDataColumn)c).FieldName == "IdSchedule");
+            .FirstOrDefault(c => c.FieldName == "IdSchedule");
 
         if (idScheduleColumn != null)
             idScheduleColumn.PropertiesComboBox.DataSource = EmployeeDetails.ScheduleList;
