@@ -332,7 +332,7 @@ namespace TimeTrackPortalNov20
                         ASPxComboBoxAction.Items.Add(Resources.Localization.Resx.Deselect, 1);
                         ASPxButtonUnMarkVacations.Visible = true;
                     }
-                    if (TimeTrackLogic.Logic.FunctionExists("6ed1555a-481d-41e7-aee1-a5eea3c4b175") && TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval) // Aprovar férias - VACATIONS_ADMIN_APPROVE
+                    if (TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalApproveVacationsAdmin) && TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval) // Aprovar férias - VACATIONS_ADMIN_APPROVE
                     {
                         ASPxComboBoxAction.Items.Add(Resources.Localization.Resx.ApproveVacation, 2);
                         ASPxButtonApproveVacations.Visible = true;
@@ -366,7 +366,7 @@ namespace TimeTrackPortalNov20
                         ASPxComboBoxAction.Items.Add(Resources.Localization.Resx.Deselect, 1);
                         ASPxButtonUnMarkVacations.Visible = true;
                     }
-                    if (TimeTrackLogic.Logic.FunctionExists("6ed1555a-481d-41e7-aee1-a5eea3c4b175")) // Aprovar férias - VACATIONS_ADMIN_APPROVE
+                    if (TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalApproveVacationsAdmin)) // Aprovar férias - VACATIONS_ADMIN_APPROVE
                     {
                         ASPxComboBoxAction.Items.Add(Resources.Localization.Resx.ApproveVacation, 2);
                         ASPxButtonApproveVacations.Visible = true;
@@ -649,7 +649,7 @@ namespace TimeTrackPortalNov20
 
             DataTable dtEmpVacations = TimeTrackLogic.Logic.DbMethods.GetEmployeeAllVacationsYear(idEmpVacSel, yearAux);
             //Departamento do Funcionário
-            string idDepartment = "623e6c22-5f51-469d-851e-818b95d5bf33";
+            string idDepartment = Oids.idDepartment.ToString();
             if (dtEmpVacations != null && dtEmpVacations.Rows.Count > 0)
                 idDepartment = dtEmpVacations.Rows[0]["idDepartment"].ToString();
             else
@@ -1288,7 +1288,7 @@ namespace TimeTrackPortalNov20
                     for (int k = 0; k < Convert.ToInt32(list[i].Length); k++)
                     {
                         bool aproveVac = false;
-                        string idVacReasonsAux = "146ed7d9-3108-4b71-a3e1-7cef7698e43a"; //Férias
+                        string idVacReasonsAux = Oids.idVacationsDay.ToString(); //Férias
                         double daysQuantity = 1;
 
                         var aux = list[i][k].ToString();
@@ -1599,24 +1599,24 @@ namespace TimeTrackPortalNov20
                     //Notificar quem aprova o registo
                     if (changed)
                     {
-                        TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, "a09ef9a1-0b2a-45eb-a11d-9d55572efee1", DateTime.Now, "", "", "", "", "", idResume3, "", "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux, descAppovals, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
-                        TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, "520c60be-a294-4a5d-a37a-e2b20fafb567", DateTime.Now, "", "", "", "", "", idResume3, "", "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux, descAppovals, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
+                        TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, Oids.idAlertsTypeEmployeesVacationsFaults.ToString(), DateTime.Now, "", "", "", "", "", idResume3, "", "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux, descAppovals, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
+                        TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, Oids.idAlertsTypeMarkVacations.ToString(), DateTime.Now, "", "", "", "", "", idResume3, "", "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux, descAppovals, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
                     }
                 }
                 else if (hasAd || changed2)
                 {
                     //estão sem as identificações os lembretes e quem aprova as ferias a independente do nivel
-                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, "f2c5c798-6c3f-45f2-b943-00db280ca1a1", DateTime.Now, "", "", "", "", "", idResume, Resources.Localization.Resx.Approved, "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
+                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, Oids.idAlertsTypeApprovedRejectedInfo.ToString(), DateTime.Now, "", "", "", "", "", idResume, Resources.Localization.Resx.Approved, "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
                                 descAppovals, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
 
-                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, "48dedf33-5a46-4842-a112-01c15a3f46bb", DateTime.Now, "", "", "", "", "", idResume, Resources.Localization.Resx.Approved, "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
+                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, Oids.idAlertsTypeApproveVacations.ToString(), DateTime.Now, "", "", "", "", "", idResume, Resources.Localization.Resx.Approved, "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
                         descAppovals, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
                 }
                 else if (changed)
                 {
-                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, "a09ef9a1-0b2a-45eb-a11d-9d55572efee1", DateTime.Now, "", "", "", "", "", idResume3, "", "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
+                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, Oids.idAlertsTypeEmployeesVacationsFaults.ToString(), DateTime.Now, "", "", "", "", "", idResume3, "", "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
                       descAppovals, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
-                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, "520c60be-a294-4a5d-a37a-e2b20fafb567", DateTime.Now, "", "", "", "", "", idResume3, "", "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
+                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, Oids.idAlertsTypeMarkVacations.ToString(), DateTime.Now, "", "", "", "", "", idResume3, "", "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
                       descAppovals, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
                 }
 
@@ -1625,10 +1625,10 @@ namespace TimeTrackPortalNov20
 
                 if (descDelVac)
                 {
-                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, "08d8268f-7d1f-4cc5-9380-0238302a9f21", DateTime.Now, "", "", "", "", "", lastDay, Resources.Localization.Resx.Disapproved, "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
+                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, Oids.idAlertsTypeUnmarkVacations.ToString(), DateTime.Now, "", "", "", "", "", lastDay, Resources.Localization.Resx.Disapproved, "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
                                 idResume2, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
 
-                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, "48dedf33-5a46-4842-a112-01c15a3f46bb", DateTime.Now, "", "", "", "", "", lastDay, Resources.Localization.Resx.Disapproved, "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
+                    TimeTrackLogic.Logic.Core.needToSendAlert(idEmpVacSel, Oids.idAlertsTypeApproveVacations.ToString(), DateTime.Now, "", "", "", "", "", lastDay, Resources.Localization.Resx.Disapproved, "AbsencesVacations/Vacations.aspx?idEmployee=" + idEmpVacSel + "&year=" + yearAux,
                         idResume2, TimeTrackLogic.PortalUrl, Resources.Localization.Resx.Vacations);
                 }
 
@@ -1873,7 +1873,7 @@ namespace TimeTrackPortalNov20
                         ASPxComboBoxAction.Items.Add(Resources.Localization.Resx.Deselect, 1);
                         ASPxButtonUnMarkVacations.Visible = true;
                     }
-                    if (TimeTrackLogic.Logic.FunctionExists("6ed1555a-481d-41e7-aee1-a5eea3c4b175")) // Aprovar férias - VACATIONS_ADMIN_APPROVE
+                    if (TimeTrackLogic.Logic.FunctionExists(Oids.idFunctionstimetrackPortalApproveVacationsAdmin)) // Aprovar férias - VACATIONS_ADMIN_APPROVE
                     {
                         ASPxComboBoxAction.Items.Add(Resources.Localization.Resx.ApproveVacation, 2);
                         ASPxButtonApproveVacations.Visible = true;
