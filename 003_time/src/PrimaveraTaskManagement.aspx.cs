@@ -145,7 +145,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
 
                     // These two movement type identifiers are written as type "3" and every other
                     // type as "2".
-                    if (row["movimentType"].ToString() == "85c61383-cda8-4aed-a743-0a4c2c2eb03b" || row["movimentType"].ToString() == "414bd01e-d4f4-4873-a2f2-30b748b36440")
+                    if (row["movimentType"].ToString() == "85c61383-cda8-4aed-a743-0a4c2c2eb03b" || row["movimentType"].ToString() == time.track.logic.Oids.idMovimentsTypeTaskStop.ToString())
                     {
                         _finalresult22.Rows[_finalresult22.Rows.Count - 1]["movType"] = "3";
                     }

@@ -148,8 +148,8 @@ public partial class ReportSGACustomExcel : BasePageExtended
                     string scheduleName = row["schedule"].ToString();
                     // Rows whose schedule id matches this fixed value get no expected entry time,
                     // so the exported schedule entry and exit cells stay empty for that schedule.
-                    string scheduleEntry = row["idSchedules"].ToString() != "0c4ee874-5dfc-4f9d-8b8f-be71e65fb8af" ? SharedUtils.GetDateTime(row["entryHour"]).ToString("HH:mm") : string.Empty;
-                    string scheduleExit = row["idSchedules"].ToString() != "0c4ee874-5dfc-4f9d-8b8f-be71e65fb8af" ? SharedUtils.GetDateTime(row["exitHour"]).ToString("HH:mm") : string.Empty;
+                    string scheduleEntry = row["idSchedules"].ToString() != Oids.idSchedules.ToString() ? SharedUtils.GetDateTime(row["entryHour"]).ToString("HH:mm") : string.Empty;
+                    string scheduleExit = row["idSchedules"].ToString() != Oids.idSchedules.ToString() ? SharedUtils.GetDateTime(row["exitHour"]).ToString("HH:mm") : string.Empty;
                     string scheduleBreak = SharedUtils.GetDateTime(row["expectedBreakHours"]).ToString("HH:mm");
                     string scheduleHours = SharedUtils.GetDateTime(row["minWorkHours"]).ToString("HH:mm");
 

@@ -69,7 +69,7 @@ public partial class TaskManagement_SectorsAddMovements : BasePageExtended
             {
                 new TreeDto()
                 {
-                    Id = new Guid("623e6c22-5f51-469d-851e-818b95d5bf33"),
+                    Id = Oids.idDepartment,
                     FatherId = null,
                     Number = "",
                     Name = time.track.resources.Resources.Localization.Resx.AllM,
@@ -86,7 +86,7 @@ public partial class TaskManagement_SectorsAddMovements : BasePageExtended
                     TimeTrackLogic.Logic.EmployeeDetails.TreeEmployeesSectorsAddMovementsList.Add(new TreeDto()
                     {
                         Id = id,
-                        FatherId = new Guid("623e6c22-5f51-469d-851e-818b95d5bf33"),
+                        FatherId = Oids.idDepartment,
                         Number = dr["number"].ToString(),
                         Name = dr["name"].ToString(),
                         Type = time.track.utils.Enums.TreeChildType.User
@@ -173,7 +173,7 @@ public partial class TaskManagement_SectorsAddMovements : BasePageExtended
         {
             // The root node is skipped because its id does not belong to any employee; one
             // movement is inserted per selected employee, with the machine id left empty.
-            if(((TreeDto)node.DataItem).Id.ToString() != "623e6c22-5f51-469d-851e-818b95d5bf33")
+            if(((TreeDto)node.DataItem).Id.ToString() != Oids.idDepartment.ToString())
             {
                 TimeTrackLogic.Logic.DbMethods.InsertTaskManagementEmployeesOrMachinesMovements(ASPxComboBoxTasks.Value.ToString(), ((TreeDto)node.DataItem).Id.ToString(), "",
                                                                                             ASPxComboBoxSector.Value.ToString(), TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(),

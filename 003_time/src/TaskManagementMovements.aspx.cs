@@ -61,7 +61,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
                 // These are the same session fields that Buttonback_Click fills before going to
                 // EmployeeWorkResume, so both pages pass the employee and month through them.
                 idEmpWorkRes = Request.QueryString["idEmployee"].ToString();
-                idDepWorkRes = "623e6c22-5f51-469d-851e-818b95d5bf33";
+                idDepWorkRes = Oids.idDepartment.ToString();
                 // A malformed date throws here, outside the try below, and aborts the load.
                 var date = Convert.ToDateTime(Request.QueryString["date"]);
                 monthWorkRes = date.Month;

@@ -162,7 +162,7 @@ public partial class TypeExtraHourDetails : BasePageExtended
     {
         // This literal is compared as text where other handlers use Oids.idCountry; the branch
         // loads the global defaults, with Delete disabled.
-        if (ASPxComboBoxCountry.Value.ToString() == "45eebe60-f844-40e1-92d5-c1cc1527b450")
+        if (ASPxComboBoxCountry.Value.ToString() == Oids.idCountry.ToString())
         {
             TypeExtraHourList = TimeTrackLogic.Logic.AuxiliarTables.TypeExtraHours.DeepClone();
             ASPxButtonDelete.Enabled = false;
