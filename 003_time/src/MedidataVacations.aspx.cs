@@ -106,7 +106,7 @@ public partial class MedidataVacations : BasePageExtended
         TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters = ASPxDateEdit1.Date;
         TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters = ASPxDateEdit2.Date;
 
-        // The table must exist before loadData, because doSomething adds rows to it directly.
+        // The table must exist before loadData, because AddVacationRows adds rows to it directly.
         BuildFinalTable();
 
         loadData();
@@ -120,7 +120,7 @@ public partial class MedidataVacations : BasePageExtended
     {
         foreach (var item in SelectionTree.GetSelectedNodesReport())
         {
-            doSomething(item.IdEmployees.ToString());
+            AddVacationRows(item.IdEmployees.ToString());
         }
     }
 
@@ -128,7 +128,7 @@ public partial class MedidataVacations : BasePageExtended
     /// Adds one grid row for each vacation period of the employee that falls inside the picked date
     /// range.
     /// </summary>
-    private void doSomething(string idEmployee)
+    private void AddVacationRows(string idEmployee)
     {
         // The row id restarts at 0 for each employee, so idColumn is only unique within one
         // employee.

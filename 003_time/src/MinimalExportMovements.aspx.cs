@@ -128,7 +128,7 @@ public partial class MinimalExportMovements : BasePageExtended
     {
         foreach (var item in SelectionTree.GetSelectedNodesReport())
         {
-            doSomething(item.IdEmployees.ToString());
+            AddMovementRows(item.IdEmployees.ToString());
         }
     }
 
@@ -136,7 +136,7 @@ public partial class MinimalExportMovements : BasePageExtended
     /// Fills rows and collects distinct device codes for one employee. Those codes decide which
     /// files get written.
     /// </summary>
-    private void doSomething(string idEmployee)
+    private void AddMovementRows(string idEmployee)
     {
         DateTime startDate = new DateTime(ASPxDateEdit1.Date.Year, ASPxDateEdit1.Date.Month, ASPxDateEdit1.Date.Day, 0, 0, 0);
         // The range covers from 00:00:00 on the first day to 23:59:59 on the last day.

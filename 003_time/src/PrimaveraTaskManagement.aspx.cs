@@ -123,7 +123,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
     /// Adds one table row per movement of the given employee within the selected range; a failure
     /// is logged and the rows added so far are kept.
     /// </summary>
-    private void doSomething(String idEmployee)
+    private void AddMovementRows(String idEmployee)
     {
         try
         {
@@ -174,7 +174,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
     {
         foreach (EmployeeReportDto dta in this.SelectionTree.GetSelectedNodesReport())
         {
-            doSomething(dta.IdEmployees.ToString());
+            AddMovementRows(dta.IdEmployees.ToString());
         }
 
     }
