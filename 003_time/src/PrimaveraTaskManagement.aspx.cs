@@ -128,11 +128,9 @@ public partial class PrimaveraTaskManagement : BasePageExtended
         try
         {
 
-            var db = TimeTrackLogic.Logic.DbMethods;
-
             // The end bound is one second before midnight after the end date, so the whole end day
             // is included; for example 2024-03-10 becomes 2024-03-10 23:59:59.
-            foreach (System.Data.DataRow row in db.GetLastEmployeeMovimentsWorkCodeFrominterval(idEmployee, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1)).Rows)
+            foreach (System.Data.DataRow row in TimeTrackLogic.Logic.DbMethods.GetLastEmployeeMovimentsWorkCodeFrominterval(idEmployee, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1)).Rows)
             {
                 // Rows with an empty rhEmployeeNumber are skipped, so these movements never reach
                 // the export.
