@@ -591,9 +591,9 @@ namespace TimeTrackPortalNov20
             };
 
             var day = init.Day;
-            var mouth = init.Month;
+            var month = init.Month;
 
-            var arrayDay = list[mouth - 1].Split(',');
+            var arrayDay = list[month - 1].Split(',');
 
             if (arrayDay[day - 1] != "2" && arrayDay[day - 1] != "3" && arrayDay[day - 1] != "9" && arrayDay[day - 1] != "A" && arrayDay[day - 1] != "B" && arrayDay[day - 1] != "C" && arrayDay[day - 1] != "D" && arrayDay[day - 1] != "E")
             {
@@ -612,7 +612,7 @@ namespace TimeTrackPortalNov20
                         aux += arrayDay[xx] + ",";
                     }
                 }
-                list[mouth - 1] = aux;
+                list[month - 1] = aux;
             }
 
             ASPxTextBoxMonth1Vacations.Text = list[0];
@@ -952,9 +952,9 @@ namespace TimeTrackPortalNov20
             totalDays++;
 
             var day = dateVacations.Day;
-            var mouth = dateVacations.Month;
+            var month = dateVacations.Month;
 
-            var arrayDay = list[mouth - 1].Split(',');
+            var arrayDay = list[month - 1].Split(',');
 
             bool employeeHasSchedule;
             if (TimeTrackLogic.Logic.Parameters.ParametersDto.VacationsWithoutSchedule)
@@ -1026,7 +1026,7 @@ namespace TimeTrackPortalNov20
                     result += arrayDay[x] + ",";
                 }
             }
-            list[mouth - 1] = result;
+            list[month - 1] = result;
 
 
 
