@@ -80,14 +80,12 @@ public partial class ReportTaskManagementTaskSheet : BasePageExtended
             TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters = ASPxDateEditStartDate.Date;
             TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters = ASPxDateEditEndDate.Date;
 
-            var db = TimeTrackLogic.Logic.DbMethods;
-            var depCodesToSearch = treeDepsCodes;
             var initialDate = ASPxDateEditStartDate.Date.Date;
             // The end date is widened to 23:59:59 of the chosen day so movements on that last day
             // are included.
             var finalDate = ASPxDateEditEndDate.Date.Date.AddDays(1).AddSeconds(-1);
 
-            resultHoursPerTaskPerSectors = db.GetTaskManagementEmployeesOrMachinesMovements(depCodesToSearch, initialDate, finalDate);
+            resultHoursPerTaskPerSectors = TimeTrackLogic.Logic.DbMethods.GetTaskManagementEmployeesOrMachinesMovements(treeDepsCodes, initialDate, finalDate);
 
             // Hiding the viewer keeps an earlier report from staying on screen when the new search
             // finds nothing.
