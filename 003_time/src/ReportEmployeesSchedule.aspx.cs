@@ -110,10 +110,7 @@ public partial class ReportEmployeesSchedule : BasePageExtended
                 ShowAlertBox(Resx.PleaseSelectADate, "Warning");
                 return;
             }
-            var startDate = weekDto.StartDate;
-            var endDate = weekDto.EndDate;
-
-            ReportEmployeesScheduleList = ReportsManager.Schedule.GetScheduleByWeekReport(list, startDate, endDate);
+            ReportEmployeesScheduleList = ReportsManager.Schedule.GetScheduleByWeekReport(list, weekDto.StartDate, weekDto.EndDate);
            
             // A null result and an empty result both hide the viewer, so a previous report is not
             // left on screen.
