@@ -52,8 +52,8 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
 
             // "0" and 0 mean no selection; LoadData treats "0" as "read the tree and the combos".
             string empSel = "0";
-            int mSel = 0;
-            int rSel = 0;
+            int monthSel = 0;
+            int yearSel = 0;
 
             // Check if the query string has the parameters idEmployee and date
             if (!TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool && Request.QueryString["idEmployee"] != null && Request.QueryString["date"] != null)
@@ -76,11 +76,11 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
             if (Request.QueryString["month"] != null)
             {
                 // A non-numeric month or year throws here and aborts the page load.
-                mSel = Convert.ToInt32(Request.QueryString["month"]);
+                monthSel = Convert.ToInt32(Request.QueryString["month"]);
             }
             if (Request.QueryString["year"] != null)
             {
-                rSel = Convert.ToInt32(Request.QueryString["year"]);
+                yearSel = Convert.ToInt32(Request.QueryString["year"]);
             }
 
             // Load initial data for the page
@@ -105,14 +105,14 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
 
                             empSel = idEmpWorkRes;
                             idEmpWorkRes = "0";
-                            mSel = monthWorkRes;
+                            monthSel = monthWorkRes;
                             monthWorkRes = 0;
-                            rSel = yearWorkRes;
+                            yearSel = yearWorkRes;
                             yearWorkRes = 0;
                             idDepWorkRes = "0";
-                            ASPxComboBoxYear.Value = rSel;
+                            ASPxComboBoxYear.Value = yearSel;
                             // The month combo is zero-based, so month 3 gives index 2.
-                            ASPxComboBoxMonth.SelectedIndex = mSel - 1;
+                            ASPxComboBoxMonth.SelectedIndex = monthSel - 1;
                         }
                     }
                 }
@@ -124,10 +124,10 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
             {
                 // Role-only users always see their own data for the combo selection, which is
                 // either the current month or the one taken from the hand-off above.
-                int rSelD = Convert.ToInt32(ASPxComboBoxYear.SelectedItem.Value);
-                int mSelD = Convert.ToInt32(ASPxComboBoxMonth.SelectedIndex + 1);
+                int yearSelD = Convert.ToInt32(ASPxComboBoxYear.SelectedItem.Value);
+                int monthSelD = Convert.ToInt32(ASPxComboBoxMonth.SelectedIndex + 1);
 
-                LoadData(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), rSelD, mSelD);
+                LoadData(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), yearSelD, monthSelD);
             }
             else if (empSel == "0" && idEmployeeTaskManagementMovements != null && Guid.TryParse(idEmployeeTaskManagementMovements, out Guid idEmployee))
             {
@@ -152,7 +152,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
                 if (eSel != null)
                 {
                     SelectionTree.SetFocusedNode(idEmployeeSelected, eSel.Name);
-                    LoadData(empSel, rSel, mSel);
+                    LoadData(empSel, yearSel, monthSel);
                 }
             }
             else
