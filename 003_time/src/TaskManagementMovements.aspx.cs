@@ -125,7 +125,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
                 // Role-only users always see their own data for the combo selection, which is
                 // either the current month or the one taken from the hand-off above.
                 int yearSelD = Convert.ToInt32(ASPxComboBoxYear.SelectedItem.Value);
-                int monthSelD = Convert.ToInt32(ASPxComboBoxMonth.SelectedIndex + 1);
+                int monthSelD = ASPxComboBoxMonth.SelectedIndex + 1;
 
                 LoadData(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), yearSelD, monthSelD);
             }
@@ -242,7 +242,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
         if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool) // Employee is part of the movements
         {
             int yearSel = Convert.ToInt32(ASPxComboBoxYear.SelectedItem.Value);
-            int monthSel = Convert.ToInt32(ASPxComboBoxMonth.SelectedIndex + 1);
+            int monthSel = ASPxComboBoxMonth.SelectedIndex + 1;
 
             // Role-only users may consult the current and past months; for example, on 15 March,
             // April is refused because 1 April is still after now.
@@ -414,7 +414,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
                     {
                         // The colouring uses the current combo values, not the period that was
                         // loaded.
-                        var mes = Convert.ToInt32(ASPxComboBoxMonth.SelectedIndex + 1);
+                        var mes = ASPxComboBoxMonth.SelectedIndex + 1;
                         var ano = Convert.ToInt32(ASPxComboBoxYear.SelectedItem.Value);
                         int dia = DateTime.DaysInMonth(ano, mes);
                         // A day number beyond the month length skips colouring instead of
