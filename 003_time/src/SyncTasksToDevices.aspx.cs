@@ -125,8 +125,6 @@ public class SyncTasksToDevices : BasePageExtended
                     {
                         string code = dr[0]["code"].ToString();
                         string desc = dr[0]["name"].ToString().Trim();
-                        string code1 = code;
-
                         // The same audit text is built in four languages. The task name and the
                         // device name fill the format slots.
                         string Message = string.Format(Shared.Rm_GetString("SyncTasksDevicesChecked", "PT"), desc, dtDevice.Rows[0]["name"].ToString(), Shared.Rm_GetString("Delete", "PT"));
@@ -138,7 +136,7 @@ public class SyncTasksToDevices : BasePageExtended
                         // whether or not the removal that follows goes through.
                         Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", Message, System_Description, System_Description1, System_Description2, EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                        DbMethods.DeleteWorkCodeFromDevice(code1, dtDevice.Rows[0]["serialNumber"].ToString(), idDevice, EmployeeDetails.User.IdUsers.ToString());
+                        DbMethods.DeleteWorkCodeFromDevice(code, dtDevice.Rows[0]["serialNumber"].ToString(), idDevice, EmployeeDetails.User.IdUsers.ToString());
                         // Removing a task also removes the work codes of the sub-tasks returned
                         // here. Each child is removed by its own code on the same device.
                         DataTable dtChilds = DbMethods.getTaskManagementChildrens(dr[0]["idTaskManagement"].ToString());
@@ -162,15 +160,13 @@ public class SyncTasksToDevices : BasePageExtended
                         if (desc1 != "")
                             desc = desc1;
 
-                        string code1 = code;
-
                         string Message = string.Format(Shared.Rm_GetString("SyncTasksDevices", "PT"), desc, dtDevice.Rows[0]["name"].ToString());
                         string System_Description = string.Format(Shared.Rm_GetString("SyncTasksDevices", "EN"), desc, dtDevice.Rows[0]["name"].ToString());
                         string System_Description1 = string.Format(Shared.Rm_GetString("SyncTasksDevices", "FR"), desc, dtDevice.Rows[0]["name"].ToString());
                         string System_Description2 = string.Format(Shared.Rm_GetString("SyncTasksDevices", "ES"), desc, dtDevice.Rows[0]["name"].ToString());
                         Core.addSystemAudit("4a6e396f-1d89-4f5d-b315-097aa408b859", Message, System_Description, System_Description1, System_Description2, EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                        DbMethods.AddWorkCodeToDevice(code1, desc, dtDevice.Rows[0]["serialNumber"].ToString(), idDevice, EmployeeDetails.User.IdUsers.ToString());
+                        DbMethods.AddWorkCodeToDevice(code, desc, dtDevice.Rows[0]["serialNumber"].ToString(), idDevice, EmployeeDetails.User.IdUsers.ToString());
                         DataTable dtChilds = DbMethods.getTaskManagementChildrens(dr[0]["idTaskManagement"].ToString());
                         if (dtChilds != null && dtChilds.Rows.Count > 0)
                         {
