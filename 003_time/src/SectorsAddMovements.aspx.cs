@@ -125,15 +125,15 @@ public partial class TaskManagement_SectorsAddMovements : BasePageExtended
         ASPxComboBoxTasks.DataBind();
 
         // The list inside the drop-down holds the sector's machines.
-        ASPxListBox ListBoxDaysToRepeat = ((ASPxListBox)ASPxDropDownEditDaysToRepeat.FindControl("listBox"));
-        DataTable dmaq = TimeTrackLogic.Logic.DbMethods.GetMachinesBySectorAvailable(ASPxComboBoxSector.Value.ToString());
+        ASPxListBox listBoxMachines = ((ASPxListBox)ASPxDropDownEditDaysToRepeat.FindControl("listBox"));
+        DataTable dtMachines = TimeTrackLogic.Logic.DbMethods.GetMachinesBySectorAvailable(ASPxComboBoxSector.Value.ToString());
         // Items are cleared before binding so machines from the previous sector do not remain in
         // the list.
-        ListBoxDaysToRepeat.Items.Clear();
-        ListBoxDaysToRepeat.DataSource = dmaq;
-        ListBoxDaysToRepeat.ValueField = "idMachines";
-        ListBoxDaysToRepeat.TextField = "name";
-        ListBoxDaysToRepeat.DataBind();
+        listBoxMachines.Items.Clear();
+        listBoxMachines.DataSource = dtMachines;
+        listBoxMachines.ValueField = "idMachines";
+        listBoxMachines.TextField = "name";
+        listBoxMachines.DataBind();
 
         BuildTree();
     }
