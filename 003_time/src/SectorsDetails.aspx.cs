@@ -88,14 +88,14 @@ public partial class TaskManagement_SectorsDetails : BasePageExtended
 
         ASPxCheckBoxSectorsDependent.Items.Clear();
 
-        DataTable dtSectorsDpendent = TimeTrackLogic.Logic.DbMethods.GetSectorsNotDependent(idSectors);
-		for (int j = 0; j < dtSectorsDpendent.Rows.Count; j++)
+        DataTable dtSectorsNotDependent = TimeTrackLogic.Logic.DbMethods.GetSectorsNotDependent(idSectors);
+		for (int j = 0; j < dtSectorsNotDependent.Rows.Count; j++)
 		{
 			// Skips the sector itself so it cannot be marked as depending on itself.
-			if (idSectors != dtSectorsDpendent.Rows[j]["idSectors"].ToString())
+			if (idSectors != dtSectorsNotDependent.Rows[j]["idSectors"].ToString())
 			{
-				ASPxCheckBoxSectorsDependent.Items.Add(dtSectorsDpendent.Rows[j]["number"].ToString() 
-					+ " - " + dtSectorsDpendent.Rows[j]["name"].ToString(), dtSectorsDpendent.Rows[j]["idSectors"].ToString());
+				ASPxCheckBoxSectorsDependent.Items.Add(dtSectorsNotDependent.Rows[j]["number"].ToString() 
+					+ " - " + dtSectorsNotDependent.Rows[j]["name"].ToString(), dtSectorsNotDependent.Rows[j]["idSectors"].ToString());
 			}
 		}
 
