@@ -123,16 +123,14 @@ public partial class PrimaveraTaskManagement : BasePageExtended
     /// Adds one table row per movement of the given employee within the selected range; a failure
     /// is logged and the rows added so far are kept.
     /// </summary>
-    private void doSomething(String idEmployee)
+    private void AddMovementRows(String idEmployee)
     {
         try
         {
 
-            var db = TimeTrackLogic.Logic.DbMethods;
-
             // The end bound is one second before midnight after the end date, so the whole end day
             // is included; for example 2024-03-10 becomes 2024-03-10 23:59:59.
-            foreach (System.Data.DataRow row in db.GetLastEmployeeMovimentsWorkCodeFrominterval(idEmployee, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1)).Rows)
+            foreach (System.Data.DataRow row in TimeTrackLogic.Logic.DbMethods.GetLastEmployeeMovimentsWorkCodeFrominterval(idEmployee, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1)).Rows)
             {
                 // Rows with an empty rhEmployeeNumber are skipped, so these movements never reach
                 // the export.
@@ -145,7 +143,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
 
                     // These two movement type identifiers are written as type "3" and every other
                     // type as "2".
-                    if (row["movimentType"].ToString() == "85c61383-cda8-4aed-a743-0a4c2c2eb03b" || row["movimentType"].ToString() == "414bd01e-d4f4-4873-a2f2-30b748b36440")
+                    if (row["movimentType"].ToString() == "85c61383-cda8-4aed-a743-0a4c2c2eb03b" || row["movimentType"].ToString() == time.track.logic.Oids.idMovimentsTypeTaskStop.ToString())
                     {
                         _finalresult22.Rows[_finalresult22.Rows.Count - 1]["movType"] = "3";
                     }
@@ -174,7 +172,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
     {
         foreach (EmployeeReportDto dta in this.SelectionTree.GetSelectedNodesReport())
         {
-            doSomething(dta.IdEmployees.ToString());
+            AddMovementRows(dta.IdEmployees.ToString());
         }
 
     }

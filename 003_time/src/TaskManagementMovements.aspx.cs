@@ -52,8 +52,8 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
 
             // "0" and 0 mean no selection; LoadData treats "0" as "read the tree and the combos".
             string empSel = "0";
-            int mSel = 0;
-            int rSel = 0;
+            int monthSel = 0;
+            int yearSel = 0;
 
             // Check if the query string has the parameters idEmployee and date
             if (!TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool && Request.QueryString["idEmployee"] != null && Request.QueryString["date"] != null)
@@ -61,7 +61,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
                 // These are the same session fields that Buttonback_Click fills before going to
                 // EmployeeWorkResume, so both pages pass the employee and month through them.
                 idEmpWorkRes = Request.QueryString["idEmployee"].ToString();
-                idDepWorkRes = "623e6c22-5f51-469d-851e-818b95d5bf33";
+                idDepWorkRes = Oids.idDepartment.ToString();
                 // A malformed date throws here, outside the try below, and aborts the load.
                 var date = Convert.ToDateTime(Request.QueryString["date"]);
                 monthWorkRes = date.Month;
@@ -76,11 +76,11 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
             if (Request.QueryString["month"] != null)
             {
                 // A non-numeric month or year throws here and aborts the page load.
-                mSel = Convert.ToInt32(Request.QueryString["month"]);
+                monthSel = Convert.ToInt32(Request.QueryString["month"]);
             }
             if (Request.QueryString["year"] != null)
             {
-                rSel = Convert.ToInt32(Request.QueryString["year"]);
+                yearSel = Convert.ToInt32(Request.QueryString["year"]);
             }
 
             // Load initial data for the page
@@ -105,14 +105,14 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
 
                             empSel = idEmpWorkRes;
                             idEmpWorkRes = "0";
-                            mSel = monthWorkRes;
+                            monthSel = monthWorkRes;
                             monthWorkRes = 0;
-                            rSel = yearWorkRes;
+                            yearSel = yearWorkRes;
                             yearWorkRes = 0;
                             idDepWorkRes = "0";
-                            ASPxComboBoxYear.Value = rSel;
+                            ASPxComboBoxYear.Value = yearSel;
                             // The month combo is zero-based, so month 3 gives index 2.
-                            ASPxComboBoxMonth.SelectedIndex = mSel - 1;
+                            ASPxComboBoxMonth.SelectedIndex = monthSel - 1;
                         }
                     }
                 }
@@ -124,10 +124,10 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
             {
                 // Role-only users always see their own data for the combo selection, which is
                 // either the current month or the one taken from the hand-off above.
-                int rSelD = Convert.ToInt32(ASPxComboBoxYear.SelectedItem.Value);
-                int mSelD = Convert.ToInt32(ASPxComboBoxMonth.SelectedIndex + 1);
+                int yearSelD = Convert.ToInt32(ASPxComboBoxYear.SelectedItem.Value);
+                int monthSelD = ASPxComboBoxMonth.SelectedIndex + 1;
 
-                LoadData(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), rSelD, mSelD);
+                LoadData(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), yearSelD, monthSelD);
             }
             else if (empSel == "0" && idEmployeeTaskManagementMovements != null && Guid.TryParse(idEmployeeTaskManagementMovements, out Guid idEmployee))
             {
@@ -152,7 +152,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
                 if (eSel != null)
                 {
                     SelectionTree.SetFocusedNode(idEmployeeSelected, eSel.Name);
-                    LoadData(empSel, rSel, mSel);
+                    LoadData(empSel, yearSel, monthSel);
                 }
             }
             else
@@ -242,7 +242,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
         if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool) // Employee is part of the movements
         {
             int yearSel = Convert.ToInt32(ASPxComboBoxYear.SelectedItem.Value);
-            int monthSel = Convert.ToInt32(ASPxComboBoxMonth.SelectedIndex + 1);
+            int monthSel = ASPxComboBoxMonth.SelectedIndex + 1;
 
             // Role-only users may consult the current and past months; for example, on 15 March,
             // April is refused because 1 April is still after now.
@@ -414,7 +414,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
                     {
                         // The colouring uses the current combo values, not the period that was
                         // loaded.
-                        var mes = Convert.ToInt32(ASPxComboBoxMonth.SelectedIndex + 1);
+                        var mes = ASPxComboBoxMonth.SelectedIndex + 1;
                         var ano = Convert.ToInt32(ASPxComboBoxYear.SelectedItem.Value);
                         int dia = DateTime.DaysInMonth(ano, mes);
                         // A day number beyond the month length skips colouring instead of
