@@ -1,6 +1,6 @@
 #!/bin/bash
 # Starts the portal on http://127.0.0.1:8080/: the database stand-in, fastcgi-mono-server4 on
-# 127.0.0.1:9000 with the web root 003_time/src, and nginx in front of it.
+# 127.0.0.1:9000 with the web root time.track.portal, and nginx in front of it.
 # "./start.sh stop" stops what it started. PORTAL_PORT, FASTCGI_PORT, PGPORT and SMTP_PORT move it to other ports
 # (one instance a checkout); WEB_ROOT serves another copy of the web root (the tests serve their own).
 set -e
@@ -22,8 +22,8 @@ stop() {
 }
 if [ "$1" = stop ]; then stop; exit 0; fi
 stop
-[ -f 003_time/src/bin/time.track.portal.dll ] || dotnet build time.track.sln
-web=${WEB_ROOT:-$root/003_time/src}
+[ -f time.track.portal/bin/time.track.portal.dll ] || dotnet build time.track.sln
+web=${WEB_ROOT:-$root/time.track.portal}
 [ -d "$web/node_modules/sweetalert2" ] || (cd "$web" && npm ci --silent)
 bash stubs/SqlServer/start-db.sh
 nohup python3 stubs/LicenceServer/licence_server.py 8091 > "$run/licence.log" 2>&1 &

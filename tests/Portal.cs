@@ -27,7 +27,7 @@ namespace time.track.tests
 
         public Portal()
         {
-            Run("cp -a 003_time/src " + Web + " && rm -f " + Web + "/AppDatabase.txt && cp tests/TestLogin.aspx " + Web + "/");
+            Run("cp -a time.track.portal " + Web + " && rm -f " + Web + "/AppDatabase.txt && cp tests/TestLogin.aspx " + Web + "/");
             Environment.SetEnvironmentVariable("WEB_ROOT", Web);
             Run("./start.sh");
             using (var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
@@ -48,7 +48,7 @@ namespace time.track.tests
         /// <summary>The logic over the database as TimeTrack makes it, with its parameters and tables loaded.</summary>
         public static Logic NewLogic()
         {
-            var logic = new Logic("", Path.GetTempPath(), ConnectionString, false, Path.Combine(Root, "003_time", "src"), "PT", "1.0");
+            var logic = new Logic("", Path.GetTempPath(), ConnectionString, false, Path.Combine(Root, "time.track.portal"), "PT", "1.0");
             logic.LoadParameters(Path.GetTempPath());
             logic.Parameters.LoadAuxiliarParameters();
             return logic;

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Common_FormLogin" MasterPageFile="~/Public.Master" %>
-<%-- Test-only page: the test run copies it into its own copy of the web root (never into 003_time/src).
+<%-- Test-only page: the test run copies it into its own copy of the web root (never into time.track.portal).
      It opens the session as the login page does after its licence checks: LoadTimeTrack, then the login's
      ButtonLogin_Click (the user by login and password, EmployeeDetails, LoadParameters, the auth cookie,
      the redirect to the user's HomeUrl). --%>

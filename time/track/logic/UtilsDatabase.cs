@@ -46,7 +46,7 @@ namespace time.track.logic
         {
             if (type < 0 || type >= Scripts.Length)
                 return 0;
-            string file = Path.Combine(serverPath, "..", "..", "DataLayer", "Database", Scripts[type]);
+            string file = Path.Combine(serverPath, "..", "DataLayer", "Database", Scripts[type]);
             if (!File.Exists(file))
             {
                 Shared.Log.Error("Script not found: " + file);
