@@ -25,7 +25,7 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
-            var resume = new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee, Year = DateTime.Now.Year, Older = 4.5f, Code = "P4" };
+            var resume = new VacationResumeDto { IdVacationsResume = Guid.NewGuid(), IdEmployee = employee, Year = DateTime.Now.Year, Older = 4.5f, Code = "OLD" };
             logic.Database.AddVacationResumeDto(resume);
             using (var browser = Consult("ApproveOlderVacations.aspx", employee))
             {
@@ -42,11 +42,11 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
             var day = new DateTime(2026, 8, 3);
-            var vacation = new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Observations = "p4 pending" };
+            var vacation = new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Observations = "vacation to approve" };
             logic.Database.GenericRepository.Insert(vacation);
             using (var browser = Consult("ApproveVacationsAdmin.aspx", employee))
             {
-                Assert.Contains("p4 pending", browser.Html);
+                Assert.Contains("vacation to approve", browser.Html);
                 browser.Post(("ASPxButtonApprove", "OK"));
             }
             Assert.Contains(logic.Database.GetVacationListDto(new System.Collections.Generic.List<Guid> { employee }), v => v.IdVacations == vacation.IdVacations);
@@ -56,18 +56,18 @@ namespace time.track.tests
         public void ApproveAbsencesAdminApprovesAPendingAbsence()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 abs " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4410" };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person absent " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4410" };
             logic.Database.GenericRepository.Insert(employee);
-            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason P4A", Code = "P4A", Abbreviation = "P4A", Description = "p4" };
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason to approve", Code = "APR", Abbreviation = "APR", Description = "to approve" };
             logic.Database.GenericRepository.Insert(reason);
             var day = new DateTime(2026, 9, 7);
-            var absence = new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Reason = reason.IdReasons, StartDate = day, EndDate = day, DateOfProccess = day, Comments = "p4 pending absence" };
+            var absence = new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Reason = reason.IdReasons, StartDate = day, EndDate = day, DateOfProccess = day, Comments = "absence to approve" };
             logic.Database.GenericRepository.Insert(absence);
             using (var browser = Consult("ApproveAbsencesAdmin.aspx", employee.IdEmployees))
             {
-                Assert.Contains("p4 pending absence", browser.Html);
+                Assert.Contains("absence to approve", browser.Html);
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxButtonApprove", "OK"));
-                Assert.DoesNotContain("p4 pending absence", browser.Html);
+                Assert.DoesNotContain("absence to approve", browser.Html);
             }
             Assert.True(logic.Database.GetAbsenceDto(absence.IdAbsences).Approved);
         }
@@ -125,14 +125,14 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
-            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason P4", Code = "P4", Abbreviation = "P4R", Description = "p4", JustifiedAbsences = true };
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason reported", Code = "RR", Abbreviation = "RRa", Description = "reported", JustifiedAbsences = true };
             logic.Database.GenericRepository.Insert(reason);
             logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee, Reason = reason.IdReasons, StartDate = new DateTime(2026, 3, 3), EndDate = new DateTime(2026, 3, 4), DateOfProccess = new DateTime(2026, 3, 3), Approved = true, ApprovedBySuperior = true });
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("ReportEmployeesAbsences.aspx")
                     .Post(("TreeDeps$sel", employee.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-20"), ("ASPxButtonReport", "See"));
-                Assert.Contains("P4R", browser.Html);
+                Assert.Contains("RRa", browser.Html);
             }
         }
 
@@ -140,7 +140,7 @@ namespace time.track.tests
         public void ReportEmployeesAbsencesLeavesTheNextEmployeesDaysBlank()
         {
             var logic = Portal.NewLogic();
-            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason P20", Code = "P20", Abbreviation = "P20R", Description = "p20", JustifiedAbsences = true };
+            var reason = new ReasonDto { IdReasons = Guid.NewGuid(), Name = "Reason of one day", Code = "ONE", Abbreviation = "ONED", Description = "one day", JustifiedAbsences = true };
             logic.Database.GenericRepository.Insert(reason);
             var absent = NewEmployee(logic);
             logic.Database.GenericRepository.Insert(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = absent, Reason = reason.IdReasons, StartDate = new DateTime(2026, 3, 3), EndDate = new DateTime(2026, 3, 3), DateOfProccess = new DateTime(2026, 3, 3), Approved = true, ApprovedBySuperior = true });
@@ -153,14 +153,14 @@ namespace time.track.tests
             var withDepartment = new EmployeesAbsencesWithDepartmentXtraReport(logic);
             withDepartment.AddData(rows, new DateTime(2026, 3, 1), new DateTime(2026, 3, 5), "Faults", false);
             foreach (var html in new[] { report.ExportToHtmlString(), withDepartment.ExportToHtmlString() })
-                Assert.Single(Regex.Matches(html, ">P20R<"));
+                Assert.Single(Regex.Matches(html, ">ONED<"));
         }
 
         [Fact]
         public void ReportVacationsOverallShowsAVacationOfTheMonth()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 vac " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4401" };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person on vacation " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4401" };
             logic.Database.GenericRepository.Insert(employee);
             var day = new DateTime(2026, 11, 30);
             logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee.IdEmployees, StartDate = day, EndDate = day, DateOfProccess = day, NumberDays = 1, Approved = true });
@@ -222,17 +222,17 @@ namespace time.track.tests
             logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = idVacation, IdEmployees = idEmployee, StartDate = DateTime.Today, EndDate = DateTime.Today, DateOfProccess = DateTime.Today });
             logic.Database.GenericRepository.Insert(new VacationResumeDto { IdVacationsResume = idResume, IdEmployee = idEmployee, Year = 2026, Total = 22, Used = 3, Code = "", Notes = "" });
             Assert.Equal(1, logic.DbMethods.delEmployeeVacations(idEmployee.ToString(), idVacation.ToString()));
-            logic.DbMethods.UpdateVacationsResume(idResume.ToString(), idEmployee.ToString(), 2026, 22, 2, 0, "", "P7");
+            logic.DbMethods.UpdateVacationsResume(idResume.ToString(), idEmployee.ToString(), 2026, 22, 2, 0, "", "Two used");
             var row = logic.DbMethods.GetEmployeeYearVacationsResume(idEmployee.ToString(), 2026).Rows[0];
             Assert.Equal(2d, Convert.ToDouble(row["used"]));
-            Assert.Equal("P7", row["notes"]);
+            Assert.Equal("Two used", row["notes"]);
         }
 
         [Fact]
         public void VacationsBookingAddsTheVacationOfTheSelectedEmployee()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P8 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "8801" };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person booking " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "8801" };
             logic.Database.GenericRepository.Insert(employee);
             using (var browser = new WebSession().LogIn("admin", "admin"))
             {
@@ -554,9 +554,9 @@ namespace time.track.tests
                 Assert.Contains(reason.Name, browser.Html);
                 browser.Post(("ASPxGridViewAbsences$sel", absence.IdAbsences.ToString()), ("ASPxButtonApproveSelectedAbsences", "OK"));
                 Assert.Contains("Approval completed approved 1 New absences", browser.Html);
-                browser.Post(("ASPxGridViewVacations$sel", vacation.IdVacations.ToString()), ("SendB", "P13 ok"), ("ASPxButtonApproveSelectedVacations", "OK"));
+                browser.Post(("ASPxGridViewVacations$sel", vacation.IdVacations.ToString()), ("SendB", "Approved here"), ("ASPxButtonApproveSelectedVacations", "OK"));
             }
-            Assert.Equal((true, "P13 ok"), logic.Database.GetVacationListDto(new List<Guid> { employee.IdEmployees }, Thursday, Thursday.GetEndDay(), 0).Select(v => (v.Approved, v.Observations)).Single());
+            Assert.Equal((true, "Approved here"), logic.Database.GetVacationListDto(new List<Guid> { employee.IdEmployees }, Thursday, Thursday.GetEndDay(), 0).Select(v => (v.Approved, v.Observations)).Single());
             absence = Absences(logic, employee.IdEmployees).Single();
             Assert.True(absence.Approved);
             Assert.Equal("Ausência aprovada ", absence.Justify);
@@ -694,17 +694,17 @@ namespace time.track.tests
             var employee = AddEmployee(logic);
             var packages = new[] { Thursday, Thursday.AddDays(1) }.Select(day => new HourPackageResumeDto { IdHoursPackageResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, Day = day.Day, Month = day.Month, Year = day.Year, Total = 45 }).ToList();
             packages.ForEach(p => logic.Database.GenericRepository.Insert(p));
-            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = Thursday.AddDays(1), Fundament = "Friday P12",
+            logic.Database.AddWorkResumeDto(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = Thursday.AddDays(1), Fundament = "Friday fundament",
                 ExtraHoursManualValue = SharedUtils.GetMinimunDate(), EfectiveWorkHoursManualValue = SharedUtils.GetMinimunDate() });
             using (var browser = OpenPanel(logic, employee.IdEmployees, Thursday, "LinkButtonapprovals", 4))
             {
-                logic.Database.GenericRepository.Execute("UPDATE WorkResume SET Fundament = 'Thursday P12', ExtraHoursToDisplay = '07:41' WHERE IdEmployee = @IdEmployees AND Date = @Day", new { employee.IdEmployees, Day = Thursday });
+                logic.Database.GenericRepository.Execute("UPDATE WorkResume SET Fundament = 'Thursday fundament', ExtraHoursToDisplay = '07:41' WHERE IdEmployee = @IdEmployees AND Date = @Day", new { employee.IdEmployees, Day = Thursday });
                 browser.Get("PanelApprovalList.aspx");
                 Assert.Contains(packages[0].IdHoursPackageResume.ToString(), browser.Html);
                 Assert.DoesNotContain(packages[1].IdHoursPackageResume.ToString(), browser.Html);
-                Assert.Contains("Thursday P12", browser.Html);
+                Assert.Contains("Thursday fundament", browser.Html);
                 Assert.Contains(">07:41<", browser.Html);
-                Assert.DoesNotContain("Friday P12", browser.Html);
+                Assert.DoesNotContain("Friday fundament", browser.Html);
             }
         }
 

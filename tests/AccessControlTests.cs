@@ -43,7 +43,7 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             var zone = Guid.NewGuid();
             var device = Guid.NewGuid();
-            string name = "P3 " + zone.ToString("N").Substring(0, 6);
+            string name = "People counter " + zone.ToString("N").Substring(0, 6);
             logic.Database.GenericRepository.Execute("INSERT INTO AccessZones (IdAccessZones, Name, Enable, MaxCapacity) VALUES (@zone, @name, 1, 10); INSERT INTO Devices (IdDevices, Name, Enable) VALUES (@device, @name, 1); INSERT INTO AccessZonesDevices (IdAccessZonesDevices, IdAccessZones, IdDevices) VALUES (@link, @zone, @device)", new { zone, device, name, link = Guid.NewGuid() });
             using (var browser = Open("DashboardCountPeople.aspx"))
             {
@@ -60,9 +60,9 @@ namespace time.track.tests
         {
             using (var browser = Admin())
             {
-                browser.Get("Configurations/AlarmDetails.aspx").Post(("ASPxTextBoxName", "Bell P5"), ("ButtonSave", "Save"));
+                browser.Get("Configurations/AlarmDetails.aspx").Post(("ASPxTextBoxName", "Bell added"), ("ButtonSave", "Save"));
                 Assert.Contains("Buzzer added successfully", browser.Html);
-                Assert.Contains(Portal.NewLogic().Database.GetAllAlarmDto(), a => a.Name == "Bell P5");
+                Assert.Contains(Portal.NewLogic().Database.GetAllAlarmDto(), a => a.Name == "Bell added");
             }
         }
 
@@ -87,7 +87,7 @@ namespace time.track.tests
         {
             var database = Portal.NewLogic().Database;
             var zone = database.GetAllAccessZoneDto(true).FirstOrDefault()?.IdAccessZones ?? Guid.NewGuid();
-            var sport = new SportClassDto { Name = "Class P30 " + Guid.NewGuid().ToString("N"), Code = "C30", Enable = true, IdAccessZones = zone, DaysWeek = "1;3", MaxUsers = 12, Start = new DateTime(2000, 1, 1, 9, 0, 0), Stop = new DateTime(2000, 1, 1, 10, 0, 0) };
+            var sport = new SportClassDto { Name = "Sport class " + Guid.NewGuid().ToString("N"), Code = "C30", Enable = true, IdAccessZones = zone, DaysWeek = "1;3", MaxUsers = 12, Start = new DateTime(2000, 1, 1, 9, 0, 0), Stop = new DateTime(2000, 1, 1, 10, 0, 0) };
             Assert.True(database.AddSportClassDto(sport));
             var stored = database.GetAllSportClassDto(false).Single(c => c.Name == sport.Name);
             Assert.Equal("1;3", stored.DaysWeek);
@@ -103,9 +103,9 @@ namespace time.track.tests
         public void SportTeamClassIsSavedWithItsWeekOfClasses()
         {
             var database = Portal.NewLogic().Database;
-            var sport = new SportClassDto { Name = "Class P30 " + Guid.NewGuid().ToString("N"), Enable = true, Start = DateTime.Today, Stop = DateTime.Today };
+            var sport = new SportClassDto { Name = "Sport class " + Guid.NewGuid().ToString("N"), Enable = true, Start = DateTime.Today, Stop = DateTime.Today };
             database.AddSportClassDto(sport);
-            var team = new SportTeamClassDto { Name = "Team P30 " + Guid.NewGuid().ToString("N"), Code = "T30", Enable = true };
+            var team = new SportTeamClassDto { Name = "Sport team " + Guid.NewGuid().ToString("N"), Code = "T30", Enable = true };
             Assert.True(database.AddSportTeamClassDto(team));
             Assert.True(database.AddSportTeamClassSportClassDto(new SportTeamClassSportClassDto { IdSportTeamClasses = team.IdSportTeamClasses, Mon = sport.IdSportClasses, Thu = sport.IdSportClasses }));
             Assert.Contains(database.GetAllSportTeamClassDto(true), t => t.Name == team.Name);
@@ -120,7 +120,7 @@ namespace time.track.tests
         {
             var db = Portal.NewLogic().DbMethods;
             string code = "M" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string id = db.AddOrUpdateMachines("-1", code, "Machine P30", "12,5", 1, "Dev", "777", "SN30", "", null, true);
+            string id = db.AddOrUpdateMachines("-1", code, "Machine saved", "12,5", 1, "Dev", "777", "SN30", "", null, true);
             Assert.Equal(12.5m, Convert.ToDecimal(db.getMachineById(id).Rows[0]["price"]));
             Assert.Equal(0, db.deleteMachine(id, 0));
             var row = db.getAllMachines().Select("code = '" + code + "'").Single();
@@ -133,12 +133,12 @@ namespace time.track.tests
         {
             var db = Portal.NewLogic().DbMethods;
             int number = new Random().Next(100000, 999999);
-            string machine = db.AddOrUpdateMachines("-1", "S" + number, "Machine P30", "1", 1, "", "", "", "", null, false);
-            string main = db.AddOrUpdateSectors("-1", number, "Main P30", true, false, "SM");
-            string sector = db.AddOrUpdateSectors("-1", number + 1, "Sector P30", true, true, "S30");
+            string machine = db.AddOrUpdateMachines("-1", "S" + number, "Sector machine", "1", 1, "", "", "", "", null, false);
+            string main = db.AddOrUpdateSectors("-1", number, "Main sector", true, false, "SM");
+            string sector = db.AddOrUpdateSectors("-1", number + 1, "Dependent sector", true, true, "S30");
             db.AddSectorsMachines(sector, machine);
             db.AddSectorsDependent(main, sector);
-            Assert.Equal("Sector P30", db.GetSectors("", number + 1).Rows[0]["name"]);
+            Assert.Equal("Dependent sector", db.GetSectors("", number + 1).Rows[0]["name"]);
             Assert.Equal(Guid.Parse(machine), db.GetSectorsMachines(sector).Rows[0]["idMachines"]);
             Assert.Equal(Guid.Parse(main), db.GetSectorsDependent(sector).Rows[0]["idSectorsMain"]);
             Assert.DoesNotContain(db.GetMachinesNotInSectors(main).Rows.Cast<System.Data.DataRow>(), r => r["idMachines"].ToString() == machine);
@@ -152,7 +152,7 @@ namespace time.track.tests
         {
             var db = Portal.NewLogic().DbMethods;
             string code = new Random().Next(100000, 999999).ToString();
-            db.AddOrUpdateTaskManagement("-1", code, "Task P30", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task P30", "", DateTime.Today, "", "", null, "");
+            db.AddOrUpdateTaskManagement("-1", code, "Task disabled", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task disabled", "", DateTime.Today, "", "", null, "");
             string id = db.getAllTaskManagement(code, false, "", true).Rows[0]["idTaskManagement"].ToString();
             Assert.Equal(0, db.deleteTaskManagement(id, 0));
             Assert.Empty(db.getAllTaskManagement(code, false, "", true).Rows);
@@ -179,8 +179,8 @@ namespace time.track.tests
             {
                 browser.LogIn("admin", "admin").Get("AccessControl/AccessSchedulesList.aspx");
                 browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
-                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "AS6"), ("$ed2", "Schedule P6"), ("$ed4", "08:00"), ("$ed5", "12:00"));
-                Assert.Contains("Schedule P6", browser.Html);
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "AS6"), ("$ed2", "Schedule added"), ("$ed4", "08:00"), ("$ed5", "12:00"));
+                Assert.Contains("Schedule added", browser.Html);
                 Assert.Contains("12:00", browser.Html);
             }
         }
@@ -191,10 +191,10 @@ namespace time.track.tests
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("AccessControl/AccessZoneDetails.aspx");
-                browser.Post(("ASPxTextBoxName", "Zone P6"), ("ASPxTextBoxCode", "ZP6"), ("ASPxSpinEditMaxCapacity", "12"), ("ButtonSave", "Save"));
+                browser.Post(("ASPxTextBoxName", "Zone saved"), ("ASPxTextBoxCode", "ZS"), ("ASPxSpinEditMaxCapacity", "12"), ("ButtonSave", "Save"));
                 Assert.Contains("Successfully added", browser.Html);
                 browser.Get("AccessControl/AccessZoneList.aspx");
-                Assert.Contains("Zone P6", browser.Html);
+                Assert.Contains("Zone saved", browser.Html);
             }
         }
 
@@ -220,13 +220,13 @@ namespace time.track.tests
         public void ReturnCardOfAccessControlReturnsTheVisitorsCard()
         {
             var database = Portal.NewLogic().Database;
-            var requisition = new VisitorCardRequisitionDto { CardNumber = "CARD-P6" };
+            var requisition = new VisitorCardRequisitionDto { CardNumber = "CARD-RETURN" };
             database.GenericRepository.Insert(requisition);
-            database.GenericRepository.Insert(new VisitorDto { Name = "Visitor P6", Number = 6606, Active = true, IdVisitorCardRequisition = requisition.IdVisitorCardRequisition });
+            database.GenericRepository.Insert(new VisitorDto { Name = "Visitor returning", Number = 6606, Active = true, IdVisitorCardRequisition = requisition.IdVisitorCardRequisition });
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("time/track/portal/LogosPortal/ReturnCard.aspx?option=3");
-                browser.Post(("ASPxTextBoxCardNumber", "CARD-P6"), ("ASPxButtonConsult", "Consult"));
+                browser.Post(("ASPxTextBoxCardNumber", "CARD-RETURN"), ("ASPxButtonConsult", "Consult"));
                 Assert.Contains("6606", browser.Html);
                 browser.Post(("ASPxButtonReturn", "Return"));
                 Assert.Contains("Return completed successfully", browser.Html);
@@ -238,14 +238,14 @@ namespace time.track.tests
         public void VisitorListOfAccessControlDeactivatesAVisitor()
         {
             var database = Portal.NewLogic().Database;
-            database.GenericRepository.Insert(new VisitorDto { Name = "Visitor list P6", Number = 6607, Active = true });
+            database.GenericRepository.Insert(new VisitorDto { Name = "Visitor listed", Number = 6607, Active = true });
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("VisitorList.aspx?option=3");
-                int row = browser.Html.Split(new[] { "<tr" }, System.StringSplitOptions.None).Skip(2).ToList().FindIndex(r => r.Contains("Visitor list P6"));
+                int row = browser.Html.Split(new[] { "<tr" }, System.StringSplitOptions.None).Skip(2).ToList().FindIndex(r => r.Contains("Visitor listed"));
                 browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "CUSTOM|processOnServerCustomButtonDisable|" + row));
                 Assert.Contains("Visitor deactivated", browser.Html);
-                Assert.DoesNotContain("Visitor list P6", browser.Html);
+                Assert.DoesNotContain("Visitor listed", browser.Html);
             }
         }
 
@@ -253,9 +253,9 @@ namespace time.track.tests
         public void AssignGroupPutsTheSelectedEmployeeInTheGroup()
         {
             var logic = Portal.NewLogic();
-            var group = new GroupDto { Code = "G6", Name = "Group P6 " + Guid.NewGuid().ToString("N") };
+            var group = new GroupDto { Code = "G6", Name = "Group assigned " + Guid.NewGuid().ToString("N") };
             logic.Database.GenericRepository.Insert(group);
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "0 P6 employee", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "66" };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "0 Grouped employee", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "66" };
             logic.Database.GenericRepository.Insert(employee);
             using (var browser = new WebSession())
             {
@@ -273,10 +273,10 @@ namespace time.track.tests
         public void AssignGroupPutsTheVisitorInTheGroupAndMovesHim()
         {
             var database = Portal.NewLogic().Database;
-            GroupDto first = new GroupDto { Code = "G30", Name = "Group P30 " + Guid.NewGuid().ToString("N") }, second = new GroupDto { Code = "G31", Name = "Group P31 " + Guid.NewGuid().ToString("N") };
+            GroupDto first = new GroupDto { Code = "G30", Name = "Group first " + Guid.NewGuid().ToString("N") }, second = new GroupDto { Code = "G31", Name = "Group second " + Guid.NewGuid().ToString("N") };
             database.GenericRepository.Insert(first);
             database.GenericRepository.Insert(second);
-            var visitor = new VisitorDto { Name = "Visitor P30 " + Guid.NewGuid().ToString("N"), Number = 3030, Active = true };
+            var visitor = new VisitorDto { Name = "Visitor grouped " + Guid.NewGuid().ToString("N"), Number = 3030, Active = true };
             database.GenericRepository.Insert(visitor);
             Assert.Contains(database.GetAllVisitorDto(true), v => v.Name == visitor.Name);
             var ids = new List<Guid> { visitor.IdVisitors };
@@ -293,7 +293,7 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             var device = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "Device " + Guid.NewGuid().ToString("N"), Enable = true };
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Employee P7", Number = 7007, Enable = true, IdDepartment = Oids.idDepartment };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Employee synced", Number = 7007, Enable = true, IdDepartment = Oids.idDepartment };
             logic.Database.GenericRepository.Insert(device);
             logic.Database.GenericRepository.Insert(employee);
             using (var browser = new WebSession())
@@ -314,7 +314,7 @@ namespace time.track.tests
         [Fact]
         public void DeviceListShowsTheDevicesDeviceDetailsReturnsTo()
         {
-            var device = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "W22 device " + Guid.NewGuid().ToString("N"), Number = 22, Enable = true };
+            var device = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "Listed device " + Guid.NewGuid().ToString("N"), Number = 22, Enable = true };
             Portal.NewLogic().Database.GenericRepository.Insert(device);
             using (var browser = Admin())
             {
@@ -342,7 +342,7 @@ namespace time.track.tests
         [Fact]
         public void AccessSchedulesListSaysTheDailySchedulesWereDeleted()
         {
-            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Code = "W22", Name = "W22 access " + Guid.NewGuid().ToString("N"), Enable = true };
+            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Code = "DEL", Name = "Deleted access " + Guid.NewGuid().ToString("N"), Enable = true };
             Portal.NewLogic().Database.GenericRepository.Insert(schedule);
             using (var browser = Admin().Get("AccessControl/AccessSchedulesList.aspx"))
             {

@@ -23,9 +23,9 @@ namespace time.track.tests
         {
             using (var browser = Admin())
             {
-                browser.Get("Configurations/DepartmentDetails.aspx").Post(("ASPxTextBoxName", "Dept P5"), ("ASPxTextBoxCode", "P5"), ("ButtonSave", "Save"));
+                browser.Get("Configurations/DepartmentDetails.aspx").Post(("ASPxTextBoxName", "Dept saved"), ("ASPxTextBoxCode", "DS"), ("ButtonSave", "Save"));
                 Assert.Contains("Data saved successfully", browser.Html);
-                Assert.Contains(Portal.NewLogic().Database.GetAllDepartmentDto(), d => d.Name == "Dept P5" && d.Code == "P5");
+                Assert.Contains(Portal.NewLogic().Database.GetAllDepartmentDto(), d => d.Name == "Dept saved" && d.Code == "DS");
             }
         }
 
@@ -44,15 +44,15 @@ namespace time.track.tests
         {
             using (var browser = Admin())
             {
-                browser.Get("Configurations/ReasonDetails.aspx").Post(("ASPxTextBoxName", "Reason P5"), ("ASPxTextBoxabbreviation", "RP5"), ("ButtonSave", "Save"));
+                browser.Get("Configurations/ReasonDetails.aspx").Post(("ASPxTextBoxName", "Reason created"), ("ASPxTextBoxabbreviation", "RC"), ("ButtonSave", "Save"));
                 Assert.Contains("Reason created successfully", browser.Html);
-                Assert.Contains(Portal.NewLogic().Database.GenericRepository.GetAll<ReasonDto>(), r => r.Name == "Reason P5");
+                Assert.Contains(Portal.NewLogic().Database.GenericRepository.GetAll<ReasonDto>(), r => r.Name == "Reason created");
             }
         }
 
         [Theory]
-        [InlineData("Configurations/BreakTypeList.aspx", "Lunch P5", "00:30")]
-        [InlineData("Zones/ZoneList.aspx", "Zone P5", "08:00")]
+        [InlineData("Configurations/BreakTypeList.aspx", "Lunch break", "00:30")]
+        [InlineData("Zones/ZoneList.aspx", "Zone added", "08:00")]
         public void GridListAddsARow(string url, string name, string time)
         {
             using (var browser = Admin())
@@ -114,17 +114,17 @@ namespace time.track.tests
             }
         }
 
-        [Fact] public void ContractsAddsARow() => AddsARow("AuxiliaryTables/Contracts.aspx", "Contract P7");
+        [Fact] public void ContractsAddsARow() => AddsARow("AuxiliaryTables/Contracts.aspx", "Contract added");
 
-        [Fact] public void CountriesAddsARow() => AddsARow("AuxiliaryTables/Countries.aspx", "Country P7");
+        [Fact] public void CountriesAddsARow() => AddsARow("AuxiliaryTables/Countries.aspx", "Country added");
 
-        [Fact] public void SkillsAddsARow() => AddsARow("AuxiliaryTables/Skills.aspx", "Skill P7");
+        [Fact] public void SkillsAddsARow() => AddsARow("AuxiliaryTables/Skills.aspx", "Skill added");
 
-        [Fact] public void QualificationsAddsARow() => AddsARow("AuxiliaryTables/Qualifications.aspx", "Degree P7");
+        [Fact] public void QualificationsAddsARow() => AddsARow("AuxiliaryTables/Qualifications.aspx", "Degree added");
 
-        [Fact] public void DocumentsTypeListAddsARow() => AddsARow("AuxiliaryTables/DocumentsTypeList.aspx", "Document P7");
+        [Fact] public void DocumentsTypeListAddsARow() => AddsARow("AuxiliaryTables/DocumentsTypeList.aspx", "Document added");
 
-        [Fact] public void MaterialRequestOptionsListAddsARow() => AddsARow("AuxiliaryTables/MaterialRequestOptionsList.aspx", "Option P7");
+        [Fact] public void MaterialRequestOptionsListAddsARow() => AddsARow("AuxiliaryTables/MaterialRequestOptionsList.aspx", "Option added");
 
         [Fact]
         public void ContingentsAddsARow()
@@ -133,8 +133,8 @@ namespace time.track.tests
             {
                 browser.LogIn("admin", "admin").Get("AuxiliaryTables/Contingents.aspx");
                 browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
-                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "CT7"), ("$ed2", "Contingent P7"), ("$ed4", "0"), ("$ed5", "1"), ("$ed6", "1"), ("$ed7", "5"));
-                Assert.Contains("Contingent P7", browser.Get("AuxiliaryTables/Contingents.aspx").Html);
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "CT7"), ("$ed2", "Contingent added"), ("$ed4", "0"), ("$ed5", "1"), ("$ed6", "1"), ("$ed7", "5"));
+                Assert.Contains("Contingent added", browser.Get("AuxiliaryTables/Contingents.aspx").Html);
             }
         }
 
@@ -144,8 +144,8 @@ namespace time.track.tests
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("AuxiliaryTables/CostCenterDetails.aspx");
-                browser.Post(("ASPxTextBoxName", "Cost center P7"), ("ASPxTextBoxCode", "CC7"), ("ButtonSave", "Save"));
-                Assert.Contains("Cost center P7", browser.Get("AuxiliaryTables/CostCenterList.aspx").Html);
+                browser.Post(("ASPxTextBoxName", "Cost center added"), ("ASPxTextBoxCode", "CC7"), ("ButtonSave", "Save"));
+                Assert.Contains("Cost center added", browser.Get("AuxiliaryTables/CostCenterList.aspx").Html);
             }
         }
 
@@ -181,17 +181,17 @@ namespace time.track.tests
             logic.Database.DeleteCostCenterDto(costCenter.IdCostCenter);
         }
 
-        [Fact] public void AptitudeExamsAddsARow() => AddsARow("AuxiliaryTables/AptitudeExams.aspx", "Exam P7");
+        [Fact] public void AptitudeExamsAddsARow() => AddsARow("AuxiliaryTables/AptitudeExams.aspx", "Exam added");
 
-        [Fact] public void CitiesAddsARow() => AddsARow("AuxiliaryTables/Cities.aspx", "City P7");
+        [Fact] public void CitiesAddsARow() => AddsARow("AuxiliaryTables/Cities.aspx", "City added");
 
-        [Fact] public void MovimentsReasonsAddsARow() => AddsARow("AuxiliaryTables/MovimentsReasons.aspx", "Reason P7");
+        [Fact] public void MovimentsReasonsAddsARow() => AddsARow("AuxiliaryTables/MovimentsReasons.aspx", "Reason added");
 
-        [Fact] public void NationalitiesAddsARow() => AddsARow("AuxiliaryTables/Nationalities.aspx", "Nationality P7");
+        [Fact] public void NationalitiesAddsARow() => AddsARow("AuxiliaryTables/Nationalities.aspx", "Nationality added");
 
-        [Fact] public void OperationalRequirementsAddsARow() => AddsARow("AuxiliaryTables/OperationalRequirements.aspx", "Requirement P7");
+        [Fact] public void OperationalRequirementsAddsARow() => AddsARow("AuxiliaryTables/OperationalRequirements.aspx", "Requirement added");
 
-        [Fact] public void ProfessionalCategoryAddsARow() => AddsARow("AuxiliaryTables/ProfessionalCategory.aspx", "Category P7");
+        [Fact] public void ProfessionalCategoryAddsARow() => AddsARow("AuxiliaryTables/ProfessionalCategory.aspx", "Category added");
 
         // The grid row index that a command link (EDIT, DELETE) of the row showing text carries.
         static string Row(string html, string command, string text) =>
@@ -200,7 +200,7 @@ namespace time.track.tests
         [Fact]
         public void DepartmentListShowsTheDepartmentsDepartmentDetailsReturnsTo()
         {
-            string name = "W22 dept " + Guid.NewGuid().ToString("N");
+            string name = "Listed dept " + Guid.NewGuid().ToString("N");
             using (var browser = Admin())
             {
                 browser.Get("Configurations/DepartmentDetails.aspx").Post(("ASPxTextBoxName", name), ("ButtonSave", "Save"));
@@ -214,10 +214,10 @@ namespace time.track.tests
         [Fact]
         public void ReasonListShowsTheReasonsReasonDetailsReturnsTo()
         {
-            string name = "W22 reason " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "Listed reason " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var browser = Admin())
             {
-                browser.Get("Configurations/ReasonDetails.aspx").Post(("ASPxTextBoxName", name), ("ASPxTextBoxabbreviation", "W22"), ("ButtonSave", "Save"));
+                browser.Get("Configurations/ReasonDetails.aspx").Post(("ASPxTextBoxName", name), ("ASPxTextBoxabbreviation", "LR"), ("ButtonSave", "Save"));
                 Assert.Contains("window.location = 'ReasonList.aspx'", browser.Html);
                 browser.Get("Configurations/ReasonList.aspx");
                 var reason = Portal.NewLogic().Database.GenericRepository.GetAll<ReasonDto>().Single(r => r.Name == name);
@@ -228,7 +228,7 @@ namespace time.track.tests
         [Fact]
         public void ZoneDetailsSavesANewZoneZoneListShows()
         {
-            string name = "W22 zone " + Guid.NewGuid().ToString("N");
+            string name = "Listed zone " + Guid.NewGuid().ToString("N");
             using (var browser = Admin())
             {
                 browser.Get("Zones/ZoneList.aspx").Post(("ButtonNew", "New"));
@@ -254,11 +254,11 @@ namespace time.track.tests
         [Fact]
         public void QualificationsDetailsSavesAQualificationTheListShows()
         {
-            string name = "W22 degree " + Guid.NewGuid().ToString("N");
+            string name = "Listed degree " + Guid.NewGuid().ToString("N");
             using (var browser = Admin())
             {
                 browser.Get("AuxiliaryTables/Qualifications.aspx").Post(("ButtonNew", "New"));
-                browser.Post(("ASPxTextBoxName", name), ("ASPxTextBoxDescription", "W22"), ("ButtonSave", "Save"));
+                browser.Post(("ASPxTextBoxName", name), ("ASPxTextBoxDescription", "Listed"), ("ButtonSave", "Save"));
                 Assert.Contains("window.location = 'Qualifications.aspx'", browser.Html);
                 Assert.Contains(name, browser.Get("AuxiliaryTables/Qualifications.aspx").Html);
             }
@@ -267,7 +267,7 @@ namespace time.track.tests
         [Fact]
         public void ProfileListNoLongerListsADeletedProfile()
         {
-            var role = new RoleDto { IdRoles = Guid.NewGuid(), Name = "W22 role " + Guid.NewGuid().ToString("N") };
+            var role = new RoleDto { IdRoles = Guid.NewGuid(), Name = "Deleted role " + Guid.NewGuid().ToString("N") };
             Portal.NewLogic().Database.GenericRepository.Insert(role);
             using (var browser = Admin().Get("Users/ProfileList.aspx"))
             {
@@ -280,14 +280,14 @@ namespace time.track.tests
         public void CostCenterListInlineEditSavesTheCode()
         {
             var logic = Portal.NewLogic();
-            var costCenter = new CostCenterDto { IdCostCenter = Guid.NewGuid(), Name = "W22 cc " + Guid.NewGuid().ToString("N"), Code = "OLD", IdParent = Oids.idCostCenter };
+            var costCenter = new CostCenterDto { IdCostCenter = Guid.NewGuid(), Name = "Edited cc " + Guid.NewGuid().ToString("N"), Code = "OLD", IdParent = Oids.idCostCenter };
             logic.Database.GenericRepository.Insert(costCenter);
             using (var browser = Admin().Get("AuxiliaryTables/CostCenterList.aspx"))
             {
                 browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|" + Row(browser.Html, "EDIT", costCenter.Name)));
-                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "W22"), ("$ed2", costCenter.Name));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "NEW"), ("$ed2", costCenter.Name));
             }
-            Assert.Equal("W22", logic.Database.GetAllCostCenterDto().Single(c => c.IdCostCenter == costCenter.IdCostCenter).Code);
+            Assert.Equal("NEW", logic.Database.GetAllCostCenterDto().Single(c => c.IdCostCenter == costCenter.IdCostCenter).Code);
         }
 
         private static WebSession Admin() => new WebSession().LogIn("admin", "admin");
@@ -370,7 +370,7 @@ namespace time.track.tests
 
         private static EmployeeDto NewEmployee(Logic logic, DateTime joinDate)
         {
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Employee P10", Number = 1010, Enable = true, IdDepartment = Oids.idDepartment, JoinDateDecrypt = joinDate };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Employee joined", Number = 1010, Enable = true, IdDepartment = Oids.idDepartment, JoinDateDecrypt = joinDate };
             logic.Database.GenericRepository.Insert(employee);
             return employee;
         }

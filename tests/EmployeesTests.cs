@@ -169,9 +169,9 @@ namespace time.track.tests
         public void EmployeeListDisablingMovesTheEmployeeToTheInactive()
         {
             var logic = Portal.NewLogic();
-            var department = new DepartmentDto { Name = "Dep P20 " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            var department = new DepartmentDto { Name = "Dep disabling " + Guid.NewGuid().ToString("N").Substring(0, 6) };
             logic.Database.GenericRepository.Insert(department);
-            var employee = new EmployeeDto { Name = "Off P20 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = department.IdDepartment, TypeOfApproval = 0 };
+            var employee = new EmployeeDto { Name = "Off " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = department.IdDepartment, TypeOfApproval = 0 };
             logic.Database.GenericRepository.Insert(employee);
             var filter = ("TreeDeps$sel", department.IdDepartment.ToString());
             string grid(WebSession page) => page.Html.Substring(page.Html.IndexOf("id=\"ctl00_MainContent_ASPxGridView1\""));
@@ -243,7 +243,7 @@ namespace time.track.tests
         public void EmployeesDataAssignmentListsTheEmployeesOfTheDepartmentChosen()
         {
             var logic = Portal.NewLogic();
-            var department = new DepartmentDto { IdDepartment = Guid.NewGuid(), Name = "W22 dept", IdFather = Oids.idDepartment };
+            var department = new DepartmentDto { IdDepartment = Guid.NewGuid(), Name = "Assigned dept", IdFather = Oids.idDepartment };
             logic.Database.GenericRepository.Insert(department);
             EmployeeDto inside = NewEmployee(logic), outside = NewEmployee(logic);
             inside.IdDepartment = department.IdDepartment;
@@ -284,10 +284,10 @@ namespace time.track.tests
             using (var browser = Assign(employee, "Overtimes type"))
             {
                 browser.Get("time/track_portal/EmployeesDataAssignment/PanelEmployeesTypeExtraHours.aspx").Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "EDIT|0"));
-                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "W22"), ("$ed3", "1.5"), ("$ed4", "2"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", "OT"), ("$ed3", "1.5"), ("$ed4", "2"));
                 browser.Post(("__EVENTTARGET", ""), ("__EVENTARGUMENT", ""), ("ASPxCheckBoxDifferentTypeExtraHours", "on"), ("ButtonSave", "Confirm"));
             }
-            var row = Assert.Single(logic.Database.GetEmployeeTypeExtraHourListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }), r => r.Code == "W22");
+            var row = Assert.Single(logic.Database.GetEmployeeTypeExtraHourListDto(new System.Collections.Generic.List<Guid> { employee.IdEmployees }), r => r.Code == "OT");
             Assert.Equal(1.5m, row.Factor);
         }
 
@@ -303,7 +303,7 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
-            var requests = new[] { 1, 2 }.Select(status => new MaterialRequestDto { IdMaterialRequest = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Description = "W22", Quantity = "1", Status = status }).ToList();
+            var requests = new[] { 1, 2 }.Select(status => new MaterialRequestDto { IdMaterialRequest = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Description = "Gloves", Quantity = "1", Status = status }).ToList();
             requests.ForEach(r => logic.Database.GenericRepository.Insert(r));
             using (var browser = Admin())
             {
@@ -352,7 +352,7 @@ namespace time.track.tests
         public void ApproveEmployeesDataChangedApprovesOneChangeAndRefusesAnother()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P21 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, Address = "New Street", PostalCode = "2000" };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person changed " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, Address = "New Street", PostalCode = "2000" };
             logic.Database.GenericRepository.Insert(employee);
             logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployees = employee.IdEmployees, Name = "postalCode", OldValue = "1000", Value = "2000" });
             logic.Database.GenericRepository.Insert(new EmployeeDataChangedDto { IdEmployees = employee.IdEmployees, Name = "address", OldValue = "Old Street", Value = "New Street" });
@@ -554,7 +554,7 @@ namespace time.track.tests
         public void ConsultTrackingRequestsListsTheEmployeesRequests()
         {
             var logic = Portal.NewLogic();
-            var employee = NewEmployee(logic, "Tracked P11", 1101);
+            var employee = NewEmployee(logic, "Tracked requester", 1101);
             var vacation = new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employee.IdEmployees, StartDate = new DateTime(2026, 5, 4), EndDate = new DateTime(2026, 5, 8), DateOfProccess = DateTime.Today };
             logic.Database.GenericRepository.Insert(vacation);
             logic.Database.AddTrackingRequestDto(new TrackingRequestDto { IdTrackingRequests = Guid.NewGuid(), IdEmployeesRequest = employee.IdEmployees, IdEmployeesWhoMadeTheRequest = employee.IdEmployees, IdGeneral = vacation.IdVacations, TypeOfTracking = "vacations", DateRequest = new DateTime(2026, 4, 10) });
@@ -562,12 +562,12 @@ namespace time.track.tests
             {
                 var id = ("TreeDeps$sel", employee.IdEmployees.ToString());
                 browser.Get("ConsultTrackingRequests.aspx").Post(id, ("ASPxDateEdit1", "2026-04-01"), ("ASPxDateEdit2", "2026-04-30"), ("ASPxButton2", "Consult"));
-                Assert.Matches("Tracked P11.*Vacations.*04/05/2026.*10/04/2026", Regex.Replace(Grid(browser), "<[^>]+>", ""));
+                Assert.Matches("Tracked requester.*Vacations.*04/05/2026.*10/04/2026", Regex.Replace(Grid(browser), "<[^>]+>", ""));
                 Assert.DoesNotContain("01/01/0001", Grid(browser));
                 browser.Post(id, ("ASPxDateEdit1", "2026-05-01"), ("ASPxDateEdit2", "2026-05-31"), ("ASPxButton2", "Consult"));
                 Assert.Equal("Dont exist data for selected employees and interval", Alert(browser));
                 browser.Post(id, ("ASPxDateEdit1", "2026-05-01"), ("ASPxDateEdit2", "2026-05-31"), ("ASPxCheckBoxSearchByOccurenceDate", "on"), ("ASPxButton2", "Consult"));
-                Assert.Contains("Tracked P11", Grid(browser));
+                Assert.Contains("Tracked requester", Grid(browser));
                 browser.Post(id, ("ASPxDateEdit1", "2026-05-31"), ("ASPxDateEdit2", "2026-05-01"), ("ASPxButton2", "Consult"));
                 Assert.Equal("The start date is greater than the end date", Alert(browser));
             }
@@ -581,14 +581,14 @@ namespace time.track.tests
         public void StatisticsListShowsWhoIsInToday()
         {
             var logic = Portal.NewLogic();
-            var employee = NewEmployee(logic, "Present P11", 1102);
+            var employee = NewEmployee(logic, "Present today", 1102);
             Clock(logic, employee.IdEmployees, DateTime.Today.AddMinutes(1));
             using (var browser = Admin())
             {
                 browser.Get("StatisticsList.aspx").Post(("ASPxRadioButtonList", "0"), ("ASPxButtonRecalc", "Recalculate"));
-                Assert.Contains("Present P11", Grid(browser));
+                Assert.Contains("Present today", Grid(browser));
                 browser.Post(("ASPxRadioButtonList", "7"), ("ASPxButtonConsult", "Consult"));
-                Assert.DoesNotContain("Present P11", Grid(browser));
+                Assert.DoesNotContain("Present today", Grid(browser));
             }
         }
 
@@ -597,7 +597,7 @@ namespace time.track.tests
         public void CalcStatisticsSortsTheEmployeesOfToday()
         {
             var logic = Portal.NewLogic();
-            Guid onBreak = NewEmployee(logic, "Break P11", 1103).IdEmployees, away = NewEmployee(logic, "Away P11", 1104).IdEmployees, other = NewEmployee(logic, "Other P11", 1105).IdEmployees;
+            Guid onBreak = NewEmployee(logic, "Break taker", 1103).IdEmployees, away = NewEmployee(logic, "Away on vacation", 1104).IdEmployees, other = NewEmployee(logic, "Other today", 1105).IdEmployees;
             Clock(logic, onBreak, DateTime.Today.AddMinutes(1));
             Clock(logic, onBreak, DateTime.Today.AddMinutes(2));
             logic.Database.GenericRepository.Insert(new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = away, StartDate = DateTime.Today, EndDate = DateTime.Today, DateOfProccess = DateTime.Today, Approved = true, ApprovedBySuperior = true });
@@ -616,7 +616,7 @@ namespace time.track.tests
         public void AlertDetailsSavesAnAlertForTheSelectedEmployee()
         {
             var logic = Portal.NewLogic();
-            var employee = NewEmployee(logic, "Alerted P11", 1106);
+            var employee = NewEmployee(logic, "Alerted faults", 1106);
             string name = "Faults " + Guid.NewGuid().ToString("N").Substring(0, 6);
             using (var browser = Admin())
             {
@@ -641,19 +641,19 @@ namespace time.track.tests
         public void AlertExportEmailsListsAndExportsTheSentEmails()
         {
             var logic = Portal.NewLogic();
-            var employee = NewEmployee(logic, "Mailed P11", 1107);
+            var employee = NewEmployee(logic, "Mailed alert", 1107);
             var link = new EmployeeAlertDto { IdEmployeesAlerts = Guid.NewGuid(), IdAlerts = Guid.NewGuid(), IdEmployees = employee.IdEmployees };
             logic.Database.AddEmployeeAlertDto(link);
-            logic.Database.GenericRepository.Execute("INSERT INTO AlertsEmail (IdAlertsEmail, IdEmployeesAlerts, IdAlerts, DateSend, EmailsToSend, SubjecToSend, BodyToSend) VALUES (@Id, @Link, @Alert, @Date, 'p11@example.com', 'Limit P11', 'Body')",
+            logic.Database.GenericRepository.Execute("INSERT INTO AlertsEmail (IdAlertsEmail, IdEmployeesAlerts, IdAlerts, DateSend, EmailsToSend, SubjecToSend, BodyToSend) VALUES (@Id, @Link, @Alert, @Date, 'alerted@example.com', 'Limit reached', 'Body')",
                 new { Id = Guid.NewGuid(), Link = link.IdEmployeesAlerts, Alert = link.IdAlerts, Date = new DateTime(2026, 3, 10, 9, 30, 0) });
             using (var browser = Admin())
             {
                 browser.Get("Alerts/AlertList.aspx").Post(("ButtonExportAlertsEmails", "E-mails"));
                 var inputs = new[] { ("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-31"), ("ASPxButtonConsult", "Consult") };
-                Assert.Matches("Mailed P11.*10/03/2026.*p11@example.com.*Limit P11", Regex.Replace(browser.Post(inputs).Html, "<[^>]+>", ""));
+                Assert.Matches("Mailed alert.*10/03/2026.*alerted@example.com.*Limit reached", Regex.Replace(browser.Post(inputs).Html, "<[^>]+>", ""));
                 Assert.StartsWith("PK", browser.Post(("ButtonExcel", "Excel")).Html);
                 inputs[1] = ("ASPxDateEditStartDate", "2026-03-11");
-                Assert.DoesNotContain("Limit P11", browser.Get("Alerts/AlertExportEmails.aspx").Post(inputs).Html);
+                Assert.DoesNotContain("Limit reached", browser.Get("Alerts/AlertExportEmails.aspx").Post(inputs).Html);
             }
         }
 
@@ -665,7 +665,7 @@ namespace time.track.tests
         public void EmployeesTreatmentSavesADaysTreatment()
         {
             var logic = Portal.NewLogic();
-            var employee = NewEmployee(logic, "Treated P11", 1108);
+            var employee = NewEmployee(logic, "Treated day", 1108);
             DateTime day = new DateTime(2026, 3, 2), none = SharedUtils.GetMinimunDate();
             var resume = new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.GetEndDay(),
                 M1 = day.AddHours(8), M2 = day.AddHours(17), ExtraHoursManualValue = none, EfectiveWorkHoursManualValue = none };
@@ -677,8 +677,8 @@ namespace time.track.tests
                 browser.Get("EmployeesTreatment.aspx").Post(employeeSelected, ("ASPxDateEdit1", "2026-03-02"), ("ASPxDateEdit2", "2026-03-02"), ("ASPxButtonConsult", "Consult"));
                 Assert.Contains("08:00", Grid(browser, "gridExceptionList"));
                 browser.Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "EDIT|0"));
-                browser.Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "UPDATE"), ("$ed28", "Checked P11"), ("$ed22", "01:30"), ("$ed6", "08:30"));
-                Assert.Contains("Checked P11", Grid(browser, "gridExceptionList"));
+                browser.Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "UPDATE"), ("$ed28", "Checked day"), ("$ed22", "01:30"), ("$ed6", "08:30"));
+                Assert.Contains("Checked day", Grid(browser, "gridExceptionList"));
                 var saved = logic.Database.GetWorkResumeListDto(new List<Guid> { employee.IdEmployees }, day, day.GetEndDay()).Single();
                 Assert.True(saved.ExtraHoursManual);
                 Assert.Equal(none.AddMinutes(90), saved.ExtraHoursManualValue);
@@ -687,9 +687,9 @@ namespace time.track.tests
                 saved.Closed = true;
                 logic.Database.UpdateWorkResumeDto(saved);
                 browser.Post(employeeSelected, ("ASPxButtonConsult", "Consult")).Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "EDIT|0"));
-                browser.Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "UPDATE"), ("$ed4", "on"), ("$ed28", "Changed P11"));
+                browser.Post(employeeSelected, ("__EVENTTARGET", Table), ("__EVENTARGUMENT", "UPDATE"), ("$ed4", "on"), ("$ed28", "Changed validated"));
                 Assert.Contains("Validated day it is not possible to make changes", browser.Html);
-                Assert.Equal("Checked P11", logic.Database.GetWorkResumeListDto(new List<Guid> { employee.IdEmployees }, day, day.GetEndDay()).Single().Observations);
+                Assert.Equal("Checked day", logic.Database.GetWorkResumeListDto(new List<Guid> { employee.IdEmployees }, day, day.GetEndDay()).Single().Observations);
             }
         }
 
@@ -698,19 +698,19 @@ namespace time.track.tests
         public void EmployeeDetailsEditsAnEmployeeFoundInTheList()
         {
             var logic = Portal.NewLogic();
-            var employee = NewEmployee(logic, "Edited P11", 1109);
+            var employee = NewEmployee(logic, "Edited employee", 1109);
             using (var browser = Admin())
             {
                 browser.Get("EmployeeDetails.aspx?idEmployee=" + employee.IdEmployees);
-                Assert.Contains("value=\"Edited P11\"", browser.Html);
+                Assert.Contains("value=\"Edited employee\"", browser.Html);
                 Assert.Equal("Name is required", Alert(browser.Post(("ASPxTextBoxName", " "), ("ButtonSave", "Save"))));
                 Assert.Equal("Number employee is required", Alert(browser.Post(("ASPxTextBoxNumber", ""), ("ButtonSave", "Save"))));
-                browser.Post(("ASPxTextBoxNumber", "1110"), ("ASPxTextBoxName", "Renamed P11"), ("ASPxTextBoxPersonalEmail", "p11@example.com"), ("ButtonSave", "Save"));
+                browser.Post(("ASPxTextBoxNumber", "1110"), ("ASPxTextBoxName", "Renamed employee"), ("ASPxTextBoxPersonalEmail", "alerted@example.com"), ("ButtonSave", "Save"));
                 Assert.Equal("Data saved successfully", Alert(browser));
-                Assert.Contains("Renamed P11", browser.Get("EmployeeList.aspx").Html);
+                Assert.Contains("Renamed employee", browser.Get("EmployeeList.aspx").Html);
             }
             var saved = logic.Database.GetEmployeeDto(employee.IdEmployees);
-            Assert.Equal((1110, "p11@example.com"), (saved.Number, saved.PersonalEmailDecrypt));
+            Assert.Equal((1110, "alerted@example.com"), (saved.Number, saved.PersonalEmailDecrypt));
         }
 
         /// <summary>
@@ -722,15 +722,15 @@ namespace time.track.tests
         {
             using (var browser = Admin())
             {
-                browser.Get("EmployeeDetails.aspx").Post(("ASPxTextBoxNumber", "1111"), ("ASPxTextBoxName", "New P11"), ("ButtonSave", "Save"));
+                browser.Get("EmployeeDetails.aspx").Post(("ASPxTextBoxNumber", "1111"), ("ASPxTextBoxName", "New over limit"), ("ButtonSave", "Save"));
                 Assert.Equal("This license has reached the limit of allowed employees can not add more", Alert(browser));
             }
             var logic = Portal.NewLogic();
             int count = logic.DbMethods.getEmployeesCount();
-            Assert.True(logic.Database.AddEmployeeDto(new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 1111, Name = "Created P11", Enable = true, IdDepartment = Oids.idDepartment }));
+            Assert.True(logic.Database.AddEmployeeDto(new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 1111, Name = "Created employee", Enable = true, IdDepartment = Oids.idDepartment }));
             Assert.Equal(count + 1, logic.DbMethods.getEmployeesCount());
             using (var browser = Admin())
-                Assert.Contains("Created P11", browser.Get("EmployeeList.aspx").Html);
+                Assert.Contains("Created employee", browser.Get("EmployeeList.aspx").Html);
         }
 
         // The report document's cells, in order, joined by "|".
@@ -742,8 +742,8 @@ namespace time.track.tests
         public void ReportEmployeesContractsListsTheContractsEndingByTheEndDate()
         {
             var logic = Portal.NewLogic();
-            var employee = NewEmployee(logic, "Contracted P31 " + Guid.NewGuid().ToString("N"), 3101);
-            var contract = new ContractDto { IdContract = Guid.NewGuid(), Name = "Term P31 " + Guid.NewGuid().ToString("N") };
+            var employee = NewEmployee(logic, "Contracted " + Guid.NewGuid().ToString("N"), 3101);
+            var contract = new ContractDto { IdContract = Guid.NewGuid(), Name = "Term " + Guid.NewGuid().ToString("N") };
             logic.Database.AddContractDto(contract);
             string day(int days) => DateTime.Today.AddDays(days).ToString("dd-MM-yyyy");
             foreach (int ends in new[] { 20, 10, 400, -5 })
@@ -765,7 +765,7 @@ namespace time.track.tests
         public void ReportEmployeesContractsRefusesAPastEndDateAndSaysWhenNoContractEnds()
         {
             var logic = Portal.NewLogic();
-            var employee = ("TreeDeps$sel", NewEmployee(logic, "Uncontracted P31", 3102).IdEmployees.ToString());
+            var employee = ("TreeDeps$sel", NewEmployee(logic, "Uncontracted", 3102).IdEmployees.ToString());
             using (var browser = Admin())
             {
                 browser.Get("ReportEmployeesContracts.aspx").Post(employee, ("ASPxDateEdit1", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxButtonReport", "Generate"));
@@ -780,7 +780,7 @@ namespace time.track.tests
         public void ReportEmployeeSalaryAddsUpTheMonthsSalaryPerType()
         {
             var logic = Portal.NewLogic();
-            var employee = NewEmployee(logic, "Paid P31 " + Guid.NewGuid().ToString("N"), 3103);
+            var employee = NewEmployee(logic, "Paid " + Guid.NewGuid().ToString("N"), 3103);
             foreach (var (type, value, date) in new[] { ("Base", 1000.0, "2025-03-31"), ("Bonus", 150.5, "2025-03-01"), ("Bonus", 49.5, "2025-03-15"), ("Bonus", 950.0, "2025-04-01") })
                 logic.Database.GenericRepository.Execute("INSERT INTO EmployeesSalary (IdEmployeesSalary, IdEmployee, SalaryType, Value, Date) VALUES (@Id, @Employee, @Type, @Value, @Date)",
                     new { Id = Guid.NewGuid(), Employee = employee.IdEmployees, Type = type, Value = value, Date = DateTime.Parse(date) });

@@ -72,12 +72,12 @@ namespace time.track.tests
             logic.Database.GenericRepository.Insert(employee);
             System.Guid device = System.Guid.NewGuid();
             var day = new System.DateTime(2026, 4, 7, 9, 0, 0);
-            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Number) VALUES (@Id, 'Door P2', 2)", new { Id = device });
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Number) VALUES (@Id, 'Door read', 2)", new { Id = device });
             logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Device, Date, Ignored, MovimentType) VALUES (@Id, @Emp, @Dev, @Day, 0, @Type)",
                 new { Id = System.Guid.NewGuid(), Emp = employee.IdEmployees, Dev = device, Day = day, Type = new System.Guid("efbee471-0088-4938-b963-2d3ef7b63a55") });
             var rows = logic.DbMethods.GetMovimentsFromIntervalByEmp(new System.Collections.Generic.List<string> { employee.IdEmployees.ToString() }, day.Date, day.Date.AddDays(1)).Rows;
             Assert.Single(rows);
-            Assert.Equal("Door P2", rows[0]["deviceName"]);
+            Assert.Equal("Door read", rows[0]["deviceName"]);
             Assert.Equal("4242", rows[0]["number"].ToString());
             Assert.Equal(("2", "efbee471-0088-4938-b963-2d3ef7b63a55"), (rows[0]["deviceNumber"].ToString(), rows[0]["movimentType"].ToString()));
         }
@@ -92,7 +92,7 @@ namespace time.track.tests
             string id = employee.IdEmployees.ToString();
             var device = Guid.NewGuid();
             var day = new DateTime(2026, 5, 4, 8, 0, 0);
-            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Number) VALUES (@device, 'Door P30', 3030); INSERT INTO Moviments (IdMoviments, IdEmployee, Device, Date, Ignored, WorkCode, Approved, ApprovedBySuperior) VALUES (@Id, @Emp, @device, @Day, 0, '0', 1, 1)",
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Number) VALUES (@device, 'Door exported', 3030); INSERT INTO Moviments (IdMoviments, IdEmployee, Device, Date, Ignored, WorkCode, Approved, ApprovedBySuperior) VALUES (@Id, @Emp, @device, @Day, 0, '0', 1, 1)",
                 new { device, Id = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
             DateTime start = day.Date, end = day.Date.AddDays(1).AddSeconds(-1);
             Assert.Equal("3030", logic.DbMethods.GetEmployeesMovimentsFromInterval("'" + id + "'", start, end).Rows[0]["code"].ToString());
@@ -113,8 +113,8 @@ namespace time.track.tests
             EmployeeDto employee = Portal.NewEmployee(logic);
             string id = employee.IdEmployees.ToString();
             var day = new DateTime(2026, 5, 5, 18, 0, 0);
-            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description, NumberHours, Factor) VALUES (@Type, 'HE30', 'Extra P30', 2, 1.25);
-                INSERT INTO Department (IdDepartment, Code, Name, Description) VALUES (@Dep, 'D30', 'Dep P30', 'Sales;North');
+            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description, NumberHours, Factor) VALUES (@Type, 'HE30', 'Extra payroll', 2, 1.25);
+                INSERT INTO Department (IdDepartment, Code, Name, Description) VALUES (@Dep, 'D30', 'Dep payroll', 'Sales;North');
                 UPDATE Employees SET IdDepartment = @Dep, Notes = @Notes WHERE IdEmployees = @Emp;
                 INSERT INTO Vacations (IdVacations, IdEmployees, StartDate, EndDate, NumberDays) VALUES (@Id, @Emp, @Day, @Day, 1);
                 INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Day, @Day, @Type, 1.5);
@@ -123,7 +123,7 @@ namespace time.track.tests
                 new { Type = Guid.NewGuid(), Dep = Guid.NewGuid(), Notes = CryptorEngine.Encrypt("C30"), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
             DateTime start = day.Date, end = day.Date.AddDays(1).AddSeconds(-1);
             var extra = logic.DbMethods.GetEmployeeDatePeriodExtraHours(id, start, end, "").Rows.Cast<System.Data.DataRow>().Single();
-            Assert.Equal(("HE30", "Extra P30", 2, day, "7", employee.Name, 1.5), ((string)extra["code"], (string)extra["description"], (int)extra["numberHours"], (DateTime)extra["date"], (string)extra["rhEmployeeNumber"], (string)extra["emplName"], Convert.ToDouble(extra["quantity"])));
+            Assert.Equal(("HE30", "Extra payroll", 2, day, "7", employee.Name, 1.5), ((string)extra["code"], (string)extra["description"], (int)extra["numberHours"], (DateTime)extra["date"], (string)extra["rhEmployeeNumber"], (string)extra["emplName"], Convert.ToDouble(extra["quantity"])));
             Assert.Equal(("C30", 1.25, "D30"), (CryptorEngine.Decrypt(extra["notes"].ToString()), Convert.ToDouble(extra["factor"]), extra["departmentCode"]));
             Assert.Equal("1", logic.DbMethods.GetEmployeesParameters(id).Rows[0]["value"]);
             var absence = logic.DbMethods.GetEmployeeDatePeriodAbsencesAll(id, start, end, true).Rows.Cast<System.Data.DataRow>().Single();
@@ -154,7 +154,7 @@ namespace time.track.tests
         public void ReasonImportAddsThenUpdatesAReason()
         {
             var logic = Portal.NewLogic();
-            var reason = new ReasonDto { Code = "R" + new Random().Next(100000, 999999), Name = "Reason P30", Description = "first", Abbreviation = "R30" };
+            var reason = new ReasonDto { Code = "R" + new Random().Next(100000, 999999), Name = "Reason imported", Description = "first", Abbreviation = "R30" };
             Assert.True(logic.Database.AddReasonDto(reason));
             reason.Description = "second";
             Assert.True(logic.Database.UpdateReasonDto(reason));
@@ -166,10 +166,10 @@ namespace time.track.tests
         public void MovementImportAddsTheTaskMovementOfTheEmployeeOfTheNumber()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { Name = "Emp P30", Number = new Random().Next(100000, 999999), Enable = true, IdDepartment = Oids.idDepartment };
+            var employee = new EmployeeDto { Name = "Emp imported", Number = new Random().Next(100000, 999999), Enable = true, IdDepartment = Oids.idDepartment };
             logic.Database.GenericRepository.Insert(employee);
             string code = new Random().Next(100000, 999999).ToString();
-            logic.DbMethods.AddOrUpdateTaskManagement("-1", code, "Task P30", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task P30", "", DateTime.Today, "", "", null, "");
+            logic.DbMethods.AddOrUpdateTaskManagement("-1", code, "Task imported", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task imported", "", DateTime.Today, "", "", null, "");
             Assert.Single(logic.DbMethods.getTaskManagementByCode(code).Rows);
             var found = Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(employee.Number).Rows[0]["idEmployees"].ToString());
             var date = new DateTime(2026, 5, 7, 9, 30, 0);
@@ -332,7 +332,7 @@ namespace time.track.tests
             EmployeeDto employee = Portal.NewEmployee(logic);
             var day = new DateTime(2026, 6, 2, 9, 0, 0);
             logic.Database.GenericRepository.Execute(@"INSERT INTO Reasons (IdReasons, Code, Name) VALUES (@Reason, 'F90', 'Reason F90');
-                INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'H90', 'Extra P90'), (@Type2, '', 'No code P90');
+                INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'H90', 'Extra GIAF'), (@Type2, '', 'No code GIAF');
                 INSERT INTO Absences (IdAbsences, IdEmployees, StartDate, EndDate, Approved, Hours, Minutes, Reason) VALUES (@Id, @Emp, @Day, @Day, 1, 7, 30, @Reason), (@Id2, @Emp, @Day, @Day, 0, 1, 0, @Reason);
                 INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Day, @Day, @Type, 2.5), (@Id2, @Emp, @Day, @Day, @Type2, 1)",
                 new { Reason = Guid.NewGuid(), Type = Guid.NewGuid(), Type2 = Guid.NewGuid(), Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day });
@@ -351,20 +351,20 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             int number = new Random().Next(100000, 999999);
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "giaf" + number + ".txt");
-            string department = "Dep P90 " + number;
-            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", number + ";Ana P90;" + department + ";2020-03-10", (number + 1) + ";Rui P90;" + department + ";2021-01-04" });
+            string department = "Dep GIAF " + number;
+            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", number + ";Ana GIAF;" + department + ";2020-03-10", (number + 1) + ";Rui GIAF;" + department + ";2021-01-04" });
             var giaf = new GIAF(logic);
             Assert.Equal(2, giaf.ImportDataTableEmployees(giaf.ImportFileEmployees(path)));
-            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", number + ";Ana Maria P90;;2020-03-10" });
+            System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", number + ";Ana Maria GIAF;;2020-03-10" });
             Assert.Equal(1, giaf.ImportDataTableEmployees(giaf.ImportFileEmployees(path)));
             var ana = logic.Database.GetEmployeeDto(Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(number).Rows.Cast<System.Data.DataRow>().Single()["idEmployees"].ToString()));
             var rui = logic.Database.GetEmployeeDto(Guid.Parse(logic.DbMethods.GetEmployeeFromNumber(number + 1).Rows.Cast<System.Data.DataRow>().Single()["idEmployees"].ToString()));
-            Assert.Equal(("Ana Maria P90", Oids.idDepartment, new DateTime(2020, 3, 10)), (ana.Name, ana.IdDepartment, ana.JoinDateDecrypt));
+            Assert.Equal(("Ana Maria GIAF", Oids.idDepartment, new DateTime(2020, 3, 10)), (ana.Name, ana.IdDepartment, ana.JoinDateDecrypt));
             Assert.Equal(department, logic.DbMethods.GetDepartmentDataTableByName(department).Rows.Cast<System.Data.DataRow>().Single()["name"]);
             Assert.Equal(Guid.Parse(logic.DbMethods.GetDepartmentDataTableByName(department).Rows.Cast<System.Data.DataRow>().Single()["idDepartment"].ToString()), rui.IdDepartment);
             // TOConline's and IntegrationExcel's re-imports update an employee GIAF added, reading his row as kept.
-            TOConlineUpdate(logic, logic.DbMethods.GetEmployeeFromNumber(number + 1, true, false).Rows[0], "Rui P90 Updated", "");
-            Assert.Equal("Rui P90 Updated", logic.Database.GetEmployeeDto(rui.IdEmployees).Name);
+            TOConlineUpdate(logic, logic.DbMethods.GetEmployeeFromNumber(number + 1, true, false).Rows[0], "Rui GIAF Updated", "");
+            Assert.Equal("Rui GIAF Updated", logic.Database.GetEmployeeDto(rui.IdEmployees).Name);
             // A line that is not an employee (no number, a field missing) makes the file incoherent.
             System.IO.File.WriteAllLines(path, new[] { "Numero;Nome;Departamento;DataAdmissao", "x;Ana;;" });
             Assert.Throws<System.IO.InvalidDataException>(() => giaf.ImportFileEmployees(path));
@@ -387,7 +387,7 @@ namespace time.track.tests
             EmployeeDto employee = Portal.NewEmployee(logic);
             var day = new DateTime(2026, 6, 3);
             DateTime min = SharedUtils.GetMinimunDate();
-            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'P90', 'Extra P90');
+            logic.Database.GenericRepository.Execute(@"INSERT INTO TypeExtraHours (IdTypeExtraHours, Code, Description) VALUES (@Type, 'EX', 'Extra PowerGest');
                 INSERT INTO ExtraHours (IdExtraHours, IdEmployee, StartDate, EndDate, IdTypeExtraHours, Quantity) VALUES (@Id, @Emp, @Eve, @Eve, @Type, 1.5);
                 INSERT INTO Breaks (IdBreaks, IdSchedules, Duration) VALUES (@Id, @Schedule, @HalfHour);
                 INSERT INTO WorkResume (IdWorkResume, IdEmployee, Date, IdSchedules, LateTime, M1, M2, M3, M4) VALUES (@Id, @Emp, @Day, @Schedule, @Quarter, @M1, @M2, @M3, @Eve)",
@@ -399,7 +399,7 @@ namespace time.track.tests
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PowerGest" + Guid.NewGuid() + ".txt");
             logicImportExport.GenerateFilePowerGest(path, rows);
             string name = employee.Name;
-            Assert.Equal(new[] { "Numero\tNome\tData\tTipo\tCodigo\tHoras", "7\t" + name + "\t2026-06-03\tHE\tP90\t1.50",
+            Assert.Equal(new[] { "Numero\tNome\tData\tTipo\tCodigo\tHoras", "7\t" + name + "\t2026-06-03\tHE\tEX\t1.50",
                 "7\t" + name + "\t2026-06-03\tAT\t\t0.25", "7\t" + name + "\t2026-06-03\tPA\t\t0.50" }, System.IO.File.ReadAllLines(path));
             // The page's choices fetch one kind only: 1 breaks, 2 overtime, 3 punctuality.
             Assert.Equal("PA", logicImportExport.GetData(id, day, day.AddDays(1).AddSeconds(-1), false, false, true).Rows.Cast<System.Data.DataRow>().Single()["Tipo"]);
@@ -433,7 +433,7 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             EmployeeDto employee = Portal.NewEmployee(logic);
             var day = new DateTime(2026, 6, 4, 8, 0, 0);
-            logic.Database.GenericRepository.Execute(@"INSERT INTO Devices (IdDevices, Name, Number) VALUES (@Device, 'Dev P90', 90);
+            logic.Database.GenericRepository.Execute(@"INSERT INTO Devices (IdDevices, Name, Number) VALUES (@Device, 'Dev Drarilin', 90);
                 INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, MovimentType, Ignored) VALUES (@Id, @Emp, @Day, @Device, @In, 0), (@Id2, @Emp, @Out, @Device, @In, 1);
                 INSERT INTO RfidCards (IdRfidCards, CardNumber) VALUES (@Id, '1193046'), (@Id2, '22');
                 INSERT INTO EmployeesRfidCards (IdEmployeesRfidCards, IdEmployees, IdRfidCards, CreatedAt) VALUES (@Id, @Emp, @Id, @Out), (@Id2, @Emp, @Id2, @Day)",
@@ -564,10 +564,10 @@ namespace time.track.tests
             var file = new DataTable();
             for (int c = 0; c < 47; c++)
                 file.Columns.Add("c" + c);
-            foreach (var (n, name, card, login, days) in new[] { (number, "Ana Excel P33", "C" + number, "ana" + number, ""), (number + 1, "Rui Excel P33", "", "", "25") })
+            foreach (var (n, name, card, login, days) in new[] { (number, "Ana Excel", "C" + number, "ana" + number, ""), (number + 1, "Rui Excel", "", "", "25") })
             {
                 DataRow row = file.Rows.Add();
-                (row[0], row[1], row[6], row[9], row[12], row[14], row[17], row[20]) = (n, name, "Department", "F" + n, n, "Rua " + n, "Nationalities", n + "@p33");
+                (row[0], row[1], row[6], row[9], row[12], row[14], row[17], row[20]) = (n, name, "Department", "F" + n, n, "Rua " + n, "Nationalities", n + "@excel");
                 (row[29], row[31], row[32], row[33], row[44]) = (card, card == "" ? "" : "Q" + n, login, login == "" ? "" : "pw" + n, days);
             }
             string path = Path.Combine(Path.GetTempPath(), "IntegrationExcelImport" + number + ".xlsx");
@@ -598,7 +598,7 @@ namespace time.track.tests
             // The page finds a known number.
             string ana = db.GetEmployeeFromNumber(number, true, true).Rows[0]["idEmployees"].ToString(), rui = db.GetEmployeeFromNumber(number + 1, true, true).Rows[0]["idEmployees"].ToString();
             var employee = logic.Database.GetEmployeeDto(Guid.Parse(ana));
-            Assert.Equal(("Ana Excel P33", "F" + number, "Rua " + number, number + "@p33", Oids.idNationality, "Fidelidade", new DateTime(2026, 1, 1)),
+            Assert.Equal(("Ana Excel", "F" + number, "Rua " + number, number + "@excel", Oids.idNationality, "Fidelidade", new DateTime(2026, 1, 1)),
                 (employee.Name, employee.FiscalNumber, employee.AddressDecrypt, employee.PersonalEmailDecrypt, employee.Nationality.Value, employee.InsuranceCompany, employee.InsuranceStartDate));
             Assert.Equal("C" + number, db.GetEmployeeRfidCards(ana, true).Rows[0]["number"]);
             Assert.Equal(ana, logic.Database.GetUserDto(null, "ana" + number, "pw" + number).IdEmployees.ToString());
@@ -614,8 +614,8 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             var db = logic.DbMethods;
             int number = new Random().Next(100000, 999999);
-            string ana = ExcelInsert(logic, number, "Ana Export P33", Oids.idDepartment.ToString(), "301", "Rua C", "ana@x33", "");
-            ExcelInsert(logic, number + 1, "Rui Export P33", Oids.idDepartment.ToString(), "302", "Rua D", "rui@x33", "");
+            string ana = ExcelInsert(logic, number, "Ana Export", Oids.idDepartment.ToString(), "301", "Rua C", "ana@export", "");
+            ExcelInsert(logic, number + 1, "Rui Export", Oids.idDepartment.ToString(), "302", "Rua D", "rui@export", "");
             db.addRfidCards(ana, "old" + number, true, "");
             db.UpdateRfidCard(db.GetEmployeeRfidCards(ana, true).Rows[0]["idRfidCards"].ToString(), "C" + number, true, "0");
             db.UpdateUserLogin(db.addUsers("Ana", "", "a" + number, "pw", true, "", ana, "", false, true, false, false, true, true, true, true, false, false, false), "ana" + number, "ad" + number);
@@ -631,11 +631,11 @@ namespace time.track.tests
             var header = read.Rows[0].ItemArray.Select(c => c.ToString().ToLowerInvariant()).ToList();
             string Cell(int row, string column) => read.Rows[row][header.IndexOf(column.ToLowerInvariant())].ToString();
             Assert.Equal(4, read.Rows.Count);
-            Assert.Equal((number.ToString(), "Ana Export P33", "Department", "City", "Nationalities", "Rua C", "ana@x33", "301"),
+            Assert.Equal((number.ToString(), "Ana Export", "Department", "City", "Nationalities", "Rua C", "ana@export", "301"),
                 (Cell(1, "number"), Cell(1, "name"), Cell(1, "department"), Cell(1, "city"), Cell(1, "nationality"), Cell(1, "address"), Cell(1, "personalEmail"), Cell(1, "fiscalNumber")));
             Assert.Equal(("C" + number, "ana" + number, "ad" + number, "Fidelidade"), (Cell(1, "card"), Cell(1, "username"), Cell(1, "usernameAD"), Cell(1, "insuranceCompany")));
             Assert.StartsWith("2020-03-10", Cell(1, "joinDate"));
-            Assert.Equal(("Rui Export P33", "", ""), (Cell(2, "name"), Cell(2, "card"), Cell(2, "username")));
+            Assert.Equal(("Rui Export", "", ""), (Cell(2, "name"), Cell(2, "card"), Cell(2, "username")));
             Assert.NotEqual("", Cell(1, "vacationsTotal"));
             // The page converts each number (Convert.ToInt32): the seeded administrator has one.
             Assert.Equal(("1", "Administrator"), (Cell(3, "number"), Cell(3, "name")));
@@ -649,9 +649,9 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             var db = logic.DbMethods;
             int number = new Random().Next(100000, 999999);
-            ExcelInsert(logic, number, "Ana Again P50", Oids.idDepartment.ToString(), "501", "Rua G", "ana@r50", "E" + number);
+            ExcelInsert(logic, number, "Ana Again", Oids.idDepartment.ToString(), "501", "Rua G", "ana@again", "E" + number);
             // A disabled employee, whose row enables him again.
-            var disabled = logic.Database.GetEmployeeDto(Guid.Parse(ExcelInsert(logic, number + 1, "Rui Again P50", Oids.idDepartment.ToString(), "502", "Rua I", "rui@r50", "")));
+            var disabled = logic.Database.GetEmployeeDto(Guid.Parse(ExcelInsert(logic, number + 1, "Rui Again", Oids.idDepartment.ToString(), "502", "Rua I", "rui@again", "")));
             disabled.Enable = false;
             Assert.True(logic.Database.UpdateEmployeeDto(disabled));
             var table = db.GetAllEmployeesToExport(Oids.idUsers.ToString(), true);
@@ -669,8 +669,8 @@ namespace time.track.tests
                 ExcelInsert(logic, int.Parse(Cell("number")), Cell("name") + " Updated", Oids.idDepartment.ToString(), Cell("fiscalNumber"), Cell("address"), Cell("personalEmail"), Cell("rhEmployeeNumber"),
                     null, found.Count > 0 ? found[0]["idEmployees"].ToString() : null);
             }
-            Assert.Equal(new object[] { "Ana Again P50 Updated" }, db.getAllEmployeesDetails(Oids.idUsers.ToString(), true).Select("number = '" + number + "'").Select(r => r["name"]));
-            Assert.Equal(("Rui Again P50 Updated", true), db.getAllEmployeesDetails(Oids.idUsers.ToString(), true).Select("number = '" + (number + 1) + "'").Select(r => (r["name"], Convert.ToBoolean(r["enable"]))).Single());
+            Assert.Equal(new object[] { "Ana Again Updated" }, db.getAllEmployeesDetails(Oids.idUsers.ToString(), true).Select("number = '" + number + "'").Select(r => r["name"]));
+            Assert.Equal(("Rui Again Updated", true), db.getAllEmployeesDetails(Oids.idUsers.ToString(), true).Select("number = '" + (number + 1) + "'").Select(r => (r["name"], Convert.ToBoolean(r["enable"]))).Single());
         }
 
         // Behind the exportation check: TOConline's update of a known number keeps what the file leaves empty, reading the employee's row as it is kept.
@@ -679,17 +679,17 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             int number = new Random().Next(100000, 999999);
-            ExcelInsert(logic, number, "Ana TOC P33", Oids.idDepartment.ToString(), "401", "Rua E", "ana@t33", "");
-            string rui = ExcelInsert(logic, number + 1, "Rui TOC P33", Oids.idDepartment.ToString(), "402", "Rua F", "rui@t33", "");
+            ExcelInsert(logic, number, "Ana TOC", Oids.idDepartment.ToString(), "401", "Rua E", "ana@toc", "");
+            string rui = ExcelInsert(logic, number + 1, "Rui TOC", Oids.idDepartment.ToString(), "402", "Rua F", "rui@toc", "");
             DataRow e = logic.DbMethods.GetEmployeeFromNumber(number, true, false).Rows.Cast<DataRow>().Single();
             string S(string column) => e[column].ToString();
             // The file gives a new name and fiscal number; address, e-mail, city and dates come from the row.
-            TOConlineUpdate(logic, e, "Ana Maria TOC P33", "409");
+            TOConlineUpdate(logic, e, "Ana Maria TOC", "409");
             var ana = logic.Database.GetEmployeeDto(Guid.Parse(S("idEmployees")));
-            Assert.Equal(("Ana Maria TOC P33", "409", "Rua E", "ana@t33", "CC" + number, new DateTime(2020, 3, 10), new DateTime(2030, 1, 1), Oids.idCity, Oids.idNationality),
+            Assert.Equal(("Ana Maria TOC", "409", "Rua E", "ana@toc", "CC" + number, new DateTime(2020, 3, 10), new DateTime(2030, 1, 1), Oids.idCity, Oids.idNationality),
                 (ana.Name, ana.FiscalNumber, ana.AddressDecrypt, ana.PersonalEmailDecrypt, ana.IdentityTicket, ana.JoinDateDecrypt, ana.IdentityTicketDateDecrypt, ana.City, ana.Nationality.Value));
             Assert.Equal(("P" + number, new DateTime(2100, 12, 31)), (ana.InsurancePolicy, ana.ExitDate));
-            Assert.Equal("Rui TOC P33", logic.Database.GetEmployeeDto(Guid.Parse(rui)).Name);
+            Assert.Equal("Rui TOC", logic.Database.GetEmployeeDto(Guid.Parse(rui)).Name);
         }
 
         // Behind the exportation check: TOConline's re-import of its export with the seeded administrator ticked (first, the rows coming by number) reads the administrator's
@@ -699,13 +699,13 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             int number = new Random().Next(100000, 999999);
-            ExcelInsert(logic, number, "Ana Again P51", Oids.idDepartment.ToString(), "511", "Rua H", "ana@r51", "");
+            ExcelInsert(logic, number, "Ana Reimport", Oids.idDepartment.ToString(), "511", "Rua H", "ana@reimport", "");
             var saved = EmployeeDetails.NewEmployee();
-            (saved.Number, saved.Name) = (number + 1, "Rui Details P51");
+            (saved.Number, saved.Name) = (number + 1, "Rui Details");
             Assert.True(logic.Database.AddEmployeeDto(saved));
             foreach (DataRow row in logic.DbMethods.GetAllEmployeesToExport(Oids.idUsers.ToString(), true).Select("number = 1 OR number = " + number + " OR number = " + (number + 1), "number"))
                 TOConlineUpdate(logic, logic.DbMethods.GetEmployeeFromNumber(Convert.ToInt32(row["number"]), true, false).Rows[0], row["name"] + (row["name"].ToString() == "Administrator" ? "" : " Updated"), row["fiscalNumber"].ToString());
-            Assert.Equal(("Ana Again P51 Updated", "Rui Details P51 Updated"),
+            Assert.Equal(("Ana Reimport Updated", "Rui Details Updated"),
                 (logic.DbMethods.GetEmployeeFromNumber(number, true, false).Rows[0]["name"], logic.DbMethods.GetEmployeeFromNumber(number + 1, true, false).Rows[0]["name"]));
         }
 
@@ -731,8 +731,8 @@ namespace time.track.tests
             foreach (string name in new[] { "Column0", "Column1", "id" })
                 file.Columns.Add(name);
             file.Rows.Add("Number", "Name", "h");
-            file.Rows.Add("7001", "Ana P40", "a");
-            file.Rows.Add("7002", "Rui P40", "b");
+            file.Rows.Add("7001", "Ana Listed", "a");
+            file.Rows.Add("7002", "Rui Ticked", "b");
             var consult = new PostedGrid();
             consult.Columns.Add(new DevExpress.Web.GridViewCommandColumn { ShowSelectCheckbox = true });
             foreach (DataColumn c in file.Columns)
@@ -745,7 +745,7 @@ namespace time.track.tests
             import.KeyFieldName = "id";
             import.DataSource = file;
             import.DataBind();
-            Assert.Equal(new object[] { "Rui P40" }, Enumerable.Range(0, import.VisibleRowCount).Where(import.Selection.IsRowSelected).Select(i => import.GetDataRow(i)[1]));
+            Assert.Equal(new object[] { "Rui Ticked" }, Enumerable.Range(0, import.VisibleRowCount).Where(import.Selection.IsRowSelected).Select(i => import.GetDataRow(i)[1]));
         }
 
         // The grid as a page keeps it between two requests: the state it saves at the end of one, loaded with the form posted in the next.
@@ -768,7 +768,7 @@ namespace time.track.tests
         {
             var domain = AppDomain.CreateDomain("TSRImport", null, AppDomain.CurrentDomain.SetupInformation);
             domain.DoCallBack(DeleteTheClickedPlan);
-            Assert.Equal(new[] { "Kept P40", "Kept P40" }, (string[])domain.GetData("left"));
+            Assert.Equal(new[] { "Kept plan", "Kept plan" }, (string[])domain.GetData("left"));
             AppDomain.Unload(domain);
         }
 
@@ -777,8 +777,8 @@ namespace time.track.tests
             var plans = new DataTable();
             plans.Columns.Add("id", typeof(int));
             plans.Columns.Add("name", typeof(string));
-            plans.Rows.Add(1, "Kept P40");
-            plans.Rows.Add(2, "Deleted P40");
+            plans.Rows.Add(1, "Kept plan");
+            plans.Rows.Add(2, "Deleted plan");
             var grid = new DevExpress.Web.ASPxGridView { ID = "ASPxGridView1", KeyFieldName = "id", DataSource = plans, Page = new System.Web.UI.Page() };
             grid.SettingsBehavior.AllowFocusedRow = true;
             grid.Columns.Add(new DevExpress.Web.GridViewDataTextColumn { FieldName = "name" });
@@ -786,7 +786,7 @@ namespace time.track.tests
             // The user clicks the plan's row: its onclick posts back to the grid the argument it names.
             var html = new StringWriter();
             grid.RenderControl(new System.Web.UI.HtmlTextWriter(html));
-            grid.RaisePostBackEvent(Regex.Match(html.ToString(), "__doPostBack\\(&#39;ASPxGridView1&#39;,&#39;([^&]+)&#39;\\)[^>]*>(?:(?!</tr>).)*Deleted P40", RegexOptions.Singleline).Groups[1].Value);
+            grid.RaisePostBackEvent(Regex.Match(html.ToString(), "__doPostBack\\(&#39;ASPxGridView1&#39;,&#39;([^&]+)&#39;\\)[^>]*>(?:(?!</tr>).)*Deleted plan", RegexOptions.Singleline).Groups[1].Value);
             grid.DeleteRow(grid.FocusedRowIndex);
             // What is left in the preview, then in the table the import reads.
             AppDomain.CurrentDomain.SetData("left", Enumerable.Range(0, grid.VisibleRowCount).Select(i => grid.GetRowValues(i, "name")).Concat(plans.Rows.Cast<DataRow>().Select(r => r["name"])).Cast<string>().ToArray());

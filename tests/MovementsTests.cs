@@ -30,7 +30,7 @@ namespace time.track.tests
         public void ShowExceptionsListsTheEmployeesExceptions()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P4 exc " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4402" };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person excepted " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4402" };
             logic.Database.GenericRepository.Insert(employee);
             logic.Database.GenericRepository.Execute("INSERT INTO Exceptions (IdException, Day, Month, Year, Date, IdEmployee, IdMoviment, ExceptionType, Priority, Comments, Trated, Ignored) VALUES (@Id, @Day, @Month, @Year, @Date, @IdEmployee, @Id, @Type, 1, 'x', 0, 0)",
                 new { Id = Guid.NewGuid(), DateTime.Today.Day, DateTime.Today.Month, DateTime.Today.Year, Date = DateTime.Today, IdEmployee = employee.IdEmployees, Type = new Guid("24c92363-f52f-44f1-b8c0-c10a09961cd7") });
@@ -53,10 +53,10 @@ namespace time.track.tests
             {
                 browser.Get("time/track_portal/Employees/PanelAddMovimentsMultipleEmployees.aspx");
                 string exitWork = System.Text.RegularExpressions.Regex.Match(browser.Html, "<option value=\"(\\d+)\"[^>]*>\\s*Exit work\\s*<").Groups[1].Value;
-                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit", "2026-02-03"), ("ASPxTimeEdit", "09:15"), ("ASPxComboBoxType", exitWork), ("ASPxTextBoxJustification", "P8"), ("ButtonSave", "Save"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit", "2026-02-03"), ("ASPxTimeEdit", "09:15"), ("ASPxComboBoxType", exitWork), ("ASPxTextBoxJustification", "Left early"), ("ButtonSave", "Save"));
                 Assert.DoesNotContain("Exception", browser.Html);
             }
-            Assert.Contains(logic.Database.GetAllMovementDto(), m => m.IdEmployee == employee.IdEmployees && m.Justification == "P8" && m.Date == new DateTime(2026, 2, 3, 9, 15, 0) && m.MovimentType == Oids.idMovimentsTypeExitWork);
+            Assert.Contains(logic.Database.GetAllMovementDto(), m => m.IdEmployee == employee.IdEmployees && m.Justification == "Left early" && m.Date == new DateTime(2026, 2, 3, 9, 15, 0) && m.MovimentType == Oids.idMovimentsTypeExitWork);
         }
 
         static readonly DateTime Day = new DateTime(2026, 2, 3, 9, 0, 0);

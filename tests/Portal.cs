@@ -56,7 +56,7 @@ namespace time.track.tests
 
         internal static EmployeeDto NewEmployee(Logic logic, int typeOfApproval = 0)
         {
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = typeOfApproval == 0, IdDepartment = Oids.idDepartment, TypeOfApproval = typeOfApproval, RhEmployeeNumber = "7" };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person " + Guid.NewGuid().ToString("N"), Enable = typeOfApproval == 0, IdDepartment = Oids.idDepartment, TypeOfApproval = typeOfApproval, RhEmployeeNumber = "7" };
             logic.Database.GenericRepository.Insert(employee);
             return employee;
         }

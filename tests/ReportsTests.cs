@@ -167,15 +167,15 @@ namespace time.track.tests
 
         /// <summary>The employees, employees detail, register reports and the custom export grid list the chosen employees with their data (the encrypted ones read back).</summary>
         [Theory]
-        [InlineData("time/track/ReportEmployees.aspx", "Welder P23")]
+        [InlineData("time/track/ReportEmployees.aspx", "Welder")]
         [InlineData("time/track/ReportEmployeesDetail.aspx", "Main street 23")]
         [InlineData("ReportRegisterEmployees.aspx", "03-02-2020")]
         [InlineData("ReportEmployeesCustomExport.aspx", "Main street 23")]
         public void EmployeeReportsListTheChosenEmployees(string page, string value)
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P23 " + Guid.NewGuid().ToString("N"), Number = 2323, Enable = true, IdDepartment = Oids.idDepartment,
-                Profession = "Welder P23", Address = CryptorEngine.Encrypt("Main street 23"), JoinDate = CryptorEngine.Encrypt("2020-02-03") };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person reported " + Guid.NewGuid().ToString("N"), Number = 2323, Enable = true, IdDepartment = Oids.idDepartment,
+                Profession = "Welder", Address = CryptorEngine.Encrypt("Main street 23"), JoinDate = CryptorEngine.Encrypt("2020-02-03") };
             logic.Database.GenericRepository.Insert(employee);
             using (var browser = Open(page))
             {
@@ -223,7 +223,7 @@ namespace time.track.tests
         public void ReportBirthdaysListsTheEmployeesBornInTheMonth()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P1 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "7", DateBirth = new DateTime(1990, 2, 14) };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "7", DateBirth = new DateTime(1990, 2, 14) };
             logic.Database.GenericRepository.Insert(employee);
             using (var browser = new WebSession())
             {
@@ -296,9 +296,9 @@ namespace time.track.tests
         [Fact]
         public void ReportTimesheetShowsTheEmployeesDays()
         {
-            using (var browser = Report("ReportTimesheet.aspx", Worked("Timesheet P3"), "ASPxDateEdit1", "ASPxDateEdit2"))
+            using (var browser = Report("ReportTimesheet.aspx", Worked("Timesheet worker"), "ASPxDateEdit1", "ASPxDateEdit2"))
             {
-                Assert.Contains("Timesheet P3", browser.Html);
+                Assert.Contains("Timesheet worker", browser.Html);
                 Assert.Contains("02-03-2026", browser.Html);
                 Assert.Contains("<div>08:30</div>", browser.Html);
             }
@@ -308,9 +308,9 @@ namespace time.track.tests
         public void ReportWorkingDaysMarksTheWorkedDays()
         {
             // A second employee without days shows none of the first one's.
-            using (var browser = Report("ReportWorkingDays.aspx", Worked("Days P20"), second: NewEmployee(Portal.NewLogic(), "Days P20 none", 4245)))
+            using (var browser = Report("ReportWorkingDays.aspx", Worked("Days worker"), second: NewEmployee(Portal.NewLogic(), "Days worker none", 4245)))
             {
-                Assert.Contains("Days P20", browser.Html);
+                Assert.Contains("Days worker", browser.Html);
                 Assert.Equal(2, Regex.Matches(browser.Html, "<div>W</div>").Count);
                 Assert.Contains("<div>2 days</div>", browser.Html);
             }
@@ -320,7 +320,7 @@ namespace time.track.tests
         public void ReportWorkingHoursTotalsTheHours()
         {
             // A second employee without days shows none of the first one's.
-            using (var browser = Report("time/track/ReportW_WorkingHours_Webform.aspx", Worked("Hours P20"), second: NewEmployee(Portal.NewLogic(), "Hours P20 none", 4246)))
+            using (var browser = Report("time/track/ReportW_WorkingHours_Webform.aspx", Worked("Hours worker"), second: NewEmployee(Portal.NewLogic(), "Hours worker none", 4246)))
             {
                 Assert.Contains("<div>16:00</div>", browser.Html);
                 Assert.Contains("<div>15:00</div>", browser.Html);
@@ -332,7 +332,7 @@ namespace time.track.tests
         public void ReportSGACustomExcelListsThePunchPairs()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "SGA P3", Number = 4244, RhEmployeeNumber = "4244", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "SGA worker", Number = 4244, RhEmployeeNumber = "4244", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
             logic.Database.GenericRepository.Insert(employee);
             var day = new DateTime(2026, 3, 3);
             logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1) });
@@ -341,7 +341,7 @@ namespace time.track.tests
             using (var browser = Open("ReportSGACustomExcel.aspx"))
             {
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonGenerate", "OK"));
-                Assert.Contains("SGA P3", browser.Html);
+                Assert.Contains("SGA worker", browser.Html);
                 Assert.Contains("09:00:00", browser.Html);
                 Assert.Contains("17:30:00", browser.Html);
             }
@@ -351,7 +351,7 @@ namespace time.track.tests
         public void ReportSGACustomExcelListsEachVacationDayWithoutPunches()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "SGA V5", Number = 4245, RhEmployeeNumber = "4245", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "SGA vacationer", Number = 4245, RhEmployeeNumber = "4245", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
             logic.Database.GenericRepository.Insert(employee);
             var day = new DateTime(2026, 3, 3);
             foreach (var date in new[] { day, day.AddDays(1) })
@@ -361,7 +361,7 @@ namespace time.track.tests
             {
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", "2026-03-01"), ("ASPxDateEdit2", "2026-03-05"), ("ASPxButtonGenerate", "OK"));
                 // Both vacation days are rows with no punches, FR and FÉRIAS marked.
-                Assert.Equal(2, Regex.Matches(browser.Html, "SGA V5</td><td>[^<]*</td><td>0[34]/03/2026</td><td></td><td></td><td></td><td>S</td><td>S</td>").Count);
+                Assert.Equal(2, Regex.Matches(browser.Html, "SGA vacationer</td><td>[^<]*</td><td>0[34]/03/2026</td><td></td><td></td><td></td><td>S</td><td>S</td>").Count);
             }
         }
 
@@ -369,7 +369,7 @@ namespace time.track.tests
         public void ReportAccessEmployeeDetailsListsTheChosenEmployee()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Access P3 " + Guid.NewGuid().ToString("N"), Number = 4245, RhEmployeeNumber = "4245", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Access detailed " + Guid.NewGuid().ToString("N"), Number = 4245, RhEmployeeNumber = "4245", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
             logic.Database.GenericRepository.Insert(employee);
             using (var browser = Open("ReportAccessEmployeeDetails.aspx"))
             {
@@ -386,7 +386,7 @@ namespace time.track.tests
         public void ReportAccessEmployeeMovementsListsOnlyAccessMovements()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Hits P3 " + Guid.NewGuid().ToString("N"), Number = 4246, RhEmployeeNumber = "4246", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Hits " + Guid.NewGuid().ToString("N"), Number = 4246, RhEmployeeNumber = "4246", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
             logic.Database.GenericRepository.Insert(employee);
             var day = new DateTime(2026, 3, 4);
             logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, IsAccessMoviment) VALUES (@a, @e, @d1, 1), (@b, @e, @d2, 0)",
@@ -404,12 +404,12 @@ namespace time.track.tests
         public void ReportAccessEmployeesTimePairsTheDevicesMovements()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Times P3 " + Guid.NewGuid().ToString("N"), Number = 4247, RhEmployeeNumber = "4247", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Times " + Guid.NewGuid().ToString("N"), Number = 4247, RhEmployeeNumber = "4247", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
             logic.Database.GenericRepository.Insert(employee);
             Guid door = Guid.NewGuid(), other = Guid.NewGuid();
             string name = "Door " + door.ToString("N").Substring(0, 6);
             var day = new DateTime(2026, 3, 5);
-            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Enable) VALUES (@door, @name, 1), (@other, 'Other P3', 1); " +
+            logic.Database.GenericRepository.Execute("INSERT INTO Devices (IdDevices, Name, Enable) VALUES (@door, @name, 1), (@other, 'Other door', 1); " +
                 "INSERT INTO Moviments (IdMoviments, IdEmployee, Date, Device, IsAccessMoviment) VALUES (@a, @e, @d1, @door, 1), (@b, @e, @d2, @other, 1), (@c, @e, @d3, @door, 1)",
                 new { door, other, name, a = Guid.NewGuid(), b = Guid.NewGuid(), c = Guid.NewGuid(), e = employee.IdEmployees, d1 = day.AddHours(8), d2 = day.AddHours(10), d3 = day.AddHours(12.5) });
             using (var browser = Open("ReportAccessEmployeesTime.aspx"))
@@ -426,7 +426,7 @@ namespace time.track.tests
         public void ReportMonthlySummaryShowsTheEmployee()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Month P7", Number = 4717, RhEmployeeNumber = "4717", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Month worker", Number = 4717, RhEmployeeNumber = "4717", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
             logic.Database.GenericRepository.Insert(employee);
             var day = new DateTime(2026, 3, 2);
             logic.Database.GenericRepository.Insert(new WorkResumeDto { IdEmployee = employee.IdEmployees, Date = day, StartOfDay = day, EndOfDay = day.AddDays(1).AddSeconds(-1) });
@@ -434,7 +434,7 @@ namespace time.track.tests
             {
                 browser.LogIn("admin", "admin").Get("time/track/ReportEmployeesMonthWorkResume.aspx");
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", "2026-03-01"), ("ASPxDateEditEndDate", "2026-03-20"), ("ASPxButtonReport", "See report"));
-                Assert.Contains("Month P7", browser.Html);
+                Assert.Contains("Month worker", browser.Html);
                 Assert.Contains("01-03-2026 - 20-03-2026", browser.Html);
                 Assert.Matches("Start date:</span> <input[^>]*ASPxDateEditStartDate", browser.Html);
                 Assert.Matches("End date:</span> <input[^>]*ASPxDateEditEndDate", browser.Html);

@@ -19,7 +19,7 @@ namespace time.track.tests
         public void ScheduleListShowsAndDeletesADailyPlan()
         {
             string name = "0 Plan " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Portal.NewLogic().Database.AddScheduleDto(new ScheduleDto { Name = name, Abbreviation = "P5" });
+            Portal.NewLogic().Database.AddScheduleDto(new ScheduleDto { Name = name, Abbreviation = "DP" });
             using (var browser = Admin())
             {
                 browser.Get("Schedules/ScheduleList.aspx");
@@ -36,9 +36,9 @@ namespace time.track.tests
         {
             using (var browser = Admin())
             {
-                browser.Get("Schedules/ScheduleDetails.aspx").Post(("ASPxTextBoxName", "Plan P5 new"), ("ASPxTextBoxAbrev", "PN"), ("ASPxTimeEditEntryHour", "08:00"), ("ASPxTimeEditExitHour", "17:00"), ("ButtonSave", "Save"));
+                browser.Get("Schedules/ScheduleDetails.aspx").Post(("ASPxTextBoxName", "Plan new"), ("ASPxTextBoxAbrev", "PN"), ("ASPxTimeEditEntryHour", "08:00"), ("ASPxTimeEditExitHour", "17:00"), ("ButtonSave", "Save"));
                 Assert.Contains("Daily plan successfully added", browser.Html);
-                Assert.Contains(Portal.NewLogic().Database.GetAllScheduleDto(), s => s.Name == "Plan P5 new");
+                Assert.Contains(Portal.NewLogic().Database.GetAllScheduleDto(), s => s.Name == "Plan new");
             }
         }
 
@@ -48,10 +48,10 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             var repository = logic.Database.GenericRepository;
-            var plan = new ScheduleDto { Name = "Plan P5 kept", Abbreviation = "PK", AvailableToAllDepartments = true, Enabled = true };
+            var plan = new ScheduleDto { Name = "Plan kept", Abbreviation = "PK", AvailableToAllDepartments = true, Enabled = true };
             logic.Database.AddScheduleDto(plan);
             Guid role = Guid.NewGuid();
-            repository.Execute("INSERT INTO Roles (IdRoles, Name, OnlyIsDataBool) VALUES (@role, 'Create only P5', @own)", new { role, own = false });
+            repository.Execute("INSERT INTO Roles (IdRoles, Name, OnlyIsDataBool) VALUES (@role, 'Create only', @own)", new { role, own = false });
             repository.Execute("INSERT INTO FunctionsRoles (IdFunctionsRoles, IdFunctions, IdRoles) VALUES (@id, @function, @role)", new { id = Guid.NewGuid(), function = Oids.idFunctionstimetrackPortalSchedulesCreate, role });
             var user = new UserDto { Username = "u" + Guid.NewGuid().ToString("N").Substring(0, 12), Password = SharedUtils.GetMd5Hash("pw5"), IdEmployees = NewEmployee(logic).IdEmployees };
             repository.Insert(user);
@@ -59,9 +59,9 @@ namespace time.track.tests
             using (var browser = new WebSession().LogIn(user.Username, "pw5").Get("Schedules/ScheduleDetails.aspx").Get("Schedules/ScheduleDetails.aspx?idSchedule=" + plan.IdSchedules))
             {
                 Assert.Contains("You are not allowed to access this page", browser.Html);
-                browser.Post(("ASPxTextBoxName", "Plan P5 changed"), ("ASPxTextBoxAbrev", "PC"), ("ASPxTimeEditEntryHour", "08:00"), ("ASPxTimeEditExitHour", "17:00"), ("ButtonSave", "Save"));
+                browser.Post(("ASPxTextBoxName", "Plan changed"), ("ASPxTextBoxAbrev", "PC"), ("ASPxTimeEditEntryHour", "08:00"), ("ASPxTimeEditExitHour", "17:00"), ("ButtonSave", "Save"));
             }
-            Assert.Equal("Plan P5 kept", Portal.NewLogic().Database.GetAllScheduleDto().Single(s => s.IdSchedules == plan.IdSchedules).Name);
+            Assert.Equal("Plan kept", Portal.NewLogic().Database.GetAllScheduleDto().Single(s => s.IdSchedules == plan.IdSchedules).Name);
         }
 
         // Behind the sequential scales check: ScheduleSequenceDetails saves a sequence and its days in order, ScheduleSequenceList lists and deletes it.
@@ -69,15 +69,15 @@ namespace time.track.tests
         public void ScheduleSequenceIsSavedWithItsDaysInOrder()
         {
             var database = Portal.NewLogic().Database;
-            var early = new ScheduleDto { Name = "Early P30", Abbreviation = "E" };
-            var late = new ScheduleDto { Name = "Late P30", Abbreviation = "L" };
+            var early = new ScheduleDto { Name = "Early", Abbreviation = "E" };
+            var late = new ScheduleDto { Name = "Late", Abbreviation = "L" };
             database.AddScheduleDto(early);
             database.AddScheduleDto(late);
             var sequence = new ScheduleSequenceDto { Code = "SQ30", Name = "Sequence " + Guid.NewGuid().ToString("N"), NumberDays = 2, Enable = true };
             Assert.True(database.AddScheduleSequenceDto(sequence));
             database.AddSsElementDto(new SsElementDto { IdScheduleSequence = sequence.IdScheduleSequence, IdSchedule = late.IdSchedules, Number = 2 });
             database.AddSsElementDto(new SsElementDto { IdScheduleSequence = sequence.IdScheduleSequence, IdSchedule = early.IdSchedules, Number = 1 });
-            Assert.Equal(new[] { "Early P30", "Late P30" }, database.GetSsElementWithScheduleDtoByScheduleSequence(sequence.IdScheduleSequence).Select(e => e.Schedule.Name));
+            Assert.Equal(new[] { "Early", "Late" }, database.GetSsElementWithScheduleDtoByScheduleSequence(sequence.IdScheduleSequence).Select(e => e.Schedule.Name));
             Assert.Contains(database.GetAllScheduleSequenceDto(), q => q.Name == sequence.Name);
             Assert.True(database.DeleteScheduleSequenceDto(sequence.IdScheduleSequence));
             Assert.DoesNotContain(database.GetAllScheduleSequenceDto(), q => q.Name == sequence.Name);
@@ -89,14 +89,14 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             EmployeeDto first = NewEmployee(logic), second = NewEmployee(logic);
-            var service = new CloudServiceDto { Name = "Service P30", Active = 1, Date = DateTime.Today, NextRun = DateTime.Today, RepeatDurationDateTime = DateTime.Today, TimeDateTime = DateTime.Today, TimeToRepeatDateTime = DateTime.Today };
+            var service = new CloudServiceDto { Name = "Service saved", Active = 1, Date = DateTime.Today, NextRun = DateTime.Today, RepeatDurationDateTime = DateTime.Today, TimeDateTime = DateTime.Today, TimeToRepeatDateTime = DateTime.Today };
             Assert.True(logic.Database.AddCloudServiceDto(service));
             foreach (var employee in new[] { first, second })
                 logic.Database.AddCloudServiceEmployeeDto(new CloudServiceEmployeeDto { IdCloudService = service.IdCloudService, IdEmployees = employee.IdEmployees });
             var stored = logic.Database.GetCloudServiceEmployeeListDtoByCloudService(service.IdCloudService);
             Assert.True(logic.Database.DeleteCloudServiceEmployeeDto(stored.Single(x => x.IdEmployees == first.IdEmployees).IdCloudServiceEmployees));
             Assert.Equal(second.IdEmployees, logic.Database.GetCloudServiceEmployeeListDtoByCloudService(service.IdCloudService).Single().IdEmployees);
-            Assert.Equal("Service P30", logic.Database.GetCloudServiceDto(service.IdCloudService).Name);
+            Assert.Equal("Service saved", logic.Database.GetCloudServiceDto(service.IdCloudService).Name);
         }
 
         // Behind the AI schedules check: AiScheduleList consults the employees' planned days in the range, then updates and deletes one.
@@ -124,7 +124,7 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             EmployeeDto employee = NewEmployee(logic);
-            var schedule = new ScheduleDto { Name = "Plan P30", Abbreviation = "X3", EntryHour = new DateTime(1900, 1, 1, 9, 0, 0), ExitHour = new DateTime(1900, 1, 1, 17, 0, 0) };
+            var schedule = new ScheduleDto { Name = "Plan scaled", Abbreviation = "X3", EntryHour = new DateTime(1900, 1, 1, 9, 0, 0), ExitHour = new DateTime(1900, 1, 1, 17, 0, 0) };
             logic.Database.AddScheduleDto(schedule);
             logic.AuxiliarTables.Schedules.Add(schedule);
             logic.Database.AddAiScheduleDto(new AiScheduleDto { IdEmployee = employee.IdEmployees, IdSchedule = schedule.IdSchedules, Date = new DateTime(2026, 7, 15) });
@@ -210,12 +210,12 @@ namespace time.track.tests
         [Fact]
         public void ShowSchedulesEmployesOffersTheEnabledPlans()
         {
-            var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan P5 shown", Abbreviation = "PS", Enabled = true };
+            var plan = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan shown", Abbreviation = "PS", Enabled = true };
             Portal.NewLogic().Database.AddScheduleDto(plan);
             using (var browser = Admin())
             {
                 browser.Get("Schedules/ShowSchedulesEmployes.aspx");
-                Assert.Contains("Plan P5 shown", browser.Html);
+                Assert.Contains("Plan shown", browser.Html);
             }
         }
 
@@ -223,7 +223,7 @@ namespace time.track.tests
         public void SchedulesChangesListShowsAChange()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Emp P5 change", Enable = true, IdDepartment = Oids.idDepartment };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Emp changed", Enable = true, IdDepartment = Oids.idDepartment };
             logic.Database.GenericRepository.Insert(employee);
             Guid plan = logic.Database.GetAllScheduleDto()[0].IdSchedules, change = Guid.NewGuid();
             logic.Database.GenericRepository.Execute("INSERT INTO SchedulesChanges (IdSchedulesChange, Date, IdEmployee, Status, idScheduleBefore, idScheduleAfter) VALUES (@change, @date, @employee, 0, @plan, @plan)",
@@ -232,20 +232,20 @@ namespace time.track.tests
             {
                 string day = DateTime.Today.ToString("yyyy-MM-dd");
                 browser.Get("Schedules/SchedulesChangesList.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEditStartDate", day), ("ASPxDateEditEndDate", day), ("ASPxButtonConsult", "Consult"));
-                Assert.Contains("Emp P5 change", browser.Html);
+                Assert.Contains("Emp changed", browser.Html);
             }
         }
 
         [Fact]
         public void HoursPerMonthShowsTheEmployeesExpectedHours()
         {
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Hours P5", Number = 5151, RhEmployeeNumber = "5151", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Hours expected", Number = 5151, RhEmployeeNumber = "5151", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
             Portal.NewLogic().Database.GenericRepository.Insert(employee);
             using (var browser = Admin())
             {
                 browser.Get("Schedules/ReportSchedulesMonthWithTotals.aspx")
                     .Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxComboBoxYear", "16"), ("ASPxComboBoxMonth", "2"), ("ASPxButtonReport", "See"));
-                Assert.Contains("Hours P5", browser.Html);
+                Assert.Contains("Hours expected", browser.Html);
                 Assert.Contains("<td>176</td>", browser.Html);
             }
         }
@@ -257,7 +257,7 @@ namespace time.track.tests
             string tag = Guid.NewGuid().ToString("N").Substring(0, 4);
             var planned = new ScheduleDto { Name = "Planned " + tag, Abbreviation = "PL" + tag, Enabled = true };
             var swapped = new ScheduleDto { Name = "Swapped " + tag, Abbreviation = "SW" + tag, Enabled = true };
-            var employee = new EmployeeDto { Name = "Swap P20", Number = 2020, RhEmployeeNumber = "2020", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
+            var employee = new EmployeeDto { Name = "Swap", Number = 2020, RhEmployeeNumber = "2020", Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0 };
             var profile = new ProfileDto { Name = "Plan " + tag, Enabled = true };
             db.Insert(planned); db.Insert(swapped); db.Insert(employee); db.Insert(profile);
             // The month plan puts the planned schedule on the 11th; on the 10th it is swapped, the swap approved.
@@ -315,11 +315,11 @@ namespace time.track.tests
         public void ChangeWorkPlaneRecordsAChangeOfTheDaysSchedule()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "P5 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "5" };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person replanned " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "5" };
             logic.Database.GenericRepository.Insert(employee);
-            var schedule = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "P5", Enabled = true };
+            var schedule = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "NEW", Enabled = true };
             logic.Database.AddScheduleDto(schedule);
-            var planned = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Planned P5", Abbreviation = "P5", Enabled = true };
+            var planned = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Planned", Abbreviation = "OLD", Enabled = true };
             logic.Database.AddScheduleDto(planned);
             logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = new DateTime(2026, 3, 2), IdEmployee = employee.IdEmployees, IdSchedule = planned.IdSchedules });
             using (var browser = Admin())
@@ -339,8 +339,8 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic);
-            var deleted = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Deleted P4", Abbreviation = "D4", Enabled = true };
-            var schedule = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "P4", Enabled = true };
+            var deleted = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Deleted", Abbreviation = "DEL", Enabled = true };
+            var schedule = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6), Abbreviation = "NEW", Enabled = true };
             logic.Database.AddScheduleDto(deleted);
             logic.Database.AddScheduleDto(schedule);
             logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = new DateTime(2026, 3, 3), IdEmployee = employee.IdEmployees, IdSchedule = deleted.IdSchedules });
@@ -362,7 +362,7 @@ namespace time.track.tests
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("Schedules/PanelAddMonthScale.aspx");
-                browser.Post(("ASPxTextBox1", "Plan P7"), ("ASPxTextBox3", "P7"), ("ButtonSave", "Save"));
+                browser.Post(("ASPxTextBox1", "Plan monthly"), ("ASPxTextBox3", "PM"), ("ButtonSave", "Save"));
                 Assert.Contains("Monthly plan successfully added", browser.Html);
             }
         }
@@ -420,7 +420,7 @@ namespace time.track.tests
             {
                 var schedule = new ScheduleDto { IdSchedules = Guid.NewGuid(), Name = names[i], Enabled = true };
                 logic.Database.GenericRepository.Insert(schedule);
-                logic.Database.GenericRepository.Insert(new EmployeeDto { IdEmployees = employees[i], Name = "P8 " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "8" });
+                logic.Database.GenericRepository.Insert(new EmployeeDto { IdEmployees = employees[i], Name = "Person planned " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, TypeOfApproval = 0, RhEmployeeNumber = "8" });
                 logic.Database.GenericRepository.Insert(new AiScheduleDto { Id = Guid.NewGuid(), Date = day, IdEmployee = employees[i], IdSchedule = schedule.IdSchedules });
             }
             (string, string)[] form(string button) => new[] { ("SelectionTree1$DdNodes$TreeDeps$sel", employees[0].ToString()), ("SelectionTree2$DdNodes$TreeDeps$sel", employees[1].ToString()), ("ASPxDateEdit", "2026-03-10"), (button, "OK") };
@@ -608,7 +608,7 @@ namespace time.track.tests
                 Assert.Contains("Module not purchased", browser.Get("AccessScheduleConsult.aspx?option=1").Html);
             }
             var visitor = Guid.NewGuid();
-            logic.Database.GenericRepository.Execute("INSERT INTO Visitors (IdVisitors, Name, Number, Active) VALUES (@visitor, 'Visitor P60', 60, 1)", new { visitor });
+            logic.Database.GenericRepository.Execute("INSERT INTO Visitors (IdVisitors, Name, Number, Active) VALUES (@visitor, 'Visitor consulted', 60, 1)", new { visitor });
             Assert.Contains(logic.Database.GetAccessScheduleConsultListDto(3), x => x.Id == visitor);
             Assert.DoesNotContain(logic.Database.GetAccessScheduleConsultListDto(2), x => x.Id == visitor);
         }
@@ -643,7 +643,7 @@ namespace time.track.tests
             var repository = logic.Database.GenericRepository;
             EmployeeDto asker = NewEmployee(logic), asked = NewEmployee(logic);
             Guid role = Guid.NewGuid();
-            repository.Execute("INSERT INTO Roles (IdRoles, Name, OnlyIsDataBool) VALUES (@role, 'Own data P4', @own)", new { role, own = true });
+            repository.Execute("INSERT INTO Roles (IdRoles, Name, OnlyIsDataBool) VALUES (@role, 'Own data', @own)", new { role, own = true });
             repository.Execute("INSERT INTO FunctionsRoles (IdFunctionsRoles, IdFunctions, IdRoles) VALUES (@id, @function, @role)", new { id = Guid.NewGuid(), function = Oids.idFunctionstimetrackPortalSchedulesChangesRequests, role });
             var user = new UserDto { Username = "u" + Guid.NewGuid().ToString("N").Substring(0, 12), Password = SharedUtils.GetMd5Hash("pw4"), IdEmployees = asker.IdEmployees };
             repository.Insert(user);
@@ -675,7 +675,7 @@ namespace time.track.tests
             using (var browser = Admin())
                 Assert.Contains("Module not purchased", browser.Get("ScaleServiceDetails.aspx").Html);
             var db = Portal.NewLogic().Database;
-            var service = new ScaleServiceDto { Name = "Service P60" };
+            var service = new ScaleServiceDto { Name = "Service scaled" };
             db.AddScaleServiceDto(service);
             var kept = new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid(), Seg = true, NumberOfEmpl = 2, Id_ScalesServices = service.Id_ScalesServices };
             var dropped = new ScaleServiceScheduleDto { IdSchedules = Guid.NewGuid(), Id_ScalesServices = service.Id_ScalesServices };
@@ -683,8 +683,8 @@ namespace time.track.tests
             db.AddScaleServiceScheduleDto(dropped);
             // The rule grid offers the scale rules loaded with the auxiliary tables; a line takes the chosen rule's id.
             var rule = Guid.NewGuid();
-            db.GenericRepository.Execute("INSERT INTO ScalesRules (IdScalesRules, Name) VALUES (@rule, 'Rule P60')", new { rule });
-            Assert.Contains(Portal.NewLogic().AuxiliarTables.ScaleRules, r => r.Id == rule && r.Name == "Rule P60");
+            db.GenericRepository.Execute("INSERT INTO ScalesRules (IdScalesRules, Name) VALUES (@rule, 'Rule scaled')", new { rule });
+            Assert.Contains(Portal.NewLogic().AuxiliarTables.ScaleRules, r => r.Id == rule && r.Name == "Rule scaled");
             // The line is added as the page's rule grid adds it: New (seeded as InitNewRow seeds it), a background colour posted (the text colour left as shown), Update;
             // RowInserting casts the colours.
             var grid = new DevExpress.Web.ASPxGridView { ID = "ASPxGridViewRules" };
@@ -710,9 +710,9 @@ namespace time.track.tests
         public void AssignScheduleGivesEmployeesAnAccessScheduleOnTheChosenDoorsAndSendsThem()
         {
             var logic = Portal.NewLogic();
-            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Assigned P60", Number = 6060, Enable = true, IdDepartment = Oids.idDepartment };
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Assigned", Number = 6060, Enable = true, IdDepartment = Oids.idDepartment };
             var inbio = new DeviceDto { IdDevices = Guid.NewGuid(), Name = "Inbio " + Guid.NewGuid().ToString("N"), Enable = true, Type = Oids.idDevicesTypeZKInbio, IdDevicesTypeModel = Oids.idDevicesTypeModelAS260 };
-            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Name = "Doors P60 " + Guid.NewGuid().ToString("N").Substring(0, 6), Enable = true };
+            var schedule = new AccessScheduleDto { IdAccessSchedules = Guid.NewGuid(), Name = "Doors " + Guid.NewGuid().ToString("N").Substring(0, 6), Enable = true };
             logic.Database.GenericRepository.Insert(employee);
             logic.Database.GenericRepository.Insert(inbio);
             logic.Database.GenericRepository.Insert(schedule);

@@ -19,14 +19,14 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             string code = new Random().Next(100000, 999999).ToString();
-            logic.DbMethods.AddOrUpdateTaskManagement("-1", code, "Task P30", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task P30", "", DateTime.Today, "", "", null, "");
+            logic.DbMethods.AddOrUpdateTaskManagement("-1", code, "Task with movements", "", 1, code, "", "", "", 0, 0, 0, 0, "", "Task with movements", "", DateTime.Today, "", "", null, "");
             EmployeeDto employee = Portal.NewEmployee(logic);
             var day = new DateTime(2026, 3, 10, 8, 15, 0);
             logic.Database.GenericRepository.Execute("INSERT INTO Moviments (IdMoviments, IdEmployee, Date, WorkCode, Ignored) VALUES (@Id, @Emp, @Day, @Code, 0), (@Id2, @Emp, @Day2, '0', 0)",
                 new { Id = Guid.NewGuid(), Id2 = Guid.NewGuid(), Emp = employee.IdEmployees, Day = day, Day2 = day.AddHours(1), Code = code });
             var rows = logic.DbMethods.GetLastEmployeeMovimentsWorkCodeFrominterval(employee.IdEmployees.ToString(), new DateTime(2026, 3, 1), new DateTime(2026, 4, 1).AddSeconds(-1)).Rows;
             Assert.Single(rows);
-            Assert.Equal("Task P30", rows[0]["taskName"]);
+            Assert.Equal("Task with movements", rows[0]["taskName"]);
             Assert.Equal("7", rows[0]["rhEmployeeNumber"]);
         }
 
