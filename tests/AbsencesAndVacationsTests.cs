@@ -497,7 +497,7 @@ namespace time.track.tests
                 var changed = Absences(logic, employee.IdEmployees).Single();
                 Assert.Equal(other.IdReasons, changed.Reason);
                 Assert.Contains("de " + reason.Name + " para " + other.Name, changed.Comments);
-                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|0"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "DELETE|0"));
                 Assert.Contains("No data", browser.Html);
             }
             Assert.Empty(Absences(logic, employee.IdEmployees));
