@@ -679,17 +679,17 @@ namespace time.track.tests
         {
             var logic = Portal.NewLogic();
             int number = new Random().Next(100000, 999999);
-            ExcelInsert(logic, number, "Ana TOC", Oids.idDepartment.ToString(), "401", "Rua E", "ana@toc", "");
-            string rui = ExcelInsert(logic, number + 1, "Rui TOC", Oids.idDepartment.ToString(), "402", "Rua F", "rui@toc", "");
+            ExcelInsert(logic, number, "Ana TOC import", Oids.idDepartment.ToString(), "401", "Rua E", "ana@toc", "");
+            string rui = ExcelInsert(logic, number + 1, "Rui TOC import", Oids.idDepartment.ToString(), "402", "Rua F", "rui@toc", "");
             DataRow e = logic.DbMethods.GetEmployeeFromNumber(number, true, false).Rows.Cast<DataRow>().Single();
             string S(string column) => e[column].ToString();
             // The file gives a new name and fiscal number; address, e-mail, city and dates come from the row.
-            TOConlineUpdate(logic, e, "Ana Maria TOC", "409");
+            TOConlineUpdate(logic, e, "Ana Maria TOC import", "409");
             var ana = logic.Database.GetEmployeeDto(Guid.Parse(S("idEmployees")));
-            Assert.Equal(("Ana Maria TOC", "409", "Rua E", "ana@toc", "CC" + number, new DateTime(2020, 3, 10), new DateTime(2030, 1, 1), Oids.idCity, Oids.idNationality),
+            Assert.Equal(("Ana Maria TOC import", "409", "Rua E", "ana@toc", "CC" + number, new DateTime(2020, 3, 10), new DateTime(2030, 1, 1), Oids.idCity, Oids.idNationality),
                 (ana.Name, ana.FiscalNumber, ana.AddressDecrypt, ana.PersonalEmailDecrypt, ana.IdentityTicket, ana.JoinDateDecrypt, ana.IdentityTicketDateDecrypt, ana.City, ana.Nationality.Value));
             Assert.Equal(("P" + number, new DateTime(2100, 12, 31)), (ana.InsurancePolicy, ana.ExitDate));
-            Assert.Equal("Rui TOC", logic.Database.GetEmployeeDto(Guid.Parse(rui)).Name);
+            Assert.Equal("Rui TOC import", logic.Database.GetEmployeeDto(Guid.Parse(rui)).Name);
         }
 
         // Behind the exportation check: TOConline's re-import of its export with the seeded administrator ticked (first, the rows coming by number) reads the administrator's
