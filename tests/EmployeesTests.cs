@@ -186,6 +186,43 @@ namespace time.track.tests
             }
         }
 
+        // With two approvals needed, enabling an inactive employee waits as an enable request: he stays inactive until ApproveEmployees approves it.
+        [Fact]
+        public void EmployeeListEnableThatNeedsApprovalWaitsForApproveEmployees()
+        {
+            var logic = Portal.NewLogic();
+            var department = new DepartmentDto { Name = "Dep enabling " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            logic.Database.GenericRepository.Insert(department);
+            var employee = new EmployeeDto { Name = "Off enabling " + Guid.NewGuid().ToString("N"), Enable = false, IdDepartment = department.IdDepartment, TypeOfApproval = 0 };
+            logic.Database.GenericRepository.Insert(employee);
+            var user = NewUser(logic, NewEmployee(logic).IdEmployees, "pw");
+            var filter = ("TreeDeps$sel", department.IdDepartment.ToString());
+            var inactive = ("ASPxCheckBoxDisable", "on");
+            string grid(WebSession page) => page.Html.Substring(page.Html.IndexOf("id=\"ctl00_MainContent_ASPxGridView1\""));
+            logic.Database.GenericRepository.Execute("INSERT INTO Parameters (name, value) VALUES ('ApprovalDeleteEmployeesRequired', 'True'), ('RequiredNumberOfApprovals', 'True'), ('NumberOfApprovals', '2')");
+            try
+            {
+                using (var browser = new WebSession().LogIn(user.Username, "pw"))
+                {
+                    browser.Get("EmployeeList.aspx").Post(filter, inactive, ("ASPxButtonConsult", "Consult"));
+                    browser.Post(filter, inactive, ("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", Regex.Match(grid(browser), "CUSTOM\\|processOnServerCustomButtonEnable\\|\\d+").Value));
+                }
+                var requested = logic.Database.GetEmployeeDto(employee.IdEmployees);
+                Assert.Equal((false, 5), (requested.Enable, requested.TypeOfApproval));
+                using (var browser = Admin().Get("time/track/portal/ApproveEmployees.aspx"))
+                {
+                    Assert.Contains("Enable", grid(browser));
+                    browser.Post((Button(browser.Html, "ASPxGridView1", employee.Name, "ButtonAprovar"), "OK"));
+                }
+                var approved = logic.Database.GetEmployeeDto(employee.IdEmployees);
+                Assert.Equal((true, 0), (approved.Enable, approved.TypeOfApproval));
+            }
+            finally
+            {
+                logic.Database.GenericRepository.Execute("DELETE FROM Parameters WHERE name IN ('ApprovalDeleteEmployeesRequired', 'RequiredNumberOfApprovals', 'NumberOfApprovals')");
+            }
+        }
+
         static string Option(string html, string text) => Regex.Match(html, "<option value=\"(\\d+)\"[^>]*>\\s*" + text + "\\s*<").Groups[1].Value;
 
         [Fact]
