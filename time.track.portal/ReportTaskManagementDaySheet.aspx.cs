@@ -44,17 +44,6 @@ public partial class ReportTaskManagementDaySheet : BasePageExtended
         resultHoursPerTaskPerSectors = new DataTable();
     }
 
-    private static TimeSpan ParseTotalHours(string value)
-    {
-        string[] parts = value.Split(':');
-        return new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), 0);
-    }
-
-    private static string FormatTotalHours(TimeSpan span)
-    {
-        return $"{(int)span.TotalHours:00}:{span.Minutes:00}";
-    }
-
     protected void ButtonGenerateReport_Click(object sender, EventArgs e)
     {
         try
@@ -161,15 +150,15 @@ public partial class ReportTaskManagementDaySheet : BasePageExtended
                 }
                 else
                 {
-                    TimeSpan span = ParseTotalHours(newRows[0]["totalNormalHours"].ToString());
+                    TimeSpan span = time.track.logic.SharedUtils.GetTimeSpanFromString(newRows[0]["totalNormalHours"].ToString());
                     // Totals are kept as total-hours:minutes strings and parsed again for each added row.
-                    newRows[0]["totalNormalHours"] = FormatTotalHours(span.Add(new TimeSpan(normalHours.Hour, normalHours.Minute, normalHours.Second)));
+                    newRows[0]["totalNormalHours"] = time.track.logic.SharedUtils.TimeSpanToHourFormat(span.Add(new TimeSpan(normalHours.Hour, normalHours.Minute, normalHours.Second)));
 
-                    span = ParseTotalHours(newRows[0]["totalExtraHours"].ToString());
-                    newRows[0]["totalExtraHOurs"] = FormatTotalHours(span.Add(new TimeSpan(extraHours.Hour, extraHours.Minute, extraHours.Second)));
+                    span = time.track.logic.SharedUtils.GetTimeSpanFromString(newRows[0]["totalExtraHours"].ToString());
+                    newRows[0]["totalExtraHOurs"] = time.track.logic.SharedUtils.TimeSpanToHourFormat(span.Add(new TimeSpan(extraHours.Hour, extraHours.Minute, extraHours.Second)));
 
-                    span = ParseTotalHours(newRows[0]["totalDriveHours"].ToString());
-                    newRows[0]["totalDriveHours"] = FormatTotalHours(span.Add(new TimeSpan(driveHours.Hour, driveHours.Minute, driveHours.Second)));
+                    span = time.track.logic.SharedUtils.GetTimeSpanFromString(newRows[0]["totalDriveHours"].ToString());
+                    newRows[0]["totalDriveHours"] = time.track.logic.SharedUtils.TimeSpanToHourFormat(span.Add(new TimeSpan(driveHours.Hour, driveHours.Minute, driveHours.Second)));
 
                     // An observation or employee is appended only when its text is not already
                     // contained, so repeats are not listed twice.

@@ -40,17 +40,6 @@ public partial class ReportTaskManagementTaskSheet : BasePageExtended
         resultHoursPerTaskPerSectors = new DataTable();
     }
 
-    private static TimeSpan ParseTotalHours(string text)
-    {
-        var parts = text.Split(':');
-        return new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), 0);
-    }
-
-    private static string FormatTotalHours(TimeSpan total)
-    {
-        return ((int)total.TotalHours).ToString("00") + ":" + total.Minutes.ToString("00");
-    }
-
     #endregion
 
     protected void ButtonGenerateReport_Click(object sender, EventArgs e)
@@ -162,16 +151,16 @@ public partial class ReportTaskManagementTaskSheet : BasePageExtended
                 {
                     // Totals are kept as "hh:mm" text and parsed back before each addition, so
                     // every sum goes through a TimeSpan round trip.
-                    TimeSpan total = ParseTotalHours(foundRows[0]["totalNormalHours"].ToString());
+                    TimeSpan total = time.track.logic.SharedUtils.GetTimeSpanFromString(foundRows[0]["totalNormalHours"].ToString());
                     // Totals print their whole hours, so a sum of 24 hours or more keeps its
                     // Days portion, e.g. 20:00 plus 05:00 prints as 25:00.
-                    foundRows[0]["totalNormalHours"] = FormatTotalHours(total.Add(new TimeSpan(normalHours.Hour, normalHours.Minute, normalHours.Second)));
+                    foundRows[0]["totalNormalHours"] = time.track.logic.SharedUtils.TimeSpanToHourFormat(total.Add(new TimeSpan(normalHours.Hour, normalHours.Minute, normalHours.Second)));
 
-                    total = ParseTotalHours(foundRows[0]["totalExtraHours"].ToString());
-                    foundRows[0]["totalExtraHOurs"] = FormatTotalHours(total.Add(new TimeSpan(extraHours.Hour, extraHours.Minute, extraHours.Second)));
+                    total = time.track.logic.SharedUtils.GetTimeSpanFromString(foundRows[0]["totalExtraHours"].ToString());
+                    foundRows[0]["totalExtraHOurs"] = time.track.logic.SharedUtils.TimeSpanToHourFormat(total.Add(new TimeSpan(extraHours.Hour, extraHours.Minute, extraHours.Second)));
 
-                    total = ParseTotalHours(foundRows[0]["totalDriveHours"].ToString());
-                    foundRows[0]["totalDriveHours"] = FormatTotalHours(total.Add(new TimeSpan(driveHours.Hour, driveHours.Minute, driveHours.Second)));
+                    total = time.track.logic.SharedUtils.GetTimeSpanFromString(foundRows[0]["totalDriveHours"].ToString());
+                    foundRows[0]["totalDriveHours"] = time.track.logic.SharedUtils.TimeSpanToHourFormat(total.Add(new TimeSpan(driveHours.Hour, driveHours.Minute, driveHours.Second)));
 
                     // Observations and employees are appended only when the existing text does not
                     // already contain the new value, so repeats within a group are listed once.
