@@ -343,6 +343,11 @@ namespace time.track.tests
                 var own = Portal.NewLogic().Database.GetTypeExtraHourByCountryListDto(country.IdCountry);
                 Assert.Contains(own, t => t.IdTypeExtraHours == Oids.idTypeExtraHoursSundays && t.Description == "Sundays");
 
+                string code = Guid.NewGuid().ToString("N").Substring(0, 8);
+                browser.Post(("ASPxComboBoxCountry", index)).Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "NEW"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", code), ("$ed2", "Country overtime"), ("$ed3", "1.5"), ("$ed6", "20:00"), ("$ed7", "23:00"));
+                Assert.Contains(Portal.NewLogic().Database.GetTypeExtraHourByCountryListDto(country.IdCountry), t => t.Code == code);
+
                 browser.Post(("ASPxComboBoxCountry", index)).Post(("ASPxButtonDelete", "Delete"));
                 Assert.Contains("Data successfully deleted", browser.Html);
                 Assert.Empty(Portal.NewLogic().Database.GetTypeExtraHourByCountryListDto(country.IdCountry));
@@ -406,6 +411,18 @@ namespace time.track.tests
             }
             var settings = Portal.NewLogic().Parameters.ParametersDto;
             Assert.Equal(("1;", "3;", "5;"), (settings.HourPackageDayToUse, settings.HourPackageDayToUseNegative, settings.HourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours));
+        }
+
+        [Fact]
+        public void ConfigurationPackageHoursFirstZeroesTheOtherHourBankOptions()
+        {
+            using (var browser = Admin())
+            {
+                browser.Get("Configuration.aspx").Post(("ASPxSpinEditHoursPackagePercent", "20"));
+                browser.Post(("ASPxSpinEditHourPackageFirstToPackageHours", "30"));
+                Assert.Matches("ASPxSpinEditHourPackageFirstToPackageHours\" type=\"number\" value=\"30\"", browser.Html);
+                Assert.Matches("ASPxSpinEditHoursPackagePercent\" type=\"number\" value=\"0\"", browser.Html);
+            }
         }
 
         [Fact]

@@ -673,6 +673,58 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>A month-late alert keeps its limit, and a documents-not-filled alert saved with item 10 alone shows that item alone again.</summary>
+        [Fact]
+        public void AlertDetailsKeepsTheMonthLateLimitAndTheDocumentsChosen()
+        {
+            var logic = Portal.NewLogic();
+            var employee = NewEmployee(logic, "Alerted lates", 1107);
+            string name = "Lates " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var documents = new AlertDto { Name = "Documents " + name, IdAlertType = Oids.idAlertsTypeDocumentsNotFilled, Properties = "10;", Time = "09:00", DaysToRepeat = "" };
+            logic.Database.AddAlertDto(documents);
+            using (var browser = Admin())
+            {
+                browser.Get("Alerts/AlertDetails.aspx");
+                string type = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*MonthLate").Groups[1].Value;
+                browser.Post(("ASPxComboBoxType", type), ("__EVENTTARGET", "ctl00$MainContent$ASPxComboBoxType"));
+                browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxName", name), ("ASPxSpinProperties", "4"), ("ASPxTimeEditTime", "09:30"), ("ButtonSave", "Save"));
+                Assert.Equal("Alert added successfully", Alert(browser));
+                var alert = Assert.Single(logic.Database.GetAllAlertDto(), a => a.Name == name);
+                Assert.Equal("4", alert.Properties);
+                Assert.Matches("ASPxSpinProperties\"[^>]*value=\"4\"", browser.Get("Alerts/AlertDetails.aspx?idAlerts=" + alert.IdAlerts).Html);
+                Assert.Matches("ASPxDropDownEditProperties\" type=\"text\" value=\"Email pessoal; \"", browser.Get("Alerts/AlertDetails.aspx?idAlerts=" + documents.IdAlerts).Html);
+                foreach (var made in new[] { alert, documents })
+                    logic.Database.GenericRepository.Delete<AlertDto>(made.IdAlerts);
+            }
+        }
+
+        /// <summary>Two alerts open in two tabs of one browser: saving the first keeps the employee links of the second.</summary>
+        [Fact]
+        public void AlertDetailsSavedInOneTabKeepsTheLinksOfTheAlertOpenInAnother()
+        {
+            var logic = Portal.NewLogic();
+            var employees = new[] { NewEmployee(logic, "Alerted first", 1108), NewEmployee(logic, "Alerted second", 1109) };
+            var alerts = employees.Select(employee =>
+            {
+                var alert = new AlertDto { Name = "Tab " + Guid.NewGuid().ToString("N").Substring(0, 6), IdAlertType = Oids.idAlertsTypeMonthFaults, Properties = "3", Time = "09:00" };
+                logic.Database.AddAlertDto(alert);
+                logic.Database.AddEmployeeAlertDto(new EmployeeAlertDto { IdAlerts = alert.IdAlerts, IdEmployees = employee.IdEmployees, LastProcess = DateTime.Today });
+                return alert;
+            }).ToList();
+            using (var browser = Admin())
+            {
+                browser.Get("Alerts/AlertDetails.aspx?idAlerts=" + alerts[0].IdAlerts);
+                browser.NewTab().Get("Alerts/AlertDetails.aspx?idAlerts=" + alerts[1].IdAlerts);
+                browser.Post(("TreeDeps$sel", employees[0].IdEmployees.ToString()), ("ButtonSave", "Save"));
+                Assert.Equal("Alert updated successfully", Alert(browser));
+            }
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal(employees[i].IdEmployees, Assert.Single(logic.Database.GetEmployeeAlertListDtoByAlert(alerts[i].IdAlerts)).IdEmployees);
+                logic.Database.GenericRepository.Delete<AlertDto>(alerts[i].IdAlerts);
+            }
+        }
+
         /// <summary>An e-mail an alert sent to an employee is listed for its dates and exported to Excel.</summary>
         [Fact]
         public void AlertExportEmailsListsAndExportsTheSentEmails()

@@ -32,13 +32,14 @@ namespace time.track.tests
             var logic = Portal.NewLogic();
             var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Name = "Person excepted " + Guid.NewGuid().ToString("N"), Enable = true, IdDepartment = Oids.idDepartment, RhEmployeeNumber = "4402" };
             logic.Database.GenericRepository.Insert(employee);
-            logic.Database.GenericRepository.Execute("INSERT INTO Exceptions (IdException, Day, Month, Year, Date, IdEmployee, IdMoviment, ExceptionType, Priority, Comments, Trated, Ignored) VALUES (@Id, @Day, @Month, @Year, @Date, @IdEmployee, @Id, @Type, 1, 'x', 0, 0)",
+            logic.Database.GenericRepository.Execute("INSERT INTO Exceptions (IdException, Day, Month, Year, Date, IdEmployee, IdMoviment, ExceptionType, Priority, Comments, Trated, Ignored) VALUES (@Id, @Day, @Month, @Year, @Date, @IdEmployee, @Id, @Type, 1, 'Badge left at home', 0, 0)",
                 new { Id = Guid.NewGuid(), DateTime.Today.Day, DateTime.Today.Month, DateTime.Today.Year, Date = DateTime.Today, IdEmployee = employee.IdEmployees, Type = new Guid("24c92363-f52f-44f1-b8c0-c10a09961cd7") });
             using (var browser = new WebSession())
             {
                 browser.LogIn("admin", "admin").Get("ShowExceptions.aspx").Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxDateEdit1", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd")), ("ASPxDateEdit2", DateTime.Today.ToString("yyyy-MM-dd")), ("ASPxButtonConsult", "Consult"));
                 Assert.Contains(employee.Name, browser.Html);
                 Assert.Contains("Movement in absence", browser.Html);
+                Assert.Contains("Badge left at home", browser.Html);
             }
         }
 

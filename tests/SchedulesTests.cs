@@ -170,6 +170,21 @@ namespace time.track.tests
             }
         }
 
+        /// <summary>A plan available to all departments, unticked and given a department: the save links that department.</summary>
+        [Fact]
+        public void ScheduleDetailsLinksTheDepartmentChosenForAPlanThatWasForAll()
+        {
+            var plan = NewPlan();
+            plan.AvailableToAllDepartments = true;
+            Portal.NewLogic().Database.AddScheduleDto(plan);
+            using (var browser = Admin().Get("Schedules/ScheduleDetails.aspx?idSchedule=" + plan.IdSchedules))
+            {
+                browser.Post(("ASPxCheckBoxAvailableToAll", null), ("TreeDeps$sel", Oids.idDepartment.ToString()), ("ButtonSave", "Save"));
+                Assert.Contains("Daily plan changed successfully", browser.Html);
+            }
+            Assert.Equal(Oids.idDepartment, Assert.Single(Portal.NewLogic().Database.GetDepartmentListDtoBySchedule(plan.IdSchedules)).IdDepartment);
+        }
+
         /// <summary>Opens a plan the test makes (linked to no department, so the admin's list has it) and adds a break through the grid.</summary>
         static WebSession PlanWithANewBreak(ScheduleDto plan)
         {
@@ -309,6 +324,18 @@ namespace time.track.tests
                 Assert.Contains("Approved", browser.Html);
                 Assert.DoesNotContain("07-05-2026", browser.Html);
             }
+
+            // A user limited to own data has no tree: the report is of the user's own employee.
+            Guid role = Guid.NewGuid();
+            logic.Database.GenericRepository.Execute("INSERT INTO Roles (IdRoles, Name, OnlyIsDataBool) VALUES (@role, 'Own data', @own)", new { role, own = true });
+            var user = new UserDto { Username = "u" + Guid.NewGuid().ToString("N").Substring(0, 12), Password = SharedUtils.GetMd5Hash("pw6"), IdEmployees = employee.IdEmployees };
+            logic.Database.GenericRepository.Insert(user);
+            logic.Database.GenericRepository.Execute("INSERT INTO UsersRoles (IdUsersRoles, IdUsers, IdRoles) VALUES (@id, @user, @role)", new { id = Guid.NewGuid(), user = user.IdUsers, role });
+            using (var browser = new WebSession().LogIn(user.Username, "pw6").Get("time/track/ReportEmployeesChanges.aspx"))
+            {
+                browser.Post(("ASPxDateEditStartDate", "2026-04-01"), ("ASPxDateEditEndDate", "2026-04-30"), ("ASPxButtonReport", "See report"));
+                Assert.Contains(after.Name, browser.Html);
+            }
         }
 
         [Fact]
@@ -368,18 +395,38 @@ namespace time.track.tests
         }
 
         [Fact]
-        public void PanelAddMonthScaleSecondSaveUpdatesThePlan()
+        public void PanelAddMonthScaleSecondSaveAddsAnotherPlan()
         {
             string name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var browser = Admin())
             {
                 browser.Get("Schedules/PanelAddMonthScale.aspx").Post(("ASPxTextBox1", name), ("ASPxTextBox3", "M1"), ("ButtonSave", "Save"));
                 Assert.Contains("Monthly plan successfully added", browser.Html);
-                browser.Post(("ASPxTextBox1", name + " renamed"), ("ASPxTextBox3", "M2"), ("ButtonSave", "Save"));
-                Assert.Contains("Monthly plan successfully changed", browser.Html);
+                browser.Post(("ASPxTextBox1", name + " second"), ("ASPxTextBox3", "M2"), ("ButtonSave", "Save"));
+                Assert.Contains("Monthly plan successfully added", browser.Html);
             }
-            var plan = Portal.NewLogic().Database.GenericRepository.GetAll<ProfileDto>().Single(p => p.Name.StartsWith(name));
-            Assert.Equal("M2", plan.Code);
+            var repository = Portal.NewLogic().Database.GenericRepository;
+            var plans = repository.GetAll<ProfileDto>().Where(p => p.Name.StartsWith(name)).OrderBy(p => p.Code).ToList();
+            Assert.Equal(new[] { (name, "M1"), (name + " second", "M2") }, plans.Select(p => (p.Name, p.Code)));
+            plans.ForEach(p => repository.Delete<ProfileDto>(p.IdProfile));
+        }
+
+        /// <summary>A plan opened from the list and saved disabled opens again with its data (the edit panel keeps its id) and saves.</summary>
+        [Fact]
+        public void PanelAddMonthScaleOpensAndSavesAPlanItDisabled()
+        {
+            var plan = new ProfileDto { Name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 8), Enabled = true };
+            Portal.NewLogic().Database.AddProfileDto(plan);
+            using (var browser = Admin().Get("Schedules/PanelEditMonthPlane.aspx"))
+            {
+                string row = browser.Html.Split(new[] { "<tr" }, StringSplitOptions.None).First(r => r.Contains(plan.Name));
+                browser.Post(("__EVENTTARGET", Regex.Match(row, "name=\"([^\"]+ImageEditProfile)\"").Groups[1].Value));
+                browser.Get("Schedules/PanelAddMonthScale.aspx").Post(("ASPxCheckBoxAtive", null), ("ButtonSave", "Save"));
+                Assert.Contains("Monthly plan successfully changed", browser.Html);
+                Assert.Contains("value=\"" + plan.Name + "\"", browser.Get("Schedules/PanelAddMonthScale.aspx").Html);
+                Assert.Contains("Monthly plan successfully changed", browser.Post(("ASPxTextBox3", "OFF"), ("ButtonSave", "Save")).Html);
+            }
+            Assert.Equal("OFF", Portal.NewLogic().Database.GenericRepository.Get<ProfileDto>(plan.IdProfile).Code);
         }
 
         static void DeletePlan(WebSession browser, ProfileDto plan)

@@ -100,9 +100,15 @@ public partial class AiScheduleList : BasePageExtended
 
     protected void ASPxGridView1_RowInserting(object sender, ASPxDataInsertingEventArgs e)
     {
-        // Inserting only adds an empty AiScheduleDto and cancels the grid's own insert, so no
-        // value typed into the new row is saved.
-        var aiScheduleDto = new AiScheduleDto();
+        // The new row's employee is the one of the typed number; its date and schedule are the
+        // typed ones, marked manual as a picked schedule is. The grid's own insert is cancelled.
+        var aiScheduleDto = new AiScheduleDto
+        {
+            IdEmployee = TimeTrackLogic.Logic.EmployeeDetails.EmployeeList.FirstOrDefault(x => x.Employee.Number == Convert.ToInt32(e.NewValues["Number"]))?.Employee.IdEmployees ?? Guid.Empty,
+            Date = Convert.ToDateTime(e.NewValues["Date"]),
+            IdSchedule = e.NewValues["IdSchedule"].GetGuid(),
+            IsManual = true
+        };
         TimeTrackLogic.Logic.Database.AddAiScheduleDto(aiScheduleDto);
         e.Cancel = true;
         ASPxGridView1.CancelEdit();

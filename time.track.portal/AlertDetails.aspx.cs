@@ -326,82 +326,83 @@ public partial class AlertDetails : BasePageExtended
                 if (listBoxProperties != null)
                 {
                     listBoxProperties.UnselectAll();
+                    string[] ids = properties.Split(';');
 
                     // Ids 1 to 13 map to items 0 to 12. The labels repeat the literal names used
                     // in LoadScreen, so both lists must be edited together.
-                    if (properties.Contains("1"))
+                    if (ids.Contains("1"))
                     {
                         listBoxProperties.Items[0].Selected = true;
                         dayText = dayText + "NIF; ";
                     }
 
-                    if (properties.Contains("2"))
+                    if (ids.Contains("2"))
                     {
                         listBoxProperties.Items[1].Selected = true;
                         dayText = dayText + "CC/BI; ";
                     }
 
-                    if (properties.Contains("3"))
+                    if (ids.Contains("3"))
                     {
                         listBoxProperties.Items[2].Selected = true;
                         dayText = dayText + "Passaporte; ";
                     }
                     
-                    if (properties.Contains("4"))
+                    if (ids.Contains("4"))
                     {
                         listBoxProperties.Items[3].Selected = true;
                         dayText = dayText + "Morada; ";
                     }
 
-                    if (properties.Contains("5"))
+                    if (ids.Contains("5"))
                     {
                         listBoxProperties.Items[4].Selected = true;
                         dayText = dayText + "Código-postal; ";
                     }
 
-                    if (properties.Contains("6"))
+                    if (ids.Contains("6"))
                     {
                         listBoxProperties.Items[5].Selected = true;
                         dayText = dayText + "Telemovel pessoal; ";
                     }
 
-                    if (properties.Contains("7"))
+                    if (ids.Contains("7"))
                     {
                         listBoxProperties.Items[6].Selected = true;
                         dayText = dayText + "Telemovel empresa; ";
                     }
 
-                    if (properties.Contains("8"))
+                    if (ids.Contains("8"))
                     {
                         listBoxProperties.Items[7].Selected = true;
                         dayText = dayText + "Telefone pessoal; ";
                     }
 
-                    if (properties.Contains("9"))
+                    if (ids.Contains("9"))
                     {
                         listBoxProperties.Items[8].Selected = true;
                         dayText = dayText + "Telefone empresa; ";
                     }
 
-                    if (properties.Contains("10"))
+                    if (ids.Contains("10"))
                     {
                         listBoxProperties.Items[9].Selected = true;
                         dayText = dayText + "Email pessoal; ";
                     }
 
-                    if (properties.Contains("11"))
+                    if (ids.Contains("11"))
                     {
                         listBoxProperties.Items[10].Selected = true;
                         dayText = dayText + "Email empresa; ";
                     }
 
-                    if (properties.Contains("12"))
+                    if (ids.Contains("12"))
                     {
                         listBoxProperties.Items[11].Selected = true;
                         dayText = dayText + "NIB; ";
                     }
 
-                    if (properties.Contains("13"))
+                    if (ids.Contains("13"))
                     {
                         listBoxProperties.Items[12].Selected = true;
                         dayText = dayText + "Segurança Social; ";
@@ -637,7 +638,7 @@ public partial class AlertDetails : BasePageExtended
         else if (alertDto.IdAlertType == Oids.idAlertsTypeConsecutiveFaults || alertDto.IdAlertType == Oids.idAlertsTypeConsecutivesLates || alertDto.IdAlertType == Oids.idAlertsTypeDayExtraHours
             || alertDto.IdAlertType == Oids.idAlertsTypeLateLimite || alertDto.IdAlertType == Oids.idAlertsTypeMonthExtraHours || alertDto.IdAlertType == Oids.idAlertsTypeMonthFaults
             || alertDto.IdAlertType == Oids.idAlertsTypeYearExtraHours || alertDto.IdAlertType == Oids.idAlertsTypeYearFaults || alertDto.IdAlertType == Oids.idAlertsTypeReactivation 
-            || alertDto.IdAlertType == Oids.idAlertsTypeMonthlyPayment || alertDto.IdAlertType == Oids.idAlertsTypeUntrainedDays ||alertDto.IdAlertType == Oids.idAlertsTypeHomeYears
+            || alertDto.IdAlertType == Oids.idAlertsTypeMonthLate || alertDto.IdAlertType == Oids.idAlertsTypeMonthlyPayment || alertDto.IdAlertType == Oids.idAlertsTypeUntrainedDays ||alertDto.IdAlertType == Oids.idAlertsTypeHomeYears
             || alertDto.IdAlertType == Oids.idAlertsTypeMovementsTasksToBeApproved || alertDto.IdAlertType == Oids.idAlertsTypeProofOfLifeApproachingDate || alertDto.IdAlertType == Oids.idAlertsTypeTravelBreakYearLimit
             || alertDto.IdAlertType == Oids.idAlertsTypeTravelBreakDaysWithoutBreak || alertDto.IdAlertType == Oids.idAlertsTypeTravelBreakOutsideHomeArea)
         {
@@ -733,9 +734,9 @@ public partial class AlertDetails : BasePageExtended
                 // {A, B}, selected {B, C} gives toAdd = {C} and toRemove = {A}, and B is
                 // untouched.
                 var selectedIds = new HashSet<Guid>(selectedEmployeeIds.Select(x => x.Id));
-                // The stored set comes from the session copy written by BindDetails on the first
-                // load, not from a fresh database read. Any change to how or when
-                // EmployeeAlertList is filled changes what gets deleted here.
+                // The stored set is read again from the database, so another alert opened in
+                // another tab, or an expired session, cannot change what gets deleted here.
+                EmployeeAlertList = TimeTrackLogic.Logic.Database.GetEmployeeAlertListDtoByAlert(alertDto.IdAlerts);
                 var existingIds = new HashSet<Guid>(EmployeeAlertList.Select(x => x.IdEmployees));
 
                 List<TreeDto> toAdd = selectedEmployeeIds

@@ -209,10 +209,10 @@ public partial class Configuration : BasePageExtended
 
     protected void ASPxSpinEditHourPackageFirstToPackageHours_ValueChanged(object sender, EventArgs e)
     {
-        if (Convert.ToInt32(ASPxSpinEditHoursPackagePercent.Value) > 0)
+        if (Convert.ToInt32(ASPxSpinEditHourPackageFirstToPackageHours.Value) > 0)
         {
             ASPxSpinEditHourPackageFirstToExtraHours.Value = 0;
-            ASPxSpinEditHourPackageFirstToPackageHours.Value = 0;
+            ASPxSpinEditHoursPackagePercent.Value = 0;
         }
     }
 

@@ -197,6 +197,12 @@ public class PanelAbsenceList : BasePageExtended
 
                                     ShowAlertBox(Resources.Localization.Resx.AbsenceSuccessFullyConverted, "Success", "");
                                 }
+                                else
+                                {
+                                    // The vacation was not stored: the deleted absence is written back.
+                                    Database.UpdateAbsenceDto(absenceToMove.Absence);
+                                    ShowAlertBox(Resources.Localization.Resx.ErrorAddingData, "Error", "");
+                                }
                             }
                             else
                             {

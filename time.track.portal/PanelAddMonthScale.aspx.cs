@@ -68,9 +68,8 @@ public partial class PanelAddMonthScale : BasePageExtended
 
     private void BindDetails(Guid idProfile)
     {
-        // The plan is looked up only among the enabled profiles. A plan missing from that list
-        // leaves Profile null, and a later save would throw.
-        Profile = TimeTrackLogic.Logic.EmployeeDetails.ProfileEnabledList.Find(x => x.IdProfile == idProfile);
+        // The plan is looked up among all profiles, so a disabled plan opens and saves too.
+        Profile = TimeTrackLogic.Logic.EmployeeDetails.ProfileList.Find(x => x.IdProfile == idProfile);
 
         if (Profile != null)
         {
@@ -135,8 +134,8 @@ public partial class PanelAddMonthScale : BasePageExtended
         Profile.AvailableToAllDepartments = ASPxCheckBoxAvailable.Checked;
         Profile.Enabled = ASPxCheckBoxAtive.Checked;
 
-        // IsNew comes from the session profile built in Page_Load. The add clears it, so a second
-        // save on the same page updates the plan.
+        // IsNew comes from the session profile built in Page_Load. After an add the form is cleared
+        // and a new profile takes its place, so a second save on the same page adds another plan.
         if (Profile.IsNew)
         {
             if (TimeTrackLogic.Logic.Database.AddProfileDto(Profile))
@@ -149,6 +148,8 @@ public partial class PanelAddMonthScale : BasePageExtended
                 ASPxTextBox1.Text = "";
                 ASPxTextBox2.Text = "";
                 ASPxTextBox3.Text = "";
+                Profile = new ProfileDto { IsNew = true };
+                ProfileDepartmentList = new List<ProfileDepartmentDto>();
                 ShowAlertBox(Resx.MonthlyPlanSuccessfullyAdded, "Success", "");
             }
             else

@@ -71,11 +71,9 @@ public partial class ScheduleList : BasePageExtended
 
         try
         {
-            // Breaks are deleted before the schedule; a false result from either call is shown as
-            // the schedule being in use.
-            var retBreaks = TimeTrackLogic.Logic.Database.DeleteScheduleBreakDtoBySchedule(idSchedules);
-
-            if (retBreaks && TimeTrackLogic.Logic.Database.DeleteScheduleDto(idSchedules))
+            // Breaks are deleted only after the schedule, so a schedule that stays keeps them; a
+            // false result from either call is shown as the schedule being in use.
+            if (TimeTrackLogic.Logic.Database.DeleteScheduleDto(idSchedules) && TimeTrackLogic.Logic.Database.DeleteScheduleBreakDtoBySchedule(idSchedules))
             {
                 // Both cached lists are pruned only after the database delete succeeds, so the
                 // grid and other pages stop offering the removed plan.

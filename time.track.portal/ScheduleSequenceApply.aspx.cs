@@ -148,6 +148,13 @@ public partial class ScheduleSequenceApply : BasePageExtended
             return;
         }
 
+        // No sequential plan chosen: nothing to apply.
+        if (ScheduleSequenceApplyList.Count == 0)
+        {
+            ShowAlertBox(time.track.resources.Resources.Localization.Resx.YouMustSelectASequentialPlan, alertType: "Error");
+            return;
+        }
+
         //Obter os dias da semana marcados
         List<int> days = GetListBoxSelectedValues<int>(GetListBox());
 

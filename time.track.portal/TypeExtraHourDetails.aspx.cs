@@ -262,6 +262,8 @@ public partial class TypeExtraHourDetails : BasePageExtended
                 typeExtraHourByCountry.StartTime = SharedUtils.GetDateTime(e.NewValues["StartTime"]);
                 typeExtraHourByCountry.EndTime = SharedUtils.GetDateTime(e.NewValues["EndTime"]);
                 typeExtraHourByCountry.UpdatedAt = DateTime.Now;
+                typeExtraHourByCountry.IdCountry = Guid.Parse(ASPxComboBoxCountry.Value.ToString());
+                typeExtraHourByCountry.IdTypeExtraHours = Guid.NewGuid();
 
                 Database.AddTypeExtraHourByCountryDto(typeExtraHourByCountry);
                 // After a by-country insert the page reloads the default country and its global

@@ -127,11 +127,11 @@ public partial class ZoneList : BasePageExtended
         if (Guid.TryParse(e.Keys["IdZones"].ToString(), out Guid idZones))
         {          
 
-            // Delete from ZonesGeofences
-            TimeTrackLogic.Logic.Database.DeleteZoneGeofenceByZone(idZones);
-
             if (TimeTrackLogic.Logic.Database.DeleteZoneDto(idZones))
             {
+                // Delete from ZonesGeofences
+                TimeTrackLogic.Logic.Database.DeleteZoneGeofenceByZone(idZones);
+
                 // Alert messages
                 ASPxGridView1.JSProperties["cpAlertIcon"] = "s";
                 ASPxGridView1.JSProperties["cpAlertMessage"] = Resx.ZonesDeleteSuccess;

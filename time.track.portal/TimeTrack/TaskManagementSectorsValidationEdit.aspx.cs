@@ -253,6 +253,7 @@ namespace TimeTrack
             catch (Exception ex)
             {
                 Shared.Log.Error($"{new System.Diagnostics.StackTrace(ex, true).GetFrame(0).GetFileLineNumber()} gridExceptionList_RowUpdating: {ex.Message}", ex);
+                ShowAlertBox(Resources.Localization.Resx.ErrorUpdatingData, "Error");
             }
         }
 

@@ -83,7 +83,7 @@ namespace time.track
                 return;
             }
 
-            var employeeIds = this.SelectionTree.GetSelectedEmployees();
+            var employeeIds = Logic.EmployeeDetails.Role.OnlyIsDataBool ? EmployeeDetails.IdEmployeeList : this.SelectionTree.GetSelectedEmployees();
             // An empty selection stops here before the query runs, and the stored filters stay
             // unchanged.
             if (employeeIds.Count == 0)

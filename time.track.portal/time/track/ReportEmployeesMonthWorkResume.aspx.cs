@@ -88,10 +88,8 @@ namespace time.track
 
             PageHeaderLabel.Text = Resources.Localization.Resx.ReportMonthlySummary;
             ASPxLabelEmployee.Text = Resources.Localization.Resx.Employees + ":";
-            // These labels are assigned as shown. Check the markup before assuming which label
-            // sits next to which picker.
-            ASPxLabelStartDate.Text =  Resources.Localization.Resx.EndDate + ":";
-            ASPxLabelEndDate.Text = Resources.Localization.Resx.StartDate + ":";
+            ASPxLabelStartDate.Text = Resources.Localization.Resx.StartDate + ":";
+            ASPxLabelEndDate.Text = Resources.Localization.Resx.EndDate + ":";
             ASPxButtonReport.Text = Resources.Localization.Resx.SeeReport;
         }
                 

@@ -105,10 +105,8 @@ namespace time.track.portal.adm
                 var employeeDataChanged = ApproveEmployeesDataChangedList.FirstOrDefault(x => x.IdEmployeesDataChanged == employeeDataChangedId);
                 if (employeeDataChanged != null)
                 {
-                    // The change record is deleted before the employee is reverted. If the revert
-                    // throws, the record is already gone, and the catch only logs the error.
-                    TimeTrackLogic.Logic.Database.DeleteEmployeeDataChangedDto(employeeDataChanged.IdEmployeesDataChanged);
-
+                    // The change record is deleted only after the employee is reverted. If the revert
+                    // throws, the record stays for another try, and the user is told.
                     var employee = TimeTrackLogic.Logic.AuxiliarTables.Employees.FirstOrDefault(x => x.IdEmployees == employeeDataChanged.IdEmployee);
                     if (employee != null)
                     {
@@ -132,12 +130,14 @@ namespace time.track.portal.adm
                         RefreshEmployeesDepartmentsData(true);
                     }
 
+                    TimeTrackLogic.Logic.Database.DeleteEmployeeDataChangedDto(employeeDataChanged.IdEmployeesDataChanged);
                     GetTable();
                 }
             }
             catch (Exception ex)
             {
                 Log.Error("Error refuse", ex);
+                ShowAlertBox(Resx.ErrorUpdatingData, "Error");
             }
         }
 

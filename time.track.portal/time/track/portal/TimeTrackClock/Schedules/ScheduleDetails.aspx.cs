@@ -233,13 +233,12 @@ namespace time.track.portal.TimeTrackClock.Schedules
                 ASPxTimeEditToleranceMonthIsento.DateTime = schedule.ToleranceMonthIsento;
                 ASPxCheckBoxCountAsNightHours.Checked = schedule.CountAsNightHours;
 
-                // The department tree is pre-selected only when the schedule is limited to
-                // specific departments. Otherwise ScheduleDepartmentList keeps whatever value it
-                // already holds.
+                // The stored links are the baseline of the save's diff; the department tree is
+                // pre-selected only when the schedule is limited to specific departments.
+                ScheduleDepartmentList = TimeTrackLogic.Logic.Database.GetDepartmentListDtoBySchedule(schedule.IdSchedules);
                 if (!ASPxCheckBoxAvailableToAll.Checked)
                 {
                     List<TreeDto> selectedNodes = new List<TreeDto>();
-                    ScheduleDepartmentList = TimeTrackLogic.Logic.Database.GetDepartmentListDtoBySchedule(schedule.IdSchedules);
                     selectedNodes = ScheduleDepartmentList.Select(scheduleDepartment => new TreeDto
                     {
                         Id = scheduleDepartment.IdDepartment,
