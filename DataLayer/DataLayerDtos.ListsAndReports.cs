@@ -675,6 +675,7 @@ namespace DataLayer
         public bool DeleteSsElementDto(Guid id) => GenericRepository.Delete<SsElementDto>(id);
         public bool AddTypeExtraHourByCountryDto(TypeExtraHourByCountryDto dto) => GenericRepository.Insert(dto);
         public bool UpdateTypeExtraHourByCountryDto(TypeExtraHourByCountryDto dto) => GenericRepository.Update(dto);
+        public bool DeleteTypeExtraHourByCountryDto(Guid id) => GenericRepository.Delete<TypeExtraHourByCountryDto>(id);
         public bool AddTypeExtraHourDto(TypeExtraHourDto dto) => GenericRepository.Insert(dto);
         public bool UpdateTypeExtraHourDto(TypeExtraHourDto dto) => GenericRepository.Update(dto);
         public bool DeleteTypeExtraHourDto(Guid id) => GenericRepository.Delete<TypeExtraHourDto>(id);

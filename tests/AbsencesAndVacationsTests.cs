@@ -438,6 +438,28 @@ namespace time.track.tests
             Assert.Equal(new[] { reason.IdReasons, other.IdReasons, reason.IdReasons }, Absences(logic, employee.IdEmployees).Select(a => a.Reason));
         }
 
+        /// <summary>An upload removed from the grid before the save is not attached, and the other upload stays listed and attached.</summary>
+        [Fact]
+        public void FormNewAbsencesAttachesOnlyTheUploadsStillListed()
+        {
+            var logic = Portal.NewLogic();
+            var employee = AddEmployee(logic);
+            var reason = NewReason(logic, true);
+            reason.CalendarDays = 1;
+            logic.Database.GenericRepository.Update(reason);
+            using (var browser = Open("FormNewAbsences.aspx"))
+            {
+                browser.PostFile("UploadControl", "removed.txt", System.Text.Encoding.UTF8.GetBytes("first")).PostFile("UploadControl", "kept.txt", System.Text.Encoding.UTF8.GetBytes("second"));
+                string row = Regex.Match(browser.Html, "DELETE\\|(\\d+)&#39;(?:(?!</tr>).)*?removed\\.txt", RegexOptions.Singleline).Groups[1].Value;
+                browser.Post(("__EVENTTARGET", "ctl00$MainContent$ASPxGridView1"), ("__EVENTARGUMENT", "DELETE|" + row));
+                Assert.Contains("kept.txt", browser.Html);
+                SaveAbsence(browser, employee.IdEmployees, reason, 0, 0);
+                Assert.Contains("The employees absence has been added", browser.Html);
+            }
+            var absence = Absences(logic, employee.IdEmployees).Single();
+            Assert.Equal(new[] { "kept.txt" }, logic.Database.GenericRepository.QueryCustom<string>("SELECT justificationName FROM AbsencesJustification WHERE idAbsences = @IdAbsences", absence));
+        }
+
         [Fact]
         public void FormNewAbsencesRefusesTooManyDaysAndADayAlreadyAbsent()
         {

@@ -348,6 +348,11 @@ namespace time.track.tests
                 browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "UPDATE"), ("$ed1", code), ("$ed2", "Country overtime"), ("$ed3", "1.5"), ("$ed6", "20:00"), ("$ed7", "23:00"));
                 Assert.Contains(Portal.NewLogic().Database.GetTypeExtraHourByCountryListDto(country.IdCountry), t => t.Code == code);
 
+                browser.Post(("ASPxComboBoxCountry", index)).Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "PAGE|-1"));
+                browser.Post(("__EVENTTARGET", Grid), ("__EVENTARGUMENT", "DELETE|" + Row(browser.Html, "DELETE", ">Sundays<")));
+                Assert.DoesNotContain(Portal.NewLogic().Database.GetTypeExtraHourByCountryListDto(country.IdCountry), t => t.IdTypeExtraHours == Oids.idTypeExtraHoursSundays);
+                Assert.Contains(Portal.NewLogic().AuxiliarTables.TypeExtraHours, t => t.IdTypeExtraHours == Oids.idTypeExtraHoursSundays);
+
                 browser.Post(("ASPxComboBoxCountry", index)).Post(("ASPxButtonDelete", "Delete"));
                 Assert.Contains("Data successfully deleted", browser.Html);
                 Assert.Empty(Portal.NewLogic().Database.GetTypeExtraHourByCountryListDto(country.IdCountry));

@@ -674,8 +674,9 @@ namespace time.track.tests
         }
 
         /// <summary>A month-late alert keeps its limit, and a documents-not-filled alert saved with item 10 alone shows that item alone again.</summary>
+        /// <summary>A type chosen fills its own templates; a month-late limit and the documents chosen are kept.</summary>
         [Fact]
-        public void AlertDetailsKeepsTheMonthLateLimitAndTheDocumentsChosen()
+        public void AlertDetailsFillsTheTypesTemplatesAndKeepsTheMonthLateLimitAndTheDocumentsChosen()
         {
             var logic = Portal.NewLogic();
             var employee = NewEmployee(logic, "Alerted lates", 1107);
@@ -685,6 +686,11 @@ namespace time.track.tests
             using (var browser = Admin())
             {
                 browser.Get("Alerts/AlertDetails.aspx");
+                foreach (var (typeName, subject) in new[] { ("MonthExtraHours", "horas extra mensais"), ("LateLimite", "atrasos mensais") })
+                {
+                    string chosen = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*" + typeName + "\\s*<").Groups[1].Value;
+                    Assert.Contains("value=\"Atingiu o limite de " + subject + "\"", browser.Post(("ASPxComboBoxType", chosen), ("__EVENTTARGET", "ctl00$MainContent$ASPxComboBoxType")).Html);
+                }
                 string type = Regex.Match(browser.Html, "<option value=\"(\\d+)\">\\s*MonthLate").Groups[1].Value;
                 browser.Post(("ASPxComboBoxType", type), ("__EVENTTARGET", "ctl00$MainContent$ASPxComboBoxType"));
                 browser.Post(("TreeDeps$sel", employee.IdEmployees.ToString()), ("ASPxTextBoxName", name), ("ASPxSpinProperties", "4"), ("ASPxTimeEditTime", "09:30"), ("ButtonSave", "Save"));

@@ -411,7 +411,10 @@ namespace time.track.tests
             plans.ForEach(p => repository.Delete<ProfileDto>(p.IdProfile));
         }
 
-        /// <summary>A plan opened from the list and saved disabled opens again with its data (the edit panel keeps its id) and saves.</summary>
+        /// <summary>
+        /// A plan opened from the list and saved disabled, twice with a department, keeps one link to it, and opens again with
+        /// its data (the edit panel keeps its id) and saves.
+        /// </summary>
         [Fact]
         public void PanelAddMonthScaleOpensAndSavesAPlanItDisabled()
         {
@@ -421,8 +424,10 @@ namespace time.track.tests
             {
                 string row = browser.Html.Split(new[] { "<tr" }, StringSplitOptions.None).First(r => r.Contains(plan.Name));
                 browser.Post(("__EVENTTARGET", Regex.Match(row, "name=\"([^\"]+ImageEditProfile)\"").Groups[1].Value));
-                browser.Get("Schedules/PanelAddMonthScale.aspx").Post(("ASPxCheckBoxAtive", null), ("ButtonSave", "Save"));
+                browser.Get("Schedules/PanelAddMonthScale.aspx").Post(("ASPxCheckBoxAtive", null), ("TreeDeps$sel", Oids.idDepartment.ToString()), ("ButtonSave", "Save"));
                 Assert.Contains("Monthly plan successfully changed", browser.Html);
+                browser.Post(("ASPxCheckBoxAtive", null), ("TreeDeps$sel", Oids.idDepartment.ToString()), ("ButtonSave", "Save"));
+                Assert.Single(Portal.NewLogic().Database.GetProfileDepartmentListDtoByProfile(plan.IdProfile));
                 Assert.Contains("value=\"" + plan.Name + "\"", browser.Get("Schedules/PanelAddMonthScale.aspx").Html);
                 Assert.Contains("Monthly plan successfully changed", browser.Post(("ASPxTextBox3", "OFF"), ("ButtonSave", "Save")).Html);
             }

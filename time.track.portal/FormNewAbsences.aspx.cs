@@ -649,9 +649,9 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
 
     protected void ASPxGridView1_RowDeleting(object sender, DevExpress.Web.Data.ASPxDataDeletingEventArgs e)
     {
-        // The grid's own delete is cancelled. The row is removed in the database and the table is
-        // reloaded, so rows that exist only in the temp folder (which have no database entry)
-        // remain.
+        // The grid's own delete is cancelled. The row is removed in the database and from the
+        // table, so rows that exist only in the temp folder remain; a row that has no database
+        // entry is such an upload, and its temp file goes too, so it is not attached on save.
         e.Cancel = true;
 
         try
@@ -659,8 +659,13 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
             string id = e.Keys["idAbsencesJustification"].ToString();
             if (id != "-1" && id != "")
             {
-                TimeTrackLogic.Logic.DbMethods.deleteJustificationFromDatabase(id);
-                dtJustifications = TimeTrackLogic.Logic.DbMethods.getJustificationNameFromDatabase(idAbsence);
+                bool saved = TimeTrackLogic.Logic.DbMethods.deleteJustificationFromDatabase(id) > 0;
+                foreach (DataRow row in dtJustifications.Select(string.Format("idAbsencesJustification = '{0}'", id.Replace("'", "''"))))
+                {
+                    if (!saved)
+                        File.Delete(tempPath + "\\" + row["justificationName"]);
+                    dtJustifications.Rows.Remove(row);
+                }
                 ASPxGridView1.KeyFieldName = "idAbsencesJustification";
                 ASPxGridView1.DataSource = dtJustifications;
                 ASPxGridView1.DataBind();

@@ -188,8 +188,9 @@ public partial class PanelAddMonthScale : BasePageExtended
             .GetSelectedNodes()
             .Select(node => new Guid(node.Key))
             .ToList();
-        // This is a diff against the links loaded at bind time. Only departments not already
-        // linked are inserted, so saving twice with the same selection adds no duplicates.
+        // This is a diff against the links loaded at bind time and reloaded after each save. Only
+        // departments not already linked are inserted, so saving twice with the same selection
+        // adds no duplicates.
         List<Guid> newProfiles = selectedDepartmentIds
     .Where(id => !ProfileDepartmentList.Any(binding => binding.IdDepartment == id))
     .ToList();
@@ -209,6 +210,7 @@ public partial class PanelAddMonthScale : BasePageExtended
         {
             TimeTrackLogic.Logic.Database.DeleteProfileDepartmentDto(removedStage.IdProfileDepartments);
         }
+        ProfileDepartmentList = TimeTrackLogic.Logic.Database.GetProfileDepartmentListDtoByProfile(idProfile);
 
         // Cached employee and department data is reloaded after the link rows change.
         RefreshEmployeesDepartmentsData(true);

@@ -204,7 +204,7 @@ public partial class TypeExtraHourDetails : BasePageExtended
 
     /// <summary>
     /// Deleting removes the row from the database, the session list and the shared cache at once,
-    /// with no Save needed.
+    /// with no Save needed. For another country only its own row goes; the global type stays.
     /// </summary>
     protected void ASPxGridView1_RowDeleting(object sender, DevExpress.Web.Data.ASPxDataDeletingEventArgs e)
     {
@@ -212,10 +212,16 @@ public partial class TypeExtraHourDetails : BasePageExtended
         var typeExtraHour = TypeExtraHourList.FirstOrDefault(x => x.IdTypeExtraHours == idTypeExtraHour);
         if (typeExtraHour != null)
         {
-            TimeTrackLogic.Logic.Database.DeleteTypeExtraHourDto(idTypeExtraHour);
+            if (Guid.Parse(ASPxComboBoxCountry.Value.ToString()) == Oids.idCountry)
+            {
+                TimeTrackLogic.Logic.Database.DeleteTypeExtraHourDto(idTypeExtraHour);
+                TimeTrackLogic.Logic.AuxiliarTables.TypeExtraHours.RemoveAll(x => x.IdTypeExtraHours == idTypeExtraHour);
+            }
+            else if (typeExtraHour.IdTypeExtraHoursByCountry.HasValue)
+            {
+                TimeTrackLogic.Logic.Database.DeleteTypeExtraHourByCountryDto(typeExtraHour.IdTypeExtraHoursByCountry.Value);
+            }
             TypeExtraHourList.Remove(typeExtraHour);
-
-            TimeTrackLogic.Logic.AuxiliarTables.TypeExtraHours.RemoveAll(x => x.IdTypeExtraHours == idTypeExtraHour);
         }
 
         e.Cancel = true;

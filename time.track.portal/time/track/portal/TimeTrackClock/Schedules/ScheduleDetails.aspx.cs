@@ -539,7 +539,8 @@ namespace time.track.portal.TimeTrackClock.Schedules
         /// <summary>
         /// Department links are synced by set difference: selected nodes missing from the loaded
         /// list are added, and loaded ones no longer selected are deleted. Any exception is logged
-        /// and swallowed, so the save still reports success.
+        /// and shown as an error; the alert registered first is the one shown, so the caller's
+        /// success message does not replace it.
         /// </summary>
         protected void SaveSchedulesDepartments(ScheduleDto schedule)
         {
@@ -580,6 +581,7 @@ namespace time.track.portal.TimeTrackClock.Schedules
             catch (Exception ex)
             {
                 Shared.Log.Error("", ex);
+                ShowAlertBox(time.track.resources.Resources.Localization.Resx.ErrorUpdatingData, "Error", "");
             }
         }
 
