@@ -170,7 +170,7 @@ namespace time.track.tests
             }
         }
 
-        /// <summary>A plan available to all departments, unticked and given a department: the save links that department.</summary>
+        /// <summary>A plan available to all departments, unticked and given a department: the save, made twice, links that department once.</summary>
         [Fact]
         public void ScheduleDetailsLinksTheDepartmentChosenForAPlanThatWasForAll()
         {
@@ -181,6 +181,7 @@ namespace time.track.tests
             {
                 browser.Post(("ASPxCheckBoxAvailableToAll", null), ("TreeDeps$sel", Oids.idDepartment.ToString()), ("ButtonSave", "Save"));
                 Assert.Contains("Daily plan changed successfully", browser.Html);
+                browser.Post(("ASPxCheckBoxAvailableToAll", null), ("TreeDeps$sel", Oids.idDepartment.ToString()), ("ButtonSave", "Save"));
             }
             Assert.Equal(Oids.idDepartment, Assert.Single(Portal.NewLogic().Database.GetDepartmentListDtoBySchedule(plan.IdSchedules)).IdDepartment);
         }

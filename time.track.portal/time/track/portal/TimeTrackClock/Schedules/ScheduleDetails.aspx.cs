@@ -455,6 +455,10 @@ namespace time.track.portal.TimeTrackClock.Schedules
                 {
                     SaveScheduleBreaks(schedule);
                     SaveSchedulesDepartments(schedule);
+                    // The stored links become the baseline again, so a second save of the same
+                    // schedule links no department twice.
+                    if (!addMode)
+                        ScheduleDepartmentList = TimeTrackLogic.Logic.Database.GetDepartmentListDtoBySchedule(schedule.IdSchedules);
 
                     // The cached schedule and break tables are reloaded after saving, so other
                     // pages see the change without a new login.
@@ -559,8 +563,8 @@ namespace time.track.portal.TimeTrackClock.Schedules
                 {
                     List<Guid> selectedValues = SelectionTree.TreeDeps.GetSelectedNodes().Select(node => ((TreeDto)node.DataItem).Id).ToList();
                     // ScheduleDepartmentList holds the links as they were when the page first
-                    // loaded. It is set to an empty list in add mode and filled in BindDetails, so
-                    // this diff starts from that baseline.
+                    // loaded or last saved. It is set to an empty list in add mode and filled in
+                    // BindDetails and after an edit's save, so this diff starts from that baseline.
                     foreach (Guid value in selectedValues.Except(ScheduleDepartmentList.Select(d => d.IdDepartment)).ToList())
                     {
                         ScheduleDepartmentDto scheduleDepartment = new ScheduleDepartmentDto
